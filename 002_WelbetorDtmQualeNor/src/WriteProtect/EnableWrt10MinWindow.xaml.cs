@@ -1,0 +1,45 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Resources;
+
+namespace Welbetor.Dtm.QualeNor.WriteProtect
+{
+    /// <summary>
+    /// EnableWrt10MinWindow.xaml の相互作用ロジック
+    /// </summary>
+    public partial class EnableWrt10MinWindow : Window
+    {
+        public EnableWrt10MinWindow()
+        {
+            InitializeComponent();
+            this.DataContext = new EnableWrt10MinWindowViewModel();
+        }
+
+
+        private void Button_OkClick(object sender, RoutedEventArgs e)
+        {
+            EnableWrt10MinWindowViewModel vm = this.DataContext as EnableWrt10MinWindowViewModel;
+
+            // The view model's result becomes the dialog result, which closes a dialog shown with
+            // ShowDialog. Any false result shows the eight-character warning.
+            var val = this.DialogResult = vm.EnableWrt10min();
+            if (val == false)
+            {
+                MessageBox.Show(this, "Password requires exactly 8 characters.",
+                    "Warning",
+                    MessageBoxButton.OK,
+                    MessageBoxImage.Exclamation);
+            }
+        }
+
+        private void Button_CancelClick(object sender, RoutedEventArgs e)
+        {
+            this.DialogResult = false;
+        }
+
+
+
+    }
+
+}

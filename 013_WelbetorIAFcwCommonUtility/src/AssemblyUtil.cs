@@ -1,0 +1,89 @@
+#region Using Directives
+using System;
+using System.Reflection;
+using Welbetor.IA.Fcw.Calculations.Interfaces;
+using Welbetor.IA.Fcw.Interfaces;
+#endregion Using Directives
+
+namespace Welbetor.IA.Fcw.Common.Utility
+{
+    /// <summary>
+    /// Assembly Utility.
+    /// </summary>
+    public static class AssemblyUtil
+    {
+        /// <summary>
+        /// Event to OnAssemblyResolve when there is unresolved assembly being referred.
+        /// </summary>
+        public static Assembly OnAssemblyResolve(object sender, ResolveEventArgs args)
+        {
+            // The resolver is attached to an AppDomain event, so a null argument is reported at
+            // once rather than failing further down.
+            if (args == null)
+            {
+                throw new ArgumentNullException("args");
+            }
+
+            Assembly assembly = null;
+            string assemblyNameRequest = args.Name.Substring(0, args.Name.IndexOf(','));
+
+            if (args.Name.StartsWith(assemblyNameRequest, StringComparison.OrdinalIgnoreCase))
+            {
+                string assemblyDll = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0}.dll", assemblyNameRequest);
+                // Dependencies are looked up only in the shared install folder, never next to the
+                // running executable.
+                string assemblyPath = System.IO.Path.Combine(PathUtil.GetCommonFilesPath(), assemblyDll);
+
+                if (System.IO.File.Exists(assemblyPath))
+                {
+                    return Assembly.LoadFrom(assemblyPath);
+                }
+            }
+
+            // Returning null lets the runtime go on with its normal failure for an assembly it
+            // cannot find.
+            return assembly;
+        }
+
+        /// <summary>
+        /// Gets the Fcw UiUserControlAgent Instance from Welbetor.IA.Fcw.Ui Assembly.
+        /// </summary>
+        /// <returns> Instance of IUiUserControlAgent. </returns>
+        public static IUiUserControlAgent GetUiInstance(IUiDataAccessProxyAgent uiDataAccessProxyAgent, IFcwUiFunction fcwUiFunction)
+        {
+            string uiDll = PathUtil.GetFcwUiPath();
+
+            // A missing UI assembly gives null rather than an exception, so callers must check the
+            // result.
+            if (System.IO.File.Exists(uiDll))
+            {
+                Assembly fcwuiInstance = Assembly.LoadFrom(uiDll);
+                // The type needs a constructor taking exactly these two arguments. The "as" cast
+                // gives null if the type does not implement IUiUserControlAgent.
+                return Activator.CreateInstance(fcwuiInstance.GetType(PathUtil.FCW_UI_AGENT), uiDataAccessProxyAgent, fcwUiFunction) as IUiUserControlAgent;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Gets the Fcw Calculations Instance from Welbetor.IA.Fcw.Calculations Assembly.
+        /// </summary>
+        /// <returns> Instance of IFcwCalculations. </returns>
+        public static IFcwCalculations GetCalculationInstance()
+        {
+            string measurementDll = PathUtil.GetFcwCalculationPath();
+
+            // A missing calculation assembly gives null, so callers must check the result.
+            if (System.IO.File.Exists(measurementDll))
+            {
+                Assembly fcwCalculationaInstance = Assembly.LoadFrom(measurementDll);
+                // Needs a public parameterless constructor. GetType gives null if FCW_CALC_TYPE is
+                // not in the assembly.
+                return Activator.CreateInstance(fcwCalculationaInstance.GetType(PathUtil.FCW_CALC_TYPE)) as IFcwCalculations;
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+
+using Welbetor.IA.AdvanceFunction.UI.DataTypes;
+
+namespace Welbetor.IA.Dtm.EJX910.Service.BL.Hart.MessageHandlers
+{
+    /// <summary>
+    /// Routes a request to the handler registered for its exact runtime type; subclasses of a
+    /// registered type are not matched.
+    /// </summary>
+    public class ServiceHandlerManager
+    {
+        public Dictionary<Type, ServiceRequestHandler> RequestHandlers = new Dictionary<Type, ServiceRequestHandler>();
+
+        public AdvanceFunctionResponseMessage ProcessMessage(AdvanceFunctionRequestMessage request)
+        {
+            var requestType = request.GetType();
+
+            if (RequestHandlers.ContainsKey(requestType))
+            {
+                var ret = RequestHandlers[requestType].ProcessDtmMessage(request);
+                return ret;
+            }
+
+            // Null means no handler is registered for this request type.
+            return null;
+        }
+    }
+}

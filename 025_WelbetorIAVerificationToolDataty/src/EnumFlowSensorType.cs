@@ -1,0 +1,24 @@
+namespace Welbetor.IA.VerificationTool.Datatypes
+{
+    /// <summary>
+    /// Vnh_Enum Sensor type
+    /// </summary>
+    [System.Serializable]
+    public enum EnumFlowSensorType
+    {
+        /// <summary>
+        /// NA
+        /// </summary>
+        NAN,
+
+        /// <summary>
+        /// Remote Type
+        /// </summary>
+        Remote,
+
+        /// <summary>
+        /// Integral Type
+        /// </summary>
+        Integral,
+    }
+}

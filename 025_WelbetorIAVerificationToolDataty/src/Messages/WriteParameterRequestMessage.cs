@@ -1,0 +1,12 @@
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.VerificationTool.Datatypes.Messages
+{
+    /// <summary>
+    /// Write request; it carries no data beyond the base request id.
+    /// </summary>
+    [DataContract]
+    public class WriteParameterRequestMessage: VerificationToolRequestMessage
+    {
+    }
+}

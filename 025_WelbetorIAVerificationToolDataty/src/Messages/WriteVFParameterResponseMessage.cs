@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
+
+namespace Welbetor.IA.VerificationTool.Datatypes.Messages
+{
+    /// <summary>
+    /// Write VF parameter response message
+    /// </summary>
+    [DataContract]
+    [KnownType(typeof(WriteParameterResponseInfo))]
+    public class WriteVFParameterResponseMessage : VerificationToolResponseMessage
+    {
+        /// <summary>
+        /// List of write parameter response data
+        /// </summary>
+        [DataMember]
+        public List<WriteParameterResponseInfo> Responses { get; set; }
+
+    }
+}

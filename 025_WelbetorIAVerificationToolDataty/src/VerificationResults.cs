@@ -1,0 +1,42 @@
+using Welbetor.IA.VerificationTool.Resources;
+using Welbetor.IA.WPF.Toolkit.MVVM.Attributes;
+
+namespace Welbetor.IA.VerificationTool.Datatypes
+{
+    /// <summary>
+    /// Verification Result Type
+    /// </summary>
+    [System.Serializable]
+    public enum VerificationResults : int
+    {
+        /// <summary>
+        /// Blank
+        /// </summary>
+        [LocalizedDescription(ResourceType = typeof(Resources.Resources), StringId = "Label_Result_Blank")]
+        Blank = 0,
+
+        /// <summary>
+        /// NA
+        /// </summary>
+        [LocalizedDescription(ResourceType = typeof(Resources.Resources), StringId = "Label_Result_NA")]
+        NA = 1,
+
+        /// <summary>
+        /// Unknown
+        /// </summary>
+        [LocalizedDescription(ResourceType = typeof(Resources.Resources), StringId = "Label_Result_Unknown")]
+        Unknown = 2,
+
+        /// <summary>
+        /// Failed
+        /// </summary>
+        [LocalizedDescription(ResourceType = typeof(Resources.Resources), StringId = "Label_Result_Failed")]
+        Failed = 3,
+
+        /// <summary>
+        /// Passed
+        /// </summary>
+        [LocalizedDescription(ResourceType = typeof(Resources.Resources), StringId = "Label_Result_Passed")]
+        Passed = 4
+    }
+}

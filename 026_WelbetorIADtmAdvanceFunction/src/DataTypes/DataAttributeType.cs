@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
+{
+	/// <summary>
+	/// DataAttributeType
+	/// </summary>
+	[DataContract]
+	public enum DataAttributeType
+	{
+		/// <summary>
+		/// Value
+		/// </summary>
+		[EnumMember]
+		Value = 0,
+
+		/// <summary>
+		/// DataInfo
+		/// </summary>
+		[EnumMember]
+		DataInfo = 1
+	}
+}

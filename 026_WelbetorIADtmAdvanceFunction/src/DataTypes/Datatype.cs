@@ -1,0 +1,108 @@
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
+{
+	/// <summary>
+	/// Enumerates the supported data types in Darwin
+	/// </summary>
+	[DataContract]
+	public enum Datatype
+	{
+		/// <summary>
+		/// Float
+		/// </summary>
+		[EnumMember]
+		Float,
+
+		/// <summary>
+		/// Double
+		/// </summary>
+        [EnumMember]
+        Double,
+
+		/// <summary>
+		/// Byte
+		/// </summary>
+        [EnumMember]
+        Byte,
+
+		/// <summary>
+		/// Int
+		/// </summary>
+        [EnumMember]
+        Int,
+
+		/// <summary>
+		/// Long
+		/// </summary>
+        [EnumMember]
+        Long,
+
+		/// <summary>
+		/// UInt
+		/// </summary>
+        [EnumMember]
+        UInt,
+
+		/// <summary>
+		/// ULong
+		/// </summary>
+        [EnumMember]
+        ULong,
+
+		/// <summary>
+		/// DateTime
+		/// </summary>
+        [EnumMember]
+        DateTime,
+
+		/// <summary>
+		/// TimeSpan
+		/// </summary>
+        [EnumMember]
+        TimeSpan = 10,
+
+		/// <summary>
+		/// String
+		/// </summary>
+        [EnumMember]
+        String = 11,
+
+		/// <summary>
+		/// BinaryByteArray
+		/// </summary>
+        [EnumMember]
+        BinaryByteArray = 12,
+
+ 		/// <summary>
+		/// BinaryBitArray
+		/// </summary>
+        [EnumMember]
+        BinaryBitArray = 13,
+
+		/// <summary>
+		/// Enumerator
+		/// </summary>
+		[EnumMember]
+		Enumerator = 14,
+
+		/// <summary>
+        /// Boolean value
+        /// </summary>
+        [EnumMember]
+		Boolean = 15,
+
+        /// <summary>
+        /// SByte value
+        /// </summary>
+        [EnumMember]
+        SByte = 16,
+
+        /// <summary>
+        /// Values 8 and 9 are skipped, so a new member added after DateTime would take 8, not 10;
+        /// numbers must stay stable for serialized data.
+        /// </summary>
+        [EnumMember]
+        DatatypeInfo = 100
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+
+namespace Welbetor.IA.Dtm.AdvanceFunction
+{
+    #region public delegates
+
+    /// <summary>
+    /// Delegate signature for signalling DTM online state changed
+    /// </summary>
+    public delegate void DtmOnlineStateChanged(Object sender, DataTypes.DtmOnlineStateChangedEventArgs e);
+
+    #endregion //public delegates
+}
+
+namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
+{
+    #region public classes
+
+    /// <summary>
+    /// DtmOnlineStateChangedEventArgs
+    /// </summary>
+    public class DtmOnlineStateChangedEventArgs : EventArgs
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DtmOnlineStateChangedEventArgs"/> class.
+        /// </summary>
+        public DtmOnlineStateChangedEventArgs()
+        {
+        }
+
+        /// <summary>
+        /// Gets or sets the new value.
+        /// </summary>
+        /// <value>The new value.</value>
+        public DtmOnlineState OnlineState
+        {
+            // A defaulted instance reports Offline, since Offline is 0 in DtmOnlineState.
+            get { return this.onlineState; }
+            set { this.onlineState = value; }
+        }
+
+        #region Private members
+        /// <summary>
+        /// new value.
+        /// </summary>
+        private DtmOnlineState onlineState;
+        #endregion //Private members
+    }
+    #endregion //public classes
+}

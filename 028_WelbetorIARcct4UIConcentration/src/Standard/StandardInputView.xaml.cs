@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
+{
+    public partial class StandardInputView : UserControl
+    {
+        /// <summary>
+        /// Named elements from the XAML stay null until InitializeComponent runs.
+        /// </summary>
+        public StandardInputView()
+        {
+            InitializeComponent();
+        }
+    }
+}

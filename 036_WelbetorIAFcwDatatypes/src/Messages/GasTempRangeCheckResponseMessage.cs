@@ -1,0 +1,28 @@
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Fcw.Datatypes.Messages
+{
+    /// <summary>
+    /// Returns the temperature bounds for the requested gas. Nothing here enforces that MinTemp is
+    /// at most MaxTemp.
+    /// </summary>
+    [DataContract]
+    public class GasTempRangeCheckResponseMessage : FcwResponseMessage
+    {
+        public GasTempRangeCheckResponseMessage(double minTemp, double maxTemp)
+        {
+            MinTemp = minTemp;
+            MaxTemp = maxTemp;
+        }
+
+        /// <summary>
+        /// Both bounds are required, so a missing element fails deserialization instead of
+        /// defaulting to 0.
+        /// </summary>
+        [DataMember(IsRequired = true)]
+        public double MinTemp { get; set; }
+
+        [DataMember(IsRequired = true)]
+        public double MaxTemp { get; set; }
+    }
+}

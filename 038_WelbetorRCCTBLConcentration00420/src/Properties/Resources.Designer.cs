@@ -1,0 +1,100 @@
+namespace Welbetor.RCCT.BL.Concentration_004204.Properties
+{
+	/// <summary>
+	///   A strongly-typed resource class, for looking up localized strings, etc.
+	/// </summary>
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+	public class Resources
+	{
+		private static global::System.Resources.ResourceManager resourceMan;
+
+		private static global::System.Globalization.CultureInfo resourceCulture;
+
+		internal Resources()
+		{
+		}
+
+		/// <summary>
+		///   Returns the cached ResourceManager instance used by this class.
+		/// </summary>
+		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+		public static global::System.Resources.ResourceManager ResourceManager
+		{
+			get
+			{
+				if (object.ReferenceEquals(resourceMan, null))
+				{
+					global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Welbetor.RCCT.BL.Concentration_004204.Properties.Resources", typeof(Resources).Assembly);
+					resourceMan = temp;
+				}
+				return resourceMan;
+			}
+		}
+
+		/// <summary>
+		///   Overrides the current thread's CurrentUICulture property for all
+		///   resource lookups using this strongly typed resource class.
+		/// </summary>
+		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+		public static global::System.Globalization.CultureInfo Culture
+		{
+			get
+			{
+				return resourceCulture;
+			}
+			set
+			{
+				resourceCulture = value;
+			}
+		}
+
+		public static string ReferenceDensityChange
+		{
+			get
+			{
+				return ResourceManager.GetString("ReferenceDensityChange", resourceCulture);
+			}
+		}
+
+		public static string ReferenceTempMustWithinRange
+		{
+			get
+			{
+				return ResourceManager.GetString("ReferenceTempMustWithinRange", resourceCulture);
+			}
+		}
+
+		public static string ResolutionOfDensity
+		{
+			get
+			{
+				return ResourceManager.GetString("ResolutionOfDensity", resourceCulture);
+			}
+		}
+
+		public static string TemperatureDecDensityInc
+		{
+			get
+			{
+				return ResourceManager.GetString("TemperatureDecDensityInc", resourceCulture);
+			}
+		}
+
+		public static string TemperatureIncDensityDec
+		{
+			get
+			{
+				return ResourceManager.GetString("TemperatureIncDensityDec", resourceCulture);
+			}
+		}
+
+		public static string ValueXYRequired
+		{
+			get
+			{
+				return ResourceManager.GetString("ValueXYRequired", resourceCulture);
+			}
+		}
+	}
+}

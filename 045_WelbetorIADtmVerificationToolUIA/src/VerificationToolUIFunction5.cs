@@ -1,0 +1,13 @@
+namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART
+{
+    using Fdt.Dtm.CommonComponent.Contract.Configuration;
+
+    /// <summary>
+    /// The UI class of advance function.
+    /// </summary>
+    [DtmUserInterfaceFunctionAttribute(10005)]
+    [DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.UserControlHost, IsModal = false)]
+    public class VerificationToolUIFunction5 : VerificationToolUIFunctionBase
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+using Welbetor.IA.Fcw.Datatypes;
+using Welbetor.IA.Fcw.Datatypes.GasSetup;
+using Welbetor.IA.Fcw.Datatypes.Unit;
+
+namespace Welbetor.IA.Fcw.UI.ViewClassic.FluidOperatingRangeSetup
+{
+    public partial class GasReferenceConditionsView : UserControl
+    {
+        public GasReferenceConditionsView()
+        {
+            // Assigns txtTemperature from this view's XAML; it is null before this call.
+            InitializeComponent();
+        }
+    }
+}

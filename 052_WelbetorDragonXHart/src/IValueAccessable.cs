@@ -1,0 +1,52 @@
+namespace Welbetor.DragonX.Hart
+{
+    /// <summary>
+    /// IValueAccessable.
+    /// </summary>
+    public interface IValueAccessable
+    {
+        /// <summary>
+        /// Value of Variable.
+        /// </summary>
+        byte[] value { get; set; }
+
+        /// <summary>
+        /// Refreshes the value from the device when that is possible and returns the current
+        /// buffer.
+        /// </summary>
+        byte[] renew { get; }
+
+        /// <summary>
+        /// Binds the storage that backs value; after the first call the binding is fixed.
+        /// </summary>
+        void SetDataSource(DataSource dataSource);
+
+        DataSource GetDataSource();
+
+        /// <summary>
+        /// Tells whether the buffer is untouched, holds the default, or was set through value.
+        /// </summary>
+        DataStatus GetDataStatus();
+
+        void SetDataStatus(DataStatus status);
+    }
+
+    /// <summary>
+    /// DataStatus.
+    /// </summary>
+    public enum DataStatus
+    {
+        /// <summary>
+        /// None.  
+        /// </summary>
+        None,
+        /// <summary>
+        /// Set by Value.
+        /// </summary>
+        Set,
+        /// <summary>
+        /// Default Value.
+        /// </summary>
+        Default
+    }
+}

@@ -1,0 +1,94 @@
+using Welbetor.IA.Dtm.AdvanceFunction.Exceptions;
+using Welbetor.IA.Dtm.AdvanceFunction.Interface;
+using Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers;
+using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using System.Collections.Generic;
+using Welbetor.IA.Dyf.Fcw.Datatypes.Messages;
+using System;
+using Welbetor.IA.Dyf.Fcw.Exceptions;
+using Welbetor.IA.Dtm.AdvanceFunction.Enum;
+using Welbetor.IA.Dyf.Fcw.Datatypes.Messages.Responses;
+using Welbetor.IA.Dyf.Fcw.Datatypes.Messages.Common;
+using Welbetor.IA.Dyf.Fcw.Exceptions.Message;
+using Welbetor.IA.Dyf.Fcw.Common.Utility;
+using Welbetor.IA.Dyf.Fcw.Datatypes.Messages.Requests;
+using Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.Common.Utility;
+using Welbetor.IA.Dyf.Fcw.Datatypes.Messages.Common.CommonTypes;
+using Welbetor.IA.Dyf.Fcw.Common;
+using Welbetor.IA.Dyf.Fcw.Datatypes;
+using Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter;
+
+namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers
+{
+    /// <summary>
+    /// Save data handler class
+    /// </summary>
+    public class SaveDataHandler : RequestHandler
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="functionAdaptor"></param>
+        public SaveDataHandler(IFunctionAdaptor functionAdaptor)
+            : base(functionAdaptor)
+        {
+        }
+
+        /// <summary>
+        /// Process dtm message
+        /// </summary>
+        /// <param name="requestMessage"></param>
+        /// <returns></returns>
+        public override FcwResponseMessage ProcessDtmMessage(FcwRequestMessage requestMessage)
+        {
+            SaveDataToDatasetRequestMessage req = requestMessage as SaveDataToDatasetRequestMessage;
+            if (req == null)
+            {
+                // Any request that is not a save request is passed down the chain; with no
+                // successor the result is null.
+                return Successor?.ProcessDtmMessage(requestMessage);
+            }
+
+            FcwResponseMessage resp = null;
+
+            if (req != null)
+            {
+                // One write entry per parameter, in the order the request lists them; an empty
+                // list still goes through a write call.
+                List<WriteRequestInfo> writeRequestInfos = new List<WriteRequestInfo>();
+                foreach (var parameter in req.Parameters)
+                {
+                    writeRequestInfos.Add(GetWriteRequestInfo(parameter));
+                }
+
+                // EndWrite blocks until the write completes, so this handler returns only after
+                // the device write has finished.
+                IAsyncResult asyncResult = functionAdaptor.InstanceDataAccess.BeginWrite(writeRequestInfos, null, null, null);
+                if (functionAdaptor.InstanceDataAccess.EndWrite(asyncResult) is List<TransactionResponseInfo> transResponses)
+                {
+                    // The response counts are read here but not compared, so the reply does not
+                    // reflect how many writes succeeded.
+                    int successResponse = transResponses.Count;
+                    int request = writeRequestInfos.Count;
+                }
+
+                // A save request always gets an empty success response once EndWrite returns.
+                resp = new SaveDataToDatasetResponseMessage();
+
+            }
+
+            return resp;
+        }
+
+        private WriteRequestInfo GetWriteRequestInfo(Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter.Parameter param)
+        {
+            // Each write gets a fresh Guid as its transaction id, so duplicate parameter names
+            // still form separate writes.
+            WriteRequestInfo writeRequestInfo = new WriteRequestInfo(Guid.NewGuid(), new AdvanceFunction.DataTypes.Parameter(param.VarName, ""))
+            {
+                Value = DataConverter.ConvertToFdtData(param.Value)
+            };
+            return writeRequestInfo;
+        }
+    }
+}

@@ -1,0 +1,77 @@
+namespace Welbetor.IA.Dyf.Fcw.Datatypes {
+    /// <summary>
+    ///   ローカライズされた文字列などを検索するための、厳密に型指定されたリソース クラスです。
+    /// </summary>
+    // このクラスは StronglyTypedResourceBuilder クラスが ResGen
+    // または Visual Studio のようなツールを使用して自動生成されました。
+    // メンバーを追加または削除するには、.ResX ファイルを編集して、/str オプションを指定して
+    // ResGen を実行し直すか、または VS プロジェクトをビルドし直します。
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Errors {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Errors() {
+        }
+        
+        /// <summary>
+        ///   このクラスで使用されているキャッシュされた ResourceManager インスタンスを返します。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Welbetor.IA.Dyf.Fcw.Datatypes.Errors", typeof(Errors).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   厳密に型指定されたこのリソース クラスを使用して、すべての検索リソースの
+        ///   現在のスレッドの CurrentUICulture プロパティをオーバーライドします。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   Requested {0} is invalid case StandardFluidDensityInfoCollection.Add() に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string StandardFluidDensityInfoCollection_Add_InvalidDensityUnit {
+            get {
+                return ResourceManager.GetString("StandardFluidDensityInfoCollection_Add_InvalidDensityUnit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   {0} の要求は無効な StandardFluidDensityInfoCollection.Add() です に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string StandardFluidDensityInfoCollection_Add_InvalidPressureUnit {
+            get {
+                return ResourceManager.GetString("StandardFluidDensityInfoCollection_Add_InvalidPressureUnit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Requested {0} は StandardFluidDensityInfoCollection.Add() 無効な ケースです に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string StandardFluidDensityInfoCollection_Add_InvalidTemperatureUnit {
+            get {
+                return ResourceManager.GetString("StandardFluidDensityInfoCollection_Add_InvalidTemperatureUnit", resourceCulture);
+            }
+        }
+    }
+}

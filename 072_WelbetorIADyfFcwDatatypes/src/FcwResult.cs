@@ -1,0 +1,18 @@
+namespace Welbetor.IA.Dyf.Fcw.Datatypes
+{
+    /// <summary>
+    /// Defines the FcwResult.
+    /// </summary>
+    public enum FcwResult
+    {
+        /// <summary>
+        /// Succeed
+        /// </summary>
+        Succeed = 1,
+
+        /// <summary>
+        /// Fail
+        /// </summary>
+        Fail = 0
+    }
+}

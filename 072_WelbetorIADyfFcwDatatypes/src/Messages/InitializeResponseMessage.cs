@@ -1,0 +1,15 @@
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Dyf.Fcw.Datatypes.Messages
+{
+    /// <summary>
+    /// Carries no data of its own beyond the base response.
+    /// </summary>
+    [DataContract]
+    public class InitializeResponseMessage : FcwResponseMessage
+    {
+        public InitializeResponseMessage()
+        {
+        }
+    }
+}

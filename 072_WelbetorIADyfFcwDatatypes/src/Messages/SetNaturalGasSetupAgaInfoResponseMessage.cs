@@ -1,0 +1,17 @@
+using Welbetor.IA.Dyf.Fcw.Datatypes.NaturalGasSetup;
+
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Dyf.Fcw.Datatypes.Messages
+{
+    /// <summary>
+    /// Carries no data of its own beyond the base response.
+    /// </summary>
+    [DataContract]
+    public class SetNaturalGasSetupAgaInfoResponseMessage : FcwResponseMessage
+    {
+        public SetNaturalGasSetupAgaInfoResponseMessage()
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace Welbetor.IA.Dyf.Fcw.Datatypes.Units.SI
+{
+    /// <summary>
+    /// Defines the Density units.
+    /// </summary>
+    public enum DensityUnits
+    {
+        /// <summary>
+        /// None 
+        /// </summary>
+        [YDisplay("None")]
+        None = 0,
+
+        /// <summary>
+        /// kg/m3
+        /// </summary>
+        [YDisplay("kg/m3")]
+        KilogramsPerCubicMeter = 92
+    }
+}

@@ -1,0 +1,26 @@
+namespace Welbetor.IA.Dyf.Fcw.Datatypes.Units
+{
+    /// <summary>
+    /// Defines the Viscosity units.
+    /// </summary>
+    public enum ViscosityUnits
+    {
+        /// <summary>
+        /// None 
+        /// </summary>
+        [YDisplay("None")]
+        None = -1,
+
+        /// <summary>
+        /// PascalSecond
+        /// </summary>
+        [YDisplay("Pa sec")]
+        PascalSecond = 0, 
+
+        /// <summary>
+        /// PoundPerFeetSecond
+        /// </summary>
+        [YDisplay("lb/ft sec")]
+        PoundPerFeetSecond = 1 
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+
+namespace msclr.interop
+{
+    internal class context_node_base
+    {
+        public static bool _Needs_Context = true;
+    }
+
+    internal class marshal_context : IDisposable
+    {
+        internal readonly LinkedList<object> _clean_up_list = new LinkedList<object>();
+
+        private void CleanUp()
+        {
+            // Only nodes implementing IDisposable are released; anything else in the list is
+            // skipped.
+            foreach (object node in _clean_up_list)
+            {
+                IDisposable disposable = node as IDisposable;
+                if (disposable != null)
+                    disposable.Dispose();
+            }
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            // Cleanup runs only on explicit Dispose; this class has no finalizer, so undisposed
+            // nodes rely on their own finalizers.
+            if (disposing)
+                CleanUp();
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    internal class NativeBuffer : context_node_base, IDisposable
+    {
+        private unsafe sbyte* _ptr;
+
+        ~NativeBuffer()
+        {
+            Dispose(false);
+        }
+
+        private unsafe void FreeBuffer()
+        {
+            sbyte* ptr = _ptr;
+            // A null pointer means nothing was allocated, so Module1.gr is not called.
+            if (ptr != null)
+                Module1.gr(ptr);
+        }
+
+        protected virtual unsafe void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                sbyte* ptr = _ptr;
+                if (ptr != null)
+                    Module1.gr(ptr);
+            }
+            else
+            {
+                FreeBuffer();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // Prevents the finalizer from passing the same pointer to Module1.gr again.
+            GC.SuppressFinalize(this);
+        }
+    }
+}

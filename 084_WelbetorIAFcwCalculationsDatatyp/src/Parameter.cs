@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Fcw.Calculations.Datatypes
+{
+	namespace Parameter
+	{
+        /// <summary>
+        /// KnownType lets the abstract ParameterDataValue member carry a concrete subclass across
+        /// the wire.
+        /// </summary>
+        [KnownType(typeof(ParameterDataValue))]
+		[DataContractAttribute]
+        public class Parameter
+        {
+			/// <summary>
+			/// Private setters leave the name and value fixed once constructed; the serializer
+			/// still assigns both.
+			/// </summary>
+			[DataMemberAttribute(IsRequired = true)] 
+			public String VarName { get; private set; }
+
+			/// <summary>
+			/// The concrete subclass instance is kept, and its ValueType says how the library
+			/// should read it.
+			/// </summary>
+			[DataMemberAttribute(IsRequired = true)] 
+			public ParameterDataValue Value { get; private set; }
+
+            /// <summary>
+            /// Basic constructor.
+            /// </summary>
+            /// <param name="varName"></param>
+            /// <param name="value"></param>
+			public Parameter(string varName, ParameterDataValue value)
+            {
+                // Neither argument is checked, so a null name or value is stored as given.
+                VarName = varName;
+                Value = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+
+namespace Welbetor.IA.Fcw.Calculations.Datatypes.Parameter
+{
+    /// <summary>
+    /// The data type of a parameter value
+    /// </summary>
+    public enum ParameterDataValueType
+    {
+        /// <summary>
+        /// Implicit values run from 0 to 7 in declaration order, so inserting or reordering members
+        /// shifts every later number.
+        /// </summary>
+        ByteArray,
+
+        DatatypeInfo,
+
+        /// <summary>
+        /// Value 2.
+        /// </summary>
+        Double,
+        Enumerator,
+
+        Float,
+
+        Integer,
+
+        Long,
+
+        /// <summary>
+        /// Value 7, the last member.
+        /// </summary>
+        String
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Data;
+using System.Globalization;
+
+namespace QualeNor.TORSADEX.EJX910.ViewModel
+{
+    /// <summary>
+    /// Find Check Box Item Converter
+    /// </summary>
+    public class FindCheckBoxItemConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var list = value as List<CheckBoxItem>;
+            ulong mask;
+            // The parameter is parsed as hex without a 0x prefix, so "10" means mask 16; a null
+            // parameter throws on ToString.
+            if (list != null && ulong.TryParse(parameter.ToString(), NumberStyles.HexNumber, null, out mask))
+            {
+                // Matches the whole mask value exactly; returns null when none matches.
+                var item = list.FirstOrDefault(b => b.Mask == mask);
+                return item;
+            }
+
+            return null;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System.Windows;
+using System.Windows.Input;
+
+namespace WPF.MVVM.Componets.Commands
+{
+    /// <summary>
+    /// Class CommandSourceRedirection
+    /// </summary>
+    public class CommandSourceRedirection : DependencyObject
+    {
+        public static readonly DependencyProperty RedirectionProperty =
+           DependencyProperty.RegisterAttached("Redirection",
+           typeof(CommandSourceRedirection),
+           typeof(CommandSourceRedirection),
+           new FrameworkPropertyMetadata(null, OnCommandRedirectionChanged));
+
+        public static object GetRedirection(DependencyObject obj)
+        {
+            return obj.GetValue(RedirectionProperty);
+        }
+
+        public static void SetRedirection(DependencyObject obj, object value)
+        {
+            obj.SetValue(RedirectionProperty, value);
+        }
+
+        public static void OnCommandRedirectionChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
+        {
+            FrameworkElement target = sender as FrameworkElement;
+            // Read back through the property rather than from e, so the current value is used.
+            CommandSourceRedirection redirection = (CommandSourceRedirection)sender.GetValue(RedirectionProperty);
+
+            if (target == null || redirection == null)
+                return;
+
+            // Bindings are added on Loaded because Window.GetWindow finds no window before that;
+            // every Loaded adds another binding.
+            target.Loaded += ( s0, e0 ) =>
+            {
+                var commandSource = target as ICommandSource;
+                if( commandSource != null)
+                {
+                    // The source's command is captured when Loaded fires; later changes to it are
+                    // not followed.
+                    ICommand command = commandSource.Command;
+
+                    CommandBinding binding = new CommandBinding(redirection.Command,
+                        (s1, e1) => command.Execute(commandSource.CommandParameter),
+                        (s1, e1) => { e1.CanExecute = command.CanExecute(commandSource.CommandParameter); });
+
+                    // Bound at window level so the redirected command works from anywhere in the
+                    // window, falling back to the element itself.
+                    var window = Window.GetWindow(target);
+                    if (window != null)
+                        window.CommandBindings.Add(binding);
+                    else
+                        target.CommandBindings.Add(binding);
+                }
+            };
+        }
+
+
+        //-----------------------------------------------
+        //
+        // Command
+        //
+        //-----------------------------------------------
+        /// <summary>
+        /// The actual command
+        /// </summary>
+        static public object GetCommand(DependencyObject obj)
+        {
+            return (object)obj.GetValue(CommandProperty);
+        }
+
+        static public void SetCommand(DependencyObject obj, object value)
+        {
+            obj.SetValue(CommandProperty, value);
+        }
+
+        public ICommand Command
+        {
+            get { return (ICommand)GetValue(CommandProperty); }
+            set { SetValue(CommandProperty, value); }
+        }
+
+        public static readonly DependencyProperty CommandProperty =
+            DependencyProperty.RegisterAttached("Command",
+            typeof(ICommand),
+            typeof(CommandSourceRedirection),
+            new FrameworkPropertyMetadata(null, OnCommandChanged));
+
+        public static void OnCommandChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
+        {
+            // Setting Command on a command source wraps it in a new redirection object, which
+            // triggers OnCommandRedirectionChanged.
+            if (sender is ICommandSource)
+                sender.SetValue(RedirectionProperty, new CommandSourceRedirection { Command = e.NewValue as ICommand });
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace WPF.MVVM.Componets.XmlSerialization
+{
+    public class XmlSByteAttributeAttribute : XmlAttributeAttribute
+    {
+        /// <summary>
+        /// Values outside -128 to 127 throw OverflowException, and text that is not a number throws
+        /// FormatException.
+        /// </summary>
+        static Func<object, object> ConverterFunc = p => Convert.ToSByte(p); 
+
+        /// <summary>
+        /// 构造并配置 <see cref="XmlSByteAttributeAttribute"/> 的新实例。
+        /// </summary>
+        /// <param name="name">在XML中属性的名称。</param>
+        /// <param name="defaultValue">默认值。</param>
+        /// <param name="isRequired">属性值是否必选。</param>
+        public XmlSByteAttributeAttribute(string name, sbyte defaultValue = 0, bool isRequired = false)
+            : base(name, ConverterFunc, defaultValue, isRequired)
+        { }
+    }
+}

@@ -1,0 +1,63 @@
+using Welbetor.IA.Dyf.Fcw.Datatypes.Units;
+using Welbetor.IA.Dyf.Fcw.UI.Model;
+
+namespace Welbetor.IA.Dyf.Fcw.UI.Models.Units
+{
+    /// <summary>
+    /// Base Density Unit Model
+    /// </summary>
+    public class BaseDensityUnitModel : UnitModel
+    {
+        /// <summary>
+        /// Si Unit Set instance
+        /// </summary>
+        private EnumValue siUnitSet;
+
+        /// <summary>
+        /// Default Unit Set isinstance
+        /// </summary>
+        private EnumValue defaultUnitSet;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="BaseDensityUnitModel"/> class.
+        /// </summary>
+        public BaseDensityUnitModel()
+        {
+        }
+
+        /// <summary>
+        /// Get the default set of Density Units.
+        /// </summary>
+        /// <returns>
+        /// Density Unit set enumeration.
+        /// </returns>
+        protected override EnumValue GetDefaultUnits()
+        {
+            // The unit set is built once on first request and then reused.
+            if (defaultUnitSet == null)
+            {
+                defaultUnitSet = new EnumValue(typeof(BaseDensityUnits));
+            }
+
+            return defaultUnitSet;
+        }
+
+        /// <summary>
+        /// Get the SI set of Density Units.
+        /// </summary>
+        /// <returns>
+        /// Density Unit set enumeration.
+        /// </returns>
+        protected override EnumValue GetSIUnits()
+        {
+            if (siUnitSet == null)
+            {
+                // The SI set uses the same enumeration as the default set, so both lists show the
+                // same density units.
+                siUnitSet = new EnumValue(typeof(BaseDensityUnits));
+            }
+
+            return siUnitSet;
+        }
+    }
+}

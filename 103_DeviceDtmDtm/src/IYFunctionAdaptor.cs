@@ -1,0 +1,8 @@
+namespace DeviceDtm.Dtm
+{
+    // YFunctionAdapter Interface
+    public interface IYFunctionAdaptor
+    {
+        YFunctionAdaptor GetYFunctionAdaptor { get; }
+    }
+}

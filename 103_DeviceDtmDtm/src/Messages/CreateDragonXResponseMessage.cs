@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+using Fdt.Dtm;
+
+namespace DeviceDtm.Dtm.Messages
+{
+    /// <summary>
+    /// Carries no data beyond the base response.
+    /// </summary>
+    [DataContract]
+    public class CreateDragonXResponseMessage : DtmResponseMessage
+    {
+        public CreateDragonXResponseMessage()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,40 @@
+#region
+
+using System;
+using System.Runtime.Serialization;
+using Fdt.Dtm;
+using Fdt.Dtm.Infrastructure.DtmMessages;
+
+#endregion
+
+namespace DeviceDtm.Dtm.Messages
+{
+    [DataContract]
+    public class StartMethodRequestMessage : DtmRequestMessage
+    {
+        #region Constructors
+        [DataMember]
+        public string[] SymName;
+        /// <summary>
+        /// invokeId is ignored; only the method symbol names are carried.
+        /// </summary>
+        public StartMethodRequestMessage(Guid invokeId, string[] symName)
+        {
+            SymName = symName;
+        }
+
+        #endregion
+    }
+
+    [DataContract]
+    public class StartMethodResponseMessage : DtmResponseMessage
+    {
+        #region Constructors
+
+        public StartMethodResponseMessage()
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,82 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Ofc.Datatypes.Data
+{
+    /// <summary>
+    /// The data value type.
+    /// </summary>
+    public enum DataValueType
+    {
+        /// <summary>
+        /// The viscosity.
+        /// </summary>
+        Viscosity
+    }
+
+    /// <summary>
+    /// The data value.
+    /// </summary>
+    [DataContract]
+    [KnownType(typeof(DataValueType))]
+    public abstract class DataValue
+    {
+        /// <summary>
+        /// Return the datavalue.
+        /// </summary>
+        /// <returns>The value type.</returns>
+        protected abstract object GetValue();
+
+        /// <summary>
+        /// Set value type.
+        /// </summary>
+        /// <param name="value">
+        /// The value to set.
+        /// </param>
+        protected abstract void SetValue(object value);
+
+        /// <summary>
+        /// Returns the unit.
+        /// </summary>
+        /// <returns>The units type.</returns>
+        protected abstract object GetUnit();
+
+        /// <summary>
+        /// Set value type.
+        /// </summary>
+        /// <param name="unit">
+        /// The value to set.
+        /// </param>
+        protected abstract void SetUnit(object unit);
+
+        /// <summary>
+        /// Actual value for the different measures.
+        /// Can be DiffValue, static pressure value or temperature.
+        /// </summary>
+        [DataMember]
+        public object Value { get; protected internal set; }
+
+        /// <summary>
+        /// Data value type can be Diffvalue, static pressure value or temperature.
+        /// </summary>
+        [DataMember]
+        public DataValueType DataValueType { get; protected internal set; }
+
+        /// <summary>
+        /// Unit of measure for the different sensor values.
+        /// </summary>
+        public object Unit { get; protected internal set; }
+
+        /// <summary>
+        /// Initializes a new instance of the DataValue class.
+        /// </summary>
+        /// <param name="type">The data value type.</param>
+        public DataValue(DataValueType type)
+        {
+            // DataValueType is fixed at construction; subclasses pass their own kind, for example
+            // Viscosity.
+            this.DataValueType = type;
+        }
+    }
+    
+}

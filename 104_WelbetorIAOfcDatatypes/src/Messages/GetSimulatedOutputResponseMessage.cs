@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+using Welbetor.IA.Ofc.Datatypes.MessageInfos;
+
+namespace Welbetor.IA.Ofc.Datatypes.Messages
+{
+    /// <summary>
+    /// The GetSimulatedOutputResponseMessage.
+    /// </summary>
+    [DataContract]
+    [KnownType(typeof(OutputInformation))]
+    public class GetSimulatedOutputResponseMessage : OfcResponseMessage
+    {
+        /// <summary>
+        /// Gets or sets the output information.
+        /// </summary>
+        [DataMember]
+        public OutputInformation OutputInfo
+        {
+            get;
+            set;
+        }
+    }
+}

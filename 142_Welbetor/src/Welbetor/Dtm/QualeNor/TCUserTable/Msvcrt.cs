@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+
+namespace Welbetor.Dtm.QualeNor.TCUserTable
+{
+	/// <summary>
+	/// Msvcrt.dllに定義されている関数をラップしてC++と互換性のあるFormatを使いながら文字列変換を行う
+	/// </summary>
+	public static class Msvcrt
+	{
+		public static int swprintf(StringBuilder buffer, string format, int i1)
+		{
+			string str = GetCsFormatString(format, i1);
+			// An empty result means the format was not converted, so the call falls back to the
+			// native msvcrt swprintf.
+			if (str.Length != 0)
+			{
+				// The buffer is cleared first so the result replaces earlier contents rather than
+				// appending to them.
+				buffer.Remove(0, buffer.Length);
+				buffer.Append(str);
+				return str.Length;
+			}
+
+			return wrap_msvcrt.swprintf(buffer, format, i1);
+		}
+
+		public static int swprintf(StringBuilder buffer, string format, uint i1)
+		{
+			string str = GetCsFormatString(format, i1);
+			if (str.Length != 0)
+			{
+				buffer.Remove(0, buffer.Length);
+				buffer.Append(str);
+				return str.Length;
+			}
+
+			return wrap_msvcrt.swprintf(buffer, format, i1);
+		}
+
+		public static int swprintf(StringBuilder buffer, string format, double d1)
+		{
+			string str = GetCsFormatString(format, d1);
+			if (str.Length != 0)
+			{
+				buffer.Remove(0, buffer.Length);
+				buffer.Append(str);
+				return str.Length;
+			}
+
+			return wrap_msvcrt.swprintf(buffer, format, d1);
+		}
+
+		public static int swprintf(StringBuilder buffer, string format, string s1)
+		{
+			return wrap_msvcrt.swprintf(buffer, format, s1);
+		}
+
+		/*******************************************************************/
+		#region C# format conversion
+		/*******************************************************************/
+ 
+		/// <summary>
+		/// C++のprintfで使われるフォーマット文字列をC#のString.Formatで使われるフォーマット文字列に変換します。
+		/// 制限付きで変換しています。
+		/// ○"e","E"             -> "{0:e} / {0:E}"
+		/// ○"f","F","g","G"     -> "{0:f} / {0:F} / {0:g} / {0:G}"
+		/// （使われている可能性がなそうな"%x"や"%p"は延べない）
+		/// </summary>
+		public static string GetCsFormatString<type>( string printf_format, type t ) where type : struct
+		{
+			const char NG = ' ';
+			char code = NG;
+
+			// Checks run in order and later matches win, so a format containing both 'e' and 'f'
+			// is treated as 'f'.
+			if (printf_format.Contains('e')) { code = 'e'; }
+			if (printf_format.Contains('E')) { code = 'E'; }
+
+			// Bare "%f" becomes six decimals to match C's default precision, giving "{0:f6}".
+			if (printf_format.Contains('f')) { if (printf_format == "%f") { printf_format = "%.6f"; } code = 'f'; }
+			if (printf_format.Contains('F')) { code = 'F'; }
+			if (printf_format.Contains('g')) { code = 'g'; }
+			if (printf_format.Contains('G')) { code = 'G'; }
+
+			// Formats with none of e, E, f, F, g or G yield an empty string, which callers treat
+			// as unconverted.
+			if (code == NG) { return ""; }
+
+			string format;
+			try
+			{
+				format = "{0:" + code;
+				if (code == 'g' || code == 'G')
+				{
+					// For g and G every digit before the code letter is appended, including the
+					// width, so "%8.3g" becomes "{0:g83}".
+					foreach (char c in printf_format)
+					{
+						if (c == code) { break; }
+						if (char.IsNumber(c)) { format += c; }
+					}
+				}
+				else
+				{
+					// For e and f only digits after the dot are kept, so "%10.2f" becomes "{0:f2}"
+					// and the width is dropped.
+					bool flag = false;
+					foreach (char c in printf_format)
+					{
+						if (c == code) { break; }
+						if (c == '.') { flag = true; }
+						else if (flag) { format += c; }
+					}
+				}
+				format += "}";
+
+				// string.Format uses the current culture, so the decimal separator follows the OS
+				// locale rather than C's "." default.
+				return string.Format(format, t);
+			}
+			catch(Exception)
+			{
+				return "";
+			}
+		}
+
+		/*******************************************************************/
+		#endregion C# format conversion
+		/*******************************************************************/
+
+		/*******************************************************************/
+		#region Locale definition
+		/*******************************************************************/
+
+		#region description for locale 
+		//  C++/C# の間に数値化されているときのミスマッチを解消するため
+		//  OSのロケールに従って表記されてしまう部分であるが、
+		//  VNCSビルダの方では小数点が「.」で表記されている。
+		// -> 現在DTMの画面では、Formatをいじってしか使用していないので、
+		// -> OSのロケールが小数点表記になっているのであれば問題ない
+		#endregion description for locale 
+
+		public static string setlocale( int cate, string locale )
+		{
+			return wrap_msvcrt.setlocale( cate, locale );
+		}
+
+		/*******************************************************************/
+		#endregion Locale definition
+		/*******************************************************************/
+
+		/// <summary>
+		/// DllImportのラップを行う
+		/// </summary>
+		static class wrap_msvcrt
+		{
+			/// <summary>
+			/// Cdecl and Unicode match msvcrt's variadic wide-character swprintf; the StringBuilder
+			/// must have enough capacity for the output.
+			/// </summary>
+			[DllImport("msvcrt.dll", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+			public static extern int swprintf(StringBuilder buffer, string format, int i1);
+			[DllImport("msvcrt.dll", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+			public static extern int swprintf(StringBuilder buffer, string format, uint i1);
+			[DllImport("msvcrt.dll", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+			public static extern int swprintf(StringBuilder buffer, string format, double d1);
+			[DllImport("msvcrt.dll", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+			public static extern int swprintf(StringBuilder buffer, string format, string s1);
+			[DllImport("msvcrt.dll", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+			public static extern string setlocale(int cate, string locale);
+		}
+	}
+}

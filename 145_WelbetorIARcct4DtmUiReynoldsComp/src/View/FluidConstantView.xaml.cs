@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Welbetor.IA.Rcct4.Dtm.Ui.ReynoldsCompensation.View
+{
+    /// <summary>
+    /// FluidConstantView.xaml 的交互逻辑
+    /// </summary>
+    public partial class FluidConstantView : UserControl
+    {
+        /// <summary>
+        /// Code-behind only loads the XAML markup and holds no logic.
+        /// </summary>
+        public FluidConstantView()
+        {
+            InitializeComponent();
+        }
+    }
+}

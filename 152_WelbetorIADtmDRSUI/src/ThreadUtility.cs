@@ -1,0 +1,43 @@
+namespace Welbetor.IA.Dtm.DRS.UI
+{
+    using System;
+    using System.Threading;
+    using System.Windows.Threading;
+
+
+    /// <summary>
+    /// Thread util
+    /// </summary>
+    public class ThreadUtility
+    {
+        /// <summary>
+        /// Do the events.
+        /// </summary>
+        /// <param name="waitMethod">The wait method.</param>
+        [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.Demand, Flags = System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode)]
+        public static void DoEvents(Delegate waitMethod = null)
+        {
+            // Runs a nested message loop so the UI stays responsive while waitMethod runs on a
+            // thread-pool thread.
+            DispatcherFrame frame = new DispatcherFrame();
+
+            // Execute  dispatcher operation
+            var action = new Action(() =>
+            {
+                if (waitMethod != null)
+                {
+                    waitMethod.DynamicInvoke();
+                }
+
+                // Ends the nested loop; if waitMethod throws, this line is skipped and PushFrame
+                // does not return.
+                frame.Continue = false;
+            });
+
+            action.BeginInvoke(null, null);
+
+            // Blocks the caller, while still pumping messages, until the frame stops.
+            Dispatcher.PushFrame(frame);
+        }
+    }
+}

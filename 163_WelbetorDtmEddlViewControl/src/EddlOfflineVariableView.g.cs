@@ -1,0 +1,193 @@
+#pragma warning disable 1591
+
+namespace Welbetor.Dtm.EddlViewControl {
+    using System;
+    using System.Windows;
+    using System.Windows.Automation;
+    using System.Windows.Controls;
+    
+    
+    /// <summary>
+    /// EddlOfflineVariableView
+    /// </summary>
+    public partial class EddlOfflineVariableView : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+        
+        
+        #line 73 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Controls.Grid LayoutRoot;
+        
+        #line default
+        #line hidden
+        
+        
+        #line 75 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Controls.TextBlock ViewVariableLabel;
+        
+        #line default
+        #line hidden
+        
+        
+        #line 78 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Controls.TextBox ViewVariableValue;
+        
+        #line default
+        #line hidden
+        
+        
+        #line 79 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Controls.TextBlock ViewVariableUnit;
+        
+        #line default
+        #line hidden
+        
+        
+        #line 81 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Controls.Image image1;
+        
+        #line default
+        #line hidden
+        
+        
+        #line 90 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Controls.Image ViewVariableValueStateImage;
+        
+        #line default
+        #line hidden
+        
+        
+        #line 95 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Controls.TextBox ViewUserVariableValue;
+        
+        #line default
+        #line hidden
+        
+        
+        #line 96 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Controls.TextBlock ViewUserVariableUnit;
+        
+        #line default
+        #line hidden
+        
+        
+        #line 101 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Controls.Image ViewVariableRunningState;
+        
+        #line default
+        #line hidden
+        
+        
+        #line 108 "..\..\..\Views\EddlOfflineVariableView.xaml"
+        internal System.Windows.Shapes.Rectangle rectangle1;
+        
+        #line default
+        #line hidden
+        
+        private bool _contentLoaded;
+        
+        /// <summary>
+        /// EddlOfflineVariableView
+        /// </summary>
+        public EddlOfflineVariableView() {
+            this.InitializeComponent();
+        }
+        
+        public static ContentControl CreateInstance(Fdt.Dtm.Infrastructure.UserInterface.IWpfEddlCommunicateFunction mainFrame, Welbetor.Dds.Hart.IItemBaseInformation refItem, Welbetor.Dds.Hart.IItemBaseInformation editItem, Welbetor.Dds.Hart.QualifierType qual) {
+            ContentControl content = new EddlOfflineVariableView();
+
+            var vm = (EddlOfflineVariableViewModelBase)EddlOfflineVariableViewModelBase.CreateInstance(refItem, editItem);
+            vm.Qual = qual;
+            vm.QualOffline = qual;
+            vm.Create(ref mainFrame, ref content);
+            content.DataContext = vm;
+            return content;
+
+        }
+        
+        private void ViewVariableValue_TextChanged(object sender, TextChangedEventArgs e)
+        {
+
+        }
+        
+        private void Copy_Click(object sender, RoutedEventArgs e)
+        {
+            var viewModel = (EddlOfflineVariableViewModelBase)this.DataContext;
+
+            viewModel.CopyLoadVariables2OfflineVariables();
+        }
+        
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Uri resourceLocater = new System.Uri("/Welbetor.Dtm.EddlViewControl;component/views/eddlofflinevariableview.xaml", System.UriKind.Relative);
+            
+            #line 1 "..\..\..\Views\EddlOfflineVariableView.xaml"
+            System.Windows.Application.LoadComponent(this, resourceLocater);
+            
+            #line default
+            #line hidden
+        }
+        
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId)
+            {
+            case 1:
+            this.LayoutRoot = ((System.Windows.Controls.Grid)(target));
+            return;
+            case 2:
+            this.ViewVariableLabel = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 3:
+            this.ViewVariableValue = ((System.Windows.Controls.TextBox)(target));
+            return;
+            case 4:
+            this.ViewVariableUnit = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 5:
+            
+            #line 85 "..\..\..\Views\EddlOfflineVariableView.xaml"
+            ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.Copy_Click);
+            
+            #line default
+            #line hidden
+            return;
+            case 6:
+            this.image1 = ((System.Windows.Controls.Image)(target));
+            return;
+            case 7:
+            this.ViewVariableValueStateImage = ((System.Windows.Controls.Image)(target));
+            return;
+            case 8:
+            this.ViewUserVariableValue = ((System.Windows.Controls.TextBox)(target));
+            
+            #line 95 "..\..\..\Views\EddlOfflineVariableView.xaml"
+            this.ViewUserVariableValue.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.ViewVariableValue_TextChanged);
+            
+            #line default
+            #line hidden
+            return;
+            case 9:
+            this.ViewUserVariableUnit = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 10:
+            this.ViewVariableRunningState = ((System.Windows.Controls.Image)(target));
+            return;
+            case 11:
+            this.rectangle1 = ((System.Windows.Shapes.Rectangle)(target));
+            return;
+            }
+            this._contentLoaded = true;
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,33 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Device.AdvFunc.Datatypes.Parameters
+{
+    /// <summary>
+    /// Define the data access error.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public enum DataAccessError
+    {
+        /// <summary> No error. All parameters were received/set successfully. </summary>
+        [EnumMember]
+        Normal = 0,
+
+        /// <summary> Communication error happens when trying to receive parameters </summary>
+        [EnumMember]
+        CommunicationError = 1,
+
+        /// <summary> One or more received values are wrong. </summary>
+        [EnumMember]
+        ResponseDataError = 2,
+
+        /// <summary> One or more sent values are wrong. </summary>
+        [EnumMember]
+        RequestDataError = 3,
+
+        /// <summary> Got a response and the value is OK but the device can't set the values. </summary>
+        [EnumMember]
+        OperationFailed = 4
+    }
+}

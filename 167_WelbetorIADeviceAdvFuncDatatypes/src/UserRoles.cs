@@ -1,0 +1,29 @@
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Device.AdvFunc.Datatypes
+{
+     /// <summary>
+    /// User role definition
+    /// </summary>
+    [DataContract]
+    public enum UserRoles
+    {
+        /// <summary>
+        /// Lowest permission level
+        /// </summary>
+        [EnumMember]
+        Customer = 0,
+
+        /// <summary>
+        /// Medium priority
+        /// </summary>
+        [EnumMember]
+        Service = 1,
+
+        /// <summary>
+        /// Factory 
+        /// </summary>
+        [EnumMember]
+        Factory = 2
+    }
+}

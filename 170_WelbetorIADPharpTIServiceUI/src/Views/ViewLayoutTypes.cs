@@ -1,0 +1,9 @@
+namespace Welbetor.IA.DPharpTI.Service.UI.Views {
+    /// <summary>
+    /// Arrangement choices for a view's layout.
+    /// </summary>
+    public enum ViewLayoutTypes {
+        Horiz,
+        Vertical
+    }
+}

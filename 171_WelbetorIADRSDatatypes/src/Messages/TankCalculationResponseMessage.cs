@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using Welbetor.IA.DRS.Datatypes.Data;
+
+namespace Welbetor.IA.DRS.Datatypes.Messages
+{
+    /// <summary>
+    /// Class TankCalculationResponseMessage.
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute]
+    public class TankCalculationResponseMessage : DRSResponseMessage
+    {
+        /// <summary>
+        /// Gets or sets the results.
+        /// </summary>
+        /// <value>
+        /// The results.
+        /// </value>
+        [System.Runtime.Serialization.DataMember]
+        public IList<TankCalculationResult> Results { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether this instance is succeed.
+        /// </summary>
+        /// <value>
+        ///   <c>true</c> if this instance is succeed; otherwise, <c>false</c>.
+        /// </value>
+        [System.Runtime.Serialization.DataMember]
+        public bool IsSucceed { get; set; }
+
+        /// <summary>
+        /// Gets or sets the error message.
+        /// </summary>
+        /// <value>
+        /// The error message.
+        /// </value>
+        [System.Runtime.Serialization.DataMember]
+        public string ErrorMessage { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.Controllers
+{
+    /// <summary>
+    /// Download User Parameter Controller
+    /// </summary>
+    public class DownloadUserParameterController : FunctionController
+    {
+        public DownloadUserParameterController()
+        {
+            // Function number 7004 on device type 19 (folder "0013"), revisions 1 and 2 only.
+            FunctionId = "7004";
+            DeviceTypeID = 19;
+            SupportedRevisions = new System.Collections.ObjectModel.Collection<uint> { 1, 2 };
+            ViewTypeName = "Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.MainView";
+            AssemblyName = "Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.dll";
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using Welbetor.IA.VerificationTool.Datatypes;
+using Welbetor.IA.VerificationTool.UI;
+using Welbetor.IA.VerificationTool.UI.Model;
+
+namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Model
+{
+    /// <summary>
+    /// Connection images for this device family, used when DeviceMatch accepts the device.
+    /// </summary>
+    public class CAResourceImage:ADeviceResoureImageProvider
+    {
+
+        CADevice deviceMatch = new CADevice();
+        public override IMatchDevice DeviceMatch
+        {
+            get {  return deviceMatch; }
+        }
+
+        /// <summary>
+        /// Types other than CurrentInput and MinCurrentInput return an empty string.
+        /// </summary>
+        public override string GetAITargetImage(EnhancedVerificationTypeValid aiType)
+        {
+            var aitarget = string.Empty;
+            if (aiType == EnhancedVerificationTypeValid.CurrentInput)
+            { aitarget = "/Welbetor.IA.VerificationTool.Resources;component/AnalogInput_Active.png";}
+            else if (aiType == EnhancedVerificationTypeValid.MinCurrentInput)
+            { aitarget = "/Welbetor.IA.VerificationTool.Resources;component/AnalogInput_Passive.png"; }
+            return aitarget;
+        }
+
+        /// <summary>
+        /// Types other than CurrentOutput and MinCurrentOutput return an empty string.
+        /// </summary>
+        public override string GetAOTargetImage(EnhancedVerificationTypeValid aoType)
+        {
+            var aotarget = string.Empty;
+            if (aoType == EnhancedVerificationTypeValid.CurrentOutput)
+            { aotarget = "/Welbetor.IA.VerificationTool.Resources;component/AnalogOutput_Active.png"; }
+            else if (aoType == EnhancedVerificationTypeValid.MinCurrentOutput)
+            { aotarget = "/Welbetor.IA.VerificationTool.Resources;component/AnalogOutput_Passive.png"; }
+            return aotarget;
+        }
+
+        /// <summary>
+        /// Never returns empty. Any type not listed falls back to the passive pulse output image.
+        /// </summary>
+        public override string GetPOTargetImage(EnhancedVerificationTypeValid pulseOutputType)
+        {
+            var potarget = string.Empty;
+            if (pulseOutputType == EnhancedVerificationTypeValid.OnOutput ||
+                pulseOutputType == EnhancedVerificationTypeValid.VoltageOutput)
+            {
+                potarget = "/Welbetor.IA.VerificationTool.Resources;component/PulseOutput_Active1.png";
+            }
+            else if (pulseOutputType == EnhancedVerificationTypeValid.StatusOutput)
+            {
+                potarget = "/Welbetor.IA.VerificationTool.Resources;component/PulseOutput_Active2.png";
+            }
+            else if (pulseOutputType == EnhancedVerificationTypeValid.ContInput ||
+                    pulseOutputType== EnhancedVerificationTypeValid.FilterPartOneInput ||
+                    pulseOutputType == EnhancedVerificationTypeValid.FilterPartTwoInput)
+            {
+                potarget = "/Welbetor.IA.VerificationTool.Resources;component/PulseOutput_Passive.png";
+            }
+            else {
+                potarget = "/Welbetor.IA.VerificationTool.Resources;component/PulseOutput_Passive.png"; 
+            }
+            return potarget;
+        }
+
+        /// <summary>
+        /// The same image is used for every transmitter.
+        /// </summary>
+        public override string GetTransmitterTargetImage()
+        {
+            
+            var targetImg = string.Empty;
+            targetImg = "/Welbetor.IA.VerificationTool.Resources;component/Transmitter_Connection.png";
+           
+            return targetImg;
+        }
+    }
+}

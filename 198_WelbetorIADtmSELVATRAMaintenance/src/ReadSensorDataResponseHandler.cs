@@ -1,0 +1,95 @@
+using System.Collections.Concurrent;
+
+using Welbetor.IA.AdvanceFunction.UI.DataTypes;
+using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
+using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
+using Welbetor.IA.Dtm.Device.AdvFunc.BL;
+using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
+using Welbetor.IA.SELVATRA.Maintenance.Datatypes;
+using System;
+
+namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.MessageHandlers
+{
+    /// <summary>
+    /// The Read Sensor Data response handler.
+    /// </summary>
+    public abstract class ReadSensorDataResponseHandler : MaintenanceRequestHandler
+    {
+        /// <summary>
+        /// Read SensorData.
+        /// </summary>
+        protected abstract bool ReadSensorData(bool toReadFlowVelocity, bool toReadNoiseRatio, out float vortexFrequency, out float flowVelocity, out float noiseRatio, out string status, out DateTime dateAndTime, out string operationTime, out ParameterAccessError error);
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ReadSensorDataResponseHandler"/> class.
+        /// </summary>
+        /// <param name="componentAdaptor">
+        /// The component Adaptor.
+        /// </param>
+        public ReadSensorDataResponseHandler(IFunctionComponentAdaptor componentAdaptor)
+        {
+            // A null adaptor is accepted here. Logging then does nothing.
+            this.ComponentAdaptor = componentAdaptor;
+        }
+
+        /// <summary>
+        /// Process the request message from DD block
+        /// </summary>
+        /// <param name="requestMessage">
+        /// The message.
+        /// </param>
+        /// <returns>
+        /// The <see cref="AdvanceFunctionResponseMessage"/>.
+        /// </returns>
+        public override AdvanceFunctionResponseMessage ProcessDtmMessage(AdvanceFunctionRequestMessage requestMessage)
+        {
+            // The request's two flags choose which optional values the override reads, so the
+            // message is cast rather than only type-checked. Any other type, or null, gets a null
+            // reply.
+            var message = requestMessage as ReadSensorDataRequestMessage;
+            if (message != null)
+            {
+                try
+                {
+                    ParameterAccessError error = null;
+                    var v = float.NaN;
+                    var f = float.NaN;
+                    var n = float.NaN;
+                    var alm = string.Empty;
+                    // date needs no initial value because the out call must assign it before it is
+                    // used.
+                    DateTime date;
+                    var ot = string.Empty;
+                    // The out order is frequency, velocity, ratio, alarm, date, time, error. The
+                    // locals v, f, n and alm map to VortexFrequency, FlowVelocity, NoiseRatio and
+                    // AlarmNo below, so swapping arguments here would mislabel the values.
+                    bool result = ReadSensorData(message.ToReadFlowVelocity, message.ToReadNoiseRatio, out v, out f, out n, out alm, out date, out ot, out error);
+                    return new ReadSensorDataResponseMessage()
+                    {
+                        IsSucceed = result,
+                        ErrorInfo = error,
+                        VortexFrequency = v,
+                        FlowVelocity = f,
+                        NoiseRatio = n,
+                        AlarmNo = alm,
+                        DateAndTime = date,
+                        OperationTime = ot
+                    };
+                }
+                catch
+                {
+                }
+                // This is reached only when the read throws. The exception is dropped, and the
+                // reply has IsSucceed false, no ErrorInfo, and default values for every field.
+                return new ReadSensorDataResponseMessage()
+                {
+                    IsSucceed = false
+                };
+            }
+            else
+            {
+                return null;
+            }
+        }
+    }
+}

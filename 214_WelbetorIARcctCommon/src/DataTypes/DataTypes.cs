@@ -1,0 +1,216 @@
+namespace Welbetor.IA.Rcct.Common.DataTypes
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// The EnumMember names are what go on the wire, so renaming a member breaks stored or
+    /// exchanged data.
+    /// </summary>
+    [DataContract]
+    public enum AccessAtrributes
+    {
+        [EnumMember]Custom,
+        [EnumMember]Service,
+        [EnumMember]Factory
+    }
+
+    /// <summary>
+    /// Analog output select types.
+    /// </summary>
+    public enum AnalogOutputSelectTypes
+    {
+        /// <summary>
+        /// None.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// Mass flow.
+        /// </summary>
+        MassFlow,
+
+        /// <summary>
+        /// Density.
+        /// </summary>
+        Density,
+
+        /// <summary>
+        /// Temperature.
+        /// </summary>
+        Temperature,
+
+        /// <summary>
+        /// Pressure.
+        /// </summary>
+        Pressure,
+
+        /// <summary>
+        /// Volume flow.
+        /// </summary>
+        VolumeFlow,
+
+        /// <summary>
+        /// Reference density.
+        /// </summary>
+        ReferenceDensity,
+
+        /// <summary>
+        /// Relative density.
+        /// </summary>
+        RelativeDensity,
+
+        /// <summary>
+        /// Corrected volume flow.
+        /// </summary>
+        CorrectedVolumeFlow,
+
+        /// <summary>
+        /// Concentration.
+        /// </summary>
+        Concentration,
+
+        /// <summary>
+        /// Net mass flow 1.
+        /// </summary>
+        NetMassFlow1,
+
+        /// <summary>
+        /// Net mass flow 2.
+        /// </summary>
+        NetMassFlow2,
+
+        /// <summary>
+        /// Net volume flow 1
+        /// </summary>
+        NetVolumeFlow1,
+
+        /// <summary>
+        /// Net volume flow 2
+        /// </summary>
+        NetVolumeFlow2,
+
+        /// <summary>
+        /// Net Corrected volume flow.
+        /// </summary>
+        NetCorrectedVolumeFlow,
+
+         /// <summary>
+        /// Batch.
+        /// </summary>
+        Batch
+    }
+
+    /// <summary>
+    /// Integral comes first, so it is the default value of 0.
+    /// </summary>
+    public enum DeviceType
+    {
+        Integral,
+
+        Remote
+    }
+
+    /// <summary>
+    /// Diagnostic event types.
+    /// </summary>
+    public enum EventType
+    {
+        /// <summary>
+        /// System alarm.
+        /// </summary>
+        SystemAlarm,
+
+        /// <summary>
+        /// Process alarm.
+        /// </summary>
+        ProcessAlarm,
+
+        /// <summary>
+        /// Settings alarm.
+        /// </summary>
+        SettingsAlarm,
+
+        /// <summary>
+        /// Warning.
+        /// </summary>
+        Warning,
+
+        /// <summary>
+        /// Information.
+        /// </summary>
+        Information
+    }
+
+    /// <summary>
+    /// NE107 machine healt status enums.
+    /// </summary>
+    public enum NE107Statuses
+    {
+        /// <summary>
+        /// Failure.
+        /// </summary>
+        Failure = 3,
+
+        /// <summary>
+        /// Maintenance Required.
+        /// </summary>
+        MaintenanceRequired = 1,
+
+        /// <summary>
+        /// No Status.
+        /// </summary>
+        NoStatus = 0,
+
+        /// <summary>
+        /// Check Function.
+        /// </summary>
+        CheckFunction = 5,
+
+        /// <summary>
+        /// Out of Spec.
+        /// </summary>
+        OutofSpec = 4,
+    }
+
+    /// <summary>
+    /// Output function types.
+    /// </summary>
+    public enum OutputSelectTypes
+    {
+        Normal,
+        Liquid,
+        Concentration,
+        Batch
+    }
+
+    /// <summary>
+    /// This shares its name with System.Windows.Visibility, so qualify it wherever both namespaces
+    /// are in scope.
+    /// </summary>
+    public enum Visibility
+    {
+        NotApplicable, Hidden, Visible
+    }
+
+    public enum WriteProtectEnum
+    {
+        /// <summary>
+        /// NotWriteProtected is 0 and WriteProtected is 1. The 250 to 253 values are fixed special
+        /// states.
+        /// </summary>
+        NotWriteProtected, WriteProtected, NotUsed = 250, None = 251, Unknown = 252, Special = 253
+    }
+}
+
+namespace Welbetor.IA.Rcct.Common.DataTypes.Actions
+{
+    /// <summary>
+    /// The values are explicit because the host passes them through InvokeStandardAction.
+    /// </summary>
+    public enum RcctStandardActionId
+    {
+        Apply = 0,
+        Close = 1,
+        Help = 2
+    }
+}

@@ -1,0 +1,39 @@
+using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.Dtm.AdvanceFunction.IO;
+using Welbetor.IA.Rcct.Common.DataTypes.Canopus;
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response
+{
+	#region BackupToFileResponse
+	/// <summary>
+	/// Backup-to-file outcome. Details is not set by the constructor and stays null unless
+	/// assigned.
+	/// </summary>
+	[DataContract]
+    public sealed class BackupToFileResponse
+		: AdvancedFunctionDtmResponseMessage
+	{
+        public BackupToFileResponse(bool isSuccess)
+		{
+            this.IsSucessuful = isSuccess;
+		}
+        /// <summary>
+        /// Gets or sets a value indicating whether this instance is sucessuful.
+        /// </summary>
+        /// <value>
+        /// <c>true</c> if this instance is sucessuful; otherwise, <c>false</c>.
+        /// </value>
+        [DataMember]
+        public bool IsSucessuful { get; set; }
+        /// <summary>
+        /// Gets or sets the details.
+        /// </summary>
+        /// <value>
+        /// The details.
+        /// </value>
+        [DataMember]
+        public string Details { get; set; }
+	}
+	#endregion
+}

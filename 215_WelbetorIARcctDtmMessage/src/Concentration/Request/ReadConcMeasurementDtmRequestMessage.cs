@@ -1,0 +1,18 @@
+using System;
+using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.Dtm.AdvanceFunction.IO;
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Rcct.Dtm.Message.Concentration.Request
+{
+    /// <summary>
+    /// Request for the concentration measurement, carrying only the invoke id.
+    /// </summary>
+    [DataContract]
+    public sealed class ReadConcMeasurementDtmRequestMessage
+        : AdvancedFunctionDtmRequestMessage
+    {
+        public ReadConcMeasurementDtmRequestMessage(Guid invokeId)
+            : base(invokeId) { }
+    }
+}

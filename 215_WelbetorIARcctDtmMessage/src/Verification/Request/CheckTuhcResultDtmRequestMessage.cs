@@ -1,0 +1,18 @@
+using System;
+using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.Dtm.AdvanceFunction.IO;
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.Rcct.Dtm.Message.Verification.Request
+{
+    /// <summary>
+    /// Request for the result, carrying only the invoke id.
+    /// </summary>
+    [DataContract]
+    public class CheckTuhcResultDtmRequestMessage
+        : AdvancedFunctionDtmRequestMessage
+    {
+        public CheckTuhcResultDtmRequestMessage(Guid invokeId)
+            : base(invokeId) { }
+    }
+}

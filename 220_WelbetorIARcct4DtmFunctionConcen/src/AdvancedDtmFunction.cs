@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+
+using Fdt;
+using Fdt.Dtm;
+
+using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.Dtm.AdvanceFunction.Interface;
+using Welbetor.IA.Rcct.Common;
+using Welbetor.IA.Rcct.Common.Utilities;
+using Welbetor.IA.Rcct.Dtm.Message.EventMessage;
+using Welbetor.IA.Rcct4.Dtm.Handler;
+using Welbetor.IA.Rcct4.Dtm.HandlerCreator;
+using Welbetor.IA.Rcct4.Dtm.Parameters;
+
+namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
+{
+    /// <summary>
+    /// Advanced Concentration Calculator DTM Advance Function 
+    /// </summary>  
+    public class AdvancedDtmFunction : IYDtmFunction
+    {
+        /// <summary>
+        /// Adaptor object to forward data to client 
+        /// </summary>
+        private IFunctionAdaptor functionAdaptor;
+
+        /// <summary>
+        /// Offset of the function result. 
+        /// </summary>
+        private Func<FdtList<DtmResponseMessage>> funcResult = null;
+        
+        /// <summary>
+        ///  Parameter configuration of the device. 
+        /// </summary>
+        private RcctParameterConfiguration parameters = null;
+
+        /// <summary>
+        /// Object of the DTM Request Handler class.
+        /// </summary>
+        private DtmRequestHandler requestHandler = null;
+
+        /// <summary>
+        /// Gets a message handler.
+        /// </summary>
+        private DtmRequestHandler RequestHandler
+        {
+            get
+            {
+                // Built lazily on the first message, on the worker thread started by
+                // BeginSendMessages, and then reused for every later request.
+                if (this.requestHandler == null)
+                {
+                    // Assigned only here, when the handler is first built. Until then
+                    // GetParameterInfoCollection has nothing to return.
+                    this.parameters = new RcctParameterConfiguration();
+                    var paramResult = new List<ParameterInfo>();
+                    // The device-generation key for this class. The parameter resource names and
+                    // the handler both derive from it.
+                    var deviceVersion = "0x3760";
+                                        
+                    // Get advanced Observation Method Params 
+                    var advancedParamFileName = VersionUtility.GetAdvConcParameterResourceName(deviceVersion);
+
+                    // Get Common Params 
+                    var commonParamFileName = VersionUtility.GetCommonConcParameterResourceName(deviceVersion);
+
+                    // Create paths of the devices parameter file.
+                    var advancedPath = string.Format("{0}.ParameterConfig.{1}", this.GetAssemblyInfo().GetName().Name, advancedParamFileName);
+
+                    // To get parameters
+                    paramResult.AddRange(this.GetParams(advancedPath));
+
+                    // Create paths of the devices parameter file.
+                    var commonPath = string.Format("{0}.ParameterConfig.{1}", this.GetAssemblyInfo().GetName().Name, commonParamFileName);
+
+                    // To get parameters
+                    paramResult.AddRange(this.GetParams(commonPath));
+
+                    // Initilaize paramenters.
+                    this.parameters.Parameters = paramResult;
+
+                    // Create handler.
+                    DtmHandlerCreator creator = new AdvancedHandlerCreator(this.functionAdaptor, this.parameters, deviceVersion);
+                    // Uses the adaptor stored by Initialize, so Initialize must be called before
+                    // any message is sent.
+                    this.requestHandler = creator.GetMessageHandler(null);                   
+                }
+
+                return this.requestHandler;
+            }
+        }
+        /// <summary>
+        /// Transfer the request message to the device and returns the response as a FDX response message
+        /// </summary>
+        /// <param name="requestMessages">The request message</param>
+        /// <param name="progress">The progress callback</param>
+        /// <param name="callback">The client callback</param>
+        /// <param name="asyncState">The cliend state</param>
+        /// <returns>An IAsyncResult that references the asynchronous explicit interface</returns>
+        public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requestMessages, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback callback, object asyncState)
+        {
+            // One list per batch, captured by the delegate. Responses keep the request order.
+            FdtList<DtmResponseMessage> response = new FdtList<DtmResponseMessage>();         
+
+            IAsyncResult ar = null;
+
+            // A null or empty batch starts nothing and returns null, leaving funcResult unchanged.
+            if (requestMessages != null && requestMessages.Count > 0)
+            {
+                funcResult = () =>
+                {
+                    foreach (var message in requestMessages)
+                    {
+                        // Non-advanced messages throw InvalidCastException on the worker, and
+                        // EndSendMessages rethrows it.
+                        AdvancedFunctionDtmRequestMessage request = (AdvancedFunctionDtmRequestMessage)message;                                        
+                                            
+                        var resp = this.RequestHandler.ProcessDtmMessage(request);                                              
+                                            
+                        response.Add(resp);                                                                
+                    }
+
+                    return response;
+                };
+
+                // The callback and asyncState arguments are not forwarded, so completion is
+                // observed only through the returned IAsyncResult.
+                ar = funcResult.BeginInvoke(null, null);
+            }
+
+            return ar;
+        }
+
+        /// <summary>
+        /// To cancel call of DtmAdvanceFunct.BeginSendMessage
+        /// </summary>
+        /// <param name="asyncResult">An IAsyncResult that references the asynchronous explicit interface</param>
+        public void CancelSendMessages(IAsyncResult asyncResult)
+        {           
+        }
+
+        /// <summary>
+        /// Deal with response to the device that has been obtained with BeginSendMessage as a FDX response message.
+        /// </summary>
+        /// <param name="asyncResult">An IAsyncResult that references the asynchronous explicit interface.</param>
+        /// <returns>The response collection with FDX response message.</returns>
+        public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
+        {
+            FdtList<DtmResponseMessage> result = null;
+
+            if (asyncResult != null)
+            {
+                // Ends the delegate stored by the latest Begin call, so Begin/End pairs must not
+                // interleave. A null result returns null.
+                result = funcResult.EndInvoke(asyncResult);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Gets info of parameter defined by DTM advance function
+        /// </summary>
+        /// <returns>The parameter information defined in DTM advance function</returns>
+        public IEnumerable<ParameterInfo> GetParameterInfoCollection()
+        {
+            // Reflects the parameters loaded when the request handler was built. This field is
+            // only assigned on first access to RequestHandler.
+            return this.parameters.Parameters;
+        }
+
+        /// <summary>
+        /// FDT frame provides function adapter, gives DTM advance function a calling entry
+        /// </summary>
+        /// <param name="functionAdaptor">Function calling entry for DTM advance function</param>
+        public void Initialize(IFunctionAdaptor functionAdaptor)
+        {
+            this.functionAdaptor = functionAdaptor;
+            // Subscribes for the lifetime of this object. Each online/offline change becomes one
+            // UI event.
+            this.functionAdaptor.DtmOnlineState.OnDtmOnlineStateChanged += OnDtmOnlineStateChanged;
+        }
+
+        /// <summary>
+        /// To send online state changed event message to UI.
+        /// </summary>
+        /// <param name="sender">The event sender.</param>
+        /// <param name="e">The online state event data.</param>
+        private void OnDtmOnlineStateChanged(object sender, DtmOnlineStateChangedEventArgs e)
+        {
+            this.functionAdaptor.SetUiFunctionEvent(new OnlineStateChangedEventMessage(e.DtmOnlineState == DtmOnlineState.Online));
+        }
+       
+        /// <summary>
+        /// Assembly holding the parameter resources.
+        /// </summary>
+        private Assembly assemblyInfo = null;
+
+        /// <summary>
+        /// Gets assembly information .
+        /// </summary>
+        /// <returns>assembly information</returns>
+        private Assembly GetAssemblyInfo()
+       {
+            if (this.assemblyInfo == null)
+            {
+                Type type = typeof(RcctParameterConfiguration);
+                // Resources come from the assembly that defines RcctParameterConfiguration.
+                this.assemblyInfo = Assembly.GetAssembly(type);
+            }
+
+            return this.assemblyInfo;
+        }
+
+        /// <summary>
+        ///  To get the parameter.
+        /// </summary>
+        /// <param name="fileName">File path </param>
+        /// <returns>To return the desrialized output</returns>
+        private IEnumerable<ParameterInfo> GetParams(string fileName)
+        {
+            IEnumerable<ParameterInfo> list = null;
+
+            try
+            {
+                // Returns null when the resource name does not match exactly.
+                Stream devConfigDataStream = GetAssemblyInfo().GetManifestResourceStream(fileName);
+                RcctParameterConfiguration configDataCollection = SerializationHelper.DeserializeDataContract<RcctParameterConfiguration>(devConfigDataStream);
+                list = configDataCollection.Parameters;
+            }
+            catch(SerializationException sEx)
+            {
+                LoggerUtility.Log(sEx.Message, sEx.StackTrace);             
+            }                      
+
+            return list;
+        }
+    }
+}

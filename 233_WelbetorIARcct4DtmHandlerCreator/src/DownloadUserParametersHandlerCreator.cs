@@ -1,0 +1,40 @@
+using Welbetor.IA.Rcct.Common.Definition;
+using Welbetor.IA.Dtm.AdvanceFunction.Interface;
+using Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters;
+using Welbetor.IA.Rcct4.Dtm.Parameters;
+using Welbetor.IA.Rcct4.Dtm.Handler.Concentration;
+using Welbetor.IA.Rcct4.Dtm.Handler;
+
+namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
+{
+    /// <summary>
+    /// Builds request handlers for downloading user parameters. It does not override
+    /// GetMessageHandler, so the handler chain comes entirely from the base creator.
+    /// </summary>
+    public sealed class DownloadUserParametersHandlerCreator : DtmHandlerCreator
+    {
+        private IFunctionAdaptor functionAdaptor { get; set; }
+
+        private RcctParameterConfiguration parameters;
+
+        private RcctConfigParametersConfiguration configParameters;
+
+        public DownloadUserParametersHandlerCreator(IFunctionAdaptor functionAdaptor, RcctParameterConfiguration parameters)
+            : base(functionAdaptor, parameters)
+        {
+            this.functionAdaptor = functionAdaptor;
+            this.parameters = parameters;
+        }
+
+        /// <summary>
+        /// The base creator receives null here, so it gets no parameter configuration; only
+        /// configParameters carries this variant's settings.
+        /// </summary>
+        public DownloadUserParametersHandlerCreator(IFunctionAdaptor functionAdaptor, RcctConfigParametersConfiguration parameters)
+            : base(functionAdaptor, null)
+        {
+            this.functionAdaptor = functionAdaptor;
+            this.configParameters = parameters;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Windows.Data;
+using System.Globalization;
+using Welbetor.IA.Rcct4.Dtm.Ui.EventManagement.Model;
+
+namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement.Converters
+{
+    public class BehaviorStringConverter : IValueConverter
+    {
+        /// <summary>
+        /// Turns a behaviour ID into its name by list index; a non-int value is returned unchanged,
+        /// while an out-of-range ID throws because only cast errors are caught.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            try
+            {
+                Behavior converter = new Behavior();
+                return converter.GetBehaviors()[(int)value].BehaviourName;
+            }
+            catch(InvalidCastException)
+            {
+                return value;
+            }
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

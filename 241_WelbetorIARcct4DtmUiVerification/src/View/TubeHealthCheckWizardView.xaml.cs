@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View
+{
+    /// <summary>
+    /// TubeHealthCheckWizardView.xaml 的交互逻辑
+    /// </summary>
+    public partial class TubeHealthCheckWizardView : UserControl
+    {
+        /// <summary>
+        /// This only loads the markup; the control has no logic of its own.
+        /// </summary>
+        public TubeHealthCheckWizardView()
+        {
+            InitializeComponent();
+        }
+    }
+}

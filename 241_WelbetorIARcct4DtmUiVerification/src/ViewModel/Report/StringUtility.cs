@@ -1,0 +1,68 @@
+using System;
+
+namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report
+{
+    /// <summary> 
+    /// Converting half-width to full-width and vice verse
+    /// </summary>
+    public class StringUtility
+    {
+        /// <summary>
+        /// Converts half-width ASCII to full-width form by adding 65248; for example 'A' (65)
+        /// becomes 65313. A space is handled separately because it maps to U+3000 (12288).
+        /// </summary>
+        public static string DBCToSBC(string input)
+        {
+            if (input == null)
+            {
+                return input;
+            }
+            char[] c = input.ToCharArray();
+
+            for (int i = 0; i < c.Length; i++)
+            {
+                if (c[i] == 32)
+                {
+                    c[i] = (char)12288; // 32 space '　'  
+                    continue;
+                }
+                // Because the test is strict, '~' (126) and above stay unchanged, and control
+                // characters below 32 are shifted as well.
+                if (c[i] < 126)
+                {
+                    c[i] = (char)(c[i] + 65248);
+                }
+            }
+            return new String(c);
+        }
+
+        /// <summary>
+        /// Converts full-width characters back to half-width; null is returned unchanged, and
+        /// characters outside the range are kept as they are.
+        /// </summary>
+        public static string SBCToDBC(string input)
+        {
+            if (input == null)
+            {
+                return input;
+            }
+            char[] charArray = input.ToCharArray();
+
+            for (int i = 0; i < charArray.Length; i++)
+            {
+                if (charArray[i] == 12288) // Space '　'
+                {
+                    charArray[i] = (char)32; // 32 space ' '
+                    continue;
+                }
+                // Both bounds are strict, so only 65282 to 65373 are shifted; for example 65313
+                // becomes 'A' (65). Full-width '!' (65281) and '~' (65374) are left unchanged.
+                if ((charArray[i] < 65374) && (charArray[i] > 65281))
+                {
+                    charArray[i] = (char)(charArray[i] - 65248);
+                }
+            }
+            return new String(charArray);
+        }
+    }
+}

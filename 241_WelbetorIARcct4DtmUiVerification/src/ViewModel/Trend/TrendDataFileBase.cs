@@ -1,0 +1,21 @@
+using Microsoft.Win32;
+using NS_CSVFILELib;
+using Welbetor.IA.Rcct.Common;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Common;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model.Devices.R3AO;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model.Devices;
+
+using Resources = Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources;
+
+namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
+{
+    /// <summary>
+    /// File format for trend data. Import may return null, and callers then leave the chart as it
+    /// is.
+    /// </summary>
+    public abstract class TrendDataFileBase
+    {
+        public abstract ITrendDataProvider Import();
+        public abstract bool Export(ITrendDataProvider provider);
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.View
+{
+    /// <summary>
+    /// Interaction logic for ActionsPanel.xaml
+    /// </summary>
+    public partial class ActionsPanel
+    {
+        /// <summary>
+        /// InitializeComponent loads the markup and must run before anything in it is used.
+        /// </summary>
+        public ActionsPanel()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Windows;
+using System.Windows.Controls;
+using Welbetor.IA.WPF.Toolkit.MVVM;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend;
+using Welbetor.IA.WPF.Toolkit.Navigation;
+
+namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.View.TakeReference
+{
+    /// <summary>
+    /// Interaction logic for TakeReferenceExecutingView.xaml
+    /// </summary>
+    public partial class TakeReferenceExecutingView : UserControl
+    {
+        #region Constructor
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public TakeReferenceExecutingView()
+        {
+            // Builds the visual tree from the XAML. Nothing else runs here.
+            InitializeComponent();
+        }
+
+        #endregion        
+    }
+}

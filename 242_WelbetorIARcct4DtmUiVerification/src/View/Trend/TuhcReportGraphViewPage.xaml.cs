@@ -1,0 +1,30 @@
+using System.Windows;
+using System.Windows.Controls;
+using Welbetor.IA.WPF.Toolkit.MVVM;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend;
+using Welbetor.IA.WPF.Toolkit.Navigation;
+using System.Windows.Controls.DataVisualization.Charting;
+using Welbetor.IA.Rcct.Dtm.Message;
+using System.Windows.Controls.DataVisualization;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.DataMmdl.Trend;
+using System.Windows.Forms.Integration;
+using System.Windows.Forms.DataVisualization.Charting;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.VerifyResult.Ipt;
+using Welbetor.IA.Rcct.Dtm.Message.Text;
+using System.Windows.Threading;
+
+namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.View.Trend
+{
+    /// <summary>
+    /// Interaction logic for TuhcReportGraphViewPage.xaml
+    /// </summary>
+    public partial class TuhcReportGraphViewPage : UserControl
+    {
+        public TuhcReportGraphViewPage()
+        {
+            // Builds the visual tree from the XAML. The page adds no behaviour of its own beyond
+            // this.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,213 @@
+using System;
+using Welbetor.IA.WPF.Toolkit.MVVM;
+using Welbetor.IA.SELVATRA.Verification.Datatypes;
+using Welbetor.IA.SELVATRA.Verification.Resources;
+
+namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
+{
+    /// <summary>
+    /// Display wrapper for a pulse output check; the deviation is an absolute frequency difference
+    /// in Hz, not a percentage.
+    /// </summary>
+    public class PulseOutputDisplayResult : DataErrorInfoObject
+    {        
+        private string measuredValue = null;
+
+        public VerificationFunctionContext FunctionContext { get; private set; }
+        public PulseOutputDisplayResult(VerificationFunctionContext functionContext)
+        {           
+            this.FunctionContext = functionContext;
+        }
+
+        public AnalogOutputItemResult ResultData { get; set; }
+
+        public string MeasuredValue
+        {
+            get
+            {
+                if (measuredValue == null)
+                {
+                    measuredValue = GetMeasureValue(ResultData);
+                }
+                return measuredValue;
+            }
+            set
+            {
+                if (string.IsNullOrEmpty(value))
+                {
+                    measuredValue = value;
+                    ResultData.MeasuredValue = null;
+                    RemoveDataError("MeasuredValue");
+                }
+                else
+                {
+                    measuredValue = value;
+                    double measuredValueDo = 0;
+                    if (double.TryParse(value, out measuredValueDo))
+                    {
+                        ResultData.MeasuredValue = measuredValueDo;
+                        RemoveDataError("MeasuredValue");
+                    }
+                    else
+                    {
+                        AddDataError("MeasuredValue", Resources.Resources.Message_Input_Error);
+                        Refresh();
+                    }
+                }
+                RaisePropertyChanged("MeasuredValue");
+            }
+        }
+
+        /// <summary>
+        /// Marshals the notification to the context dispatcher when one exists, so it can be called
+        /// from a non-UI thread; without a dispatcher it raises the notification synchronously on
+        /// the caller's thread.
+        /// </summary>
+        public void AsyncRaisePropertyChanged(string property)
+        {
+            
+                if (this.FunctionContext.Dispatcher != null)
+                {
+                    this.FunctionContext.Dispatcher.BeginInvoke(new Action(()=>
+                        {
+                            RaisePropertyChanged(property);
+                            ; 
+                        }), null);
+                    return;
+                }
+                RaisePropertyChanged(property);                
+           
+        }
+
+        public void CalculateResult()
+        {
+            // This is based on the display text; text that failed to parse is not empty, so the
+            // last successfully parsed number is used.
+            if (!string.IsNullOrEmpty(MeasuredValue))
+            {
+                // Measured minus setting in Hz, rounded to two decimals before the ±1.0 limit. For
+                // example, 1000.5 against 1000 gives +0.50, which is Normal.
+                double errorValue = this.ResultData.MeasuredValue.Value - this.ResultData.SettingValue;
+                double doError = double.Parse(errorValue.ToString("F2"));
+                this.ResultData.ErrorValue = doError;
+                if (Math.Abs(doError) <= 1.0)
+                {
+                    this.ResultData.Result = VerificationResults.Normal;
+                }
+                else
+                {
+                    this.ResultData.Result = VerificationResults.Abnormal;
+                }
+                this.ResultData.LastTime = DateTime.Now;
+            }
+            else
+            {
+                this.ResultData.Result = VerificationResults.NA;
+                this.ResultData.LastTime = DateTime.Now;
+            }
+            this.ResultData.PreviousValue = this.ResultData.MeasuredValue;
+            Refresh();
+        }
+
+        public string Name
+        {
+            get
+            {
+                return ResultData.Name;
+            }
+        }
+
+        public string SettingValue
+        {
+            get
+            {
+                return ResultData.SettingValue.ToString();
+            }
+        }
+
+        public string ErrorValue
+        {
+            get
+            {
+                return GetErrorValue(ResultData);
+            }
+        }
+
+        public VerificationResults Result
+        {
+            get
+            {
+                return ResultData.Result;
+            }
+        }
+
+        public string LastTime
+        {
+            get
+            {
+                return GetLastTime(ResultData);
+            }
+        }
+
+        /// <summary>
+        /// Name is not raised here, unlike in the analog model.
+        /// </summary>
+        private void Refresh()
+        {            
+            RaisePropertyChanged("SettingValue");
+            RaisePropertyChanged("MeasuredValue");
+            RaisePropertyChanged("ErrorValue");
+            RaisePropertyChanged("Result");
+            RaisePropertyChanged("LastTime");
+        }
+
+        private string GetMeasureValue(AnalogOutputItemResult result)
+        {
+            if (result.Result == VerificationResults.Editing)
+            {
+                return string.Empty;
+            }
+            else if (result.Result == VerificationResults.NA)
+            {
+                return string.Empty;
+            }
+            else if (result.MeasuredValue.HasValue)
+            {
+                return result.MeasuredValue.Value.ToString("F2");
+            }
+            else
+            {
+                return string.Empty;
+            }
+        }
+
+        private string GetErrorValue(AnalogOutputItemResult result)
+        {
+            if (result.Result == VerificationResults.Editing)
+            {
+                return string.Empty;
+            }
+            else if (result.Result == VerificationResults.NA)
+            {
+                return Resources.Resources.Label_Result_NA;
+            }
+            else
+            {
+                // Non-negative deviations get a "+" sign, with Hz as the unit.
+                return result.ErrorValue < 0 ? result.ErrorValue.ToString("F2") + " Hz" : "+" + result.ErrorValue.ToString("F2") + " Hz";
+            }
+        }
+
+        private string GetLastTime(AnalogOutputItemResult result)
+        {
+            if (result.Result == VerificationResults.Editing)
+            {
+                return string.Empty;
+            }
+            else
+            {
+                return result.LastTime.ToString();
+            }
+        }
+    }
+}
