@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
-using Welbetor.IA.Rcct.BaseKnownTypes;
 using System.Runtime.Serialization;
 
 namespace Welbetor.IA.Rcct.BaseMessage
