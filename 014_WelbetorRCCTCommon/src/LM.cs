@@ -267,9 +267,7 @@ namespace Welbetor.RCCT.Common
             {
                 for (int j=i + 1; j <n; j++)
                 {
-                    // This compares entries across row i, not down column i, and swaps whole rows
-                    // i and j of the augmented matrix.
-                    if (Math.Abs(concatAb[i,j]) > Math.Abs(concatAb[i,i]))
+                    if (Math.Abs(concatAb[j,i]) > Math.Abs(concatAb[i,i]))
                     {
                         for (int k=0; k<n+1; k++)
                         {

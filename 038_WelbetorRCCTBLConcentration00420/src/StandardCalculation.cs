@@ -127,7 +127,7 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 					if (!double.IsNaN(data.CoefA))
 					{
 						mySolver.SolveWithCoefA(dataX, dataY, initialValue, data.ReferenceDensity,
-						                        ConversionUtility.ToCoeffInternalUnit(data.CoefA, request.XUnit, CoefficientLevel.Level1), 1);
+						                        ConversionUtility.ToCoeffInternalUnit(data.CoefA, request.XUnit, CoefficientLevel.Linear), 1);
 					}
 					else
 					{
@@ -155,11 +155,11 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 					{
 						if (coeffs.Length > 1)
 						{
-							// Coefficients are turned back into display units, A at Level1 and B
-							// at Level2, matching their x and x^2 terms.
-							result1.CoefA = ConversionUtility.ToCoeffDisplayUnit(Convert.ToSingle(coeffs[0]), request.XUnit, CoefficientLevel.Level1);
+							// Coefficients are turned back into display units, A at Linear and B
+							// at Squared, matching their x and x^2 terms.
+							result1.CoefA = ConversionUtility.ToCoeffDisplayUnit(Convert.ToSingle(coeffs[0]), request.XUnit, CoefficientLevel.Linear);
 
-							result1.CoefB = ConversionUtility.ToCoeffDisplayUnit(Convert.ToSingle(coeffs[1]), request.XUnit, CoefficientLevel.Level2);
+							result1.CoefB = ConversionUtility.ToCoeffDisplayUnit(Convert.ToSingle(coeffs[1]), request.XUnit, CoefficientLevel.Squared);
 						}
 					}
 					else
@@ -170,7 +170,7 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 							// without conversion.
 							result1.CoefA = data.CoefA;
 
-							result1.CoefB = ConversionUtility.ToCoeffDisplayUnit(Convert.ToSingle(coeffs[0]), request.XUnit, CoefficientLevel.Level2);
+							result1.CoefB = ConversionUtility.ToCoeffDisplayUnit(Convert.ToSingle(coeffs[0]), request.XUnit, CoefficientLevel.Squared);
 						}
 					}
 

@@ -345,7 +345,7 @@ namespace Welbetor.IA.Rcct.Common
                 // find pivot row
                 for (int j = i + 1; j < n; ++j)
                 {
-                    if (Math.Abs(x[i, j]) > Math.Abs(x[i, i]))
+                    if (Math.Abs(x[j, i]) > Math.Abs(x[i, i]))
                     {
                         for (int k = 0; k < n + 1; ++k)
                         {

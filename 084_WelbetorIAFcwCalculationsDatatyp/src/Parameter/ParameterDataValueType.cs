@@ -8,7 +8,7 @@ namespace Welbetor.IA.Fcw.Calculations.Datatypes.Parameter
     public enum ParameterDataValueType
     {
         /// <summary>
-        /// Implicit values run from 0 to 7 in declaration order, so inserting or reordering members
+        /// Implicit values run from 0 to 8 in declaration order, so inserting or reordering members
         /// shifts every later number.
         /// </summary>
         ByteArray,
@@ -28,8 +28,13 @@ namespace Welbetor.IA.Fcw.Calculations.Datatypes.Parameter
         Long,
 
         /// <summary>
-        /// Value 7, the last member.
+        /// Value 7.
         /// </summary>
-        String
+        String,
+
+        /// <summary>
+        /// Value 8, the last member.
+        /// </summary>
+        UInt
     }
 }

@@ -67,7 +67,7 @@ namespace Welbetor.IA.Dtm.LicenseManagement.LicenseStorage
 
                     // for FCW, we only validates against the KCD license and checks against Major version policy.
                     KeyBasedLicenseResult kbResult = licResult as KeyBasedLicenseResult;
-                    if (kbResult != null && kbResult.Result.Equals(KeyBasedLicenseResult.ResultCode.OK))
+                    if (kbResult != null && kbResult.Result.Equals(KeyBasedLicenseResult.ResultCode.SUCCEED))
                     {
                         // The key must be for this product number and for the installed major
                         // version.

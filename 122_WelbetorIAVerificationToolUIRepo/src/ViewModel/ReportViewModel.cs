@@ -1021,37 +1021,4 @@ namespace Welbetor.IA.VerificationTool.UI.Report.ViewModel
         #endregion
 
     }
-
-    public static class ReportViewModelExtension
-    {
-        /// <summary>
-        /// A null item yields an empty string rather than null, so report text boxes never receive
-        /// null from the sensor displays.
-        /// </summary>
-        public static string GetSensorItemDisplay(this SensorItem item)
-        {
-            if (item != null)
-            {
-                return item.Value;
-            }
-            return string.Empty;
-        }
-
-        /// <summary>
-        /// Returns default(T) when the list is null or too short, so callers can bind fixed report
-        /// slots to lists of any length. The index must be zero or more, because a negative index
-        /// passes the Count test and then throws on the indexer.
-        /// </summary>
-        public static T GetSpecificItem<T>(this List<T> list, int index)
-        {
-            if (list != null)
-            {
-                if (list.Count > index)
-                {
-                    return list[index];
-                }
-            }
-            return default(T);
-        }
-    }
 }

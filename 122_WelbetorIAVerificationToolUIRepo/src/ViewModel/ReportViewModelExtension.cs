@@ -31,5 +31,35 @@ namespace Welbetor.IA.VerificationTool.UI.Report.ViewModel
 
             return string.Empty;
         }
+
+        /// <summary>
+        /// Converts full-width (SBC) characters to half-width (DBC) ones for printing, e.g. the
+        /// full-width 'Ａ' gives 'A' and the ideographic space gives ' '; other characters and a
+        /// null string are returned unchanged.
+        /// </summary>
+        public static string SBCToDBC(this string input)
+        {
+            if (input == null)
+            {
+                return input;
+            }
+
+            char[] c = input.ToCharArray();
+            for (int i = 0; i < c.Length; i++)
+            {
+                if (c[i] == (char)12288)
+                {
+                    c[i] = (char)32;
+                    continue;
+                }
+
+                if (c[i] > 65280 && c[i] < 65375)
+                {
+                    c[i] = (char)(c[i] - 65248);
+                }
+            }
+
+            return new string(c);
+        }
     }
 }

@@ -1,7 +1,7 @@
-using Resources = Welbetor.IA.SELVATRA.Verification.Resources.Resources;
-
 namespace Welbetor.IA.SELVATRA.Verification.UI.Report.Model
 {
+    using Resources = Welbetor.IA.SELVATRA.Verification.Resources.Resources;
+
     /// <summary>
     ///  ReportTextModel  class which defined all display test
     /// </summary>

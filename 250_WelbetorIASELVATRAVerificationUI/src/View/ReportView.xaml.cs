@@ -8,7 +8,7 @@ using System.Windows.Controls;
 namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
 {
   using Dict = Dictionary<string, System.Func<object>>;
-  using YEW.Verification.UI.Report.ViewModel;
+  using Welbetor.IA.SELVATRA.Verification.UI.Report.ViewModel;
   using System.ComponentModel;
   using System.Windows.Forms;
   using System.Windows.Input;
@@ -235,7 +235,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
       {
         // BeginInit and EndInit bracket each registration so the binding source is set up as one
         // step.
-        source.Value.BeginInit();
+        ((ISupportInitialize)source.Value).BeginInit();
 
         var reportDataSource = new Microsoft.Reporting.WinForms.ReportDataSource
         {
@@ -244,7 +244,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
         };
         reportViewer.LocalReport.DataSources.Add(reportDataSource);
 
-        source.Value.EndInit();
+        ((ISupportInitialize)source.Value).EndInit();
       }
     }
 
@@ -408,7 +408,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
     {
       public byte[] GetMainReport()
       {
-        return YEW.Verification.UI.Report.Properties.Resources.YEWFLOVerificationReport;
+        return Properties.Resources.YEWFLOVerificationReport;
       }
 
       /// <summary>
@@ -417,17 +417,17 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
       public byte[] GetResultReport(bool isDispInstall, bool isRemote)
       {
         if (isRemote)
-          return YEW.Verification.UI.Report.Properties.Resources.VerificationResultReport;
+          return Properties.Resources.VerificationResultReport;
         else
-          return YEW.Verification.UI.Report.Properties.Resources.VerificationResultReport_Integral;
+          return Properties.Resources.VerificationResultReport_Integral;
       }
 
       public byte[] GetDeviceInfoReport(bool isRemote)
       {
         if (isRemote)
-          return YEW.Verification.UI.Report.Properties.Resources.DeviceParametersInfoPart;
+          return Properties.Resources.DeviceParametersInfoPart;
         else
-          return YEW.Verification.UI.Report.Properties.Resources.DeviceParametersInfoPart_Integral;
+          return Properties.Resources.DeviceParametersInfoPart_Integral;
       }
 
       public byte[] GetTotalResultReport(bool isDispInstall, bool isAOValid, bool isPOValid, bool isSOValid, bool isAIValid)
@@ -496,14 +496,14 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
         // combination, including any invalid output, returns VFReslut.
         if (isAOValid && isPOValid && isSOValid && isAIValid && isDispInstall)
         {
-          return YEW.Verification.UI.Report.Properties.Resources.VFReslut;
+          return Properties.Resources.VFReslut;
         }
         else if (isAOValid && isPOValid && isSOValid && isAIValid && !isDispInstall)
         {
-          return YEW.Verification.UI.Report.Properties.Resources.VFResult_NoDisp;
+          return Properties.Resources.VFResult_NoDisp;
         }
         else
-          return YEW.Verification.UI.Report.Properties.Resources.VFReslut;
+          return Properties.Resources.VFReslut;
       }
 
       /// <summary>
@@ -563,7 +563,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
 
       foreach (var source in reportBindingSources)
       {
-        source.Value.BeginInit();
+        ((ISupportInitialize)source.Value).BeginInit();
 
         var reportDataSource = new Microsoft.Reporting.WinForms.ReportDataSource
         {
@@ -572,7 +572,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
         };
         e.DataSources.Add(reportDataSource);
 
-        source.Value.EndInit();
+        ((ISupportInitialize)source.Value).EndInit();
       }
 
       //Populate the data for the datasource

@@ -145,10 +145,10 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
                 {
                     foreach (var reportDataSource in reportBindingSources)
                     {
-                        reportDataSource.Value.BeginInit();
+                        ((ISupportInitialize)reportDataSource.Value).BeginInit();
                         ReportDataSource newDataSource = new ReportDataSource() { Name = reportDataSource.Key, Value = reportDataSource.Value };
                         reportViewer.LocalReport.DataSources.Add(newDataSource);
-                        reportDataSource.Value.EndInit();
+                        ((ISupportInitialize)reportDataSource.Value).EndInit();
                     }
                 }
                 initialized = true;
@@ -180,10 +180,10 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
 
             foreach (var bindingSource in subreportBindingSources)
             {
-                bindingSource.Value.BeginInit();
+                ((ISupportInitialize)bindingSource.Value).BeginInit();
                 ReportDataSource newDataSource = new ReportDataSource() { Name = bindingSource.Key, Value = bindingSource.Value };
                 e.DataSources.Add(newDataSource);
-                bindingSource.Value.EndInit();
+                ((ISupportInitialize)bindingSource.Value).EndInit();
             }
 
             foreach (var action in actions)

@@ -1,0 +1,33 @@
+using System;
+using System.Runtime.InteropServices;
+using std;
+
+/// <summary>
+/// Module-level helper functions of this assembly for the native records and buffers it hands out.
+/// </summary>
+internal static class Module1
+{
+    /// <summary>
+    /// Copies the whole 28-byte record from source to target.
+    /// </summary>
+    public static unsafe void go(NativeRecord* target, NativeRecord* source)
+    {
+        *target = *source;
+    }
+
+    /// <summary>
+    /// Releases a record: its bytes are cleared, so nothing read from it afterwards is valid.
+    /// </summary>
+    public static unsafe void gp(NativeRecord* target)
+    {
+        *target = default(NativeRecord);
+    }
+
+    /// <summary>
+    /// Frees a native buffer allocated on the unmanaged heap (Marshal.AllocHGlobal).
+    /// </summary>
+    public static unsafe void gr(sbyte* ptr)
+    {
+        Marshal.FreeHGlobal((IntPtr)ptr);
+    }
+}
