@@ -5,7 +5,6 @@ using Fdt;
 using Fdt.Dtm;
 using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
-using Fdt.Dtm.CommonComponent.Contract.Tags;
 
 using Fdt.Dtm.Hart;
 using Fdt.Hart;

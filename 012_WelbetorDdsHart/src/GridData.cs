@@ -5,17 +5,6 @@ using YDDSHLib;
 
 namespace Welbetor.Dds.Hart
 {
-    /// <summary>
-    /// READWRITE is READ | WRITE (1 | 2 = 3), so the values can be tested as bits.
-    /// </summary>
-    [Serializable]
-    public enum Handling : uint
-    {
-        READ = 1,
-        WRITE = 2,
-        READWRITE = 3
-    };
-
     public interface IGrid : IItemBaseInformation
     {
         MASKS masks { get; set; }     // attributes mask

@@ -20,15 +20,4 @@ namespace Welbetor.Dds.Hart
         PATH_ID = 4,
         VALIDITY_ID = 0x10
     }
-
-    public interface IImage : IItemBaseInformation
-    {
-        BINARY_IMAGE entry { get; set; }
-
-        DESC_REF link { get; set; }
-
-        MASKS masks { get; set; }
-
-        string path { get; set; }
-    }
 }

@@ -22,31 +22,6 @@ namespace Welbetor.Dds.Hart
         Y_AXIS_ID = 0x20
     }
 
-    public interface ISource : IItemBaseInformation
-    {
-        uint emphasis { get; set; }
-
-        OP_MEMBER[] members { get; set; }
-
-        uint[] exit_actions { get; set; }
-
-        uint[] init_actions { get; set; }
-
-        uint line_color { get; set; }
-
-        /// <summary>
-        /// Typed as uint rather than LineType, so values such as DATA_N_LINETYPE (0x10) or ones not
-        /// in the enum pass unchecked.
-        /// </summary>
-        uint line_type { get; set; }
-
-        MASKS masks { get; set; }
-
-        uint[] refresh_actions { get; set; }
-
-        uint y_axis { get; set; }
-    }
-
     /// <summary>
     /// Not a flags enum, and 5 to 15 are undefined.
     /// </summary>

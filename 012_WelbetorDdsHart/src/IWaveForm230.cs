@@ -41,47 +41,4 @@ namespace Welbetor.Dds.Hart
         HORIZONTAL = 2,
         VERTICAL = 3
     }
-
-    public interface IWaveform : IItemBaseInformation
-    {
-        uint emphasis { get; set; }
-
-        MEMBER[] members { get; set; }
-
-        uint[] exit_actions { get; set; }
-
-        MASKS masks { get; set; }
-
-        uint line_color { get; set; }
-
-        uint line_type { get; set; }
-
-        uint[] refresh_actions { get; set; }
-
-        Handling handling { get; set; }
-
-        DATA_ITEM[] key_x_values { get; set; }
-
-        DATA_ITEM[] key_y_values { get; set; }
-
-        uint[] init_actions { get; set; }
-
-        uint number_of_points { get; set; }
-
-        DATA_ITEM[] x_values { get; set; }
-
-        /// <summary>
-        /// With x_initial, a start of 0 and an increment of 0.5 over 4 points gives the x positions
-        /// 0, 0.5, 1.0 and 1.5.
-        /// </summary>
-        double x_increment { get; set; }
-
-        double x_initial { get; set; }
-
-        DATA_ITEM[] y_values { get; set; }
-
-        uint waveform_type { get; set; }
-
-        uint y_axis { get; set; }
-    }
 }

@@ -15,6 +15,10 @@ namespace Welbetor.Dds.Hart
         OP_MEMBER[] members { get; set; } // Source members, restricted depending on server type
         uint emphasis { get; set; } // Line thickness, not defined for Revised Universal
         uint y_axis { get; set; } // Y-Axis of this source/graph
+        /// <summary>
+        /// Typed as uint rather than LineType, so values such as DATA_N_LINETYPE (0x10) or ones not
+        /// in the enum pass unchecked.
+        /// </summary>
         uint line_type { get; set; } // Indicates how to connect points, not defined for Revised Universal
         uint line_color { get; set; } // Line color, not defined for Revised Universal
 

@@ -16,7 +16,7 @@ namespace Welbetor.Dds.Hart
 	using System.Threading;
 	using Microsoft.Win32;
 [SerializableAttribute]
-internal class Utility
+internal partial class Utility
 {
 	/// <summary>
 	/// Rewrites every line break to CRLF so that multi-line text is split in one consistent way.
@@ -1510,7 +1510,7 @@ namespace Welbetor.Dds.Hart
 /// m_pYddsh_ is a raw pointer that the constructor sets to null. Dispose does not free it, so its
 /// lifetime is managed outside this class.
 /// </summary>
-public class HartManagedManager : global::System.IDisposable
+public partial class HartManagedManager : global::System.IDisposable
 {
 	public unsafe void** m_pYddsh_;
 

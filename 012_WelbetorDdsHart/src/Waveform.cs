@@ -5,77 +5,13 @@ using YDDSHLib;
 
 namespace Welbetor.Dds.Hart
 {
-    /// <summary>
-    /// Numbering starts at 0. The line_type properties are plain uint, so values beyond 7 can still
-    /// reach them.
-    /// </summary>
-    [Serializable]
-    public enum LineType
-    {
-        DATA_JOIN = 0,
-        HORIZONTAL_VERTICAL = 1,
-        HEART = 2,
-        TRIANGLE = 3,
-        SQUARE = 4,
-        HIDDEN = 5,
-        DATA_JOIN_WITH_KEY_POINTS = 6,
-        LINE_KEY_POINTS = 7
-    }
-
-    /// <summary>
-    /// These bits cover 27 attributes, far more than the other items. A value is usable only when
-    /// its bit is set.
-    /// </summary>
-    [Serializable]
-    [Flags]
-    public enum WaveformAttributes : uint
-    {
-        LABEL_ID = 1,             // label valid
-        HELP_ID = 2,              // help valid
-        MEMBER_ID = 4,            // members valid
-        EMPHASIS_ID = 8,          // emphasis valid
-        LINE_TYPE_ID = 16,         // line_type valid
-        X_INITIAL_ID = 32,         // x_initial valid
-        Y_INITIAL_ID = 64,        // y_initial valid
-        X_INCREMENT_ID = 128,     // x_increment valid
-        Y_INCREMENT_ID = 256,     // y_increment valid
-        X_VALUES_ID = 512,        // x_values valid
-        Y_VALUES_ID = 1024,        // y_values valid
-        X_FILE_ID = 2048,          // x_file valid
-        Y_FILE_ID = 4096,          // y_file valid
-        ADJUSTMENT_TABLE_AVAIL_ID = 8192, // adjustment_table available
-        HANDLING_ID = 16384,       // handling valid
-        POINT_ARRAY_AVAIL_ID = 32768, // point array available
-        INIT_ACTIONS_ID = 65536,   // init actions valid
-        REFRESH_ACTIONS_ID = 131072, // refresh actions valid
-        EXIT_ACTIONS_ID = 262144,  // exit actions valid
-        WAVEFORM_TYPE_ID = 524288, // waveform type
-        POINTS_ID = 1048576,       // points
-        KEY_X_VALUES_ID = 2097152, // key x values
-        KEY_Y_VALUES_ID = 4194304, // key y values
-        TYPE_ID = 8388608,         // type
-        LINE_COLOR_ID = 16777216,  // line color
-        /// <summary>
-        /// Sentinel that is not a real attribute. Y_AXIS_ID comes after it, so anything that treats
-        /// this value as a bound will miss Y_AXIS_ID.
-        /// </summary>
-        MAX_WAVEFORM_ID = 33554432, // not used
-        Y_AXIS_ID = 67108864,      // y axis
-    }
-
-    /// <summary>
-    /// Numbering starts at 1, so 0 means no type. waveform_type is stored as a uint, not as this
-    /// enum.
-    /// </summary>
-    [Serializable]
-    public enum WaveformType {
-        XY = 1, 
-        YT = 2
-    }
-
     public interface IWaveform : IItemBaseInformation
     {
         double x_initial { get; set; } // Initial x value
+        /// <summary>
+        /// With x_initial, a start of 0 and an increment of 0.5 over 4 points gives the x positions
+        /// 0, 0.5, 1.0 and 1.5.
+        /// </summary>
         double x_increment { get; set; } // Increment of the x value
         /// <summary>
         /// Gives how many entries in the value arrays are valid. The arrays may be longer.

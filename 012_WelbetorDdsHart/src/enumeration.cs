@@ -104,6 +104,12 @@ namespace Welbetor.Dds.Hart
         /// </summary>
         Read = 0x1,
         Write = 0x2,
+        /// <summary>
+        /// READWRITE is READ | WRITE (1 | 2 = 3), so the values can be tested as bits.
+        /// </summary>
+        READ = 1,
+        WRITE = 2,
+        READWRITE = 3
     }
 
     /// <summary>

@@ -203,9 +203,9 @@ namespace Welbetor.DragonX.Hart
 			chart_type = chart.chart_type;
 		}
 
-		public override void SetConditional(HartManagedManager hmManager, bool EraseDirectOnly = false)
+		public override void SetConditional(HartManagedManager hmManager)
 		{
-			base.SetConditional(hmManager, EraseDirectOnly);
+			base.SetConditional(hmManager);
 		}
 	}
 

@@ -330,15 +330,15 @@ namespace Welbetor.DragonX.Hart
                             IValueAccessable valibi = ibInfo as IValueAccessable;
                             switch ((Welbetor.Dds.Hart.ValueType)(ibInfo as IVariable).type_size.type)
                             {
-                                case Welbetor.Dds.Hart.ValueType.VT_Integer:
-                                case Welbetor.Dds.Hart.ValueType.VT_Unsigned:
-                                case Welbetor.Dds.Hart.ValueType.VT_Enumerated:
-                                case Welbetor.Dds.Hart.ValueType.VT_BitEnumerated:
+                                case Welbetor.Dds.Hart.ValueType.INTEGER:
+                                case Welbetor.Dds.Hart.ValueType.UNSIGNED:
+                                case Welbetor.Dds.Hart.ValueType.ENUMERATED:
+                                case Welbetor.Dds.Hart.ValueType.BIT_ENUMERATED:
                                     stack.Push((int)BytesConverter.FromByteArray(valibi.renew));
                                     break;
 
-                                case Welbetor.Dds.Hart.ValueType.VT_Float:
-                                case Welbetor.Dds.Hart.ValueType.VT_Double:
+                                case Welbetor.Dds.Hart.ValueType.FLOAT:
+                                case Welbetor.Dds.Hart.ValueType.DOUBLE:
                                     // Floating values are truncated toward zero, so 2.9 compares
                                     // as 2.
                                     stack.Push((int)BytesConverter.FromByteArrayToDouble(valibi.renew));

@@ -7,7 +7,7 @@ namespace Welbetor.DragonX.Hart
     /// <summary>
     /// Hart以外のデータを管理するクラス
     /// </summary>
-    public class DataManager
+    public class DataManager : IDataManager
     {
         /// <summary>
         /// Maps a symbol name to its data block; a symbol name appears only once, and a later write
@@ -84,6 +84,13 @@ namespace Welbetor.DragonX.Hart
 
             valVar.SetDataSource(ds);
             return true;
+        }
+
+        /// <summary>
+        /// This manager has no device cache behind it, so there is nothing to push.
+        /// </summary>
+        public void SetAllData()
+        {
         }
     }
 }

@@ -9,7 +9,7 @@ using Welbetor.Dds.Hart;
 namespace Welbetor.DragonX.Hart
 {
     /// <summary>
-    /// Maps a label through its index: NonSI leaves text unchanged; SI finds the text in the non-SI
+    /// Maps a label through its index: NSI leaves text unchanged; SI finds the text in the non-SI
     /// dictionary and returns the SI entry with the same index.
     /// </summary>
     public class Translater
@@ -27,12 +27,12 @@ namespace Welbetor.DragonX.Hart
         {
             this.SiDct = new DctDictionary( SiPath );
             this.NSiDct = new DctDictionary( NSiPath );
-            this.dictionaryType = DictionaryType.NonSI;
+            this.dictionaryType = DictionaryType.NSI;
         }
 
         public String Translate( String Target )
         {
-            if( this.dictionaryType == DictionaryType.NonSI )
+            if( this.dictionaryType == DictionaryType.NSI )
             {
                 return Target;
             }

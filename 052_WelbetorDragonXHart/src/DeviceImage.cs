@@ -23,6 +23,18 @@ namespace Welbetor.DragonX.Hart
         [XmlElement]
         public XmlUnit[] UnitList { get; set; }
         [XmlElement]
+        public XmlImage[] ImageList { get; set; }
+        [XmlElement]
+        public XmlChart[] ChartList { get; set; }
+        [XmlElement]
+        public XmlSource[] SourceList { get; set; }
+        [XmlElement]
+        public XmlAxis[] AxisList { get; set; }
+        [XmlElement]
+        public XmlGraph[] GraphList { get; set; }
+        [XmlElement]
+        public XmlWaveform[] WaveformList { get; set; }
+        [XmlElement]
         public string[] Procedure { get; set; }
     }
 
@@ -186,14 +198,14 @@ namespace Welbetor.DragonX.Hart
         public ConditionalAttribute<uint> validity { get; set; } //作成時に追加
         /// <summary>
         /// Has no setter, so XmlSerializer writes it but does not read it back. It is always
-        /// MENU_ITEM here.
+        /// MENU here.
         /// </summary>
         [XmlElement]
         public ItemType type
         {
             get
             {
-                return ItemType.MENU_ITEM;
+                return ItemType.MENU;
             }
         }
 

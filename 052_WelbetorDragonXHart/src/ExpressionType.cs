@@ -21,6 +21,11 @@ namespace Welbetor.DragonX.Hart
         Select,
 
         /// <summary>
+        /// No expression: the attribute keeps its plain value.
+        /// </summary>
+        Nothing,
+
+        /// <summary>
         /// Direct expression.
         /// </summary>
         Direct = 4

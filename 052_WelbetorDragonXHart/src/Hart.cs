@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Welbetor.Dds.Hart;
-using Welbetor.Dds.DDL;
 using ValueType = Welbetor.Dds.Hart.ValueType;
 
 namespace Welbetor.DragonX.Hart
@@ -100,7 +99,7 @@ namespace Welbetor.DragonX.Hart
 
         public ItemType type
         {
-            get { return ItemType.COMMAND_ITEM;  }
+            get { return ItemType.COMMAND;  }
         }
 
         #endregion
@@ -206,7 +205,7 @@ namespace Welbetor.DragonX.Hart
 
                 switch (packet.Type)
                 {
-                    case CommandDataType.REQDATA:
+                    case CommandDataType.Reference:
                         //変数
                         byte[] data;
                         // Packed ASCII shrinks every 4 characters to 3 bytes before the byte order
@@ -222,7 +221,7 @@ namespace Welbetor.DragonX.Hart
                         Buffer.BlockCopy(EndianConverter.Convert(data, variable.type_size.type), 0, Packet, (int)PacketIndex, data.Count());
                         PacketIndex += (uint)data.Count();
                         break;
-                    case CommandDataType.CONST:
+                    case CommandDataType.Const:
                         //変数 or 定数
                         if (null == value || null == variable)
                         {
@@ -276,7 +275,7 @@ namespace Welbetor.DragonX.Hart
 
                 // A constant tied to a variable is skipped by the variable's size, and the
                 // variable is not written.
-                if (packet.Type == CommandDataType.CONST)
+                if (packet.Type == CommandDataType.Const)
                 {
                     index += variable.type_size.size;
                     continue;
@@ -526,7 +525,7 @@ namespace Welbetor.DragonX.Hart
                 case ValueType.PACKED_ASCII:
                 case ValueType.PASSWORD:
                 case ValueType.BITSTRING:
-                case ValueType.HART_DATE:
+                case ValueType.DATE:
                 case ValueType.TIME:
                 case ValueType.DATE_AND_TIME:
                 case ValueType.DURATION:

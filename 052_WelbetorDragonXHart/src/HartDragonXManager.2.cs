@@ -57,9 +57,9 @@ namespace Welbetor.DragonX.Hart
 			refresh_actions = source.refresh_actions;
 			exit_actions = source.exit_actions;
 		}
-		public override void SetConditional(HartManagedManager hmManager, bool EraseDirectOnly = false)
+		public override void SetConditional(HartManagedManager hmManager)
 		{
-			base.SetConditional(hmManager, EraseDirectOnly);
+			base.SetConditional(hmManager);
 		}
 	}
 
@@ -95,9 +95,9 @@ namespace Welbetor.DragonX.Hart
 			constant_unit = axis.constant_unit;
 		}
 
-		public override void SetConditional(HartManagedManager hmManager, bool EraseDirectOnly = false)
+		public override void SetConditional(HartManagedManager hmManager)
 		{
-			base.SetConditional(hmManager, EraseDirectOnly);
+			base.SetConditional(hmManager);
 		}
 	}
 
@@ -137,9 +137,9 @@ namespace Welbetor.DragonX.Hart
 			cycle_time = graph.cycle_time;
 		}
 
-		public override void SetConditional(HartManagedManager hmManager, bool EraseDirectOnly = false)
+		public override void SetConditional(HartManagedManager hmManager)
 		{
-			base.SetConditional(hmManager, EraseDirectOnly);
+			base.SetConditional(hmManager);
 		}
 	}
 

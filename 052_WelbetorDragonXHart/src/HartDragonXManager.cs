@@ -190,14 +190,14 @@ namespace Welbetor.DragonX.Hart
         }
 
         /// <summary>
-        /// With DictionaryType.Unknown the dictionary is picked from the user's nation: the geo ID
-        /// checked here gets SI and every other nation NonSI.
+        /// With DictionaryType.Auto the dictionary is picked from the user's nation: the geo ID
+        /// checked here gets SI and every other nation NSI.
         /// </summary>
-        public void SetTranslater( string NSiPath, string SiPath, DictionaryType dictionaryType = DictionaryType.Unknown )
+        public void SetTranslater( string NSiPath, string SiPath, DictionaryType dictionaryType = DictionaryType.Auto )
         {
             this.translater = new Translater(NSiPath, SiPath);
 
-            if( dictionaryType == DictionaryType.Unknown )
+            if( dictionaryType == DictionaryType.Auto )
             {
                 Int64 geoid = DllWrapper.WrapGetUserGeoID( SysGeoClass.GEOCLASS_NATION );
 
@@ -207,7 +207,7 @@ namespace Welbetor.DragonX.Hart
                 }
                 else
                 {
-                    this.translater.dictionaryType = DictionaryType.NonSI;
+                    this.translater.dictionaryType = DictionaryType.NSI;
                 }
             }
             else

@@ -117,7 +117,7 @@ namespace Welbetor.DragonX.Hart
         [DataMember]
         public ItemType type
         {
-            get { return ItemType.ITYPE_MENU; }
+            get { return ItemType.MENU; }
             set { }
         }
 

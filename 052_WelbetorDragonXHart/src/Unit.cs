@@ -107,7 +107,7 @@ namespace Welbetor.DragonX.Hart
         [DataMember]
         public ItemType type
         {
-            get { return ItemType.ITYPE_UNIT; }
+            get { return ItemType.UNIT; }
             set { }
         }
 

@@ -65,7 +65,7 @@ namespace Welbetor.DragonX.Hart
             // description from filePath.
             hmManager.UseNormalyddsHartInproc = true;
 
-            hmManager.Init(filePath, HostThredingModel.NORMAL);
+            hmManager.Init(filePath, HostThredingModel.iamSTA);
             // The callback is installed after Init but before CreateDevice.
             hmManager.CallBackDefine.hartCommunication = hcomm;
             hmManager.CreateDevice("");
@@ -91,8 +91,7 @@ namespace Welbetor.DragonX.Hart
         {
             var temp = new List<IItemBaseInformation>();
 
-            // id is shared across iterations, so a symbol name that fails to resolve leaves the
-            // previous id in place.
+            // id is shared across iterations; a symbol name that fails to resolve sets it to 0.
             uint id = 0;
 
             if (hmManager == null)
@@ -102,7 +101,7 @@ namespace Welbetor.DragonX.Hart
             {
                 if (one is string)
                 {
-                    hmManager.GetSymbolName2SymbolId((string)one, ref id);
+                    hmManager.GetSymbolName2SymbolId((string)one, out id);
                 }
                 else
                 {

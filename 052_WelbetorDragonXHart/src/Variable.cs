@@ -51,7 +51,7 @@ namespace Welbetor.DragonX.Hart
         }
         /// <summary>
         /// Builds the default value as little- or big-endian bytes per BitConverter on this
-        /// machine. Integer and Boolean give 4 bytes, FloatingPoint 4, Double 8; any other type, or
+        /// machine. INTEGER and BOOLEAN_T give 4 bytes, FLOAT 4, DOUBLE 8; any other type, or
         /// a missing or Unknown default expression, gives an empty array.
         /// </summary>
         public byte[] GetDefaultValue()
@@ -68,18 +68,18 @@ namespace Welbetor.DragonX.Hart
 
             switch ((Welbetor.Dds.Hart.ValueType)type_size.type)
             {
-                case Dds.Hart.ValueType.Boolean:
-                case Dds.Hart.ValueType.Integer:
+                case Dds.Hart.ValueType.BOOLEAN_T:
+                case Dds.Hart.ValueType.INTEGER:
                 // The argument 0 is the fallback passed to the resolver, so an integer default of
                 // 5 becomes the bytes of the int 5.
                 int vi = resolver.GetInt(0);
                 buf = BitConverter.GetBytes(vi);
                 break;
-                case Dds.Hart.ValueType.FloatingPoint:
+                case Dds.Hart.ValueType.FLOAT:
                 float vf = (float)resolver.GetDouble(0);
                 buf = BitConverter.GetBytes(vf);
                 break;
-                case Dds.Hart.ValueType.Double:
+                case Dds.Hart.ValueType.DOUBLE:
                 double vd = resolver.GetDouble(0);
                 buf = BitConverter.GetBytes(vd);
                 break;
@@ -181,7 +181,7 @@ namespace Welbetor.DragonX.Hart
         {
             get
             {
-                return ItemType.VARIABLE_ITYPE;
+                return ItemType.VARIABLE;
             }
             set { }
         }
@@ -490,7 +490,7 @@ namespace Welbetor.DragonX.Hart
 
                 if (hdxManager.callBackCommunication != null)
                 {
-                    CommunicationData packet = hdxManager.GetPacket(this, Dds.Hart.CommandType.ReadCommand);
+                    CommunicationData packet = hdxManager.GetPacket(this, Dds.Hart.CommandType.Read);
                     if (packet == null)
                     {
                         return value;

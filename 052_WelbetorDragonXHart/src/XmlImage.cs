@@ -32,9 +32,9 @@ namespace Welbetor.DragonX.Hart
 			entry = image.entry;
 		}
 
-		public override void SetConditional(HartManagedManager hmManager, bool EraseDirectOnly = false)
+		public override void SetConditional(HartManagedManager hmManager)
 		{
-			base.SetConditional(hmManager, EraseDirectOnly);
+			base.SetConditional(hmManager);
 		}
 	}
 }

@@ -79,9 +79,9 @@ namespace Welbetor.DragonX.Hart
 			y_axis = waveform.y_axis;
 		}
 
-		public override void SetConditional(HartManagedManager hmManager, bool EraseDirectOnly = false)
+		public override void SetConditional(HartManagedManager hmManager)
 		{
-			base.SetConditional(hmManager, EraseDirectOnly);
+			base.SetConditional(hmManager);
 		}
 	}
 }

@@ -1,0 +1,17 @@
+// Stand-in for the FDT 2 Common Components type Fdt.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType: how a started DtmOperation is scheduled against the other operations of its execution group.
+namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
+{
+    public enum DtmOperationExecutionType
+    {
+        /// <summary>Runs in parallel with the other operations of the group.</summary>
+        Asynchronous,
+        /// <summary>Runs on the starting thread before Start returns.</summary>
+        Synchronous,
+        /// <summary>Runs after the operations of the group started before it.</summary>
+        Serial,
+        /// <summary>The body runs asynchronously and is not serialized with the group.</summary>
+        AsyncBody,
+        /// <summary>Runs alone: waits for the group's running operations, and the group waits for it.</summary>
+        ExclusiveLocal
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for the FDT 2 standard library type Fdt.Frame.Ui.IFrameUi: the frame's user-interface services (message boxes, opening DTM user interfaces).
+using System;
+using System.Windows;
+using Fdt.Dtm.Functions;
+
+namespace Fdt.Frame.Ui
+{
+    public interface IFrameUi
+    {
+        MessageBoxResult ShowMessageBox(string messageBoxText);
+
+        MessageBoxResult ShowMessageBox(string messageBoxText, string caption);
+
+        MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button);
+
+        MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon);
+
+        MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult);
+
+        IAsyncResult BeginOpenDtmUi(UiFunction function, AsyncCallback callback, object asyncState);
+
+        void EndOpenDtmUi(IAsyncResult asyncResult);
+    }
+}
