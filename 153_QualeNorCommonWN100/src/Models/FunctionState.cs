@@ -10,6 +10,17 @@ namespace QualeNor.Common.WN100.Models
         AutoRefresh,
         Pause,
         Busy,
-        CommunicationError
+        CommunicationError,
+        // States of the sound level screen: IDLE, ACTIVE (auto refresh), STOP (paused), BUSY, ERROR.
+        IDLE,
+        ACTIVE,
+        STOP,
+        BUSY,
+        ERROR,
+        // Further states of the octave band screen, which also uses STOP and ERROR.
+        START,
+        PAUSE,
+        RUNNING,
+        OFFLINE
     }
 }

@@ -356,7 +356,7 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
             // they were at that moment.
             GetSoundLevelDataFile(ref sld);
             string err1 = string.Empty;
-            if (sld.SaveFileDialog(ref err1))
+            if (sld.SaveFileDialog(out err1))
             {
                 if (!sld.SaveToCSV(err1))
                 {
@@ -444,9 +444,9 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
             ushort? measurementPeriod = null;
 
             // All three reads must succeed; each is skipped once one before it fails.
-            bool result = WN100QualeNorCommunication.ReadParameter<PackedData>(new PackedDataParser(), "packedData", ref data);
-            result = result && WN100QualeNorCommunication.ReadParameter<DateTime?>(new DateTimeParser(), "measurementTime", ref measurementTime);
-            result = result && WN100QualeNorCommunication.ReadParameter<ushort?>(new UInt16Parser(), "measurementPeriod", ref measurementPeriod);
+            bool result = WN100QualeNorCommunication.ReadParameter<PackedData>(new PackedDataParser(), "packedData", out data);
+            result = result && WN100QualeNorCommunication.ReadParameter<DateTime?>(new DateTimeParser(), "measurementTime", out measurementTime);
+            result = result && WN100QualeNorCommunication.ReadParameter<ushort?>(new UInt16Parser(), "measurementPeriod", out measurementPeriod);
 
             if (result == false)
             {
@@ -454,9 +454,9 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
                 // stopping at the first full success.
                 for (int i = 0; i < SettingsConst.RetryTimes; i++)
                 {
-                    result = WN100QualeNorCommunication.ReadParameter<PackedData>(new PackedDataParser(), "packedData", ref data);
-                    result = result && WN100QualeNorCommunication.ReadParameter<DateTime?>(new DateTimeParser(), "measurementTime", ref measurementTime);
-                    result = result && WN100QualeNorCommunication.ReadParameter<ushort?>(new UInt16Parser(), "measurementPeriod", ref measurementPeriod);
+                    result = WN100QualeNorCommunication.ReadParameter<PackedData>(new PackedDataParser(), "packedData", out data);
+                    result = result && WN100QualeNorCommunication.ReadParameter<DateTime?>(new DateTimeParser(), "measurementTime", out measurementTime);
+                    result = result && WN100QualeNorCommunication.ReadParameter<ushort?>(new UInt16Parser(), "measurementPeriod", out measurementPeriod);
                     if (result == true)
                     {
                         break;

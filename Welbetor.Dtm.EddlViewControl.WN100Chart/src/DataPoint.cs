@@ -1,0 +1,38 @@
+using System.Collections.ObjectModel;
+
+namespace Welbetor.Dtm.EddlViewControl.Charting
+{
+    /// <summary>
+    /// One chart point seen without its types, as the chart reads it.
+    /// </summary>
+    public interface IDataPoint
+    {
+        object XValue { get; }
+        object YValue { get; }
+    }
+
+    /// <summary>
+    /// One chart point with typed X and Y values.
+    /// </summary>
+    public class DataPoint<TX, TY> : IDataPoint
+    {
+        public DataPoint(TX x, TY y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public TX X { get; set; }
+        public TY Y { get; set; }
+
+        object IDataPoint.XValue { get { return X; } }
+        object IDataPoint.YValue { get { return Y; } }
+    }
+
+    /// <summary>
+    /// The points of one series, in the order they are drawn.
+    /// </summary>
+    public class DataPoints<TX, TY> : ObservableCollection<DataPoint<TX, TY>>
+    {
+    }
+}
