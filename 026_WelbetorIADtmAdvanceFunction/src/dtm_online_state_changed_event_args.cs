@@ -19,7 +19,7 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
     /// <summary>
     /// DtmOnlineStateChangedEventArgs
     /// </summary>
-    public class DtmOnlineStateChangedEventArgs : EventArgs
+    public partial class DtmOnlineStateChangedEventArgs : EventArgs
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="DtmOnlineStateChangedEventArgs"/> class.

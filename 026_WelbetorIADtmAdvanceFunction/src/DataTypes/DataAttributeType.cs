@@ -18,6 +18,18 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 		/// DataInfo
 		/// </summary>
 		[EnumMember]
-		DataInfo = 1
+		DataInfo = 1,
+
+		/// <summary>
+		/// PresentValue
+		/// </summary>
+		[EnumMember]
+		PresentValue = 2,
+
+		/// <summary>
+		/// ParameterAttribute
+		/// </summary>
+		[EnumMember]
+		ParameterAttribute = 3
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using Fdt.Dtm.DataAccess;
-using Fdt.Dtm.Members;
 
 namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 {
@@ -18,7 +17,7 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 	/// <summary>
 	/// DataValueChangedEventArgs
 	/// </summary>
-	public class DataValueChangedEventArgs : EventArgs
+	public partial class DataValueChangedEventArgs : EventArgs
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="DataValueChangedEventArgs"/> class.

@@ -9,7 +9,7 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
     /// </summary>
     [DataContract]
     [KnownType(typeof(IEnumerable<DataValueChangedItem>))]
-    public class DataValueChangedEventArgs : EventArgs
+    public partial class DataValueChangedEventArgs : EventArgs
     {
         [DataMember]
         public IEnumerable<DataValueChangedItem> Items { get; private set; }

@@ -103,6 +103,19 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
         /// numbers must stay stable for serialized data.
         /// </summary>
         [EnumMember]
-        DatatypeInfo = 100
+        DatatypeInfo = 100,
+
+        /// <summary>
+        /// Second names of the members above, used by the device data converters; they are not
+        /// data contract members, so a value always travels under its first name.
+        /// </summary>
+        SignedByte = SByte,
+        Integer = Int,
+        UnsignedInteger = UInt,
+        Unsigned64 = ULong,
+        ASCIIString = String,
+        ByteArray = BinaryByteArray,
+        BitArray = BinaryBitArray,
+        EnumString = Enumerator
 	}
 }

@@ -8,7 +8,7 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
     /// </summary>
     [DataContract]
     [KnownType(typeof(DtmOnlineState))]
-    public class DtmOnlineStateChangedEventArgs : EventArgs
+    public partial class DtmOnlineStateChangedEventArgs : EventArgs
     {
         [DataMember(IsRequired = true)]
         public DtmOnlineState DtmOnlineState { get; private set; }

@@ -1,6 +1,5 @@
 using Fdt;
 using Fdt.Dtm;
-using Fdt.Dtm.Communication;
 using Fdt.Dtm.DataAccess;
 using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.AdvanceFunction.UI.Dtm.ViewableData;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 
 namespace Welbetor.IA.Device.AdvFunc.Datatypes.Message

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Datatype = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype;
 
 namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
 {

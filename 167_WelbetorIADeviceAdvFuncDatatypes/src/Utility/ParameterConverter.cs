@@ -49,7 +49,7 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
                     case Datatype.EnumString:
                         valueString = GetEnumVairalbeValue(value, dataSize).ToString();
                         break;
-                    case Datatype.BYte:
+                    case Datatype.Byte:
                         valueString = GetByteVairalbeValue(value).ToString();
                         break;
                 }
@@ -96,7 +96,7 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
         public static byte GetByteVairalbeValue(DataValue value)
         {
             // Returns the first byte of the array; an empty array throws.
-            var memberValue = DataValueConverter.ConvertToDataValue(value, Datatype.BYte, 0x00000001) as BinaryByteArrayValue;
+            var memberValue = DataValueConverter.ConvertToDataValue(value, Datatype.Byte, 0x00000001) as BinaryByteArrayValue;
             if (memberValue == null)
             {
                 return 0;

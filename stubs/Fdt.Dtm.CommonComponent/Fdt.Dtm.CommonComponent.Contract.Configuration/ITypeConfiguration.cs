@@ -6,5 +6,8 @@ namespace Fdt.Dtm.CommonComponent.Contract.Configuration
         IdentityInfo Identity { get; }
 
         DatasetFormatId DatasetFormatId { get; }
+
+        /// <summary>The protocols the device type communicates with.</summary>
+        FdtList<BusCategory> BusCategories { get; }
     }
 }

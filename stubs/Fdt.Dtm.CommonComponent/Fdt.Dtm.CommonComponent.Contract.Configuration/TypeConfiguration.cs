@@ -12,5 +12,7 @@ namespace Fdt.Dtm.CommonComponent.Contract.Configuration
         public IdentityInfo Identity { get; set; }
 
         public DatasetFormatId DatasetFormatId { get; set; }
+
+        public FdtList<BusCategory> BusCategories { get; set; }
     }
 }

@@ -12,6 +12,8 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
         /// <summary>The body runs asynchronously and is not serialized with the group.</summary>
         AsyncBody,
         /// <summary>Runs alone: waits for the group's running operations, and the group waits for it.</summary>
-        ExclusiveLocal
+        ExclusiveLocal,
+        /// <summary>As ExclusiveLocal, reporting progress.</summary>
+        ExclusiveLocalWithProgress
     }
 }

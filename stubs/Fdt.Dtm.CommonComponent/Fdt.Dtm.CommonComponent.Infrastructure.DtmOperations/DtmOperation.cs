@@ -14,6 +14,7 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
         private bool _Completed;
         private bool _Cancelled;
         private Exception _Exception;
+        private Action<DtmOperation, DtmOperationContext> _Continuation;
 
         public DtmOperation(string name, Action<DtmOperationContext> body)
             : this(name, body, null, null)
@@ -78,6 +79,20 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
             {
                 Complete(new FdtOperationCancelledException(string.Format("The operation '{0}' was cancelled.", Name)));
             }
+        }
+
+        /// <summary>Registers work that runs once the operation has completed (at once if it already has).</summary>
+        public void ContinueWith(Action<DtmOperation, DtmOperationContext> continuation)
+        {
+            lock (_Sync)
+            {
+                if (!_Completed)
+                {
+                    _Continuation += continuation;
+                    return;
+                }
+            }
+            continuation(this, this);
         }
 
         /// <summary>Blocks until the operation has completed and rethrows its failure.</summary>
@@ -167,6 +182,16 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
                 _Exception = exception;
                 _Completed = true;
                 CompletedSynchronously = _Started == 0;
+            }
+            Action<DtmOperation, DtmOperationContext> continuation;
+            lock (_Sync)
+            {
+                continuation = _Continuation;
+                _Continuation = null;
+            }
+            if (continuation != null)
+            {
+                continuation(this, this);
             }
             _Done.Set();
             if (_Callback != null)

@@ -22,6 +22,11 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
         {
         }
 
+        public DtmOperation(string name, Func<DtmOperationContext, DtmOperationCancellationToken, T> body, AsyncCallback callback)
+            : this(name, body, callback, null)
+        {
+        }
+
         public DtmOperation(string name, Func<DtmOperationContext, DtmOperationCancellationToken, T> body, AsyncCallback callback, object asyncState)
             : base(name, (Action<DtmOperationContext, DtmOperationCancellationToken>)null, callback, asyncState)
         {

@@ -13,5 +13,9 @@ namespace Fdt.Dtm.Functions
 
         [DataMember]
         public int FunctionId { get; set; }
+
+        /// <summary>The kind of application the function belongs to; null when it belongs to none.</summary>
+        [DataMember]
+        public ApplicationId? ApplicationId { get; set; }
     }
 }

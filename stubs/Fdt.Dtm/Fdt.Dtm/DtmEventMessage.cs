@@ -6,5 +6,16 @@ namespace Fdt.Dtm
     [DataContract]
     public abstract class DtmEventMessage
     {
+        protected DtmEventMessage()
+        {
+        }
+
+        /// <summary>The derived messages pass true: they are data contracts that may cross to another process.</summary>
+        protected DtmEventMessage(bool isSerializable)
+        {
+            IsSerializable = isSerializable;
+        }
+
+        public bool IsSerializable { get; private set; }
     }
 }

@@ -9,6 +9,18 @@ namespace Fdt.Dtm
     [DataContract]
     public abstract class DtmRequestMessage
     {
+        protected DtmRequestMessage()
+        {
+        }
+
+        /// <summary>The derived messages pass true: they are data contracts that may cross to another process.</summary>
+        protected DtmRequestMessage(bool isSerializable)
+        {
+            IsSerializable = isSerializable;
+        }
+
+        public bool IsSerializable { get; private set; }
+
         [DataMember]
         public Guid InvokeId { get; set; }
     }

@@ -7,6 +7,18 @@ namespace Fdt.Dtm
     [DataContract]
     public abstract class DtmResponseMessage
     {
+        protected DtmResponseMessage()
+        {
+        }
+
+        /// <summary>The derived messages pass true: they are data contracts that may cross to another process.</summary>
+        protected DtmResponseMessage(bool isSerializable)
+        {
+            IsSerializable = isSerializable;
+        }
+
+        public bool IsSerializable { get; private set; }
+
         [DataMember]
         public Guid InvokeId { get; set; }
     }

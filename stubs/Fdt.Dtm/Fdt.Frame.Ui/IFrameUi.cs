@@ -20,5 +20,10 @@ namespace Fdt.Frame.Ui
         IAsyncResult BeginOpenDtmUi(UiFunction function, AsyncCallback callback, object asyncState);
 
         void EndOpenDtmUi(IAsyncResult asyncResult);
+
+        /// <summary>Closes the open DTM user interface of the given invocation.</summary>
+        IAsyncResult BeginCloseDtmUi(InvokeId invokeId, AsyncCallback callback, object asyncState);
+
+        void EndCloseDtmUi(IAsyncResult asyncResult);
     }
 }

@@ -7,7 +7,8 @@ namespace Fdt
         {
             Observer,
             Operator,
-            Engineer
+            Engineer,
+            OffLine
         }
 
         public UserInfo()

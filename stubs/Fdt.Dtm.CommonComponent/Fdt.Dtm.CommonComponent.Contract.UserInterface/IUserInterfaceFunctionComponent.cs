@@ -1,0 +1,14 @@
+// Stand-in for the FDT 2 Common Components type Fdt.Dtm.CommonComponent.Contract.UserInterface.IUserInterfaceFunctionComponent: what a user interface function gets from the Common Components: operations, messaging with its DTM and its controller.
+using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
+
+namespace Fdt.Dtm.CommonComponent.Contract.UserInterface
+{
+    public interface IUserInterfaceFunctionComponent
+    {
+        IDtmOperationController DtmOperation { get; }
+
+        IDtmUiMessaging DtmUiMessaging { get; }
+
+        IUserInterfaceFunctionController Function { get; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the FDT 2 Common Components type Fdt.Dtm.CommonComponent.Contract.UserInterface.IUserInterfaceFunctionController: the frame side of a running user interface function (e.g. the result of a modal function).
+using Fdt.Dtm.Functions;
+
+namespace Fdt.Dtm.CommonComponent.Contract.UserInterface
+{
+    public interface IUserInterfaceFunctionController
+    {
+        void SetModalResult(FunctionResult result);
+    }
+}
