@@ -68,7 +68,7 @@ namespace Welbetor.Dds.Hart
         {
             if (list.list == 0)
             {
-                return null;
+                return new ENUM_VALUE[0];
             }
             ENUM_VALUE[] ret = new ENUM_VALUE[list.count];
             for (int i = 0; i < list.count; i++)

@@ -85,5 +85,72 @@ namespace Welbetor.IA.Fcw.Common.Utility
 
             return null;
         }
+
+        /// <summary>
+        /// Gets the ExpandFcw UiUserControlAgent Instance from the compatibility gateway UI Assembly.
+        /// </summary>
+        /// <returns> Instance of IUiUserControlAgent. </returns>
+        public static IUiUserControlAgent GetUiInstance2(IUiDataAccessProxyAgent uiDataAccessProxyAgent, IFcwUiFunction fcwUiFunction)
+        {
+            string uiDll = PathUtil2.GetFcwUiPath();
+
+            // As GetUiInstance: a missing UI assembly gives null.
+            if (System.IO.File.Exists(uiDll))
+            {
+                Assembly fcwuiInstance = Assembly.LoadFrom(uiDll);
+                return Activator.CreateInstance(fcwuiInstance.GetType(PathUtil2.EXPAND_FCW_UI_AGENT), uiDataAccessProxyAgent, fcwUiFunction) as IUiUserControlAgent;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Gets the expanded Fcw Calculations Instance (FcwCalculations2, an IFcwCalculations2) from
+        /// Welbetor.IA.Fcw.Calculations Assembly.
+        /// </summary>
+        /// <returns> Instance of IFcwCalculations. </returns>
+        public static IFcwCalculations GetCalculationsInstance2()
+        {
+            string measurementDll = PathUtil2.GetFcwCalculationPath();
+
+            // As GetCalculationInstance: a missing calculation assembly gives null.
+            if (System.IO.File.Exists(measurementDll))
+            {
+                Assembly fcwCalculationaInstance = Assembly.LoadFrom(measurementDll);
+                return Activator.CreateInstance(fcwCalculationaInstance.GetType(PathUtil2.EXPAND_FCW_CALC_TYPE)) as IFcwCalculations;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Determines if calculations class not exist in calculation dll.
+        /// </summary>
+        /// <param name="calculationType">Full name of the calculation class.</param>
+        /// <returns>True if the library is missing, does not load, or the class cannot be created; false if it exists.</returns>
+        public static bool CalculationsClassNotExistInCalculationDll(string calculationType)
+        {
+            string measurementDll = PathUtil2.GetFcwCalculationPath();
+            if (System.IO.File.Exists(measurementDll))
+            {
+                try
+                {
+                    Assembly assembly = Assembly.LoadFrom(measurementDll);
+
+                    // GetTypes makes a missing dependency fail here; a missing class gives null
+                    // and CreateInstance throws. The instance is only a check and is discarded.
+                    assembly.GetTypes();
+                    Activator.CreateInstance(assembly.GetType(calculationType));
+                }
+                catch (Exception)
+                {
+                    return true;
+                }
+
+                return false;
+            }
+
+            return true;
+        }
     }
 }

@@ -14,6 +14,40 @@ namespace Welbetor.IA.Fcw.Common.Utility
     public static partial class DataConverter
     {
         /// <summary>
+        /// Converts an FDT Standard Datatype DataValue to the FCW parameterDataValue.
+        /// </summary>
+        /// <param name="data"> FDT Standard Datatypes DataValue. </param>
+        /// <returns> FCW parameter DataValue; null for null or a datatype FCW has no value for. </returns>
+        public static ParameterDataValue ConvertToFcwData(DataValue data)
+        {
+            switch (data)
+            {
+                case BinaryByteArrayValue arrayValue:
+                    return new ByteArrayValue(arrayValue.Value);
+                case Welbetor.IA.Dtm.AdvanceFunction.DataTypes.DoubleValue doubleValue:
+                    return new Calculations.Datatypes.Parameter.DoubleValue(doubleValue.Value);
+                case Welbetor.IA.Dtm.AdvanceFunction.DataTypes.FloatValue floatValue:
+                    return new Calculations.Datatypes.Parameter.FloatValue(floatValue.Value);
+                case Welbetor.IA.Dtm.AdvanceFunction.DataTypes.IntValue intValue:
+                    return new Calculations.Datatypes.Parameter.IntValue(intValue.Value);
+                case Welbetor.IA.Dtm.AdvanceFunction.DataTypes.LongValue longValue:
+                    return new Calculations.Datatypes.Parameter.LongValue(longValue.Value);
+                case Welbetor.IA.Dtm.AdvanceFunction.DataTypes.UIntValue uintValue:
+                    return new Calculations.Datatypes.Parameter.UIntValue(uintValue.Value);
+                case Welbetor.IA.Dtm.AdvanceFunction.DataTypes.StringValue stringValue:
+                    return new Calculations.Datatypes.Parameter.StringValue(stringValue.Value);
+                case Welbetor.IA.Dtm.AdvanceFunction.DataTypes.EnumValue enumValue:
+                    return ConvertToFcwEnumValue(enumValue);
+                case DatatypeInfoValue datatypeInfoValue:
+                    return ConvertToFcwDataTypeInfoValue(datatypeInfoValue.Value);
+                default:
+                    // Null and FDT types with no FCW value (bool, date, bit array and the like)
+                    // give null.
+                    return null;
+            }
+        }
+
+        /// <summary>
         /// Convert FDT EnumValue to FCW EnumValue.
         /// </summary>
         /// <param name="data">Instance of DataValue.</param>
@@ -63,7 +97,7 @@ namespace Welbetor.IA.Fcw.Common.Utility
             }
 
             // Entries are treated as position-indexed UInt values, in the order FDT listed them.
-            fcwDataTypeInfo.Value.Enumerator = new FcwEnumInfo(FcwEnumType.PositionIndexed, Calculations.Datatypes.Parameter.ParameterDataValueType.UInt, entries);
+            fcwDataTypeInfo.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, Calculations.Datatypes.Parameter.ParameterDataValueType.UInt, entries);
             return fcwDataTypeInfo;
         }
     }

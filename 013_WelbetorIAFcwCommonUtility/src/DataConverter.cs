@@ -1,6 +1,10 @@
 #region Using Directives
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Fcw.Calculations.Datatypes.Parameter;
+using DoubleValue = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.DoubleValue;
+using FloatValue = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.FloatValue;
+using IntValue = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.IntValue;
+using StringValue = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.StringValue;
 #endregion Using Directives
 
 namespace Welbetor.IA.Fcw.Common.Utility
@@ -26,7 +30,7 @@ namespace Welbetor.IA.Fcw.Common.Utility
 
             switch (parameterDataValue.ValueType)
             {
-                case ParameterDataValueType.Array:
+                case ParameterDataValueType.ByteArray:
                     // Anything other than a byte array becomes a null array here instead of
                     // throwing.
                     var arrayValue = parameterDataValue.Value as byte[];
@@ -40,7 +44,7 @@ namespace Welbetor.IA.Fcw.Common.Utility
                 case ParameterDataValueType.Float:
                     float floatValue = (float)parameterDataValue.Value;
                     return new FloatValue(floatValue);
-                case ParameterDataValueType.Int:
+                case ParameterDataValueType.Integer:
                     int intValue = (int)parameterDataValue.Value;
                     return new IntValue(intValue);
                 case ParameterDataValueType.String:

@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Security;
+using Microsoft.Win32;
 using Welbetor.IA.Fcw.Datatypes;
 #endregion  Using Directives
 
@@ -29,6 +30,11 @@ namespace Welbetor.IA.Fcw.Common.Utility
         /// Language code for Japan.
         /// </summary>
         private const int LCID_JAPAN = 1044;
+
+        /// <summary>
+        /// Registry key of the FlowNavigator components, under HKEY_LOCAL_MACHINE.
+        /// </summary>
+        private const string FLOW_NAVIGATOR_SUB_KEY = @"SOFTWARE\WELBETOR\FlowNavigator\";
 
         #endregion Constants
 
@@ -98,11 +104,25 @@ namespace Welbetor.IA.Fcw.Common.Utility
                 {
                     // The ShellExecute return value is ignored, so a file with no associated
                     // program fails without notice. Only a missing shell32 is caught here.
-                    SafeNativeMethods.ShellExecute(IntPtr.Zero, "open", path, "", "", ShowCommandType.ShowMaximized);
+                    SafeNativeMethods.ShellExecute(IntPtr.Zero, "open", path, "", "", ShowCommandType.SW_SHOWMAXIMIZED);
                 }
             }
             catch (DllNotFoundException)
             {
+            }
+        }
+
+        /// <summary>
+        /// Gets the installed version of a FlowNavigator component, the "version" value of
+        /// HKLM\SOFTWARE\WELBETOR\FlowNavigator\componentName.
+        /// </summary>
+        /// <param name="componentName">Registry sub key of the component, such as "Calculation".</param>
+        /// <returns>The version text; empty when the key or the value is missing.</returns>
+        public static string GetRegistryVersion(string componentName)
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Path.Combine(FLOW_NAVIGATOR_SUB_KEY, componentName)))
+            {
+                return key == null ? string.Empty : (key.GetValue("version") as string ?? string.Empty);
             }
         }
         #endregion Methods

@@ -549,6 +549,16 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter
         /// </summary>
         [EnumMember]
         BitEnumerator,
+        /// <summary>
+        ///   Standard enumeration: the entries the device's own enumeration gives.
+        /// </summary>
+        [EnumMember]
+        Standard,
+        /// <summary>
+        ///   Enumerator whose entries the host fills in from the device.
+        /// </summary>
+        [EnumMember]
+        Enumerator,
     }
 
     /// <summary>
@@ -605,6 +615,18 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter
         ///   .Net type:     string
         /// </summary>
         String,
+        /// <summary>
+        ///   Enumerated value of the device
+        /// 
+        ///   .Net type:     uint
+        /// </summary>
+        Enumerated,
+        /// <summary>
+        ///   Unsigned 8 bit integer of the device
+        /// 
+        ///   .Net type:     uint
+        /// </summary>
+        uint8,
     }
 
     /// <summary>

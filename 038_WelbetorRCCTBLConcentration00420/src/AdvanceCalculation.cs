@@ -124,7 +124,7 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 
 					// Four parameters, matching the four-term model and four-entry derivative
 					// array in AdvanceCalcLMFittingRev3.
-					mySolver.Solve(dataX, dataY, initialValue, data.ReferenceDensity ,4);
+					mySolver.Solve(dataX, dataY, initialValue, ConversionUtility.ToInternalUnit(data.ReferenceDensity, request.YUnit) ,4);
 
 					var coeffs = mySolver.GetCoefs();
 

@@ -126,12 +126,12 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 					// internal units and held fixed.
 					if (!double.IsNaN(data.CoefA))
 					{
-						mySolver.SolveWithCoefA(dataX, dataY, initialValue, data.ReferenceDensity,
+						mySolver.SolveWithCoefA(dataX, dataY, initialValue, ConversionUtility.ToInternalUnit(data.ReferenceDensity, request.YUnit),
 						                        ConversionUtility.ToCoeffInternalUnit(data.CoefA, request.XUnit, CoefficientLevel.Linear), 1);
 					}
 					else
 					{
-						mySolver.Solve(dataX, dataY, initialValue, data.ReferenceDensity, 2);
+						mySolver.Solve(dataX, dataY, initialValue, ConversionUtility.ToInternalUnit(data.ReferenceDensity, request.YUnit), 2);
 					}
 
 					var coeffs = mySolver.GetCoefs();

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Welbetor.Dtm.CommandCommon;
-using Welbetor.Dtm.CommonLibrary;
-using Welbetor.Dtm.MultiLanguageHelper.V1.Common;
 
 
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Welbetor.Dtm.MultiLanguageHelper.V1.Common;
 using System.Windows.Media;
 
 

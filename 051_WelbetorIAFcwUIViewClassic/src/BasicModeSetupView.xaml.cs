@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Welbetor.IA.Fcw.Datatypes.BasicModeSetup;
 
 namespace Welbetor.IA.Fcw.UI.ViewClassic
 {

@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Welbetor.IA.Fcw.Datatypes;
-using Welbetor.IA.Fcw.Datatypes.BasicModeSetup;
-using Welbetor.IA.Fcw.Datatypes.FlowConfigurationEnum;
 
 namespace Welbetor.IA.Fcw.UI.ViewClassic
 {

@@ -65,6 +65,60 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes
         [YDisplay("Liquid temperature compensation (Detail)",
             Name = "LiquidTempCompensationDetail",
             ResourceType = typeof(Resource.Properties.Resources))]
-        LiquidTemperatureCompensationDetail = 38
+        LiquidTemperatureCompensationDetail = 38,
+
+        // Names the wizard pages use for the same arithmetic types: which inputs a type enables
+        // (base temperature, pressure, density, deviation, temperature coefficients, fluid
+        // category) follows the value.
+
+        /// <summary>
+        /// No arithmetic type in use (None).
+        /// </summary>
+        UNTILIZE_NONE_ARITHMATICAL = None,
+
+        /// <summary>
+        /// Calculation type of the volumetric flow alone (None).
+        /// </summary>
+        CalculationTypeOfVc = None,
+
+        /// <summary>
+        /// Saturated steam (Temperature): temperature and density units.
+        /// </summary>
+        LPiping = SaturatedSteamTemperature,
+
+        /// <summary>
+        /// Saturated steam (Pressure): pressure and density units.
+        /// </summary>
+        LSqrt = SaturatedSteamPressure,
+
+        /// <summary>
+        /// Superheat steam: temperature, pressure and density units.
+        /// </summary>
+        SPiping = SuperheatSteam,
+
+        /// <summary>
+        /// Gas temperature pressure compensation: base temperature, pressure, deviation and density.
+        /// </summary>
+        SSqrt = GasTemperaturePressureCompensation,
+
+        /// <summary>
+        /// Gas flow with base conditions (gas temperature pressure compensation).
+        /// </summary>
+        GasFlow = GasTemperaturePressureCompensation,
+
+        /// <summary>
+        /// Liquid temperature compensation: base temperature, density and temperature coefficients.
+        /// </summary>
+        HCorrected = LiquidTemperatureCompensation,
+
+        /// <summary>
+        /// Gas temperature pressure compensation (Detail): gas fluid category and name.
+        /// </summary>
+        HSqrt = GasTemperaturePressureCompensationDetail,
+
+        /// <summary>
+        /// Liquid temperature compensation (Detail): liquid fluid category and name.
+        /// </summary>
+        Square = LiquidTemperatureCompensationDetail
     }
 }

@@ -13,6 +13,21 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes
         /// <summary>
         /// Fail
         /// </summary>
-        Fail = 0
+        Fail = 0,
+
+        /// <summary>
+        /// Same as Succeed.
+        /// </summary>
+        Success = Succeed,
+
+        /// <summary>
+        /// Same as Fail.
+        /// </summary>
+        Error = Fail,
+
+        /// <summary>
+        /// Same as Fail.
+        /// </summary>
+        Failure = Fail
     }
 }

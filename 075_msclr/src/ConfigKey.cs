@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// Holds the communication settings the frame gives this DTM for its later communication calls.
 /// </summary>
@@ -16,4 +18,30 @@ internal static class ConfigKey
         commInvokeId = invokeId;
         return 0;
     }
+
+    /// <summary>
+    /// The device the frame connected this DTM to; null while there is no connection.
+    /// </summary>
+    public static FieldDevice.Device CommDevice { get; private set; }
+
+    public static int SetCommDevice(FieldDevice.Device device)
+    {
+        CommDevice = device;
+        return 0;
+    }
+
+    /// <summary>
+    /// The user logged in to the frame; null until the frame gives one.
+    /// </summary>
+    public static ManagedUserInfo UserInfo { get; set; }
+
+    /// <summary>
+    /// The data set last stored in the frame's database for this DTM; null until one is stored.
+    /// </summary>
+    public static ManagedDataSet[] DataSets { get; set; }
+
+    /// <summary>
+    /// Called to ask the frame to close the advanced-function control; null when the frame gave none.
+    /// </summary>
+    public static Action CloseRequest { get; set; }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Welbetor.CTK.DeviceObjectModel;
 
 namespace ServiceCommonUtils
 {

@@ -63,6 +63,38 @@ namespace ServiceCommonUtils {
         /// <summary>
         /// Status type masking
         /// </summary>
-        PS_STATEMASK = PS_TRANSIENT | PS_UNINITIALIZED | PS_WRITEERROR
+        PS_STATEMASK = PS_TRANSIENT | PS_UNINITIALIZED | PS_WRITEERROR,
+        /// <summary>
+        /// Value edited and not yet written to the device
+        /// </summary>
+        PS_EDITED = 4096,
+        /// <summary>
+        /// Last read or write of the value failed
+        /// </summary>
+        PS_ERROR = 8192,
+        /// <summary>
+        /// Device refused the value written
+        /// </summary>
+        PS_SETERROR = 16384,
+        /// <summary>
+        /// Device refused access for security (write protect or key)
+        /// </summary>
+        PS_SECURITYERROR = 32768,
+        /// <summary>
+        /// Value may be edited on the service screen
+        /// </summary>
+        STS_EDITING = 65536,
+        /// <summary>
+        /// Value is shown on the service screen
+        /// </summary>
+        STS_VIEWED = 131072,
+        /// <summary>
+        /// Value is shown as a display string
+        /// </summary>
+        DisplayString = 262144,
+        /// <summary>
+        /// Raw bytes of the value are kept
+        /// </summary>
+        RawDataAvail = 524288
     }
 }

@@ -18,5 +18,14 @@ namespace ServiceCommonUtils {
         VALTYPE_PACKEDASCII = 11,
         VALTYPE_BYTEARRAY = 12,
         VALTYPE_DATEANDTIME = 13,
+        /// <summary>
+        /// Report names of the same codes: a text string, a packed ASCII descriptor, a date, a
+        /// date and time; a button has no value and is left out of reports.
+        /// </summary>
+        ttBSTR = VALTYPE_STRING,
+        ttDesc = VALTYPE_PACKEDASCII,
+        ttDate = VALTYPE_DATE,
+        ttTime = VALTYPE_DATEANDTIME,
+        ttButton = 14,
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Welbetor.Dtm.MultiLanguageHelper.V1.Common;
 
 namespace Welbetor.Dtm.QualeNor._004204.WriteProtect
 {

@@ -21,12 +21,12 @@ namespace Welbetor.IA.Fcw.UI.ViewClassic.FluidOperatingRangeSetup
                 Datatypes.FluidTypeSetup.CategoryType data = (CategoryType)CategoryType.Parse(typeof(CategoryType), item.ToString());
                 switch(data)
                 {
-                    case CategoryType.Liquid:
-                    case CategoryType.Water:
+                    case CategoryType.LiquidDippr:
+                    case CategoryType.LiquidCustomDataTable:
                         selectedTemplate = element.FindResource("LiquidTemplate") as DataTemplate;
                         break;
-                    case CategoryType.Air:
-                    case CategoryType.Gas:
+                    case CategoryType.GasDippr:
+                    case CategoryType.GasCustomDataTable:
                     case CategoryType.NaturalGas:
                     case CategoryType.Steam:
                         selectedTemplate = element.FindResource("GasTemplate") as DataTemplate;

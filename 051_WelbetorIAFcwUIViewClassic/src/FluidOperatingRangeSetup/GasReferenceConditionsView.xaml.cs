@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.Fcw.Datatypes;
-using Welbetor.IA.Fcw.Datatypes.GasSetup;
-using Welbetor.IA.Fcw.Datatypes.Unit;
 
 namespace Welbetor.IA.Fcw.UI.ViewClassic.FluidOperatingRangeSetup
 {

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.Fcw.Datatypes;
 using Welbetor.IA.Fcw.Datatypes.FluidTypeSetup;
-using Welbetor.IA.Fcw.Datatypes.FlowRate;
-using Welbetor.IA.Fcw.Datatypes.Unit;
 
 namespace Welbetor.IA.Fcw.UI.ViewClassic.FluidOperatingRangeSetup
 {

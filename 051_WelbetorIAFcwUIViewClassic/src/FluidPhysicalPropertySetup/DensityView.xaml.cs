@@ -7,10 +7,7 @@ using Welbetor.IA.Fcw.Datatypes.FluidTypeSetup;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Welbetor.IA.Fcw.Datatypes;
-using Welbetor.IA.Fcw.Datatypes.FlowRate;
-using Welbetor.IA.Fcw.Datatypes.PressureDrop;
 using Welbetor.IA.Fcw.UI.ViewClassic.Custom;
-using Welbetor.IA.Fcw.Datatypes.Unit;
 
 namespace Welbetor.IA.Fcw.UI.ViewClassic.FluidPhysicalPropertySetup
 {

@@ -27,6 +27,42 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.Units
         /// psi absolute
         /// </summary>
         [YDisplay("psi abs")]
-        PsiAbsolute = 2
+        PsiAbsolute = 2,
+
+        /// <summary>
+        /// Same as KPaAbsolute.
+        /// </summary>
+        [YDisplay("kPa abs")]
+        Kpa = KPaAbsolute,
+
+        /// <summary>
+        /// Same as KPaAbsolute.
+        /// </summary>
+        [YDisplay("kPa abs")]
+        kPa = KPaAbsolute,
+
+        /// <summary>
+        /// Same as KPaAbsolute.
+        /// </summary>
+        [YDisplay("kPa abs")]
+        KiloPascal = KPaAbsolute,
+
+        /// <summary>
+        /// Same as BarAbsolute.
+        /// </summary>
+        [YDisplay("bar abs")]
+        Bar = BarAbsolute,
+
+        /// <summary>
+        /// Same as PsiAbsolute.
+        /// </summary>
+        [YDisplay("psi abs")]
+        Psi = PsiAbsolute,
+
+        /// <summary>
+        /// Same as PsiAbsolute.
+        /// </summary>
+        [YDisplay("psi abs")]
+        PoundPForceperSquareInch = PsiAbsolute
     }
 }

@@ -21,6 +21,42 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.Units
         /// lb/ft3
         /// </summary>
         [YDisplay("lb/ft3")]
-        PoundsPerCubicFeet = 94
+        PoundsPerCubicFeet = 94,
+
+        /// <summary>
+        /// Same as KilogramsPerCubicMeter.
+        /// </summary>
+        [YDisplay("kg/m3")]
+        KgM3 = KilogramsPerCubicMeter,
+
+        /// <summary>
+        /// Same as KilogramsPerCubicMeter.
+        /// </summary>
+        [YDisplay("kg/m3")]
+        kg_m3 = KilogramsPerCubicMeter,
+
+        /// <summary>
+        /// Same as PoundsPerCubicFeet.
+        /// </summary>
+        [YDisplay("lb/ft3")]
+        lbFt3 = PoundsPerCubicFeet,
+
+        /// <summary>
+        /// Same as PoundsPerCubicFeet.
+        /// </summary>
+        [YDisplay("lb/ft3")]
+        lb_ft3 = PoundsPerCubicFeet,
+
+        /// <summary>
+        /// Same as None.
+        /// </summary>
+        [YDisplay("None")]
+        Unknown = None,
+
+        /// <summary>
+        /// g/cm3
+        /// </summary>
+        [YDisplay("g/cm3")]
+        gCc = 91
     }
 }

@@ -27,6 +27,42 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.Units
         /// Kelvin
         /// </summary>
         [YDisplay("K")]
-        Kelvin = 35 
+        Kelvin = 35,
+
+        /// <summary>
+        /// Same as Celsius.
+        /// </summary>
+        [YDisplay("degC")]
+        DegreeCelsius = Celsius,
+
+        /// <summary>
+        /// Same as Celsius.
+        /// </summary>
+        [YDisplay("degC")]
+        Celcius = Celsius,
+
+        /// <summary>
+        /// Same as Celsius.
+        /// </summary>
+        [YDisplay("degC")]
+        C = Celsius,
+
+        /// <summary>
+        /// Same as Fahrenheit.
+        /// </summary>
+        [YDisplay("degF")]
+        DegreeFahrenheit = Fahrenheit,
+
+        /// <summary>
+        /// Same as Kelvin.
+        /// </summary>
+        [YDisplay("K")]
+        K = Kelvin,
+
+        /// <summary>
+        /// Same as None.
+        /// </summary>
+        [YDisplay("None")]
+        NAN = None
     }
 }

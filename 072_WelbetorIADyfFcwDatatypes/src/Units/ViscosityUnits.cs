@@ -21,6 +21,30 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.Units
         /// PoundPerFeetSecond
         /// </summary>
         [YDisplay("lb/ft sec")]
-        PoundPerFeetSecond = 1 
+        PoundPerFeetSecond = 1,
+
+        /// <summary>
+        /// Same as PascalSecond.
+        /// </summary>
+        [YDisplay("Pa sec")]
+        KgMSec = PascalSecond,
+
+        /// <summary>
+        /// Same as PascalSecond.
+        /// </summary>
+        [YDisplay("Pa sec")]
+        Pas = PascalSecond,
+
+        /// <summary>
+        /// Same as PoundPerFeetSecond.
+        /// </summary>
+        [YDisplay("lb/ft sec")]
+        lbFtSec = PoundPerFeetSecond,
+
+        /// <summary>
+        /// Same as PoundPerFeetSecond.
+        /// </summary>
+        [YDisplay("lb/ft sec")]
+        LbFtSec = PoundPerFeetSecond
     }
 }

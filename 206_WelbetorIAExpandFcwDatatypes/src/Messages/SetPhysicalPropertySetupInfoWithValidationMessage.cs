@@ -25,10 +25,10 @@ namespace Welbetor.IA.ExpandFcw.Datatypes.Messages
     public class SetPhysicalPropertySetupInfoWithValidationResponseMessage : SetPhysicalPropertySetupInfoResponseMessage
     {
         /// <summary>
-        /// The NotRun initializer does not run on deserialization. A payload that omits this member
+        /// The Succeed initializer does not run on deserialization. A payload that omits this member
         /// leaves the enum's zero value instead.
         /// </summary>
         [DataMember]
-        public FcwResult ValidationResult { get; set; } = FcwResult.NotRun;
+        public FcwResult ValidationResult { get; set; } = FcwResult.Succeed;
     }
 }

@@ -49,9 +49,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.Model
                     c[i] = (char)(32);
                     continue;
                 }
-                // Only codes strictly between 65281 and 65374 are shifted down by 65248, e.g.
-                // 65313 becomes 'A' (65). The bounds themselves stay unchanged.
-                if (c[i] < 65374 && c[i] > 65281)
+                // Codes 65281 to 65374 are shifted down by 65248, e.g. 65313 becomes 'A' (65).
+                if (c[i] <= 65374 && c[i] >= 65281)
                     c[i] = (char)(c[i] - 65248);
             }
             return new string(c);

@@ -1,5 +1,3 @@
-using Welbetor.IA.Dyf.Sdk.Model.Attributes;
-using Welbetor.IA.Dyf.Sdk.Model.IO;
 
 namespace Welbetor.IA.Dyf.Fcw.Datatypes.Units.SI
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using YL.IO;
 using Welbetor.Dtm.QualeNor.TCUserTable;
 
 namespace QualeNor.TCUserTable

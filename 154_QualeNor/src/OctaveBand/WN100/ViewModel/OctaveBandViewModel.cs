@@ -289,7 +289,7 @@ namespace QualeNor.OctaveBand.WN100.ViewModel
             this.GetOctaveBandDataFile(ref file);
 
             string filename = string.Empty;
-            if (file.SaveFileDialog(ref filename))
+            if (file.SaveFileDialog(out filename))
             {
                 if (!file.SaveToCSV(filename))
                 {

@@ -1,6 +1,5 @@
 using Welbetor.IA.Dyf.Fcw.Calculations.Interfaces;
 using Welbetor.IA.Dyf.Fcw.Common.Utility;
-using Welbetor.IA.Dyf.Fcw.Resources;
 
 namespace Welbetor.IA.Dyf.Fcw
 {

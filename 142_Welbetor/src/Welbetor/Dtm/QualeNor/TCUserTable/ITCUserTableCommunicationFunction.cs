@@ -95,7 +95,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
         /// MessageBoxを表示する
         /// </summary>
         /// <param name="callbackAction">ユーザが使用してるボタンのイメージが外部ダイアログと内部ダイアログが異なる場合、callbackActionを使用してください。</param>
-        bool ShowMessageBox(string message, string caption, MessageBoxButton button, MessageBoxImage icon, Action<MessageBoxResult> callbackAction);
+        bool ShowMessageBox(string message, string caption, MessageBoxButton button, MessageBoxImage icon, Action<MessageBoxResult> callbackAction = null);
 		#endregion
     }
 }

@@ -1,4 +1,3 @@
-using Welbetor.Dtm.QualeNor.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

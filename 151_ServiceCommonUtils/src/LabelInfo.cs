@@ -1,0 +1,29 @@
+namespace ServiceCommonUtils
+{
+	/// <summary>
+	/// Pairs a parameter ID with the label text shown for it.
+	/// </summary>
+	public class LabelInfo
+	{
+		private string m_strID;
+		private string m_data;
+
+		public LabelInfo(string id, string strVal)
+		{
+			m_strID = id;
+			m_data = strVal;
+		}
+
+		public string ID
+		{
+			get { return m_strID; }
+			set { m_strID = value; }
+		}
+
+		public string Data
+		{
+			get { return m_data; }
+			set { m_data = value; }
+		}
+	}
+}

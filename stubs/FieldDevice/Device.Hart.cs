@@ -1,0 +1,354 @@
+// Stands in for the field device: its HART face. Hart() takes a command number and the request data bytes and
+// gives the response code and the response data bytes (without the device status byte), as a HART slave answers.
+// The universal commands 0, 1, 2, 3, 6, 11, 12, 13, 15, 16, 17, 18, 19, 20 and 22 are served from the memory below.
+// Any other command is served from a generic memory of responses keyed by command number and request bytes, which a
+// test or the frame stand-in loads with SetHartData; a device-specific write command that WriteReadPairs pairs with a
+// read command stores its request (two-byte parameter id followed by the value) as the answer of that read command
+// to the same id. Floats are IEEE 754, most significant byte first; tag, descriptor and message are packed ASCII.
+namespace FieldDevice
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Text;
+
+    public partial class Device
+    {
+        public const int Success = 0;
+        public const int InvalidSelection = 2;
+        public const int TooFewDataBytes = 5;
+        public const int InWriteProtectMode = 7;
+        public const int CommandNotImplemented = 64;
+
+        /// <summary>
+        /// Returned by Hart() when the device gives no reply (command 11 with another tag).
+        /// </summary>
+        public const int NoReply = -1;
+
+        /// <summary>
+        /// Write/read pairs of the AXG verification tool (parts 010, 192): the parameter ids that the write command
+        /// sends are the ones the read command reads.
+        /// </summary>
+        public static readonly IReadOnlyDictionary<int, int> VerificationToolPairs = new Dictionary<int, int>
+        {
+            { 170, 128 }, { 171, 129 }, { 178, 136 }, { 182, 140 }, { 215, 200 }, { 216, 201 }, { 224, 209 },
+        };
+
+        /// <summary>
+        /// Write/read pairs of the SELVATRA advanced functions (part 195).
+        /// </summary>
+        public static readonly IReadOnlyDictionary<int, int> SelvatraPairs = new Dictionary<int, int>
+        {
+            { 131, 130 }, { 141, 140 }, { 143, 142 }, { 155, 154 },
+        };
+
+        private readonly Dictionary<string, byte[]> hartData = new Dictionary<string, byte[]>();
+
+        /// <summary>
+        /// Device-specific write command -> read command whose answer it sets. The command sets differ between
+        /// device families (155 is a write on one, a read on another), so a device takes the pairs of its family.
+        /// </summary>
+        public Dictionary<int, int> WriteReadPairs { get; } = new Dictionary<int, int>();
+
+        public ushort ManufacturerId { get; set; }
+        public ushort DeviceType { get; set; }
+        public byte UniversalRevision { get; set; } = 7;
+        public byte DeviceRevision { get; set; }
+        public byte SoftwareRevision { get; set; }
+        public byte HardwareRevision { get; set; }
+        public byte PhysicalSignaling { get; set; }
+        public byte Flags { get; set; }
+        public uint DeviceId { get; set; }
+        public byte Preambles { get; set; } = 5;
+        public byte MaxDeviceVariables { get; set; } = 4;
+        public ushort ConfigChangeCounter { get; set; }
+        public byte ExtendedStatus { get; set; }
+        public ushort PrivateLabelDistributor { get; set; }
+        public byte DeviceProfile { get; set; } = 1;
+
+        public byte PollingAddress { get; set; }
+        public byte LoopCurrentMode { get; set; } = 1;
+
+        public HartVariable PV { get; } = new HartVariable();
+        public HartVariable SV { get; } = new HartVariable();
+        public HartVariable TV { get; } = new HartVariable();
+        public HartVariable QV { get; } = new HartVariable();
+
+        public byte AlarmSelect { get; set; }
+        public byte TransferFunction { get; set; }
+        public byte RangeUnit { get; set; }
+        public float UpperRange { get; set; } = 100;
+        public float LowerRange { get; set; }
+        public float Damping { get; set; }
+        public byte AnalogChannelFlags { get; set; }
+        public uint FinalAssemblyNumber { get; set; }
+
+        public string Message { get; set; } = "";
+        public string Descriptor { get; set; } = "";
+        public string LongTag { get; set; } = "";
+
+        /// <summary>
+        /// Day, month, year - 1900.
+        /// </summary>
+        public byte[] Date { get; set; } = new byte[3];
+
+        public void UsePairs(IReadOnlyDictionary<int, int> pairs)
+        {
+            foreach (var pair in pairs)
+                WriteReadPairs[pair.Key] = pair.Value;
+        }
+
+        /// <summary>
+        /// Loads the answer of a command to a request (for a command read by parameter id, the request is the
+        /// two-byte id and the answer is the id followed by the value).
+        /// </summary>
+        public void SetHartData(int command, byte[] request, byte[] response)
+        {
+            lock (sync)
+                hartData[HartKey(command, request)] = response.ToArray();
+        }
+
+        private static string HartKey(int command, byte[] request)
+        {
+            return command + ":" + BitConverter.ToString(request ?? new byte[0]);
+        }
+
+        public int Hart(int command, byte[] request, out byte[] data)
+        {
+            request = request ?? new byte[0];
+            data = null;
+            lock (sync)
+            {
+                var response = new List<byte>();
+                int code = Hart(command, request, response);
+                if (code == Success)
+                    data = response.ToArray();
+                return code;
+            }
+        }
+
+        private int Hart(int command, byte[] request, List<byte> r)
+        {
+            switch (command)
+            {
+                case 0:
+                    Identity(r);
+                    return Success;
+                case 1:
+                    r.Add(PV.Unit);
+                    Put(r, PV.Value);
+                    return Success;
+                case 2:
+                    Put(r, LoopCurrent());
+                    Put(r, PercentOfRange());
+                    return Success;
+                case 3:
+                    Put(r, LoopCurrent());
+                    foreach (var v in new[] { PV, SV, TV, QV })
+                    {
+                        r.Add(v.Unit);
+                        Put(r, v.Value);
+                    }
+                    return Success;
+                case 6:
+                    if (request.Length < 1)
+                        return TooFewDataBytes;
+                    if (WriteProtected)
+                        return InWriteProtectMode;
+                    if (request[0] > 63)
+                        return InvalidSelection;
+                    PollingAddress = request[0];
+                    LoopCurrentMode = request.Length > 1 ? request[1] : (byte)(request[0] == 0 ? 1 : 0);
+                    ConfigChangeCounter++;
+                    r.Add(PollingAddress);
+                    r.Add(LoopCurrentMode);
+                    return Success;
+                case 11:
+                    if (request.Length < 6 || !request.Take(6).SequenceEqual(Pack(Tag, 8)))
+                        return NoReply;
+                    Identity(r);
+                    return Success;
+                case 12:
+                    r.AddRange(Pack(Message, 32));
+                    return Success;
+                case 13:
+                    r.AddRange(Pack(Tag, 8));
+                    r.AddRange(Pack(Descriptor, 16));
+                    r.AddRange(Date);
+                    return Success;
+                case 15:
+                    r.Add(AlarmSelect);
+                    r.Add(TransferFunction);
+                    r.Add(RangeUnit);
+                    Put(r, UpperRange);
+                    Put(r, LowerRange);
+                    Put(r, Damping);
+                    r.Add((byte)(WriteProtected ? 1 : 0));
+                    r.Add((byte)PrivateLabelDistributor);
+                    r.Add(AnalogChannelFlags);
+                    return Success;
+                case 16:
+                    Put24(r, FinalAssemblyNumber);
+                    return Success;
+                case 17:
+                    return Store(request, 24, r, () => Message = Unpack(request, 24));
+                case 18:
+                    return Store(request, 21, r, () =>
+                    {
+                        Tag = Unpack(request, 6);
+                        Descriptor = Unpack(request.Skip(6).ToArray(), 12);
+                        Date = request.Skip(18).Take(3).ToArray();
+                    });
+                case 19:
+                    return Store(request, 3, r, () => FinalAssemblyNumber = (uint)(request[0] << 16 | request[1] << 8 | request[2]));
+                case 20:
+                    var longTag = Encoding.GetEncoding(28591).GetBytes(LongTag);
+                    r.AddRange(longTag.Concat(new byte[32]).Take(32));
+                    return Success;
+                case 22:
+                    return Store(request, 32, r, () => LongTag = Encoding.GetEncoding(28591).GetString(request, 0, 32).TrimEnd('\0'));
+            }
+
+            byte[] stored;
+            int read;
+            if (WriteReadPairs.TryGetValue(command, out read))
+            {
+                if (WriteProtected)
+                    return InWriteProtectMode;
+                if (request.Length <= 2)
+                    return TooFewDataBytes;
+                string key = HartKey(read, request.Take(2).ToArray());
+                if (!hartData.TryGetValue(key, out stored))
+                    return InvalidSelection;
+                if (request.Length < stored.Length)
+                    return TooFewDataBytes;
+                hartData[key] = request.Take(stored.Length).ToArray();
+                ConfigChangeCounter++;
+                r.AddRange(hartData[key]);
+                return Success;
+            }
+
+            if (WriteReadPairs.ContainsValue(command))
+            {
+                if (request.Length < 2)
+                    return TooFewDataBytes;
+                if (!hartData.TryGetValue(HartKey(command, request.Take(2).ToArray()), out stored))
+                    return InvalidSelection;
+                r.AddRange(stored);
+                return Success;
+            }
+
+            if (!hartData.TryGetValue(HartKey(command, request), out stored))
+                return CommandNotImplemented;
+            r.AddRange(stored);
+            return Success;
+        }
+
+        private int Store(byte[] request, int length, List<byte> r, Action store)
+        {
+            if (WriteProtected)
+                return InWriteProtectMode;
+            if (request.Length < length)
+                return TooFewDataBytes;
+            store();
+            ConfigChangeCounter++;
+            r.AddRange(request.Take(length));
+            return Success;
+        }
+
+        private void Identity(List<byte> r)
+        {
+            r.Add(254);
+            if (UniversalRevision >= 7)
+            {
+                r.Add((byte)(DeviceType >> 8));
+                r.Add((byte)DeviceType);
+            }
+            else
+            {
+                r.Add((byte)ManufacturerId);
+                r.Add((byte)DeviceType);
+            }
+            r.Add(Preambles);
+            r.Add(UniversalRevision);
+            r.Add(DeviceRevision);
+            r.Add(SoftwareRevision);
+            r.Add((byte)(HardwareRevision << 3 | PhysicalSignaling & 0x07));
+            r.Add(Flags);
+            Put24(r, DeviceId);
+            if (UniversalRevision < 6)
+                return;
+            r.Add(Preambles);
+            r.Add(MaxDeviceVariables);
+            r.Add((byte)(ConfigChangeCounter >> 8));
+            r.Add((byte)ConfigChangeCounter);
+            r.Add(ExtendedStatus);
+            if (UniversalRevision < 7)
+                return;
+            r.Add((byte)(ManufacturerId >> 8));
+            r.Add((byte)ManufacturerId);
+            r.Add((byte)(PrivateLabelDistributor >> 8));
+            r.Add((byte)PrivateLabelDistributor);
+            r.Add(DeviceProfile);
+        }
+
+        private float PercentOfRange()
+        {
+            return (PV.Value - LowerRange) / (UpperRange - LowerRange) * 100f;
+        }
+
+        /// <summary>
+        /// 4-20 mA over the range; parked at 4 mA when loop current signaling is off (multidrop).
+        /// </summary>
+        private float LoopCurrent()
+        {
+            return LoopCurrentMode == 0 ? 4f : 4f + 16f * PercentOfRange() / 100f;
+        }
+
+        private static void Put(List<byte> r, float value)
+        {
+            r.AddRange(BitConverter.GetBytes(value).Reverse());
+        }
+
+        private static void Put24(List<byte> r, uint value)
+        {
+            r.Add((byte)(value >> 16));
+            r.Add((byte)(value >> 8));
+            r.Add((byte)value);
+        }
+
+        /// <summary>
+        /// Packed ASCII: the text padded with spaces to chars characters, six bits each, four characters in three bytes.
+        /// </summary>
+        public static byte[] Pack(string text, int chars)
+        {
+            string padded = (text ?? "").ToUpperInvariant().PadRight(chars).Substring(0, chars);
+            var bytes = new byte[chars * 3 / 4];
+            for (int i = 0; i < chars; i += 4)
+            {
+                int bits = 0;
+                for (int j = 0; j < 4; j++)
+                    bits = bits << 6 | (padded[i + j] & 0x3F);
+                bytes[i / 4 * 3] = (byte)(bits >> 16);
+                bytes[i / 4 * 3 + 1] = (byte)(bits >> 8);
+                bytes[i / 4 * 3 + 2] = (byte)bits;
+            }
+            return bytes;
+        }
+
+        public static string Unpack(byte[] bytes, int length)
+        {
+            var text = new StringBuilder();
+            for (int i = 0; i + 2 < length; i += 3)
+            {
+                int bits = bytes[i] << 16 | bytes[i + 1] << 8 | bytes[i + 2];
+                for (int j = 18; j >= 0; j -= 6)
+                {
+                    int c = bits >> j & 0x3F;
+                    text.Append((char)((c & 0x20) == 0 ? c | 0x40 : c));
+                }
+            }
+            return text.ToString();
+        }
+    }
+}

@@ -1,0 +1,151 @@
+// Stands in for the field device: its parameter memory and its FF/ISA100 face. A parameter is addressed by block tag,
+// parameter name and element name ("" for the whole parameter) or, for ISA100 and FF index access, by index and
+// subindex. A parameter exists once a test or the frame stand-in has defined it; a read returns the bytes last stored,
+// a write stores new bytes. Refused as a real device refuses: an unknown parameter, any write while the device is
+// write protected, a write to a read-only parameter, a write of another length than the parameter has.
+namespace FieldDevice
+{
+    using System.Collections.Generic;
+    using System.Linq;
+
+    public enum DeviceStatus
+    {
+        Ok = 0,
+        UnknownParameter,
+        WriteProtected,
+        ReadOnlyParameter,
+        WrongLength,
+    }
+
+    public partial class Device
+    {
+        private class Parameter
+        {
+            public byte[] Value;
+            public bool Writable;
+        }
+
+        private readonly object sync = new object();
+        private readonly Dictionary<string, Parameter> named = new Dictionary<string, Parameter>();
+        private readonly Dictionary<uint, Parameter> indexed = new Dictionary<uint, Parameter>();
+        private readonly Dictionary<string, List<EnumItem>> enumLists = new Dictionary<string, List<EnumItem>>();
+
+        /// <summary>
+        /// Device tag: the FF physical device tag, or the HART tag (at most 8 characters, commands 13/18).
+        /// </summary>
+        public string Tag { get; set; } = "";
+
+        /// <summary>
+        /// Hardware write protection: every write is refused while it is set.
+        /// </summary>
+        public bool WriteProtected { get; set; }
+
+        private static string Key(string blockTag, string paraName, string elemName)
+        {
+            return (blockTag ?? "") + "\n" + (paraName ?? "") + "\n" + (elemName ?? "");
+        }
+
+        private static uint Key(ushort index, ushort subindex)
+        {
+            return ((uint)index << 16) | subindex;
+        }
+
+        public void Define(string blockTag, string paraName, string elemName, byte[] value, bool writable = true)
+        {
+            lock (sync)
+                named[Key(blockTag, paraName, elemName)] = new Parameter { Value = value.ToArray(), Writable = writable };
+        }
+
+        public void Define(ushort index, ushort subindex, byte[] value, bool writable = true)
+        {
+            lock (sync)
+                indexed[Key(index, subindex)] = new Parameter { Value = value.ToArray(), Writable = writable };
+        }
+
+        public DeviceStatus Read(string blockTag, string paraName, string elemName, out byte[] value)
+        {
+            lock (sync)
+            {
+                Parameter parameter;
+                named.TryGetValue(Key(blockTag, paraName, elemName), out parameter);
+                return Read(parameter, out value);
+            }
+        }
+
+        public DeviceStatus Write(string blockTag, string paraName, string elemName, byte[] value)
+        {
+            lock (sync)
+            {
+                Parameter parameter;
+                named.TryGetValue(Key(blockTag, paraName, elemName), out parameter);
+                return Write(parameter, value);
+            }
+        }
+
+        public DeviceStatus Read(ushort index, ushort subindex, out byte[] value)
+        {
+            lock (sync)
+            {
+                Parameter parameter;
+                indexed.TryGetValue(Key(index, subindex), out parameter);
+                return Read(parameter, out value);
+            }
+        }
+
+        public DeviceStatus Write(ushort index, ushort subindex, byte[] value)
+        {
+            lock (sync)
+            {
+                Parameter parameter;
+                indexed.TryGetValue(Key(index, subindex), out parameter);
+                return Write(parameter, value);
+            }
+        }
+
+        private static DeviceStatus Read(Parameter parameter, out byte[] value)
+        {
+            value = null;
+            if (parameter == null)
+                return DeviceStatus.UnknownParameter;
+            value = parameter.Value.ToArray();
+            return DeviceStatus.Ok;
+        }
+
+        private DeviceStatus Write(Parameter parameter, byte[] value)
+        {
+            if (parameter == null)
+                return DeviceStatus.UnknownParameter;
+            if (WriteProtected)
+                return DeviceStatus.WriteProtected;
+            if (!parameter.Writable)
+                return DeviceStatus.ReadOnlyParameter;
+            if (value == null || value.Length != parameter.Value.Length)
+                return DeviceStatus.WrongLength;
+            parameter.Value = value.ToArray();
+            return DeviceStatus.Ok;
+        }
+
+        /// <summary>
+        /// Loads the enumeration (values and texts) of a parameter.
+        /// </summary>
+        public void SetEnumList(string blockTag, string paraName, string elemName, IEnumerable<EnumItem> items)
+        {
+            lock (sync)
+                enumLists[Key(blockTag, paraName, elemName)] = items.ToList();
+        }
+
+        /// <summary>
+        /// The enumeration of a parameter; UnknownParameter (and null) when none was loaded for it.
+        /// </summary>
+        public DeviceStatus GetEnumList(string blockTag, string paraName, string elemName, out List<EnumItem> items)
+        {
+            lock (sync)
+            {
+                List<EnumItem> list;
+                enumLists.TryGetValue(Key(blockTag, paraName, elemName), out list);
+                items = list == null ? null : list.ToList();
+                return list == null ? DeviceStatus.UnknownParameter : DeviceStatus.Ok;
+            }
+        }
+    }
+}
