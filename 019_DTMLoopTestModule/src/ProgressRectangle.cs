@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using SDKTYPELIBLib;
-using ModuleBaseClasses;
-using ModuleBaseControls;
 
 
 namespace DTMLoopTestModule

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using BelneDor;
 using SDKTYPELIBLib;
+using DTMServiceSecurity = ServicePasswordControl.ServiceSecurity;
 
 namespace ModuleBaseActiveX
 {

@@ -2,6 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+// The error record block and its decoder are those of ServiceCommonUtils.
+using errRec = ServiceCommonUtils.ErrRec;
+using Decoder = ServiceCommonUtils.Decoder;
 
 namespace GalvoVex
 {

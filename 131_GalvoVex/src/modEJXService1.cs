@@ -16,34 +16,6 @@ namespace GalvoVex
 {
     #region Public type defintions
 
-    /// <summary>
-    /// Holds the error-record block read from device memory. The eight-element arrays match the
-    /// eight ErrRec A/B pairs and eight Interval entries in the reader's lookup table.
-    /// </summary>
-    public class errRec
-    {
-        public int		reqRec;
-        public ulong	currentErrorA;
-        public ulong	currentErrorB;
-        public ulong	runtime;
-        public long		runtimeCount;
-        public int		errRecPoint;
-        public int		errRecCount;
-        public int		errRecUserPoint;
-        public int		maxMinCount;
-        public ulong	runtimeErr;
-        public ulong[]  errRecA;
-        public ulong[]  errRecB;
-        public int[]	interval;
-
-        public errRec()
-        {
-            errRecA = new ulong[8];
-            errRecB = new ulong[8];
-            interval = new int[8];
-        }
-    }
-
     #endregion
 
     [Guid(LocalDefinitions.DTM_CLASSID)]

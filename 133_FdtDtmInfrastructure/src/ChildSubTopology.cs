@@ -6,11 +6,7 @@ using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm.CommonComponent.Contract.Topology;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Fdt.Exceptions;
 using Fdt.Hart;
-using Fdt.ObjectModel.Protocols;
-using Fdt.ObjectModel.Protocols.Common;
-using Fdt.Policies;
 
 namespace Fdt.Dtm.Infrastructure
 {

@@ -1,4 +1,3 @@
-using Fdt.Common.Diagnostics;
 using Fdt.Communication;
 using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.CommonComponent.Infrastructure;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Fdt.Dtm.Infrastructure
 {
@@ -46,6 +47,29 @@ namespace Fdt.Dtm.Infrastructure
                 }
             }
             return res;
+        }
+
+        /// <summary>
+        /// Returns the enumeration code that the response holds for the variable named by key
+        /// (the key is first looked up in variableNames, else used as the variable name itself).
+        /// Only the first response byte is used as the code. -1 means the response gave no usable
+        /// value for this key.
+        /// </summary>
+        public static int ParseEnumValue(string key, Dictionary<string, string> variableNames, Dictionary<string, byte[]> responseData)
+        {
+            string variableName;
+            if (variableNames == null || !variableNames.TryGetValue(key, out variableName))
+            {
+                variableName = key;
+            }
+
+            byte[] buff;
+            if (responseData == null || !responseData.TryGetValue(variableName, out buff) || buff == null || buff.Length == 0)
+            {
+                return -1;
+            }
+
+            return buff[0];
         }
     }
 }

@@ -1,4 +1,3 @@
-using Fdt.Common.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -153,31 +152,31 @@ namespace Fdt.Dtm.Infrastructure
 
                 switch ((ValueType)type)
                 {
-                    case ValueType.VisibleString:
+                    case ValueType.VISIBLESTRING:
                         convertByte = ConvertStrToBytes(str, byteSize);
                         break;
 
-                    case ValueType.OctetString:
+                    case ValueType.OCTETSTRING:
                         convertByte = ConvertStrToBytes(str.ToUpper(), byteSize);
                         break;
 
-                    case ValueType.Float:
+                    case ValueType.FLOAT:
                         convertByte = ConvertFloatToBytesOffline(str, byteSize,scale);
                         break;
 
-                    case ValueType.Double:
+                    case ValueType.DOUBLE:
                         convertByte = ConvertDoubleToBytesOffline(str, byteSize, scale);
                         break;
 
-                    case ValueType.Integer:
+                    case ValueType.INTEGER:
                         convertByte = ConvertIntToBytesOffline(str, byteSize, scale);
                         break;
 
-                    case ValueType.Unsigned:
+                    case ValueType.UNSIGNED:
                         convertByte = ConvertUintToBytesOffline(str, byteSize, scale);
                         break;
 
-                    case ValueType.Enum:
+                    case ValueType.ENUMERATED:
                         // The first entry whose description equals the text exactly is used. With
                         // no match the value stays 0.
                         var hit = from one in enumValues where one.desc.Equals(str) select one.value;
@@ -190,7 +189,7 @@ namespace Fdt.Dtm.Infrastructure
 
                         break;
 
-                    case ValueType.BitEnum:
+                    case ValueType.BIT_ENUMERATED:
                         
                         // Parts are split on '+' and trimmed, so "A + B" sums the values of A and
                         // B. Unknown names add nothing.
@@ -211,7 +210,7 @@ namespace Fdt.Dtm.Infrastructure
                         }
                         convertByte = ConvertEnumToBytesOffline(convertVal.ToString(), byteSize);
                         break;
-                    case ValueType.Date:
+                    case ValueType.DATE:
                         convertByte = ConvertDateStrToByte(str, byteSize);
                         break;
                     default:

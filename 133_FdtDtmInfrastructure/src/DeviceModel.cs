@@ -12,19 +12,15 @@ using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm.CommonComponent.Contract.Topology;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Fdt.Dtm.CommonComponent.Infrastructure.Logging;
 using Fdt.Dtm.DataAccess;
 using Fdt.Dtm.Functions;
-using Fdt.Dtm.Infrastructure.Topology.Messages;
 using Fdt.Dtm.Infrastructure.UserInterface.Messages;
 using Fdt.Dtm.IO;
 using Fdt.Dtm.Network;
 using Fdt.Dtm.Network.Hart;
 using Fdt.Dtm.ProcessImage;
 using Fdt.Frame;
-using Fdt.Frame.Storage;
 using Fdt.Hart;
-using Fdt.Hart.Functions.Demo;
 
 namespace Fdt.Dtm.Infrastructure
 {
@@ -185,6 +181,7 @@ namespace Fdt.Dtm.Infrastructure
             // FDT default topology properties of this DTM:
             // Now the DTM component is available
             ((InstanceDataDummy)_InstanceDataDummy).SetDtmCommonComponent(dtmComponent);
+            ((DeviceDataDummy)_DeviceDataDummy).SetDtmCommonComponent(dtmComponent);
 
             progressCallback(new ProgressInfo(100) { Message = InitializingDeviceModelProgressMessage }, null);
             Logger.LogInfo(this, "Device model is successfully initialized.");
@@ -1404,7 +1401,7 @@ namespace Fdt.Dtm.Infrastructure
             var systemTag = DtmComponent.RuntimeInformation.DtmSystemTag;
             // Listeners are told about the new address info for this system tag after Dataset has
             // been assigned.
-            this._NetworkDataContainer.RaiseAddressInfoChangedEvent(systemTag, protocolUuid);
+            this._NetworkDataContainer.RaiseAddressInfoChangedEvent(systemTag, protocolUuid, new FdtList<IdReference>(new IdReference(deviceAddress.Address)));
         }
 
         private DtmResponseMessage ProcessDemoUiMessage(DtmRequestMessage requestMessage, ProgressCallback<FdtList<DtmResponseMessage>> progressCallback, DtmOperationCancellationToken cancellationToken)

@@ -1,12 +1,7 @@
 using Fdt.Dtm.CommonComponent.Contract;
-using Fdt.Dtm.CommonComponent.Contract.DataAccess;
-using Fdt.Dtm.CommonComponent.Contract.IO;
-using Fdt.Dtm.CommonComponent.Contract.ProcessImage;
 using Fdt.Dtm.CommonComponent.Contract.Topology;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
-using Fdt.Dtm.Network.Contract;
 using Fdt.Dtm.AccessControl;
-using Fdt.Dtm.CommonComponent.Contract.Functions;
 using System;
 using System.Collections.Generic;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;

@@ -7,7 +7,6 @@ using Fdt.Dtm.Infrastructure.DtmMessages;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Dtm.CommonComponent.Contract.Topology;
 using Fdt.Frame;
-using Fdt.Dtm.Infrastructure.DataAccess;
 
 namespace Fdt.Dtm.Infrastructure
 {

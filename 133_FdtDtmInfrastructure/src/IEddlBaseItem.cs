@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Welbetor.Dds.Hart;
 
-using Fdt.Dtm.Infrastructure.Ismm.IdentifyetExtension;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 using System.Windows.Controls;

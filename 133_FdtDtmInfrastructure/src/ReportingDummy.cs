@@ -66,10 +66,10 @@ namespace Fdt.Dtm.Infrastructure
             _ReportInfo = new ReportInfo();
             _ReportInfo.AvailableReports = new FdtList<ReportItem>();
             ExecutableReport report = new ExecutableReport("Online Parameter", true, ReportId);
-            report.ApplicationId = ApplicationId.HART7;
+            report.ApplicationId = Fdt.ApplicationId.HART7;
 
             ExecutableReport report2 = new ExecutableReport("Offline Parameter", false, ReportId2);
-            report2.ApplicationId = ApplicationId.HART7_OFF;
+            report2.ApplicationId = Fdt.ApplicationId.HART7_OFF;
 
             _ReportInfo.AvailableReports.Add(report);
             _ReportInfo.AvailableReports.Add(report2);

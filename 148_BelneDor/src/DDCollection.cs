@@ -1,5 +1,4 @@
 using System.Collections;
-using Interop.SDKTYPELIBLib;
 
 namespace BelneDor
 {

@@ -1,4 +1,3 @@
-using Interop.SDKTYPELIBLib;
 
 namespace BelneDor
 {

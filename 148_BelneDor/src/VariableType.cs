@@ -21,7 +21,37 @@ namespace BelneDor
         VALTYPE_DATE, 
         VALTYPE_STRING, 
         VALTYPE_PACKEDASCII,
-        VALTYPE_BYTEARRAY
+        VALTYPE_BYTEARRAY,
+        // Names that the module pages use for the same types.
+        FLOAT = VALTYPE_SINGLE,
+        INTEGER = VALTYPE_INT32,
+        ASCII = VALTYPE_STRING,
+        PACKEDASCII = VALTYPE_PACKEDASCII,
+        VISIBLESTRING = 13,
+        // Names of the TORSADEX module.
+        PARVALUE_BYTE = VALTYPE_BYTE,
+        PARVALUE_USHORT = VALTYPE_UINT16,
+        PARVALUE_ULONG = VALTYPE_UINT32,
+        PARVALUE_CSTRING = VALTYPE_STRING,
+        // Names of the loop test module.
+        vtString = VALTYPE_STRING,
+        vtLong = VALTYPE_UINT32,
+        vtFloat = VALTYPE_SINGLE,
+        valTypeFloat = VALTYPE_SINGLE,
+        ContainerType = VALTYPE_SINGLE,
+        IntType = VALTYPE_INT32,
+        observeValue = VALTYPE_INT32,
+        BoolType = VALTYPE_BYTE,
+        VALUE1_BYTE = VALTYPE_BYTE,
+        VALUE10_NULL = VALTYPE_OBJECT,
+        // Names of the AXF service module.
+        VT_DOUBLE = VALTYPE_DOUBLE,
+        VT_FLOAT = VALTYPE_SINGLE,
+        VT_BOOL = VALTYPE_BYTE,
+        // Names of the pulse/status loop test module.
+        ValueTypeFloat = VALTYPE_SINGLE,
+        ValueTypeBool = VALTYPE_BYTE,
+        ValueTypeOctet = VALTYPE_BYTEARRAY
     }
 
     /// <summary>
@@ -48,7 +78,22 @@ namespace BelneDor
         STTYPE_Green = 12,
         STTYPE_Yellow = 13,
         STTYPE_Red = 14,
-        STTYPE_Last = 15
+        STTYPE_Last = 15,
+        // Names that the module pages use for the same states.
+        UNDEFINED = STTYPE_Undefined,
+        WRITEINVALID = STTYPE_Error,
+        READVALID = STTYPE_Default,
+        WRITEVALID = STTYPE_ValidOffline,
+        WRITEVALIDTOGGLE1 = STTYPE_Valid1,
+        WRITEVALIDTOGGLE2 = STTYPE_Valid2,
+        // Names of the YTA process variable page.
+        PS_UNKNOWN = STTYPE_Undefined,
+        PS_READ_ONLY = STTYPE_Error,
+        PS_WRITE_ONLY = STTYPE_ToBeWritten,
+        PS_ACTUAL = STTYPE_Default,
+        PS_AUTOMATIC = STTYPE_ValidOffline,
+        PS_MANUAL = STTYPE_Valid1,
+        PS_MANUAL2 = STTYPE_Valid2
     }
 
     public enum  TUnitType:uint             //参数描述属性之一，定义单位的类型
@@ -70,7 +115,18 @@ namespace BelneDor
         STATUS_WARNING = 2,
         STATUS_ERROR = 3,
         PARAM  = 4,
-        LABEL  = 5
+        LABEL  = 5,
+        // Names that the status and write-protect modules use for the same categories.
+        tscSdkEnumBitNormal = OTHERS,
+        tscSdkEnumBitWarning = STATUS_WARNING,
+        tscSdkEnumBitError = STATUS_ERROR,
+        tscSdkEnumBitWarningActive = INVALID_STATUS_WARNING,
+        tscSdkEnumBitErrorActive = INVALID_STATUS_ERROR,
+        tscSdkLabel = LABEL,
+        statusCategoryWarning = STATUS_WARNING,
+        statusCategoryError = STATUS_ERROR,
+        TSCAT_CORRECTION = PARAM,
+        TSCAT_VIEW = LABEL
     }
 
     public enum TVariableType:byte		//参数类型标志
@@ -78,6 +134,20 @@ namespace BelneDor
 		VARIABLETYPE_DEFAULT		 = 0	,	//Variable
 		VARIABLETYPE_ENUMERATION	 = 1	,	//Enumerated
 		VARIABLETYPE_BITENUMERATION	 = 2	,	//Bit-Enumerated
+		VARIABLETYPE_INVALID		 = 0xFF	,	//No valid type
+		// Names that the module pages use: ASCII for a plain (not enumerated) variable.
+		ASCII = VARIABLETYPE_DEFAULT,
+		ENUM = VARIABLETYPE_ENUMERATION,
+		PARVAR_ENUM = VARIABLETYPE_ENUMERATION,
+		vartypEnum = VARIABLETYPE_ENUMERATION,
+		intVar = VARIABLETYPE_DEFAULT,
+		VT_V2 = VARIABLETYPE_DEFAULT,
+		VT_V3 = VARIABLETYPE_BITENUMERATION,
+		TV_UNSPECIFIED = VARIABLETYPE_DEFAULT,
+		TV_ENUM = VARIABLETYPE_ENUMERATION,
+		VT_FLOAT = VARIABLETYPE_DEFAULT,
+		VT_ENUMERATED = VARIABLETYPE_ENUMERATION,
+		ptEnum = VARIABLETYPE_BITENUMERATION
 	}
 
 	public enum TAsyncStatusEventArg:byte
@@ -87,7 +157,18 @@ namespace BelneDor
 		EVNTARG_RESULT,
 		EVNTARG_STATUS,
 		EVNTARG_WORKDATA,
-		EVNTARG_OTHERS
+		EVNTARG_OTHERS,
+		USERROLECHANGE,
+		// A reader's communication state changed; the new state is the message.
+		COMM_STATE_CHANGE,
+		REQSTAT_ACCEPT = COMM_STATE_CHANGE,
+		STARTED = COMM_STATE_CHANGE,
+		STATUS_CHANGED = COMM_STATE_CHANGE,
+		aseCommState = COMM_STATE_CHANGE,
+		AsyncStateChange = COMM_STATE_CHANGE,
+		// The host changed the status of a request (as EVNTARG_STATUS).
+		TeArgIsMessage = EVNTARG_STATUS,
+		ASYNCSTATUS_TRANSACTION = EVNTARG_STATUS
 	}
 
 	public enum TConstant
@@ -111,6 +192,14 @@ namespace BelneDor
         IS_DLGMODE_EDIT    =0x0001,		//Pops up an edit box to be used to modify the parameter
         IS_DLGMODE_LIST    =0x0002,		//Pops up a dropdown list for selecting item values 
         IS_DLGMODE_COMBO   =0x0003,		//Use a combo box to select a value or add new value and use a dialog for help
+        // Names that the module pages use for the same modes.
+        dmodeConfig = IS_DLGMODE_EDIT,
+        dmodeOperation = IS_DLGMODE_EDIT,
+        dmodeDisplay = IS_DLGMODE_NONE,
+        TDM_ONLINE = IS_DLGMODE_EDIT,
+        dlgReadOnly = IS_DLGMODE_NONE,
+        dlgListView = IS_DLGMODE_LIST,
+        REFRESH = IS_DLGMODE_NONE
 	}
 
     [System.Flags]
@@ -137,6 +226,58 @@ namespace BelneDor
         /// Mask 0x0D00 gathers the state bits, transient, uninitialized and write error; masking
         /// with it clears the capability bits below 0x0100.
         /// </summary>
-        PS_STATEMASK    = (PS_TRANSIENT| PS_UNINITIALIZED| PS_WRITEERROR)
+        PS_STATEMASK    = (PS_TRANSIENT| PS_UNINITIALIZED| PS_WRITEERROR),
+        PS_WRITEPENDING = 0x1000,
+        PS_NOTACCESSIBLE= 0x2000,
+        PS_WRONGTYPE    = 0x4000,
+        PS_OUTOFRANGE   = 0x8000,
+        PS_UNKNOWN      = 0x10000,
+        // The two masks together cover the state bits that a measurement type sets.
+        PS_TUNINGERRORMASK = PS_WRITEERROR,
+        PS_QUALITYMASK  = (PS_TRANSIENT| PS_UNINITIALIZED),
+        // Names that the module pages use for the same bits.
+        MODIFIED = PS_MODIFIED,
+        INVALID = PS_INVALID,
+        READONLY = PS_READABLE,
+        NAK = PS_WRITEERROR,
+        QUEUED = PS_WRITEPENDING,
+        ENVIRONMENT = 0x20000,
+        DEVICE = 0x40000,
+        // Names of the TORSADEX module.
+        PARST_R_BASIC = PS_READABLE,
+        PARST_W_BASIC = PS_WRITEABLE,
+        PARST_WRITE_STATIC = PS_WRITEABLE,
+        // Names of the loop test module.
+        tsSHOW = PS_READABLE,
+        tsREADTX = PS_READABLE,
+        tsAVAILABLE = PS_READABLE,
+        tsEDIT = PS_MODIFIABLE,
+        tsWRITETX = PS_WRITEABLE,
+        tsDUMMY = PS_NOTEXIST,
+        FLAG_NEED_UNPACK = PS_NOTEXIST,
+        STATUSNULL = PS_NOTEXIST,
+        STATUSLOC_DISPONLY = PS_READABLE,
+        STATUSLOC_DISPEDIT = PS_READWRITEABLE,
+        STATUSLOC_DEVICE = DEVICE,
+        STATUSNEEDREAD = PS_UNINITIALIZED,
+        STATUSNOTAPPLY = PS_INVALID,
+        STATUSDIRTY = PS_MODIFIED,
+        stsEdited = PS_MODIFIED,
+        stsErrValidity = PS_INVALID,
+        stsUpdateSource = PS_TRANSIENT,
+        TSCommitRequest = PS_MODIFIED,
+        TSValidateFailed = PS_INVALID,
+        altObserver = PS_READABLE,
+        // Names of the AXF service module.
+        ST_WRITEONLY = PS_WRITEABLE,
+        // Names of the pulse/status loop test module.
+        ParStatusNoSupport = 0,
+        EDITING = PS_MODIFIED,
+        StatusEditing = PS_MODIFIED,
+        INVALIDBYTHIS = PS_INVALID,
+        MISSING = PS_NOTEXIST,
+        InfoError = PS_NOTEXIST,
+        // Name of the write protect module for a placeholder.
+        TYPDEF_ALL = PS_NOTEXIST
     }
 }

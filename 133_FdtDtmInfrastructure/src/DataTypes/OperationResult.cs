@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
+using Welbetor.Dds.Hart;
 
 namespace Fdt.Dtm.Infrastructure.DataTypes
 {

@@ -25,7 +25,7 @@ namespace Fdt.Dtm.Infrastructure.DtmMessages
     /// Message to go Online
     /// </summary>
     [DataContract]
-    public sealed class GoOnlineRequestMessage : Fdt.Dtm.CommonComponent.Contract.DtmRequestMessage
+    public sealed class GoOnlineRequestMessage : DtmRequestMessage
     {
     }
 
@@ -33,7 +33,7 @@ namespace Fdt.Dtm.Infrastructure.DtmMessages
     /// Response message for go online, which tells if the go online was successful or not.
     /// </summary>
     [DataContract]
-    public sealed class GoOnlineResponseMessage : Fdt.Dtm.CommonComponent.Contract.DtmResponseMessage
+    public sealed class GoOnlineResponseMessage : DtmResponseMessage
     {
         /// <summary>
         /// True when going online succeeded; this is the only serialized member of the response.

@@ -16,9 +16,11 @@ namespace Fdt.Dtm.CommonComponent.Contract.Topology
 
         DisconnectResponse EndDisconnect(IAsyncResult asyncResult);
 
-        IAsyncResult BeginTransaction(FdtList<TransactionRequest> requests, ProgressCallback<FdtList<TransactionResponse>> progress, AsyncCallback callback, object asyncState);
+        IAsyncResult BeginCommunicationRequest(FdtList<TransactionRequest> requests, Guid communicationReference, ProgressCallback<FdtList<TransactionResponse>> progress, AsyncCallback callback, object asyncState);
 
-        FdtList<TransactionResponse> EndTransaction(IAsyncResult asyncResult);
+        void CancelCommunicationRequest(IAsyncResult asyncResult);
+
+        FdtList<TransactionResponse> EndCommunicationRequest(IAsyncResult asyncResult);
 
         void SetDeviceTypeCheckResult(DeviceTypeCheckResult result);
     }

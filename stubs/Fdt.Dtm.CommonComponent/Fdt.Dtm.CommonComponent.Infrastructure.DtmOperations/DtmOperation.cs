@@ -196,7 +196,15 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
             _Done.Set();
             if (_Callback != null)
             {
-                _Callback(this);
+                try
+                {
+                    _Callback(this);
+                }
+                catch (Exception ex)
+                {
+                    // A failing callback must not take down the thread that completed the operation.
+                    System.Diagnostics.Trace.WriteLine(string.Format("Callback of DtmOperation '{0}' failed: {1}", Name, ex));
+                }
             }
             return true;
         }

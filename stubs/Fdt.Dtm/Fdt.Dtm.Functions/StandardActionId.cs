@@ -5,6 +5,7 @@ namespace Fdt.Dtm.Functions
     {
         Apply,
         Close,
-        Help
+        Help,
+        Undefined
     }
 }

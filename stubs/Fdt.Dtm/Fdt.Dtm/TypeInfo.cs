@@ -12,5 +12,8 @@ namespace Fdt.Dtm
 
         [DataMember]
         public Guid DeviceTypeId { get; set; }
+
+        [DataMember]
+        public string ProductName { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using Fdt.Dtm.CommonComponent.Contract.DtmOperations.Messages;
 using System.Runtime.Serialization;
 
 namespace Fdt.Dtm.Infrastructure.UserInterface.Messages
