@@ -6,10 +6,8 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF
     using System.Collections.Generic;
     using Fdt;
     using Fdt.Dtm;
-    using Fdt.Logging;
     using Welbetor.IA.Dtm.AdvanceFunction.Interface;
     using Welbetor.IA.Dtm.Ofc.Functions.Datatypes.Messages;
-    using Welbetor.IA.Ofc.Common.Logging;
     using Welbetor.IA.Ofc.Datatypes.Messages;
     using Welbetor.IA.Ofc.Interfaces;
     #endregion

@@ -32,7 +32,7 @@ namespace Welbetor.IA.Dtm.Ofc.Functions.MessageHandlers.ActionHandler
 
             // The shared response object is updated in place and returned, so callers receive the
             // same instance on every call.
-            getProtocolResponseMessage.TargetProtocol = ProtocolType.Hart;
+            getProtocolResponseMessage.TargetProtocol = ProtocolType.HART;
             return getProtocolResponseMessage;
         }
     }

@@ -18,6 +18,11 @@ namespace Welbetor.IA.Ofc.Datatypes.Actions
         /// <summary>
         /// Opens the OFC help file.
         /// </summary>
-        Help
+        Help,
+
+        /// <summary>
+        /// Accepts and closes the application.
+        /// </summary>
+        OK
     }
 }

@@ -14,6 +14,8 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
         /// <summary>Runs alone: waits for the group's running operations, and the group waits for it.</summary>
         ExclusiveLocal,
         /// <summary>As ExclusiveLocal, reporting progress.</summary>
-        ExclusiveLocalWithProgress
+        ExclusiveLocalWithProgress,
+        /// <summary>Runs after the operations of the group started before it, as Serial.</summary>
+        Linear
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the FDT 2 Common Components type Fdt.Dtm.CommonComponent.Contract.UserInterface.IUserInterfaceFunctionComponent: what a user interface function gets from the Common Components: operations, messaging with its DTM and its controller.
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
+using Fdt.Frame.Ui;
 
 namespace Fdt.Dtm.CommonComponent.Contract.UserInterface
 {
@@ -10,5 +11,7 @@ namespace Fdt.Dtm.CommonComponent.Contract.UserInterface
         IDtmUiMessaging DtmUiMessaging { get; }
 
         IUserInterfaceFunctionController Function { get; }
+
+        IFrameUi FrameUi { get; }
     }
 }

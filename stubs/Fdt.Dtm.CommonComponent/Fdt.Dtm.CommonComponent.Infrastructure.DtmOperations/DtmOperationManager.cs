@@ -78,6 +78,7 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
             });
 
             bool oneAtATime = schedulerType == DtmOperationExecutionType.Serial
+                || schedulerType == DtmOperationExecutionType.Linear
                 || schedulerType == DtmOperationExecutionType.ExclusiveLocal
                 || schedulerType == DtmOperationExecutionType.ExclusiveLocalWithProgress;
             Action run = () =>

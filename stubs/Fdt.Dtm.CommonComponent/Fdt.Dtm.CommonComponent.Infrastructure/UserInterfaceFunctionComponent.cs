@@ -3,6 +3,7 @@ using System;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.Functions;
+using Fdt.Frame.Ui;
 
 namespace Fdt.Dtm.CommonComponent.Infrastructure
 {
@@ -67,6 +68,40 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
         public void SetModalResult(FunctionResult result)
         {
             ModalResult = result;
+        }
+
+        public IFrameUi FrameUi
+        {
+            get { return _Host.FrameUi; }
+        }
+
+        /// <summary>The standard buttons the function shows in the frame's button bar (null: none).</summary>
+        public FdtList<StandardActionItem> StandardActions { get; private set; }
+
+        /// <summary>The function's own buttons in the frame's button bar (null: none).</summary>
+        public FdtList<ApplicationSpecificActionItem> CustomActions { get; private set; }
+
+        public bool CloseRequested { get; private set; }
+
+        public void SetStandardActions(FdtList<StandardActionItem> standardActionItems)
+        {
+            StandardActions = standardActionItems;
+        }
+
+        public void SetCustomActions(FdtList<ApplicationSpecificActionItem> customActionItems)
+        {
+            CustomActions = customActionItems;
+        }
+
+        /// <summary>The function asks to be closed: the frame closes it once.</summary>
+        public void SendCloseRequest()
+        {
+            if (CloseRequested)
+            {
+                return;
+            }
+            CloseRequested = true;
+            _Host.CloseUserInterface(this);
         }
 
         internal void OnDtmSpecificEvent(FdtList<DtmEventMessage> eventMessages)

@@ -3,6 +3,7 @@ namespace Fdt.Dtm.Ui
 {
     public enum UiOperationMode
     {
-        Exclusive
+        Exclusive,
+        OnlineWithoutLiveList
     }
 }

@@ -116,6 +116,25 @@ namespace Welbetor.IA.Dtm.Ofc.Functions.Hart.OfcDtmFunction
         }
 
         /// <summary>
+        /// The Cancel Send Messages method cancels a SendMessages.
+        /// </summary>
+        /// <param name="asyncResult">The AsyncResult object of SendMessages.</param>
+        public void CancelSendMessages(IAsyncResult asyncResult)
+        {
+            // Cancelling is not supported. A started batch always runs to completion.
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Gets the Collection of function input parameter information.
+        /// </summary>
+        /// <returns>Collection of function input parameter information.</returns>
+        public IEnumerable<Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo> GetParameterInfoCollection()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
         /// Initialize function adaptor.
         /// </summary>
         /// <param name="ifunctionAdaptor">Function adaptor.</param>
