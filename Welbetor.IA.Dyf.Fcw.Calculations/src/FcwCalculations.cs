@@ -405,6 +405,11 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
                 {
                     y[i] = y[i] / total;
                 }
+
+                if (y.Count >= Aga8.ComponentCount)
+                {
+                    SetComponentMoles(naturalGasSetupAgaInfo, y);
+                }
             }
 
             this.state.NaturalGasAga = naturalGasSetupAgaInfo;
@@ -855,6 +860,34 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
         {
             double methane = Aga8.MolarMass[Aga8.Methane];
             return (relativeDensity * Aga8.MolarMassAir - knownMass - (1.0 - knownMole) * methane) / (Aga8.MolarMass[Aga8.Nitrogen] - methane);
+        }
+
+        /// <summary>
+        /// Puts the 21 fractions back into the page's component fields, in the order the page maps them to Y21.
+        /// </summary>
+        private static void SetComponentMoles(NaturalGasSetupAgaInformation info, List<double> y)
+        {
+            info.UI_DtlMethaneMole = y[0];
+            info.UI_DtlN2Mole = y[1];
+            info.UI_DtlCO2Mole = y[2];
+            info.UI_DtlEthaneMole = y[3];
+            info.UI_DtlPropaneMole = y[4];
+            info.UI_DtlWaterMole = y[5];
+            info.UI_DtlH2SMole = y[6];
+            info.UI_DtlH2Mole = y[7];
+            info.UI_DtlCOMole = y[8];
+            info.UI_DtlO2Mole = y[9];
+            info.UI_DtlIsobutaneMole = y[10];
+            info.UI_DtlButaneMole = y[11];
+            info.UI_DtlIsoPentaneMole = y[12];
+            info.UI_DtlPentaneMole = y[13];
+            info.UI_DtlHexaneMole = y[14];
+            info.UI_DtlHeptaneMole = y[15];
+            info.UI_DtlOctaneMole = y[16];
+            info.UI_DtlNonaneMole = y[17];
+            info.UI_DtlDecaneMole = y[18];
+            info.UI_DtlHe4Mole = y[19];
+            info.UI_DtlArMole = y[20];
         }
 
         private void SetError(int code, int subCode, string message)
