@@ -37,5 +37,15 @@ namespace Welbetor.IA.Dtm.DPharpTI.Service.BL.MessageHandlers
             // exception, so callers must check for null before using the result.
             return null;
         }
+
+        /// <summary>
+        /// Gets the accessor to device parameter.
+        /// </summary>
+        public IFunctionComponentAdaptor ComponentAdaptor { get; private set; }
+
+        /// <summary>
+        /// Creates the response that carries the bus id of the device.
+        /// </summary>
+        protected abstract GetBusIdResponseMessage GetGetBusId();
     }
 }

@@ -14,6 +14,7 @@ namespace Welbetor.IA.AdvFunc.FF
 
     using DataAccessError = Fdt.Dtm.DataAccess.DataAccessError;
     using DataValue = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.DataValue;
+    using ParameterInfo = Welbetor.IA.AdvFunc.FF.Interfaces.ParameterInfo;
 
     /// <summary>
     /// This type holds implementation required for advance functionality to communicate with the device. It uses methods exposed by 

@@ -12,6 +12,7 @@ namespace Welbetor.IA.AdvFunc.FF
     using Interface = Welbetor.IA.Dtm.AdvanceFunction.Interface;
     using Welbetor.IA.AdvFunc.FF.Interfaces;
     using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+    using Datatype = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype;
 
     /// <summary>
     /// Defines a class used to read and write variables in an AO-DTM instance

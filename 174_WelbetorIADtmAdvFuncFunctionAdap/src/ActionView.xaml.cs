@@ -2,17 +2,12 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Welbetor.IA.Dtm.AdvanceFunction.Adaptor.Message;
-using Welbetor.IA.Dtm.AdvanceFunction.Ui;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
-using Fdt.Dtm.CommonComponent.Contract.Networks;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm;
 using Fdt;
-using Fdt.Diagnostics;
-using Fdt.Dtm.CommonComponent.Contract.DtmInstances;
 
 namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
 {

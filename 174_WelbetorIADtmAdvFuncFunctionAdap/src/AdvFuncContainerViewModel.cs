@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
-using Welbetor.IA.Dtm.AdvanceFunction.Adaptor;
 using Fdt;
 using Fdt.Dtm;
 using Fdt.Dtm.Ui;
@@ -15,12 +14,8 @@ using Fdt.Frame.Ui;
 using Fdt.Frame;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.CommonComponent.Contract;
-using Fdt.Dtm.CommonComponent.Contract.DtmInstances;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
-using Fdt.Dtm.CommonComponent.Contract.Messaging;
-using Fdt.Dtm.CommonComponent.Contract.Networks;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
-using Fdt.Dtm.CommonComponent.Infrastructure.Connectivity;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 
 namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor

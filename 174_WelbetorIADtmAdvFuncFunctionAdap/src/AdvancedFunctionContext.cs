@@ -1,7 +1,6 @@
 using System.Windows.Threading;
 using Fdt;
 using Fdt.Dtm.Functions;
-using Fdt.Dtm.Messages;
 
 namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
 {

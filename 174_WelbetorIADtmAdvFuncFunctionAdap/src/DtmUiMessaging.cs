@@ -2,9 +2,7 @@ using System;
 using System.Threading;
 using Fdt;
 using Fdt.Dtm;
-using Fdt.Dtm.Core;
 using Fdt.Dtm.Functions;
-using Fdt.Dtm.Messages;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 
 namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor

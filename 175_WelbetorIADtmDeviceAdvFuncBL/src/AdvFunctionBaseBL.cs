@@ -10,7 +10,6 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.BL
     using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
     using Fdt;
     using Fdt.Dtm;
-    using Fdt.Interfaces;
 
     /// <summary>
     /// Base for the plug-in's advanced functions. Requests are filtered by the derived class,

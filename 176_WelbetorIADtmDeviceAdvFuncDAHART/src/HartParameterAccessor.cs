@@ -123,7 +123,7 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.DA.HART
 
             CreateParameterData(values, ref saveData, ref symbolIds);
             List<SaveDatasetResponseInfo> responseInfo = null;
-            bool ret = DatasetAccess.Write(saveData, ref responseInfo);
+            bool ret = DatasetAccess.Write(saveData, out responseInfo);
             responses = new List<SaveToDatasetResponseInfo>();
 
             foreach (var symbol in symbolIds)
@@ -147,7 +147,7 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.DA.HART
 
             FindParameterSymbols(ids, out symbolIds);
             List<LoadDatasetResponseInfo> responseInfo = null;
-            bool ret = DatasetAccess.Read(symbolIds.Values.ToList(), ref responseInfo);
+            bool ret = DatasetAccess.Read(symbolIds.Values.ToList(), out responseInfo);
             responses = new List<LoadFromDatasetResponseInfo>();
 
             foreach (var symbol in symbolIds)

@@ -158,7 +158,7 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.UI
         {
             if (this.functionProvider != null)
             {
-                this.functionProvider.InvokeStandardAction(action);
+                this.functionProvider.InvokeStandardAction((YStandardActionId)action);
             }
         }
         #endregion
@@ -493,7 +493,7 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.UI
                 {
                     foreach (var item in this.functionProvider.StandardActions)
                     {
-                        standardActionItems.Add(new StandardActionItem(item.Enabled, item.ActionId));
+                        standardActionItems.Add(new StandardActionItem(item.Enabled, (StandardActionId)item.ActionId));
                     }
                     // An empty action list is sent to the frame as null.
                     this.uiFunctionComponent.Function.SetStandardActions(standardActionItems.Count == 0 ? null : standardActionItems);

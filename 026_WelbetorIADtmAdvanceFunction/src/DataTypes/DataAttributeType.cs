@@ -30,6 +30,12 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 		/// ParameterAttribute
 		/// </summary>
 		[EnumMember]
-		ParameterAttribute = 3
+		ParameterAttribute = 3,
+
+		/// <summary>
+		/// The value stored in the function's dataset
+		/// </summary>
+		[EnumMember]
+		DataSetValue = 4
 	}
 }

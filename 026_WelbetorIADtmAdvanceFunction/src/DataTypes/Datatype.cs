@@ -116,6 +116,12 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
         ASCIIString = String,
         ByteArray = BinaryByteArray,
         BitArray = BinaryBitArray,
-        EnumString = Enumerator
+        EnumString = Enumerator,
+        Enum = Enumerator,
+        Index = UInt,
+        Opaque = BinaryByteArray,
+
+        [EnumMember]
+        Unknown = -1
 	}
 }

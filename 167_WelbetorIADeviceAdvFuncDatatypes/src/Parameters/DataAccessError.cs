@@ -28,6 +28,26 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Parameters
 
         /// <summary> Got a response and the value is OK but the device can't set the values. </summary>
         [EnumMember]
-        OperationFailed = 4
+        OperationFailed = 4,
+
+        /// <summary> The parameter is unknown to the device or the command is not supported. </summary>
+        [EnumMember]
+        NotSupported = 5,
+
+        /// <summary> The device rejected the address of the parameter. </summary>
+        [EnumMember]
+        InvalidAddress = 6,
+
+        /// <summary> No command is defined for the parameter. </summary>
+        [EnumMember]
+        InvalidParameter = 7,
+
+        /// <summary> Other names of Normal and CommunicationError used by the callers. </summary>
+        [EnumMember]
+        Success = Normal,
+        [EnumMember]
+        OK = Normal,
+        [EnumMember]
+        NW = CommunicationError
     }
 }

@@ -53,7 +53,7 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.BL.MessageHandlers
                     List<LoadFromDatasetResponseInfo> datasetResponses = null;
 
                     // Load parameters from the dataset.
-                    if (this.ParameterAccessor.LoadFromDataset(message.Parameters, ref datasetResponses))
+                    if (this.ParameterAccessor.LoadFromDataset(message.Parameters, out datasetResponses))
                     {
                         // Convert the values obtained from the dataset.
                         foreach (LoadFromDatasetResponseInfo datasetRes in datasetResponses)

@@ -67,7 +67,7 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.BL.MessageHandlers
 
             List<ReadParameterResponseInfo> responses = null;
 
-            response.IsSucceed = this.ComponentAdaptor.ReadParameter(ids, ref responses);
+            response.IsSucceed = this.ComponentAdaptor.ReadParameter(ids, out responses);
             response.Responses = responses;
 
             return response;

@@ -16,6 +16,12 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
         /// <summary>As ExclusiveLocal, reporting progress.</summary>
         ExclusiveLocalWithProgress,
         /// <summary>Runs after the operations of the group started before it, as Serial.</summary>
-        Linear
+        Linear,
+        /// <summary>Runs after the operations of the group started before it, reporting progress.</summary>
+        ProgressSequential,
+        /// <summary>Runs on its own, neither waiting for the group nor waited for by it.</summary>
+        Detached,
+        /// <summary>Runs in parallel on a thread of the managed thread pool.</summary>
+        ManagedThread
     }
 }

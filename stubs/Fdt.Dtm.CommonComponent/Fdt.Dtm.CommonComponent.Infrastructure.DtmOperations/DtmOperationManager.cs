@@ -80,7 +80,8 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
             bool oneAtATime = schedulerType == DtmOperationExecutionType.Serial
                 || schedulerType == DtmOperationExecutionType.Linear
                 || schedulerType == DtmOperationExecutionType.ExclusiveLocal
-                || schedulerType == DtmOperationExecutionType.ExclusiveLocalWithProgress;
+                || schedulerType == DtmOperationExecutionType.ExclusiveLocalWithProgress
+                || schedulerType == DtmOperationExecutionType.ProgressSequential;
             Action run = () =>
             {
                 if (oneAtATime)

@@ -7,6 +7,7 @@ namespace Fdt.Dtm.DataAccess
     public enum ModificationInDtm
     {
         [EnumMember] NotModified,
-        [EnumMember] Modified
+        [EnumMember] Modified,
+        [EnumMember] DeviceType
     }
 }

@@ -11,7 +11,9 @@ namespace Fdt.Dtm.Network.Hart
         {
             LongAddress,
             Long,
-            LongFrameAddress
+            LongFrameAddress,
+            ShortMode,
+            ShortFrame
         }
 
         public HartDeviceAddress(int pollingAddress, string shortTag, string longTag, AddressingModeSelection addressingMode, HartLongAddress longAddress)

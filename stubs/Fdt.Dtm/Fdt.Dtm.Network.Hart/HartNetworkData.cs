@@ -8,7 +8,9 @@ namespace Fdt.Dtm.Network.Hart
     {
         public enum PollingAddressRangeSelection
         {
-            PollingAddress
+            PollingAddress,
+            ZeroToFifteen,
+            ZeroToSixtyThree
         }
 
         public HartNetworkData(int maxPollingAddress, PollingAddressRangeSelection pollingAddressRange)

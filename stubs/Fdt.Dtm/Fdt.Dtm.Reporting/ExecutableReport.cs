@@ -17,8 +17,5 @@ namespace Fdt.Dtm.Reporting
 
         [DataMember]
         public int ReportId { get; set; }
-
-        [DataMember]
-        public ApplicationId ApplicationId { get; set; }
     }
 }

@@ -13,5 +13,8 @@ namespace Fdt.Dtm.Reporting
 
         [DataMember]
         public string Label { get; set; }
+
+        [DataMember]
+        public ApplicationId ApplicationId { get; set; }
     }
 }

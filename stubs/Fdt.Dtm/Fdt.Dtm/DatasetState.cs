@@ -10,6 +10,10 @@ namespace Fdt.Dtm
         CreatedByUser,
         NotModified,
         Modified,
-        PartiallyModified
+        PartiallyModified,
+        DatasetCreate,
+        DatasetLoad,
+        DatasetRestore,
+        NoDataset
     }
 }

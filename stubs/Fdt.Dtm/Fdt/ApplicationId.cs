@@ -7,6 +7,12 @@ namespace Fdt
     public enum ApplicationId
     {
         [EnumMember] HART7,
-        [EnumMember] HART7_OFF
+        [EnumMember] HART7_OFF,
+        [EnumMember] MainApplication,
+        [EnumMember] DtmHost,
+        [EnumMember] Agent,
+        [EnumMember] OnlineParameterization,
+        [EnumMember] OfflineParameterization,
+        [EnumMember] WebBrowser
     }
 }

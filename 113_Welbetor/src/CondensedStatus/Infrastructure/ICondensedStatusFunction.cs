@@ -6,8 +6,6 @@ namespace CondensedStatus.Infrastructure
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Controls;   
-    using Welbetor.Dtm.Infrastructure.Constants;
-    using Welbetor.Dtm.Infrastructure;
     using Welbetor.Dtm.CondensedStatus.Infrastructure;
     using System.Collections.ObjectModel;
     

@@ -157,7 +157,7 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
                 {
                     UInt32 byteTmp = 0;
                     // Rows whose byte or bit will not parse are skipped silently.
-                    if (!CsvConfigFile.TryParse(line[0], ref byteTmp))
+                    if (!CsvConfigFile.TryParse(line[0], out byteTmp))
                     {
                         continue;
                     }
@@ -165,7 +165,7 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
                 }
 
                 UInt32 bit = 0;
-                if (!CsvConfigFile.TryParse(line[1], ref bit))
+                if (!CsvConfigFile.TryParse(line[1], out bit))
                 {
                     continue;
                 }
@@ -241,7 +241,7 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
                     // Uses the same shift as the row bytes: "DS" stays 0 and numbered byte 2
                     // becomes 3. Text that will not parse also stays 0.
                     if (!parent.Equals("DS") &&
-                        CsvConfigFile.TryParse(parent, ref result))
+                        CsvConfigFile.TryParse(parent, out result))
                     {
                         result++;
                     }
@@ -286,7 +286,7 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
                 {
                     UInt32 result = 0;
                     // An unparsable bit is left as 0; the result of TryParse is ignored.
-                    CsvConfigFile.TryParse(parent, ref result);
+                    CsvConfigFile.TryParse(parent, out result);
                     retVal[index] = result;
                     index++;
                 }

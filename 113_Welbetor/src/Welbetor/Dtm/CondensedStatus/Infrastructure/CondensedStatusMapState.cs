@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Welbetor.Dtm.CondensedStatus.ViewModel;
 
 namespace Welbetor.Dtm.CondensedStatus.Infrastructure
 {

@@ -1,4 +1,3 @@
-using Welbetor.Dtm.CondensedStatus.ViewModel;
 
 namespace Welbetor.Dtm.CondensedStatus.Infrastructure
 {
