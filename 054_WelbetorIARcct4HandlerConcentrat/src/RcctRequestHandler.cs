@@ -1,5 +1,4 @@
 using Welbetor.IA.Rcct.Common.DataTypes;
-using Welbetor.IA.Rcct4.Message.Protocol;
 
 namespace Welbetor.IA.Rcct4.Handler.Concentration
 {

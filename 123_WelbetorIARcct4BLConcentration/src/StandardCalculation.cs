@@ -112,8 +112,8 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
                 if (calcItem.IsUserInput)
                 {
                     res.ReferenceDensity = Convert.ToSingle(calcItem.ReferenceDensity.Value);
-                    res.CoefA = Convert.ToSingle(ConversionUtility.ToCoeffDisplayUnit(calcItem.CoefA.Value, request.XUnit, CoefficientLevel.Level1));
-                    res.CoefB = Convert.ToSingle(ConversionUtility.ToCoeffDisplayUnit(calcItem.CoefB.Value, request.XUnit, CoefficientLevel.Level2));
+                    res.CoefA = Convert.ToSingle(ConversionUtility.ToCoeffDisplayUnit(calcItem.CoefA.Value, request.XUnit, CoefficientLevel.Linear));
+                    res.CoefB = Convert.ToSingle(ConversionUtility.ToCoeffDisplayUnit(calcItem.CoefB.Value, request.XUnit, CoefficientLevel.Squared));
                     results.Add(res);
                     StaticHelper.AssignNew(response.Results, results);
                 }
@@ -150,9 +150,9 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
                         // Normalises by T0 so that density = rho0*(1 + A*dT + B*dT^2); e.g. T =
                         // {1000, -0.5, 0.01} gives A = -0.0005 and B = 0.00001 before unit
                         // conversion.
-                        decimal aVal = ConversionUtility.ToCoeffDisplayUnit(Convert.ToDecimal(coefs[1]/coefs[0]), request.XUnit, CoefficientLevel.Level1);
+                        decimal aVal = ConversionUtility.ToCoeffDisplayUnit(Convert.ToDecimal(coefs[1]/coefs[0]), request.XUnit, CoefficientLevel.Linear);
                         res.CoefA = Convert.ToSingle(aVal);
-                        decimal bVal = ConversionUtility.ToCoeffDisplayUnit(Convert.ToDecimal(coefs[2] / coefs[0]), request.XUnit, CoefficientLevel.Level2);
+                        decimal bVal = ConversionUtility.ToCoeffDisplayUnit(Convert.ToDecimal(coefs[2] / coefs[0]), request.XUnit, CoefficientLevel.Squared);
                         res.CoefB = Convert.ToSingle(bVal);
 
                         double[] calcVal = LM.GetCalculatedValues();

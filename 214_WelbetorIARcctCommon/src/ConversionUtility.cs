@@ -1080,7 +1080,7 @@ namespace Welbetor.IA.Rcct.Common
             UnitDetail fromConvDetail = GetConversionDetail(fromUnit);
             UnitDetail toConvDetail = GetConversionDetail(toUnit);
             // The coefficient goes through the internal unit using the same level on both legs.
-            // With from Factor 2 and to Factor 4 at Normal, 2.5 becomes 5 internally and then
+            // With from Factor 2 and to Factor 4 at Linear, 2.5 becomes 5 internally and then
             // 1.25.
             decimal tempInternalValue = ConvertCoeffDisplayToInternalUnit(value, fromConvDetail, coeffLevel);
             decimal result = ConvertCoeffInternalToDisplayUnit(tempInternalValue, toConvDetail, coeffLevel);
@@ -1249,7 +1249,7 @@ namespace Welbetor.IA.Rcct.Common
         /// <summary>
         /// Coefficients are scaled by the factor only and never by the offset. The direction is the
         /// reverse of plain values: display to internal multiplies by the factor. With Factor 2, a
-        /// Normal coefficient 2.5 becomes 5, and a Squared coefficient 1.25 becomes 1.25 * 2 * 2 =
+        /// Linear coefficient 2.5 becomes 5, and a Squared coefficient 1.25 becomes 1.25 * 2 * 2 =
         /// 5.
         /// </summary>
         private static decimal ConvertCoeffDisplayToInternalUnit(decimal value, UnitDetail convDetail, CoefficientLevel coeffLevel)
@@ -1258,13 +1258,13 @@ namespace Welbetor.IA.Rcct.Common
 
             switch (coeffLevel)
             {
-                case CoefficientLevel.Normal:
+                case CoefficientLevel.Linear:
                     result = value * convDetail.Factor;
                     break;
                 case CoefficientLevel.Squared:
                     result = value * convDetail.Factor * convDetail.Factor;
                     break;
-                // Any CoefficientLevel other than Normal or Squared gives 0, not the input value.
+                // Any CoefficientLevel other than Linear or Squared gives 0, not the input value.
                 default:
                     break;
             }
@@ -1274,7 +1274,7 @@ namespace Welbetor.IA.Rcct.Common
 
         /// <summary>
         /// Internal to display divides by the factor, or by the factor squared for Squared. With
-        /// Factor 2, a Normal coefficient 5 becomes 2.5 and a Squared coefficient 5 becomes 1.25. A
+        /// Factor 2, a Linear coefficient 5 becomes 2.5 and a Squared coefficient 5 becomes 1.25. A
         /// zero factor throws DivideByZeroException.
         /// </summary>
         private static decimal ConvertCoeffInternalToDisplayUnit(decimal value, UnitDetail convDetail, CoefficientLevel coeffLevel)
@@ -1283,7 +1283,7 @@ namespace Welbetor.IA.Rcct.Common
 
             switch (coeffLevel)
             {
-                case CoefficientLevel.Normal:
+                case CoefficientLevel.Linear:
                     result = value / convDetail.Factor;
                     break;
                 case CoefficientLevel.Squared:
@@ -1292,7 +1292,7 @@ namespace Welbetor.IA.Rcct.Common
                     // would fit.
                     result = value / (convDetail.Factor * convDetail.Factor);
                     break;
-                // Any CoefficientLevel other than Normal or Squared gives 0.
+                // Any CoefficientLevel other than Linear or Squared gives 0.
                 default:
                     break;
             }

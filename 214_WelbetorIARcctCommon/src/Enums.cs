@@ -91,6 +91,11 @@ namespace Welbetor.IA.Rcct.Common
         kUnittorr,
         kUnitatm,
         kUnitMPa = 237,
+        /// <summary>
+        /// The ROTAMASS 3 (0x0042) density code that stands for g/cm3 there; the value is the
+        /// code in the member's name, in the manufacturer-specific range 240 to 249.
+        /// </summary>
+        V10243 = 243,
         kUnitDegC = 32,
         kUnitDegF = 33,
         kUnitDegR = 34,

@@ -15,6 +15,8 @@ namespace Welbetor.IA.Rcct.Common
     #region Interface
     /// <summary>
     /// https://en.wikipedia.org/wiki/Levenberg–Marquardt_algorithm
+    /// This adjusts a damping factor during iterative fitting. Reset restores the starting state
+    /// before a new solve.
     /// </summary>
     public interface ILambdaUpdate
     {

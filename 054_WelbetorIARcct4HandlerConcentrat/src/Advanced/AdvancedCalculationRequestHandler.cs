@@ -1,4 +1,8 @@
+using Welbetor.IA.Rcct.BaseMessage;
+using Welbetor.IA.Rcct.Common;
+using Welbetor.IA.Rcct.Common.Interfaces;
 using Welbetor.IA.Rcct4.Handler.Concentration;
+using Welbetor.IA.Rcct4.Message.Request;
 
 namespace Welbetor.IA.Rcct4.Handler.Concentration.Advanced
 {
@@ -10,6 +14,28 @@ namespace Welbetor.IA.Rcct4.Handler.Concentration.Advanced
 	{
 		public AdvancedCalculationRequestHandler()
 		{
+		}
+
+		/// <summary>
+		/// An advanced calculation request is computed by the calculation logic configured for its
+		/// revision and waited for; any other request goes to the successor. With no logic
+		/// configured for the revision the response is null.
+		/// </summary>
+		public override RcctBaseResponseMessage ProcessDtmMessage(RcctBaseRequestMessage requestMessage)
+		{
+			Rcct4AdvancedCalculationRequestMessage request = requestMessage as Rcct4AdvancedCalculationRequestMessage;
+			if (request == null)
+			{
+				return Successor != null ? Successor.ProcessDtmMessage(requestMessage) : null;
+			}
+
+			ICalculationLogic logic = ConcentrationCalculationFactory.CreateAdvanceCalculationLogic(request.Revision);
+			if (logic == null)
+			{
+				return null;
+			}
+
+			return logic.EndCalculate(logic.BeginCalculate(request));
 		}
 	}
 }

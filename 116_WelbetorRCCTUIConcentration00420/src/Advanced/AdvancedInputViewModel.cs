@@ -204,7 +204,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 if (mAdvancedInputDataViewModelT3 == null)
                 {
                     mAdvancedInputDataViewModelT3 = new DataGridViewModel();
-                    mAdvancedInputDataViewModelT3.IDReference = new IDReference() { ID = 3, Label = Resources.BlankHeader };
+                    mAdvancedInputDataViewModelT3.IDReference = new IDReference() { ID = 3, Label = Properties.Resources.BlankHeader };
                     if (mAdvancedInputDataViewModelT3.IsEventHandlerRegistered("PasteFromClipBoard") == false)
                     {
                         mAdvancedInputDataViewModelT3.PasteFromClipboardEvent += PasteFromClipBoard;
@@ -233,7 +233,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 if (mAdvancedInputDataViewModelT4 == null)
                 {
                     mAdvancedInputDataViewModelT4 = new DataGridViewModel();
-                    mAdvancedInputDataViewModelT4.IDReference = new IDReference() { ID = 4, Label = Resources.BlankHeader };
+                    mAdvancedInputDataViewModelT4.IDReference = new IDReference() { ID = 4, Label = Properties.Resources.BlankHeader };
                     if (mAdvancedInputDataViewModelT4.IsEventHandlerRegistered("PasteFromClipBoard") == false)
                     {
                         mAdvancedInputDataViewModelT4.PasteFromClipboardEvent += PasteFromClipBoard;
@@ -262,7 +262,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 if (mAdvancedInputDataViewModelT5 == null)
                 {
                     mAdvancedInputDataViewModelT5 = new DataGridViewModel();
-                    mAdvancedInputDataViewModelT5.IDReference = new IDReference() { ID = 5, Label = Resources.BlankHeader };
+                    mAdvancedInputDataViewModelT5.IDReference = new IDReference() { ID = 5, Label = Properties.Resources.BlankHeader };
                     if (mAdvancedInputDataViewModelT5.IsEventHandlerRegistered("PasteFromClipBoard") == false)
                     {
                         mAdvancedInputDataViewModelT5.PasteFromClipboardEvent += PasteFromClipBoard;
@@ -291,7 +291,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 if (mAdvancedInputDataViewModelT6 == null)
                 {
                     mAdvancedInputDataViewModelT6 = new DataGridViewModel();
-                    mAdvancedInputDataViewModelT6.IDReference = new IDReference() { ID = 6, Label = Resources.BlankHeader };
+                    mAdvancedInputDataViewModelT6.IDReference = new IDReference() { ID = 6, Label = Properties.Resources.BlankHeader };
                     if (mAdvancedInputDataViewModelT6.IsEventHandlerRegistered("PasteFromClipBoard") == false)
                     {
                         mAdvancedInputDataViewModelT6.PasteFromClipboardEvent += PasteFromClipBoard;
@@ -320,7 +320,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 if (mAdvancedInputDataViewModelT7 == null)
                 {
                     mAdvancedInputDataViewModelT7 = new DataGridViewModel();
-                    mAdvancedInputDataViewModelT7.IDReference = new IDReference() { ID = 7, Label = Resources.BlankHeader };
+                    mAdvancedInputDataViewModelT7.IDReference = new IDReference() { ID = 7, Label = Properties.Resources.BlankHeader };
                     if (mAdvancedInputDataViewModelT7.IsEventHandlerRegistered("PasteFromClipBoard") == false)
                     {
                         mAdvancedInputDataViewModelT7.PasteFromClipboardEvent += PasteFromClipBoard;
@@ -349,7 +349,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 if (mAdvancedInputDataViewModelT8 == null)
                 {
                     mAdvancedInputDataViewModelT8 = new DataGridViewModel();
-                    mAdvancedInputDataViewModelT8.IDReference = new IDReference() { ID = 8, Label = Resources.BlankHeader };
+                    mAdvancedInputDataViewModelT8.IDReference = new IDReference() { ID = 8, Label = Properties.Resources.BlankHeader };
                     if (mAdvancedInputDataViewModelT8.IsEventHandlerRegistered("PasteFromClipBoard") == false)
                     {
                         mAdvancedInputDataViewModelT8.PasteFromClipboardEvent += PasteFromClipBoard;
@@ -586,56 +586,56 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 // Grids whose header is still the blank header are skipped, so unused temperature
                 // columns do not block calculation. This comparison is case-sensitive, unlike the
                 // one in GetAllIDReferenceVM.
-                if (string.Compare(AdvancedInputDataViewModelT1.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT1.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT1.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT2.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT2.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT2.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT3.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT3.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT3.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT4.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT4.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT4.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT5.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT5.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT5.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT6.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT6.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT6.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT7.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT7.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT7.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT8.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT8.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT8.ContainsDataError)
                     {
@@ -682,7 +682,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
             list.Add(this.AdvancedInputDataViewModelT7.IDReferenceVM);
             list.Add(this.AdvancedInputDataViewModelT8.IDReferenceVM);
             // Exclude blank headers
-            list.RemoveAll(x => string.Compare(x.Label, Resources.BlankHeader, true) != 1);
+            list.RemoveAll(x => string.Compare(x.Label, Properties.Resources.BlankHeader, true) != 1);
             return list;
         }        
 
@@ -970,56 +970,56 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 bool hasDataError = false;
                 // This covers the grids only, not the density, temperature or concentration
                 // settings. It is used to decide whether a new row may be added.
-                if (string.Compare(AdvancedInputDataViewModelT1.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT1.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT1.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT2.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT2.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT2.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT3.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT3.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT3.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT4.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT4.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT4.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT5.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT5.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT5.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT6.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT6.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT6.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT7.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT7.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT7.ContainsDataError)
                     {
                         hasDataError = true;
                     }
                 }
-                if (string.Compare(AdvancedInputDataViewModelT8.IDReference.Label, Resources.BlankHeader) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT8.IDReference.Label, Properties.Resources.BlankHeader) != 0)
                 {
                     if (this.AdvancedInputDataViewModelT8.ContainsDataError)
                     {

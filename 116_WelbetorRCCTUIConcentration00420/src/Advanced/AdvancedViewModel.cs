@@ -637,7 +637,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
 
             if (sbError.Length > 0)
             {
-                ConcentrationFunction.ShowMessageBox(sbError.ToString(), MessageBoxType.OK);
+                ConcentrationFunction.ShowMessageBox(sbError.ToString(), MessageBoxType.OKError);
                 mCalculateInProgress = false;
                 return;
             }
@@ -838,13 +838,13 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 if (advancedResponse.IsCoefficientExisting)
                 {
                     ConcentrationFunction.ShowMessageBox(Properties.Resources.CoefficientAlreadyExists,
-                                                         MessageBoxType.YesNo,
+                                                         MessageBoxType.YesNoQuestion,
                                                          EvaluateExistingCoeffResponse);
                 }
                 else if (!String.IsNullOrEmpty(advancedResponse.DownloadException) &&
                         String.Compare(advancedResponse.DownloadException, "Device Write Protect Enabled") != 0)
                 {
-                    ConcentrationFunction.ShowMessageBox(Properties.Resources.DownloadFailed, MessageBoxType.OK);
+                    ConcentrationFunction.ShowMessageBox(Properties.Resources.DownloadFailed, MessageBoxType.OKError);
                     LoggerUtility.Log(advancedResponse.DownloadException,
                                       "at AdvancedViewModel.EvaluateDownloadResponse(DownloadResponse response)");
                     mDownloadInProgress = false;
@@ -859,18 +859,18 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                         advancedResponse.IsConcentrationSIUnitViolation)
                 {
                     ConcentrationFunction.ShowMessageBox(
-                        ConcentrationHelper.ConstrucSItUnitViolationMessage(advancedResponse), MessageBoxType.OK);
+                        ConcentrationHelper.ConstrucSItUnitViolationMessage(advancedResponse), MessageBoxType.OKError);
                     mDownloadInProgress = false;
                 }
                 else if (advancedResponse.IsDensityUnitConflict || advancedResponse.IsTemperatureUnitConflict)
                 {
                     ConcentrationFunction.ShowMessageBox(
-                        ConcentrationHelper.ConstructUnitConflictMessage(advancedResponse), MessageBoxType.YesNo,
+                        ConcentrationHelper.ConstructUnitConflictMessage(advancedResponse), MessageBoxType.YesNoQuestion,
                         EvaluateUnitConflictResponse);
                 }
                 else
                 {
-                    ConcentrationFunction.ShowMessageBox(Properties.Resources.DownloadSuccessful, MessageBoxType.Information);
+                    ConcentrationFunction.ShowMessageBox(Properties.Resources.DownloadSuccessful, MessageBoxType.OKInformation);
                     mDownloadInProgress = false;
                 }
             }
@@ -1033,11 +1033,11 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 // The conversion arguments record the original unit key before the model's unit is
                 // overwritten. Reversing these steps would convert from the replacement unit
                 // instead.
-                args = new UnitChangeEventArgs(unit.UnitKey, EnumUnit.Kelvin);
+                args = new UnitChangeEventArgs(unit.UnitKey, EnumUnit.kUnitDegK);
                 isFlowUnitChange = true;
                 
                 temperatureModel.CommonSettings.Unit =
-                    UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == EnumUnit.Kelvin);
+                    UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == EnumUnit.kUnitDegK);
                 
                 isShowMsg = true;
             }
@@ -1048,10 +1048,10 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
             {
                 var unit =
                     unitList.Find(p => p.UnitKey == densityUnit.UnitKey);
-                flowArgs = new UnitChangeEventArgs(unit.UnitKey, EnumUnit.KiloGramPerCubicMeter);
+                flowArgs = new UnitChangeEventArgs(unit.UnitKey, EnumUnit.kUnitKgCum);
                 isDensityConverted = true;
 
-                densityModel.Unit = UnitDetail.GetDensityUnits().Find(p => p.UnitKey == EnumUnit.KiloGramPerCubicMeter);
+                densityModel.Unit = UnitDetail.GetDensityUnits().Find(p => p.UnitKey == EnumUnit.kUnitKgCum);
 
                 isShowMsg = true;
             }
@@ -1059,7 +1059,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
             // Step 2: Show message
             if (isShowMsg)
             {
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.NonSIDetected, MessageBoxType.Information);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.NonSIDetected, MessageBoxType.OKInformation);
             }
 
             // Step 3: Bind values to UI
@@ -1133,7 +1133,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                             ConcentrationHelper.WriteStreamToFile(serializedByteArray, dlgFolder.FileName, ConcentrationHelper.FileFormat.Binary);
                         }
                     }
-                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportSuccessful, MessageBoxType.Information);
+                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportSuccessful, MessageBoxType.OKInformation);
                     mExportInProgress = false;
                 }
                 else
@@ -1144,25 +1144,25 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
             catch (WriteStreamException error)
             {
                 LoggerUtility.Log(error.Message, error.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OK);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OKError);
                 mExportInProgress = false;
             }
             catch (SerializationException error)
             {
                 LoggerUtility.Log(error.Message, error.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OK);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OKError);
                 mExportInProgress = false;
             }
             catch (DeserializationException error)
             {
                 LoggerUtility.Log(error.Message, error.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OK);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OKError);
                 mExportInProgress = false;
             }
             catch (Exception error)
             {
                 LoggerUtility.Log(error.Message, error.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OK);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OKError);
                 mExportInProgress = false;
             }
 
@@ -1192,7 +1192,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
         private void OnDensityUnitChange(object sender, UnitChangeEventArgs e)
         {
             mDensityUnitArgs = e;
-            ConcentrationFunction.ShowMessageBox(Properties.Resources.DensUnitChangeConfirmation, MessageBoxType.YesNo,
+            ConcentrationFunction.ShowMessageBox(Properties.Resources.DensUnitChangeConfirmation, MessageBoxType.YesNoQuestion,
                                                  EvaluateDensityUnitChangeResponse);
         }
 
@@ -1211,7 +1211,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
         private void OnTemperatureUnitChange(object sender, UnitChangeEventArgs e)
         {
             mTempUnitArgs = e;
-            ConcentrationFunction.ShowMessageBox(Properties.Resources.TempUnitChangeConfirmaton, MessageBoxType.YesNo,
+            ConcentrationFunction.ShowMessageBox(Properties.Resources.TempUnitChangeConfirmaton, MessageBoxType.YesNoQuestion,
                                                  EvaluateTemperatureUnitChangeResponse);
         }
 
@@ -1240,7 +1240,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 if (AdvancedInputViewModel.ContainsDataError)
                 {
                     ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError,
-                                                         MessageBoxType.OK);
+                                                         MessageBoxType.OKError);
                     mCalculateInProgress = false;
                     return;
                 }
@@ -1302,7 +1302,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
             if (AdvancedInputViewModel.ContainsDataError)
             {
                 ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError,
-                                                     MessageBoxType.OK);
+                                                     MessageBoxType.OKError);
                 mExportInProgress = false;
                 return;
             }
@@ -1323,7 +1323,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 && !emptyModel.Equals(lastModel))
             {
                 ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasModified,
-                        MessageBoxType.Information);
+                        MessageBoxType.OKInformation);
                 mExportInProgress = false;
                 return;
             }
@@ -1365,19 +1365,19 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                         if (UnitDetail.GetConcentrationUnits().Find(p => p.UnitKey == concentrationUnit.UnitKey) == null)
                         {
                             ConcentrationFunction.ShowMessageBox(Properties.Resources.ConcentrationUnitNotExisting,
-                                                     MessageBoxType.OK);
+                                                     MessageBoxType.OKError);
                         }
                         else
                         {
                             PostProcessAdvanceCalculationModel(deserializedModel);
                             ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportSuccessful,
-                            MessageBoxType.Information);
+                            MessageBoxType.OKInformation);
                         }
                     }
                     else
                     {
                         ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError,
-                                                    MessageBoxType.OK);
+                                                    MessageBoxType.OKError);
                     }
                     mImportInProgress = false;
                 }
@@ -1389,25 +1389,25 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
             catch (ReadFileException error)
             {
                 LoggerUtility.Log(error.Message, error.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OK);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OKError);
                 mImportInProgress = false;
             }
             catch (SerializationException error)
             {
                 LoggerUtility.Log(error.Message, error.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OK);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OKError);
                 mImportInProgress = false;
             }
             catch (DeserializationException error)
             {
                 LoggerUtility.Log(error.Message, error.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OK);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OKError);
                 mImportInProgress = false;
             }
             catch (Exception error)
             {
                 LoggerUtility.Log(error.Message, error.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OK);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OKError);
                 mImportInProgress = false;
             }
         }
@@ -1424,7 +1424,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
             if (!currentModel.Equals(lastModel))
             {
                 ConcentrationFunction.ShowMessageBox(Properties.Resources.ViewAccuracyHasModified,
-                      MessageBoxType.YesNo, EvaluateProceedViewResult);
+                      MessageBoxType.YesNoQuestion, EvaluateProceedViewResult);
             }
             else
             {

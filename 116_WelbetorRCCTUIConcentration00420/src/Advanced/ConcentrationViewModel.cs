@@ -33,7 +33,7 @@ using Welbetor.RCCT.UI.Concentration_004204.Properties;
             public ConcentrationViewModel()
             {
                 //Initialize
-                Unit = ConcentrationUnits.Find(p => p.UnitKey == EnumUnit.NotSelected);
+                Unit = ConcentrationUnits.Find(p => p.UnitKey == EnumUnit.kUnitBlank);
                 // The map is created only after Unit is assigned, which works because the Unit
                 // setter raises a notification but does not read this map.
                 mFirstTimeLoad = new Dictionary<string, bool>();
@@ -166,9 +166,9 @@ using Welbetor.RCCT.UI.Concentration_004204.Properties;
                         // The first query after load is skipped and then the flag is cleared, so
                         // every later query, including binding re-queries, reports a NotSelected
                         // unit.
-                        if (!mFirstTimeLoad[UNIT] && Unit.UnitKey == EnumUnit.NotSelected)
+                        if (!mFirstTimeLoad[UNIT] && Unit.UnitKey == EnumUnit.kUnitBlank)
                         {
-                            errorMessage = Resources.SelectNonBlankUnit;
+                            errorMessage = Properties.Resources.SelectNonBlankUnit;
                         }
                         mFirstTimeLoad[UNIT] = false;
                         break;

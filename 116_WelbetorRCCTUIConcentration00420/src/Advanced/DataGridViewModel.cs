@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Input;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using Welbetor.RCCT.Common;
 using Welbetor.RCCT.UI.Concentration_004204.ConcentrationModel;
 using Welbetor.RCCT.UI.Concentration_004204.Standard;
@@ -430,7 +431,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 // Case-insensitive comparison, matching CheckDuplicateTemperature. ResetHeader
                 // below compares case-sensitively.
                 if (string.Compare(this.IDReferenceVM.Label,
-                       Resources.BlankHeader, true) == 0 ||
+                       Properties.Resources.BlankHeader, true) == 0 ||
                     string.IsNullOrEmpty(textFromClipboard) == true)
                 {
                     canPaste = false;
@@ -447,7 +448,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
         {
             // Clearing the header to blank also wipes every value in the column, so no data is
             // left standing under a column with no temperature.
-            if (string.Compare(this.IDReference.Label, Resources.BlankHeader) == 0)
+            if (string.Compare(this.IDReference.Label, Properties.Resources.BlankHeader) == 0)
             {
                 foreach (var item in DataCollection)
                 {
@@ -467,7 +468,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
         /// <param name="idReferences">the List of AdvIDReferenceViewModel</param>
         public void CheckDuplicateTemperature(List<AdvIDReferenceViewModel> idReferences)
         {
-            if (string.Compare(this.IDReference.Label, Resources.BlankHeader, true) != 0)
+            if (string.Compare(this.IDReference.Label, Properties.Resources.BlankHeader, true) != 0)
             {
                 float valueToCompare;
                 // Parse failures are ignored and leave 0, so a non-numeric label compares as 0.
@@ -577,7 +578,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 {
                     // Empty input is stored as the blank header text, so Label is never empty once
                     // it has been set.
-                    mLabel = Resources.BlankHeader;
+                    mLabel = Properties.Resources.BlankHeader;
                 }
                 else
                 {
@@ -648,10 +649,10 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                     {
                         float checkValue;
                         if (!string.IsNullOrEmpty(this.Label) &&
-                            string.Compare(this.Label, Resources.BlankHeader, true) != 0 &&
+                            string.Compare(this.Label, Properties.Resources.BlankHeader, true) != 0 &&
                             !float.TryParse(this.Label, out checkValue))
                         {
-                            errorMessage = Resources.ValueMustBeNumeric;
+                            errorMessage = Properties.Resources.ValueMustBeNumeric;
                         }
                         else if (!string.IsNullOrEmpty(this.Label) &&
                             this.Label.IndexOf(decimalSeparator) > -1)
@@ -662,14 +663,14 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                             string decimalPart = this.Label.Split(split, StringSplitOptions.None)[1];
                             if (decimalPart.Length > maxDecimalCount)
                             {
-                                errorMessage = Resources.DecimalPartViolation.Replace("{0}", maxDecimalCount.ToString());
+                                errorMessage = Properties.Resources.DecimalPartViolation.Replace("{0}", maxDecimalCount.ToString());
                             }
                         }
 
                         // A duplicate overrides any format error found above.
                         if (this.IsDuplicate == true)
                         {
-                            errorMessage = Resources.DuplicateTemperature;
+                            errorMessage = Properties.Resources.DuplicateTemperature;
                         }
                     }
                     // After the first query, every later one validates.

@@ -27,11 +27,11 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                     mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 1, Label = "10" }));
                     mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 2, Label = "20" }));
                     mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 3, Label = "30" }));
-                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 4, Label = Resources.BlankHeader }));
-                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 5, Label = Resources.BlankHeader }));
-                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 6, Label = Resources.BlankHeader }));
-                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 7, Label = Resources.BlankHeader }));
-                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 8, Label = Resources.BlankHeader }));
+                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 4, Label = Properties.Resources.BlankHeader }));
+                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 5, Label = Properties.Resources.BlankHeader }));
+                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 6, Label = Properties.Resources.BlankHeader }));
+                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 7, Label = Properties.Resources.BlankHeader }));
+                    mAdvancedData.Add(new AdvancedData(new DataPair(), new IDReference { ID = 8, Label = Properties.Resources.BlankHeader }));
                  }
 
                 return mAdvancedData;

@@ -80,7 +80,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.ConcentrationModel
             }
             // Every occurrence of Resources.BlankHeader is stripped from both labels before an
             // ordinal comparison, so labels that differ only by that text are equal.
-            if (this.IDReference.Label.Replace( Resources.BlankHeader, String.Empty).Equals(other.IDReference.Label.Replace(Resources.BlankHeader, String.Empty)) == false)
+            if (this.IDReference.Label.Replace( Properties.Resources.BlankHeader, String.Empty).Equals(other.IDReference.Label.Replace(Properties.Resources.BlankHeader, String.Empty)) == false)
             {
                 IDequal = false;
             }

@@ -147,25 +147,25 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Resources {
 		/// <returns></returns>
 		public static string GetCoefficientUnits(EnumUnit tempUnit, CoefficientLevel coeffLevel) {
 			string coefficientUnit = string.Empty;
-			// Any temperature unit other than GC, GF or K yields an empty string. LEVEL1 takes the
+			// Any temperature unit other than degC, degF or K yields an empty string. Linear takes the
 			// E-3 first-order label; every other level takes the E-5 squared label.
 			switch ( tempUnit ) {
-				case EnumUnit.GC:
-					if ( coeffLevel == CoefficientLevel.LEVEL1 ) {
+				case EnumUnit.kUnitDegC:
+					if ( coeffLevel == CoefficientLevel.Linear ) {
 						coefficientUnit = "E-3*1/degC";
 					} else {
 						coefficientUnit = "E-5*1/degC²";
 					}
 					break;
-				case EnumUnit.GF:
-					if ( coeffLevel == CoefficientLevel.LEVEL1 ) {
+				case EnumUnit.kUnitDegF:
+					if ( coeffLevel == CoefficientLevel.Linear ) {
 						coefficientUnit = "E-3*1/degF";
 					} else {
 						coefficientUnit = "E-5*1/degF²";
 					}
 					break;
-				case EnumUnit.K:
-					if ( coeffLevel == CoefficientLevel.LEVEL1 ) {
+				case EnumUnit.kUnitDegK:
+					if ( coeffLevel == CoefficientLevel.Linear ) {
 						coefficientUnit = "E-3*1/K";
 					} else {
 						coefficientUnit = "E-5*1/K²";

@@ -10,8 +10,6 @@ using System.ComponentModel;
 
 namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 {
-    public delegate void ItemEndEditEventHandler(DataPairViewModel model);//项目编辑事件处理程序
-
     /// <summary>
     /// One temperature (XValue) and density (YValue) row; checks cells one by one and the row
     /// against its siblings in CurrentList.

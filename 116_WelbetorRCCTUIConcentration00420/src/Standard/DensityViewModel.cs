@@ -43,7 +43,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
             // This runs the Unit setter. With no handlers attached it only stores the default
             // unit. If DENSITY_DEFAULT is not in the list, Find returns null and the setter's null
             // dereference throws.
-            Unit = DensityUnits.Find(p => p.UnitKey == EnumUnit.DENSITY_DEFAULT);
+            Unit = DensityUnits.Find(p => p.UnitKey == EnumUnit.kUnitKgCum);
 
             mFirstTimeLoad = new Dictionary<string, bool>();
             mFirstTimeLoad.Add(ACCURACY, true);

@@ -38,10 +38,10 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
             TemperatureVM.TemperatureSettings.CommonSettings.MassFlowAccuracy = 0.1F;
 
             //For Coefficient B Units, it is not affected by the unit change; it is disabled.
-            DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(EnumUnit.DegC, CoefficientLevel.First);
+            DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(EnumUnit.kUnitDegC, CoefficientLevel.Linear);
             // Coefficient A labels start in degrees C. ConvertTemperatureValues later relabels
             // them with the new unit.
-            DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(EnumUnit.DegC, CoefficientLevel.First);
+            DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(EnumUnit.kUnitDegC, CoefficientLevel.Linear);
         }
         #endregion
 
@@ -374,13 +374,13 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
                 carrierInputCollectionModel.CoefficientA,
                 temperatureUnit.OldUnit,
                 temperatureUnit.NewUnit,
-                CoefficientLevel.First
+                CoefficientLevel.Linear
                 );
 
             DensityTableCarrierVM.StandardInputModel = carrierInputCollectionModel;
 
             //For Coefficient B Units, it is not affected by the unit change; it is disabled.
-            DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.First);
+            DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.Linear);
 
             //Product Xvalues conversion
             StandardInputCollectionModel productInputCollectionModel = DensityTableProductVM.StandardInputModel;
@@ -396,13 +396,13 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
                 productInputCollectionModel.CoefficientA,
                 temperatureUnit.OldUnit,
                 temperatureUnit.NewUnit,
-                CoefficientLevel.First
+                CoefficientLevel.Linear
                 );
 
             DensityTableProductVM.StandardInputModel = productInputCollectionModel;
 
             //For Coefficient B Units, it is not affected by the unit change; it is disabled.
-            DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.First);
+            DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.Linear);
 
             // The settings are read before the text fields are cleared. The conversions below
             // start from the stored values in the old unit.

@@ -292,7 +292,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
                     new CoefficientsViewModel
                     {
                         Name = Properties.Resources.CoefA,
-                        CoeffUnit = ConcentrationHelper.GetCoefficientUnits(TemperatureUnit, CoefficientLevel.First),
+                        CoeffUnit = ConcentrationHelper.GetCoefficientUnits(TemperatureUnit, CoefficientLevel.Linear),
                         CoefficientCarrier = ConversionUtility.ToStringWithFixedDP(modelCollection[0].CoefficientA * 1000.0f, 4),
                         CoefficientProduct = ConversionUtility.ToStringWithFixedDP(modelCollection[1].CoefficientA * 1000.0f, 4)
                     }
@@ -301,7 +301,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
                     new CoefficientsViewModel
                     {
                         Name = Properties.Resources.CoefB,
-                        CoeffUnit = ConcentrationHelper.GetCoefficientUnits(TemperatureUnit, CoefficientLevel.Second),
+                        CoeffUnit = ConcentrationHelper.GetCoefficientUnits(TemperatureUnit, CoefficientLevel.Squared),
                         CoefficientCarrier = ConversionUtility.ToStringWithFixedDP(modelCollection[0].CoefficientB * 100000.0f, 4),
                         CoefficientProduct = ConversionUtility.ToStringWithFixedDP(modelCollection[1].CoefficientB * 100000.0f, 4)
                     }

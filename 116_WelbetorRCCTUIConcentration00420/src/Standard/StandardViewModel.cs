@@ -465,7 +465,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 					{
 						float diff = Math.Abs(pair.YValue - d);
 						// compare the accuracy (diff) with the minimum value
-						if (diff < ConversionUtility.ToInternalUnit(minValue, EnumUnit.GPerL))
+						if (diff < ConversionUtility.ToInternalUnit(minValue, EnumUnit.kUnitGL))
 						{
 							if (dataRow.Length > 0)
 								dataRow.Append(", ");
@@ -507,7 +507,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 				float diff = Math.Abs(ConversionUtility.ToInternalUnit(request.CalculationData[0].ReferenceDensity, request.YUnit) -
 										ConversionUtility.ToInternalUnit(request.CalculationData[1].ReferenceDensity, request.YUnit));
 
-				if (diff < ConversionUtility.ToInternalUnit(arcReferenceDensity, EnumUnit.GPerL))
+				if (diff < ConversionUtility.ToInternalUnit(arcReferenceDensity, EnumUnit.kUnitGL))
 				{
 					msg = Properties.Resources.ReferenceDensityChange.Replace("{0}", arcReferenceDensity.ToString());
 					warningMessage.AppendFormat("{0}{1}", msg, Environment.NewLine);
@@ -729,12 +729,12 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 				if (downloadResponse.IsCoefficientExisting)
 				{
 					ConcentrationFunction.ShowMessageBox(Properties.Resources.CoefficientAlreadyExists,
-						MessageBoxType.YesNo, new Action<MessageBoxResult>(this.EvaluateExistingCoeffResponse));
+						MessageBoxType.YesNoQuestion, new Action<MessageBoxResult>(this.EvaluateExistingCoeffResponse));
 				}
 				else if (!string.IsNullOrEmpty(downloadResponse.DownloadException) &&
 					string.Compare(downloadResponse.DownloadException, "Device Write Protect Enabled") != 0)
 				{
-					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.DownloadFailed, MessageBoxType.Error, null);
+					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.DownloadFailed, MessageBoxType.OKError, null);
 					LoggerUtility.Log(downloadResponse.DownloadException, "at StandardViewModel.EvaluateDownloadResponse(DownloadResponse response)");
 					mDownloadInProgress = false;
 				}
@@ -745,17 +745,17 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 				}
 				else if (((downloadResponse.IsTemperatureSIUnitViolation) || (downloadResponse.IsDensitySIUnitViolation)))
 				{
-					ConcentrationFunction.ShowMessageBox(ConcentrationHelper.ConstrucSItUnitViolationMessage(downloadResponse), MessageBoxType.Error, null);
+					ConcentrationFunction.ShowMessageBox(ConcentrationHelper.ConstrucSItUnitViolationMessage(downloadResponse), MessageBoxType.OKError, null);
 					mDownloadInProgress = false;
 				}
 				else if ((downloadResponse.IsDensityUnitConflict) || (downloadResponse.IsTemperatureUnitConflict))
 				{
 					ConcentrationFunction.ShowMessageBox(ConcentrationHelper.ConstructUnitConflictMessage(downloadResponse),
-						MessageBoxType.YesNo, new Action<MessageBoxResult>(this.EvaluateUnitConflictResponse));
+						MessageBoxType.YesNoQuestion, new Action<MessageBoxResult>(this.EvaluateUnitConflictResponse));
 				}
 				else
 				{
-					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.DownloadSuccessful, MessageBoxType.Ok, null);
+					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.DownloadSuccessful, MessageBoxType.OKInformation, null);
 					mDownloadInProgress = false;
 				}
 			}
@@ -859,10 +859,10 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 			if (UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == unitTemp.UnitKey) == null)
 			{
 				UnitDetail selectedTemp = units.Find(p => p.UnitKey == unitTemp.UnitKey);
-				tempArgs = new UnitChangeEventArgs(selectedTemp.UnitKey, EnumUnit.Degree_C);
+				tempArgs = new UnitChangeEventArgs(selectedTemp.UnitKey, EnumUnit.kUnitDegC);
 				isTempChanged = true;
 
-				model.ConcentrationSettings.TemperatureSettings.CommonSettings.Unit = UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == EnumUnit.Degree_C);
+				model.ConcentrationSettings.TemperatureSettings.CommonSettings.Unit = UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == EnumUnit.kUnitDegC);
 				isNonSIDetected = true;
 			}
 
@@ -874,10 +874,10 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 			if (UnitDetail.GetDensityUnits().Find(p => p.UnitKey == unitDensity.UnitKey) == null)
 			{
 				UnitDetail selectedDensity = units.Find(p => p.UnitKey == unitDensity.UnitKey);
-				densArgs = new UnitChangeEventArgs(selectedDensity.UnitKey, EnumUnit.KgPerM3);
+				densArgs = new UnitChangeEventArgs(selectedDensity.UnitKey, EnumUnit.kUnitKgCum);
 				isDensChanged = true;
 
-				model.ConcentrationSettings.DensitySettings.Unit = UnitDetail.GetDensityUnits().Find(p => p.UnitKey == EnumUnit.KgPerM3);
+				model.ConcentrationSettings.DensitySettings.Unit = UnitDetail.GetDensityUnits().Find(p => p.UnitKey == EnumUnit.kUnitKgCum);
 				isNonSIDetected = true;
 			}
 
@@ -885,7 +885,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 
 			if (isNonSIDetected)
 			{
-				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.NonSIDetected, MessageBoxType.Ok, null);
+				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.NonSIDetected, MessageBoxType.OKInformation, null);
 			}
 
 			model.CarrierCollection.CoefficientA = model.CarrierCollection.CoefficientA * 1000f;
@@ -971,13 +971,13 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
                     }
 				}
 
-				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportSuccessful, MessageBoxType.Ok, null);
+				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportSuccessful, MessageBoxType.OKInformation, null);
 				this.mExportInProgress = false;
 			}
 			catch (Exception ex)
 			{
 				LoggerUtility.Log(ex.Message, ex.StackTrace);
-				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.Error, null);
+				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OKError, null);
 				this.mExportInProgress = false;
 			}
 		}
@@ -1009,7 +1009,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 		{
 			mDensityUnitArgs = e;
 			this.ConcentrationFunction.ShowMessageBox(Properties.Resources.DensUnitChangeConfirmation,
-				MessageBoxType.YesNo, new Action<MessageBoxResult>(this.EvaluateDensityUnitChangeResponse));
+				MessageBoxType.YesNoQuestion, new Action<MessageBoxResult>(this.EvaluateDensityUnitChangeResponse));
 		}
 
 		private void EvaluateDensityUnitChangeResponse(MessageBoxResult result)
@@ -1024,7 +1024,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 		{
 			mTempUnitArgs = e;
 			this.ConcentrationFunction.ShowMessageBox(Properties.Resources.TempUnitChangeConfirmaton,
-			  MessageBoxType.YesNo, new Action<MessageBoxResult>(this.EvaluateTemperatureUnitChangeResponse));
+			  MessageBoxType.YesNoQuestion, new Action<MessageBoxResult>(this.EvaluateTemperatureUnitChangeResponse));
 		}
 
 		private void EvaluateTemperatureUnitChangeResponse(MessageBoxResult result)
@@ -1049,7 +1049,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 
 				if (this.StandardInputViewModel.ContainsDataError)
 				{
-					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.Error, null);
+					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.OKError, null);
 					mCalculateInProgress = false;
 					return;
 				}
@@ -1059,7 +1059,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 
 				if (message.Length > 0)
 				{
-					this.ConcentrationFunction.ShowMessageBox(message.ToString(), MessageBoxType.Error, null);
+					this.ConcentrationFunction.ShowMessageBox(message.ToString(), MessageBoxType.OKError, null);
 					mCalculateInProgress = false;
 					return;
 				}
@@ -1070,7 +1070,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 				{
 					this.ConcentrationFunction.ShowMessageBox(string.Format("{0}{1}{2}",
 						warningAdequacy.ToString(), Environment.NewLine, Properties.Resources.ProceedToCalculate),
-						MessageBoxType.WarningYesNo, new Action<MessageBoxResult>(this.CalculateBaseFromResponse));
+						MessageBoxType.YesNoWarning, new Action<MessageBoxResult>(this.CalculateBaseFromResponse));
 				}
 				else
 				{
@@ -1109,7 +1109,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 			this.mExportInProgress = true;
 			if (this.StandardInputViewModel.ContainsDataError)
 			{
-				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.Error, null);
+				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.OKError, null);
 				this.mExportInProgress = false;
 				return;
 			}
@@ -1123,7 +1123,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 			if (lastLoadedModel.ResponseModel.ResultModel != null && lastLoadedModel.ResponseModel.ResultModel.Count > 0 &&
 				lastLoadedModel.ResponseModel.ResultModel[0].CoefficientB != 0f && !currentModel.Equals(lastLoadedModel))
 			{
-				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasModified, MessageBoxType.Ok, null);
+				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasModified, MessageBoxType.OKInformation, null);
 				this.mExportInProgress = false;
 				return;
 			}
@@ -1161,11 +1161,11 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 				{
 					PostProcessStandardRequestModel(model);
 
-					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportSuccessful, MessageBoxType.Ok, null);
+					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportSuccessful, MessageBoxType.OKInformation, null);
 				}
 				else
 				{
-					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.Error, null);
+					this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OKError, null);
 				}
 
 				this.mImportInProgress = false;
@@ -1173,7 +1173,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 			catch (Exception ex)
 			{
 				LoggerUtility.Log(ex.Message, ex.StackTrace);
-				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.Error, null);
+				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OKError, null);
 				this.mImportInProgress = false;
 			}
 		}
@@ -1188,7 +1188,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 			if (!currentModel.Equals(lastLoadedModel))
 			{
 				this.ConcentrationFunction.ShowMessageBox(Properties.Resources.ViewAccuracyHasModified,
-					MessageBoxType.YesNo, new Action<MessageBoxResult>(this.EvaluateProceedViewResult));
+					MessageBoxType.YesNoQuestion, new Action<MessageBoxResult>(this.EvaluateProceedViewResult));
 			}
 			else
 			{

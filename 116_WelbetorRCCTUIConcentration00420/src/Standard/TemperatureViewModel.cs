@@ -53,7 +53,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
             Variance = Convert.ToSingle(0.005).ToString("0.##########");
             // No listener can be attached yet, so this assignment raises no UnitChange. With no
             // earlier unit, the old and new keys would be equal anyway.
-            Unit = TemperatureUnits.Find(p => p.UnitKey == EnumUnit.C);
+            Unit = TemperatureUnits.Find(p => p.UnitKey == EnumUnit.kUnitDegC);
 
             // Each field starts flagged so that its first validation query reports no error.
             // ContainsDataError clears every flag.
@@ -398,11 +398,11 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
                     {
                         if (string.IsNullOrEmpty(ReferenceTemp))
                         {
-                            result = Resources.ValueRequired;
+                            result = Properties.Resources.ValueRequired;
                         }
                         else if (!float.TryParse(ReferenceTemp, out value))
                         {
-                            result = Resources.ValueMustBeNumeric;
+                            result = Properties.Resources.ValueMustBeNumeric;
                         }
                         else if (ReferenceTemp.IndexOf(parseCharacter) > -1)
                         {
@@ -413,7 +413,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
                             if (strChar.Length > decimalCount)
                             {
                                 // The message's {0} is replaced with the limit, 5.
-                                result = Resources.DecimalPartViolation.Replace("{0}", decimalCount.ToString());
+                                result = Properties.Resources.DecimalPartViolation.Replace("{0}", decimalCount.ToString());
                             }
                         }
                     }

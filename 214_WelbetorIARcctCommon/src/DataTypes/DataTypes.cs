@@ -180,7 +180,11 @@ namespace Welbetor.IA.Rcct.Common.DataTypes
         Normal,
         Liquid,
         Concentration,
-        Batch
+        Batch,
+        /// <summary>
+        /// No output category: the generators skip it.
+        /// </summary>
+        Default
     }
 
     /// <summary>

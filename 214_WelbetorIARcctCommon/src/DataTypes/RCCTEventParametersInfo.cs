@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.Serialization;
-using Welbetor.IA.Rcct.Common.DataTypes.KeyMapping;
 
 namespace Welbetor.IA.Rcct.Common.DataTypes
 {

@@ -7,7 +7,6 @@ using System.Security;
 using System.Security.Permissions;
 
 using Welbetor.IA.Rcct.Common.DataTypes;
-using Welbetor.IA.Rcct.Common.EntityFactory;
 
 namespace Welbetor.IA.Rcct.Common.Utilities
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Welbetor.IA.Rcct.Common.Constants;
 using Welbetor.IA.Rcct.Common.DataTypes;
 
 namespace Welbetor.IA.Rcct.Common.Utilities
@@ -156,7 +155,7 @@ namespace Welbetor.IA.Rcct.Common.Utilities
             // methods here trim first.
             if (deviceTypeId == "0x0042" && unitIndex == (uint)EnumUnitDDMap.V10243)
             {
-                unitIndex = (uint)EnumUnitDDMap.g_cm3;
+                unitIndex = (uint)EnumUnitDDMap.kUnitGCucm;
             }
 
             // The number is mapped by name: first to an EnumUnitDDMap member, then to the EnumUnit

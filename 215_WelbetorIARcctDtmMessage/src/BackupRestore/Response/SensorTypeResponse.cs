@@ -1,5 +1,4 @@
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.IO;
 using System.Runtime.Serialization;
 
 namespace Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response

@@ -1,6 +1,5 @@
 using System;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.IO;
 using System.Runtime.Serialization;
 
 namespace Welbetor.IA.Rcct.Dtm.Message.Concentration.Request

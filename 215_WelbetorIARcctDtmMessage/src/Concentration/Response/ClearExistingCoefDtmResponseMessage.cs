@@ -1,5 +1,4 @@
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.IO;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using System.Runtime.Serialization;
 

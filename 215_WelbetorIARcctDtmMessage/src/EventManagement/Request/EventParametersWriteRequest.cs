@@ -1,6 +1,5 @@
 using System;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.IO;
 using System.Collections.Generic;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using System.Runtime.Serialization;

@@ -1,6 +1,5 @@
 using System;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.IO;
 using Welbetor.IA.Rcct.Common.DataTypes.Verification;
 using Welbetor.IA.Rcct.BaseMessage;
 using Welbetor.IA.Rcct4.Message;

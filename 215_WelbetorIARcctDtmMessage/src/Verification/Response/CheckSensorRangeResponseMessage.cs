@@ -1,5 +1,4 @@
 using System;
-using Welbetor.IA.Dtm.AdvanceFunction.IO;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Rcct.Common.DataTypes.Verification;
 using Welbetor.IA.Rcct.BaseMessage;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.IO;
 using Welbetor.IA.Rcct.Common.DataTypes.Verification;
 using System.Runtime.Serialization;
 
