@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+using Welbetor.IA.Rcct.Common;
+using Welbetor.IA.Rcct.Common.Interfaces;
+using Welbetor.IA.Rcct4.BL.Concentration;
+using Welbetor.IA.Rcct4.Message.Request;
+using Welbetor.IA.Rcct4.Message.Response;
+using Xunit;
+
+namespace Welbetor.Tests
+{
+    public class Rcct4ConcentrationTests
+    {
+        // Density that follows rho = rho0 * (1 + A z + B z^2), z = T - Tref, with rho0 = 1000 kg/m3,
+        // A = -0.0005 1/degC and B = 1E-5 1/degC^2: the standard fit gives rho0, A and B back.
+        [Fact]
+        public void StandardCalculationFitsTheTemperatureCoefficients()
+        {
+            var pairs = new[] { 10m, 20m, 30m, 40m, 50m }
+                .Select(t => { decimal z = t - 20m; return new DataPair(t, 1000m * (1m - 0.0005m * z + 0.00001m * z * z)); })
+                .ToList();
+            var request = new Rcct4StandardCalculationRequestMessage
+            {
+                Revision = "R4",
+                XUnit = EnumUnit.kUnitDegC,
+                YUnit = EnumUnit.kUnitKgCum,
+                ReferenceTemperature = 20m
+            };
+            request.CalculationData.Add(new Calculation(pairs) { ID = 0 });
+
+            ICalculationLogic logic = new StandardCalculation();
+            var response = (Rcct4StandardCalculationResponseMessage)logic.EndCalculate(logic.BeginCalculate(request));
+
+            Result result = Assert.Single(response.Results);
+            Assert.Equal(1000.0, result.ReferenceDensity, 2);
+            Assert.Equal(-0.0005, result.CoefA, 6);
+            Assert.Equal(0.00001, result.CoefB, 7);
+        }
+    }
+}
