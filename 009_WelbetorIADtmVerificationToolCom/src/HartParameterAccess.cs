@@ -99,10 +99,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.Common.Hart {
         {
             List<ReadRequestInfo> readRequestInfos = new List<ReadRequestInfo>()
             {
-                new ReadRequestInfo(Guid.NewGuid(), new Parameter(readCommand.SymbolID, ""), 0, DataAttributeType.DataValue)
+                new ReadRequestInfo(Guid.NewGuid(), new Parameter(readCommand.SymbolID, ""), 0, DataAttributeType.Value)
                 {
                     // Repeats the attribute type given to the constructor.
-                    DataAttributeType = DataAttributeType.DataValue
+                    DataAttributeType = DataAttributeType.Value
                 }
             };
             return readRequestInfos;

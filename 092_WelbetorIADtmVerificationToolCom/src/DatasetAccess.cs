@@ -112,8 +112,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.Common
         {
             // Each request gets a fresh Guid, so two reads of the same id in one batch are
             // separate transactions.
-            ReadRequestInfo result = new ReadRequestInfo(Guid.NewGuid(), new Parameter(id, ""), 0, DataAttributeType.Normal);
-            result.DataAttributeType = DataAttributeType.Normal;
+            ReadRequestInfo result = new ReadRequestInfo(Guid.NewGuid(), new Parameter(id, ""), 0, DataAttributeType.Value);
+            result.DataAttributeType = DataAttributeType.Value;
             return result;
         }
 

@@ -23,8 +23,8 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.KnownTypesProvider
             dataTypes.Add(typeof(Dtm.Device.AdvFunc.Datatypes.AdvFuncDtmRequestMessage));
             dataTypes.Add(typeof(Dtm.Device.AdvFunc.Datatypes.AdvFuncDtmResponseMessage));
 
-            dataTypes.Add(typeof(Dtm.YEW.Verification.Datatypes.VerificationToolDtmRequestMessage));
-            dataTypes.Add(typeof(Dtm.YEW.Verification.Datatypes.VerificationToolDtmResponseMessage));
+            dataTypes.Add(typeof(Dtm.SELVATRA.Verification.Datatypes.VerificationToolDtmRequestMessage));
+            dataTypes.Add(typeof(Dtm.SELVATRA.Verification.Datatypes.VerificationToolDtmResponseMessage));
             // A new list is built on every call.
             return dataTypes;
         }

@@ -45,11 +45,11 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.MessageHandlers
                 try
                 {
                     ParameterAccessError error = null;
-                    var nbm = NoiseBalanceModes.FIXED;
+                    var nbm = NoiseBalanceModes.Unknown;
                     var nraAuto = float.NaN;            
                     var nraManual = float.NaN;    
                     var result = false;
-                    // The override must assign every out parameter. The FIXED and NaN starting
+                    // The override must assign every out parameter. The Unknown and NaN starting
                     // values never reach the reply unless the override copies them.
                     result = ReadNoiseRatioInfo(out nbm, out nraAuto, out nraManual, out error);
 
@@ -67,7 +67,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.MessageHandlers
                 }
                 // This is reached only when the read throws. The exception is dropped, and the
                 // reply has IsSucceed false and no ErrorInfo. The mode and ratios keep the
-                // response type's defaults, not FIXED and NaN.
+                // response type's defaults, not Unknown and NaN.
                 return new ReadNoiseRatioInfoResponseMessage()
                 {
                     IsSucceed = false

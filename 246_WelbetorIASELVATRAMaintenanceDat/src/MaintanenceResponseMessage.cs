@@ -348,7 +348,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
     /// ReadPrognosisResultParamtersResponseMessage.
     /// </summary>
     [DataContract]
-    public class ReadPrognosisDataResponseMessage : MaintanenceResponseMessage
+    public partial class ReadPrognosisDataResponseMessage : MaintanenceResponseMessage
     {
         [DataMember]
         public UInt32 PrognosisLogStopDay { get; set; }
@@ -364,7 +364,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
     /// Despite the name, this reply returns the latch switch and the tuning at zero status.
     /// </summary>
     [DataContract]
-    public class ReadPrognosisTimeParamtersResponseMessage : MaintanenceResponseMessage
+    public partial class ReadPrognosisTimeParamtersResponseMessage : MaintanenceResponseMessage
     {
        [DataMember]
        public LatchSwitchTypes LatchSwitch { get; set; }
@@ -374,7 +374,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
     }
 
     [DataContract]
-    public class ReadPrognosisResultParamtersResponseMessage : MaintanenceResponseMessage
+    public partial class ReadPrognosisResultParamtersResponseMessage : MaintanenceResponseMessage
     {
         [DataMember]
         public UInt32 PrognosisLogStopDay { get; set; }
@@ -392,7 +392,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
     /// </summary>
     [DataContract]
     [KnownType(typeof(I_M_SubbandCondition))]
-    public class ReadSubBandConditionInfoResponseMessage : MaintanenceResponseMessage
+    public partial class ReadSubBandConditionInfoResponseMessage : MaintanenceResponseMessage
     {
         /// <summary>
         /// SubBandConditionResult

@@ -10,8 +10,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
     /// Response to a prognosis data read; the coefficient travels beside the raw samples and is
     /// carried unapplied.
     /// </summary>
-    [DataContract]
-    public class ReadPrognosisDataResponseMessage : MaintanenceResponseMessage
+    public partial class ReadPrognosisDataResponseMessage : MaintanenceResponseMessage
     {
         [DataMember]
         public float PrognosisDataCoef { set; get; }
@@ -27,8 +26,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
     /// <summary>
     /// Start and stop are serialized as DateTime values and the period as a plain unsigned count.
     /// </summary>
-    [DataContract]
-    public class ReadPrognosisTimeParamtersResponseMessage : MaintanenceResponseMessage
+    public partial class ReadPrognosisTimeParamtersResponseMessage : MaintanenceResponseMessage
     {
         [DataMember]
         public DateTime PrognosisStartTimeValue { set; get; }
@@ -38,8 +36,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
         public uint PrognosisPeriodValue { set; get; }
     }
 
-    [DataContract]
-    public class ReadPrognosisResultParamtersResponseMessage : MaintanenceResponseMessage
+    public partial class ReadPrognosisResultParamtersResponseMessage : MaintanenceResponseMessage
     {
         [DataMember]
         public uint PrognosisEstimateTimeValue { set; get; }
@@ -70,8 +67,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
     /// <summary>
     /// Fluid type and nominal size travel as raw unsigned codes.
     /// </summary>
-    [DataContract]
-    public class ReadSubBandConditionInfoResponseMessage : MaintanenceResponseMessage
+    public partial class ReadSubBandConditionInfoResponseMessage : MaintanenceResponseMessage
     {
         [DataMember]
         public uint FluidTypeValue { set; get; }

@@ -7,7 +7,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.Messages
     /// Request Message to Activate DTM
     /// </summary>
     [DataContract]
-    public class ActivateDtmRequestMessage : VerificationToolRequestMessage
+    public partial class ActivateDtmRequestMessage : VerificationToolRequestMessage
     {
         /// <summary>
         /// Gets the license key.

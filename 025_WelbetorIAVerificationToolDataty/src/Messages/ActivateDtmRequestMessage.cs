@@ -5,8 +5,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.Messages
     /// <summary>
     /// Asks the driver to activate; it carries no data beyond the base request id.
     /// </summary>
-    [DataContract]
-    public class ActivateDtmRequestMessage:VerificationToolRequestMessage
+    public partial class ActivateDtmRequestMessage:VerificationToolRequestMessage
     {
     }
 }

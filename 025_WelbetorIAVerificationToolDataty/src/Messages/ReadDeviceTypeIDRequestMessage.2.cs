@@ -7,7 +7,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.Messages
     /// Request Message to read Device Type ID
     /// </summary>
     [DataContract]
-    public class ReadDeviceTypeIDRequestMessage : VerificationToolRequestMessage
+    public partial class ReadDeviceTypeIDRequestMessage : VerificationToolRequestMessage
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ReadDeviceTypeIDRequestMessage"/> class.

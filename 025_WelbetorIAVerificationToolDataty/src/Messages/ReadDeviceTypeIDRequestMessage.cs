@@ -6,8 +6,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.Messages
     /// <summary>
     /// Asks for the device type, id and revision; the answer is a ReadDeviceTypeIDResponseMessage.
     /// </summary>
-    [DataContract]
-    public class ReadDeviceTypeIDRequestMessage:VerificationToolRequestMessage
+    public partial class ReadDeviceTypeIDRequestMessage:VerificationToolRequestMessage
     {
     }
 }

@@ -9,7 +9,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.Messages
     /// </summary>
     [DataContract]
     [KnownType(typeof(ParameterData))]
-    public class WriteParameterRequestMessage : VerificationToolRequestMessage
+    public partial class WriteParameterRequestMessage : VerificationToolRequestMessage
     {
         /// <summary>
         /// Gets or sets the parameter data.

@@ -5,8 +5,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.Messages
     /// <summary>
     /// Write request; it carries no data beyond the base request id.
     /// </summary>
-    [DataContract]
-    public class WriteParameterRequestMessage: VerificationToolRequestMessage
+    public partial class WriteParameterRequestMessage: VerificationToolRequestMessage
     {
     }
 }

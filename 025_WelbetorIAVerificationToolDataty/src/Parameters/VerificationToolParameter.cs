@@ -119,7 +119,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.Parameters
                     case Datatype.SByte:
                         value = new SignedByteValue((sbyte)info.Value);
                         break;
-                    case Datatype.Bool:
+                    case Datatype.Boolean:
                         value = new BooleanValue((bool)info.Value);
                         break;
                     // Types not listed leave value null while ValueType still records the type.

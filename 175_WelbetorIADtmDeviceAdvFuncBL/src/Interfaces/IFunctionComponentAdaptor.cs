@@ -14,6 +14,8 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.Interfaces
     {
         IFunctionAdaptor FunctionAdaptor { get; set; }
 
+        Welbetor.IA.Device.AdvFunc.Datatypes.TraceLog.TraceLogger TraceLogger { get; }
+
         bool ReadParameter(string id, out ReadParameterResponseInfo response);
 
         bool ReadParameter(List<string> ids, out List<ReadParameterResponseInfo> responses);
