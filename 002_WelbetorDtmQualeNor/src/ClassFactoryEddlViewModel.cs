@@ -39,14 +39,14 @@ namespace Welbetor.Dtm.QualeNor
 
             switch (_item.type)
             {
-                case ItemType.ITYPE_MENU:
+                case ItemType.MENU:
                     // The "as" casts give null if the item's type tag disagrees with its
                     // interface, and the Create methods below would then throw on the null.
                     IMenu menu = _item as IMenu;
                     eddlView = this.CreateMenuInstance(menu);
                     break;
 
-                case ItemType.ITYPE_VARIABLE:
+                case ItemType.VARIABLE:
                     IVariable variable = _item as IVariable;
                     eddlView = this.CreateVariableInstance(variable);
                     break;
@@ -67,13 +67,13 @@ namespace Welbetor.Dtm.QualeNor
 
             switch (_menuItem.style)
             {
-                case MenuStyle.MenuStyle_MENU:
+                case MenuStyle.MENU:
                     break;
 
-                case MenuStyle.MenuStyle_DIALOG:
+                case MenuStyle.DIALOG:
                     break;
 
-                case MenuStyle.MenuStyle_PAGE:
+                case MenuStyle.PAGE:
                     break;
 
                 default:
@@ -91,35 +91,33 @@ namespace Welbetor.Dtm.QualeNor
             // enumerations must share numbering.
             switch ((Welbetor.Dds.Hart.ValueType)(int)_variableItem.type_size.type)
             {
-                case Welbetor.Dds.Hart.ValueType.VT_ASCII:
-                case Welbetor.Dds.Hart.ValueType.VT_PACKED_ASCII:
+                case Welbetor.Dds.Hart.ValueType.ASCII:
+                case Welbetor.Dds.Hart.ValueType.PACKED_ASCII:
                     returnValue = EddlStrVariableViewModel.CreateInstance(_variableItem);
                     break;
 
-                case Welbetor.Dds.Hart.ValueType.VT_INTEGER:
-                case Welbetor.Dds.Hart.ValueType.VT_UNSIGNED:
-                case Welbetor.Dds.Hart.ValueType.VT_FLOAT:
-                case Welbetor.Dds.Hart.ValueType.VT_DOUBLE:
+                case Welbetor.Dds.Hart.ValueType.INTEGER:
+                case Welbetor.Dds.Hart.ValueType.UNSIGNED:
+                case Welbetor.Dds.Hart.ValueType.FLOAT:
+                case Welbetor.Dds.Hart.ValueType.DOUBLE:
                     returnValue = EddlNumericVariableViewModel.CreateInstance(_variableItem);
                     break;
 
-                case Welbetor.Dds.Hart.ValueType.VT_ENUMERATED:
+                case Welbetor.Dds.Hart.ValueType.ENUMERATED:
                     returnValue = EddlEnumVariableViewModel.CreateInstance(_variableItem);
                     break;
 
-                case Welbetor.Dds.Hart.ValueType.VT_BIT_ENUMERATED:
+                case Welbetor.Dds.Hart.ValueType.BIT_ENUMERATED:
                     returnValue = EddlBitEnumVariableViewModel.CreateInstance(_variableItem);
                     break;
 
                 // Date-time and time values get no view model and return null, unlike the default
                 // branch.
-                case Welbetor.Dds.Hart.ValueType.VT_HART_DATE_AND_TIME:
-                case Welbetor.Dds.Hart.ValueType.VT_TIME_VALUE:
+                case Welbetor.Dds.Hart.ValueType.DATE_AND_TIME:
+                case Welbetor.Dds.Hart.ValueType.TIME_VALUE:
                     break;
 
-                case Welbetor.Dds.Hart.ValueType.VT_INDEX:
-                case Welbetor.Dds.Hart.ValueType.VT_SCALING_FACTOR:
-                case Welbetor.Dds.Hart.ValueType.VT_EDIT_DISPLAY:
+                case Welbetor.Dds.Hart.ValueType.INDEX:
                 // Index, scaling-factor, edit-display and any unknown type get the generic base
                 // view model, which shows label and help but no typed value.
                 default:

@@ -1,6 +1,5 @@
 using System;
 
-using Welbetor.Dtm.QualeNor.Enumerations;
 
 namespace Welbetor.Dtm.QualeNor
 {

@@ -87,6 +87,37 @@ namespace Welbetor.Dtm.QualeNor
         }
 
         /// <summary>
+        /// Looks for the latest "HT000037&lt;type&gt;&lt;rev&gt;*EN.cfg" in the device configuration
+        /// directory; if none is found the path stays empty and Initialize returns false.
+        /// </summary>
+        public DeviceStatusConfigFile(DirectoryInfo deviceConfigDirInfo, string strDevTypeId, string strDevRev)
+        {
+            var configFilePath = string.Empty;
+            var patternCfgFileName = string.Format("HT000037{0}{1}*EN.cfg", strDevTypeId, strDevRev);
+            if (deviceConfigDirInfo != null)
+            {
+                ResolveLatestRevOfCfgFile(Path.Combine(deviceConfigDirInfo.FullName, patternCfgFileName), patternCfgFileName, out configFilePath);
+            }
+
+            this._statusSymNameList = new List<string>();
+
+            _configFile = new CsvConfigFile(configFilePath);
+            _configFileData = new DeviceStatusConfigFileData();
+        }
+
+        /// <summary>
+        /// Like Initialize(), and in addition fills StatusItemsCollection with one list per
+        /// title, keyed by the title.
+        /// </summary>
+        public bool Initialize(IEnumerable<string> titles)
+        {
+            _statusTitles = titles;
+            return Initialize();
+        }
+
+        private IEnumerable<string> _statusTitles;
+
+        /// <summary>
         /// Returns false when the file is missing, has no bracket labels, or lacks a [DIAG_INFO] or
         /// [HART_CMD] section.
         /// </summary>
@@ -158,6 +189,16 @@ namespace Welbetor.Dtm.QualeNor
 
             _configFileData.ConfigurationItems
                 = CreateStatusItemList(contentDiagInfo, kvDiagInfo, Title_Configuration);
+
+            if (_statusTitles != null)
+            {
+                _configFileData.StatusItemsCollection = new Dictionary<string, List<StatusItem>>();
+                foreach (var title in _statusTitles)
+                {
+                    _configFileData.StatusItemsCollection[title]
+                        = CreateStatusItemList(contentDiagInfo, kvDiagInfo, title);
+                }
+            }
 
             return true;
         }

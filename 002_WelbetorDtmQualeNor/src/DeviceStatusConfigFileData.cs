@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Welbetor.Dds.Hart;
 using Fdt.Dtm.Infrastructure;
-using Welbetor.Dtm.QualeNor.Enumerations;
 
 namespace Welbetor.Dtm.QualeNor
 {
@@ -40,6 +39,11 @@ namespace Welbetor.Dtm.QualeNor
         /// </summary>
         /// <value>The configuration items.</value>
         public List<StatusItem> ConfigurationItems { get; set; }
+
+        /// <summary>
+        /// Gets or sets the status items of each title that Initialize was given, keyed by title.
+        /// </summary>
+        public Dictionary<string, List<StatusItem>> StatusItemsCollection { get; set; }
 
         /// <summary>
         /// Gets or sets the communication data.

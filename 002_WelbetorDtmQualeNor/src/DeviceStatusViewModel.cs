@@ -8,6 +8,7 @@ using System.Reflection;
 using System.IO;
 using System.Windows.Controls;
 using Fdt.Dtm.Infrastructure;
+using DtmMessages = Fdt.Dtm.Infrastructure.DtmMessages;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Status = Welbetor.Dtm.QualeNor.Status;
 using System.Threading;
@@ -839,7 +840,7 @@ namespace Welbetor.Dtm.QualeNor
             IItemBaseInformation itemInfo = default(IItemBaseInformation);
             foreach (KeyValuePair<string, EddlVariableViewModelBase> item in variableData)
             {
-                mainWindow.ReadEddlItemInformation(item.Value.Id, ref itemInfo);
+                mainWindow.ReadEddlItemInformation(item.Value.Id, out itemInfo);
                 item.Value.BaseItem = itemInfo;
 
                 IWpfEddlCommunicateFunction parent = mainWindow as IWpfEddlCommunicateFunction;

@@ -7,10 +7,8 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using Fdt.Dtm.Infrastructure;
-using Fdt.Dtm.Infrastructure.DtmEventArgs;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 using Welbetor.Dds.Hart;
-using Welbetor.Dtm.QualeNor.Resources;
 #endregion
 namespace Welbetor.Dtm.QualeNor
 {

@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dds.Hart;
 using ValueType = Welbetor.Dds.Hart.ValueType;
+using Welbetor.Dtm.QualeNor.Common;
 
 namespace Welbetor.Dtm.QualeNor
 {
@@ -137,8 +138,8 @@ namespace Welbetor.Dtm.QualeNor
             {
                 switch ((ValueType)Type_size.type)
                 {
-                    case ValueType.ENUM:
-                    case ValueType.BIT_ENUM:
+                    case ValueType.ENUMERATED:
+                    case ValueType.BIT_ENUMERATED:
                         return ConvertEnumToBytes(str, byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");

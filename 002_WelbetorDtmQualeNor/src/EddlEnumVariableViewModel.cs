@@ -105,7 +105,7 @@ namespace Welbetor.Dtm.QualeNor
             {
                 switch ((ValueType)Type_size.type)
                 {
-                    case ValueType.ENUM:
+                    case ValueType.ENUMERATED:
                         return ConvertEnumToBytes(str, byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");

@@ -195,13 +195,13 @@ namespace Welbetor.Dtm.QualeNor
 				// null result instead of an exception.
 				switch ((ValueType)Type_size.type)
 				{
-					case ValueType.ValueTypeFloat:
+					case ValueType.FLOAT:
 						return ConvertFloatToBytes(str, byteSize);
-					case ValueType.ValueTypeDouble:
+					case ValueType.DOUBLE:
 						return ConvertDoubleToBytes(str, byteSize);
-					case ValueType.ValueTypeInteger:
+					case ValueType.INTEGER:
 						return ConvertIntToBytes(str, byteSize);
-					case ValueType.ValueTypeUnsignedInteger:
+					case ValueType.UNSIGNED:
 						return ConvertUintToBytes(str, byteSize);
 					default:
 						throw new NotSupportedException("ValueType is unknown");
@@ -276,8 +276,8 @@ namespace Welbetor.Dtm.QualeNor
             inputDataStates status;
             var valueType = (ValueType)Type_size.type;
             // Only the four numeric types are range-checked; any other type passes as Modified.
-            if (valueType.Equals(ValueType.ValueTypeInteger) || valueType.Equals(ValueType.ValueTypeUnsignedInteger)
-                || valueType.Equals(ValueType.ValueTypeFloat) || valueType.Equals(ValueType.ValueTypeDouble))
+            if (valueType.Equals(ValueType.INTEGER) || valueType.Equals(ValueType.UNSIGNED)
+                || valueType.Equals(ValueType.FLOAT) || valueType.Equals(ValueType.DOUBLE))
             {
                 double intValue;
                 if (double.TryParse(input, out intValue))
@@ -330,7 +330,7 @@ namespace Welbetor.Dtm.QualeNor
 
             var block = new StringBuilder();
             var valueType = (ValueType)Type_size.type;
-            if (valueType.Equals(ValueType.ValueTypeInteger) || valueType.Equals(ValueType.ValueTypeUnsignedInteger))
+            if (valueType.Equals(ValueType.INTEGER) || valueType.Equals(ValueType.UNSIGNED))
             {
                 int intResult;
                 // Integer and unsigned types are both parsed as a signed int here, so text outside
@@ -370,7 +370,7 @@ namespace Welbetor.Dtm.QualeNor
                     return inputDataStates.FormatError;
                 }
             }
-            else if (valueType.Equals(ValueType.ValueTypeFloat) || valueType.Equals(ValueType.ValueTypeDouble))
+            else if (valueType.Equals(ValueType.FLOAT) || valueType.Equals(ValueType.DOUBLE))
             {
                 double floatResult;
                 if (double.TryParse(input, out floatResult))
@@ -437,8 +437,8 @@ namespace Welbetor.Dtm.QualeNor
             // Non-numeric types always pass this check.
             inputDataStates ret = inputDataStates.Modified;
             var valueType = (ValueType)Type_size.type;
-            if (valueType.Equals(ValueType.ValueTypeInteger) || valueType.Equals(ValueType.ValueTypeUnsignedInteger)
-               || valueType.Equals(ValueType.ValueTypeFloat) || valueType.Equals(ValueType.ValueTypeDouble))
+            if (valueType.Equals(ValueType.INTEGER) || valueType.Equals(ValueType.UNSIGNED)
+               || valueType.Equals(ValueType.FLOAT) || valueType.Equals(ValueType.DOUBLE))
             {
                 double intValue;
                 bool check = double.TryParse(input, out intValue);

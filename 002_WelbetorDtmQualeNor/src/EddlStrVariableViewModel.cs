@@ -129,9 +129,9 @@ namespace Welbetor.Dtm.QualeNor
             {
                 switch ((ValueType)Type_size.type)
                 {
-                    case ValueType.ValueTypeAscii:
+                    case ValueType.ASCII:
                         return ConvertStrToBytes(str, byteSize);
-                    case ValueType.ValueTypePacked:	// <AZ>In case of capital only
+                    case ValueType.PACKED_ASCII:	// <AZ>In case of capital only
                         // Packed values are upper-cased before conversion, so lower-case input is
                         // stored in capitals.
                         return ConvertStrToBytes(str.ToUpper(), byteSize);

@@ -11,6 +11,7 @@ using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dds.Hart;
 using Welbetor.Dtm.QualeNor.Properties;
+using Welbetor.Dtm.QualeNor.Common;
 using System.Collections.ObjectModel;
 using ValueType = Welbetor.Dds.Hart.ValueType;
 
@@ -323,16 +324,16 @@ namespace Welbetor.Dtm.QualeNor
 
             // Qualifiers run after the description, so they override it. LABEL and UNIT blank the
             // text, and READ forces read-only even when WRITE is set.
-            if (HasFlag(Qual, QualifierType.LABEL))
+            if (HasFlag(Qual, QualifierType.NO_LABEL_ITEM))
             {
                 Label = "";
             }
-            if (HasFlag(Qual, QualifierType.UNIT))
+            if (HasFlag(Qual, QualifierType.NO_UNIT_ITEM))
             {
                 Unit = "";
             }
 
-            if (HasFlag(Qual, QualifierType.READ))
+            if (HasFlag(Qual, QualifierType.READ_ONLY_ITEM))
             {
                 IsReadOnly = true;
                 DisplayValueColor = new SolidColorBrush(Color.FromArgb(255, 223, 228, 232));

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Welbetor.Dtm.QualeNor.Enumerations;
 
 namespace Welbetor.Dtm.QualeNor
 {

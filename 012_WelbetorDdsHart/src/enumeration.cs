@@ -46,6 +46,11 @@ namespace Welbetor.Dds.Hart
         /// of its own.
         /// </summary>
         CmdCmd = 3,
+        /// <summary>
+        /// Second names used by the device DTM for the read and the write command of an item.
+        /// </summary>
+        Get = Read,
+        Set = Write,
     }
 
     /// <summary>
@@ -75,6 +80,10 @@ namespace Welbetor.Dds.Hart
         /// hidden item is 0x001 | 0x008, which gives 0x009.
         /// </summary>
         BIT_ENUM_WITH_MASK_ITEM = 0x01000,
+        /// <summary>
+        /// No qualifier bit set.
+        /// </summary>
+        NONE = 0x0,
     }
 
     /// <summary>
@@ -90,6 +99,7 @@ namespace Welbetor.Dds.Hart
         Width=3,                  /* width based data */
         FlagWidth=4,              /* width with bit flags data */
         Float=5,                  /* floating point data */
+        Channel=Reference,        /* a variable of the packet (second name) */
     }
 
     /// <summary>
@@ -230,6 +240,10 @@ namespace Welbetor.Dds.Hart
         GRID = 0x0000001B,
         IMAGE = 0x0000001C,
         MAX = 0x0000001D,
+        /// <summary>
+        /// Static text item of a menu (past MAX: not a DD item type of its own).
+        /// </summary>
+        STATIC_STRING = 0x0000001E,
     }
 
     /// <summary>
@@ -249,5 +263,7 @@ namespace Welbetor.Dds.Hart
         UNDEFINED = -1,
         DUMMYMENU = -2,
         MINIMUNM = -3,
+        BLOCK = 7,
+        METHOD = 8,
     }
 }

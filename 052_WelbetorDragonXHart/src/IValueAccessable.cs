@@ -47,6 +47,16 @@ namespace Welbetor.DragonX.Hart
         /// <summary>
         /// Default Value.
         /// </summary>
-        Default
+        Default,
+        /// <summary>
+        /// The held value must be read again from the device before it is used; the bytes stay.
+        /// </summary>
+        ValueNarrow,
+        /// <summary>
+        /// Second names used by the device DTM: a value known from the device or a write, and a
+        /// value that is only the default.
+        /// </summary>
+        ValueWide = Set,
+        ValueInvalid = Default
     }
 }

@@ -24,6 +24,18 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes
         /// Factory 
         /// </summary>
         [EnumMember]
-        Factory = 2
+        Factory = 2,
+
+        /// <summary>
+        /// Maintenance role between the customer and the service role; it leaves service mode
+        /// with its own code.
+        /// </summary>
+        [EnumMember]
+        Maintenance = 3,
+
+        /// <summary>
+        /// No service role: another name of the lowest level
+        /// </summary>
+        None = Customer
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Media;
 
 namespace Welbetor.Dtm.EddlViewControl.Charting
@@ -53,6 +54,12 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         public double? MinMajorTickInterval { get; set; }
 
         public string Title { get; set; }
+
+        /// <summary>Help text of the axis (the quantity it shows).</summary>
+        public string Help { get; set; }
+
+        /// <summary>Pen of the axis base line; TickPen is used when it is null.</summary>
+        public Pen TickBaseLinePen { get; set; }
         public Pen TitlePen { get; set; }
         public double TitleFontSize { get; set; }
         public Pen TickLabelPen { get; set; }
@@ -85,10 +92,48 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         }
 
         /// <summary>
+        /// Lays the scale out again from the axis' own settings, with no new data.
+        /// </summary>
+        public void UpdateScale()
+        {
+            UpdateScale(Enumerable.Empty<double>());
+        }
+
+        /// <summary>
+        /// Where the chart last drew the axis, in chart pixels: the start (left end of an X axis,
+        /// bottom end of a Y axis) and the drawn length. Set by the chart on each render.
+        /// </summary>
+        public double RenderStart { get; set; }
+        public double RenderLength { get; set; }
+
+        /// <summary>
+        /// The data value at a chart pixel (x for an X axis, y for a Y axis) of the last drawn
+        /// axis; the start of the range when the axis has not been drawn yet.
+        /// </summary>
+        public object FromPixels(double pixel)
+        {
+            double offset = IsHorizontal ? pixel - RenderStart : RenderStart - pixel;
+            double axisValue = FromPixel(offset, RenderLength);
+            return AxisDataType != null ? AxisDataType.ToDataValue(axisValue) : axisValue;
+        }
+
+        /// <summary>
+        /// Inverse of ToPixel: the axis double at a distance in pixels from the axis start.
+        /// </summary>
+        public virtual double FromPixel(double offset, double length)
+        {
+            if (length <= 0)
+            {
+                return CurrentMinValue;
+            }
+            return CurrentMinValue + offset / length * (CurrentMaxValue - CurrentMinValue);
+        }
+
+        /// <summary>
         /// Distance in pixels from the axis start (left or bottom) for an axis double, over an
         /// axis drawn length pixels long. An empty range puts everything at the start.
         /// </summary>
-        public double ToPixel(double axisValue, double length)
+        public virtual double ToPixel(double axisValue, double length)
         {
             double range = CurrentMaxValue - CurrentMinValue;
             if (range <= 0)
@@ -102,7 +147,7 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         /// Major tick positions in axis doubles over the current range: a 1, 2 or 5 times power of
         /// ten step giving about one tick per 50 pixels, never below MinMajorTickInterval.
         /// </summary>
-        public IList<double> GetMajorTicks(double length)
+        public virtual IList<double> GetMajorTicks(double length)
         {
             List<double> ticks = new List<double>();
             double min = CurrentMinValue;
@@ -134,7 +179,7 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
             return dataValue == null ? string.Empty : dataValue.ToString();
         }
 
-        private static double NiceStep(double rawStep)
+        protected static double NiceStep(double rawStep)
         {
             double magnitude = Math.Pow(10, Math.Floor(Math.Log10(rawStep)));
             double fraction = rawStep / magnitude;
@@ -143,8 +188,8 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         }
     }
 
-    /// <summary>Horizontal axis with a fixed MinValue..MaxValue range.</summary>
-    public class LinearXAxis : Axis
+    /// <summary>Horizontal axis with a MinValue..MaxValue range that can be zoomed or auto-scaled.</summary>
+    public class LinearXAxis : AdaptiveRangeAxis
     {
         public LinearXAxis(IAxisDataType axisDataType) : base(axisDataType)
         {
@@ -153,8 +198,8 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         public override bool IsHorizontal { get { return true; } }
     }
 
-    /// <summary>Vertical axis with a fixed MinValue..MaxValue range.</summary>
-    public class LinearYAxis : Axis
+    /// <summary>Vertical axis with a MinValue..MaxValue range that can be zoomed or auto-scaled.</summary>
+    public class LinearYAxis : AdaptiveRangeAxis
     {
         public LinearYAxis(IAxisDataType axisDataType) : base(axisDataType)
         {

@@ -56,6 +56,26 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         }
 
         /// <summary>
+        /// The element the plot is drawn on; its pixels are the ones Axis.FromPixels takes.
+        /// </summary>
+        public UIElement PlotterArea
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Drops the zoomed range of every Y axis, so each shows its own range again, and redraws.
+        /// </summary>
+        public void ReleaseYAxisZone()
+        {
+            foreach (AdaptiveRangeAxis axis in Axes(YAxes).OfType<AdaptiveRangeAxis>())
+            {
+                axis.ReleaseFixRange();
+            }
+            InvalidateVisual();
+        }
+
+        /// <summary>
         /// Lets flowing axes follow their series' points, then redraws.
         /// </summary>
         public void Refresh()
@@ -137,14 +157,27 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
                 return;
             }
 
-            if (series.Pen != null)
+            if (series.VisualType == ChartVisualType.XAxisBar || series.VisualType == ChartVisualType.YAxisBar)
+            {
+                Pen barPen = series.Pen ?? new Pen(Brushes.Black, 1);
+                foreach (Point p in points)
+                {
+                    if (series.VisualType == ChartVisualType.XAxisBar)
+                        dc.DrawLine(barPen, new Point(plot.Left, p.Y), new Point(plot.Right, p.Y));
+                    else
+                        dc.DrawLine(barPen, new Point(p.X, plot.Top), new Point(p.X, plot.Bottom));
+                }
+                return;
+            }
+
+            if (series.Pen != null && series.VisualType != ChartVisualType.Point)
             {
                 for (int i = 1; i < points.Count; i++)
                 {
                     dc.DrawLine(series.Pen, points[i - 1], points[i]);
                 }
             }
-            if (series.PointMarker != null)
+            if (series.PointMarker != null && series.PointMarkerVisible)
             {
                 foreach (Point p in points)
                 {
@@ -158,11 +191,14 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         private void DrawAxis(DrawingContext dc, Axis axis, Rect plot)
         {
             double length = axis.IsHorizontal ? plot.Width : plot.Height;
+            axis.RenderStart = axis.IsHorizontal ? plot.Left : plot.Bottom;
+            axis.RenderLength = length;
             Point start = plot.BottomLeft;
             Point end = axis.IsHorizontal ? plot.BottomRight : plot.TopLeft;
-            if (axis.TickPen != null)
+            Pen baseLinePen = axis.TickBaseLinePen ?? axis.TickPen;
+            if (baseLinePen != null)
             {
-                dc.DrawLine(axis.TickPen, start, end);
+                dc.DrawLine(baseLinePen, start, end);
             }
 
             IList<double> ticks = axis.GetMajorTicks(length);

@@ -2,6 +2,13 @@ using System.Collections.ObjectModel;
 
 namespace Welbetor.Dtm.EddlViewControl.Charting
 {
+    /// <summary>Quality of a point's value.</summary>
+    public enum DataQuality
+    {
+        Good,
+        Bad,
+    }
+
     /// <summary>
     /// One chart point seen without its types, as the chart reads it.
     /// </summary>
@@ -21,6 +28,19 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
             X = x;
             Y = y;
         }
+
+        public DataPoint(TX x, TY y, bool isKeyPoint, DataQuality quality)
+            : this(x, y)
+        {
+            IsKeyPoint = isKeyPoint;
+            Quality = quality;
+        }
+
+        /// <summary>The point marks a key position of the series (e.g. a waveform key point).</summary>
+        public bool IsKeyPoint { get; set; }
+
+        /// <summary>Quality of the measured value; Good for points made by the constructor without it.</summary>
+        public DataQuality Quality { get; set; }
 
         public TX X { get; set; }
         public TY Y { get; set; }

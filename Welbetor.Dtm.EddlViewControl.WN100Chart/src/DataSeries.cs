@@ -10,6 +10,12 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         Line,
         /// <summary>One bar per point, BarWidth pixels wide, from the bottom of the Y range up to the value.</summary>
         Column,
+        /// <summary>PointMarker at each point, no lines between points.</summary>
+        Point,
+        /// <summary>One line parallel to the X axis across the plot at each point's Y value.</summary>
+        XAxisBar,
+        /// <summary>One line parallel to the Y axis across the plot at each point's X value.</summary>
+        YAxisBar,
     }
 
     /// <summary>Which axes follow the series as new points arrive.</summary>
@@ -49,5 +55,8 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
 
         /// <summary>Drawing put at each point of a Line series, centred on the point; null for none.</summary>
         public Drawing PointMarker { get; set; }
+
+        /// <summary>Whether PointMarker is drawn; true unless set otherwise.</summary>
+        public bool PointMarkerVisible { get; set; } = true;
     }
 }

@@ -7,7 +7,7 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
     /// Strip-chart X axis: shows a window DisplayLength long (converted by the axis data type)
     /// that starts at the first point and scrolls on once the newest point passes its end.
     /// </summary>
-    public class StripLinearXAxis : LinearXAxis
+    public class StripLinearXAxis : LinearRealTimeXAxis
     {
         private double? currentMin;
 
@@ -15,22 +15,14 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         {
         }
 
-        /// <summary>Width of the window, in the data's own length type (for example a TimeSpan).</summary>
-        public object DisplayLength { get; set; }
-
-        private double WindowLength
-        {
-            get { return DisplayLength == null ? MaxValue - MinValue : AxisDataType.DataLengthToDoubleAxisLength(DisplayLength); }
-        }
-
         public override double CurrentMinValue
         {
-            get { return currentMin ?? MinValue; }
+            get { return FixedMinValue ?? currentMin ?? MinValue; }
         }
 
         public override double CurrentMaxValue
         {
-            get { return CurrentMinValue + WindowLength; }
+            get { return FixedMaxValue ?? CurrentMinValue + WindowLength; }
         }
 
         /// <summary>

@@ -63,6 +63,12 @@ namespace FieldDevice
         public byte MaxDeviceVariables { get; set; } = 4;
         public ushort ConfigChangeCounter { get; set; }
         public byte ExtendedStatus { get; set; }
+
+        /// <summary>
+        /// The field device status byte that goes with every reply (bit 6 configuration changed, bit 4 more status
+        /// available and so on).
+        /// </summary>
+        public byte FieldDeviceStatus { get; set; }
         public ushort PrivateLabelDistributor { get; set; }
         public byte DeviceProfile { get; set; } = 1;
 

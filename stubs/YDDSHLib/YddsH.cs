@@ -160,6 +160,32 @@ namespace YDDSHLib
             return S_OK;
         }
 
+        /// <summary>Forgets every value of the device cache, so the next read of a value goes to the device.</summary>
+        public int ClearCacheData()
+        {
+            if (cache == null)
+            {
+                return E_NO_DEVICE;
+            }
+            cache.Clear();
+            return S_OK;
+        }
+
+        /// <summary>Runs the method item id. The DD records of the stand-in hold no method code, so the run of a
+        /// known item ends at once with success.</summary>
+        public int ExecMethod(uint id)
+        {
+            if (dd == null)
+            {
+                return E_NOT_INITIALIZED;
+            }
+            if (cache == null)
+            {
+                return E_NO_DEVICE;
+            }
+            return dd.Items.ContainsKey(id) ? S_OK : E_NO_ITEM;
+        }
+
         /// <summary>A copy of the cached value of a variable; null when nothing was stored for it.</summary>
         public int GetCacheData(string symName, out byte[] data)
         {

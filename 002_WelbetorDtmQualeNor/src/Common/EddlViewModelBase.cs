@@ -157,7 +157,7 @@ namespace Welbetor.Dtm.QualeNor.Common
             this.SymName = BaseItem.sym_name;
             this.Type = BaseItem.type;
             // A validity of 0 maps to invalid, and any other value maps to valid.
-            this.Validity = (BaseItem.validity == 0) ? Validations.eVALIDITY_INVALID : Validations.eVALIDITY_VALID;
+            this.Validity = (BaseItem.validity == 0) ? Validations.Invalid : Validations.Valid;
             
             this.MainFrame = _mainFrame;
             this.View = _view;
@@ -195,11 +195,11 @@ namespace Welbetor.Dtm.QualeNor.Common
         {
         }
 
-        public virtual void LoadPersistentData(System.Collections.Generic.Dictionary<string, Fdt.Dtm.Infrastructure.PersistentData> persistentData)
+        public virtual void LoadPersistentData(System.Collections.Generic.Dictionary<string, PersistentData> persistentData)
         {
         }
 
-        public virtual void SavePersistentData(System.Collections.Generic.Dictionary<string, Fdt.Dtm.Infrastructure.PersistentData> persistentData)
+        public virtual void SavePersistentData(System.Collections.Generic.Dictionary<string, PersistentData> persistentData)
         {
         }
         #endregion

@@ -23,6 +23,11 @@ namespace Welbetor.Dtm.QualeNor.LoopTestGeneric
 
         public bool NeedTakeBackTestMode { get; set; }
         public bool NeedTakeBackTestValue { get; set; }
+        /// <summary>
+        /// Set by device models whose loop test reads a variable code (GetVariableCode) to choose
+        /// the process variable shown.
+        /// </summary>
+        public bool NeedSelectVariable { get; set; }
 
         public virtual float InitValue
         {
@@ -132,7 +137,7 @@ namespace Welbetor.Dtm.QualeNor.LoopTestGeneric
             return BitConverter.ToBoolean(testModeFlagData, 0);
         }
 
-        protected bool CheckTestModeBit(byte[] testMode)
+        protected virtual bool CheckTestModeBit(byte[] testMode)
         {
             // Needs at least four bytes; the mask defaults to the lowest bit.
             return (BitConverter.ToInt32(testMode, 0) & _targetTestModeBit) != 0;

@@ -13,7 +13,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Threading;
-using HartManagedManager;
 using Welbetor.Dds.Hart;
 using Welbetor.DragonX.Hart;
 

@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Welbetor.Dds.Desktop;
 using System.IO;
 using Welbetor.Dds.Hart;
 using Welbetor.DragonX.Hart;

@@ -25,7 +25,7 @@ namespace Welbetor.Dtm.QualeNor.SignalCharacterizer
         {
             list = value as Dictionary<String, EddlVariableViewModelBase>;
             EddlVariableViewModelBase viewModel = list[parameter.ToString()];
-            string icon = viewModel.EditIcon;
+            System.Windows.Media.ImageSource icon = viewModel.EditIcon;
             return viewModel.EditIcon;
         }
 
@@ -55,7 +55,7 @@ namespace Welbetor.Dtm.QualeNor.SignalCharacterizer
             list = value as Dictionary<String, EddlVariableViewModelBase>;
             EddlVariableViewModelBase viewModel = list[parameter.ToString()];
 
-            if(viewModel.Type_size.type == (int)App.EddlType.ENUMERATED)
+            if(viewModel.Type_size.type == (int)Welbetor.Dds.Hart.ValueType.ENUMERATED)
             {
                 return viewModel.DisplayValueEnum;
             }
@@ -72,13 +72,13 @@ namespace Welbetor.Dtm.QualeNor.SignalCharacterizer
             EddlVariableViewModelBase viewModel = list[key];
 
             // Negative or non-numeric text throws while parsing, before validation.
-            if(viewModel.Type_size.type == (int)App.EddlType.ENUMERATED)
+            if(viewModel.Type_size.type == (int)Welbetor.Dds.Hart.ValueType.ENUMERATED)
             {
                 //CheckValidationに値を渡す
                 viewModel.CheckValidation((uint)uint.Parse(value.ToString()));
                 viewModel.DisplayValueEnum = (uint)uint.Parse(value.ToString());
             }
-            else if(viewModel.Type_size.type == (int)App.EddlType.FLOAT)
+            else if(viewModel.Type_size.type == (int)Welbetor.Dds.Hart.ValueType.FLOAT)
             {
                 float ans_float;
                 string setVal = value.ToString();

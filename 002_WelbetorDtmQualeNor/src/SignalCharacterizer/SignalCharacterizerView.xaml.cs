@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Data;
-using Welbetor.Dtm.QualeNor.SignalCharacterizer.ViewModels;
 using System.Windows.Controls;
 
 

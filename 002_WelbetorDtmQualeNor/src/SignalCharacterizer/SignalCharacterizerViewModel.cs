@@ -8,7 +8,6 @@ using Fdt.Dtm.Infrastructure.UserInterface;
 using System.Threading;
 
 using Fdt.Dtm.Infrastructure;
-using Welbetor.Dtm.QualeNor.VariableViewItem;
 using Welbetor.Dds.Hart;
 using System.Windows.Controls;
 using Fdt.Dtm.Infrastructure.DtmMessages;

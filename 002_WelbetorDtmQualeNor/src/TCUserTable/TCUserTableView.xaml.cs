@@ -7,10 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using HartManagedManager;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Fdt.Dtm.Infrastructure.Interfaces;
-using Welbetor.Dtm.QualeNor.Builder.FileOutput;
 
 namespace Welbetor.Dtm.QualeNor.TCUserTable
 {

@@ -12,7 +12,7 @@ using Fdt.Dtm.Infrastructure.UserInterface;
 
 namespace Welbetor.Dtm.QualeNor.TCUserTable
 {
-    public class TCUserTableViewModel : TCUserTableViewModelBase, IQualeNorViewModelBase, IEddlBaseItem
+    public class TCUserTableViewModel : TCUserTableViewModelBase, IQualeNorViewModelBase, IEddlBaseItem, IDisposable
     {
         #region プロパティ
 
@@ -225,6 +225,18 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
             }
             return result;
 
+        }
+
+        public void Dispose()
+        {
+            // Exceptions from closing are swallowed so that Dispose never throws.
+            try
+            {
+                this.FunctionClose();
+            }
+            catch (Exception)
+            {
+            }
         }
 
         public override bool GetCommunicationStatus()

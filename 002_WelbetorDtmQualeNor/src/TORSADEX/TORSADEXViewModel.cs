@@ -569,7 +569,7 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
             {
                 // Only variables with the DYNAMIC class bit that have no pending user input are
                 // polled, so edits are not overwritten every 30 seconds.
-                if (((int)variableModel.Class_attr & (int)ItemClassAttr.DYNAMIC) == (int)ItemClassAttr.DYNAMIC
+                if (((int)variableModel.Class_attr & (int)Classes.Dynamic) == (int)Classes.Dynamic
                     && variableModel.InputDataStatus == inputDataStates.None)
                 {
                     symNames.Add(variableModel.SymName);
@@ -653,7 +653,7 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
                 Dictionary<string, byte[]> deviceItemValues = variable.Value.DownloadItem;
                 if (deviceItemValues.Count != 0)
                 {
-                    mainWindow.SetItemValue(deviceItemValues, null);
+                    mainWindow.SetItemValue(deviceItemValues, (Action)null);
                     result = true;
                 }
             }

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Security.Cryptography;
-using HartManagedManager;
 
 namespace Welbetor.Dtm.QualeNor.WriteProtect
 {

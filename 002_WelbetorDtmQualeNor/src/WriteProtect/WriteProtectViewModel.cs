@@ -10,10 +10,7 @@ using System.Windows.Controls;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dds.Hart;
-using DragonX;
-using DragonX.HartDicApiServices;
 using System.Threading;
-using Welbetor.Dtm.QualeNor.Utilities;
 
 
 

@@ -13,7 +13,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.Messages
     [DataContract]
     [KnownType(typeof(ReadParameterResponseInfo))]
     [KnownType(typeof(EnumValueInfo))]
-    public class ReadVFParameterResponseMessage : VerificationToolResponseMessage
+    public class ReadVFParameterResponseMessage : Welbetor.IA.Device.AdvFunc.Datatypes.Message.AdvFuncResponseMessage
     {
         /// <summary>
         /// List of read parameter response data

@@ -9,7 +9,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.Messages
     /// </summary>
     [DataContract]
     [KnownType(typeof(WriteParameterResponseInfo))]
-    public class WriteVFParameterResponseMessage : VerificationToolResponseMessage
+    public class WriteVFParameterResponseMessage : Welbetor.IA.Device.AdvFunc.Datatypes.Message.AdvFuncResponseMessage
     {
         /// <summary>
         /// List of write parameter response data

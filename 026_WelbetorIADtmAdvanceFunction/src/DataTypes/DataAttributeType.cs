@@ -36,6 +36,14 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 		/// The value stored in the function's dataset
 		/// </summary>
 		[EnumMember]
-		DataSetValue = 4
+		DataSetValue = 4,
+
+		/// <summary>
+		/// Second names used by the device DTM's data access: the datatype information, the
+		/// value read from the device and the EDDL attributes of a parameter.
+		/// </summary>
+		DatatypeInfo = DataInfo,
+		DeviceVariable = Value,
+		EddlVariable = ParameterAttribute
 	}
 }

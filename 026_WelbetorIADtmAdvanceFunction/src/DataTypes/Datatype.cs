@@ -106,6 +106,37 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
         DatatypeInfo = 100,
 
         /// <summary>
+        /// Types of the device data converters that have no member above: each is its own value,
+        /// since the converters switch on them next to String, DateTime, SByte, BinaryBitArray
+        /// and Enumerator.
+        /// </summary>
+        [EnumMember]
+        Int8 = 17,
+        [EnumMember]
+        ShortDateTime = 18,
+        [EnumMember]
+        LongString = 19,
+        [EnumMember]
+        FlexEnum = 20,
+        [EnumMember]
+        RangeEnum = 21,
+        [EnumMember]
+        Null = 22,
+        [EnumMember]
+        DIA_STRING = 23,
+
+        /// <summary>
+        /// HART device parameter types that the data converter leaves as read: packed BCD digits,
+        /// a value of any type, and a 32-bit code passed through as it came.
+        /// </summary>
+        [EnumMember]
+        Bcd = 24,
+        [EnumMember]
+        Variant = 25,
+        [EnumMember]
+        U32 = 26,
+
+        /// <summary>
         /// Second names of the members above, used by the device data converters; they are not
         /// data contract members, so a value always travels under its first name.
         /// </summary>
@@ -120,6 +151,19 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
         Enum = Enumerator,
         Index = UInt,
         Opaque = BinaryByteArray,
+        Float32 = Float,
+        Float64 = Double,
+        Int32 = Int,
+        Int64 = Long,
+        UInt32 = UInt,
+        Ascii = String,
+        Unsigned = UInt,
+        ARRAY = BinaryByteArray,
+        Enumerated = Enumerator,
+        ENUMSET = Enumerator,
+        ENUMERATE = Enumerator,
+        PackedAscii = String,
+        Bitstring = BinaryBitArray,
 
         [EnumMember]
         Unknown = -1

@@ -17,6 +17,12 @@ namespace Welbetor.IA.Dtm.LicenseManagement.Overview
         {
         }
 
+        /// <summary>
+        /// Set by a wizard whose calculation library is older than it needs; a non-empty text is
+        /// shown as the error instead of the wizard.
+        /// </summary>
+        public string CalculationInterfaceMisMatchMessage { get; set; }
+
         public override void ValidateAndRedirect()
         {
             Result testingDependencies = HasAllValidDependencies();
@@ -73,9 +79,15 @@ namespace Welbetor.IA.Dtm.LicenseManagement.Overview
                 RegistryVersionValidation.Result temp = RegistryVersionValidation.HasUpdatedVersion();
                 if(temp.IsValid)
                 {
+                    if (!string.IsNullOrEmpty(CalculationInterfaceMisMatchMessage))
+                    {
+                        result.IsValid = false;
+                        result.HasError = true;
+                        result.Error = CalculationInterfaceMisMatchMessage;
+                    }
                     // A missing or rejected stored key is not an error; it only sends the user to
                     // license entry.
-                    if (!KcdHandler.ReadAndValidate())
+                    else if (!KcdHandler.ReadAndValidate())
                         result.IsValid = false;
                 }
                 else

@@ -14,6 +14,17 @@ namespace Fdt.Dtm.Infrastructure.DataTypes
         NotUsed = 250,
         None = 251,
         Unknown = 252,
-        Special = 253
+        Special = 253,
+        /// <summary>
+        /// States the device DTM reports from the code of HART command 15, and the state without
+        /// a device connection; off, on and unknown are second names of the states above.
+        /// </summary>
+        WP_OFF = NotWriteProtected,
+        WP_ON = WriteProtected,
+        WP_UNKNOWN = Unknown,
+        WP_HARDWARE_LOCK = 254,
+        WP_UPDATING = 255,
+        WP_NOT_SUPPORTED = 256,
+        NoConnection = 257
     }
 }

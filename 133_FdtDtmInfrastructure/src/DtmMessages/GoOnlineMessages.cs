@@ -10,7 +10,7 @@ namespace Fdt.Dtm.Infrastructure.DtmMessages
         /// IsCommunicationError and CommunicationErrorMessage are the data members sent in the
         /// message; they are set together here.
         /// </summary>
-        public CommunicationErrorData(bool isCommunicationError, string errorMsg)
+        public CommunicationErrorData(bool isCommunicationError, string errorMsg = "")
         {
             IsCommunicationError = isCommunicationError;
             CommunicationErrorMessage = errorMsg;

@@ -72,6 +72,14 @@ void ReadEddlItemInformation(uint[] itemIds, Action<IItemBaseInformation[]> call
         void ReadEddlItemInformation(string[] symNames, out List<IItemBaseInformation> items);
 
         /// <summary>
+        /// Reads the EDDL item information by symbol name, then hands the items to the callback.
+        /// </summary>
+        /// <param name="symNames">The symbol names.</param>
+        /// <param name="items">The items.</param>
+        /// <param name="callbackAction">The callback action; null for none.</param>
+        void ReadEddlItemInformation(string[] symNames, out List<IItemBaseInformation> items, Action<List<IItemBaseInformation>> callbackAction);
+
+        /// <summary>
         /// Presets the value of the item.
         /// </summary>
         /// <param name="functionId">The function id.</param>

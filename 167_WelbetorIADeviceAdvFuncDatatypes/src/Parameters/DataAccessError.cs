@@ -48,6 +48,14 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Parameters
         [EnumMember]
         OK = Normal,
         [EnumMember]
-        NW = CommunicationError
+        NW = CommunicationError,
+        [EnumMember]
+        DeviceDataAccessFail = OperationFailed,
+        [EnumMember]
+        InvalidFormat = InvalidParameter,
+        [EnumMember]
+        DeviceError = ResponseDataError,
+        [EnumMember]
+        FormatError = RequestDataError
     }
 }

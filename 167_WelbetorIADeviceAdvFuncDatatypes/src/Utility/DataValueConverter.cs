@@ -23,9 +23,9 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
         ///   The origin value to be converted.
         /// </param>
         /// <param name="dataType">data type</param>
-        /// <param name="dataSize">data size</param>
+        /// <param name="dataSize">data size; left out, the whole value</param>
         /// <returns>converted data value</returns>
-        public static DataValue ConvertToDataValue(DataValue originValue, Datatype dataType, int dataSize, bool isPacedASCII = false)
+        public static DataValue ConvertToDataValue(DataValue originValue, Datatype dataType, int dataSize = Int32.MaxValue, bool isPacedASCII = false)
         {
             // Datatype values with no case fall through and return the same instance that was
             // passed in, not a new object.

@@ -16,6 +16,8 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.Interfaces
 
         Welbetor.IA.Device.AdvFunc.Datatypes.TraceLog.TraceLogger TraceLogger { get; }
 
+        Welbetor.IA.Dtm.AdvFunc.Comm.DatasetAccess DatasetAccess { get; set; }
+
         bool ReadParameter(string id, out ReadParameterResponseInfo response);
 
         bool ReadParameter(List<string> ids, out List<ReadParameterResponseInfo> responses);

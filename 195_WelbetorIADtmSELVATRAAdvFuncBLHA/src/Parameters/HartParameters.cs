@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Welbetor.IA.Dtm.AdvFunc.Comm.Hart.Command;
-using Welbetor.IA.Dtm.AdvFunc.Comm.Hart.DataCaster;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.Device.AdvFunc.DA.HART.Parameters;
 

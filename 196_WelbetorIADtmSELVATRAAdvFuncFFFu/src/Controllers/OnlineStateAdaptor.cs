@@ -25,7 +25,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.AdvFunc.FF.Functions.Controllers
             bool onlinState = default(Boolean);
             // Starts as false, so false is returned if the host leaves the value unset. The stored
             // adaptor is not used for this query.
-            CommInterface.IsConnected(ref onlinState);
+            CommInterface.IsConnected(out onlinState);
             return onlinState;
         }
 

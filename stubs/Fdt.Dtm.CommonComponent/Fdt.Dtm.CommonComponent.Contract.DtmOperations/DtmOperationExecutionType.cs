@@ -22,6 +22,10 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
         /// <summary>Runs on its own, neither waiting for the group nor waited for by it.</summary>
         Detached,
         /// <summary>Runs in parallel on a thread of the managed thread pool.</summary>
-        ManagedThread
+        ManagedThread,
+        /// <summary>Runs in the background in parallel with the other operations of the group, as Asynchronous.</summary>
+        Background,
+        /// <summary>Runs on a background thread in parallel with the other operations of the group, as Asynchronous.</summary>
+        BackgroundThread
     }
 }

@@ -3,8 +3,10 @@ namespace Fdt.Dtm.CommonComponent.Contract
 {
     public interface IDtmDataSubsets
     {
-        bool TryGetValue(string key, out IDtmDataSubset dataSubset);
+        bool TryGetValue(string key, out IDataSubset dataSubset);
 
         void Add(string key, byte[] data);
+
+        bool Remove(string key);
     }
 }

@@ -9,7 +9,7 @@ namespace Fdt.Dtm.CommonComponent.Contract
 
         IDtmDataSubsets InstanceData { get; }
 
-        DatasetLockResult StartTransaction();
+        LockResult StartTransaction();
 
         void CloseTransaction(bool commit);
     }

@@ -6,5 +6,7 @@ namespace Fdt.Dtm.CommonComponent.Contract
     public interface IDtmFrameApplication
     {
         IFrameUi FrameUi { get; }
+
+        Fdt.Frame.IAuditTrail AuditTrail { get; }
     }
 }

@@ -31,6 +31,16 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
         {
         }
 
+        public DtmOperation(string name, Action<DtmOperationContext> body, AsyncCallback callback)
+            : this(name, body, callback, null)
+        {
+        }
+
+        public DtmOperation(string name, Action<DtmOperationContext, DtmOperationCancellationToken> body, AsyncCallback callback)
+            : this(name, body, callback, null)
+        {
+        }
+
         public DtmOperation(string name, Action<DtmOperationContext, DtmOperationCancellationToken> body, AsyncCallback callback, object asyncState)
             : base(name)
         {

@@ -137,6 +137,9 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
 
         public IFrameUi FrameUi { get; private set; }
 
+        /// <summary>The frame's audit trail; a new instance keeps the entries in a FrameAuditTrail.</summary>
+        public IAuditTrail AuditTrail { get; set; } = new FrameAuditTrail();
+
         #endregion
 
         #region Life span, communication and user interfaces

@@ -10,6 +10,7 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
     {
         private readonly object _Sync = new object();
         private readonly Dictionary<string, byte[]> _Subsets = new Dictionary<string, byte[]>();
+        private readonly Dictionary<string, string> _Descriptors = new Dictionary<string, string>();
         private Dictionary<string, byte[]> _Snapshot;
         private Guid _FormatId;
         private Guid _SnapshotFormatId;
@@ -42,18 +43,18 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
             get { lock (_Sync) { return _Subsets.Keys.ToList(); } }
         }
 
-        public DatasetLockResult StartTransaction()
+        public LockResult StartTransaction()
         {
             lock (_Sync)
             {
                 if (_Locked)
                 {
-                    return new DatasetLockResult(false, "The dataset is locked by another transaction.");
+                    return new LockResult(false, "The dataset is locked by another transaction.");
                 }
                 _Locked = true;
                 _Snapshot = _Subsets.ToDictionary(subset => subset.Key, subset => (byte[])subset.Value.Clone());
                 _SnapshotFormatId = _FormatId;
-                return new DatasetLockResult(true, string.Empty);
+                return new LockResult(true, string.Empty);
             }
         }
 
@@ -79,7 +80,7 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
             }
         }
 
-        public bool TryGetValue(string key, out IDtmDataSubset dataSubset)
+        public bool TryGetValue(string key, out IDataSubset dataSubset)
         {
             lock (_Sync)
             {
@@ -97,6 +98,25 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
             }
         }
 
+        /// <summary>Adds a byte block with the descriptor of its content, as a frame does for data it migrated.</summary>
+        public void Add(string key, byte[] data, string descriptor)
+        {
+            lock (_Sync)
+            {
+                Add(key, data);
+                _Descriptors[key] = descriptor;
+            }
+        }
+
+        public bool Remove(string key)
+        {
+            lock (_Sync)
+            {
+                CheckLocked();
+                return _Subsets.Remove(key);
+            }
+        }
+
         private void CheckLocked()
         {
             if (!_Locked)
@@ -105,7 +125,7 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
             }
         }
 
-        private sealed class DataSubset : IDtmDataSubset
+        private sealed class DataSubset : IDataSubset
         {
             private readonly DtmDataset _Dataset;
             private readonly string _Key;
@@ -121,6 +141,18 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
                 lock (_Dataset._Sync)
                 {
                     return (byte[])_Dataset._Subsets[_Key].Clone();
+                }
+            }
+
+            public string Descriptor
+            {
+                get
+                {
+                    lock (_Dataset._Sync)
+                    {
+                        string descriptor;
+                        return _Dataset._Descriptors.TryGetValue(_Key, out descriptor) ? descriptor : null;
+                    }
                 }
             }
 

@@ -21,6 +21,12 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
             LastDeviceTypeCheckResult = DeviceTypeCheckResult.CheckNotPerformYet;
         }
 
+        /// <summary>The parent channel of a device DTM whose device sits on a HART channel of its own.</summary>
+        public ParentCommunicationChannel(FieldDevice.Device device)
+            : this(new HartDeviceChildCommunication(device), "HART")
+        {
+        }
+
         public bool UseSequentialCommunication { get; set; }
 
         public IParentCommunication Communication

@@ -9,5 +9,9 @@ namespace Fdt.Dtm.Functions
     {
         [DataMember]
         public FdtList<FunctionItem> FunctionItems { get; set; }
+
+        /// <summary>The function the frame starts when the user opens the DTM without choosing one.</summary>
+        [DataMember]
+        public int DefaultFunctionId { get; set; }
     }
 }

@@ -18,5 +18,9 @@ namespace Fdt.Dtm.Functions
 
         [DataMember]
         public FdtList<FunctionArgument> OutputArguments { get; set; }
+
+        /// <summary>The parameters a modal user interface hands back; null when it was closed without a result.</summary>
+        [DataMember]
+        public FdtList<FunctionArgument> ResultParameters { get; set; }
     }
 }

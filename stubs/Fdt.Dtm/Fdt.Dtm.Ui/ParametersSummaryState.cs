@@ -5,6 +5,13 @@ namespace Fdt.Dtm.Ui
     {
         Default,
         Modified,
-        Invalid
+        Invalid,
+        Added,
+        IsModified,
+        PreSetFinished,
+        UpdatedNotUpload,
+        Checked,
+        Failure,
+        Invalidate
     }
 }

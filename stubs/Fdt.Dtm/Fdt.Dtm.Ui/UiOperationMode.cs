@@ -4,6 +4,7 @@ namespace Fdt.Dtm.Ui
     public enum UiOperationMode
     {
         Exclusive,
-        OnlineWithoutLiveList
+        OnlineWithoutLiveList,
+        Online
     }
 }

@@ -21,6 +21,11 @@ namespace Fdt.Frame.Ui
 
         void EndOpenDtmUi(IAsyncResult asyncResult);
 
+        /// <summary>Opens a DTM user interface modally; EndOpenDtmUiModal waits until it closes and returns the result it set.</summary>
+        IAsyncResult BeginOpenDtmUiModal(UiFunction function, AsyncCallback callback, object asyncState);
+
+        FunctionResult EndOpenDtmUiModal(IAsyncResult asyncResult);
+
         /// <summary>Closes the open DTM user interface of the given invocation.</summary>
         IAsyncResult BeginCloseDtmUi(InvokeId invokeId, AsyncCallback callback, object asyncState);
 

@@ -61,6 +61,14 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
         }
 
         /// <summary>
+        /// A row that carries no name, description or alarm code (empty strings).
+        /// </summary>
+        public CondensedStatus(UInt32 statusByte, UInt32 statusBit, StatusMap map, ParentInfo[] parentInfo, Use utilization)
+            : this(statusByte, statusBit, map, parentInfo, utilization, "", "", "")
+        {
+        }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         public CondensedStatus(UInt32 statusByte, UInt32 statusBit, StatusMap map, ParentInfo[] parentInfo, Use utilization, string label, string help, string alarmNoStr)

@@ -33,6 +33,12 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
         public bool IsBasedOnFCGSample { get; set; }
 
         /// <summary>
+        /// プロセス変数を選択するかどうか (set by device models whose process variables are selectable)
+        /// </summary>
+        [DataMember]
+        public bool IsSelectProcessVariable { get; set; }
+
+        /// <summary>
         /// コマンド情報リスト
         /// </summary>
         [DataMember]

@@ -47,6 +47,15 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
             this._condensedStatusConfigFileData = new CondensedStatusConfigFileData();
         }
 
+        /// <summary>
+        /// コンストラクタ: the file is looked for by its Name in the device configuration directory.
+        /// </summary>
+        /// <param name="deviceConfigDirInfo">デバイス設定ファイルのディレクトリ</param>
+        public CondensedStatusConfigFile(DirectoryInfo deviceConfigDirInfo)
+            : this(Path.Combine(deviceConfigDirInfo.FullName, Name))
+        {
+        }
+
         #endregion
 
         #region プロパティ
