@@ -32,7 +32,7 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
     /// FlowNavigator User interface function class
     /// </summary>
     [DtmUserInterfaceFunction(20007)]
-    [DtmUserInterfaceFunctionControl(UiControlType.View, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(UiControlType.Wpf, IsModal = false)]
     public class FcwUiFunction : IUserInterfaceFunction, IUiDataAccessProxyAgent, IFcwUiFunction
     {
         /// <summary>
@@ -181,7 +181,7 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
         /// <summary>
         /// This interface holds functionality for the Communication DTM GUI.
         /// </summary>
-        public UiOperationMode OperationMode => UiOperationMode.Modal;
+        public UiOperationMode OperationMode => UiOperationMode.Exclusive;
 
         /// <summary>
         /// Gets the BusID of the protocol.
@@ -215,7 +215,7 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
             // Unsubscribed before the synchronous operation starts, mirroring the subscription
             // made in BeginInitialize.
             this.uiFunctionComponent.DtmUiMessaging.DtmSpecificEventOccured -= this.OnDtmSpecificEventOccured;
-            this.uiFunctionComponent.DtmOperation.Start(dtmOperation, DtmOperationExecutionType.Sync);
+            this.uiFunctionComponent.DtmOperation.Start(dtmOperation, DtmOperationExecutionType.Synchronous);
 
             return dtmOperation;
         }
@@ -241,7 +241,7 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
                     this.uiFunctionComponent.DtmUiMessaging.DtmSpecificEventOccured += this.OnDtmSpecificEventOccured;
                 }, callback, asyncState);
 
-            this.uiFunctionComponent.DtmOperation.Start(dtmOperation, DtmOperationExecutionType.Sync);
+            this.uiFunctionComponent.DtmOperation.Start(dtmOperation, DtmOperationExecutionType.Synchronous);
 
             return dtmOperation;
         }
@@ -354,7 +354,7 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
         /// <param name="action">The action.</param>
         public void InvokeStandardAction(StandardActionId action)
         {
-            this.functionProvider?.InvokeStandardAction(action);
+            this.functionProvider?.InvokeStandardAction((FcwStandardActionId)action);
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
                         {
                             // Null items are skipped, so the frame can receive fewer actions than
                             // the provider lists.
-                            standardActions.Add(new StandardActionItem(item.Enabled, item.ActionId));
+                            standardActions.Add(new StandardActionItem(item.Enabled, (StandardActionId)item.ActionId));
                         }
                     }
                 }

@@ -41,5 +41,15 @@ namespace Fdt.Dtm.Infrastructure
         /// value was set.
         /// </summary>
         bool SetDatasetRefValue(string symName, byte[] value, bool isValueClear = false);
+
+        /// <summary>
+        /// Set while the offline view takes the values of a dataset change.
+        /// </summary>
+        bool IsUnderRefresh { get; set; }
+
+        /// <summary>
+        /// Set while the offline view reloads its values; a refresh asked for meanwhile is skipped.
+        /// </summary>
+        bool IsUnderReload { get; set; }
     }
 }

@@ -36,6 +36,8 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes
         /// <summary>
         /// No service role: another name of the lowest level
         /// </summary>
-        None = Customer
+        None = Customer,
+        SERVICE = Service,
+        ENGINEER = Factory
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Welbetor.IA.Dtm.Fcw.Functions.Datatypes.Messages;
-using Welbetor.IA.Fcw.Datatypes.Messages;
+using FcwRequestMessage = Welbetor.IA.Fcw.Datatypes.Messages.FcwRequestMessage;
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
 
 namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Datatypes.Messages

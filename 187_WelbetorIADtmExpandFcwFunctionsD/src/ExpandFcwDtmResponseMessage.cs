@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 using Welbetor.IA.Dtm.Fcw.Functions.Datatypes.Messages;
-using Welbetor.IA.Fcw.Datatypes.Messages;
+using FcwResponseMessage = Welbetor.IA.Fcw.Datatypes.Messages.FcwResponseMessage;
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
 
 namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Datatypes.Messages

@@ -164,6 +164,11 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
         ENUMERATE = Enumerator,
         PackedAscii = String,
         Bitstring = BinaryBitArray,
+        BitEnumerated = BinaryBitArray,
+        OctetString = BinaryByteArray,
+        VisibleString = String,
+        Unsigned8 = Byte,
+        Unsigned16 = UInt,
 
         [EnumMember]
         Unknown = -1

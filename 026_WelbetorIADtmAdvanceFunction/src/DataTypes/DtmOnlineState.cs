@@ -18,6 +18,13 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 		/// Online
 		/// </summary>
 		[EnumMember]
-		Online = 1
+		Online = 1,
+
+		/// <summary>
+		/// Second names of the members above, used by the verification tool handlers; they are
+		/// not data contract members, so a value always travels under its first name.
+		/// </summary>
+		Inactive = Offline,
+		DtmOnline = Online
 	}
 }

@@ -7,6 +7,10 @@ namespace Welbetor.IA.Fcw.Datatypes.Actions
 	{
 		Apply,
 		Close,
-		Help
+		Help,
+		Cancel,
+		Download,
+		Exit,
+		Manual
 	}
 }

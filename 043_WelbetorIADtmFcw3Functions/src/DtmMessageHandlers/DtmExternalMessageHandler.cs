@@ -71,7 +71,7 @@ namespace Welbetor.IA.Dtm.Fcw3.Functions.DtmMessageHandlers
             }, callback, asyncState);
 
             // Sequential execution keeps requests from overlapping on the instance data.
-            this.functionAdaptor.DtmOperation.Start(dtmOperation, DtmOperationExecutionType.Sequential);
+            this.functionAdaptor.DtmOperation.Start(dtmOperation, DtmOperationExecutionType.Serial);
 
             return dtmOperation;
         }

@@ -67,7 +67,7 @@ namespace Welbetor.IA.Dtm.Fcw3.Functions.DtmMessageHandlers
                 {
                     if (fcwParameter != null)
                     {
-                        // These two names are read as their unit attribute; every other name is
+                        // These two names are read as their present value; every other name is
                         // read as its stored value.
                         if (fcwParameter.VarName == "static_pressure_units" || fcwParameter.VarName == "et_units")
                         {
@@ -75,7 +75,7 @@ namespace Welbetor.IA.Dtm.Fcw3.Functions.DtmMessageHandlers
                             Guid.NewGuid(),
                             new AdvanceFunction.DataTypes.Parameter(fcwParameter.VarName, string.Empty),
                             0,
-                            AdvanceFunction.DataTypes.DataAttributeType.Unit));
+                            AdvanceFunction.DataTypes.DataAttributeType.PresentValue));
                         }
                         else
                         {

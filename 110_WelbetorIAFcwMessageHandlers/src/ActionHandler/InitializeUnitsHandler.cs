@@ -74,14 +74,14 @@ namespace Welbetor.IA.Fcw.MessageHandlers.ActionHandler
         {
             List<Parameter> parameter = new List<Parameter>();
 
-            FcwDataTypeInfoValue staticPressureUnitsBooleanValue = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.BooleanValue));
-            // The unit flags are booleans, given Direct enumeration info so the host can describe
+            FcwDataTypeInfoValue staticPressureUnitsBooleanValue = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.Enumerator));
+            // The unit enums are given number enumeration info so the host can describe
             // their values.
-            staticPressureUnitsBooleanValue.Value.Enumerator = new FcwEnumInfo(FcwEnumType.Direct, ParameterDataValueType.BooleanValue, null);
+            staticPressureUnitsBooleanValue.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.Enumerator, null);
             parameter.Add(new Parameter("static_pressure_units", staticPressureUnitsBooleanValue));
 
-            FcwDataTypeInfoValue expectedTemperatureUnitsBooleanValue = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.BooleanValue));
-            expectedTemperatureUnitsBooleanValue.Value.Enumerator = new FcwEnumInfo(FcwEnumType.Direct, ParameterDataValueType.BooleanValue, null);
+            FcwDataTypeInfoValue expectedTemperatureUnitsBooleanValue = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.Enumerator));
+            expectedTemperatureUnitsBooleanValue.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.Enumerator, null);
             parameter.Add(new Parameter("et_units", expectedTemperatureUnitsBooleanValue));
 
             // Empty strings only give these entries a string type; the host supplies the real

@@ -32,7 +32,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.ActionHandler
             }
 
             FcwResultInfo resultInfo = new FcwResultInfo();
-            resultInfo.Result = FcwResult.Success;
+            resultInfo.Result = FcwResult.Succeed;
 
             // The file is opened only after validation returns 0; otherwise the validation error
             // is reported.
@@ -46,7 +46,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.ActionHandler
             // step's ErrorInfo.
             if (result.ReturnValue != 0)
             {
-                resultInfo.Result = FcwResult.Error;
+                resultInfo.Result = FcwResult.Fail;
                 resultInfo.Description = result.ErrorInfo;
             }
 

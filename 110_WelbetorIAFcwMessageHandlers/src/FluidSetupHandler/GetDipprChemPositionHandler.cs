@@ -47,7 +47,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.FluidSetupHandler
             // argument.
             int chemicalPosition = -1;
             FcwResultInfo result = new FcwResultInfo();
-            result.Result = FcwResult.FCW_SUCCESS;
+            result.Result = FcwResult.Succeed;
 
             Welbetor.IA.Fcw.Calculations.Datatypes.ResultInfo returnStatus = FcwCalculations.GetDipprChemPosition(getDipprChemPositionRequestMessage.FluidNameMethodCode, ref chemicalPosition);
 
@@ -55,7 +55,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.FluidSetupHandler
             // sent even on failure, and may still be -1.
             if (returnStatus.ReturnValue != Welbetor.IA.Fcw.Calculations.Datatypes.SuccessCode.FCW_SUCCESS)
             {
-                result.Result = FcwResult.FCW_FAILURE;
+                result.Result = FcwResult.Fail;
             }
             
             return new GetDipprChemPositionResponseMessage(result, chemicalPosition);            

@@ -93,26 +93,26 @@ namespace Welbetor.IA.Fcw.MessageHandlers.ModeSelectionSetupHandler
             // and the user level.
             List<Parameter> parameters = new List<Parameter>();
             //Static Pressure unit
-            FcwDataTypeInfoValue smUnit = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.ENUM));
-            smUnit.Value.Enumerator = new FcwEnumInfo(FcwEnumType.UNIT_FUNCTION, ParameterDataValueType.ENUM,null);
+            FcwDataTypeInfoValue smUnit = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.Enumerator));
+            smUnit.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.Enumerator,null);
             parameters.Add(new Parameter("static_pressure_units", smUnit));
             //E/T Temperature Units
-            FcwDataTypeInfoValue etUnit = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.ENUM));
-            etUnit.Value.Enumerator = new FcwEnumInfo(FcwEnumType.UNIT_FUNCTION, ParameterDataValueType.ENUM,null);
+            FcwDataTypeInfoValue etUnit = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.Enumerator));
+            etUnit.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.Enumerator,null);
             parameters.Add(new Parameter("et_units", etUnit));
             // Transmitter Tag
             if (busID == "HART")
             {
-                parameters.Add(new Parameter("DDC__FDTUserName"));
-                parameters.Add(new Parameter("tag"));
+                parameters.Add(new Parameter("DDC__FDTUserName", null));
+                parameters.Add(new Parameter("tag", null));
             }
             else if (busID == "FF")
             {
-                parameters.Add(new Parameter("FLOW_TRANSDUCER_BLOCK.0.CONFIG_WHO"));
-                parameters.Add(new Parameter("PD_TAG"));
+                parameters.Add(new Parameter("FLOW_TRANSDUCER_BLOCK.0.CONFIG_WHO", null));
+                parameters.Add(new Parameter("PD_TAG", null));
             }
             // User Level
-            parameters.Add(new Parameter("DDC__FDTUserLevel"));
+            parameters.Add(new Parameter("DDC__FDTUserLevel", null));
 
             GetUnitsRequestMessage message = new GetUnitsRequestMessage(parameters);
             // Begin is followed at once by End, so this call blocks until the external handler

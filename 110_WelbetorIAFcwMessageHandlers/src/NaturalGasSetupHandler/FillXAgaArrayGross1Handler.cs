@@ -3,7 +3,7 @@ using Welbetor.IA.Fcw.Calculations.Interfaces;
 using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.MessageHandlers;
-using static Welbetor.IA.Fcw.MessageHandlers.FcwMessageHandler;
+using Welbetor.IA.Fcw.MessageHandlers.FcwMessageHandler;
 
 namespace Welbetor.IA.Fcw.MessageHandlers.NaturalGasSetupHandler
 {

@@ -135,11 +135,11 @@ namespace Welbetor.IA.Fcw.MessageHandlers.OperatingRangeSetupHandler
                 TemperatureUnits temperatureUnit = temp.Unit;
                 switch (temperatureUnit)
                 {
-                    case TemperatureUnits.DegreeCelcius:
+                    case TemperatureUnits.Celsius:
                         info.UI_RangeT1Standard = TemperatureConversion.ConvertCelciusToKelvin(minTemp);
                         info.UI_RangeT2Standard = TemperatureConversion.ConvertCelciusToKelvin(temp.Value);
                         break;
-                    case TemperatureUnits.DegreeFahrenHeit:
+                    case TemperatureUnits.Fahrenheit:
                         info.UI_RangeT1Standard = TemperatureConversion.ConvertFahrenHeitToKelvin(minTemp);
                         info.UI_RangeT2Standard = TemperatureConversion.ConvertFahrenHeitToKelvin(temp.Value);
                         break;
@@ -157,10 +157,10 @@ namespace Welbetor.IA.Fcw.MessageHandlers.OperatingRangeSetupHandler
                 TemperatureUnits temperatureUnit = refTemp.Unit;
                 switch (temperatureUnit)
                 {
-                    case TemperatureUnits.DegreeCelcius:
+                    case TemperatureUnits.Celsius:
                         info.UI_TempRefStandard = TemperatureConversion.ConvertCelciusToKelvin(refTemp.Value);
                         break;
-                    case TemperatureUnits.DegreeFahrenHeit:
+                    case TemperatureUnits.Fahrenheit:
                         info.UI_TempRefStandard = TemperatureConversion.ConvertFahrenHeitToKelvin(refTemp.Value);
                         break;
                     case TemperatureUnits.Kelvin:
@@ -189,22 +189,22 @@ namespace Welbetor.IA.Fcw.MessageHandlers.OperatingRangeSetupHandler
             switch (pressureUnit)
             {
                 // Every pressure is stored in pascal; for example, 2 bar is stored as 200000 Pa.
-                case FluidStaticPressureUnits.KiloPascal:
+                case FluidStaticPressureUnits.KPaAbsolute:
                     info.UI_RangeP1Standard = PressureConversion.ConvertKpaToPascal(minPressure);
                     info.UI_RangeP2Standard = PressureConversion.ConvertKpaToPascal(pressure.Value);
                     break;
-                case FluidStaticPressureUnits.Bar:
+                case FluidStaticPressureUnits.BarAbsolute:
                     info.UI_RangeP1Standard = PressureConversion.ConvertBarToPascal(minPressure);
                     info.UI_RangeP2Standard = PressureConversion.ConvertBarToPascal(pressure.Value);
                     break;
-                case FluidStaticPressureUnits.Psi:
+                case FluidStaticPressureUnits.PsiAbsolute:
                     info.UI_RangeP1Standard = PressureConversion.ConvertpsiToPascal(minPressure);
                     info.UI_RangeP2Standard = PressureConversion.ConvertpsiToPascal(pressure.Value);
                     break;
                 // Gauge readings are relative to the atmosphere, so the atmospheric pressure is
                 // added to give absolute pascal. For example, 100 kPa gauge with 101325 Pa
                 // atmospheric is stored as 201325 Pa.
-                case FluidStaticPressureUnits.KilopascalGauge:
+                case FluidStaticPressureUnits.KPaGauge:
                     info.UI_RangeP1Standard = PressureConversion.ConvertKpaToPascal(minPressure) + info.UI_AtmPressStandard;
                     info.UI_RangeP2Standard = PressureConversion.ConvertKpaToPascal(pressure.Value) + info.UI_AtmPressStandard;
                     break;
@@ -233,14 +233,14 @@ namespace Welbetor.IA.Fcw.MessageHandlers.OperatingRangeSetupHandler
                 AtmosphericPressureUnits atmosPressureUnit = atmPressure.Unit;
                 switch (atmosPressureUnit)
                 {
-                    case AtmosphericPressureUnits.KiloPascal:
+                    case AtmosphericPressureUnits.KPaAbsolute:
                         info.UI_AtmPressStandard = PressureConversion.ConvertKpaToPascal(atmPressure.Value);
                         break;
 
-                    case AtmosphericPressureUnits.Bar:
+                    case AtmosphericPressureUnits.BarAbsolute:
                         info.UI_AtmPressStandard = PressureConversion.ConvertBarToPascal(atmPressure.Value);
                         break;
-                    case AtmosphericPressureUnits.Psi:
+                    case AtmosphericPressureUnits.PsiAbsolute:
                         info.UI_AtmPressStandard = PressureConversion.ConvertpsiToPascal(atmPressure.Value);
                         break;
                 }
@@ -252,14 +252,14 @@ namespace Welbetor.IA.Fcw.MessageHandlers.OperatingRangeSetupHandler
 
                 switch (refPressureUnit)
                 {
-                    case AtmosphericPressureUnits.KiloPascal:
+                    case AtmosphericPressureUnits.KPaAbsolute:
                         info.UI_PressRefStandard = PressureConversion.ConvertKpaToPascal(refPressure.Value);
                         break;
 
-                    case AtmosphericPressureUnits.Bar:
+                    case AtmosphericPressureUnits.BarAbsolute:
                         info.UI_PressRefStandard = PressureConversion.ConvertBarToPascal(refPressure.Value);
                         break;
-                    case AtmosphericPressureUnits.Psi:
+                    case AtmosphericPressureUnits.PsiAbsolute:
                         info.UI_PressRefStandard = PressureConversion.ConvertpsiToPascal(refPressure.Value);
                         break;
                 }

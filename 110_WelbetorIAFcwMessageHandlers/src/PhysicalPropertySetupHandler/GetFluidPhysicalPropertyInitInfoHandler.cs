@@ -9,11 +9,8 @@ using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.MessageHandlers.FcwMessageHandler;
 using Welbetor.IA.Fcw.Resource.Properties;
 
-using DTMFluidTypeSetupInformation = Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.DTMFluidSetupInformation;
-using CALCFluidTypeSetupInformation = Welbetor.IA.Fcw.Calculations.Datatypes.FluidTypeSetupInformation;
 using FcwCalculations = Welbetor.IA.Fcw.Calculations.Interfaces.IFcwCalculations;
 
-using FcwFileParser = Welbetor.IA.Fcw.Interfaces.FileSave.IFcwFileParser;
 using PhysicalPropertySetupInformation = Welbetor.IA.Fcw.Calculations.Datatypes.PhysicalPropertySetupInformation;
 using Welbetor.IA.Fcw.Calculations.Commons.Conversion;
 
@@ -107,9 +104,9 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
         private ViscosityItemCollection GetStandardFluidViscosityInfoCollection(
             PhysicalPropertySetupInformation physicalPropertySetupInfo)
         {
-            const TemperatureUnits STANDARDTEMPUNIT = TemperatureUnits.DegreeC;
+            const TemperatureUnits STANDARDTEMPUNIT = TemperatureUnits.Celsius;
 
-            var viscosityInfoCollection = new ViscosityItemCollection(ViscosityUnits.Pas,
+            var viscosityInfoCollection = new ViscosityItemCollection(ViscosityUnits.PascalSecond,
                 STANDARDTEMPUNIT);
             // Mgt_GasVisTempDiv sets the point count, so both standard arrays must hold at least
             // that many entries or indexing throws.
@@ -118,7 +115,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
                 viscosityInfoCollection.Add(new FluidViscosityInfoItem
                  {
                      Temperature = new TemperatureDataValue(physicalPropertySetupInfo.UI_ViscTempStandard[i],STANDARDTEMPUNIT),
-                     Viscosity = new ViscosityDataValue(physicalPropertySetupInfo.UI_ViscStandard[i],ViscosityUnits.Pas)
+                     Viscosity = new ViscosityDataValue(physicalPropertySetupInfo.UI_ViscStandard[i],ViscosityUnits.PascalSecond)
                  });
             }
             return viscosityInfoCollection;
@@ -139,7 +136,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
             // 101.325 kPa.
             fluidDensityInitInfo.StandardAtmosphericPressure = new AtmosphericPressureDataValue()
             {
-                Unit = AtmosphericPressureUnits.kPa,
+                Unit = AtmosphericPressureUnits.KPaAbsolute,
                 Value = PressureConversion.ConvertPascalToKpa(physicalPropertySetupInfo.UI_AtmPressStandard)
             };
             fluidDensityInitInfo.FluidSetupCategory = fluidCategoryType;
@@ -164,7 +161,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
             int mgt_GasDensTempDiv, int mgt_LqdDensTempDiv)
         {
             int TotalDensity;
-            if (fluidType == FluidType.GasOrVapor)
+            if (fluidType == FluidType.Gas)
             {
                 TotalDensity = mgt_GasDensPressDiv * mgt_GasDensTempDiv ;
             }
@@ -202,9 +199,9 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
         private FluidDensityInfoCollection GetStandardFluidDensityInfoCollectionForGasSaturatedSteam(
             PhysicalPropertySetupInformation physicalPropertySetupInfo,int totalDensity)
         {
-            const DensityUnits STANDARDDENSITYUNIT = DensityUnits.kgPerm3;
-            const TemperatureUnits STANDARDTEMPUNIT = TemperatureUnits.DegreeC;
-            const FluidStaticPressureUnits STANDARDFLUIDSTATICPRESSUREUNITS = FluidStaticPressureUnits.kPaA;
+            const DensityUnits STANDARDDENSITYUNIT = DensityUnits.KilogramsPerCubicMeter;
+            const TemperatureUnits STANDARDTEMPUNIT = TemperatureUnits.Celsius;
+            const FluidStaticPressureUnits STANDARDFLUIDSTATICPRESSUREUNITS = FluidStaticPressureUnits.KPaAbsolute;
 
             var densityInfoCollection = new FluidDensityInfoCollection(STANDARDDENSITYUNIT, STANDARDTEMPUNIT, STANDARDFLUIDSTATICPRESSUREUNITS);
             for (int i = 0; i < totalDensity; i++)
@@ -231,9 +228,9 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
         private FluidDensityInfoCollection GetStandardFluidDensityInfoCollectionForGas(
             PhysicalPropertySetupInformation physicalPropertySetupInfo, int totalDensity)
         {
-            const DensityUnits STANDARDDENSITYUNIT = DensityUnits.kgPerm3;
-            const TemperatureUnits STANDARDTEMPUNIT = TemperatureUnits.DegreeC;
-            const FluidStaticPressureUnits STANDARDFLUIDSTATICPRESSUREUNITS = FluidStaticPressureUnits.kPaA;
+            const DensityUnits STANDARDDENSITYUNIT = DensityUnits.KilogramsPerCubicMeter;
+            const TemperatureUnits STANDARDTEMPUNIT = TemperatureUnits.Celsius;
+            const FluidStaticPressureUnits STANDARDFLUIDSTATICPRESSUREUNITS = FluidStaticPressureUnits.KPaAbsolute;
 
             var densityInfoCollection = new FluidDensityInfoCollection(STANDARDDENSITYUNIT, STANDARDTEMPUNIT, STANDARDFLUIDSTATICPRESSUREUNITS);
             for (int i = 0; i < totalDensity; i++)

@@ -13,7 +13,6 @@ using Welbetor.IA.Fcw.Resource.Properties;
 
 
 using FcwCalculations = Welbetor.IA.Fcw.Calculations.Interfaces.IFcwCalculations;
-using FcwFileParser = Welbetor.IA.Fcw.Interfaces.FileSave.IFcwFileParser;
 
 namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
 {
@@ -55,7 +54,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
             var setupInfo = FcwCalculations.GetPhysicalPropertySetupInfo();
             if(setupInfo==null)
             {
-                return new SetPhysicalPropertySetupInfoResponseMessage{ResultInfo = new FcwResultInfo{Result = FcwResult.Failed}};
+                return new SetPhysicalPropertySetupInfoResponseMessage{ResultInfo = new FcwResultInfo{Result = FcwResult.Fail}};
             }
             // The isentropic exponent and molecular weight are copied as given, with no unit
             // conversion.
@@ -81,11 +80,11 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
                 // The stored setup is replaced with the recalculated result, not with the edited
                 // input.
                 FcwCalculations.SetPhysicalPropertySetupInfo(xmtrParamInfo);
-                fcwResultInfo.Result = FcwResult.Success;
+                fcwResultInfo.Result = FcwResult.Succeed;
             }
             else
             {
-                fcwResultInfo.Result = FcwResult.Failed;
+                fcwResultInfo.Result = FcwResult.Fail;
                 // Error sub-code 8 gets its own message, about a pressure or temperature range
                 // that is too narrow; every other error gets the general calculation message.
                 if(xmtrParamInfo.Gbl_ErrorSubCode == 8)
@@ -134,9 +133,9 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
         {
             switch (viscosityUnits)
             {
-                case ViscosityUnits.Pas:
+                case ViscosityUnits.PascalSecond:
                     return uiViscValue;
-                case ViscosityUnits.Lb_ft_s:
+                case ViscosityUnits.PoundPerFeetSecond:
                     return ViscosityDynamicConversion.ConvertLbFtsecToPaSec(uiViscValue);
                 default:
                     return 0;
@@ -178,9 +177,9 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
         {
             switch (densityUnits)
             {
-                case DensityUnits.LbPerft3:
+                case DensityUnits.PoundsPerCubicFeet:
                     return DensityConversion.ConvertLbFt3ToKgM3(densityUIValue);
-                case DensityUnits.kgPerm3:
+                case DensityUnits.KilogramsPerCubicMeter:
                     return densityUIValue;
                 default:
                     return 0;
@@ -196,7 +195,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
         {
             setupInfo.UI_RefDensUnit = (int)updatedSetupInfo.FluidDensityInitInfo.ReferenceDensity.Unit;
             setupInfo.UI_RefDensValue = updatedSetupInfo.FluidDensityInitInfo.ReferenceDensity.Value;
-            if (updatedSetupInfo.FluidDensityInitInfo.ReferenceDensity.Unit == DensityUnits.LbPerft3)
+            if (updatedSetupInfo.FluidDensityInitInfo.ReferenceDensity.Unit == DensityUnits.PoundsPerCubicFeet)
             {
                 setupInfo.UI_RefDensValueStandard = DensityConversion.ConvertLbFt3ToKgM3(
                     updatedSetupInfo.FluidDensityInitInfo.ReferenceDensity.Value);

@@ -229,5 +229,32 @@ void ReadEddlItemInformation(uint[] itemIds, Action<IItemBaseInformation[]> call
         /// GetCommunicationStatus reads the communication status.
         /// </summary>
         void SetCommunicationErrorStatus(bool isError);
+
+        /// <summary>
+        /// True while the frame shows a communication error.
+        /// </summary>
+        bool HasCommunicationError();
+
+        /// <summary>
+        /// Runs the EDDL actions (methods) named by symName one after the other; the callback gets
+        /// the result of the run.
+        /// </summary>
+        bool ExecuteAction(string[] symName, Action<OperationResult> callbackAction = null);
+
+        /// <summary>
+        /// Ends the progress bar the frame shows during a long communication.
+        /// </summary>
+        void StopProgressbar();
+
+        /// <summary>
+        /// Stores all the given values (symbol name - raw value) as reference values of the dataset;
+        /// with toWait the call returns when they are stored.
+        /// </summary>
+        bool SetDatasetRefValueAll(Dictionary<string, byte[]> values, bool toWait);
+
+        /// <summary>
+        /// Fills the dataset with the given offline items.
+        /// </summary>
+        void InitializeDataset(IItemBaseInformation[] items, Action callbackAction = null);
     }
 }

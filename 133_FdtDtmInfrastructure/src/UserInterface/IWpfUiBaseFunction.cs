@@ -20,5 +20,26 @@ namespace Fdt.Dtm.Infrastructure.UserInterface
         /// possible.
         /// </summary>
         int SelectedTabControlIndex { get; set; }
+
+        /// <summary>
+        /// Brings the parameter found by the keyword search back into view (again after a
+        /// relayout when isReLocated is true).
+        /// </summary>
+        void LocatedKeyWordParameter(bool isReLocated = false);
+
+        /// <summary>
+        /// Drops the items kept from the last read of the menu area.
+        /// </summary>
+        void ClearStoredItems();
+
+        /// <summary>
+        /// Items kept from the last read of the menu area.
+        /// </summary>
+        System.Collections.Generic.List<IEddlBaseItem> StoredItems { get; }
+
+        /// <summary>
+        /// True while the user works in the menu tree area.
+        /// </summary>
+        bool IsMenuTreeAreaWindowOperated { get; }
     }
 }

@@ -207,6 +207,15 @@ namespace Fdt.Dtm.Infrastructure.UserInterface
             get { return _Function.UseOfOnlineFunctionAllowedErrorMessage; }
         }
 
+        /// <summary>
+        /// Whether a control that talks to the device may be enabled: here while communication
+        /// is allowed; a function control narrows this further (e.g. by user level).
+        /// </summary>
+        public virtual bool CanEnableControl(System.Windows.Controls.Control control)
+        {
+            return IsCommunicationAllowed;
+        }
+
         #region Member variables
 
         /// <summary>

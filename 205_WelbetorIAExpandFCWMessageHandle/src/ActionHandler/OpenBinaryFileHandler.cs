@@ -1,4 +1,6 @@
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
+using OpenBinaryFileRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.OpenBinaryFileRequestMessage;
+using OpenBinaryFileResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.OpenBinaryFileResponseMessage;
 using Welbetor.IA.Fcw.Calculations.Interfaces;
 using Welbetor.IA.Fcw.Datatypes;
 using Welbetor.IA.Fcw.Datatypes.Messages;
@@ -26,7 +28,7 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.ActionHandler
                 return Successor?.ProcessDtmMessage(requestMessage);
             }
 
-            var result = new FcwResultInfo { Result = FcwResult.Successful };
+            var result = new FcwResultInfo { Result = FcwResult.Succeed };
 
             var ret = FcwCalculations.ValidateBinaryFile(openBinaryFileRequestMessage.Data);
             // A ReturnValue of zero means success, and any other value is treated as an error.
@@ -41,7 +43,7 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.ActionHandler
             if (ret.ReturnValue != 0)
             {
                 // Execute error process
-                result.Result = FcwResult.Error;
+                result.Result = FcwResult.Fail;
                 // The error text from whichever step failed is passed back to the caller.
                 result.Description = ret.ErrorInfo;
             }

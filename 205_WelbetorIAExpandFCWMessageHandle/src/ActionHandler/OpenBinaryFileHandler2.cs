@@ -27,7 +27,7 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.ActionHandler
                 return Successor?.ProcessDtmMessage(requestMessage);
             }
 
-            var result = new FcwResultInfo { Result = FcwResult.Successful };
+            var result = new FcwResultInfo { Result = FcwResult.Succeed };
 
             // Requires FcwCalculations to also implement IFcwCalculations2.
             ResultInfo resultInfo = (FcwCalculations as IFcwCalculations2).ValidateBinaryFile2(openBinaryFileRequestMessage.Data);
@@ -41,7 +41,7 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.ActionHandler
             if (resultInfo.ReturnValue != 0)
             {
                 // Execute error process
-                result.Result = FcwResult.Error;
+                result.Result = FcwResult.Fail;
                 result.Description = resultInfo.ErrorInfo;
             }
             // Returns Successful with no description when both steps return zero.

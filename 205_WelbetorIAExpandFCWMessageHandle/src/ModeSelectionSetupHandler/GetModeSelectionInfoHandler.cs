@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
+using GetModeSelectionInfoRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetModeSelectionInfoRequestMessage;
+using GetModeSelectionInfoResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetModeSelectionInfoResponseMessage;
 using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.MessageHandlers.FcwMessageHandler;
@@ -66,11 +68,11 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.ModeSelectionSetupHandler
             List<Parameter> parameterList = new List<Parameter>();
 
             FcwDataTypeInfoValue staticPressure = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.String));
-            staticPressure.Value.Enumerator = new FcwEnumInfo(FcwEnumType.XMTR_DATATYPE_ENUM, ParameterDataValueType.String, null);
+            staticPressure.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.String, null);
             parameterList.Add(new Parameter("static_pressure_units", staticPressure));
 
             FcwDataTypeInfoValue et = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.String));
-            et.Value.Enumerator = new FcwEnumInfo(FcwEnumType.XMTR_DATATYPE_ENUM, ParameterDataValueType.String, null);
+            et.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.String, null);
             parameterList.Add(new Parameter("et_units", et));
 
             // Bus ids compare exactly; any other value requests only the units and the user level.

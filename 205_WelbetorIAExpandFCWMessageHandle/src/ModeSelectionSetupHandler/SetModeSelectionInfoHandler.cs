@@ -1,4 +1,6 @@
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
+using SetModeSelectionInfoRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.SetModeSelectionInfoRequestMessage;
+using SetModeSelectionInfoResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.SetModeSelectionInfoResponseMessage;
 using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.MessageHandlers.FcwMessageHandler;

@@ -37,9 +37,9 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.PhysicalPropertySetupHandler
                 SetPhysicalPropertySetupInfoResponseMessage setPhysicalPropertySetupInfoResponseMessage = base.ProcessDtmMessage(new SetPhysicalPropertySetupInfoRequestMessage(message.PhysicalPropertySetupInfo, message.CultureID)) as SetPhysicalPropertySetupInfoResponseMessage;
                 responseMessage.ResultInfo = setPhysicalPropertySetupInfoResponseMessage == null ? null : setPhysicalPropertySetupInfoResponseMessage.ResultInfo;
 
-                // When the base step already reports ParameterUnavailable, the coefficients are
+                // When the base step already reports Fail, the coefficients are
                 // not checked.
-                if (responseMessage.ResultInfo != null && responseMessage.ResultInfo.Result == FcwResult.ParameterUnavailable)
+                if (responseMessage.ResultInfo != null && responseMessage.ResultInfo.Result == FcwResult.Fail)
                 {
                     return responseMessage;
                 }
@@ -68,7 +68,7 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.PhysicalPropertySetupHandler
                                     float castedParamValue = Convert.ToSingle(param.Value.Value, CultureInfo.InvariantCulture);
                                     if (float.IsInfinity(castedParamValue) || float.IsNegativeInfinity(castedParamValue) || float.IsPositiveInfinity(castedParamValue) || float.IsNaN(castedParamValue))
                                     {
-                                        responseMessage.ValidationResult = FcwResult.ParameterUnavailable;
+                                        responseMessage.ValidationResult = FcwResult.Fail;
                                         // One bad coefficient is enough; the rest are not
                                         // examined.
                                         break;
@@ -82,7 +82,7 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.PhysicalPropertySetupHandler
                 {
                     // Any failure while reading or converting parameters is reported the same way
                     // as a bad coefficient.
-                    responseMessage.ValidationResult = FcwResult.ParameterUnavailable;
+                    responseMessage.ValidationResult = FcwResult.Fail;
                 }
 
                 return responseMessage;

@@ -1,4 +1,6 @@
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
+using GetPrimaryDeviceCodeRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetPrimaryDeviceCodeRequestMessage;
+using GetPrimaryDeviceCodeResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetPrimaryDeviceCodeResponseMessage;
 using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.MessageHandlers.FcwMessageHandler;

@@ -1,4 +1,6 @@
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
+using GetPrimaryElementSetupInfoRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetPrimaryElementSetupInfoRequestMessage;
+using GetPrimaryElementSetupInfoResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetPrimaryElementSetupInfoResponseMessage;
 using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.MessageHandlers.FcwMessageHandler;

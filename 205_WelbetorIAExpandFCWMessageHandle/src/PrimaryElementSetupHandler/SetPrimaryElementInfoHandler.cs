@@ -1,4 +1,6 @@
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
+using SetPrimaryElementInfoRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.SetPrimaryElementInfoRequestMessage;
+using SetPrimaryElementInfoResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.SetPrimaryElementInfoResponseMessage;
 using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.MessageHandlers.FcwMessageHandler;

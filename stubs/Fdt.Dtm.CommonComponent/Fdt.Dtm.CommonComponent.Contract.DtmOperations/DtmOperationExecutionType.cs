@@ -26,6 +26,8 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
         /// <summary>Runs in the background in parallel with the other operations of the group, as Asynchronous.</summary>
         Background,
         /// <summary>Runs on a background thread in parallel with the other operations of the group, as Asynchronous.</summary>
-        BackgroundThread
+        BackgroundThread,
+        /// <summary>Runs in the DTM's application domain in parallel with the other operations of the group, as Asynchronous.</summary>
+        AppDomain
     }
 }

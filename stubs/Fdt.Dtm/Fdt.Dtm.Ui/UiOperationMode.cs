@@ -5,6 +5,8 @@ namespace Fdt.Dtm.Ui
     {
         Exclusive,
         OnlineWithoutLiveList,
-        Online
+        Online,
+        /// <summary>The user interface is shown in a window of its own.</summary>
+        Window
     }
 }

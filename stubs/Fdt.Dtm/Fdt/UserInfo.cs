@@ -8,7 +8,8 @@ namespace Fdt
             Observer,
             Operator,
             Engineer,
-            OffLine
+            OffLine,
+            Maintenance
         }
 
         public UserInfo()

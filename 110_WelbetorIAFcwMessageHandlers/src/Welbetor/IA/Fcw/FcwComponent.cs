@@ -1,5 +1,4 @@
 using Welbetor.IA.Fcw.Calculations.Interfaces;
-using Welbetor.IA.Fcw.Common.Constants;
 using Welbetor.IA.Fcw.Common.Utility;
 
 namespace Welbetor.IA.Fcw

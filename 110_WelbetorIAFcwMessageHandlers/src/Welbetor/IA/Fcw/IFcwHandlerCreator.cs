@@ -1,6 +1,6 @@
 using Welbetor.IA.Fcw.Calculations.Interfaces;
 using Welbetor.IA.Fcw.Interfaces;
-using Welbetor.IA.Fcw.MessageHandlers;
+using FcwMessageHandler = Welbetor.IA.Fcw.MessageHandlers.FcwMessageHandler;
 
 namespace Welbetor.IA.Fcw
 {
