@@ -22,6 +22,9 @@ namespace Welbetor.Dtm.QualeNor
     /// </summary>
     public class DeviceStatusViewModel : INotifyPropertyChanged, IQualeNorViewModelBase, IDisposable
     {
+        /// <summary>Set by the menu tree when it selects the device status page.</summary>
+        public bool IsFocus { get; set; }
+
         #region 列挙
         private enum commType
         {

@@ -7,6 +7,7 @@ using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Parameters.Commands;
 using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.MessageHandlers;
 using Welbetor.IA.Dtm.VerificationTool.Common;
 using Welbetor.IA.Dtm.VerificationTool.Common.Hart;
+using Welbetor.IA.Dtm.VerificationTool.BL.CA.HART;
 using System;
 using System.Diagnostics.CodeAnalysis;
 

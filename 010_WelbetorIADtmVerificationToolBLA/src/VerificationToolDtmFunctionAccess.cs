@@ -252,7 +252,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART
             {
                 // Ids missing from DataSetSymbolIdTable are used as their own symbol ids.
                 var symbollds = this.GetDatasetSymbolIds(ids);
-                result = this.DatasetAccess.Read(symbollds.Values.ToList(), ref parameterDatas);
+                result = this.DatasetAccess.Read(symbollds.Values.ToList(), out parameterDatas);
                 if (result)
                 {
                     foreach (var p in parameterDatas)
@@ -491,7 +491,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART
             string verificationResultDataName = VerificationResultParameters.GetVerificationResultDataName();
             if (!DtmFunctionSimulator.Instance.IsSimulateMode)
             {
-                result = this.DatasetAccess.Read(verificationResultDataName, ref parameterData);
+                result = this.DatasetAccess.Read(verificationResultDataName, out parameterData);
             }
             else
             {

@@ -1,6 +1,5 @@
 using Fdt;
 using Fdt.Dtm;
-using Fdt.Dtm.CommonComponent.Contract.Exceptions;
 using Fdt.Dtm.DataAccess;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;

@@ -116,6 +116,10 @@ namespace Welbetor.Dds.Hart
 				return (uint)(result != 0 ? result : YddsH.E_NO_DEVICE);
 			}
 			ResponseCode = reply[0];
+			if (ResponseCode != 0)
+			{
+				return ResponseCode;
+			}
 
 			int index = 0;
 			foreach (PACKET packet in transaction.replies ?? new PACKET[0])

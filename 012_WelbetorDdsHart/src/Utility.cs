@@ -514,6 +514,12 @@ public class MENU_ITEM
 		}
 	}
 
+	/// <summary>
+	/// Help text given with the user string of the entry; the DDS menu record carries none, so
+	/// it stays null unless set.
+	/// </summary>
+	public string user_help { get; set; }
+
 	public uint id
 	{
 		get

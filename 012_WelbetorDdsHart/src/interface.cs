@@ -112,4 +112,13 @@ namespace Welbetor.Dds.Hart
         VAR_ACTIONS actions { get; set; }
         VAR_MISC misc { get; set; }
     }
+
+    /// <summary>
+    /// A variable whose value is a binary block (BLOB); persistent gives the size of the block the
+    /// device keeps.
+    /// </summary>
+    public interface IVariableBINARY : IVariable
+    {
+        TYPE_SIZE persistent { get; set; }
+    }
 }

@@ -1,6 +1,5 @@
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.Function;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Service.BL.Hart;
 using Welbetor.IA.Service.BL;

@@ -12,7 +12,7 @@ namespace Welbetor.IA.Dtm.EJX910.Service.BL.Hart
     /// </summary>
     public class Service2DtmFunction : ServiceDtmFunctionBase
     {
-        private ServiceDtmFunction serviceDtmFunction = new ServiceDtmFunction();
+        protected ServiceDtmFunction serviceDtmFunction = new ServiceDtmFunction();
         
         public override void Initialize(IFunctionAdaptor functionComponent)
         {

@@ -7,6 +7,8 @@ using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Dtm.EJX910.Service.BL.Hart.MessageHandlers;
 using Welbetor.IA.Dtm.EJX910.Service.Datatypes.Messages;
+using AdvancedFunctionDtmRequestMessage = Welbetor.IA.Dtm.EJX910.Service.Datatypes.Messages.AdvancedFunctionDtmRequestMessage;
+using AdvancedFunctionDtmResponseMessage = Welbetor.IA.Dtm.EJX910.Service.Datatypes.Messages.AdvancedFunctionDtmResponseMessage;
 
 namespace Welbetor.IA.Dtm.EJX910.Service.BL.Hart
 {

@@ -95,7 +95,7 @@ namespace Welbetor.IA.EJX910.Service.Datatypes
     /// <summary>
     /// Parameter to display in UI when Primary Unit Selected is AST_800(step2) as string constant
     /// </summary>
-    public class Service2ParameterNames
+    public partial class Service2ParameterNames
     {
         /// <summary>
         /// These keys apply when the second primary unit is selected. Serial_No and Mftr_Date have

@@ -3,7 +3,7 @@ namespace Welbetor.IA.EJX910.Service.Datatypes
     /// <summary>
     /// Device Service2 parameter names class.
     /// </summary>
-    public class Service2ParameterNames
+    public partial class Service2ParameterNames
     {
         #region Constants
         /// <summary>

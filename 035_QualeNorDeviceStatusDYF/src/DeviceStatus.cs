@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using toc;
 using QualeNor.DeviceStatus;
 using QualeNor.DeviceStatus.Model;
 using QualeNor.DeviceStatus.Model.FF;

@@ -2,10 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using QualeNor.DeviceStatus.Model;
 using QualeNor.DeviceStatus.Model.FF;
-using QualeNor.DeviceStatus.Func;
 using QualeNor.DeviceStatus.ViewModel;
-using AdvNet;
-using toc;
 using QualeNor.DeviceStatus.DYF;
 
 namespace QualeNor.DeviceStatus.DYF

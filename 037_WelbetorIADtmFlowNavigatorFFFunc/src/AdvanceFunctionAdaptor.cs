@@ -2,7 +2,6 @@ namespace Welbetor.IA.Dtm.FlowNavigator.FF.Functions
 {
     using Welbetor.IA.FlowNavigator.FF.Datatypes;
     using Welbetor.IA.FlowNavigator.FF.Interfaces;
-    using Welbetor.IA.FlowNavigator.FF.Utility;
     using System;
     using System.Collections.Generic;
     using System.Linq;

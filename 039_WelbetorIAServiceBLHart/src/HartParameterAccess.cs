@@ -1,5 +1,4 @@
 using Fdt.Dtm.DataAccess;
-using Fdt.Dtm.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -123,7 +122,7 @@ namespace Welbetor.IA.Service.BL.Hart
                     SymbolReadCommand source = readCmd as SymbolReadCommand;
 
                     var reqs = this.PrepareReadRequests(source);
-                    var asyncResult = FunctionAdaptor.DeviceDataAccess.BeginRead(reqs);
+                    var asyncResult = FunctionAdaptor.DeviceDataAccess.BeginRead(reqs, null, null, null);
                     var responseInfo = FunctionAdaptor.DeviceDataAccess.EndRead(asyncResult);
                     // Only the first request and first response are paired; the reply must echo
                     // the request's Guid for its value to be used.
@@ -134,7 +133,7 @@ namespace Welbetor.IA.Service.BL.Hart
                     // A request-style command is sent as a write of its send data; the reply is
                     // then parsed as a read response.
                     var reqs = PrepareWriteRequests(readCmd);
-                    var asyncResult = FunctionAdaptor.DeviceDataAccess.BeginWrite(reqs);
+                    var asyncResult = FunctionAdaptor.DeviceDataAccess.BeginWrite(reqs, null, null, null);
                     var responseInfo = FunctionAdaptor.DeviceDataAccess.EndWrite(asyncResult);
                     result = ParseReadCommandResponseInfo(reqs.FirstOrDefault().ID, responseInfo.FirstOrDefault(), readCmd);
                 }
@@ -176,7 +175,7 @@ namespace Welbetor.IA.Service.BL.Hart
             List<ReadRequestInfo> reqs = new List<ReadRequestInfo>();
 
             // Each call gets a fresh Guid so the response can be matched to this request.
-            reqs.Add(new ReadRequestInfo(Guid.NewGuid(), new Parameter(readCommand.SymbolID), 0, DataAttributeType.Normal) { DataAttributeType = DataAttributeType.Normal });
+            reqs.Add(new ReadRequestInfo(Guid.NewGuid(), new Parameter(readCommand.SymbolID), 0, DataAttributeType.Value) { DataAttributeType = DataAttributeType.Value });
 
             return reqs;
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Welbetor.Dtm.QualeNor.LoopTestGeneric;
-using Welbetor.Dtm.QualeNor.CommonProcessDataModel;
 
 
 namespace Welbetor.Dtm.QualeNor._375f01

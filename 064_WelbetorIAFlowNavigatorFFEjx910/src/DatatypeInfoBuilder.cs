@@ -58,7 +58,7 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                 case Location.Japan:
                     return GetSIDataTypeInfo(parameter);
                 // US always gets the full labels, whatever Initialize set.
-                case Location.US:
+                case Location.Others:
                     return GetDefaultDatatypeInfo(parameter);
                 default:
                     return null;

@@ -1,6 +1,4 @@
-using Fdt.DeviceTypeManager.Datatypes;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.AdvanceFunction.UI.Forms.UserControls;
 using Welbetor.IA.DRS.Service.Datatypes;
 using Welbetor.IA.DRS.Service.Datatypes.Messages;
 using Welbetor.IA.DRS.Service.Datatypes.Parameter;

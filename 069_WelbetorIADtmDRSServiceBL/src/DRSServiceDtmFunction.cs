@@ -2,7 +2,6 @@ using System;
 using Fdt;
 using Fdt.Dtm;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.Datatypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Dtm.DRS.Service.BL.MessageHandlers;

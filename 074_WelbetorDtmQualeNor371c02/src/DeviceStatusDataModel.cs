@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Welbetor.Dtm.Screen.Internal;
 
 namespace Welbetor.Dtm.QualeNor._371c02
 {

@@ -1,6 +1,5 @@
 using System.Windows.Media;
 using System.Collections.Generic;
-using Welbetor.Dtm.Screen.Internal;
 using Welbetor.Dtm.QualeNor.LoopTestGeneric;
 
 namespace Welbetor.Dtm.QualeNor._371c02

@@ -8,6 +8,8 @@ using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.FlowNavigator.FF.Datatypes;
 using Welbetor.IA.FlowNavigator.FF.Interfaces;
+using ParameterInfo = Welbetor.IA.FlowNavigator.FF.Interfaces.ParameterInfo;
+using Datatype = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype;
 
 namespace Welbetor.IA.FlowNavigator.FF
 {
@@ -289,7 +291,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                     {
                         // Only physical parameter requests reach the device; every other attribute
                         // type is answered from the datatype information.
-                        if (item.DataAttributeType == DataAttributeType.PhisicalParameter)
+                        if (item.DataAttributeType == DataAttributeType.Value)
                         {
                             result = this.ReadDeviceParameter(item);
                         }

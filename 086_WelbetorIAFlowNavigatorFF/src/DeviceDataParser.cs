@@ -2,10 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.FlowNavigator.FF.Constants;
-using Welbetor.IA.FlowNavigator.FF.DeviceOperation;
-using Welbetor.IA.FlowNavigator.FF.Utilities;
-using Welbetor.IA.FlowNavigator.Utilities;
 using Welbetor.IA.FlowNavigator.FF.Datatypes;
 
 namespace Welbetor.IA.FlowNavigator.FF
@@ -78,10 +74,10 @@ namespace Welbetor.IA.FlowNavigator.FF
                         return Encoding.ASCII.GetBytes((value as StringValue).Value);
                     }
 
-                case Datatype.EnumEntry:
+                case Datatype.Enumerator:
                     return ProcessIntegralByteArray(BitConverter.GetBytes((value as EnumValue).Value.Index), length);
 
-                case Datatype.BinaryBytes:
+                case Datatype.BinaryByteArray:
                     return (value as BinaryByteArrayValue).Value;
 
                 case Datatype.Int:

@@ -13,6 +13,8 @@ namespace Welbetor.IA.FlowNavigator.FF
     using Welbetor.IA.FlowNavigator.FF.Datatypes;
     using Welbetor.IA.FlowNavigator.FF.Interfaces;
     using Welbetor.IA.FlowNavigator.FF.Properties;
+    using ParameterInfo = Welbetor.IA.FlowNavigator.FF.Interfaces.ParameterInfo;
+    using Datatype = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype;
 
     /// <summary>
     /// The InstanceDataAccess class handles the communication between the DataSet and
@@ -205,7 +207,7 @@ namespace Welbetor.IA.FlowNavigator.FF
         {
             // A VALUE request returns the stored value. Any other attribute returns a type
             // description built from the datatype info instead.
-            if (item.DataAttributeType == DataAttributeType.VALUE)
+            if (item.DataAttributeType == DataAttributeType.Value)
             {
                 var dsItem = dataSet.Where(d =>
                 {
@@ -215,7 +217,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                         // matched on SymbolName against ID alone. Block and element are ignored
                         // for it.
                         if ((0 == string.Compare(d.SymbolName, param.ID ?? ""))
-                            && FFParameterInfo.Datatype.USER_DATA == param.Type)
+                            && ParameterValueType.Custom == param.Type)
                         {
                             return true;
                         }
@@ -277,7 +279,7 @@ namespace Welbetor.IA.FlowNavigator.FF
             DataValue value = null;
             switch(param.DataValueType)
             {
-                case Datatype.BINARY:
+                case Datatype.Opaque:
                 {
                     if (!string.IsNullOrEmpty(dsItem.Value))
                     {
@@ -288,7 +290,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                     }
                 }
                 break;
-                case Datatype.ENUM:
+                case Datatype.Enum:
                 {
                     // The lookup order is ID, then symbol name in Location.Others, then ID in
                     // Location.Others. The first non-null result is used.
@@ -314,7 +316,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                     }
                 } 
                 break;
-                case Datatype.BOOLEAN:
+                case Datatype.Boolean:
                 {
                     bool result = false;
                     // Text that does not parse, including the "-/-" no-value marker, leaves the
@@ -325,7 +327,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                     }
                 }
                 break;
-                case Datatype.FLOAT:
+                case Datatype.Float:
                 {
                     float result = 0F;
                     // Parsing uses the current culture, so it matches text written with the
@@ -337,12 +339,12 @@ namespace Welbetor.IA.FlowNavigator.FF
                     }
                 }
                 break;
-                case Datatype.STRING:
+                case Datatype.String:
                 {
                     value = new StringValue(dsItem.Value);
                 }
                 break;
-                case Datatype.INT:
+                case Datatype.Int:
                 {
                     int result = 0;
                     if (int.TryParse(dsItem.Value, NumberStyles.Integer, CultureInfo.CurrentCulture, out result))
@@ -351,7 +353,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                     }
                 }
                 break;
-                case Datatype.UINT:
+                case Datatype.UInt:
                 {
                     uint result = 0;
                     // The overload without a culture also parses with the current culture.
@@ -362,7 +364,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                     }
                 }
                 break;
-                case Datatype.DOUBLE:
+                case Datatype.Double:
                 {
                     double result = 0;
                     if (double.TryParse(dsItem.Value, NumberStyles.Float, CultureInfo.CurrentCulture, out result))
@@ -370,12 +372,6 @@ namespace Welbetor.IA.FlowNavigator.FF
                         value = new DoubleValue(result);
                     }
                 }
-                break;
-                // User data and structure items are stored but never converted back, so their
-                // reads return a null value.
-                case Datatype.USER_DATA:
-                break;
-                case Datatype.DDITEM_STRUCTURE:
                 break;
             }
 
@@ -464,7 +460,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                 if ((r != null) && this.parameters.ContainsKey(r.Parameter.ID))
                 {
                     var param = this.parameters[r.Parameter.ID];
-                    if (FFParameterInfo.Datatype.USER_DATA == param.Type)
+                    if (ParameterValueType.Custom == param.Type)
                     {
                         response = UpdateUserData(r, ref parameterList);
                     }
@@ -577,14 +573,14 @@ namespace Welbetor.IA.FlowNavigator.FF
             {
                 switch (dataValue.Datatype)
                 {
-                    case Datatype.BINARY:
+                    case Datatype.Opaque:
                     {
                         var data = ((BinaryByteArrayValue)(dataValue as BinaryByteArrayValue)).Value;
                         // Binary data is kept as Base64 so the read path can decode it with
                         // Convert.FromBase64String.
                         return data != null? Convert.ToBase64String(data, 0, data.Length): noValue;
                     }
-                    case Datatype.FLOAT:
+                    case Datatype.Float:
                         {
                             var val = InstanceDataParser.ToDataSetFloatValue(dataValue as FloatValue);
                             return val;

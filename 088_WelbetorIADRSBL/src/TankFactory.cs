@@ -13,7 +13,7 @@ namespace Welbetor.IA.DRS.BL
     {
         /// <summary>
         /// Returns a new object, so the caller's parameters keep their original units. Lengths go
-        /// to meters and density to kilograms per cubic meter. The unit fields are rewritten to
+        /// to meters and density to g/cm3 (the units of factor 1). The unit fields are rewritten to
         /// match, so converting the result again changes nothing.
         /// </summary>
         private static TankParametersInfo ConvertToStandardParameter(TankParametersInfo parameter)
@@ -25,8 +25,8 @@ namespace Welbetor.IA.DRS.BL
             TankParametersInfo info = new TankParametersInfo();
 
             info.UnitSystem = parameter.UnitSystem;
-            info.LengthUnit = (int)LengthUnits.Meter;
-            info.DensityUnit = (int)DensityUnits.KiloGramPerCubicMeter;
+            info.LengthUnit = (int)LengthUnits.m;
+            info.DensityUnit = (int)DensityUnits.g_cm3;
             // Pressure is not converted. The table works in percentages between zero and full
             // pressure, so their common unit cancels out.
             info.PressureUnit = parameter.PressureUnit;
@@ -189,7 +189,7 @@ namespace Welbetor.IA.DRS.BL
                         WallThickness = parameter.WallThickness
                     };
                     break;
-                case SideShapes.ASMEElipital:
+                case SideShapes.ASMEE:
                     info = new ASMEEllipticalSide()
                     {
                         Height = parameter.BottomHeight,
@@ -197,7 +197,7 @@ namespace Welbetor.IA.DRS.BL
                         WallThickness = parameter.WallThickness
                     };
                     break;
-                case SideShapes.ASMETorispherical:
+                case SideShapes.ASMET:
                     info = new ASMETorisphericalSide()
                     {
                         Height = parameter.BottomHeight,
@@ -254,7 +254,7 @@ namespace Welbetor.IA.DRS.BL
                         WallThickness = parameter.WallThickness
                     };
                     break;
-                case SideShapes.ASMEElipital:
+                case SideShapes.ASMEE:
                     info = new ASMEEllipticalSide()
                     {
                         Height = parameter.TopHeight,
@@ -262,7 +262,7 @@ namespace Welbetor.IA.DRS.BL
                         WallThickness = parameter.WallThickness
                     };
                     break;
-                case SideShapes.ASMETorispherical:
+                case SideShapes.ASMET:
                     info = new ASMETorisphericalSide()
                     {
                         Height = parameter.TopHeight,
@@ -322,7 +322,7 @@ namespace Welbetor.IA.DRS.BL
                         WallThickness = parameter.WallThickness
                     };
                     break;
-                case SideShapes.ASMEElipital:
+                case SideShapes.ASMEE:
                     info = new ASMEEllipticalSide()
                     {
                         Height = parameter.LeftWidth,
@@ -330,7 +330,7 @@ namespace Welbetor.IA.DRS.BL
                         WallThickness = parameter.WallThickness
                     };
                     break;
-                case SideShapes.ASMETorispherical:
+                case SideShapes.ASMET:
                     info = new ASMETorisphericalSide()
                     {
                         Height = parameter.LeftWidth,
@@ -385,7 +385,7 @@ namespace Welbetor.IA.DRS.BL
                         WallThickness = parameter.WallThickness
                     };
                     break;
-                case SideShapes.ASMEElipital:
+                case SideShapes.ASMEE:
                     info = new ASMEEllipticalSide()
                     {
                         Height = parameter.RightWidth,
@@ -393,7 +393,7 @@ namespace Welbetor.IA.DRS.BL
                         WallThickness = parameter.WallThickness
                     };
                     break;
-                case SideShapes.ASMETorispherical:
+                case SideShapes.ASMET:
                     info = new ASMETorisphericalSide()
                     {
                         Height = parameter.RightWidth,

@@ -13,7 +13,7 @@ namespace Welbetor.IA.Dtm.DRS.Service.UI
         protected override Welbetor.IA.DRS.Service.UI.AFP.UserControlAgent CreateUserControlAgent()
         {
             // Application service screen, registered under id 8001.
-            return new UserControlAgent(ServiceTypes.Application, this, this);
+            return new UserControlAgent(ServiceTypes.Service1, this, this);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Welbetor.IA.Dtm.DRS.Service.UI
         protected override Welbetor.IA.DRS.Service.UI.AFP.UserControlAgent CreateUserControlAgent()
         {
             // Segregation service screen, registered under id 8002.
-            return new UserControlAgent(ServiceTypes.Segregation, this, this);
+            return new UserControlAgent(ServiceTypes.Service2, this, this);
         }
     }
 }

@@ -194,7 +194,7 @@ namespace Welbetor.IA.Dtm.DRS.Service.UI
 
         public void InvokeStandardAction(StandardActionId action)
         {
-            functionProvider.InvokeStandardAction(action);
+            functionProvider.InvokeStandardAction((Welbetor.IA.AdvanceFunction.UI.DataTypes.YStandardActionId)action);
         }
 
         public UiOperationMode OperationMode
@@ -294,9 +294,9 @@ namespace Welbetor.IA.Dtm.DRS.Service.UI
 
         public IProgressUi ShowProgress(string message, CancelEventHandler cancelCallback)
         {
-            Fdt.Frame.Ui.IProgressUi progress = uiFunctionComponent.FrameUi.ShowProgress(message, () =>
+            Fdt.Frame.Ui.IProgressUi progress = uiFunctionComponent.FrameUi.ShowProgress(message, (sender, e) =>
             {
-                return cancelCallback(); 
+                cancelCallback(); 
             });
             // Wraps the host's progress object so the view sees its own IProgressUi type.
             return new DRSServiceSProgressUI() { FdtProgress = progress };
@@ -311,7 +311,7 @@ namespace Welbetor.IA.Dtm.DRS.Service.UI
                 FdtList<StandardActionItem> standardactions = new FdtList<StandardActionItem>();
                 foreach (var item in functionProvider.StandardActions)
                 {
-                    standardactions.Add(new Fdt.Dtm.Functions.StandardActionItem(item.Enabled, item.ActionId));
+                    standardactions.Add(new Fdt.Dtm.Functions.StandardActionItem(item.Enabled, (StandardActionId)item.ActionId));
                 }
                 uiFunctionComponent.Function.SetStandardActions(standardactions.Count == 0 ? null : standardactions);
 

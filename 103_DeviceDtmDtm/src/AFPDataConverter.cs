@@ -8,8 +8,9 @@ using Fdt.Dtm.Infrastructure;
 using Fdt.Datatypes;
 using Welbetor.Dds.Hart;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Datatype = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype;
+using Msvcrt = Welbetor.Dtm.QualeNor.Msvcrt;
 using Welbetor.Dtm.EddlViewControl;
-using FDT.Datatypes.Hart;
 using System.Windows;
 using System.Collections.ObjectModel;
 

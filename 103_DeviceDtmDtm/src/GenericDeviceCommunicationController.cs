@@ -45,12 +45,12 @@ namespace DeviceDtm.Dtm
 	        private set { _IsDdsCreated = value; }
         }
 
-        public GenericDeviceCommunicationController(IDtmComponent dtmComponent, DeviceModel deviceModel)
+        public GenericDeviceCommunicationController(IDtmComponent dtmComponent, Fdt.Dtm.Infrastructure.DeviceModel deviceModel)
             : base(dtmComponent, deviceModel)
         {
             ProgramFilesPath = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
 
-            _DevTypeChkResult = DeviceTypeCheckResult.NotChecked;
+            _DevTypeChkResult = DeviceTypeCheckResult.DeviceTypeNotChecked;
 
             // The communication object is static. It is created by the first controller and shared
             // by all later instances.
@@ -98,7 +98,7 @@ namespace DeviceDtm.Dtm
         {
             // Online functions are blocked as soon as the disconnect begins, before the channel is
             // actually gone.
-            DisableCommunicationWithDevice("Parameters are available only if the DTM is online.", DeviceTypeCheckResult.NotChecked);
+            DisableCommunicationWithDevice("Parameters are available only if the DTM is online.", DeviceTypeCheckResult.DeviceTypeNotChecked);
         }
 
         protected override void OnEndParentChannelDisconnect()
@@ -135,7 +135,7 @@ namespace DeviceDtm.Dtm
 
         protected override void ParentChannelAbortCallback(AbortMessage abortMessage)
         {
-            DisableCommunicationWithDevice("The connection to device was aborted.", DeviceTypeCheckResult.NotChecked);
+            DisableCommunicationWithDevice("The connection to device was aborted.", DeviceTypeCheckResult.DeviceTypeNotChecked);
         }
 
         protected override DeviceTypeCheckResult DeviceTypeCheck(DtmOperationCancellationToken cancellationToken)
@@ -150,7 +150,7 @@ namespace DeviceDtm.Dtm
 
                 // The base validation accepts any identity. Derived controllers narrow it down to
                 // supported device types.
-                this._DevTypeChkResult = this.ValidateDeviceTypeIdentity(deviceIdentity) ? DeviceTypeCheckResult.Success : DeviceTypeCheckResult.Failed;
+                this._DevTypeChkResult = this.ValidateDeviceTypeIdentity(deviceIdentity) ? DeviceTypeCheckResult.Match : DeviceTypeCheckResult.Failure;
             }
             catch (FdtInvalidStateException)
             {
@@ -165,12 +165,12 @@ namespace DeviceDtm.Dtm
             catch (Exception)
             {
                 // Some unknown errors occured
-                this._DevTypeChkResult = DeviceTypeCheckResult.NotChecked;
+                this._DevTypeChkResult = DeviceTypeCheckResult.DeviceTypeNotChecked;
             }
 
             // A Failed result blocks online functions and then ends the operation, but only if
             // cancellation was requested. A NotChecked result blocks them without throwing.
-            if (this._DevTypeChkResult == DeviceTypeCheckResult.Failed)
+            if (this._DevTypeChkResult == DeviceTypeCheckResult.Failure)
             {
                 this.DeviceModel.DtmComponent.FrameApplication.FrameUi.ShowMessageBox("The connected device is invalid (not supported by this Dtm).");
                 this.DisableCommunicationWithDevice("The connected device is invalid (not supported by this Dtm).", this._DevTypeChkResult);
@@ -178,7 +178,7 @@ namespace DeviceDtm.Dtm
                 // through to return the Failed result.
                 cancellationToken.ThrowIfCancellationRequested();
             }
-            else if (this._DevTypeChkResult == DeviceTypeCheckResult.NotChecked)
+            else if (this._DevTypeChkResult == DeviceTypeCheckResult.DeviceTypeNotChecked)
             {
                 this.DisableCommunicationWithDevice("The connected device not found because of communication errors.", this._DevTypeChkResult);
             }
@@ -384,7 +384,7 @@ private void EnableCommunicationWithDevice()
 {
 }
 
-private void DisableCommunicationWithDevice(string errorMessage, DeviceTypeCheckResult result = DeviceTypeCheckResult.NotChecked)
+private void DisableCommunicationWithDevice(string errorMessage, DeviceTypeCheckResult result = DeviceTypeCheckResult.DeviceTypeNotChecked)
 {
     Logger.LogVerbose(this, "DisableCommunicationWithDevice... ({0})", GetCommunicationState());
     DeviceModel.SetUseOfOnlineFunctionAllowed(false, errorMessage, result);
@@ -546,7 +546,7 @@ public void InitializeDDSDrv()
 
         // The driver is initialised with the device description folder under Program Files.
         // Failures are swallowed, so DdsDrv may stay unusable.
-        DdsDrv.Init(ProgramFilesPath + DDPath, HostThredingModel.MultiThread);
+        DdsDrv.Init(ProgramFilesPath + DDPath, HostThredingModel.iamMTA);
     }
     catch (Exception)
     {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Fdt;
+using ApplicationId = Fdt.ApplicationId;
 using Fdt.Dtm;
 using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
@@ -15,7 +16,6 @@ using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Network;
 using Fdt.Dtm.Network.Hart;
 using Fdt.Frame;
-using Fdt.Frame.Storage;
 using Fdt.Hart;
 using Fdt.Dtm.Infrastructure.DataTypes;
 using System.Diagnostics;
@@ -33,7 +33,7 @@ namespace DeviceDtm.Dtm
     /// <summary>
     /// Represents the part of the device data object model, which gets created when operating offline.
     /// </summary>
-    public class GenericDeviceModel : DeviceModel
+    public class GenericDeviceModel : Fdt.Dtm.Infrastructure.DeviceModel
     {
         #region Nested classes
 

@@ -5,7 +5,8 @@ namespace DeviceDtm.Dtm
     #region Dataset
     public enum MethodType
     {
-        DisplayMessage = 0, SelectFromMenu = 2, EditDeviceValue = 1
+        DisplayMessage = 0, SelectFromMenu = 2, EditDeviceValue = 1,
+        Message = DisplayMessage
     }
     public enum DatasetType
     {

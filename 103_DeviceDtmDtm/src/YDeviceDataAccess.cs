@@ -13,7 +13,7 @@ namespace DeviceDtm.Dtm
     /// Every Begin call is matched by the End call of the same kind, and each End call turns device
     /// model response messages into per-parameter results.
     /// </summary>
-    public class YDeviceDataAccess : IDeviceDataAccess
+    public class YDeviceDataAccess : IDeviceDataAccess, IDisposable
     {
         YDeviceModel deviceModel;
         AFPDataConverter dataConverter = new AFPDataConverter();
@@ -278,7 +278,7 @@ namespace DeviceDtm.Dtm
                             else if (item.validity == 0 && results.Value != null)
                             {
                                 responseInfo = new ReadResponseInfo(getmes.Ids[results.Key], param, dataerror);
-                                responseInfo.Parameter.Visibility = Visibility.Invisible;
+                                responseInfo.Parameter.Visibility = Visibility.Hidden;
                             }
                             else
                             {

@@ -1,14 +1,9 @@
 using System;
 using Fdt.Dtm;
-using Fdt.Dtm.ComponentBasedUtils;
-using Fdt.Dtm.FaultTolerantIO;
 using Fdt.Dtm.Infrastructure;
 using System.Windows;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
-using Fdt.Dtm.HartDtmHost;
-using Fdt.Dtm.ServiceConsumption;
-using Fdt.Exceptions;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.CommonComponent.Contract;
 using DeviceDtm.Dtm.Configuration;

@@ -8,16 +8,13 @@ namespace DeviceDtm.Dtm
     using Fdt.Dtm.CommonComponent.Infrastructure;
     using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
     using Fdt.Dtm.DataAccess;
-    using Fdt.Dtm.Exceptions;
     using Fdt.Dtm.Functions;
     using Fdt.Dtm.Infrastructure;
     using Fdt.Dtm.Infrastructure.DataTypes;
     using Fdt.Dtm.Network;
     using Fdt.Dtm.Network.Hart;
-    using Fdt.Exceptions;
     using Fdt.Frame.AuditTrail;
     using Fdt.Frame.Ui;
-    using FDT.Datatypes.Hart;
     using PresentationFramework.MainApplication;
     using System;
     using System.Collections.Generic;
@@ -34,8 +31,8 @@ namespace DeviceDtm.Dtm
     using Welbetor.Dtm.CondensedStatus.Infrastructure;
     using Welbetor.Dtm.EddlViewControl;
     using Welbetor.DragonX.Hart;
-    using Welbetor.DragonX.Hart.Interface;
-    using Welbetor.IA.Dtm.DtmMessages;
+    using ENUM_VALUE = Welbetor.Dds.Hart.ENUM_VALUE;
+    using Msvcrt = Welbetor.Dtm.QualeNor.Msvcrt;
 
     public class YDeviceModel : GenericDeviceModel
     {
@@ -1001,7 +998,7 @@ namespace DeviceDtm.Dtm
             return convStr.Trim(new char[] { '\0' });
         }
 
-        private string GetXmlAttributeValue(XmlNode node, string name, string defaultValue)
+        internal string GetXmlAttributeValue(XmlNode node, string name, string defaultValue)
         {
             if (node == null)
             {
@@ -1026,6 +1023,31 @@ namespace DeviceDtm.Dtm
             }
 
             return defaultValue;
+        }
+
+        /// <summary>
+        /// The entry of the DTM function menu, groups included, that starts the function id; null
+        /// when the menu has none.
+        /// </summary>
+        internal FunctionItem FindFunctionItem(int functionId)
+        {
+            return this.Functions == null ? null : FindFunctionItem(this.Functions.FunctionItems, functionId);
+        }
+
+        private static FunctionItem FindFunctionItem(IEnumerable<FunctionItem> items, int functionId)
+        {
+            foreach (FunctionItem item in items ?? Enumerable.Empty<FunctionItem>())
+            {
+                ExecutableFunction function = item as ExecutableFunction;
+                FunctionGroup group = item as FunctionGroup;
+                FunctionItem found = (function != null && function.FunctionId == functionId) ? item
+                    : (group != null ? FindFunctionItem(group.FunctionItems, functionId) : null);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         public bool GetFilteredItemList(List<string> inSymNames, out List<string> outSymNames)

@@ -9,7 +9,6 @@ using Fdt.Dtm.CommonComponent.Contract;
 using Welbetor.IA.Dtm.Interface;
 using Welbetor.IA.Dtm.AdvanceFunction;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.Enum;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 
 namespace DeviceDtm.Dtm

@@ -1,7 +1,6 @@
 using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
-using Fdt.Dtm.CommonComponent.Contract.DtmState;
 using Fdt.Frame;
 using Fdt.Frame.Ui;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
@@ -150,7 +149,7 @@ namespace DeviceDtm.Dtm
         /// <summary>
         /// DTMコンポーネント設定値へのアクセス
         /// </summary>
-        public IDtmRuntimeInformation DtmRuntimeInformation { get; private set; }
+        public Welbetor.IA.Dtm.AdvanceFunction.Interface.IDtmRuntimeInformation DtmRuntimeInformation { get; private set; }
 
         /// <summary>
         /// ユーザ情報

@@ -348,7 +348,7 @@ namespace DeviceDtm.Dtm
                     var myInstanceData = this.deviceModel.InstanceData as InstanceDataDummy;
                     // If InstanceData is not an InstanceDataDummy, myInstanceData is null and this
                     // line throws.
-                    myInstanceData.SetModifiedInDtm(Fdt.Dtm.DataAccess.ModificationInDtm.ModifiedInDtm);
+                    myInstanceData.SetModifiedInDtm(Fdt.Dtm.DataAccess.ModificationInDtm.Modified);
                     this.deviceModel.Dataset.ModifiedInDtm = myInstanceData.ModifiedInDtm;
                     this.deviceModel.SavePersistentData("Welbetor_Devce_Dataset", this.deviceModel.Dataset);
 

@@ -1,6 +1,9 @@
 namespace DeviceDtm.Dtm
 {
     using Fdt;
+    using ApplicationId = Fdt.ApplicationId;
+    using DDLBuiltInVariableTypes = Welbetor.Dds.Hart.ValueType;
+    using Msvcrt = Welbetor.Dtm.QualeNor.Msvcrt;
     using Fdt.Datatypes;
     using Fdt.Dtm;
     using Fdt.Dtm.CommonComponent.Contract;
@@ -132,7 +135,7 @@ namespace DeviceDtm.Dtm
         }
         #endregion
         #region Protected methods
-        protected string ConvertBytesToInt(UInt32 size, double scale, string display, ref byte[] bytes)
+        protected static string ConvertBytesToInt(UInt32 size, double scale, string display, ref byte[] bytes)
         {
             UInt32 roundUpOriginalSize = ((size - 1) / 4 + 1) * 4;
             byte[] byteVal = new byte[size];
@@ -152,7 +155,7 @@ namespace DeviceDtm.Dtm
             return (strVal);
         }
 
-        protected string ConvertBytesToUint(UInt32 size, double scale, string display, ref byte[] bytes)
+        protected static string ConvertBytesToUint(UInt32 size, double scale, string display, ref byte[] bytes)
         {
             UInt32 roundUpOriginalSize = ((size - 1) / 4 + 1) * 4;
             byte[] byteVal = new byte[size];
@@ -172,7 +175,7 @@ namespace DeviceDtm.Dtm
             return (strVal);
         }
 
-        protected string ConvertBytesToFloat(UInt32 size, double scale, string display, ref byte[] bytes)
+        protected static string ConvertBytesToFloat(UInt32 size, double scale, string display, ref byte[] bytes)
         {
             UInt32 roundUpOriginalSize = ((size - 1) / 4 + 1) * 4;
             byte[] byteVal = new byte[size];
@@ -193,7 +196,7 @@ namespace DeviceDtm.Dtm
             return (strVal);
         }
 
-        private string ConvertBytesToDateStr(ref byte[] bytes, int byteSize)
+        private static string ConvertBytesToDateStr(ref byte[] bytes, int byteSize)
         {
             string strret = "";
             if (bytes[0] == 0 || bytes[1] == 0)
@@ -212,7 +215,7 @@ namespace DeviceDtm.Dtm
             return (strret.Trim('\0'));
         }
 
-        protected string ConvertBytesToTimeValueStr(UInt32 size, double scale, string display, ref byte[] bytes)
+        protected static string ConvertBytesToTimeValueStr(UInt32 size, double scale, string display, ref byte[] bytes)
         {
             string strVal = "";
             if (bytes.Length < 1 && 4 > bytes.Length)
@@ -249,7 +252,7 @@ namespace DeviceDtm.Dtm
             return (strVal.Trim('\0'));
         }
 
-        protected string ConvertBytesToEnum(UInt32 size, string display, ref byte[] bytes)
+        protected static string ConvertBytesToEnum(UInt32 size, string display, ref byte[] bytes)
         {
             UInt32 roundUpOriginalSize = ((size - 1) / 4 + 1) * 4;
             byte[] byteVal = new byte[size];
@@ -262,7 +265,7 @@ namespace DeviceDtm.Dtm
             return (BitConverter.ToInt32(byteVal, 0).ToString());
         }
 
-        private string ConvertBytesToStr(ref byte[] bytes, int byteSize)
+        private static string ConvertBytesToStr(ref byte[] bytes, int byteSize)
         {
             if (bytes == null)
             {
@@ -462,7 +465,7 @@ namespace DeviceDtm.Dtm
             return ReportContent;
         }
 
-        private string ConvertStrEachType(ItemValueDataSet obj)
+        internal static string ConvertStrEachType(ItemValueDataSet obj)
         {
             string strVal = "";
             /*check fail*/

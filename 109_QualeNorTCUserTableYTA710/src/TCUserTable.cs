@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Welbetor.Dtm.QualeNor.TCUserTable;
-using Welbetor.Dtm.QualeNor.TCUserTable.UI;
 
 namespace QualeNor.TCUserTable.YTA710
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Welbetor.Dtm.QualeNor.TCUserTable;
-using Welbetor.Dtm.QualeNor.TCUserTable.Util;
 using System.Windows.Threading;
-using Welbetor.Dtm.QualeNor.DraftSave;
 namespace QualeNor.TCUserTable.YTA710
 {
     public class TCUserTableDataModel001200 : TCUserTableDataModelBase

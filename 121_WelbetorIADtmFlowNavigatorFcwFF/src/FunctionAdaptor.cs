@@ -5,17 +5,13 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF
     using Fdt.Dtm;
     using Fdt.Dtm.CommonComponent.Contract;
     using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
-    using Fdt.Dtm.PluginContract.Portal;
     using Fdt.Frame;
     using Fdt.Frame.Ui;
-    using Fdt.Interfaces;
-    using Fdt.Protocols.ExtensionObjects.HART;
-    using Fdt.Protocols.ExtensionObjects.HART.OnlineControl;
     using Welbetor.IA.Dtm.AdvanceFunction.Interface;
-    using Welbetor.IA.Dtm.Common.AdvanceFunction.Other;
     using Welbetor.IA.FlowNavigator.FF;
     using Welbetor.IA.FlowNavigator.FF.Ejx910;
     using Welbetor.IA.FlowNavigator.FF.Interfaces;
+    using IDtmRuntimeInformation = Welbetor.IA.Dtm.AdvanceFunction.Interface.IDtmRuntimeInformation;
 
     /// <summary>
     /// Function Adaptor

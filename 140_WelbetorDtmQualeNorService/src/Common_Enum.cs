@@ -50,6 +50,16 @@ namespace Welbetor.Dtm.QualeNor.Service
         PARREF
     }
     /// <summary>
+    /// パラメータ状態列挙型
+    /// </summary>
+    public enum TParamStateType
+    {
+        /// <summary>
+        /// The parameter cannot be written (read only); a new ParameterInfo starts in this state.
+        /// </summary>
+        NOT_WRITABLE = 1,
+    }
+    /// <summary>
     /// ステータス列挙型
     /// </summary>
     [FlagsAttribute]
@@ -76,6 +86,11 @@ namespace Welbetor.Dtm.QualeNor.Service
         /// Mask 0x0D00 covering transient, uninitialized and write-error states.
         /// </summary>
         PS_STATEMASK = PS_TRANSIENT | PS_UNINITIALIZED | PS_WRITEERROR,
+        /// <summary>
+        /// Minor and major error status of a converted value; cleared after a successful conversion.
+        /// </summary>
+        PS_MINOR = 0x1000,
+        PS_MAJOR = 0x2000,
         
     }
 

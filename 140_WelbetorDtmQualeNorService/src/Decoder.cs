@@ -85,6 +85,14 @@ namespace Welbetor.Dtm.QualeNor.Service
 		  {0x400000000, "  AL.87,88 or 89 Advanced Diag Fail."}, 
 		  {0x2000000, "  AL.91 Device variable simulation mode"} };
 		
+		/// <summary>
+		/// The bit-to-message table decodeRec uses; a derived decoder can supply its own.
+		/// </summary>
+		protected virtual Dictionary<ulong, string> GetRecordMessage()
+		{
+			return recordMessage;
+		}
+		
 		public ErrRec errRecord;
 		
 		public Decoder()
@@ -138,7 +146,7 @@ namespace Welbetor.Dtm.QualeNor.Service
 			ulong recAB = (rec_A << 32) + rec_B;
 
 			// Check each bit
-			foreach (KeyValuePair<ulong, string> kvPair in recordMessage)
+			foreach (KeyValuePair<ulong, string> kvPair in GetRecordMessage())
 			{
 				if ((recAB & kvPair.Key) != 0)
 				{

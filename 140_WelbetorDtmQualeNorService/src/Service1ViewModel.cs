@@ -200,7 +200,7 @@ namespace Welbetor.Dtm.QualeNor.Service
                 // Load request data from parameter
                 if (commData.RequestPaket != null)
                 {
-                    foreach (var pInfo in commData.RequestPaket)
+                    foreach (ParameterInfo pInfo in commData.RequestPaket)
                     {
                         // Request parameters are written back to back; each one's ByteLength sets
                         // the offset of the next.
@@ -339,7 +339,7 @@ namespace Welbetor.Dtm.QualeNor.Service
 
             // Reply size is the sum of the ReplyPaket byte lengths.
             int totalPInfoByteLength = 0;
-            foreach (var pInfo in commData.ReplyPaket)
+            foreach (ParameterInfo pInfo in commData.ReplyPaket)
             {
                 // A zero length fails here too, though the message says negative.
                 if (pInfo.ByteLength > 0)
@@ -357,7 +357,7 @@ namespace Welbetor.Dtm.QualeNor.Service
             TrimForResponseData(ref byteArray, commData.ReplyData);
 
             int byteCounter = 0;
-            foreach (var pInfo in commData.ReplyPaket)
+            foreach (ParameterInfo pInfo in commData.ReplyPaket)
             {
                 CopyToParInfo(byteArray, pInfo, byteCounter, commData.ReverseByteOrderFlag);
                 byteCounter += pInfo.ByteLength;

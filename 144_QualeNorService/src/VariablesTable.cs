@@ -71,11 +71,11 @@ namespace QualeNor.Service
                     {
                         readOperation = null;
                         writeOperation = null;
-                        if (((int)pi.Access & (int)VarAccess.Read) != 0)
+                        if (((int)pi.Access & (int)ParameterAccessibility.READ) != 0)
                         {
                             readOperation = new ReadOperation() { Variable = variable };
                         }
-                        if (((int)pi.Access & (int)VarAccess.Write) != 0)
+                        if (((int)pi.Access & (int)ParameterAccessibility.WRITE) != 0)
                         {
                             writeOperation = new WriteOperation() { Variable = variable };
                         }
@@ -88,11 +88,11 @@ namespace QualeNor.Service
                         // read or write the whole array.
                         arrayVariable = new ArrayVariable() { ParameterInfo = variable.ParameterInfo };
                         arrayVariable.ArrayVariables.Add(variable);
-                        if (((int)pi.Access & (int)VarAccess.Read) != 0)
+                        if (((int)pi.Access & (int)ParameterAccessibility.READ) != 0)
                         {
                             readOperation = new ReadOperation() { Variable = arrayVariable };
                         }
-                        if (((int)pi.Access & (int)VarAccess.Write) != 0)
+                        if (((int)pi.Access & (int)ParameterAccessibility.WRITE) != 0)
                         {
                             writeOperation = new WriteOperation() { Variable = arrayVariable };
                         }

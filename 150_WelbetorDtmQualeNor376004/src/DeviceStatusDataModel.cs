@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welbetor.Dtm.Utility.Ui;
 
 namespace Welbetor.Dtm.QualeNor._376004
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Media;
-using Welbetor.Dtm.Utility.Ui;
 
 namespace Welbetor.Dtm.QualeNor._376004
 {

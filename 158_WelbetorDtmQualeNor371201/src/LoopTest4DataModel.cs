@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Welbetor.Dtm.QualeNor.Common;
-using Welbetor.Dtm.QualeNor.COMMON;
 using Welbetor.Dtm.QualeNor.LoopTestGeneric;
 
 namespace Welbetor.Dtm.QualeNor._371201

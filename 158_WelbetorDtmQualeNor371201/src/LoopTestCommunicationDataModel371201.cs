@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Welbetor.Dtm.QualeNor.COMMON;
 using Welbetor.Dtm.QualeNor.LoopTestGeneric;
 
 namespace Welbetor.Dtm.QualeNor._371201

@@ -1,4 +1,3 @@
-using Welbetor.Dtm.Common;
 
 namespace Welbetor.Dtm.EddlViewControl
 {

@@ -52,7 +52,7 @@ namespace Welbetor.Dtm.EddlViewControl
             switch (_item1.type)
             {
                 // Variable Type class.
-                case ItemType.iT_Variable:
+                case ItemType.VARIABLE:
                     var varitem1 = _item1 as IVariable;
                     var varitem2 = _item2 as IVariable;
                     // Both sides must be variables; if either cast fails no view is built and null
@@ -63,7 +63,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     }
 
                     break;
-                case ItemType.iT_Menu:
+                case ItemType.MENU:
                     // Menus use the block view and take only the first item, so the second item is
                     // not compared at menu level.
                     contentControl = EddlOfflineBlockView.CreateInstance(mainFrame, _item1);
@@ -91,33 +91,33 @@ namespace Welbetor.Dtm.EddlViewControl
             ContentControl contentControl = null;
             // The view is chosen by the first item's value type; the second item is passed along
             // as is.
-            switch (_variableItem1.type_size.type)
+            switch ((Welbetor.Dds.Hart.ValueType)_variableItem1.type_size.type)
             {
-                case Welbetor.Dds.Hart.ValueType.vT_ASCII:  
-                case Welbetor.Dds.Hart.ValueType.vT_Password:
+                case Welbetor.Dds.Hart.ValueType.ASCII:  
+                case Welbetor.Dds.Hart.ValueType.PASSWORD:
                     contentControl = EddlOfflineStrVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Float:
-                case Welbetor.Dds.Hart.ValueType.vT_HartFloat:
-                case Welbetor.Dds.Hart.ValueType.vT_Signed:
-                case Welbetor.Dds.Hart.ValueType.vT_Unsigned:
+                case Welbetor.Dds.Hart.ValueType.FLOAT:
+                case Welbetor.Dds.Hart.ValueType.DOUBLE:
+                case Welbetor.Dds.Hart.ValueType.INTEGER:
+                case Welbetor.Dds.Hart.ValueType.UNSIGNED:
                     contentControl = EddlOfflineNumericVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Enumerated:
+                case Welbetor.Dds.Hart.ValueType.ENUMERATED:
                     contentControl = EddlOfflineEnumVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_BitEnumerated:
+                case Welbetor.Dds.Hart.ValueType.BIT_ENUMERATED:
                     contentControl = EddlOfflineBitEnumVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Time_Value:
+                case Welbetor.Dds.Hart.ValueType.DATE:
                     contentControl = EddlOfflineDateVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
                 // This type gets no offline view and returns null, unlike the online factory,
                 // which has a view for it.
-                case Welbetor.Dds.Hart.ValueType.vT_TimeValue:
+                case Welbetor.Dds.Hart.ValueType.TIME_VALUE:
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Invalid:
-                case Welbetor.Dds.Hart.ValueType.vT_Undefined:
+                case Welbetor.Dds.Hart.ValueType.MAX_TYPE:
+                case Welbetor.Dds.Hart.ValueType.UNUSED:
                 // Invalid, undefined and any unlisted value types fall back to the generic offline
                 // variable view.
                 default:

@@ -39,13 +39,13 @@ namespace Welbetor.Dtm.EddlViewControl
             // Kinds other than Variable and Menu yield null, so callers must check the result.
             switch (_item.type)
             {
-                case ItemType.Variable:
+                case ItemType.VARIABLE:
                     // A Variable that does not implement IVariable reaches CreateVariableInstance
                     // as null and fails there.
                     var variableItem = _item as IVariable;
                     _eddlViewModelBase = CreateVariableInstance(variableItem);
                     break;
-                case ItemType.Menu:
+                case ItemType.MENU:
                     var menuItem = _item as IMenu;
                     _eddlViewModelBase = CreateMenuInstance(menuItem);
                     break;
@@ -77,28 +77,28 @@ namespace Welbetor.Dtm.EddlViewControl
         {
             IEddlBaseItem _eddlViewModelBase = null;
             // Unlisted value types fall back to the generic variable view model.
-            switch (_variableItem.type_size.type)
+            switch ((Welbetor.Dds.Hart.ValueType)_variableItem.type_size.type)
             {
-                case ValueType.Ascii:
-                case ValueType.PackedAscii:
+                case ValueType.ASCII:
+                case ValueType.PACKED_ASCII:
                     _eddlViewModelBase = EddlStrVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case ValueType.Double:
-                case ValueType.Float:
-                case ValueType.Integer:
-                case ValueType.Unsigned:
+                case ValueType.DOUBLE:
+                case ValueType.FLOAT:
+                case ValueType.INTEGER:
+                case ValueType.UNSIGNED:
                     _eddlViewModelBase = EddlNumericVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case ValueType.Enumerated:
+                case ValueType.ENUMERATED:
                     _eddlViewModelBase = EddlEnumVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case ValueType.BitEnumerated:
+                case ValueType.BIT_ENUMERATED:
                     _eddlViewModelBase = EddlBitEnumVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case ValueType.Date:
+                case ValueType.DATE:
                     _eddlViewModelBase = EddlDateVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case ValueType.TimeValue:
+                case ValueType.TIME_VALUE:
                     _eddlViewModelBase = EddlTimeValueVariableViewModel.CreateInstance(_variableItem);
                     break;
                 default:

@@ -44,7 +44,7 @@ namespace Welbetor.Dtm.EddlViewControl
             switch (_item.type)
             {
                 //メニュータイプクラス
-                case ItemType.iT_Menu:
+                case ItemType.MENU:
                     // The cast result is checked because an item can report the menu type without
                     // implementing IMenu; in that case the result is null.
                     var item = _item as IMenu;
@@ -54,19 +54,19 @@ namespace Welbetor.Dtm.EddlViewControl
                     }
                     break;
                 //バリアブルタイプクラス
-                case ItemType.iT_Variable:
+                case ItemType.VARIABLE:
                     var varItem = _item as IVariable;
                     if (varItem != null)
                     {
                         contentControl = CreateVariableInstance(ref mainFrame, varItem, qual);
                     }
                     break;
-                case ItemType.iT_Method:
+                case ItemType.METHOD:
                     // Methods are passed through as the base item with no cast, so the method view
                     // receives the interface unchanged.
                     contentControl = EddlMethodView.CreateInstance(mainFrame, _item, qual);
                     break;
-                case ItemType.iT_EditDisplay:
+                case ItemType.EDIT_DISP:
                     var edit = _item as IEditDisplay;
                     if (edit != null)
                     {
@@ -100,15 +100,15 @@ namespace Welbetor.Dtm.EddlViewControl
             switch (_menuItem.style)
             {
                 // Unknown, plain menu and table styles all render as button menus.
-                case MenuStyle.MS_Unknown://不明
-                case MenuStyle.MS_Menu:     //Menuスタイル
-                case MenuStyle.MS_Table://tableスタイル
+                case MenuStyle.UNDEFINED://不明
+                case MenuStyle.MENU:     //Menuスタイル
+                case MenuStyle.TABLE://tableスタイル
                     contentControl = EddlButtonMenuView.CreateInstance(mainFrame, _menuItem);
                     break; //ボタンビュー
-                case MenuStyle.MS_GroupBox: //GroupBoxスタイル
+                case MenuStyle.GROUP: //GroupBoxスタイル
                     contentControl = EddlGroupBoxMenuView.CreateInstance(mainFrame, _menuItem);
                     break; //グループビュー
-                case MenuStyle.MS_TabSheet: //TabSheetスタイル
+                case MenuStyle.PAGE: //TabSheetスタイル
                     contentControl = EddlTabPageMenuView.CreateInstance(mainFrame, _menuItem);
                     break; //Tabビュー
             }
@@ -127,32 +127,32 @@ namespace Welbetor.Dtm.EddlViewControl
             // The view is picked from the item's value type; each branch must stay in line with
             // the matching case in the view-model factory.
             ContentControl contentControl = null;
-            switch (_variableItem.type_size.type)
+            switch ((Welbetor.Dds.Hart.ValueType)_variableItem.type_size.type)
             {
-                case Welbetor.Dds.Hart.ValueType.vT_ASCII:  
-                case Welbetor.Dds.Hart.ValueType.vT_Password:
+                case Welbetor.Dds.Hart.ValueType.ASCII:  
+                case Welbetor.Dds.Hart.ValueType.PASSWORD:
                     contentControl = EddlStrVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Float:
-                case Welbetor.Dds.Hart.ValueType.vT_HartFloat:
-                case Welbetor.Dds.Hart.ValueType.vT_Signed:
-                case Welbetor.Dds.Hart.ValueType.vT_Unsigned:
+                case Welbetor.Dds.Hart.ValueType.FLOAT:
+                case Welbetor.Dds.Hart.ValueType.DOUBLE:
+                case Welbetor.Dds.Hart.ValueType.INTEGER:
+                case Welbetor.Dds.Hart.ValueType.UNSIGNED:
                     contentControl = EddlNumericVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Enumerated:
+                case Welbetor.Dds.Hart.ValueType.ENUMERATED:
                     contentControl = EddlEnumVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_BitEnumerated:
+                case Welbetor.Dds.Hart.ValueType.BIT_ENUMERATED:
                     contentControl = EddlBitEnumVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Time_Value:
+                case Welbetor.Dds.Hart.ValueType.DATE:
                     contentControl = EddlDateVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_TimeValue:
+                case Welbetor.Dds.Hart.ValueType.TIME_VALUE:
                     contentControl = EddlTimeValueVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Invalid:
-                case Welbetor.Dds.Hart.ValueType.vT_Undefined:
+                case Welbetor.Dds.Hart.ValueType.MAX_TYPE:
+                case Welbetor.Dds.Hart.ValueType.UNUSED:
                 // Invalid, undefined and unknown types fall back to the base variable view.
                 default:
                     contentControl = EddlVariableViewBase.CreateInstance(mainFrame, _variableItem, qual);

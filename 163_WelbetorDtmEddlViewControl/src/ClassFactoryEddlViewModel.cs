@@ -2,6 +2,7 @@ using System;
 using Fdt.Dtm.Infrastructure;
 using Welbetor.Dds.Hart;
 using ValueType = Welbetor.Dds.Hart.ValueType;
+using EddlTimeValueVariableViewModel = Welbetor.Dtm.EddlViewControl.ViewModelTouch.EddlTimeValueVariableViewModel;
 
 namespace Welbetor.Dtm.EddlViewControl
 {
@@ -45,7 +46,7 @@ namespace Welbetor.Dtm.EddlViewControl
             switch (_item.type)
             {
                 //メニュータイプクラス
-                case ItemType.iT_Menu:
+                case ItemType.MENU:
                     // The cast result is not checked. An item whose type says menu but which is
                     // not an IMenu would give a NullReferenceException in CreateMenuInstance when
                     // its style is read.
@@ -53,7 +54,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     eddlBaseItem = CreateMenuInstance(item);
                     break;
                 //バリアブルタイプクラス
-                case ItemType.iT_Variable:
+                case ItemType.VARIABLE:
                     var varItem = _item as IVariable;
                     eddlBaseItem = CreateVariableInstance(varItem);
                     break;
@@ -76,13 +77,13 @@ namespace Welbetor.Dtm.EddlViewControl
             // model below.
             switch (_menuItem.style)
             {
-                case MenuStyle.MS_Unknown:
-                case MenuStyle.MS_Menu:     //Menuスタイル
-                case MenuStyle.MS_Table:
+                case MenuStyle.UNDEFINED:
+                case MenuStyle.MENU:     //Menuスタイル
+                case MenuStyle.TABLE:
 
-                case MenuStyle.MS_GroupBox: //GroupBoxスタイル
+                case MenuStyle.GROUP: //GroupBoxスタイル
                     break;
-                case MenuStyle.MS_TabSheet: //TabSheetスタイル
+                case MenuStyle.PAGE: //TabSheetスタイル
                     break;
             }
             eddlBaseItem = EddlMenuViewModelBase.CreateInstance(_menuItem);
@@ -99,32 +100,32 @@ namespace Welbetor.Dtm.EddlViewControl
             IEddlBaseItem eddlBaseItem = null;
             // These branches mirror the online view factory so that each view gets the view model
             // of its own type.
-            switch (_variableItem.type_size.type)
+            switch ((Welbetor.Dds.Hart.ValueType)_variableItem.type_size.type)
             {
-                case Welbetor.Dds.Hart.ValueType.vT_ASCII:  
-                case Welbetor.Dds.Hart.ValueType.vT_Password:
+                case Welbetor.Dds.Hart.ValueType.ASCII:  
+                case Welbetor.Dds.Hart.ValueType.PASSWORD:
                     eddlBaseItem = EddlStrVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Float:
-                case Welbetor.Dds.Hart.ValueType.vT_HartFloat:
-                case Welbetor.Dds.Hart.ValueType.vT_Signed:
-                case Welbetor.Dds.Hart.ValueType.vT_Unsigned:
+                case Welbetor.Dds.Hart.ValueType.FLOAT:
+                case Welbetor.Dds.Hart.ValueType.DOUBLE:
+                case Welbetor.Dds.Hart.ValueType.INTEGER:
+                case Welbetor.Dds.Hart.ValueType.UNSIGNED:
                     eddlBaseItem = EddlNumericVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Enumerated:
+                case Welbetor.Dds.Hart.ValueType.ENUMERATED:
                     eddlBaseItem = EddlEnumVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_BitEnumerated:
+                case Welbetor.Dds.Hart.ValueType.BIT_ENUMERATED:
                     eddlBaseItem = EddlBitEnumVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Time_Value:
+                case Welbetor.Dds.Hart.ValueType.DATE:
                     eddlBaseItem = EddlDateVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_TimeValue:
+                case Welbetor.Dds.Hart.ValueType.TIME_VALUE:
                     eddlBaseItem = EddlTimeValueVariableViewModel.CreateInstance(_variableItem);
                     break;
-                case Welbetor.Dds.Hart.ValueType.vT_Invalid:
-                case Welbetor.Dds.Hart.ValueType.vT_Undefined:
+                case Welbetor.Dds.Hart.ValueType.MAX_TYPE:
+                case Welbetor.Dds.Hart.ValueType.UNUSED:
                 default:
                     // The cast picks the IItemBaseInformation overload of CreateInstance.
                     eddlBaseItem = EddlVariableViewModelBase.CreateInstance((IItemBaseInformation)_variableItem);

@@ -1,5 +1,4 @@
 using System;
-using Welbetor.Hart.Managed.DDService.DDIModule.Eddl;
 
 namespace Welbetor.Dtm.EddlViewControl
 {

@@ -6,10 +6,7 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 
-using Hart.Dd.Enums;
-using Hart.Dd.Services.MethodSupport;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using HartCommon.Enums;      
 using Welbetor.Dds.Hart;
 using Fdt.Dtm.Infrastructure;
 

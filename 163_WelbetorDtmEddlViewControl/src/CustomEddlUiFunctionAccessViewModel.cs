@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Fdt.Dtm.Common;
 using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.DataTypes;

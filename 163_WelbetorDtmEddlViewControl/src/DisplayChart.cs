@@ -130,10 +130,10 @@ namespace Welbetor.Dtm.EddlViewControl
         /// </summary>
         protected virtual bool IsLimitLine(uint lineType)
         {
-            return lineType == (uint)EnumlLineType.L_TYPE_HIGH_HIGH
-                || lineType == (uint)EnumlLineType.L_TYPE_HIGH
-                || lineType == (uint)EnumlLineType.L_TYPE_LOW
-                || lineType == (uint)EnumlLineType.L_TYPE_LOW_LOW;
+            return lineType == (uint)LineType.HIGH_HIGH_LIMIT_LINETYPE
+                || lineType == (uint)LineType.HIGH_LIMIT_LINETYPE
+                || lineType == (uint)LineType.LOW_LIMIT_LINETYPE
+                || lineType == (uint)LineType.LOW_LOW_LIMIT_LINETYPE;
         }
     }
 

@@ -21,13 +21,13 @@ namespace Welbetor.Dtm.EddlViewControl
 
             switch (chartddInfo.Chart.chart_type)
             {
-                case ChartType.CIRCLE_CHART:
+                case ChartType.GAUGE:
                     display = new DisplayCircleGauge();
                     break;
-                case ChartType.VERTICAL_BAR_GRAPH:
+                case ChartType.VERTICAL_BAR:
                     display = new DisplayVerticalBarGauge();
                     break;
-                case ChartType.HORIZON_BAR_GRAPH:
+                case ChartType.HORIZONTAL_BAR:
                     display = new DisplayHorizontalGauge();
                     break;
             }

@@ -21,7 +21,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
             // 図形の種類とソースの種類によりアイテムの種類を決定する
             var itemType = GaugeSourceItemType.Circle;
-            if (chartddInfo.Chart.chart_type == ChartType.CIRCLE_CHART)
+            if (chartddInfo.Chart.chart_type == ChartType.GAUGE)
             {
                 // On a circle chart, a limit line type maps to one of four limit kinds. For
                 // example, line_type 3 gives HighHigh and line_type 0 gives LowLow.
@@ -34,7 +34,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     itemType = GaugeSourceItemType.Circle;
                 }
             }
-            else if (chartddInfo.Chart.chart_type == ChartType.VERTICAL_BAR_GRAPH)
+            else if (chartddInfo.Chart.chart_type == ChartType.VERTICAL_BAR)
             {
                 if (IsLimitLine(sourceddInfo.Source.line_type))
                 {

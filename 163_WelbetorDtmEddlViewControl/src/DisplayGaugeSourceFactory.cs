@@ -20,13 +20,13 @@ namespace Welbetor.Dtm.EddlViewControl
             // 親図形により選定される
             switch (chartddInfo.Chart.chart_type)
             {
-                case ChartType.CIRCLE_CHART:
+                case ChartType.GAUGE:
                     source = CreateGaugeSource(GaugeSourceType.Circle);
                     break;
-                case ChartType.VERTICAL_BAR_GRAPH:
+                case ChartType.VERTICAL_BAR:
                     source = CreateGaugeSource(GaugeSourceType.VerticalBar);
                     break;
-                case ChartType.HORIZON_BAR_GRAPH:
+                case ChartType.HORIZONTAL_BAR:
                     source = CreateGaugeSource(GaugeSourceType.VerticalBar);
                     break;
             }

@@ -1,6 +1,5 @@
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using HartManaged;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +8,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using Welbetor.Dds.Hart;
-using Welbetor.Dts4.Message;
 using ValueType = Welbetor.Dds.Hart.ValueType;
 
 namespace Welbetor.Dtm.EddlViewControl
@@ -134,8 +132,8 @@ namespace Welbetor.Dtm.EddlViewControl
             {
                 switch ((ValueType)Type_size.type)
                 {
-                    case ValueType.Enumerated:
-                    case ValueType.BitEnumerated:
+                    case ValueType.ENUMERATED:
+                    case ValueType.BIT_ENUMERATED:
                         return ConvertEnumToBytes(str, byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");
@@ -154,7 +152,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 var retDict = new Dictionary<String, Byte[]>();
                 // An item without the Write handling bit never contributes bytes, whatever its
                 // edit state.
-                if ((Handling & Eddl.HandlingType.Write) == Eddl.HandlingType.Write)
+                if ((Handling & Welbetor.Dds.Hart.Handling.Write) == Welbetor.Dds.Hart.Handling.Write)
                 {
                     if (InputDataStatus == inputDataStates.Modified)
                     {

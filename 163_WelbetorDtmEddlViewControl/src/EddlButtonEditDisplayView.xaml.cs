@@ -1,5 +1,6 @@
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
+using Welbetor.Dds.Hart;
 using System;
 using System.Collections.Generic;
 using System.Windows;

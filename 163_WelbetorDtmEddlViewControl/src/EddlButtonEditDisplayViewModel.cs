@@ -174,7 +174,7 @@ namespace Welbetor.Dtm.EddlViewControl
                             continue;
                         }
 
-                        ContentControl control = classFactoryEddlView.CreateInstance(ref mainWindow, baseItem);
+                        ContentControl control = classFactoryEddlView.CreateInstance(ref mainWindow, baseItem, QualifierType.NONE);
                         if (control == null)
                         {
                             continue;

@@ -136,7 +136,7 @@ namespace Welbetor.Dtm.EddlViewControl
                                     IMenu subMenuItem = baseItem as IMenu;
                                     // TAB submenus become pages of the shared tab control; every
                                     // other child goes into the menu area panel.
-                                    if (subMenuItem.style == MenuStyle.TAB)
+                                    if (subMenuItem.style == MenuStyle.PAGE)
                                     {
                                         EddlTabPageMenuView subEddlTabPageMenuView = contentControl as EddlTabPageMenuView;
                                         // To show the tab style items along with nested tab pages in top tap view

@@ -50,7 +50,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
             if (chartItem.masks != null)
             {
-                masks = new Welbetor.Dds.Hart.MASKS();
+                masks = new MASKS();
                 masks.attr_avail = chartItem.masks.attr_avail;
             }
             else
@@ -413,7 +413,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
                     // Only readable variables are requested. Their values are reset before the
                     // request is sent.
-                    if ((item.Handling & HandlingFlag.HANDLING_READ) != 0)
+                    if ((item.Handling & Handling.READ) != 0)
                     {
                         item.ResetValues();
                         requests.Add(item.SymName);

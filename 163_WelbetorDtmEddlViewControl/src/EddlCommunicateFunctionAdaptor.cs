@@ -1,6 +1,5 @@
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.Infrastructure.DataTypes;
-using Welbetor.Hart.Managed.DDService.DDIModule.Eddl;
 
 namespace Welbetor.Dtm.EddlViewControl
 {

@@ -1,6 +1,5 @@
 namespace Welbetor.Dtm.EddlViewControl
 {
-    using Welbetor.Dtm.IF.Common.DeviceObject.CommunicationFunctions;
 
     /// <summary>
     /// The interface EddlCommunicationFuncionExecutor

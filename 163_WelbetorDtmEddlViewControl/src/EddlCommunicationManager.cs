@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welbetor.Hart.Managed.DDService.DDIModule.Eddl;
 
 namespace Welbetor.Dtm.EddlViewControl
 {

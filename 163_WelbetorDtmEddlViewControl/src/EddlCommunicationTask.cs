@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Welbetor.Hart.Managed.DDService.DDIModule.Eddl;
 
 namespace Welbetor.Dtm.EddlViewControl
 {

@@ -3,10 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Markup;
-using Fdt.Dtm.EddlPresentation;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Fdt.Dtm.ViewModel;
 
 namespace Welbetor.Dtm.EddlViewControl
 {
@@ -51,7 +49,7 @@ namespace Welbetor.Dtm.EddlViewControl
 			
 			// An Unknown status after validation leaves the running indicator and post-edit
 			// actions untouched.
-			if (model.InputDataStatus != Fdt.Dtm.DataStatus.State.Unknown)
+			if (model.InputDataStatus != inputDataStates.None)
 			{
 				model.RunningUpload = Visibility.Hidden;
 			

@@ -243,7 +243,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 {
                     // Only entries of type ITEM_ID refer to another item. For those entries, data
                     // holds the item id.
-                    if (item.type == DataItemType.ITEM_ID && !ids.Contains((uint)item.data))
+                    if (item.type == DataItemType.REFERENCE && !ids.Contains((uint)item.data))
                     {
                         ids.Add((uint)item.data);
                     }
@@ -303,7 +303,7 @@ namespace Welbetor.Dtm.EddlViewControl
             // items is not checked for null here, unlike in GetDataItemId.
             foreach(DATA_ITEM item in items)
             {
-                if (item.type == DataItemType.ITEM_ID)
+                if (item.type == DataItemType.REFERENCE)
                 {
                     foreach (IItemBaseInformation child in childItems)
                     {
@@ -530,7 +530,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     var var = varViewModels1 as EddlVariableViewModelBase;
                     // Only variables with READ handling are reset and asked for. Others keep their
                     // last value.
-                    if ((var.Handling & OPERATION_HANDLING.READ) == OPERATION_HANDLING.READ)
+                    if ((var.Handling & Handling.READ) == Handling.READ)
                     {
                         var.ResetValues();
                         requests.Add(var.SymName);

@@ -284,7 +284,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 // Only the first returned item is used. An empty array is not checked.
                 this.BaseItem = baseItems[0];
                 // A validity of 0 maps to Validations.None, and any other value maps to Normal.
-                this.Validity = this.BaseItem.validity == 0 ? Validations.None : Validations.Normal;
+                this.Validity = this.BaseItem.validity == 0 ? Validations.Invalid : Validations.Valid;
 
                 imageItem = BaseItem as IImage;
                 if (imageItem == null)

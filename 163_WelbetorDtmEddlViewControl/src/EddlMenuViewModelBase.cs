@@ -6,18 +6,16 @@ using Welbetor.Dds.Hart;
 using System.Windows;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.DtmMessages;
-using Fdt.Dtm.User.Interface;
 using System.Windows.Controls;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using System.Threading.Tasks;
-using Fdt.Dtm.Infrastructure.Utility;
 
 namespace Welbetor.Dtm.EddlViewControl
 {
     /// <summary>
     /// Description of EddlMenuViewModelBase.
     /// </summary>
-    public class EddlMenuViewModelBase : EddlViewModelBase
+    public class EddlMenuViewModelBase : EddlViewModelBase, IMenuTreeNode
     {
         #region Fields
 
@@ -157,10 +155,10 @@ namespace Welbetor.Dtm.EddlViewControl
             {
                 // Items with these four qualifiers are left out of the information request, so no
                 // child view is created for them later.
-                if (item.qual != QualifierType.TIME_CONSTANT &&
-                    item.qual != QualifierType.TIME_FORMAT &&
-                    item.qual != QualifierType.NUMBER_FORMAT 
-                    && item.qual != QualifierType.DISPLAY_VALUE)
+                if (item.qual != QualifierType.ROWBREAK_ITEM &&
+                    item.qual != QualifierType.COLUMNBREAK_ITEM &&
+                    item.qual != QualifierType.SEPARATOR_ITEM 
+                    && item.qual != QualifierType.STRING_ITEM)
                 {
                     ids.Add(item.id);
                 }
@@ -248,10 +246,10 @@ namespace Welbetor.Dtm.EddlViewControl
         {
             // Only WINDOW and TAB menus read values; any other style returns true at once without
             // reading.
-            if (Style == MenuStyle.WINDOW || Style == MenuStyle.TAB)
+            if (Style == MenuStyle.WINDOW || Style == MenuStyle.PAGE)
             {
                 // Only the tab page that has the focus is updated
-                if (Style == MenuStyle.TAB && !IsFocus)
+                if (Style == MenuStyle.PAGE && !IsFocus)
                 {
                     // An unfocused tab page reports success without reading, so only the visible
                     // page talks to the device.
@@ -278,19 +276,19 @@ namespace Welbetor.Dtm.EddlViewControl
                     {
                         // invisible attribute
                         // add the value to displaymsglist if it is NOT invisible
-                        if ((((EddlVariableViewModelBase)item).Handling & (byte)HandlingAttributeType.READ) == 0)
+                        if ((((EddlVariableViewModelBase)item).Handling & Handling.READ) == 0)
                         {
                             continue;
                         }
                         // In the case of refresh, discontinue reading information such as input, changedデータ.
                         // get displayed value : childitemの表示項目
-                        if (!all_parameter && ((EddlVariableViewModelBase)item).InputDataStatus != inputDataStates.NotModified)
+                        if (!all_parameter && ((EddlVariableViewModelBase)item).InputDataStatus != inputDataStates.None)
                         {
                             continue;
                         }
                         // For a partial refresh, only variables with the LOCALDISPLAYVALUE class
                         // bit are read again.
-                        if (!all_parameter && (((EddlVariableViewModelBase)item).Class_attr & (int)(ClassAttributeInformationType.LOCALDISPLAYVALUE)) != (int)(ClassAttributeInformationType.LOCALDISPLAYVALUE))
+                        if (!all_parameter && (((EddlVariableViewModelBase)item).Class_attr & Classes.Local_display) != Classes.Local_display)
                         {
                             continue;
                         }
@@ -372,7 +370,7 @@ namespace Welbetor.Dtm.EddlViewControl
                                 if (item is EddlVariableViewModelBase)
                                 {
                                     // In the case of refresh, discontinue reading information such as input, changedデータ.
-                                    if (!all_parameter && ((EddlVariableViewModelBase)item).InputDataStatus != inputDataStates.NotModified)
+                                    if (!all_parameter && ((EddlVariableViewModelBase)item).InputDataStatus != inputDataStates.None)
                                     {
                                         continue;
                                     }
@@ -437,10 +435,24 @@ namespace Welbetor.Dtm.EddlViewControl
             // TAB menus only; other styles return an empty map.
             get
             {
+                // Matching the values on view
+                if (Style == MenuStyle.WINDOW || Style == MenuStyle.PAGE)
+                {
+                    return GetDownloadItems();
+                }
+                return new Dictionary<string, byte[]>();
+            }
+        }
+
+        /// <summary>
+        /// The symbol-to-value pairs of DownloadItem, collected from the child items whatever the
+        /// menu style.
+        /// </summary>
+        protected Dictionary<string, byte[]> GetDownloadItems()
+        {
+            {
                 Dictionary<string, byte[]> downloadItems = new Dictionary<string, byte[]>();
 
-                // Matching the values on view
-                if (Style == MenuStyle.WINDOW || Style == MenuStyle.TAB)
                 {
                     foreach (IEddlBaseItem item in childItems)
                     {
@@ -506,13 +518,164 @@ namespace Welbetor.Dtm.EddlViewControl
             base.Dispose();
         }
 
+        #region IMenuTreeNode
+
+        /// <summary>
+        /// Parent of this node in the menu tree.
+        /// </summary>
+        public IMenuTreeNode ParentNode { get; set; }
+
+        /// <summary>
+        /// Menu item on MenuTree
+        /// </summary>
+        public IItemBaseInformation NodeItem
+        {
+            get { return BaseItem; }
+        }
+
+        /// <summary>
+        /// Name of the node.
+        /// </summary>
+        public string NodeName
+        {
+            get { return Label; }
+        }
+
+        /// <summary>
+        /// Flag of Menu.
+        /// </summary>
+        public bool ShowArrow { get; set; }
+
+        /// <summary>
+        /// Path from the top down to this node; every ancestor gets ShowArrow.
+        /// </summary>
+        public List<IItemBaseInformation> GetBreadCrumbsTreeNodes()
+        {
+            var nodes = new List<IItemBaseInformation>();
+            this.ShowArrow = false;
+            nodes.Add(this.NodeItem);
+
+            IMenuTreeNode current = this.ParentNode;
+            while (current != null)
+            {
+                current.ShowArrow = true;
+                nodes.Insert(0, current.NodeItem);
+                current = current.ParentNode;
+            }
+            return nodes;
+        }
+
+        /// <summary>
+        /// The loaded child items that are menu tree nodes; null before Load.
+        /// </summary>
+        public IList<IMenuTreeNode> GetChildrenNode()
+        {
+            if (childItems == null)
+            {
+                return null;
+            }
+            return childItems.OfType<IMenuTreeNode>().ToList();
+        }
+
+        /// <summary>
+        /// Makes this node the current item of the frame and refreshes the page.
+        /// </summary>
+        public virtual bool SelectNode(string tabMenu = "")
+        {
+            IWpfUiBaseFunction ui = this.MainFrame as IWpfUiBaseFunction;
+            if (ui != null)
+            {
+                ui.CurrentEddlItem = this;
+                (ui as IEddlBaseItem).Refresh();
+            }
+            return true;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Lets every variable below this menu take its entry from the stored list.
+        /// </summary>
+        public void StoreItems(List<IEddlBaseItem> storedItems)
+        {
+            if (childItems == null)
+            {
+                return;
+            }
+            foreach (var item in childItems)
+            {
+                if (item is EddlVariableViewModelBase)
+                {
+                    ((EddlVariableViewModelBase)item).StoreItem(storedItems);
+                }
+                if (item is EddlMenuViewModelBase)
+                {
+                    ((EddlMenuViewModelBase)item).StoreItems(storedItems);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds the variables below this menu whose write failed to the stored list.
+        /// </summary>
+        public void AddStoredItems(Dictionary<string, byte[]> responses, List<Fdt.Dtm.Infrastructure.DataTypes.OperationResult> operationResults, ref List<IEddlBaseItem> storedItems)
+        {
+            if (childItems == null)
+            {
+                return;
+            }
+            foreach (var item in childItems)
+            {
+                if (item is EddlVariableViewModelBase)
+                {
+                    ((EddlVariableViewModelBase)item).AddStoredItems(responses, operationResults, ref storedItems);
+                }
+                if (item is EddlMenuViewModelBase)
+                {
+                    ((EddlMenuViewModelBase)item).AddStoredItems(responses, operationResults, ref storedItems);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Clears the stored entries of every variable below this menu.
+        /// </summary>
+        public void ClearStoredItems()
+        {
+            if (childItems == null)
+            {
+                return;
+            }
+            foreach (var item in childItems)
+            {
+                if (item is EddlVariableViewModelBase)
+                {
+                    ((EddlVariableViewModelBase)item).ClearStoredItem();
+                }
+                if (item is EddlMenuViewModelBase)
+                {
+                    ((EddlMenuViewModelBase)item).ClearStoredItems();
+                }
+            }
+        }
+
         /// <summary>
         /// Runs pre-write actions for every Modified variable, going into nested menus depth-first,
         /// in child order.
         /// </summary>
-        internal void ExecutePreWriteAction()
+        internal virtual void ExecutePreWriteAction()
         {
-            if (Style == MenuStyle.WINDOW || Style == MenuStyle.TAB)
+            if (Style == MenuStyle.WINDOW || Style == MenuStyle.PAGE)
+            {
+                ExecutePreWrite();
+            }
+        }
+
+        /// <summary>
+        /// The pre-write run of ExecutePreWriteAction over the child items, whatever the menu style.
+        /// </summary>
+        protected void ExecutePreWrite()
+        {
             {
                 // childitems load 
                 if (childItems == null)
@@ -555,9 +718,19 @@ namespace Welbetor.Dtm.EddlViewControl
         /// Like ExecutePreWriteAction, except childItems is not null-checked, so calling this
         /// before Load finishes throws.
         /// </summary>
-        internal void ExecutePostWriteAction()
+        internal virtual void ExecutePostWriteAction()
         {
-            if (Style == MenuStyle.WINDOW || Style == MenuStyle.TAB)
+            if (Style == MenuStyle.WINDOW || Style == MenuStyle.PAGE)
+            {
+                ExecutePostWrite();
+            }
+        }
+
+        /// <summary>
+        /// The post-write run of ExecutePostWriteAction over the child items, whatever the menu style.
+        /// </summary>
+        protected void ExecutePostWrite()
+        {
             {
                 // childitems load
                 foreach (IEddlBaseItem item in childItems)

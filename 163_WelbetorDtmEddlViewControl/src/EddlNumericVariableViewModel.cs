@@ -11,8 +11,8 @@ using System.Windows.Controls;
 using System.Text;
 
 using System.Collections.Generic;
-
 using Welbetor.Dtm.EddlViewControl.Properties;
+
 
 namespace Welbetor.Dtm.EddlViewControl
 {

@@ -4,10 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Markup;
-using Fdt.Dtm.EddlPresentation;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Fdt.Dtm.ViewModel;
 
 namespace Welbetor.Dtm.EddlViewControl
 {
@@ -148,7 +146,7 @@ namespace Welbetor.Dtm.EddlViewControl
 			model.DisplayValueToolTipOffline = sb2.ToString().Trim().TrimEnd(new char[]{'\n'});
 			
 			model.CheckValidation(model.DisplayValueEnumOffline);
-			if (model.InputDataStatus != Fdt.Dtm.DataStatus.State.Unknown)
+			if (model.InputDataStatus != inputDataStates.None)
 			{
 				model.RunningUpload = Visibility.Hidden;
 			}

@@ -8,10 +8,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Welbetor.Dtm.EddlViewControl.Models;
 using Welbetor.Dtm.EddlViewControl.ViewModels;
 using Welbetor.Dtm.EddlViewControl.Views;
-using CommContract;
 using System.Collections.ObjectModel;
 using ValueType = Welbetor.Dds.Hart.ValueType;
 
@@ -242,7 +240,7 @@ namespace Welbetor.Dtm.EddlViewControl
             return true;
         }
 
-        public override void LoadPersistentData(Dictionary<string, Models.PersistentData> persistentData)
+        public override void LoadPersistentData(Dictionary<string, PersistentData> persistentData)
         {
             if (persistentData.ContainsKey(SymName) == false)
             {
@@ -319,7 +317,7 @@ namespace Welbetor.Dtm.EddlViewControl
             CheckValidation(DisplayValueEnumOffline);
         }
 
-        public override void SavePersistentData(Dictionary<string, Models.PersistentData> persistentData)
+        public override void SavePersistentData(Dictionary<string, PersistentData> persistentData)
         {
             if (persistentData == null)
             {
@@ -414,7 +412,7 @@ namespace Welbetor.Dtm.EddlViewControl
             get
             {
                 Dictionary<string, byte[]> ret = new Dictionary<string, byte[]>();
-                if ((Handling & MethodVType.WRITE) != MethodVType.MethodV_NONE && InputDataStatus == inputDataStates.Modified)
+                if ((Handling & Handling.WRITE) != 0 && InputDataStatus == inputDataStates.Modified)
                 {
                     //書き込みデータを文字列から整数値に変更する
                     byte[] array = DisplayAndMaskValueToByteDataOffline(DisplayValueEnumOffline, (int)Type_sizeOffline.size, orgValueEnum, BitEnumValues);
@@ -442,7 +440,7 @@ namespace Welbetor.Dtm.EddlViewControl
             {
                 throw new ArgumentNullException("mainFrame");
             }
-            if ((Handling & MethodVType.WRITE) != MethodVType.MethodV_NONE
+            if ((Handling & Handling.WRITE) != 0
                 && InputDataStatus == inputDataStates.Modified)
             {
                 //書き込みデータを文字列から整数値に変更する
@@ -460,7 +458,7 @@ namespace Welbetor.Dtm.EddlViewControl
             {
                 throw new ArgumentNullException("mainFrame");
             }
-            if ((Handling & MethodVType.WRITE) != MethodVType.MethodV_NONE
+            if ((Handling & Handling.WRITE) != 0
                 && InputDataStatus == inputDataStates.Modified)
             {
                 // The reference dataset gets the device value, not the offline edit.
@@ -480,7 +478,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
             // Items that cannot be written, or whose offline qualifier reports an invalid value,
             // are never marked Modified.
-            if ((Handling & MethodVType.WRITE) != MethodVType.WRITE || HasFlag(QualOffline, QualifierType.InvalidValueDetected))
+            if ((Handling & Handling.WRITE) != Handling.WRITE || HasFlag(QualOffline, QualifierType.READ_ONLY_ITEM))
             {
                 InputDataStatus = inputDataStates.None;
                 return;

@@ -6,10 +6,8 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Markup;
-using Fdt.Dtm.EddlPresentation;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Fdt.Dtm.ViewModel;
 
 namespace Welbetor.Dtm.EddlViewControl
 {

@@ -1,7 +1,6 @@
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dds.Hart;
-using Welbetor.Dtm.ObvaVik.HartManagedManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,10 +9,9 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Threading.Tasks;
 
-using Welbetor.Dtm.EddlViewControl.Properties;
-using Welbetor.Dtm.EddlViewControl.Types;
 using Fdt.Dtm.Infrastructure.DataTypes;
 using Fdt.Dtm.Infrastructure.DtmMessages;
+using Welbetor.Dtm.EddlViewControl.Properties;
 
 namespace Welbetor.Dtm.EddlViewControl
 {
@@ -66,10 +64,10 @@ namespace Welbetor.Dtm.EddlViewControl
             {
                 // IO card, sub-device, IO channel and sub-device list entries have no variable on
                 // this block and are left out.
-                if (menuObject.qual != QualifierType.IO_CARD
-                    && menuObject.qual != QualifierType.SUB_DEVICE
-                    && menuObject.qual != QualifierType.IO_CHANNEL
-                    && menuObject.qual != QualifierType.SUB_DEVICE_LIST
+                if (menuObject.qual != QualifierType.ROWBREAK_ITEM
+                    && menuObject.qual != QualifierType.COLUMNBREAK_ITEM
+                    && menuObject.qual != QualifierType.SEPARATOR_ITEM
+                    && menuObject.qual != QualifierType.STRING_ITEM
                     )
                 {
                     items[itemIndex] = menuObject.id;
@@ -231,9 +229,9 @@ namespace Welbetor.Dtm.EddlViewControl
         {
             // Only block, table and window menus read values; any other style returns true without
             // doing anything.
-            if (Style == MenuStyle.BLOCK_STYLE
-                || Style == MenuStyle.TABLE_STYLE
-                || Style == MenuStyle.WINDOW_STYLE)
+            if (Style == MenuStyle.BLOCK
+                || Style == MenuStyle.TABLE
+                || Style == MenuStyle.WINDOW)
             {
                 // Disabled until the refresh callback in Refresh turns it back on, so the buttons
                 // can't start a second action while values are being read.
@@ -270,7 +268,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         {
                             MainFrame.ShowMessageBox(Resources.STR_DISCONNECT_DURING_UPLOAD);
                         }
-                    }, isCancel: true);
+                    });
 
                 return true;
             }
@@ -289,10 +287,10 @@ namespace Welbetor.Dtm.EddlViewControl
             List<uint> items = new List<uint>();
             foreach (MENU_ITEM menuObject in menuItem.items)
             {
-                if (menuObject.qual != QualifierType.IO_CARD
-                    && menuObject.qual != QualifierType.SUB_DEVICE
-                    && menuObject.qual != QualifierType.IO_CHANNEL
-                    && menuObject.qual != QualifierType.SUB_DEVICE_LIST
+                if (menuObject.qual != QualifierType.ROWBREAK_ITEM
+                    && menuObject.qual != QualifierType.COLUMNBREAK_ITEM
+                    && menuObject.qual != QualifierType.SEPARATOR_ITEM
+                    && menuObject.qual != QualifierType.STRING_ITEM
                     )
                 {
                     items.Add(menuObject.id);
@@ -391,10 +389,10 @@ namespace Welbetor.Dtm.EddlViewControl
             List<uint> items = new List<uint>();
             foreach (MENU_ITEM menuObject in menuItem.items)
             {
-                if (menuObject.qual != QualifierType.IO_CARD
-                    && menuObject.qual != QualifierType.SUB_DEVICE
-                    && menuObject.qual != QualifierType.IO_CHANNEL
-                    && menuObject.qual != QualifierType.SUB_DEVICE_LIST
+                if (menuObject.qual != QualifierType.ROWBREAK_ITEM
+                    && menuObject.qual != QualifierType.COLUMNBREAK_ITEM
+                    && menuObject.qual != QualifierType.SEPARATOR_ITEM
+                    && menuObject.qual != QualifierType.STRING_ITEM
                     )
                 {
                     items.Add(menuObject.id);
@@ -424,8 +422,8 @@ namespace Welbetor.Dtm.EddlViewControl
                         var createView = editVar.View as ContentControl;
                         ((EddlOfflineVariableViewModelBase)editVar).Create(ref createMainFrame, ref createView);
                     }
-                    IEddlViewBase item = View as IEddlViewBase;
-                    item.UpdateData(childItems);
+                    IEddlViewBase viewBase = View as IEddlViewBase;
+                    viewBase.UpdateData(childItems);
                 });
             return true;
         }
@@ -487,8 +485,8 @@ namespace Welbetor.Dtm.EddlViewControl
                 EddlOfflineVariableViewModelBase offlineItem = item as EddlOfflineVariableViewModelBase;
                 // A variable whose stored and edited values are both invalid is not written to the
                 // project data.
-                if (offlineItem.Validity == (byte)EN_VALIDITY.INVALID
-                    && offlineItem.EditValidity == (byte)EN_VALIDITY.INVALID)
+                if (offlineItem.Validity == (byte)Validations.Invalid
+                    && offlineItem.EditValidity == (byte)Validations.Invalid)
                 {
                     continue;
                 }

@@ -129,7 +129,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
             // Items without write handling or with a read-only offline qualifier never count as
             // changed, whatever was typed.
-            if ((this.Handling & ItemHandlingType.Write) != ItemHandlingType.Write || HasFlag(this.QualOffline, QualifierType.ReadOnly) == true)
+            if ((this.Handling & Handling.Write) != Handling.Write || HasFlag(this.QualOffline, QualifierType.READ_ONLY_ITEM) == true)
             {
                 this.InputDataStatus = inputDataStates.None;
                 return;
@@ -217,7 +217,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
                 switch (byteType)
                 {
-                    case Welbetor.Dds.Hart.ValueType.Date:
+                    case Welbetor.Dds.Hart.ValueType.DATE:
                         {
                             return this.ConvertDateStrToByte(str, byteSize);
                         }
@@ -253,7 +253,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
                 switch (byteType)
                 {
-                    case Welbetor.Dds.Hart.ValueType.Date:
+                    case Welbetor.Dds.Hart.ValueType.DATE:
                         {
                             return this.ConvertDateStrToByte(str, byteSize);
                         }
@@ -278,7 +278,7 @@ namespace Welbetor.Dtm.EddlViewControl
             get
             {
                 Dictionary<string, byte[]> workDic = new Dictionary<string, byte[]>();
-                if (((int)this.Handling & (int)ItemHandlingType.Write) != 0 &&
+                if (((int)this.Handling & (int)Handling.Write) != 0 &&
                     this.InputDataStatus == inputDataStates.Modified)
                 {
                     // The offline text is converted with the offline type and size; a failed
@@ -308,7 +308,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 throw new System.ArgumentNullException("mainFrame");
             }
 
-            if (((int)this.Handling & (int)ItemHandlingType.Write) != 0 &&
+            if (((int)this.Handling & (int)Handling.Write) != 0 &&
                 this.InputDataStatus == inputDataStates.Modified)
             {
                 byte[] data = this.StringConverterToByteDataOffline(this.DisplayValueOffline, (int)Type_sizeOffline.size);
@@ -330,7 +330,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 throw new System.ArgumentNullException("mainFrame");
             }
 
-            if (((int)this.Handling & (int)ItemHandlingType.Write) != 0 &&
+            if (((int)this.Handling & (int)Handling.Write) != 0 &&
                 this.InputDataStatus == inputDataStates.Modified)
             {
                 // The reference copy is built from the device value and its type and size, not

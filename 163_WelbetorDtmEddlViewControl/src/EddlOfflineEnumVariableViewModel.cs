@@ -251,7 +251,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
                 switch (byteType)
                 {
-                    case Welbetor.Dds.Hart.ValueType.Enum:
+                    case Welbetor.Dds.Hart.ValueType.ENUMERATED:
                         {
                             return this.ConvertEnumToBytes(str, byteSize);
                         }
@@ -287,7 +287,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
                 switch (byteType)
                 {
-                    case Welbetor.Dds.Hart.ValueType.Enum:
+                    case Welbetor.Dds.Hart.ValueType.ENUMERATED:
                         {
                             return this.ConvertEnumToBytesOffline(str, byteSize);
                         }
@@ -312,7 +312,7 @@ namespace Welbetor.Dtm.EddlViewControl
             get
             {
                 Dictionary<string, byte[]> workDic = new Dictionary<string, byte[]>();
-                if (((int)this.Handling & (int)ItemHandlingType.Write) != 0 &&
+                if (((int)this.Handling & (int)Handling.Write) != 0 &&
                     this.InputDataStatus == inputDataStates.Modified)
                 {
                     // A failed conversion still adds the key with a null value.
@@ -341,7 +341,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 throw new System.ArgumentNullException("mainFrame");
             }
 
-            if (((int)this.Handling & (int)ItemHandlingType.Write) != 0 &&
+            if (((int)this.Handling & (int)Handling.Write) != 0 &&
                 this.InputDataStatus == inputDataStates.Modified)
             {
                 byte[] data = this.StringConverterToByteDataOffline(this.DisplayValueOffline, (int)Type_sizeOffline.size);
@@ -392,7 +392,7 @@ namespace Welbetor.Dtm.EddlViewControl
             this.displayValueEnumOffline = inputData;
             this.displayValueOffline = this.displayValueEnumOffline.ToString();
 
-            if ((this.Handling & ItemHandlingType.Write) != ItemHandlingType.Write || HasFlag(this.QualOffline, QualifierType.ReadOnly) == true)
+            if ((this.Handling & Handling.Write) != Handling.Write || HasFlag(this.QualOffline, QualifierType.READ_ONLY_ITEM) == true)
             {
                 this.InputDataStatus = inputDataStates.None;
                 return;

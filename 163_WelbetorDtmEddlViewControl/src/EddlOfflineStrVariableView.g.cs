@@ -5,6 +5,7 @@ namespace Welbetor.Dtm.EddlViewControl {
     using System.Windows;
     using System.Windows.Automation;
     using System.Windows.Controls;
+    using EddlOfflineStrVariableViewModel = Welbetor.Dtm.EddlViewControl.ViewModelTouch.EddlOfflineStrVariableViewModel;
     
     
     /// <summary>

@@ -9,9 +9,9 @@ using System.Windows.Controls;
 using System.Text;
 using Fdt.Dtm.Infrastructure;
 using System.Windows.Resources;
-
-
 using Welbetor.Dtm.EddlViewControl.Properties;
+
+
 
 namespace Welbetor.Dtm.EddlViewControl
 {
@@ -315,15 +315,15 @@ namespace Welbetor.Dtm.EddlViewControl
             Type_sizeOffline.type = buffer.type_size.type;
 
             // The SUFFIX qualifier clears the label, and UNIT_REL clears the offline unit.
-            if (HasFlag(QualOffline, QualifierType.SUFFIX))
+            if (HasFlag(QualOffline, QualifierType.NO_LABEL_ITEM))
             {
                 Label = "";
             }
-            if (HasFlag(QualOffline, QualifierType.UNIT_REL))
+            if (HasFlag(QualOffline, QualifierType.NO_UNIT_ITEM))
             {
                 UnitOffline = "";
             }
-            if (HasFlag(QualOffline, QualifierType.READ_ONLY))
+            if (HasFlag(QualOffline, QualifierType.READ_ONLY_ITEM))
             {
                 IsReadOnlyOffline = true;
                 DisplayValueColor = new SolidColorBrush(Color.FromArgb(0xFF, 0xDF, 0xE4, 0xE8));
@@ -331,7 +331,7 @@ namespace Welbetor.Dtm.EddlViewControl
             }
 
             // A validity of zero marks the offline edit as Error; any other value is Valid.
-            EditValidity = (EditBaseItem.validity == (uint)0)? Validations.Error : Validations.Valid;
+            EditValidity = (EditBaseItem.validity == (uint)0)? Validations.Invalid : Validations.Valid;
 
         }
 
@@ -399,6 +399,122 @@ namespace Welbetor.Dtm.EddlViewControl
         public virtual void UploadRefDragonXData()
         {
             return;
+        }
+        protected string currentEditValue = "";
+
+        /// <summary>
+        /// The edit value the dataset holds now, as last read from it.
+        /// </summary>
+        public string CurrentEditValue
+        {
+            get { return currentEditValue; }
+            set
+            {
+                currentEditValue = value;
+                OnPropertyChanged("CurrentEditValue");
+            }
+        }
+
+        /// <summary>
+        /// The offline value the user entered last (recorded by SetParameterState).
+        /// </summary>
+        public string LastEditValue { get; protected set; }
+
+        protected Fdt.Dtm.Ui.ParametersSummaryState _parameterState = Fdt.Dtm.Ui.ParametersSummaryState.Default;
+
+        /// <summary>
+        /// Where this parameter stands in the offline dataset (entered, preset, checked...).
+        /// </summary>
+        public Fdt.Dtm.Ui.ParametersSummaryState ParameterState
+        {
+            get { return _parameterState; }
+            set
+            {
+                _parameterState = value;
+                OnPropertyChanged("ParameterState");
+            }
+        }
+
+        /// <summary>
+        /// Records the value the user entered. An empty entry, or one equal to the dataset's
+        /// current edit value, leaves nothing to apply (Default); any other entry is Added.
+        /// </summary>
+        public void SetParameterState(string editValue)
+        {
+            LastEditValue = editValue;
+            if (string.IsNullOrEmpty(editValue) || editValue == CurrentEditValue)
+            {
+                ParameterState = Fdt.Dtm.Ui.ParametersSummaryState.Default;
+            }
+            else
+            {
+                ParameterState = Fdt.Dtm.Ui.ParametersSummaryState.Added;
+            }
+        }
+
+        /// <summary>
+        /// The copy button (device value to offline value) is usable when the offline value is
+        /// writable and a device value has been read.
+        /// </summary>
+        protected bool IsCopyButtonEnabled()
+        {
+            return (HandlingOffline & Handling.Write) != 0 && !string.IsNullOrEmpty(DisplayValue);
+        }
+
+        /// <summary>
+        /// Takes the items read again after a dataset update: the device item and the offline
+        /// (edit) item, whose validity decides EditValidity (zero is Invalid).
+        /// </summary>
+        public void UpdateBaseItem(IItemBaseInformation baseItem, IItemBaseInformation editBaseItem)
+        {
+            if (baseItem != null)
+            {
+                BaseItem = baseItem;
+            }
+            if (editBaseItem != null)
+            {
+                EditBaseItem = editBaseItem;
+                EditValidity = (editBaseItem.validity == (uint)0) ? Validations.Invalid : Validations.Valid;
+            }
+        }
+
+        public virtual void PresetDragonXData()
+        {
+            return;
+        }
+
+        /// <summary>
+        /// Upload after a dataset update; the plain Upload unless a variable type reads the
+        /// dataset values its own way.
+        /// </summary>
+        public virtual bool UploadForDatasetUpdate(bool all_parameter = true)
+        {
+            return Upload(all_parameter);
+        }
+
+        /// <summary>
+        /// The edited (offline) value as bytes; null where a variable type has no conversion.
+        /// </summary>
+        public virtual byte[] GetEditValueBuffer()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The displayed value as bytes; null where a variable type has no conversion.
+        /// </summary>
+        public virtual byte[] GetDisplayValueBuffer()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Whether the edited value can be applied to the dataset; only variable types that can
+        /// convert their value say yes.
+        /// </summary>
+        public virtual bool CanApplyToDataset()
+        {
+            return false;
         }
         
         protected string ConvertBytesToIntOffline(ref byte[] bytes)

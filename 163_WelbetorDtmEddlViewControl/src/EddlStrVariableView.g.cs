@@ -73,7 +73,7 @@ namespace Welbetor.Dtm.EddlViewControl {
             {
                 var viewModel = this.DataContext as EddlStrVariableViewModel;
                 viewModel.CheckValidation(viewModel.DisplayValue);
-                if (viewModel.InputDataStatus != AdvVariableDataStatus.DataNone)
+                if (viewModel.InputDataStatus != inputDataStates.None)
                 {
                     viewModel.RunningUpload = Visibility.Hidden;
                     viewModel.ExecutePostEditActions();

@@ -4,9 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using HartManaged;
 using Welbetor.Dds.Hart;
-using Welbetor.Dts4.Message;
 using ValueType = Welbetor.Dds.Hart.ValueType;
 
 namespace Welbetor.Dtm.EddlViewControl
@@ -109,7 +107,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 {
                     case ValueType.ASCII:
                         return ConvertStrToBytes(str, byteSize);
-                    case ValueType.PackedASCII:
+                    case ValueType.PACKED_ASCII:
                         // Packed ASCII holds upper case only, so the text is converted to upper
                         // case before packing.
                         String pstr = str.ToUpper();
@@ -129,7 +127,7 @@ namespace Welbetor.Dtm.EddlViewControl
             get
             {
                 var retDict = new Dictionary<String, Byte[]>();
-                if ((Handling & Eddl.HandlingType.Write) == Eddl.HandlingType.Write)
+                if ((Handling & Welbetor.Dds.Hart.Handling.Write) == Welbetor.Dds.Hart.Handling.Write)
                 {
                     if (InputDataStatus == inputDataStates.Modified)
                     {

@@ -9,8 +9,6 @@ using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dtm.QualeNor;
 using Fdt.Dtm.CommonComponent.Contract;
-using YDAUIContractClasses;
-using YDAUIStaticClasses;
 using System.Windows.Interop;
 
 

@@ -10,8 +10,7 @@ using System.IO;
 using Welbetor.Dds.Hart;
 using Welbetor.Dtm.QualeNor;
 using Fdt.Dtm.CommonComponent.Contract;
-using YDAUIStaticClasses;
-using YDAUIContractClasses;
+using EddlTimeValueVariableViewModel = Welbetor.Dtm.EddlViewControl.ViewModelTouch.EddlTimeValueVariableViewModel;
 
 
 namespace Welbetor.Dtm.EddlViewControl
@@ -60,7 +59,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 vm.CheckValidation(vm.DisplayValue);
                 // When input is not OK the running-upload image is hidden. It is not shown again
                 // here when input becomes OK.
-                if (vm.InputDataStatus != INPUTSTATUS.OK)
+                if (vm.InputDataStatus != inputDataStates.None)
                     vm.RunningUpload = Visibility.Hidden;
             }
         }

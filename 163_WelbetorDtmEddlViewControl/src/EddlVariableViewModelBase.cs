@@ -205,6 +205,147 @@ namespace Welbetor.Dtm.EddlViewControl
                 OnPropertyChanged("DisplayValueEnum");
             }
         }
+
+        /// <summary>
+        /// The value being edited in the edit panel; Upload sets it to the device value.
+        /// </summary>
+        protected string editingValue = "";
+
+        /// <summary>
+        /// The enum value being edited in the edit panel.
+        /// </summary>
+        protected uint editingValueEnum = uint.MaxValue;
+
+        /// <summary>
+        /// The copy of this variable kept in the stored list after a failed write; RestoreValue
+        /// shows its entry again.
+        /// </summary>
+        protected EddlVariableViewModelBase _storedItem;
+
+        /// <summary>
+        /// Gets or sets the value being edited
+        /// </summary>
+        public string EditingValue
+        {
+            get { return editingValue; }
+            set
+            {
+                editingValue = value;
+                OnPropertyChanged("EditingValue");
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the enum value being edited
+        /// </summary>
+        public uint EditingValueEnum
+        {
+            get { return editingValueEnum; }
+            set
+            {
+                editingValueEnum = value;
+                OnPropertyChanged("EditingValueEnum");
+            }
+        }
+
+        /// <summary>
+        /// The original (uploaded) value as the edit panel shows it.
+        /// </summary>
+        public virtual string OrgValueEditPanelDisplay
+        {
+            get { return orgValue; }
+        }
+
+        /// <summary>
+        /// True when the displayed value differs from the value being edited.
+        /// </summary>
+        public virtual bool IsChanged
+        {
+            get { return DisplayValue != EditingValue; }
+        }
+
+        /// <summary>
+        /// Shows the stored entry again over the device value and validates it. Without a stored
+        /// item only the current display value is validated again.
+        /// </summary>
+        public virtual void RestoreValue()
+        {
+            if (_storedItem == null)
+            {
+                CheckValidation(DisplayValue);
+                return;
+            }
+
+            ItemValue = _storedItem.ItemValue;
+            DisplayValue = _storedItem.DisplayValue;
+            CheckValidation(DisplayValue);
+            RunningUpload = Visibility.Hidden;
+        }
+
+        /// <summary>
+        /// Takes this variable's entry (same SymName) from the stored list, if there is one.
+        /// </summary>
+        public void StoreItem(List<IEddlBaseItem> storedItems)
+        {
+            if (storedItems == null)
+            {
+                return;
+            }
+
+            foreach (var item in storedItems)
+            {
+                var variable = item as EddlVariableViewModelBase;
+                if (variable != null && variable != this && variable.SymName == SymName)
+                {
+                    _storedItem = variable;
+                }
+            }
+        }
+
+        /// <summary>
+        /// After a write, a Modified variable whose write did not succeed is added to the stored
+        /// list, so its entry can be restored when the page is built again. The read-back bytes
+        /// become its ItemValue.
+        /// </summary>
+        public void AddStoredItems(Dictionary<string, byte[]> responses, List<Fdt.Dtm.Infrastructure.DataTypes.OperationResult> operationResults, ref List<IEddlBaseItem> storedItems)
+        {
+            if (storedItems == null || InputDataStatus != inputDataStates.Modified)
+            {
+                return;
+            }
+
+            var succeeded = false;
+            if (operationResults != null)
+            {
+                foreach (var result in operationResults)
+                {
+                    if (result != null && result.IsTarget(SymName) && result.IsSucceeded)
+                    {
+                        succeeded = true;
+                    }
+                }
+            }
+
+            if (succeeded)
+            {
+                return;
+            }
+
+            if (responses != null && responses.ContainsKey(SymName))
+            {
+                ItemValue = responses[SymName];
+            }
+
+            storedItems.Add(this);
+        }
+
+        /// <summary>
+        /// Forgets the stored entry.
+        /// </summary>
+        public void ClearStoredItem()
+        {
+            _storedItem = null;
+        }
         #endregion
 
         #region from from EddlVariable
@@ -361,7 +502,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 return unit;
             }
 
-            protected set
+            protected internal set
             {
                 unit = value;
                 OnPropertyChanged("Unit");
@@ -593,19 +734,19 @@ namespace Welbetor.Dtm.EddlViewControl
             this.Type_size.type = varIItem.type_size.type;
 
             // Read qualifier and if label is const then set empty.
-            if (this.HasFlag(this.Qual, QualifierType.Label))
+            if (this.HasFlag(this.Qual, QualifierType.NO_LABEL_ITEM))
             {
                 this.Label = "";
             }
 
             // Read qualifier and if unit is const then set empty.
-            if (this.HasFlag(this.Qual, QualifierType.Unit))
+            if (this.HasFlag(this.Qual, QualifierType.NO_UNIT_ITEM))
             {
                 this.Unit = "";
             }
 
             // Read qualifier and if data is read only then set readonly.
-            if (this.HasFlag(this.Qual, QualifierType.ReadOnlyOnTruncated))
+            if (this.HasFlag(this.Qual, QualifierType.READ_ONLY_ITEM))
             {
                 IsReadOnly = true;
                 DisplayValueColor = new SolidColorBrush(Color.FromArgb(0xff, 0xdf, 0xe4, 0xe8));
@@ -1103,7 +1244,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     // Edit format. Float and Double use the floating conversions, and every other
                     // type uses the integer ones. Edit must not be null here, because Equals is
                     // called on it.
-                    if (((ValueType)this.Type_size.type).Equals(ValueType.Float) || ((ValueType)this.Type_size.type).Equals(ValueType.Double))
+                    if (((ValueType)this.Type_size.type).Equals(ValueType.FLOAT) || ((ValueType)this.Type_size.type).Equals(ValueType.DOUBLE))
                     {
                         if (Edit.Equals(string.Empty))
                         {
@@ -1287,7 +1428,7 @@ namespace Welbetor.Dtm.EddlViewControl
             try
             {
                 var v = (ValueType)this.Type_size.type;
-                if (v == ValueType.Time) return ConvertDateStrToByte(str, byteSize);
+                if (v == ValueType.TIME) return ConvertDateStrToByte(str, byteSize);
                 throw new NotSupportedException("ValueType is unknown");
             }
             catch (Exception)
@@ -1489,7 +1630,7 @@ namespace Welbetor.Dtm.EddlViewControl
             try
             {
                 var v = (ValueType)this.Type_size.type;
-                if (v == ValueType.Enum) return ConvertEnumToBytes(str, byteSize);
+                if (v == ValueType.ENUMERATED) return ConvertEnumToBytes(str, byteSize);
                 throw new NotSupportedException("ValueType is unknown");
             }
             catch (Exception)

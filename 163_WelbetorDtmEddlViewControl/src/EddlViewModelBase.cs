@@ -10,7 +10,7 @@ namespace Welbetor.Dtm.EddlViewControl
     /// Base view model. It copies the item's fields into bindable properties. Its device methods do
     /// nothing and report success; derived classes override them.
     /// </summary>
-    public class EddlViewModelBase : IEddlViewModelBase
+    public class EddlViewModelBase : IEddlViewModelBase, IEddlBaseItem, INotifyPropertyChanged, System.IDisposable
     {
         #region Fanction (Static)
 
@@ -82,6 +82,16 @@ namespace Welbetor.Dtm.EddlViewControl
         public bool IsLoaded { get; set; }
 
         #region Override Prpperty
+
+        /// <summary>
+        /// Look the view of this item is made for (desktop or touch pad); set by the view.
+        /// </summary>
+        public EddlUIStyle CurrentEddlUIStyle { get; set; }
+
+        /// <summary>
+        /// Button menu whose press loads this (not yet loaded) menu; null for an item loaded at once.
+        /// </summary>
+        public EddlViewModelBase ParentMenuBtn { get; set; }
 
         #region IEddlBaseItem member
 

@@ -33,12 +33,12 @@ namespace Welbetor.Dtm.EddlViewControl
                 this.DisplayItem = new DisplayWaveformItem();
                 // Constant: the data item's value is displayed directly and there is no variable
                 // to upload.
-                if ((dataItem != null) && (dataItem.type != DataItemType.OP_REF))
+                if ((dataItem != null) && (dataItem.type != DataItemType.REFERENCE))
                 {
                     this.DisplayItem.ItemValue = dataItem.data;
                     this.Variable = null;
                 }
-                else if ((dataItem != null) && (dataItem.type == DataItemType.OP_REF))
+                else if ((dataItem != null) && (dataItem.type == DataItemType.REFERENCE))
                 {
                     // Only numeric variable view models are accepted. Any other kind rejects the
                     // item.

@@ -218,7 +218,7 @@ namespace Welbetor.Dtm.EddlViewControl
             foreach (DATA_ITEM dataItem in dataItems)
             {
                 IVariable item = null;
-                if (dataItem.type == DataItemType.OP_REF)
+                if (dataItem.type == DataItemType.REFERENCE)
                 {
                     foreach (IVariable variable in variables)
                     {

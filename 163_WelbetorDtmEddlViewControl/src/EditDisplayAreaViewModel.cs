@@ -65,9 +65,9 @@ namespace Welbetor.Dtm.EddlViewControl
                     var variable = data as EddlVariableViewModelBase;
                     // Only input-capable variables are read. With all_parameter false, a variable
                     // must also be unmodified and carry the read_only_dynamic class attribute.
-                    if ((int)(variable.Handling & inputOutputHandlings.Input) != 0
+                    if ((int)(variable.Handling & Handling.Read) != 0
                         && (all_parameter || ((EddlVariableViewModelBase)data).InputDataStatus == inputDataStates.None)
-                        && (all_parameter || (((EddlVariableViewModelBase)data).Class_attr & classAttributes.read_only_dynamic) == classAttributes.read_only_dynamic))
+                        && (all_parameter || (((EddlVariableViewModelBase)data).Class_attr & Classes.Dynamic) == Classes.Dynamic))
                     {
                         // Values are reset before the read is requested, so an input shows its
                         // reset state until the device responds.
@@ -164,7 +164,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         var action_methods = new List<string>();
                         foreach (var action in variableBuff.Actions.pre_write_act)
                         {
-                            itemInformation item_information;
+                            IItemBaseInformation item_information;
                             // Action references are resolved to symbol names because ExecuteMethod
                             // takes names.
                             mainWindow.ReadEddlItemInformation(action, out item_information);
@@ -199,7 +199,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         var action_methods = new List<string>();
                         foreach (var action in variableBuff.Actions.post_write_act)
                         {
-                            itemInformation item_information;
+                            IItemBaseInformation item_information;
                             mainWindow.ReadEddlItemInformation(action, out item_information);
                             action_methods.Add(item_information.sym_name);
                         }

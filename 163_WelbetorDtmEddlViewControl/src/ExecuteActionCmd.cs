@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.Infrastructure.DataTypes;
-using Welbetor.Hart.Managed.DDService.DDIModule.Eddl;
 
 namespace Welbetor.Dtm.EddlViewControl
 {
@@ -53,22 +52,22 @@ namespace Welbetor.Dtm.EddlViewControl
                     // complete.
                     switch (r.ExecState)
                     {
-                        case ExecutionState.NotStarted:
+                        case ExecutionState.Standby:
                             State = MethodState.Standby;
                             break;
-                        case ExecutionState.Running:
+                        case ExecutionState.Executing:
                             State = MethodState.Executing;
                             break;
-                        case ExecutionState.Aborted:
+                        case ExecutionState.Canceled:
                             State = MethodState.Canceled;
                             break;
                         case ExecutionState.Suspended:
                             State = MethodState.Suspended;
                             break;
-                        case ExecutionState.AbortedByException:
+                        case ExecutionState.ExceptionOccurred:
                             State = MethodState.ExceptionOccurred;
                             break;
-                        case ExecutionState.Finished:
+                        case ExecutionState.Completed:
                             State = MethodState.Completed;
                             break;
                     }

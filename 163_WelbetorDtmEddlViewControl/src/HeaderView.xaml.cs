@@ -9,7 +9,6 @@ using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
 
 using System.Threading;
-using YDAUIStaticClasses;
 
 namespace Welbetor.Dtm.EddlViewControl
 {

@@ -280,7 +280,7 @@ namespace Welbetor.Dtm.EddlViewControl
             {
                 // path is passed by ref and replaced here, so the default icon is looked up under
                 // the general config folder.
-                eddlCommFunc.ReadConfigFolderPath(ref path);
+                eddlCommFunc.ReadConfigFolderPath(out path);
                 if (File.Exists(path + @"\" + _defaultIcon))
                 {
                     DeviceIconPath = path + @"\" + _defaultIcon;

@@ -41,7 +41,7 @@ namespace Welbetor.Dtm.EddlViewControl
             throw new NotImplementedException();
         }
 
-        public bool Load()
+        public virtual bool Load()
         {
             var data = this;
             var factory = ClassFactoryQualeNorView.CreateClassFactoryQualeNorView();
@@ -63,7 +63,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 var vmitems = new List<IEddlBaseItem>();
                 // A non-null entry that is not an EddlVariableViewModelBase makes this cast throw
                 // InvalidCastException.
-                foreach (EddlVariableViewModelBase vmitem in vm.VariableData.Values)
+                foreach (Welbetor.Dtm.QualeNor.EddlVariableViewModelBase vmitem in vm.VariableData.Values)
                 {
                     if (vmitem != null)
                     {

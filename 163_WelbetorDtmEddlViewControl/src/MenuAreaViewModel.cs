@@ -70,17 +70,17 @@ namespace Welbetor.Dtm.EddlViewControl
                 {
                     var variable = eddlItem as EddlVariableViewModelBase;
                     // Handling = READ -> Writable Itemの読み込みは行わない(Upload->Download処理の一貫のため)
-                    if ((variable.Handling & handling.READ) == 0)
+                    if ((variable.Handling & Handling.READ) == 0)
                     {
                         continue;
                     }
                     // all_parameter = False -> ユーザー入力ステータスがOriginal以外の場合はスキップする
-                    if (!all_parameter && ((EddlVariableViewModelBase)eddlItem).InputDataStatus != inputDataStates.Original)
+                    if (!all_parameter && ((EddlVariableViewModelBase)eddlItem).InputDataStatus != inputDataStates.None)
                     {
                         continue;
                     }
                     // all_parameter = False -> Dynamic Variable以外の場合はスキップする
-                    if (!all_parameter && (((EddlVariableViewModelBase)eddlItem).Class_attr & (uint)class_attrs.DYNAMIC) != (uint)class_attrs.DYNAMIC)
+                    if (!all_parameter && (((EddlVariableViewModelBase)eddlItem).Class_attr & Classes.Dynamic) != Classes.Dynamic)
                     {
                         continue;
                     }
@@ -123,7 +123,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         {
                             var variable = eddlItem as EddlVariableViewModelBase;
                             // all_parameter = False -> ユーザー入力ステータスがOriginal以外の場合はスキップする
-                            if (all_parameter || ((EddlVariableViewModelBase)eddlItem).InputDataStatus == inputDataStates.Original)
+                            if (all_parameter || ((EddlVariableViewModelBase)eddlItem).InputDataStatus == inputDataStates.None)
                             {
                                 // The callback goes through every view model, so this check keeps
                                 // each response from touching variables it does not contain.
@@ -195,7 +195,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         foreach (var pre_act in variable.Actions.pre_write_act)
                         {
                             IItemBaseInformation item_info = null;
-                            mainWindow.ReadEddlItemInformation(pre_act, ref item_info);
+                            mainWindow.ReadEddlItemInformation(pre_act, out item_info);
                             method_ls.Add(item_info.sym_name);
                         }
                         // An empty action list sends nothing to the device.
@@ -227,7 +227,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         foreach (var post_act in variable.Actions.post_write_act)
                         {
                             IItemBaseInformation item_info = null;
-                            mainWindow.ReadEddlItemInformation(post_act, ref item_info);
+                            mainWindow.ReadEddlItemInformation(post_act, out item_info);
                             method_ls.Add(item_info.sym_name);
                         }
                         if (method_ls.Count > 0) mainWindow.ExecuteMethod(method_ls.ToArray());

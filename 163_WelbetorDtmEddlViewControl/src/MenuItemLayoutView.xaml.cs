@@ -76,15 +76,14 @@ namespace Welbetor.Dtm.EddlViewControl
                 {
                     // Column qualifier: adds a column and moves to it in the same row; items that
                     // follow go into a new panel there.
-                    case QualifierType.VERTICAL_VALUE1:
-                    case QualifierType.HORIZONTAL_VALUE1:
+                    case QualifierType.COLUMNBREAK_ITEM:
                         GridForMenuItemLayout.ColumnDefinitions.Add(new ColumnDefinition());
                         m ++;
                         isCreateNewPanel = true;
                         break;
                     // Break qualifier: adds a row and returns to column 0, e.g. after two columns
                     // and a break, next items go to row 1, column 0.
-                    case QualifierType.BREAK:
+                    case QualifierType.ROWBREAK_ITEM:
                         GridForMenuItemLayout.RowDefinitions.Add(new RowDefinition());
                         n ++;
                         m = 0;

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Hart.Dd.Enums;
-using Hart.Dd.Services.MethodSupport;
-using HartCommon.Enums;
 using Welbetor.Dds.Hart;
 using System;
 
@@ -46,10 +43,10 @@ namespace Welbetor.Dtm.EddlViewControl
                 //実際、やりたいことは本来、POST_RE_ADDは、Write Varriable系と連動する、POST_RD_WRTは、Read Varriable系と連動するactionに書くのが
                 //定義的には正しい。
                 //VAを見てみた結果、POST_RE_ADDは、WRITE VARから、POST_RD_WRTはREAD VARから参照されていることを確認した。
-                if ((item.qual == QualifierType.VIEW_AUTHOR_ADD) 
-                    || (item.qual == QualifierType.DSPLY_AUTHOR_ADD)
-                    || (item.qual == QualifierType.POST_RE_ADD)
-                    || (item.qual == QualifierType.POST_RD_WRT)
+                if ((item.qual == QualifierType.ROWBREAK_ITEM) 
+                    || (item.qual == QualifierType.COLUMNBREAK_ITEM)
+                    || (item.qual == QualifierType.SEPARATOR_ITEM)
+                    || (item.qual == QualifierType.STRING_ITEM)
                 )
                 {
                     continue;
@@ -123,7 +120,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 {
                     // Variables without the Write handling bit are skipped, so read-only variables
                     // are never refreshed by this method.
-                    if ((((EddlVariableViewModelBase)item).Handling & Hart.Dd.ItemHandling.Write) != Hart.Dd.ItemHandling.Write)
+                    if ((((EddlVariableViewModelBase)item).Handling & Welbetor.Dds.Hart.Handling.Write) != Welbetor.Dds.Hart.Handling.Write)
                     {
                         continue;
                     }
@@ -135,7 +132,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         {
                             continue;
                         }
-                        if ((((EddlVariableViewModelBase)item).Class_attr & Hart.Dd.Class.LOCAL) != Hart.Dd.Class.LOCAL)
+                        if ((((EddlVariableViewModelBase)item).Class_attr & Welbetor.Dds.Hart.Classes.Local) != Welbetor.Dds.Hart.Classes.Local)
                         {
                             continue;
                         }

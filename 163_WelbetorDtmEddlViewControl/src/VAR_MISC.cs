@@ -55,5 +55,15 @@ namespace Welbetor.Dtm.EddlViewControl
         /// タイムアウト値（ミリ秒）
         /// </summary>
         public uint write_time_out { get; set; }
+
+        /// <summary>
+        /// Rows of a BLOB text shown at least (0 when not given).
+        /// </summary>
+        public uint ROW_COUNT { get; set; }
+
+        /// <summary>
+        /// Characters in one row of a BLOB text (0 when not given).
+        /// </summary>
+        public int MSG_COLUMN_COUNT { get; set; }
     }
 }

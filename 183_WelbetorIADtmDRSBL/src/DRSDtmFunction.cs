@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Fdt;
 using Fdt.Dtm;
-using Fdt.Interfaces;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;

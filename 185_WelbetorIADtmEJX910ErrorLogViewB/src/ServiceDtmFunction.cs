@@ -131,5 +131,13 @@ namespace Welbetor.IA.Dtm.EJX910.ErrorLogView.BL.HART
 		{
 			return null;
 		}
+
+		/// <summary>
+		/// The HART service needs no conversion: the request is used as it comes.
+		/// </summary>
+		protected override Welbetor.IA.Dtm.Device.AdvFunc.Datatypes.AdvFuncDtmRequestMessage CheckDtmRequestMessage(Fdt.Dtm.DtmRequestMessage request)
+		{
+			return request as Welbetor.IA.Dtm.Device.AdvFunc.Datatypes.AdvFuncDtmRequestMessage;
+		}
 	}
 }

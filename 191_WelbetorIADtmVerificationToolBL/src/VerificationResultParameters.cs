@@ -1,5 +1,4 @@
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.VerificationTool.Datatypes.Datasets;
 
 namespace Welbetor.IA.Dtm.VerificationTool.BL
 {

@@ -16,5 +16,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.CA.HART
             // and are compared as such elsewhere.
             return new DeviceTypeInfo { DeviceType = "371E", DeviceRev = "1"};
         }
+
+        /// <summary>
+        /// Takes only the advanced-function requests; any other request gives null and is dropped.
+        /// </summary>
+        protected override Welbetor.IA.Dtm.Device.AdvFunc.Datatypes.AdvFuncDtmRequestMessage CheckDtmRequestMessage(Fdt.Dtm.DtmRequestMessage request)
+        {
+            return request as Welbetor.IA.Dtm.Device.AdvFunc.Datatypes.AdvFuncDtmRequestMessage;
+        }
     }
 }

@@ -137,12 +137,17 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
         private void DrawSeries(DrawingContext dc, DataSeries series, Rect plot)
         {
             List<Point> points = new List<Point>();
+            List<Point> keyPoints = new List<Point>();
             foreach (IDataPoint p in series.Points.OfType<IDataPoint>())
             {
                 if (series.XAxis.AxisDataType.ValidData(p.XValue) && series.YAxis.AxisDataType.ValidData(p.YValue))
                 {
                     points.Add(ToScreen(series.XAxis, series.YAxis,
                         series.XAxis.AxisDataType.ToAxisDouble(p.XValue), series.YAxis.AxisDataType.ToAxisDouble(p.YValue), plot));
+                    if (p.IsKeyPoint)
+                    {
+                        keyPoints.Add(points[points.Count - 1]);
+                    }
                 }
             }
 
@@ -181,8 +186,21 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
             {
                 foreach (Point p in points)
                 {
+                    if (series.EmphasisPointMarker != null && keyPoints.Contains(p))
+                    {
+                        continue;
+                    }
                     dc.PushTransform(new TranslateTransform(p.X, p.Y));
                     dc.DrawDrawing(series.PointMarker);
+                    dc.Pop();
+                }
+            }
+            if (series.EmphasisPointMarker != null)
+            {
+                foreach (Point p in keyPoints)
+                {
+                    dc.PushTransform(new TranslateTransform(p.X, p.Y));
+                    dc.DrawDrawing(series.EmphasisPointMarker);
                     dc.Pop();
                 }
             }

@@ -16,6 +16,7 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
     {
         object XValue { get; }
         object YValue { get; }
+        bool IsKeyPoint { get; }
     }
 
     /// <summary>

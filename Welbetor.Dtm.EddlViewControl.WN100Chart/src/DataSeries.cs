@@ -58,5 +58,8 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
 
         /// <summary>Whether PointMarker is drawn; true unless set otherwise.</summary>
         public bool PointMarkerVisible { get; set; } = true;
+
+        /// <summary>Drawing put at each key point (IsKeyPoint) instead of PointMarker; null for none.</summary>
+        public Drawing EmphasisPointMarker { get; set; }
     }
 }

@@ -4,7 +4,6 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.MessageHandlers
 
     using Welbetor.IA.AdvanceFunction.UI.DataTypes;
     using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART;
-    using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.DataTypes;
     using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Simulator;
     using Welbetor.IA.License.DataTypes;
     using Welbetor.IA.License.Management;
@@ -89,7 +88,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.MessageHandlers
 
                     // Validate key: Key must be valid and matches product code & version 
                     if (keyResult != null
-                        && keyResult.Result.Equals(KeyBasedLicenseResult.ResultCode.Valid)
+                        && keyResult.Result.Equals(KeyBasedLicenseResult.ResultCode.SUCCEED)
                         && this.validateProductCode(keyResult.ResultInfo.Product1) 
                         && this.validateProductVersion(keyResult.ResultInfo.Ver))
                     {

@@ -1,9 +1,6 @@
-using FdtBase.MessageHadler;
 using System.Collections.Generic;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.Hart.Common.VerificationTool;
-using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Main;
 using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities;
 using Welbetor.IA.VerificationTool.Datatypes.Messages;
 

@@ -5,9 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Main;
 using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Parameters;
 using Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities;
+using Welbetor.IA.Dtm.VerificationTool.BL.CA.HART;
 using Welbetor.IA.Dtm.VerificationTool.Common;
 using Welbetor.IA.VerificationTool.Datatypes.Parameters;
 

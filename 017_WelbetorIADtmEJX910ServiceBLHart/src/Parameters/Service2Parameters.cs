@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Service.Datatypes;
-using Welbetor.IA.Service.Datatypes.Base;
 
 namespace Welbetor.IA.Dtm.EJX910.Service.BL.Hart.Parameters
 {
@@ -12,7 +11,7 @@ namespace Welbetor.IA.Dtm.EJX910.Service.BL.Hart.Parameters
     /// </summary>
     class Service2Parameters 
     {
-        public List<ServiceParameter> GetParameters()
+        public virtual List<ServiceParameter> GetParameters()
         {
             return new List<ServiceParameter>()
             {

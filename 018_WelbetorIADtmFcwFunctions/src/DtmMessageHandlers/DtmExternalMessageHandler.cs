@@ -1,6 +1,5 @@
 using System;
 using Fdt;
-using Fdt.FcCommon.Diagnostics;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Dtm.Fcw.Functions.Datatypes.Messages;
 using Welbetor.IA.Fcw;

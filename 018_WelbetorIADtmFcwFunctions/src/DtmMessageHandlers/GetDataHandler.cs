@@ -69,7 +69,7 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.DtmMessageHandlers
                 {
                     // Every entry reads the current value, addressed by name alone.
                     readRequestInfos.Add(new ReadRequestInfo(Guid.NewGuid(),
-                                                             new Parameter(param.VarName, string.Empty), 0,DataAttributeType.CurrentValue));
+                                                             new Parameter(param.VarName, string.Empty), 0,DataAttributeType.Value));
                 }
 
             }

@@ -71,12 +71,12 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.DtmMessageHandlers
                     if (param.VarName == "static_pressure_units" || param.VarName == "et_units")
                     {
                         readRequestInfos.Add(new ReadRequestInfo(Guid.NewGuid(),
-                                 new Parameter(param.VarName, string.Empty), 0, DataAttributeType.PresetValue));
+                                 new Parameter(param.VarName, string.Empty), 0, DataAttributeType.PresentValue));
                     }
                     else
                     {
                     readRequestInfos.Add(new ReadRequestInfo(Guid.NewGuid(),
-                             new Parameter(param.VarName, string.Empty), 0, DataAttributeType.CurrentValue));
+                             new Parameter(param.VarName, string.Empty), 0, DataAttributeType.Value));
                     }
                 }
 

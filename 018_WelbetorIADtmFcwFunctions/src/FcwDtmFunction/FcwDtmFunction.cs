@@ -7,9 +7,6 @@ using Fdt.Dtm;
 using Welbetor.IA.Dtm.Fcw.Functions.DtmMessageHandlers;
 using Welbetor.IA.Fcw;
 using Welbetor.IA.Fcw.Datatypes.Messages;
-using Fdt.FcCommon;
-using Welbetor.IA.Fcw.Common.Diagnostics;
-using Fdt.FcCommon.Diagnostics;
 using Welbetor.IA.Dtm.Fcw.Functions.Datatypes.Messages;
 using Welbetor.IA.Fcw.Common.Utility;
 

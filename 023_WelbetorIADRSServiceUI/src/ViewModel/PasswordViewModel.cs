@@ -5,6 +5,7 @@ using WPF.MVVM.Componets;
 using WPF.MVVM.Componets.Commands;
 using Welbetor.IA.DRS.Service.UI.Password;
 
+using ServicePasswordControl;
 namespace Welbetor.IA.DRS.Service.UI.ViewModel
 {
     public class PasswordViewModel : DataErrorInfoObject

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using WPF.MVVM.Base;
-using WPF.MVVM.Component;
 using Welbetor.IA.DRS.Service.Datatypes.Parameter;
 
 namespace Welbetor.IA.DRS.Service.UI.ViewModel

@@ -11,9 +11,9 @@ using WPF.MVVM.Componets.Commands;
 using Welbetor.IA.DRS.Service.Datatypes.Messages;
 using Fdt.Dtm.DataAccess;
 using Welbetor.IA.Dtm.AdvanceFunction.UI.Interface;
-using Welbetor.IA.DRS.Service.UI.Model;
-using Welbetor.IA.DRS.Service.UI.Utility;
 using Welbetor.IA.DRS.Service.Datatypes.Parameter;
+using Welbetor.IA.DRS.Service.UI.Utility;
+using Welbetor.IA.DRS.Datatypes.Utility;
 
 namespace Welbetor.IA.DRS.Service.UI.ViewModel
 {

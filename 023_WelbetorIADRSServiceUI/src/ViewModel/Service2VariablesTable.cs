@@ -2,7 +2,6 @@ namespace Welbetor.IA.DRS.Service.UI.ViewModel
 {
     using global::Welbetor.IA.DRS.Service.Datatypes.Parameter;
     using global::Welbetor.IA.DRS.Service.UI.Resources;
-    using global::Welbetor.IA.DRS.Service.UI.ViewModel.Screen;
     using System.Collections.Generic;
     using System.Linq;
 

@@ -14,12 +14,11 @@ using WPF.MVVM.Componets.Commands;
 
 using Fdt.Dtm.DataAccess;
 using Welbetor.IA.Dtm.AdvanceFunction.UI.Interface;
-using Welbetor.IA.DRS.Service.UI.Model;
-using Welbetor.IA.DRS.Service.UI.Utility;
 using Welbetor.IA.DRS.Service.UI.Resources;
 using Welbetor.IA.DRS.Service.Datatypes.Parameter;
+using Welbetor.IA.DRS.Service.UI.Utility;
+using Welbetor.IA.DRS.Datatypes.Utility;
 using Welbetor.IA.DRS.Service.Datatypes.Messages;
-using Welbetor.IA.DRS.Service.Datatypes.Common;
 
 namespace Welbetor.IA.DRS.Service.UI.ViewModel
 {

@@ -5,12 +5,12 @@ namespace Welbetor.IA.DRS.Service.UI.ViewModel
 {
     public class ServiceParameterViewModel : ObservableObject
     {
-        public ServiceParameterViewModel(string label, string variableName, DisplayFormats format, string stringFormat = "")
+        public ServiceParameterViewModel(string label, string name, DisplayFormats displayFormat, string displayFormatMask = "")
         {
             this.Label = label;
-            this.Format = format;
-            this.VariableName = variableName;
-            this.StringFormat = stringFormat;
+            this.Format = displayFormat;
+            this.VariableName = name;
+            this.StringFormat = displayFormatMask;
         }
 
         public string Label { get; set; }

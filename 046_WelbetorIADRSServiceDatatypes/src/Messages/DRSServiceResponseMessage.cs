@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Fdt.Types;
 using Fdt.Dtm.DataAccess;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 

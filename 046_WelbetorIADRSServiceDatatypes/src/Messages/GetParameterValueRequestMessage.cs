@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Fdt.Types;
 
 using System.Runtime.Serialization;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using System.Runtime.Serialization;
-using Fdt.Types;
 
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.DRS.Service.Datatypes.Parameter;

@@ -52,6 +52,13 @@ namespace Welbetor.IA.DRS.Service.Datatypes.Parameter
         public UInt32 Address { get; set; }
         public byte Length { get; set; }
 
+        /// <summary>
+        /// Reads the whole block: the result is all length bytes of the data.
+        /// </summary>
+        public Hart238ReadCommand(UInt32 address, byte length) : this(address, length, 0, length)
+        {
+        }
+
         public Hart238ReadCommand(UInt32 address, byte length, int resStart, byte resLength) : base("ExecCommand238")
         {
             // The reply carries a 6-byte header (error code, one byte, 4 echoed address/length

@@ -81,253 +81,253 @@ namespace Welbetor.Dtm.QualeNor._375f01.CondensedStatusConfig
             // Inserting, removing or reordering a line shifts every later position. The byte 0
             // rows carry an empty alarm code and are the parents most device-specific rows point
             // to.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x01, StatusMap.StatusMap5, NewParentArray(), Use.Default, "PV Out of Limits", "Process applied to the primary variable is outside the operating limits of the field device", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x02, StatusMap.StatusMap5, NewParentArray(), Use.Default, "Non-PV Out of Limits", "Process applied to the non-primary variable is outside the operating limits of the field device", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x04, StatusMap.StatusMap5, NewParentArray(), Use.Default, "AO Saturated", "Analog output and its digital representation are outside the operating range limits, and not responding to input", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x08, StatusMap.Default, NewParentArray(), Use.Default, "AO Fixed", "Analog output and its digital representation are in fixed mode, and not responsive to input changes", ""));
-            // This row has text but defaults to Use.Ignored, as do Config Changed, Maintenance
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x01, StatusMap.S, NewParentArray(), Use.Used, "PV Out of Limits", "Process applied to the primary variable is outside the operating limits of the field device", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x02, StatusMap.S, NewParentArray(), Use.Used, "Non-PV Out of Limits", "Process applied to the non-primary variable is outside the operating limits of the field device", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x04, StatusMap.S, NewParentArray(), Use.Used, "AO Saturated", "Analog output and its digital representation are outside the operating range limits, and not responding to input", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x08, StatusMap.NoEffect, NewParentArray(), Use.Used, "AO Fixed", "Analog output and its digital representation are in fixed mode, and not responsive to input changes", ""));
+            // This row has text but defaults to Use.NotUsed, as do Config Changed, Maintenance
             // required, Failure, Out of Specification, Function Check, Watchdog reset and Status
-            // sim active. Having a name and description does not imply Use.Default.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x10, StatusMap.Default, NewParentArray(), Use.Ignored, "More Sts Available", "Field device has more status available", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x20, StatusMap.Default, NewParentArray(), Use.Default, "Cold Start", "A reset or self test of the field device has occurred, or power has been removed and reapplied", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x40, StatusMap.Default, NewParentArray(), Use.Ignored, "Config Changed", "A modification has been made to the configuration of the field device", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x80, StatusMap.Default, NewParentArray(), Use.Default, "Device Malfunction", "Field device has malfunctioned due to a hardware error or failure", ""));
+            // sim active. Having a name and description does not imply Use.Used.
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x10, StatusMap.NoEffect, NewParentArray(), Use.NotUsed, "More Sts Available", "Field device has more status available", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x20, StatusMap.NoEffect, NewParentArray(), Use.Used, "Cold Start", "A reset or self test of the field device has occurred, or power has been removed and reapplied", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x40, StatusMap.NoEffect, NewParentArray(), Use.NotUsed, "Config Changed", "A modification has been made to the configuration of the field device", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(0, 0x80, StatusMap.NoEffect, NewParentArray(), Use.Used, "Device Malfunction", "Field device has malfunctioned due to a hardware error or failure", ""));
             // A pair of arrays here names the parents as (byte, mask) pairs that match rows in
             // this table. CPU Fail lists (9, 0x40) and (0, 0x80), which are the "Electronic
             // failure" and "Device Malfunction" rows. If a row's byte or mask changes, every pair
             // that names it has to change with it. The last string is the alarm code and repeats
             // the "(AL-nn)" tag inside the description, so edit the two together.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x01, StatusMap.StatusMap4, NewParentArray(new uint[] { 9, 0 },new uint[] { 0x40,0x80 }), Use.Default, "CPU Fail","CPU failed.(AL-00)\n[Action]: Replace the device. Or contact sales office or service center.","AL-00"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x01, StatusMap.F, NewParentArray(new uint[] { 9, 0 },new uint[] { 0x40,0x80 }), Use.Used, "CPU Fail","CPU failed.(AL-00)\n[Action]: Replace the device. Or contact sales office or service center.","AL-00"));
             // The non-volatile memory rows in bytes 1 and 2 point to (9, 0x02) "NV memory failure"
             // rather than to (9, 0x40). Each row's first parent follows the kind of failure, and
             // its second is always (0, 0x80).
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x02, StatusMap.StatusMap4, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x02,0x80 }), Use.Default, "Sensor NV Fail", "Sensor non volatile is failed.(AL-01)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-01"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x04, StatusMap.StatusMap4, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x02,0x80 }), Use.Default, "Temp NV Fail", "Temp assy non volatile memory is failed.(AL-02)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-02"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x08, StatusMap.StatusMap4, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x40,0x80 }), Use.Default, "AD Conv Fail", "AD converter is failed.(AL-03)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-03"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x02, StatusMap.F, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x02,0x80 }), Use.Used, "Sensor NV Fail", "Sensor non volatile is failed.(AL-01)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-01"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x04, StatusMap.F, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x02,0x80 }), Use.Used, "Temp NV Fail", "Temp assy non volatile memory is failed.(AL-02)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-02"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x08, StatusMap.F, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x40,0x80 }), Use.Used, "AD Conv Fail", "AD converter is failed.(AL-03)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-03"));
             // The reverse-calculation rows point to (9, 0x04) "RAM error" together with (0, 0x80).
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x10, StatusMap.StatusMap4, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x04,0x80 }), Use.Default, "Main Rvrs Calc Fail", "Main assy reverse calculation is failed.(AL-04)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-04"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x20, StatusMap.StatusMap4, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x04,0x80 }), Use.Default, "Temp Rvrs Calc Fail", "Temp assy reverse calculation is failed.(AL-05)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-05"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x40, StatusMap.StatusMap4, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x40,0x80 }), Use.Default, "Temp Voltage Fail", "Temp assy voltage is failed.(AL-06)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-06"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x80, StatusMap.StatusMap4, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x02,0x80 }), Use.Default, "Comm NV Fail", "Communication non volatile memory is failed.(AL-07)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-07"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x10, StatusMap.F, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x04,0x80 }), Use.Used, "Main Rvrs Calc Fail", "Main assy reverse calculation is failed.(AL-04)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-04"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x20, StatusMap.F, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x04,0x80 }), Use.Used, "Temp Rvrs Calc Fail", "Temp assy reverse calculation is failed.(AL-05)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-05"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x40, StatusMap.F, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x40,0x80 }), Use.Used, "Temp Voltage Fail", "Temp assy voltage is failed.(AL-06)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-06"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(1, 0x80, StatusMap.F, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x02,0x80 }), Use.Used, "Comm NV Fail", "Communication non volatile memory is failed.(AL-07)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-07"));
             // This row carries an AL code but, unlike the rows around it in bytes 1 and 2, uses
-            // StatusMap2 and the no-parent array.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x01, StatusMap.StatusMap2, NewParentArray(), Use.Default, "Temp NV Warning", "Temp Assy non volatile memory is warning.(AL-08)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-08"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x02, StatusMap.StatusMap4, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x40,0x80 }), Use.Default, "Int Comm Fail", "Internal communication is failed.(AL-09)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-09"));
+            // StatusMap.M and the no-parent array.
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x01, StatusMap.M, NewParentArray(), Use.Used, "Temp NV Warning", "Temp Assy non volatile memory is warning.(AL-08)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-08"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x02, StatusMap.F, NewParentArray(new uint[] { 9, 0 }, new uint[] { 0x40,0x80 }), Use.Used, "Int Comm Fail", "Internal communication is failed.(AL-09)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-09"));
             // Rows built from only byte, mask, map and use carry no name, description or alarm
-            // code. In this table every such row is StatusMap7 with Use.Ignored, and they fill the
+            // code. In this table every such row is StatusMap.NotDefined with Use.NotUsed, and they fill the
             // bit positions that have no text so each byte keeps all eight rows.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(2, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
             // The sensor disconnect and short rows have a single parent, (0, 0x80) "Device
             // Malfunction". Unlike the byte 1 failures, they have no byte 9 parent.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x01, StatusMap.StatusMap4, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Default, "Sensor1 Failure", "Sensor1 is disconnected.(AL-10)\n[Action]: Check sensor for damage and connection.", "AL-10"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x02, StatusMap.StatusMap4, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Default, "Sensor2 Failure", "Sensor2 is disconnected.(AL-11)\n[Action]: Check sensor for damage and connection.", "AL-11"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x04, StatusMap.StatusMap4, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Default, "Sensor1 Short", "Sensor1 is shorted.(AL-12)\n[Action]: Check sensor for damage and connection.", "AL-12"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x08, StatusMap.StatusMap4, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Default, "Sensor2 Short", "Sensor2 is shorted.(AL-13)\n[Action]: Check sensor for damage and connection.", "AL-13"));
-            // The corrosion rows use StatusMap2 and the no-parent array, unlike the disconnect and
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x01, StatusMap.F, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Used, "Sensor1 Failure", "Sensor1 is disconnected.(AL-10)\n[Action]: Check sensor for damage and connection.", "AL-10"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x02, StatusMap.F, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Used, "Sensor2 Failure", "Sensor2 is disconnected.(AL-11)\n[Action]: Check sensor for damage and connection.", "AL-11"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x04, StatusMap.F, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Used, "Sensor1 Short", "Sensor1 is shorted.(AL-12)\n[Action]: Check sensor for damage and connection.", "AL-12"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x08, StatusMap.F, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Used, "Sensor2 Short", "Sensor2 is shorted.(AL-13)\n[Action]: Check sensor for damage and connection.", "AL-13"));
+            // The corrosion rows use StatusMap.M and the no-parent array, unlike the disconnect and
             // short rows above them in the same byte.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x10, StatusMap.StatusMap2, NewParentArray(), Use.Default, "Sensor1 Corrosion", "Sensor1 has been corroded.(AL-14)\n[Action]: Check damage of terminal and connection.", "AL-14"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x20, StatusMap.StatusMap2, NewParentArray(), Use.Default, "Sensor2 Corrosion", "Sensor2 has been corroded.(AL-15)\n[Action]: Check damage of terminal and connection.", "AL-15"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x10, StatusMap.M, NewParentArray(), Use.Used, "Sensor1 Corrosion", "Sensor1 has been corroded.(AL-14)\n[Action]: Check damage of terminal and connection.", "AL-14"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x20, StatusMap.M, NewParentArray(), Use.Used, "Sensor2 Corrosion", "Sensor2 has been corroded.(AL-15)\n[Action]: Check damage of terminal and connection.", "AL-15"));
             // The signal-error rows point only to (7, 0x02) "Device variable alert". 0x07 is byte
             // 7 written in hex, the same byte number written as 7 elsewhere.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x40, StatusMap.StatusMap5, NewParentArray(new uint[] { 0x07 }, new uint[] { 0x02 }), Use.Default, "Sensor1 Signal Error", "The input of sensor1 is out of measurable range.(AL-20)\n[Action]: Check sensor type and connection.", "AL-20"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x80, StatusMap.StatusMap5, NewParentArray(new uint[] { 0x07 }, new uint[] { 0x02 }), Use.Default, "Sensor2 Signal Error", "The input of sensor2 is out of measurable range.(AL-21)\n[Action]: Check sensor type and connection.", "AL-21"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x01, StatusMap.StatusMap4, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Default, "Terminal Sensor Fail", "Terminal block temperature is abnormal.(AL-22)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-22"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x02, StatusMap.StatusMap2, NewParentArray(), Use.Default, "Backup Sensor1 Fail", "Since sensor1 of backup sensor fails, the input of sensor2 is enabled.(AL-23)\n[Action]: Implement the restoration process after replace sensor1.", "AL-23"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x04, StatusMap.StatusMap2, NewParentArray(), Use.Default, "Backup Sensor2 Fail", "Sensor2 of backup sensor fails.(AL-24)\n[Action]: Implement the restoration process after replace sensor2.", "AL-24"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x08, StatusMap.StatusMap2, NewParentArray(), Use.Default, "Sensor Drift", "Difference of temperature between 2sensors is over the threshold.(AL-25)\n[Action]: Check sensor fail.", "AL-25"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x10, StatusMap.StatusMap2, NewParentArray(), Use.Default, "Sensor1 Temp Cycle", "Temperature cycle count of sensor1 is over the threshold.(AL-26)\n[Action]: Check sensor deterioration.", "AL-26"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x20, StatusMap.StatusMap2, NewParentArray(), Use.Default, "Sensor2 Temp Cycle", "Temperature cycle count of sensor2 is over the threshold.(AL-27)\n[Action]: Check sensor deterioration.", "AL-27"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x40, StatusMap.S, NewParentArray(new uint[] { 0x07 }, new uint[] { 0x02 }), Use.Used, "Sensor1 Signal Error", "The input of sensor1 is out of measurable range.(AL-20)\n[Action]: Check sensor type and connection.", "AL-20"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(3, 0x80, StatusMap.S, NewParentArray(new uint[] { 0x07 }, new uint[] { 0x02 }), Use.Used, "Sensor2 Signal Error", "The input of sensor2 is out of measurable range.(AL-21)\n[Action]: Check sensor type and connection.", "AL-21"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x01, StatusMap.F, NewParentArray(new uint[] { 0 }, new uint[] { 0x80 }), Use.Used, "Terminal Sensor Fail", "Terminal block temperature is abnormal.(AL-22)\n[Action]: Replace the device. Or contact sales office or service center.", "AL-22"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x02, StatusMap.M, NewParentArray(), Use.Used, "Backup Sensor1 Fail", "Since sensor1 of backup sensor fails, the input of sensor2 is enabled.(AL-23)\n[Action]: Implement the restoration process after replace sensor1.", "AL-23"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x04, StatusMap.M, NewParentArray(), Use.Used, "Backup Sensor2 Fail", "Sensor2 of backup sensor fails.(AL-24)\n[Action]: Implement the restoration process after replace sensor2.", "AL-24"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x08, StatusMap.M, NewParentArray(), Use.Used, "Sensor Drift", "Difference of temperature between 2sensors is over the threshold.(AL-25)\n[Action]: Check sensor fail.", "AL-25"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x10, StatusMap.M, NewParentArray(), Use.Used, "Sensor1 Temp Cycle", "Temperature cycle count of sensor1 is over the threshold.(AL-26)\n[Action]: Check sensor deterioration.", "AL-26"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x20, StatusMap.M, NewParentArray(), Use.Used, "Sensor2 Temp Cycle", "Temperature cycle count of sensor2 is over the threshold.(AL-27)\n[Action]: Check sensor deterioration.", "AL-27"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(4, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
             // The loop-current limit rows point to (0, 0x04) "AO Saturated".
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x01, StatusMap.StatusMap5, NewParentArray(new uint[] { 0 }, new uint[] { 0x04 }), Use.Default, "Output Too Low", "Loop current level is under the lower limit.(AL-30)\n[Action]: Check LRV setting and adjust.", "AL-30"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x02, StatusMap.StatusMap5, NewParentArray(new uint[] { 0 }, new uint[] { 0x04 }), Use.Default, "Output Too High", "Loop current level is over the upper limit.(AL-31)\n[Action]: Check URV setting and adjust.", "AL-31"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x01, StatusMap.S, NewParentArray(new uint[] { 0 }, new uint[] { 0x04 }), Use.Used, "Output Too Low", "Loop current level is under the lower limit.(AL-30)\n[Action]: Check LRV setting and adjust.", "AL-30"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x02, StatusMap.S, NewParentArray(new uint[] { 0 }, new uint[] { 0x04 }), Use.Used, "Output Too High", "Loop current level is over the upper limit.(AL-31)\n[Action]: Check URV setting and adjust.", "AL-31"));
             // This row has three parents, pairing { 0, 0, 0x07 } with { 0x01, 0x02, 0x02 } by
             // index. The pairs are (0, 0x01) "PV Out of Limits", (0, 0x02) "Non-PV Out of Limits"
             // and (7, 0x02) "Device variable alert". The same three parents repeat for both
             // sensors' low and high rows.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x04, StatusMap.StatusMap5, NewParentArray(new uint[] { 0, 0, 0x07 }, new uint[] { 0x01, 0x02, 0x02 }), Use.Default, "Sensor1 Temp Low", "Measured temperature of sensor1 is too low.(AL-40)\n[Action]: Check sensor setting.", "AL-40"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x08, StatusMap.StatusMap5, NewParentArray(new uint[] { 0, 0, 0x07 }, new uint[] { 0x01, 0x02, 0x02 }), Use.Default, "Sensor1 Temp High", "Measured temperature of sensor1 is too high.(AL-41)\n[Action]: Check sensor setting.", "AL-41"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x10, StatusMap.StatusMap5, NewParentArray(new uint[] { 0, 0, 0x07 }, new uint[] { 0x01, 0x02, 0x02 }), Use.Default, "Sensor2 Temp Low", "Measured temperature of sensor2 is too low.(AL-42)\n[Action]: Check sensor setting.", "AL-42"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x20, StatusMap.StatusMap5, NewParentArray(new uint[] { 0, 0, 0x07 }, new uint[] { 0x01, 0x02, 0x02 }), Use.Default, "Sensor2 Temp High", "Measured temperature of sensor2 is too high.(AL-43)\n[Action]: Check sensor setting.", "AL-43"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x04, StatusMap.S, NewParentArray(new uint[] { 0, 0, 0x07 }, new uint[] { 0x01, 0x02, 0x02 }), Use.Used, "Sensor1 Temp Low", "Measured temperature of sensor1 is too low.(AL-40)\n[Action]: Check sensor setting.", "AL-40"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x08, StatusMap.S, NewParentArray(new uint[] { 0, 0, 0x07 }, new uint[] { 0x01, 0x02, 0x02 }), Use.Used, "Sensor1 Temp High", "Measured temperature of sensor1 is too high.(AL-41)\n[Action]: Check sensor setting.", "AL-41"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x10, StatusMap.S, NewParentArray(new uint[] { 0, 0, 0x07 }, new uint[] { 0x01, 0x02, 0x02 }), Use.Used, "Sensor2 Temp Low", "Measured temperature of sensor2 is too low.(AL-42)\n[Action]: Check sensor setting.", "AL-42"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x20, StatusMap.S, NewParentArray(new uint[] { 0, 0, 0x07 }, new uint[] { 0x01, 0x02, 0x02 }), Use.Used, "Sensor2 Temp High", "Measured temperature of sensor2 is too high.(AL-43)\n[Action]: Check sensor setting.", "AL-43"));
             // The parents are (9, 0x20) "Env cnd out of range" and (7, 0x02) "Device variable
             // alert". 0x09 and 0x07 are byte numbers 9 and 7 written in hex.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x40, StatusMap.StatusMap5, NewParentArray(new uint[] { 0x09,0x07 }, new uint[] { 0x20,0x02 }), Use.Default, "Amb Temp Low", "Ambient temperature is too low.(AL-44)\n[Action]: Use a heater to raise the ambient temperature, or reset to a higher level.", "AL-44"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x80, StatusMap.StatusMap5, NewParentArray(new uint[] { 0x09,0x07 }, new uint[] { 0x20,0x02 }), Use.Default, "Amb Temp High", "Ambient temperature is too high.(AL-45)\n[Action]: Take enough distance from the source of heat, or reset to a lower level.", "AL-45"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x02, StatusMap.StatusMap6, NewParentArray(), Use.Default, "LRV Too Low", "LRV setting is set lower than range of sensor specification temperature. (AL-50)\n[Action]: Check LRV setting.", "AL-50"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x04, StatusMap.StatusMap6, NewParentArray(), Use.Default, "LRV Too High", "LRV setting is set higher than range of sensor specification temperature. (AL-51)\n[Action]: Check LRV setting.", "AL-51"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x08, StatusMap.StatusMap6, NewParentArray(), Use.Default, "URV Too Low", "URV setting is set lower than range of sensor specification temperature. (AL-52)\n[Action]: Check URV setting.", "AL-52"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x10, StatusMap.StatusMap6, NewParentArray(), Use.Default, "URV Too High", "URV setting is set higher than range of sensor specification temperature. (AL-53)\n[Action]: Check URV setting.", "AL-53"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x20, StatusMap.StatusMap6, NewParentArray(), Use.Default, "Span Too Small", "Span between LRV and URV is set smaller than recommended minimum value.(AL-54)\n[Action]: Check LRV and URV setting.", "AL-54"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x01, StatusMap.Default, NewParentArray(), Use.Ignored, "Maintenance required", "This status indicate that, while the device has not malfunctioned, the Field Device requires maintenance.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x40, StatusMap.S, NewParentArray(new uint[] { 0x09,0x07 }, new uint[] { 0x20,0x02 }), Use.Used, "Amb Temp Low", "Ambient temperature is too low.(AL-44)\n[Action]: Use a heater to raise the ambient temperature, or reset to a higher level.", "AL-44"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(5, 0x80, StatusMap.S, NewParentArray(new uint[] { 0x09,0x07 }, new uint[] { 0x20,0x02 }), Use.Used, "Amb Temp High", "Ambient temperature is too high.(AL-45)\n[Action]: Take enough distance from the source of heat, or reset to a lower level.", "AL-45"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x02, StatusMap.C, NewParentArray(), Use.Used, "LRV Too Low", "LRV setting is set lower than range of sensor specification temperature. (AL-50)\n[Action]: Check LRV setting.", "AL-50"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x04, StatusMap.C, NewParentArray(), Use.Used, "LRV Too High", "LRV setting is set higher than range of sensor specification temperature. (AL-51)\n[Action]: Check LRV setting.", "AL-51"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x08, StatusMap.C, NewParentArray(), Use.Used, "URV Too Low", "URV setting is set lower than range of sensor specification temperature. (AL-52)\n[Action]: Check URV setting.", "AL-52"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x10, StatusMap.C, NewParentArray(), Use.Used, "URV Too High", "URV setting is set higher than range of sensor specification temperature. (AL-53)\n[Action]: Check URV setting.", "AL-53"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x20, StatusMap.C, NewParentArray(), Use.Used, "Span Too Small", "Span between LRV and URV is set smaller than recommended minimum value.(AL-54)\n[Action]: Check LRV and URV setting.", "AL-54"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(6, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x01, StatusMap.NoEffect, NewParentArray(), Use.NotUsed, "Maintenance required", "This status indicate that, while the device has not malfunctioned, the Field Device requires maintenance.", ""));
             // Device-variable rows elsewhere name this row as a parent: the signal errors in byte
             // 3, the sensor temperature rows in byte 5 and both ambient rows. Moving it to another
             // mask leaves their (7, 0x02) pairs naming a different row.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x02, StatusMap.StatusMap5, NewParentArray(), Use.Default, "Device variable alert", "This status indicates that any Device Variable is in an Alarm or Warning Status.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x08, StatusMap.Default, NewParentArray(), Use.Ignored, "Failure", "This status indicates that one or more Device Variables are invalid due to a malfunction in the field device or its peripherals.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x10, StatusMap.Default, NewParentArray(), Use.Ignored, "Out of Specification", "This status indicates that deviations from the permissive ambient or process conditions have been detected.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x20, StatusMap.Default, NewParentArray(), Use.Ignored, "Function Check", "This status indicates that  one or more Device Variables aretemporarily invalid due to ongoing work on the device.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x02, StatusMap.S, NewParentArray(), Use.Used, "Device variable alert", "This status indicates that any Device Variable is in an Alarm or Warning Status.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x08, StatusMap.NoEffect, NewParentArray(), Use.NotUsed, "Failure", "This status indicates that one or more Device Variables are invalid due to a malfunction in the field device or its peripherals.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x10, StatusMap.NoEffect, NewParentArray(), Use.NotUsed, "Out of Specification", "This status indicates that deviations from the permissive ambient or process conditions have been detected.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x20, StatusMap.NoEffect, NewParentArray(), Use.NotUsed, "Function Check", "This status indicates that  one or more Device Variables aretemporarily invalid due to ongoing work on the device.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(7, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(8, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
             // The byte 9 rows have no parents themselves, but rows in bytes 1, 2 and 5 name them.
             // Mask 0x02 is named by the NV rows, 0x04 by the reverse-calculation rows, 0x40 by the
             // CPU, AD, voltage and internal communication rows, and 0x20 by the ambient rows. Keep
             // their masks fixed unless those references change too.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x01, StatusMap.StatusMap6, NewParentArray(), Use.Default, "Simulation active", "The device is in simulation mode and the level output is not representative of the process.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x02, StatusMap.StatusMap4, NewParentArray(), Use.Default, "NV memory failure", "The Non-Volatile memory check is invalid or maybe corrupt, or the battery of a battery-backed memory has failed.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x04, StatusMap.StatusMap4, NewParentArray(), Use.Default, "RAM error", "The RAM memory check is invalid or maybe corrupt", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x08, StatusMap.StatusMap4, NewParentArray(), Use.Ignored, "Watchdog reset", "A watchdog reset has been performed", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x20, StatusMap.StatusMap5, NewParentArray(), Use.Default, "Env cnd out of range","An internal or environmental condition is beyond acceptable limits.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x40, StatusMap.StatusMap4, NewParentArray(), Use.Default, "Electronic failure", "A hardware problem not related to the sensor has been detected.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x80, StatusMap.Default, NewParentArray(), Use.Default, "Device config locked", "Device is in write-protect or is locked.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x01, StatusMap.Default, NewParentArray(), Use.Ignored, "Status sim active", "Status Simulation Mode has been enabled. And the Device Status and the status bits may not represent the current state of the device.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x04, StatusMap.Default, NewParentArray(), Use.Default, "Event overflow", "The bit must be set when the event queue for one or more Event Specification overflows resulting in an event not berecorded.\nThis bit must be reset when all pending events have been acknowledged.", ""));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x01, StatusMap.C, NewParentArray(), Use.Used, "Simulation active", "The device is in simulation mode and the level output is not representative of the process.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x02, StatusMap.F, NewParentArray(), Use.Used, "NV memory failure", "The Non-Volatile memory check is invalid or maybe corrupt, or the battery of a battery-backed memory has failed.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x04, StatusMap.F, NewParentArray(), Use.Used, "RAM error", "The RAM memory check is invalid or maybe corrupt", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x08, StatusMap.F, NewParentArray(), Use.NotUsed, "Watchdog reset", "A watchdog reset has been performed", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x20, StatusMap.S, NewParentArray(), Use.Used, "Env cnd out of range","An internal or environmental condition is beyond acceptable limits.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x40, StatusMap.F, NewParentArray(), Use.Used, "Electronic failure", "A hardware problem not related to the sensor has been detected.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(9, 0x80, StatusMap.NoEffect, NewParentArray(), Use.Used, "Device config locked", "Device is in write-protect or is locked.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x01, StatusMap.NoEffect, NewParentArray(), Use.NotUsed, "Status sim active", "Status Simulation Mode has been enabled. And the Device Status and the status bits may not represent the current state of the device.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x04, StatusMap.NoEffect, NewParentArray(), Use.Used, "Event overflow", "The bit must be set when the event queue for one or more Event Specification overflows resulting in an event not berecorded.\nThis bit must be reset when all pending events have been acknowledged.", ""));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(10, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(11, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(12, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(13, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(14, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
             // The coded rows in bytes 15 and 16 use the no-parent array, so nothing links them to
             // the byte 0 or byte 9 rows.
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x01, StatusMap.StatusMap6, NewParentArray(), Use.Default, "Illegal PV Cfg", "There is incorrect item in setting of Device Variable mapped on PV.(AL-60)\n[Action]: Check PV mapping.", "AL-60"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x02, StatusMap.StatusMap6, NewParentArray(), Use.Default, "Illegal Sensor1 Cfg", "There is incorrect item in setting of Sensor1.(AL-61)\n[Action]: Check setting of Sensor1.", "AL-61"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x04, StatusMap.StatusMap6, NewParentArray(), Use.Default, "Illegal Sensor2 Cfg", "There is incorrect item in setting of Sensor2.(AL-62)\n[Action]: Check setting of Sensor2.", "AL-62"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x01, StatusMap.StatusMap6, NewParentArray(), Use.Default, "Output Manual Mode", "Device is operating in loop test mode.(AL-70)\n[Action]:", "AL-70"));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x01, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x02, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x04, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x08, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x10, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x20, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x40, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
-            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x80, StatusMap.StatusMap7, NewParentArray(), Use.Ignored));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x01, StatusMap.C, NewParentArray(), Use.Used, "Illegal PV Cfg", "There is incorrect item in setting of Device Variable mapped on PV.(AL-60)\n[Action]: Check PV mapping.", "AL-60"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x02, StatusMap.C, NewParentArray(), Use.Used, "Illegal Sensor1 Cfg", "There is incorrect item in setting of Sensor1.(AL-61)\n[Action]: Check setting of Sensor1.", "AL-61"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x04, StatusMap.C, NewParentArray(), Use.Used, "Illegal Sensor2 Cfg", "There is incorrect item in setting of Sensor2.(AL-62)\n[Action]: Check setting of Sensor2.", "AL-62"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(15, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x01, StatusMap.C, NewParentArray(), Use.Used, "Output Manual Mode", "Device is operating in loop test mode.(AL-70)\n[Action]:", "AL-70"));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(16, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(17, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(18, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(19, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(20, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(21, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(22, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(23, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(24, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x01, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x02, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x04, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x08, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x10, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x20, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x40, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
+            ConfigData.Add(new CondensedStatus.Infrastructure.CondensedStatus(25, 0x80, StatusMap.NotDefined, NewParentArray(), Use.NotUsed));
         }
 
         /// <summary>

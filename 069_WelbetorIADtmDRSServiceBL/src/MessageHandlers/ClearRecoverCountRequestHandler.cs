@@ -6,7 +6,7 @@ using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.DRS.Service.Datatypes.Messages;
 using Welbetor.IA.DRS.Service.Datatypes.Parameter;
-using Fdt.DeviceTypeManager.Datatypes;
+using Parameter = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Parameter;
 
 namespace Welbetor.IA.Dtm.DRS.Service.BL.MessageHandlers
 {

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.DRS.Service.Datatypes.BehaviorDescItem;
 using Welbetor.IA.DRS.Service.Datatypes.Messages;
 using Welbetor.IA.DRS.Service.Datatypes.Parameter;
-using Welbetor.IA.Dtm.AdvanceFunction.Datatypes;
-using Welbetor.IA.Dtm.AdvanceFunction.Datatypes.Properties;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 

@@ -4,14 +4,11 @@ using System.Linq;
 using Fdt;
 using Fdt.Dtm;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.DRS.Service.Datatypes.BehaviorDescItem;
 using Welbetor.IA.DRS.Service.Datatypes.Messages;
 using Welbetor.IA.DRS.Service.Datatypes.Parameter;
-using Welbetor.IA.Dtm.AdvanceFunction.Datatypes;
-using Welbetor.IA.Dtm.AdvanceFunction.Datatypes.Properties;
+using Parameter = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Parameter;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
-using Welbetor.IA.Dtm.AdvanceFunction.UI.DataTypes;
 
 namespace Welbetor.IA.Dtm.DRS.Service.BL.MessageHandlers
 {
@@ -79,9 +76,9 @@ namespace Welbetor.IA.Dtm.DRS.Service.BL.MessageHandlers
         private List<ReadRequestInfo> PrepareReadRequests(SymbolReadCommand readCommand)
         {
             List<ReadRequestInfo> requests = new List<ReadRequestInfo>()
-            { new ReadRequestInfo(Guid.NewGuid(), new Parameter(readCommand.SymbolID, ""), 0, DataAttributeType.DA_TYPE_INVALID)
+            { new ReadRequestInfo(Guid.NewGuid(), new Parameter(readCommand.SymbolID, ""), 0, DataAttributeType.Value)
                 {
-                    DataAttributeType = DataAttributeType.DA_TYPE_INVALID
+                    DataAttributeType = DataAttributeType.Value
                 }
             };
             return requests;

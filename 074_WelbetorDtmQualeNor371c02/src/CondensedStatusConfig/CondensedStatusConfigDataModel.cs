@@ -1,7 +1,6 @@
 using System.Reflection;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
-using Welbetor.Dtm.Screen.Internal;
 
 namespace Welbetor.Dtm.QualeNor._371c02.CondensedStatusConfig
 {
@@ -42,7 +41,7 @@ namespace Welbetor.Dtm.QualeNor._371c02.CondensedStatusConfig
                 // Read command 523 and write command 524 use the same five-part layout, so change
                 // both together. The 5 matches the five Transactions slots set below, indices 0 to
                 // 4.
-                Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusCommandInfo commandinfo0 = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusCommandInfo(523, Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusOperation.Read, 5);
+                Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusCommandInfo commandinfo0 = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusCommandInfo(523, Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusOperation.READ, 5);
                 // Each part's first argument is its index. Its fourth argument equals the previous
                 // part's fourth plus fifth: 0+48=48, 48+40=88, 88+24=112, 112+40=152, ending at
                 // 152+24=176. Changing one length shifts every later start.
@@ -52,7 +51,7 @@ namespace Welbetor.Dtm.QualeNor._371c02.CondensedStatusConfig
                 commandinfo0.Transactions[3] = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusTransactionInfo(3, 2, 255, 112, 40);
                 commandinfo0.Transactions[4] = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusTransactionInfo(4, 2, 255, 152, 24);
                 CommunicationSetting.CommandList.Add(commandinfo0);
-                Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusCommandInfo commandinfo1 = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusCommandInfo(524, Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusOperation.Write, 5);
+                Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusCommandInfo commandinfo1 = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusCommandInfo(524, Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusOperation.WRITE, 5);
                 commandinfo1.Transactions[0] = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusTransactionInfo(0, 2, 255, 0, 48);
                 commandinfo1.Transactions[1] = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusTransactionInfo(1, 2, 255, 48, 40);
                 commandinfo1.Transactions[2] = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusTransactionInfo(2, 2, 255, 88, 24);

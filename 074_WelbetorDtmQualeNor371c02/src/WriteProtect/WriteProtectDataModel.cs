@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Welbetor.Dtm.Screen.Internal;
 
 namespace Welbetor.Dtm.QualeNor._371c02.WriteProtect
 {

@@ -46,7 +46,7 @@ namespace Welbetor.Dtm.QualeNor._371b03.CondensedStatusConfig
                 }
                 #region Create ReadCommandList
                 //Make 0806 command.
-                CondensedStatusCommandInfo command0806 = new CondensedStatusCommandInfo(0x020B, CondensedStatusOperation.Read, 5);
+                CondensedStatusCommandInfo command0806 = new CondensedStatusCommandInfo(0x020B, CondensedStatusOperation.READ, 5);
                 // Five transactions, indices 0 to 4, matching the count of 5 given to the command.
                 // Each offset is the previous offset plus its length: 0+48=48, 48+40=88,
                 // 88+24=112, 112+40=152, and 152+24=176 ends the layout.
@@ -59,7 +59,7 @@ namespace Welbetor.Dtm.QualeNor._371b03.CondensedStatusConfig
 
                 // Write command 0x020C uses the same five-transaction layout as read command
                 // 0x020B.
-                CondensedStatusCommandInfo command080E = new CondensedStatusCommandInfo(0x020C, CondensedStatusOperation.Write, 5);
+                CondensedStatusCommandInfo command080E = new CondensedStatusCommandInfo(0x020C, CondensedStatusOperation.WRITE, 5);
                 command080E.Transactions[0] = new CondensedStatusTransactionInfo(0, 2, 255, 0, 48);	    //Process Value	
                 command080E.Transactions[1] = new CondensedStatusTransactionInfo(1, 2, 255, 48, 40);	    //Main Value1
                 command080E.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 255, 88, 24);	    //Main Value2

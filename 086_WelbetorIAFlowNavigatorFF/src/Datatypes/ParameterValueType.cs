@@ -22,6 +22,10 @@ namespace Welbetor.IA.FlowNavigator.FF.Datatypes
 		Byte,
 		String,
 		Long,
-		Short
+		Short,
+		Enum,
+		BitEnum,
+		PrimitiveValue,
+		PackedAsciiString = PackedAscii
 	}
 }

@@ -1,6 +1,6 @@
 using System.Globalization;
 using Welbetor.IA.DRS.BL.Resources;
-using Welbetor.IA.DRS.Datatypes;
+using DataTypes = Welbetor.IA.DRS.Datatypes.DataTypes;
 using Welbetor.IA.DRS.BL.Sides;
 
 namespace Welbetor.IA.DRS.BL.Tanks
@@ -34,7 +34,7 @@ namespace Welbetor.IA.DRS.BL.Tanks
         {
             get
             {
-                if (Mode == DataTypes.ParameterModes.Height)
+                if (Mode == DataTypes.ParameterModes.Mode1)
                 {
                     return ZeroPoint;
                 }
@@ -52,7 +52,7 @@ namespace Welbetor.IA.DRS.BL.Tanks
         {
             get
             {
-                if (Mode == DataTypes.ParameterModes.Height)
+                if (Mode == DataTypes.ParameterModes.Mode1)
                 {
                     return FullPoint;
                 }
@@ -94,7 +94,7 @@ namespace Welbetor.IA.DRS.BL.Tanks
                 return false;
             }
 
-            if (this.Mode == DataTypes.ParameterModes.Height)
+            if (this.Mode == DataTypes.ParameterModes.Mode1)
             {
                 // The zero point must lie in [ReferencePoint, Height) and the full point must lie
                 // in (ZeroPoint, Height], so the full point is always above the zero point.
@@ -111,7 +111,7 @@ namespace Welbetor.IA.DRS.BL.Tanks
                 }
 
             }
-            else if (this.Mode == DataTypes.ParameterModes.Pressure)
+            else if (this.Mode != DataTypes.ParameterModes.Mode1)
             {
                 // Checked before ZeroHeight or FullHeight is read, because both divide by Density
                 // * g.

@@ -4,8 +4,6 @@ using Fdt.Dtm;
 using Welbetor.Dds.Hart;
 using Welbetor.Dtm.CondensedStatus.Infrastructure;
 using Fdt.Dtm.Infrastructure.DataTypes;
-using Welbetor.Dtm.Hart;
-using Welbetor.Dds.Hart.Clients;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 
 namespace DeviceDtm.Dtm.Messages

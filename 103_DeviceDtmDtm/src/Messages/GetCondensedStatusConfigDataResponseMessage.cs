@@ -15,14 +15,14 @@ namespace DeviceDtm.Dtm.Messages
         /// Both arguments are stored by reference without null checks, so a null collection or
         /// setting is sent as is.
         /// </summary>
-        public GetCondensedStatusConfigDataResponseMessage(ObservableCollection<CondensedStatus> condensedStatusData, CondensedStatusCommunicationSetting commSetting)
+        public GetCondensedStatusConfigDataResponseMessage(ObservableCollection<Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatus> condensedStatusData, CondensedStatusCommunicationSetting commSetting)
         {
             CondensedStatusData = condensedStatusData;
             CommunicationSetting = commSetting;
         }
 
         [DataMember]
-        public ObservableCollection<CondensedStatus> CondensedStatusData
+        public ObservableCollection<Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatus> CondensedStatusData
         {
             get;
             private set;

@@ -2,10 +2,6 @@ using System.Runtime.Serialization;
 using System;
 using Fdt.Dtm;
 using Fdt.Dtm.Infrastructure.DataTypes;
-using Fdt.Dtm.Infrastructure.Messages;
-using Welbetor.Dtm.Hart;
-using Welbetor.Dtm.Hart.HartCommunication.CommandResults;
-using Fdt.DtmAutomation.Infrastructure;
 
 namespace DeviceDtm.Dtm.Messages
 {

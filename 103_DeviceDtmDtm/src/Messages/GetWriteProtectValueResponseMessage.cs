@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 using Fdt.Dtm;
 using Fdt.Dtm.Infrastructure.DataTypes;
 using Fdt.Dtm.Infrastructure.DtmMessages;
-using Fdt.Dtm.Infrastructure.Messages;
 
 namespace DeviceDtm.Dtm.Messages
 {

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Fdt.Dtm;
-using Welbetor.Dtm.Hart;
 
 namespace DeviceDtm.Dtm.Messages
 {

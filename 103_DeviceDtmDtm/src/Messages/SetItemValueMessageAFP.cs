@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Fdt.Dtm;
 using Fdt.Dtm.Infrastructure.DtmMessages;
-using Fdt.Dtm.UserInterface;
 
 
 #endregion

@@ -56,7 +56,7 @@ namespace Welbetor.Dtm.QualeNor._371301.CondensedStatusConfig
 
                 // The GET command (523) and the SET command (524) use identical transaction
                 // tables. Change both together so that reading and writing stay in step.
-                CondensedStatusCommandInfo communicationForGet = new CondensedStatusCommandInfo(523, CondensedStatusOperation.GET_DATA, 4);
+                CondensedStatusCommandInfo communicationForGet = new CondensedStatusCommandInfo(523, CondensedStatusOperation.READ, 4);
                 // Four transactions, indices 0 to 3, match the 4 given to the constructor. The
                 // fourth argument of each equals the previous fourth plus fifth: 0+48=48,
                 // 48+40=88, 88+24=112, and the last ends at 112+24=136.
@@ -66,7 +66,7 @@ namespace Welbetor.Dtm.QualeNor._371301.CondensedStatusConfig
                 communicationForGet.Transactions[3] = new CondensedStatusTransactionInfo(3, 2, 0xff, 112, 24);
                 this.CommunicationSetting.CommandList.Add(communicationForGet);
 
-                CondensedStatusCommandInfo communicationForSetComm = new CondensedStatusCommandInfo(524, CondensedStatusOperation.SET_DATA, 4);
+                CondensedStatusCommandInfo communicationForSetComm = new CondensedStatusCommandInfo(524, CondensedStatusOperation.WRITE, 4);
                 communicationForSetComm.Transactions[0] = new CondensedStatusTransactionInfo(0, 2, 0xff, 0, 48);
                 communicationForSetComm.Transactions[1] = new CondensedStatusTransactionInfo(1, 2, 0xff, 48, 40);
                 communicationForSetComm.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 0xff, 88, 24);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
-using Welbetor.IA.Dtm.AdvanceFunction.Utility;
 using Welbetor.IA.Fcw.Common.Utility;
 using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Resource;

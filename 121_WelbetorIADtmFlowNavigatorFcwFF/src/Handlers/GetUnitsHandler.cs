@@ -8,6 +8,7 @@ using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.FlowNavigator.FF.Interfaces;
 using DataAttributeType = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.DataAttributeType;
 using Parameter = Welbetor.IA.Fcw.Calculations.Datatypes.Parameter.Parameter;
+using StringValue = Welbetor.IA.Fcw.Calculations.Datatypes.Parameter.StringValue;
 
 namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
 {
@@ -71,7 +72,7 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
                     }
                     else
                     {
-                        readRequests.Add(new ReadRequestInfo(Guid.NewGuid(), new AdvanceFunction.DataTypes.Parameter(parameter.VarName, string.Empty), 0, DataAttributeType.Active));
+                        readRequests.Add(new ReadRequestInfo(Guid.NewGuid(), new AdvanceFunction.DataTypes.Parameter(parameter.VarName, string.Empty), 0, DataAttributeType.PresentValue));
                     }
                 }
             }

@@ -65,6 +65,10 @@ namespace Fdt.Dtm.Infrastructure.DataTypes
         /// <value>true:read時に値を返す, false:readしても値を返さない</value>
         public bool UseReadBack { get; set; }
         /// <summary>
+        /// False leaves the item out of the offline download, upload and saved data.
+        /// </summary>
+        public bool OfflineDownload { get; set; }
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         public CustomItem()
@@ -73,6 +77,7 @@ namespace Fdt.Dtm.Infrastructure.DataTypes
             sym_name = "";
             Visible = true;
             UseReadBack = true;
+            OfflineDownload = true;
         }
 
     }

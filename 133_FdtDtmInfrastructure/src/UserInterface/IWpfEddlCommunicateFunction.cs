@@ -136,6 +136,11 @@ void ReadEddlItemInformation(uint[] itemIds, Action<IItemBaseInformation[]> call
         /// </summary>
         /// <param name="callbackAction">The callback action.</param>
         void RefreshUnitRelation(Action callbackAction = null);
+
+        /// <summary>
+        /// Refreshes the unit relations of the given items only.
+        /// </summary>
+        void RefreshUnitRelation(uint[] itemIds, Action callbackAction = null);
         /// <summary>
         /// The callback is optional and defaults to null.
         /// </summary>
@@ -147,6 +152,11 @@ void ReadEddlItemInformation(uint[] itemIds, Action<IItemBaseInformation[]> call
         /// <param name="symName">Name of the symbol.</param>
         /// <param name="callbackAction">The callback action.</param>
         bool ExecuteMethod(string[] symName, Action callbackAction = null, bool needsUpdate = true);
+
+        /// <summary>
+        /// As ExecuteMethod; needsDisplayDisable false keeps the display usable while the methods run.
+        /// </summary>
+        bool ExecuteMethod(string[] symName, Action callbackAction, bool needsUpdate, bool needsDisplayDisable);
 
         /// <summary>
         /// Communications the method.

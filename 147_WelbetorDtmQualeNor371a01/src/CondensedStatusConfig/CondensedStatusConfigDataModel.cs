@@ -48,7 +48,7 @@ namespace Welbetor.Dtm.QualeNor._371a01.CondensedStatusConfig
 				// Each transaction's fourth argument equals the previous transaction's fourth plus
 				// fifth (0+48=48, 48+40=88, 88+24=112, 112+40=152, 152+24=176). Changing one fifth
 				// argument means shifting every later fourth one.
-				CondensedStatusCommandInfo command523 = new CondensedStatusCommandInfo(523, CondensedStatusOperation.Read, 5);
+				CondensedStatusCommandInfo command523 = new CondensedStatusCommandInfo(523, CondensedStatusOperation.READ, 5);
 				command523.Transactions[0] = new CondensedStatusTransactionInfo(0, 2, 0xFF, 0, 48);
 				command523.Transactions[1] = new CondensedStatusTransactionInfo(1, 2, 0xFF, 48, 40);
 				command523.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 0xFF, 88, 24);
@@ -59,7 +59,7 @@ namespace Welbetor.Dtm.QualeNor._371a01.CondensedStatusConfig
 				this.CommunicationSetting.CommandList.Add(command523);
 
 				// Uses the same transaction layout as 523, so keep the two in step.
-				CondensedStatusCommandInfo command524 = new CondensedStatusCommandInfo(524, CondensedStatusOperation.Write, 5);
+				CondensedStatusCommandInfo command524 = new CondensedStatusCommandInfo(524, CondensedStatusOperation.WRITE, 5);
 				command524.Transactions[0] = new CondensedStatusTransactionInfo(0, 2, 0xFF, 0, 48);
 				command524.Transactions[1] = new CondensedStatusTransactionInfo(1, 2, 0xFF, 48, 40);
 				command524.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 0xFF, 88, 24);

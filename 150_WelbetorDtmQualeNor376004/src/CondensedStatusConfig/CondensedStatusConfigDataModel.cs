@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Welbetor.Dtm.CondensedStatus.Infrastructure;
-using Welbetor.Dtm.Utility.Ui;
 
 namespace Welbetor.Dtm.QualeNor._376004.CondensedStatusConfig
 {
@@ -61,7 +60,7 @@ namespace Welbetor.Dtm.QualeNor._376004.CondensedStatusConfig
                 // Each slice starts where the one before it ends: 0+48=48, 48+40=88, 88+24=112,
                 // 112+40=152, and 152+32=184, with the last one ending at 184+24=208. Any change
                 // to one slice has to be made in both commands.
-                CondensedStatusCommandInfo tmpInfo = new CondensedStatusCommandInfo(523, CondensedStatusOperation.Read, 6);
+                CondensedStatusCommandInfo tmpInfo = new CondensedStatusCommandInfo(523, CondensedStatusOperation.READ, 6);
                 tmpInfo.Transactions[0] = new CondensedStatusTransactionInfo(0, 2, 255, 0, 48);
                 tmpInfo.Transactions[1] = new CondensedStatusTransactionInfo(1, 2, 255, 48, 40);
                 tmpInfo.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 255, 88, 24);
@@ -69,7 +68,7 @@ namespace Welbetor.Dtm.QualeNor._376004.CondensedStatusConfig
                 tmpInfo.Transactions[4] = new CondensedStatusTransactionInfo(4, 2, 255, 152, 32);
                 tmpInfo.Transactions[5] = new CondensedStatusTransactionInfo(5, 2, 255, 184, 24);
                 this.CommunicationSetting.CommandList.Add(tmpInfo);
-                CondensedStatusCommandInfo tmpInfo1 = new CondensedStatusCommandInfo(524, CondensedStatusOperation.Write, 6);
+                CondensedStatusCommandInfo tmpInfo1 = new CondensedStatusCommandInfo(524, CondensedStatusOperation.WRITE, 6);
                 tmpInfo1.Transactions[0] = new CondensedStatusTransactionInfo(0, 2, 255, 0, 48);
                 tmpInfo1.Transactions[1] = new CondensedStatusTransactionInfo(1, 2, 255, 48, 40);
                 tmpInfo1.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 255, 88, 24);

@@ -59,7 +59,7 @@ namespace Welbetor.Dtm.QualeNor._372101.CondensedStatusConfig
 
                 // The last argument is the transaction count, and it must match the number of
                 // slots filled below.
-                CondensedStatusCommandInfo newCommand = new CondensedStatusCommandInfo(0x020B, CondensedStatusOperation.Read, 4);
+                CondensedStatusCommandInfo newCommand = new CondensedStatusCommandInfo(0x020B, CondensedStatusOperation.READ, 4);
                 // The slices are contiguous: 0x00+0x30=0x30, 0x30+0x28=0x58, 0x58+0x18=0x70,
                 // 0x70+0x28=0x98. That covers 152 bytes with no gaps or overlap. Resize a slice
                 // only by shifting every slice after it.
@@ -72,7 +72,7 @@ namespace Welbetor.Dtm.QualeNor._372101.CondensedStatusConfig
                 // The write command uses exactly the same slice layout as the read, so data read
                 // in one block can be written back to the same offsets. Change both commands
                 // together.
-                newCommand = new CondensedStatusCommandInfo(0x020C, CondensedStatusOperation.Write, 4);
+                newCommand = new CondensedStatusCommandInfo(0x020C, CondensedStatusOperation.WRITE, 4);
                 newCommand.Transactions[0] = new CondensedStatusTransactionInfo(0, 2, 255, 0x00, 0x30);
                 newCommand.Transactions[1] = new CondensedStatusTransactionInfo(1, 2, 255, 0x30, 0x28);
                 newCommand.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 255, 0x58, 0x18);

@@ -71,9 +71,9 @@ namespace Welbetor.Dtm.QualeNor._375c0c.CondensedStatusConfig
                     ConfigData.Add(item);
                 }
 
-                // Command 0x20B writes the condensed status settings in 6 transactions; the array
+                // Command 0x20B (523) reads the condensed status settings in 6 transactions; the array
                 // is indexed 0 to 5, so the count must match the assignments below.
-                CondensedStatusCommandInfo cmdInfo = new CondensedStatusCommandInfo(0X20B, CondensedStatusOperation.WRITE, 6);
+                CondensedStatusCommandInfo cmdInfo = new CondensedStatusCommandInfo(0X20B, CondensedStatusOperation.READ, 6);
                 // The fourth and fifth arguments look like an offset and length chained end to
                 // end: 0+48=48, 48+40=88, 88+24=112, 112+40=152, 152+32=184, 184+16=200.
                 cmdInfo.Transactions[0] = new CondensedStatusTransactionInfo(0, 0X2, 0XFF, 0X0, 48);
@@ -83,13 +83,12 @@ namespace Welbetor.Dtm.QualeNor._375c0c.CondensedStatusConfig
                 cmdInfo.Transactions[4] = new CondensedStatusTransactionInfo(4, 0X2, 0XFF, 152, 32);
                 cmdInfo.Transactions[5] = new CondensedStatusTransactionInfo(5, 0X2, 0XFF, 184, 16);
 
-                // The write command is added before the read command, so list order puts write
-                // first.
+                // The read command is added before the write command.
                 this.CommunicationSetting.CommandList.Add(cmdInfo);
 
-                // Command 0x20C reads back with the same 6-part layout, so any change to one
+                // Command 0x20C (524) writes with the same 6-part layout, so any change to one
                 // transaction table must be made to the other.
-                CondensedStatusCommandInfo cmdInfo1 = new CondensedStatusCommandInfo(0X20c, CondensedStatusOperation.READ, 6);
+                CondensedStatusCommandInfo cmdInfo1 = new CondensedStatusCommandInfo(0X20c, CondensedStatusOperation.WRITE, 6);
                 cmdInfo1.Transactions[0] = new CondensedStatusTransactionInfo(0, 0X2, 0XFF, 0X0, 48);
                 cmdInfo1.Transactions[1] = new CondensedStatusTransactionInfo(1, 0X2, 0XFF, 48, 40);
                 cmdInfo1.Transactions[2] = new CondensedStatusTransactionInfo(2, 0X2, 0XFF, 88, 24);

@@ -22,7 +22,7 @@ namespace Welbetor.Dtm.EddlViewControl.Common
             }
 
             // An HFORM_EXP qualifier also counts, besides the two location-rule qualifiers.
-            return menu.items.Any(e => (e.qual == QualifierType.ILLEGAL_HLOCATIONRULE || e.qual == QualifierType.ILLEGAL_VLOCATIONRULE || e.qual == QualifierType.HFORM_EXP));
+            return menu.items.Any(e => (e.qual == QualifierType.ROWBREAK_ITEM || e.qual == QualifierType.COLUMNBREAK_ITEM || e.qual == QualifierType.INLINE_ITEM));
         }
     }
 }

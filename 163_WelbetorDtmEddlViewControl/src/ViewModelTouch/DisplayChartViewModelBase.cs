@@ -10,10 +10,8 @@ using Welbetor.Dtm.EddlViewControl.Common;
 using Welbetor.Dtm.EddlViewControl.ViewModels;
 using Welbetor.Dtm.EddlViewControl.ViewModels.Extentions;
 using Welbetor.Dtm.EddlViewControl.Views;
-using Fdt.Dtm.Infrastructure.DytMessages;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 using System.Windows;
-using Welbetor.Dtm.EddlViewControl.Charting.Strip;
 
 public abstract class DisplayChartViewModelBase : Welbetor.Dtm.EddlViewControl.Common.ObservableObject
 {

@@ -308,13 +308,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // below are not set.
             switch (chartddInfo.Chart.chart_type)
             {
-                case ChartType.Gauge:
+                case ChartType.GAUGE:
                     display = new DisplayCircleGauge();
                     break;
-                case ChartType.VertBarGauge:                    
+                case ChartType.VERTICAL_BAR:                    
                     display = new DisplayVerticalBarGauge();
                     break;
-                case ChartType.HorzBarGauge:
+                case ChartType.HORIZONTAL_BAR:
                     display = new DisplayHorizontalGauge();
                     break;
                 default:
@@ -351,13 +351,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             DisplayGaugeSource displaySource = null;
             switch (chartddInfo.Chart.chart_type)
             {
-                case ChartType.Gauge:
+                case ChartType.GAUGE:
                     displaySource = this.CreateGaugeSource(GaugeSourceType.Circle);
                     break;
-                case ChartType.VertBarGauge:
+                case ChartType.VERTICAL_BAR:
                     displaySource = this.CreateGaugeSource(GaugeSourceType.VerticalBar);
                     break;
-                case ChartType.HorzBarGauge:
+                case ChartType.HORIZONTAL_BAR:
                     // A horizontal bar gauge gets a vertical bar source, the same as a vertical
                     // bar gauge.
                     displaySource = this.CreateGaugeSource(GaugeSourceType.VerticalBar);
@@ -410,7 +410,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // Circle is the starting value. Only Gauge and VertBarGauge change it, so a horizontal
             // bar chart gets circle items.
             var itemType = GaugeSourceItemType.Circle;
-            if (chartddInfo.Chart.chart_type == ChartType.Gauge)
+            if (chartddInfo.Chart.chart_type == ChartType.GAUGE)
             {
                 // Line types 0 to 3 are limit lines and turn the item into a limit-line marker;
                 // any other value gives a plain pointer or bar.
@@ -424,7 +424,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     itemType = GaugeSourceItemType.Circle;
                 }
             }
-            else if (chartddInfo.Chart.chart_type == ChartType.VertBarGauge)
+            else if (chartddInfo.Chart.chart_type == ChartType.VERTICAL_BAR)
             {
                 if (this.IsLimitLine(sourceddInfo.Source.line_type))
                 {

@@ -9,10 +9,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
     using Welbetor.Dtm.EddlViewControl.ViewModels;
     using Welbetor.Dtm.EddlViewControl.ViewModels.Extentions;
     using Welbetor.Dtm.EddlViewControl.Views;
-    using Fdt.Dtm.Infrastructure.DytMessages;
     using Fdt.Dtm.Infrastructure.DtmMessages;
     using System.Windows;
-    using Welbetor.Dtm.EddlViewControl.Charting.Strip;
 
     public class DisplayTrendItemViewModel : DisplayChartItemViewModelBase
     {

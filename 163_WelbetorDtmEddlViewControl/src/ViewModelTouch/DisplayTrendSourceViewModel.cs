@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Welbetor.Dds.Hart;
-using Welbetor.Dds.Hart.Common;
 using Welbetor.Dtm.EddlViewControl.Common;
 using Welbetor.Dtm.EddlViewControl.ViewModels.Extentions;
 

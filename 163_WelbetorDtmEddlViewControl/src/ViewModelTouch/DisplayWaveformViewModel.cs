@@ -196,7 +196,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             foreach (var dataItem in dataItems)
             {
                 var variable = (IVariable)null;
-                if (dataItem.type == DataItemType.Id)
+                if (dataItem.type == DataItemType.REFERENCE)
                 {
                     foreach (var var in variables)
                     {
@@ -238,14 +238,14 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     width = dataItem.width
                 };
                 this.DisplayItem = new DisplayWaveformItem();                
-                if (dataItem != null && dataItem.type != DataItemType.Id)
+                if (dataItem != null && dataItem.type != DataItemType.REFERENCE)
                 {
                     // A constant data item shows its stored value directly and needs no variable
                     // refresh.
                     this.DisplayItem.ItemValue = dataItem.data;
                     this.Variable = null;
                 }
-                else if (dataItem != null && dataItem.type == DataItemType.Id)
+                else if (dataItem != null && dataItem.type == DataItemType.REFERENCE)
                 {
                     var classFctry = ClassFactoryEddlTouchViewModel.CreateClassFactoryEddlViewModel();
                     var eddlItem = classFctry.CreateInstance(variable);

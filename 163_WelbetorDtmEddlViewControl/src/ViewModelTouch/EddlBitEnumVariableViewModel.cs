@@ -237,7 +237,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
                 // Writes an entry only for writable variables whose input is Modified; otherwise
                 // the dictionary is empty.
-                if ((Handling & HANDLING.WRITE_VALUE) == HANDLING.WRITE_VALUE)
+                if ((Handling & Handling.WRITE) == Handling.WRITE)
                 {
                     if (InputDataStatus == inputDataStates.Modified)
                     {

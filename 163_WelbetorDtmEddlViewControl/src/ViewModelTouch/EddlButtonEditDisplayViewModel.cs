@@ -155,7 +155,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                             if (baseItem != null && baseItem.validity != 0x00)
                             {
                                 ContentControl cc = null;
-                                cc = classFactoryAdvancedUi.CreateInstance(ref mainWindow, baseItem, QualifierType.FIELD) as ContentControl;
+                                cc = classFactoryAdvancedUi.CreateInstance(ref mainWindow, baseItem, QualifierType.NONE) as ContentControl;
                                 if (cc is IMenuTreeNode)
                                 {
                                     (cc as IMenuTreeNode).ParentNode = this;

@@ -17,6 +17,7 @@ using Welbetor.Dtm.EddlViewControl.Controls;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 {
+    using ClassFactoryEddlView = Welbetor.Dtm.EddlViewControl.ViewsTouch.ClassFactoryEddlView;
     /// <summary>
     /// Touch-mode view model for a menu shown as a button. Loading it rebuilds the menu area:
     /// window-style child menus become tabs and all other children are stacked below them.
@@ -138,7 +139,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                     // Read-only entries take their label and help from the menu
                                     // entry and are forced valid, so they are shown even when the
                                     // device reports them invalid.
-                                    if (eddlItem.items[itemIndex].qual == QualifierType.READ_ONLY)
+                                    if (eddlItem.items[itemIndex].qual == QualifierType.READ_ONLY_ITEM)
                                     {
                                         item.label = eddlItem.items[itemIndex].user_string.Trim();
                                         item.help = eddlItem.items[itemIndex].user_help;
@@ -148,14 +149,14 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                     {
                                         // Invalid items are skipped, except arrays, which are
                                         // shown whatever their validity.
-                                        if (item.validity == 0 && item.type != ItemType.Array)
+                                        if (item.validity == 0 && item.type != ItemType.ARRAY)
                                         {
                                             continue;
                                         }
 
                                         if (eddlItem.items[itemIndex].id == item.id)
                                         {
-                                            if (item.type == ItemType.Variable)
+                                            if (item.type == ItemType.VARIABLE)
                                             {
                                                 // A menu-supplied label overrides the variable's own
                                                 // label, unless it is empty or contains an index
@@ -173,7 +174,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                             // When the response id differs from the menu entry,
                                             // the entry's qualifier is cleared so the view is
                                             // created with no qualifier.
-                                            eddlItem.items[itemIndex].qual = QualifierType.None;
+                                            eddlItem.items[itemIndex].qual = QualifierType.NONE;
                                         }
                                     }
 
@@ -198,8 +199,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                             vModel.ParentMenuBtn = this;
                                         }
 
-                                        if (item.type == ItemType.Menu
-                                            && ((IMenu)item).style == MenuStyle.Window)
+                                        if (item.type == ItemType.MENU
+                                            && ((IMenu)item).style == MenuStyle.WINDOW)
                                         {
                                             // Menus on the exception list are skipped after their
                                             // view model was already created, so they are never

@@ -12,10 +12,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
     using Welbetor.Dtm.EddlViewControl.ViewModels;
     using Welbetor.Dtm.EddlViewControl.ViewModels.Extentions;
     using Welbetor.Dtm.EddlViewControl.Views;
-    using Fdt.Dtm.Infrastructure.DytMessages;
     using Fdt.Dtm.Infrastructure.DtmMessages;
     using System.Windows;
-    using Welbetor.Dtm.EddlViewControl.Charting.Strip;
 
     public abstract class EddlChartViewModelBase : EddlEnhancedViewModelBase, IPageActive
     {
@@ -400,7 +398,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     var tViewModel = varViewModel;
                     // Only variables flagged with READ_REQUEST are read; their old values are
                     // cleared before the request.
-                    if ((tViewModel.Handling & VAR.REQUEST.READ_REQUEST) == VAR.REQUEST.READ_REQUEST)
+                    if ((tViewModel.Handling & Welbetor.Dds.Hart.Handling.Read) == Welbetor.Dds.Hart.Handling.Read)
                     {
                         tViewModel.ResetValues();
                         requests.Add(tViewModel.SymName);

@@ -136,7 +136,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 Welbetor.Dds.Hart.ValueType type = (Welbetor.Dds.Hart.ValueType)(int)Type_size.type;
                 switch (type)
                 {
-                    case Welbetor.Dds.Hart.ValueType.Date:
+                    case Welbetor.Dds.Hart.ValueType.DATE:
                         return ConvertDateStrToByte(str, byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");
@@ -155,7 +155,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 Dictionary<string, byte[]> returnList = new Dictionary<string, byte[]>();
                 // Only evaluated items with a user modification are written. The value sent is the
                 // displayed date string converted back to bytes.
-                if (((int)Handling & (int)EvaluationTypes.Evaluated) != 0 && this.InputDataStatus == inputDataStates.Modified)
+                if (((int)Handling & (int)Welbetor.Dds.Hart.Handling.Write) != 0 && this.InputDataStatus == inputDataStates.Modified)
                 {
                     byte[] downloadValue = StringConverterToByteData(this.DisplayValue, (int)Type_size.size);
                     returnList.Add(this.SymName, downloadValue);

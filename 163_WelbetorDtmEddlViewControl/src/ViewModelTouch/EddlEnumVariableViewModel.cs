@@ -120,7 +120,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 Welbetor.Dds.Hart.ValueType type = (Welbetor.Dds.Hart.ValueType)(int)Type_size.type;
                 switch (type)
                 {
-                    case Welbetor.Dds.Hart.ValueType.Enum:
+                    case Welbetor.Dds.Hart.ValueType.ENUMERATED:
                         return ConvertEnumToBytes(str, byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");
@@ -138,7 +138,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 Dictionary<string, byte[]> returnList = new Dictionary<string, byte[]>();
 
-                if (((int)Handling & (int)EvaluationTypes.Evaluated) != 0 && this.InputDataStatus == inputDataStates.Modified)
+                if (((int)Handling & (int)Welbetor.Dds.Hart.Handling.Write) != 0 && this.InputDataStatus == inputDataStates.Modified)
                 {
                     // The numeric value is sent as its decimal text, which is then converted to
                     // bytes of the variable's size.

@@ -7,7 +7,6 @@ using Welbetor.Dds.Hart;
 using Welbetor.Dtm.EddlViewControl.Common;
 using Welbetor.Dtm.EddlViewControl.ViewModels.Extentions;
 using System.Collections.ObjectModel;
-using Welbetor.Dtm.EddlViewControl.Controls.WPFGaugeControl;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 {

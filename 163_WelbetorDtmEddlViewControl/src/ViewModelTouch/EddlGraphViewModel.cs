@@ -1,5 +1,4 @@
 using Welbetor.Dds.Hart;
-using Welbetor.Dds.Utility;
 using System.Collections.Generic;
 using System.Linq;
 using Welbetor.Dtm.EddlViewControl.Common;
@@ -290,7 +289,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 {
                     // Only entries of type ID name another item; entries of other types are
                     // ignored.
-                    if (item.type == DataItemType.ID && !ids.Contains((uint)item.data))
+                    if (item.type == DataItemType.REFERENCE && !ids.Contains((uint)item.data))
                     {
                         ids.Add((uint)item.data);
                     }
@@ -364,7 +363,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // items is used without a null check, unlike GetDataItemId.
             foreach (DATA_ITEM item in items)
             {
-                if (item.type == DataItemType.ID)
+                if (item.type == DataItemType.REFERENCE)
                 {
                     foreach (IItemBaseInformation child in childItems)
                     {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Media.Imaging;
 
 using Welbetor.Dds.Hart;
-using Welbetor.Dds.Utility;
 using System.Windows.Controls;
 using System.Windows;
 using System.IO;

@@ -295,7 +295,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                         return ConvertDoubleToBytes(str, byteSize);
                     case Welbetor.Dds.Hart.ValueType.INTEGER:
                         return ConvertIntToBytes(str, byteSize);
-                    case Welbetor.Dds.Hart.ValueType.UNSIGNED_INTEGER:
+                    case Welbetor.Dds.Hart.ValueType.UNSIGNED:
                         return ConvertUintToBytes(str, byteSize);
                     default:
                         throw new System.NotSupportedException("ValueType is unknown");
@@ -361,6 +361,20 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         }
 
         /// <summary>
+        /// A min/max limit as the variable's own type writes it: for a FLOAT variable the limit is
+        /// taken through float and its shortest text, so a limit held as 0.100000001490116 compares
+        /// as 0.1, the value a user types; other types keep the double as it is.
+        /// </summary>
+        private double FormatFLOATAndDOUBLEValue(double value)
+        {
+            if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT))
+            {
+                return double.Parse(((float)value).ToString("R", System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+            }
+            return value;
+        }
+
+        /// <summary>
         /// Check Data Min - Max.
         /// </summary>
         /// <param name="input">Data.</param>
@@ -369,7 +383,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         {
             // intかuintのチェック
             if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER)
-                || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED_INTEGER)
+                || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED)
                 || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT)
                 || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE))
             {
@@ -425,7 +439,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
             // 型がintかunsigned intのみ判定が有効
             if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER)
-                || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED_INTEGER))
+                || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED))
             {
                 int data;
                 if (int.TryParse(input, out data))
@@ -541,7 +555,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         {
             inputDataStates state = inputDataStates.Modified;
             if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER)
-          || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED_INTEGER)
+          || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED)
           || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT)
           || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE))
             {

@@ -9,16 +9,11 @@ using Fdt.Dtm.Ui;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using EDD = Welbetor.Dds.Hart;
-using DEVCAP_APP = HartManagedManager;
-using CommonItemBase;
 using System.Runtime;
 using Welbetor.Dtm.QualeNor;
 using System.Windows.Controls.Primitives;
 using System.Collections;
 using System.Windows.Media.Effects;
-using Fdt.Dtm.Contract;
-using Fdt.Interfaces;
-using Fdt.Interfaces.Upf;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 {
@@ -325,8 +320,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 EDD.ValueType t = (EDD.ValueType)(int)Type_size.type;
                 switch (t)
                 {
-                    case EDD.ValueType.VT_ENUMERATED:
-                    case EDD.ValueType.VT_BIT_ENUMERATED:
+                    case EDD.ValueType.ENUMERATED:
+                    case EDD.ValueType.BIT_ENUMERATED:
                         return ConvertEnumToBytes(str, byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");
@@ -367,8 +362,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 EDD.ValueType t = (EDD.ValueType)(int)Type_size.type;
                 switch (t)
                 {
-                    case EDD.ValueType.VT_ENUMERATED:
-                    case EDD.ValueType.VT_BIT_ENUMERATED:
+                    case EDD.ValueType.ENUMERATED:
+                    case EDD.ValueType.BIT_ENUMERATED:
                         return ConvertEnumToBytesOffline(str, byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");
@@ -387,7 +382,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 var downloadItem = new Dictionary<string, byte[]>();
                 // Bytes are produced only for writable parameters that have a pending
                 // modification. Otherwise the dictionary is empty.
-                if (((this.Handling & EDD.QualifierType.Write) == EDD.QualifierType.Write) && (this.InputDataStatus == inputDataStates.Modified))
+                if (((this.Handling & EDD.Handling.Write) == EDD.Handling.Write) && (this.InputDataStatus == inputDataStates.Modified))
                 {
                     // The online selection is masked into the device's original value, so
                     // unrelated bits are written back unchanged.
@@ -406,7 +401,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             if (MainFrame == null) { throw new ArgumentNullException("mainFrame"); }
 
             // if write only, do it.
-            if (((this.Handling & EDD.QualifierType.Write) == EDD.QualifierType.Write) && (this.ParameterState == ParametersSummaryState.IsModified))
+            if (((this.Handling & EDD.Handling.Write) == EDD.Handling.Write) && (this.ParameterState == ParametersSummaryState.IsModified))
             {
                 var offlineValueBytes = StringConverterToByteDataOffline(this.DisplayValueEnumOffline.ToString(), (int)Type_sizeOffline.size);
                 MainFrame.PreSetItemValue(MainFrame.FunctionId, SymName, offlineValueBytes.Reverse().ToArray());
@@ -421,7 +416,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             if (MainFrame == null) { throw new ArgumentNullException("mainFrame"); }
 
             // if write only, do it.
-            if (((this.Handling & EDD.QualifierType.Write) == EDD.QualifierType.Write))
+            if (((this.Handling & EDD.Handling.Write) == EDD.Handling.Write))
             {
                 var offlineValueBytes = StringConverterToByteDataOffline(this.DisplayValueEnumOffline.ToString(), (int)Type_sizeOffline.size);
                 MainFrame.PreSetItemValue(MainFrame.FunctionId, SymName, offlineValueBytes.Reverse().ToArray());
@@ -432,7 +427,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         {
             if (MainFrame == null) { throw new ArgumentNullException("mainFrame"); }
             // if only write and modified
-            if (((this.Handling & EDD.QualifierType.Write) == EDD.QualifierType.Write) && (this.InputDataStatus == inputDataStates.Modified))
+            if (((this.Handling & EDD.Handling.Write) == EDD.Handling.Write) && (this.InputDataStatus == inputDataStates.Modified))
             {
                 var displayValueBytes = StringConverterToByteData(this.DisplayValueEnum.ToString(), (int)Type_size.size);
                 MainFrame.PreSetItemValue(OFFLINE_DRAGONX_REF_FUNCTION_ID, SymName, displayValueBytes.Reverse().ToArray());
@@ -457,7 +452,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
         public override bool CanApplyToDataset()
         {
-            if (((this.Handling & EDD.QualifierType.Write) == EDD.QualifierType.Write) && (this.ParameterState == ParametersSummaryState.IsModified))
+            if (((this.Handling & EDD.Handling.Write) == EDD.Handling.Write) && (this.ParameterState == ParametersSummaryState.IsModified))
                 return true;
 
             return false;
@@ -471,7 +466,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             this.displayValueEnumOffline = inputData;
             // Parameters that are not writable, or whose offline qualifier includes Read, are
             // never reported as modified.
-            if ((this.Handling & EDD.QualifierType.Write) != EDD.QualifierType.Write || HasFlag(QualOffline, EDD.QualifierType.Read))
+            if ((this.Handling & EDD.Handling.Write) != EDD.Handling.Write || HasFlag(QualOffline, EDD.QualifierType.READ_ONLY_ITEM))
             {
                 this.InputDataStatus = inputDataStates.None;
                 return;

@@ -16,9 +16,9 @@ using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.Ui;
 
 using Welbetor.Dds.Hart;
-using Welbetor.Dtm.EddlViewControl.Properties;
 using Welbetor.Dtm.EddlViewControl.Views;
 using Welbetor.Dtm.EddlViewControl.ViewsTouch;
+using Welbetor.Dtm.EddlViewControl.Properties;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 {
@@ -139,7 +139,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
             foreach (var item in this.menuItem.items)
             {
-                bool ignoreMethod = item.qual == QualifierType.Method || item.qual == QualifierType.Glyph || item.qual == QualifierType.plot_gui || item.qual == QualifierType.dashboard_element;
+                bool ignoreMethod = item.qual == QualifierType.ROWBREAK_ITEM || item.qual == QualifierType.COLUMNBREAK_ITEM || item.qual == QualifierType.SEPARATOR_ITEM || item.qual == QualifierType.STRING_ITEM;
                 if (!ignoreMethod)
                 {
                     // check qualifier not plot_gui
@@ -197,7 +197,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
                             gMenuItem = menuItem;
 
-                            if (refBaseItem.type == ItemType.Method)
+                            if (refBaseItem.type == ItemType.METHOD)
                             {
                                 // changed the behavior of user string for EJA to show method's original label.
                                 // It looks that information of user_string in MENU_ITEM has error for method
@@ -370,7 +370,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         {
             // Only blocks in Abort, Window or None style read from the device. Other styles return
             // true without doing anything.
-            if (this.Style == MenuStyle.Abort || this.Style == MenuStyle.Window || this.Style == MenuStyle.None)
+            if (this.Style == MenuStyle.DIALOG || this.Style == MenuStyle.WINDOW || this.Style == MenuStyle.UNDEFINED)
             {
                 // The copy button stays disabled until Reload finishes and sets it back from
                 // isEnabled.
@@ -720,7 +720,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
             foreach (var item in this.menuItem.items)
             {
-                bool ignoreMethod = item.qual == QualifierType.Method || item.qual == QualifierType.Glyph || item.qual == QualifierType.plot_gui || item.qual == QualifierType.dashboard_element;
+                bool ignoreMethod = item.qual == QualifierType.ROWBREAK_ITEM || item.qual == QualifierType.COLUMNBREAK_ITEM || item.qual == QualifierType.SEPARATOR_ITEM || item.qual == QualifierType.STRING_ITEM;
                 if (!ignoreMethod)
                 {
                     // check qualifier not plot_gui
@@ -842,7 +842,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
             foreach (var item in this.menuItem.items)
             {
-                bool ignoreMethod = item.qual == QualifierType.Method || item.qual == QualifierType.Glyph || item.qual == QualifierType.plot_gui || item.qual == QualifierType.dashboard_element;
+                bool ignoreMethod = item.qual == QualifierType.ROWBREAK_ITEM || item.qual == QualifierType.COLUMNBREAK_ITEM || item.qual == QualifierType.SEPARATOR_ITEM || item.qual == QualifierType.STRING_ITEM;
                 if (!ignoreMethod)
                 {
                     // check qualifier not plot_gui
@@ -1080,7 +1080,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 // Methods, glyphs, plot_gui and dashboard elements are never requested as offline
                 // parameters. The same filter is used in Load, Refresh and RefreshOffline.
-                bool ignoreMethod = this.menuItem.items[i].qual == QualifierType.Method || this.menuItem.items[i].qual == QualifierType.Glyph || this.menuItem.items[i].qual == QualifierType.plot_gui || this.menuItem.items[i].qual == QualifierType.dashboard_element;
+                bool ignoreMethod = this.menuItem.items[i].qual == QualifierType.ROWBREAK_ITEM || this.menuItem.items[i].qual == QualifierType.COLUMNBREAK_ITEM || this.menuItem.items[i].qual == QualifierType.SEPARATOR_ITEM || this.menuItem.items[i].qual == QualifierType.STRING_ITEM;
                 if (!ignoreMethod)
                 {
                     rtn[i] = this.menuItem.items[i].id;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Welbetor.Dds.Hart;
+using ValueType = Welbetor.Dds.Hart.ValueType;
 using Fdt.Dtm.Ui;
 using Fdt.Dtm.Infrastructure;
 using System.Windows.Controls;
@@ -182,8 +183,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
             // A parameter without offline handling, or one marked invalid for the device, never
             // counts as edited.
-            if ((setHandling.HART_OFFLINE != (Handling & setHandling.HART_OFFLINE))
-               || HasFlag(QualOffline, QualifierType.DEVICE_INVALID))
+            if ((Handling.Write != (Handling & Handling.Write))
+               || HasFlag(QualOffline, QualifierType.READ_ONLY_ITEM))
             {
                 InputDataStatus = inputDataStates.None;
                 return;
@@ -251,7 +252,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 ValueType type = (ValueType)Type_size.type;
 
-                if (ValueType.DATE_EXPANDED == type)
+                if (ValueType.DATE_AND_TIME == type)
                 {   // 13
                     return ConvertDateStrToByte(str, byteSize);
                 }
@@ -280,7 +281,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 ValueType type = (ValueType)Type_sizeOffline.type;
 
-                if (ValueType.DATE_EXPANDED == type)
+                if (ValueType.DATE_AND_TIME == type)
                 {   // 13
                     return ConvertDateStrToByte(str, byteSize);
                 }
@@ -303,7 +304,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
                 // Offers a value only for an offline-handled parameter whose entry is Modified;
                 // otherwise the dictionary is empty, and Download then takes the else branch.
-                if ((setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE))
+                if ((Handling.Write == (Handling & Handling.Write))
                     && inputDataStates.Modified == InputDataStatus)
                 {
                     byte[] buf = StringConverterToByteDataOffline(DisplayValue, (int)Type_sizeOffline.size);
@@ -330,7 +331,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 throw new ArgumentNullException("mainFrame");
             }
 
-            if (setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE)
+            if (Handling.Write == (Handling & Handling.Write)
                 && (ParametersSummaryState.Invalidate == ParameterState))
             {
                 // The same bytes are preset for the current function and then written to the
@@ -356,7 +357,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 throw new ArgumentNullException("mainFrame");
             }
 
-            if (setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE))
+            if (Handling.Write == (Handling & Handling.Write))
             {
                 byte[] buf = StringConverterToByteDataOffline(DisplayValueOffline, (int)Type_sizeOffline.size);
 
@@ -376,7 +377,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 throw new ArgumentNullException("mainFrame");
             }
 
-            if (setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE)
+            if (Handling.Write == (Handling & Handling.Write)
                 && inputDataStates.Modified == InputDataStatus)
             {
                 byte[] buf = StringConverterToByteData(DisplayValue, (int)Type_size.size);
@@ -422,7 +423,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 return false;
             }
 
-            if ((setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE))
+            if ((Handling.Write == (Handling & Handling.Write))
                 && (ParametersSummaryState.Invalidate == ParameterState))
             {
                 return true;

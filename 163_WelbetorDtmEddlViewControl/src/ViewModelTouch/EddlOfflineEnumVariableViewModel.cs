@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welbetor.Dds.Hart;
+using ValueType = Welbetor.Dds.Hart.ValueType;
 using Fdt.Dtm.Infrastructure;
 using System.Collections.ObjectModel;
 using Window = System.Windows;
@@ -20,6 +21,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
     {
         protected ObservableCollection<ENUM_VALUE> _enumValuesOffline = new ObservableCollection<ENUM_VALUE>();
         private ENUM_VALUE displayEnumValue;
+        /// <summary>
+        /// Description of an entry loaded before the entry list holds it; "" when none is pending.
+        /// </summary>
+        private string DisplayValueOfflineLoadValue = "";
 
         #region Constructor
         protected EddlOfflineEnumVariableViewModel() : base() { }
@@ -369,7 +374,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 Dictionary<string, byte[]> ret = new Dictionary<string, byte[]>();
 
-                if ((setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE))
+                if ((Handling.Write == (Handling & Handling.Write))
                     && inputDataStates.Modified == InputDataStatus)
                 {
                     // The numeric value is sent as its decimal text; with no choice, uint.MaxValue
@@ -398,7 +403,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 throw new ArgumentNullException("mainFrame");
             }
 
-            if (setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE)
+            if (Handling.Write == (Handling & Handling.Write)
                 && ParametersSummaryState.Invalidate == ParameterState
             )
             {
@@ -423,7 +428,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 throw new ArgumentNullException("mainFrame");
             }
 
-            if (setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE))
+            if (Handling.Write == (Handling & Handling.Write))
             {
                 byte[] buf = StringConverterToByteDataOffline(DisplayValueOffline, (int)Type_sizeOffline.size);
 
@@ -493,7 +498,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             }
 
 
-            if ((setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE))
+            if ((Handling.Write == (Handling & Handling.Write))
                 && (ParametersSummaryState.Invalidate == ParameterState))
             {
                 return true;
@@ -513,8 +518,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
             // A parameter without offline handling, or one marked invalid for the device, never
             // counts as edited.
-            if ((setHandling.HART_OFFLINE != (Handling & setHandling.HART_OFFLINE))
-               || HasFlag(QualOffline, QualifierType.DEVICE_INVALID))
+            if ((Handling.Write != (Handling & Handling.Write))
+               || HasFlag(QualOffline, QualifierType.READ_ONLY_ITEM))
             {
                 InputDataStatus = inputDataStates.None;
                 return;
@@ -585,7 +590,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 throw new ArgumentNullException("mainFrame");
             }
 
-            if (setHandling.HART_OFFLINE == (Handling & setHandling.HART_OFFLINE)
+            if (Handling.Write == (Handling & Handling.Write)
                 && ParametersSummaryState.Invalidate == ParameterState
             )
             {

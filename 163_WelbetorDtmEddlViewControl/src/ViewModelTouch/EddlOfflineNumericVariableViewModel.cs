@@ -111,7 +111,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // order: unchanged, not a number, out of range, format. An item that is not writable,
             // or is read-only offline, always ends in None and never produces an error message.
             inputDataStates state = inputDataStates.None;
-            if ((Handling & ItemHandling.Write) != ItemHandling.Write || HasFlag(QualOffline, Welbetor.Dds.Hart.QualifierType.Read_Only))
+            if ((Handling & Welbetor.Dds.Hart.Handling.Write) != Welbetor.Dds.Hart.Handling.Write || HasFlag(QualOffline, Welbetor.Dds.Hart.QualifierType.READ_ONLY_ITEM))
             {
                 InputDataStatus = inputDataStates.None;
             }
@@ -196,7 +196,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 var data = ItemValue;
                 // The four type checks are separate ifs, not else-ifs. A type outside these four
                 // leaves orgValue and DisplayValue as they were before the call.
-                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Float))
+                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT))
                 {
                     // The raw float is multiplied by the scale before formatting. For example, a
                     // stored 1.5 with scale 100 is shown as 150 under the default "%g".
@@ -211,7 +211,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     orgValue = strBuf1.ToString();
                     DisplayValue = orgValue;
                 }
-                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Double))
+                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE))
                 {
                     double buf = BitConverter.ToDouble(data, 0) * Misc.scale;
                     if (Display.Equals(""))
@@ -222,12 +222,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     orgValue = strBuf1.ToString();
                     DisplayValue = orgValue;
                 }
-                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Integer))
+                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER))
                 {
                     orgValue = ConvertBytesToInt(ref data);
                     DisplayValue = orgValue;
                 }
-                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Unsigned_Integer))
+                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED))
                 {
                     orgValue = ConvertBytesToUint(ref data);
                     DisplayValue = orgValue;
@@ -251,7 +251,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 var data = ItemValueOffline;
                
-                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Float))
+                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT))
                 {
                     double buf = BitConverter.ToSingle(data, 0) * MiscOffline.scale;
                     if (DisplayOffline.Equals(""))
@@ -270,7 +270,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                         DisplayValueOffline = strBuf1.ToString();
                     }
                 }
-                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Double))
+                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE))
                 {
                     double buf = BitConverter.ToDouble(data, 0) * MiscOffline.scale;
                     if (DisplayOffline.Equals(""))
@@ -285,7 +285,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                         DisplayValueOffline = strBuf1.ToString();
                     }
                 }
-                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Integer))
+                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER))
                 {
                     DisplayValueOffline = CurrentEditValue;
                     CurrentEditValue = ConvertBytesToIntOffline(ref data);
@@ -295,7 +295,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     }
 
                 }
-                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Unsigned_Integer))
+                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED))
                 {
                     DisplayValueOffline = CurrentEditValue;
                     CurrentEditValue = ConvertBytesToUintOffline(ref data);
@@ -343,7 +343,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             else
             {
                 var data = ItemValue;
-                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Float))
+                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT))
                 {
                     double buf = BitConverter.ToSingle(data, 0) * Misc.scale;
                     if (Display.Equals(""))
@@ -354,7 +354,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     orgValue = strbuf.ToString();
                     DisplayValue = orgValue;
                 }
-                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Double))
+                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE))
                 {
                     double buf = BitConverter.ToDouble(data, 0) * Misc.scale;
                     if (Display.Equals(""))
@@ -365,12 +365,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     orgValue = strbuf.ToString();
                     DisplayValue = orgValue;
                 }
-                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Integer))
+                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER))
                 {
                     orgValue = ConvertBytesToInt(ref data);
                     DisplayValue = orgValue;
                 }
-                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Unsigned_Integer))
+                if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED))
                 {
                     orgValue = ConvertBytesToUint(ref data);
                     DisplayValue = orgValue;
@@ -380,7 +380,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             if (ItemValueOffline != null)
             {
                 var data = ItemValueOffline;
-                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Float))
+                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT))
                 {
                     double buf = BitConverter.ToSingle(data, 0) * MiscOffline.scale;
                     if (DisplayOffline.Equals(""))
@@ -393,7 +393,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     CurrentEditValue = strbuf.ToString();
                     DisplayValueOffline = strbuf.ToString();
                 }
-                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Double))
+                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE))
                 {
                     double buf = BitConverter.ToDouble(data, 0) * MiscOffline.scale;
                     if (DisplayOffline.Equals(""))
@@ -404,12 +404,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     CurrentEditValue = strbuf.ToString();
                     DisplayValueOffline = strbuf.ToString();
                 }
-                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Integer))
+                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER))
                 {
                     CurrentEditValue = ConvertBytesToIntOffline(ref data);
                     DisplayValueOffline = ConvertBytesToIntOffline(ref data);
                 }
-                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Unsigned_Integer))
+                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED))
                 {
                     CurrentEditValue = ConvertBytesToUintOffline(ref data);
                     DisplayValueOffline = ConvertBytesToUintOffline(ref data);
@@ -438,7 +438,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 // For Float the two sides are compared as display strings, so bit patterns that
                 // format to the same text count as equal. Every other type counts as different as
                 // soon as ByteArrayEquals reports a difference.
-                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Float))
+                if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT))
                 {
                     //Convert bytes to display string
                     byte[] bytesData1;
@@ -487,13 +487,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 // caller.
                 switch (Type_size.type)
                 {
-                    case (uint)Welbetor.Dds.Hart.ValueType.Float:
+                    case (uint)Welbetor.Dds.Hart.ValueType.FLOAT:
                         return ConvertFloatToBytes(str, byteSize);
-                    case (uint)Welbetor.Dds.Hart.ValueType.Double:
+                    case (uint)Welbetor.Dds.Hart.ValueType.DOUBLE:
                         return ConvertDoubleToBytes(str, byteSize);
-                    case (uint)Welbetor.Dds.Hart.ValueType.Integer:
+                    case (uint)Welbetor.Dds.Hart.ValueType.INTEGER:
                         return ConvertIntToBytes(str, byteSize);
-                    case (uint)Welbetor.Dds.Hart.ValueType.Unsigned_Integer:
+                    case (uint)Welbetor.Dds.Hart.ValueType.UNSIGNED:
                         return ConvertUintToBytes(str, byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");
@@ -523,13 +523,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 // edit-side Type_sizeOffline.size.
                 switch (Type_size.type)
                 {
-                    case (uint)Welbetor.Dds.Hart.ValueType.Float:
+                    case (uint)Welbetor.Dds.Hart.ValueType.FLOAT:
                         return ConvertFloatToBytesOffline(str, byteSize);
-                    case (uint)Welbetor.Dds.Hart.ValueType.Double:
+                    case (uint)Welbetor.Dds.Hart.ValueType.DOUBLE:
                         return ConvertDoubleToBytesOffline(str, byteSize);
-                    case (uint)Welbetor.Dds.Hart.ValueType.Integer:
+                    case (uint)Welbetor.Dds.Hart.ValueType.INTEGER:
                         return ConvertIntToBytesOffline(str, byteSize);
-                    case (uint)Welbetor.Dds.Hart.ValueType.Unsigned_Integer:
+                    case (uint)Welbetor.Dds.Hart.ValueType.UNSIGNED:
                         return ConvertUintToBytesOffline(str, byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");
@@ -557,7 +557,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
                 // The dictionary is empty unless the item is writable and Modified. Download's
                 // ContainsKey test depends on this to detect a pending write.
-                if ((Handling & ItemHandling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
+                if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
                 {
                     // The bytes are built from EditingValue, and StringConverterToByteDataOffline
                     // can return null, so the entry's value can be null.
@@ -587,7 +587,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // The value is written only after the parameter summary reaches PreSetFinished. It is
             // preset to the driver first and then stored in the dataset with the same bytes, so
             // the two stay identical.
-            if ((Handling & ItemHandling.Write) != 0 && ParameterState == ParametersSummaryState.PreSetFinished)
+            if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0 && ParameterState == ParametersSummaryState.PreSetFinished)
             {
                 var data = StringConverterToByteDataOffline(DisplayValueOffline, (int)Type_sizeOffline.size);                      
                 MainFrame.PreSetItemValue(MainFrame.FunctionId, SymName, data);                       
@@ -611,7 +611,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             }
             // Unlike UploadDragonXData, this presets the driver without checking the parameter
             // state and does not touch the dataset.
-            if ((Handling & ItemHandling.Write) != 0)
+            if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0)
             {
                 var data = StringConverterToByteDataOffline(DisplayValueOffline, (int)Type_sizeOffline.size);
                 MainFrame.PreSetItemValue(MainFrame.FunctionId, SymName, data);
@@ -634,7 +634,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // true.
             if (!string.IsNullOrWhiteSpace(DisplayValue))
             {
-                if ((Handling & ItemHandling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
+                if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
                 {
                     var data = StringConverterToByteData(DisplayValue, (int)Type_size.size);
                     MainFrame.PreSetItemValue(OFFLINE_DRAGONX_REF_FUNCTION_ID, SymName, data);
@@ -647,7 +647,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             }
             else
             {
-                if ((Handling & ItemHandling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
+                if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
                 {
                     var oduf = MainFrame as IOfflineCommunicateFunction;
                     byte[] value = new byte[] { };
@@ -690,7 +690,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 return false;
             }
-            if ((Handling & ItemHandling.Write) != 0 && ParameterState == ParametersSummaryState.PreSetFinished)
+            if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0 && ParameterState == ParametersSummaryState.PreSetFinished)
             {
                 return true;
             }
@@ -718,7 +718,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         {
             // The range check applies only to the four numeric types. For any other type it always
             // reports Modified.
-            if ((Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Integer)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Unsigned_Integer)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Float)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Double)))
+            if ((Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE)))
             {
                 double writeValue;
 
@@ -770,7 +770,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             StringBuilder buf = new StringBuilder();
 
             // Check for an Integer type
-            if ((Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Integer)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Unsigned_Integer)))
+            if ((Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED)))
             {
                 int writeValue;
 
@@ -810,7 +810,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 }
             }
             // Check for a Float type
-            else if ((Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Float)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Double)))
+            else if ((Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE)))
             {
                 //check double format
                 double writeValue;
@@ -878,7 +878,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // treated as a number.
             inputDataStates is_num = inputDataStates.Modified;
             //Check Numeric
-            if ((Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Integer)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Unsigned_Integer)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Float)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.Double)))
+            if ((Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.FLOAT)) || (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE)))
             {
                 double num;
                 bool ret = double.TryParse(input, out num);

@@ -168,7 +168,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // None.
             InputDataStatus = inputDataStates.Modified;
 
-            if ((Handling & ItemHandling.Write) != ItemHandling.Write || HasFlag(QualOffline, Welbetor.Dds.Hart.QualifierType.Read_Only))
+            if ((Handling & Welbetor.Dds.Hart.Handling.Write) != Welbetor.Dds.Hart.Handling.Write || HasFlag(QualOffline, Welbetor.Dds.Hart.QualifierType.READ_ONLY_ITEM))
             {
                 InputDataStatus = inputDataStates.None;
             }
@@ -293,9 +293,9 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 switch (Type_size.type)
                 {
-                    case (uint)Welbetor.Dds.Hart.ValueType.Visible_String:
+                    case (uint)Welbetor.Dds.Hart.ValueType.VISIBLESTRING:
                         return ConvertStrToBytes(str, byteSize);
-                    case (uint)Welbetor.Dds.Hart.ValueType.Packed_ASCII:
+                    case (uint)Welbetor.Dds.Hart.ValueType.PACKED_ASCII:
                         // Packed_ASCII values are upper-cased before conversion.
                         return ConvertStrToBytes(str.ToUpper(), byteSize);
                     default:
@@ -328,9 +328,9 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 // numeric model's offline converter.
                 switch (Type_sizeOffline.type)
                 {
-                    case (uint)Welbetor.Dds.Hart.ValueType.Visible_String:
+                    case (uint)Welbetor.Dds.Hart.ValueType.VISIBLESTRING:
                         return ConvertStrToBytes(str, byteSize);
-                    case (uint)Welbetor.Dds.Hart.ValueType.Packed_ASCII:
+                    case (uint)Welbetor.Dds.Hart.ValueType.PACKED_ASCII:
                         return ConvertStrToBytes(str.ToUpper(), byteSize);
                     default:
                         throw new NotSupportedException("ValueType is unknown");
@@ -358,7 +358,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
                 // Only writable, Modified items produce an entry, and the bytes come from
                 // DisplayValue.
-                if ((Handling & ItemHandling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
+                if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
                 {
                     var data = StringConverterToByteDataOffline(DisplayValue, (int)Type_sizeOffline.size);
                     result.Add(SymName, data);
@@ -384,7 +384,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             }
             // Preset and dataset are written with the same bytes, and only after the parameter
             // summary reaches PreSetFinished.
-            if ((Handling & ItemHandling.Write) != 0 && ParameterState == ParametersSummaryState.PreSetFinished)
+            if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0 && ParameterState == ParametersSummaryState.PreSetFinished)
             {
                 var data = StringConverterToByteDataOffline(DisplayValueOffline, (int)Type_sizeOffline.size);
                 MainFrame.PreSetItemValue(MainFrame.FunctionId, SymName, data);
@@ -408,7 +408,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             }
             // The driver is preset without checking the parameter state, and the dataset is not
             // updated.
-            if ((Handling & ItemHandling.Write) != 0)
+            if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0)
             {
                 var data = StringConverterToByteDataOffline(DisplayValueOffline, (int)Type_sizeOffline.size);
                 MainFrame.PreSetItemValue(MainFrame.FunctionId, SymName, data);
@@ -428,7 +428,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
             // Unlike the numeric model, an empty modified value is still converted and written,
             // never sent as the empty-array reset.
-            if ((Handling & ItemHandling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
+            if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0 && InputDataStatus == inputDataStates.Modified)
             {
                 var data = StringConverterToByteData(DisplayValue, (int)Type_size.size);
                 MainFrame.PreSetItemValue(OFFLINE_DRAGONX_REF_FUNCTION_ID, SymName, data);
@@ -472,7 +472,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 return false;
             }
 
-            if ((Handling & ItemHandling.Write) != 0 && ParameterState == ParametersSummaryState.PreSetFinished)
+            if ((Handling & Welbetor.Dds.Hart.Handling.Write) != 0 && ParameterState == ParametersSummaryState.PreSetFinished)
             {
                 return true;
             }

@@ -1,7 +1,6 @@
 using System;
 
 using Welbetor.Dds.Hart;
-using Welbetor.Dds.Utility;
 using System.Windows.Controls;
 using Welbetor.Dtm.EddlViewControl.Common;
 using System.Windows;

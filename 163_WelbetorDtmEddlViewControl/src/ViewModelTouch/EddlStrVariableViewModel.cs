@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Welbetor.Dds.Hart;
-using Welbetor.Dds.Hart.Common;
 
 using Fdt.Dtm.Ui;
 using Fdt.Dtm.Infrastructure;
@@ -169,10 +168,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 // while converting, returns null instead of throwing.
                 switch ((Welbetor.Dds.Hart.ValueType)Type_size.type)
                 {
-                    case Welbetor.Dds.Hart.ValueType.STRING_ASCII:
+                    case Welbetor.Dds.Hart.ValueType.ASCII:
                         return this.ConvertStrToBytes(str, byteSize);        // Tail blank is deletion
 
-                    case Welbetor.Dds.Hart.ValueType.STRING_PACKED_ASCII:
+                    case Welbetor.Dds.Hart.ValueType.PACKED_ASCII:
                         // Packed ASCII only holds upper-case letters, so the input is upper-cased
                         // before it is encoded.
                         return this.ConvertStrToBytes(str.ToUpper(), byteSize);     // Only the capital letter is effective

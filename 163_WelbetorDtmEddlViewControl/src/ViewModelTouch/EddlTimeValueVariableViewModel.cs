@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Welbetor.Dds.Hart;
-using Welbetor.Dds.Hart.Common;
 using Fdt.Dtm.Ui;
-using Fdt.Dtm.Infrastructure.EddlOperations;
 using System;
 using Fdt.Dtm.Infrastructure;
 using System.Windows;

@@ -5,7 +5,6 @@ using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
 
 using Welbetor.Dds.Hart;
-using Welbetor.Dds.Hart.Common;
 using Welbetor.Dtm.EddlViewControl.Common;
 using Welbetor.Dtm.EddlViewControl.ViewModels.Extentions;
 using System;

@@ -94,8 +94,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     // parameters are uploaded, a variable is skipped unless its input is Normal
                     // and it carries the Local class attribute.
                     if (((evb.Handling & Handling.Read) == 0) ||
-                        (!all_parameter && ((vm as EddlVariableViewModelBase).InputDataStatus != inputDataStates.Normal)) ||
-                        (!all_parameter && ((vm as EddlVariableViewModelBase).Class_attr & Class_Attribute.Local) != Class_Attribute.Local))
+                        (!all_parameter && ((vm as EddlVariableViewModelBase).InputDataStatus != inputDataStates.None)) ||
+                        (!all_parameter && ((vm as EddlVariableViewModelBase).Class_attr & Classes.Local) != Classes.Local))
                         continue;
                     // Values are cleared before the request so a stale value does not remain
                     // visible while the read is pending.
@@ -109,7 +109,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
                     // Reference-style menus are uploaded only while focused; all other menu styles
                     // are always uploaded.
-                    if (emvb.Style != MenuStyle._REFERENCE || emvb.IsFocus)
+                    if (emvb.Style != MenuStyle.PAGE || emvb.IsFocus)
                     {
                         emvb.Upload(all_parameter);
                     }
@@ -136,7 +136,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                 EddlVariableViewModelBase evb = vm as EddlVariableViewModelBase;
                                 // Variables whose input is not Normal keep the user's edit during
                                 // a partial upload.
-                                if (all_parameter || (vm as EddlVariableViewModelBase).InputDataStatus == inputDataStates.Normal)
+                                if (all_parameter || (vm as EddlVariableViewModelBase).InputDataStatus == inputDataStates.None)
                                 {
                                     if (responses.ContainsKey(evb.SymName))
                                     {

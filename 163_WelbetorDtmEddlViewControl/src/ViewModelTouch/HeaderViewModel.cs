@@ -358,7 +358,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             else
             {
                 // Set Default Device Config Folder Path.
-                eddlCommFunc.ReadConfigFolderPath(ref configFolderPath);
+                eddlCommFunc.ReadConfigFolderPath(out configFolderPath);
                 if (System.IO.File.Exists(configFolderPath + "\\" + _defaultIcon))
                 {
                     DeviceIconPath = configFolderPath + "\\" + _defaultIcon;

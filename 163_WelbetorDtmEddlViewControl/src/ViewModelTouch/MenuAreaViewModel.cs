@@ -79,11 +79,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     }
                     // A partial read leaves anything the user is editing or has edited alone, so
                     // their input is not overwritten by the device value.
-                    if (!all_parameter && ((EddlVariableViewModelBase)vm).InputDataStatus != inputDataStates.NoEdit)
+                    if (!all_parameter && ((EddlVariableViewModelBase)vm).InputDataStatus != inputDataStates.None)
                     {
                         continue;
                     }
-                    if (!all_parameter && (((EddlVariableViewModelBase)vm).Class_attr & ClassAttr.CONTROL) != ClassAttr.CONTROL)
+                    if (!all_parameter && (((EddlVariableViewModelBase)vm).Class_attr & Classes.Dynamic) != Classes.Dynamic)
                     {
                         continue;
                     }
@@ -115,7 +115,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     EddlMenuViewModelBase viewModel = vm as EddlMenuViewModelBase;
                     // A dialog menu is read only while it has focus, so hidden dialogs cost no
                     // device traffic.
-                    if (viewModel.Style == MenuStyle.dialog && !viewModel.IsFocus)
+                    if (viewModel.Style == MenuStyle.DIALOG && !viewModel.IsFocus)
                     {
                         continue;
                     }
@@ -225,7 +225,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                         }
                                         else
                                         {
-                                            if (((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.NoEdit)
+                                            if (((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.None)
                                             {
                                                 if (responses.ContainsKey(variableViewModel.SymName))
                                                 {
@@ -267,7 +267,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 // Releasing the gate here lets the next queued action start as soon as this one
                 // reports back.
                 resetEventAction.Set();
-                if (executeResult.ExecState == ExecutionState.ERROR)
+                if (executeResult.ExecState == ExecutionState.ExceptionOccurred)
                 {
                     resetEventActionTask.Set();
                 }
@@ -322,7 +322,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                             }
                             else
                             {
-                                if (((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.NoEdit)
+                                if (((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.None)
                                 {
                                     if (responses.ContainsKey(variableViewModel.SymName))
                                     {
@@ -356,7 +356,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             mainWindow.ExecuteAction(postReadActionList.ToArray(), (r) =>
             {
                 resetEventAction.Set();
-                if (r.ExecState == ExecutionState.ERROR)
+                if (r.ExecState == ExecutionState.ExceptionOccurred)
                 {
                     resetEventActionTask.Set();
                 }
@@ -407,7 +407,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 if (vm is EddlMenuViewModelBase)
                 {
                     EddlMenuViewModelBase viewModel = vm as EddlMenuViewModelBase;
-                    if (viewModel.Style == MenuStyle.dialog && !viewModel.IsFocus)
+                    if (viewModel.Style == MenuStyle.DIALOG && !viewModel.IsFocus)
                     {
                         continue;
                     }
@@ -441,7 +441,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                             }
                             else
                             {
-                                if (((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.NoEdit)
+                                if (((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.None)
                                 {
                                     if (responses.ContainsKey(variableViewModel.SymName))
                                     {
@@ -493,6 +493,30 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         }
 
 
+
+        /// <summary>
+        /// The menu area is built with its frame; Create only takes the frame given here.
+        /// </summary>
+        public void Create(ref IWpfEddlCommunicateFunction _mainFrame, ref ContentControl _view)
+        {
+            mainWindow = _mainFrame;
+        }
+
+        /// <summary>
+        /// The items are loaded by their own views; nothing to load here.
+        /// </summary>
+        public bool Load()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Writing goes through DownloadItem; nothing to download here.
+        /// </summary>
+        public bool Download()
+        {
+            return true;
+        }
 
         /// <summary>
         /// Check should be refreshed every action command execution or not

@@ -41,10 +41,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 // Items under these qualifiers are left out of the child list and are never built
                 // or read.
-                if (item.qual != QualifierType.DEVICE_TYPE_DEPENDENT &&
-                        item.qual != QualifierType.DEVICE_REVISION_DEPENDENT &&
-                        item.qual != QualifierType.REQUEST_BAS_Controls &&
-                        item.qual != QualifierType.COMM_MSG_DEPENDENT)
+                if (item.qual != QualifierType.ROWBREAK_ITEM &&
+                        item.qual != QualifierType.COLUMNBREAK_ITEM &&
+                        item.qual != QualifierType.SEPARATOR_ITEM &&
+                        item.qual != QualifierType.STRING_ITEM)
                 {
                     ids.Add(item.id);
                 }
@@ -61,7 +61,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     if (vm is EddlMenuViewModelBase)
                     {
                         EddlMenuViewModelBase viewModel = vm as EddlMenuViewModelBase;
-                        if (viewModel.Style == MenuStyle.viewMenu)
+                        if (viewModel.Style == MenuStyle.MENU)
                         {
                             viewModel.Load();
                         }
@@ -100,11 +100,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     {
                         continue;
                     }
-                    if (!all_parameter && ((EddlVariableViewModelBase)vm).InputDataStatus != inputDataStates.NoEdit)
+                    if (!all_parameter && ((EddlVariableViewModelBase)vm).InputDataStatus != inputDataStates.None)
                     {
                         continue;
                     }
-                    if (!all_parameter && (((EddlVariableViewModelBase)vm).Class_attr & ClassAttr.CONTROL) != ClassAttr.CONTROL)
+                    if (!all_parameter && (((EddlVariableViewModelBase)vm).Class_attr & Classes.Dynamic) != Classes.Dynamic)
                     {
                         continue;
                     }
@@ -178,7 +178,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                             {
                                 // A partial read applies a response only to a variable the user
                                 // has not edited.
-                                if (all_parameter || ((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.NoEdit)
+                                if (all_parameter || ((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.None)
                                 {
                                     EddlVariableViewModelBase variableViewModel = vm2 as EddlVariableViewModelBase;
                                     if (responses.ContainsKey(variableViewModel.SymName))

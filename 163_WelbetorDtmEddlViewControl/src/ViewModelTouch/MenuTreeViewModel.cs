@@ -259,7 +259,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                         foreach (var item in parentMenu.items)
                         {
 
-                            if (item.type == ItemType.ITYPE_MENU)
+                            if (item.type == ItemType.MENU)
                             {
                                 ids[index] = item.id;
                                 index++;
@@ -283,7 +283,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                     IMenu menu = item as IMenu;
                                     // Group boxes and tables are drawn inside the page, not as
                                     // tree nodes. Items with validity 0 are hidden.
-                                    if ((menu.style != MenuStyle.GROUP_BOX) &&
+                                    if ((menu.style != MenuStyle.GROUP) &&
                                         (menu.style != MenuStyle.TABLE) &&
                                         (menu.validity != 0))
                                     {
@@ -360,7 +360,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     foreach (var item in parentMenu.items)
                     {
 
-                        if (item.type == ItemType.ITYPE_MENU)
+                        if (item.type == ItemType.MENU)
                         {
                             ids[index] = item.id;
                             index++;
@@ -380,7 +380,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                         if (item is IMenu)
                         {
                             IMenu menu = item as IMenu;
-                            if ((menu.style != MenuStyle.GROUP_BOX) &&
+                            if ((menu.style != MenuStyle.GROUP) &&
                                 (menu.style != MenuStyle.TABLE) &&
                                 (menu.validity != 0))
                             {
@@ -577,7 +577,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                     // without the entry's qualifier.
                                     if (eddlItem.items[i].id == item.id)
                                     {
-                                        if (item.type == ItemType.ITYPE_VARIABLE )
+                                        if (item.type == ItemType.VARIABLE )
                                         {
                                             if (eddlItem.items[i].user_string != "")
                                             {
@@ -615,7 +615,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                     }
                                     // TABLE menus become tabs. Names in exceptionMenuList are left
                                     // out after being created and loaded.
-                                    if (item.type == ItemType.ITYPE_MENU && ((IMenu)item).style == MenuStyle.TABLE)
+                                    if (item.type == ItemType.MENU && ((IMenu)item).style == MenuStyle.TABLE)
                                     {
                                         if (ClassFactoryEddlView.exceptionMenuList.Contains(item.sym_name))
                                         {
@@ -1001,7 +1001,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 IMenu parentMenu = BaseItem as IMenu;
                 if (parentMenu.style != MenuStyle.WINDOW &&
                     parentMenu.style != MenuStyle.METHOD && parentMenu.style != MenuStyle.MENU &&
-                    parentMenu.style != MenuStyle.GROUP_BOX && parentMenu.style != MenuStyle.TABLE &&
+                    parentMenu.style != MenuStyle.GROUP && parentMenu.style != MenuStyle.TABLE &&
                     parentMenu.style != MenuStyle.BLOCK)
 
                 {
@@ -1012,7 +1012,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 foreach (var item in parentMenu.items)
                 {
 
-                    if (item.type == ItemType.ITYPE_MENU)
+                    if (item.type == ItemType.MENU)
                     {
                         ids[index] = item.id;
                         index++;
@@ -1034,7 +1034,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                         if (menu.validity != 0)
                         {
                             IMenuTreeNode node = null;
-                            if (menu.style == MenuStyle.GROUP_BOX)
+                            if (menu.style == MenuStyle.GROUP)
                             {
                                 node = ViewsTouch.EddlGroupBoxMenuView.CreateInstance(this.MainFrame, item).DataContext as IMenuTreeNode;
                             }

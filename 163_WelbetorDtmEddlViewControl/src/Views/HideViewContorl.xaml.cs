@@ -5,8 +5,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Controls.Primitives;
 using System.Diagnostics.CodeAnalysis;
 using Welbetor.Dtm.EddlViewControl.DashBoard;
-using Welbetor.Dtm.QualeNor.Automation;
-using Welbetor.Dtm.EddlViewControl.ViewsTouch.ViewUtilities;
 
 namespace Welbetor.Dtm.EddlViewControl.Views
 {
@@ -87,7 +85,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views
 
                 // Anything other than Visible flips to Visible, so only Visible is treated as
                 // shown.
-                SetViewVisible(TargetElement, ViewVisibleTypes.Visible == _viD ? ViewVisibleTypes.Hidden : ViewVisibleTypes.Visible);
+                SetViewVisible(TargetElement, ViewVisibleTypes.Visible == _viD ? ViewVisibleTypes.Collapsed : ViewVisibleTypes.Visible);
 
                 // Raised after the new value is set, so handlers reading the args see the toggled
                 // state.

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Controls;
 using Welbetor.Dds.Hart;
-using Welbetor.Dtm.EddlViewControl.ViewModel;
 using Welbetor.Dtm.EddlViewControl.Views.Factory;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.Infrastructure.DataTypes;
@@ -75,7 +74,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             switch (_item.type)
             {
 
-                case ItemType.ItemType_Menu:
+                case ItemType.MENU:
                     {
                         IMenu _menu = _item as IMenu;
                         if (null != _menu)
@@ -84,7 +83,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                         }
                     }
                     break;
-                case ItemType.ItemType_Variable:
+                case ItemType.VARIABLE:
                     {
                         IVariable _var = _item as IVariable;
                         if (null != _var)
@@ -93,14 +92,14 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                         }
                     }
                     break;
-                case ItemType.ItemType_Method:
+                case ItemType.METHOD:
                     {
                         // Methods go straight to their view as the base item, with no interface
                         // cast.
                         content = EddlMethodView.CreateInstance(mainFrame, _item, qual);
                     }
                     break;
-                case ItemType.ItemType_EditDisplay:
+                case ItemType.EDIT_DISP:
                     {
                         IEditDisplay _editDisp = _item as IEditDisplay;
                         if (null != _editDisp)
@@ -110,7 +109,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                     }
                     break;
 
-                case ItemType.ItemType_Image:
+                case ItemType.IMAGE:
                     {
                         IImage _image = _item as IImage;
                         if (null != _image)
@@ -120,7 +119,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                     }
                     break;
 
-                case ItemType.ItemType_Chart:
+                case ItemType.CHART:
                     {
                         IChart _chart = _item as IChart;
                         if (null != _chart)
@@ -130,7 +129,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                     }
                     break;
 
-                case ItemType.ItemType_Graph:
+                case ItemType.GRAPH:
                     {
                         IGraph _graph = _item as IGraph;
                         if (null != _graph)
@@ -139,17 +138,17 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                         }
                     }
                     break;
-                case ItemType.ItemType_StaticString:
+                case ItemType.STATIC_STRING:
                     // Static text is shown only under the EDDtoAdv qualifier; under any other
                     // qualifier this case returns null. The null test repeats the guard at the top
                     // of the method.
-                    if (qual == QualifierType.QualifierTypeEDDtoAdv && null != _item)
+                    if (qual == QualifierType.STRING_ITEM && null != _item)
                     {
                         content = CreateStaticStringInstance(ref mainFrame, _item, qual);
                     }
                     break;
 
-                case ItemType.ItemType_Grid:
+                case ItemType.GRID:
                     {
                         IGrid _grid = _item as IGrid;
                         if (null != _grid)
@@ -161,11 +160,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 
                 // These types, and any unlisted one, fall through to a null result, so they are
                 // left out of the display.
-                case ItemType.ItemType_Blob:
-                case ItemType.ItemType_File:
-                case ItemType.ItemType_List:
-                case ItemType.ItemType_ItemArray:
-                case ItemType.ItemType_Collection:
+                case ItemType.FILE:
+                case ItemType.LIST:
+                case ItemType.ITEM_ARRAY:
+                case ItemType.COLLECTION:
                 // unsupported
                 default:
                     break;
@@ -197,7 +195,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 
             // Only the UI-function-access custom type has a view; every other custom type yields
             // null.
-            if (CustomProperty == CustomItemType.EddlUiFunctionAccess)
+            if (CustomProperty == CustomItemType.UiFunctionAccess)
             {
                 content = CustomEddlUiFunctionAccessView.CreateInstance(mainFrame, _item, qual);
             }
@@ -232,15 +230,15 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             // switch leaves the result null.
             switch (_menuItem.style)
             {
-                case MenuStyle.MenuStyle_UKNOWN:
-                case MenuStyle.MenuStyle_FRAME:
-                case MenuStyle.MenuStyle_DISPLAY_KEY_MENU:
+                case MenuStyle.UNDEFINED:
+                case MenuStyle.WINDOW:
+                case MenuStyle.MENU:
                     content = EddlButtonMenuView.CreateInstance(mainFrame, _menuItem);
                     break;
-                case MenuStyle.MenuStyle_EDD_DISPLAY_MENU:
+                case MenuStyle.GROUP:
                     content = EddlGroupBoxMenuView.CreateInstance(mainFrame, _menuItem);
                     break;
-                case MenuStyle.MenuStyle_EDD_INSTANCE_MENU:
+                case MenuStyle.PAGE:
                     content = EddlTabPageMenuView.CreateInstance(mainFrame, _menuItem);
                     break;
             }
@@ -256,33 +254,33 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             // control.
             switch ((Welbetor.Dds.Hart.ValueType)_variableItem.type_size.type)
             {
-                case Welbetor.Dds.Hart.ValueType.eAscii:
-                case Welbetor.Dds.Hart.ValueType.ePackedAscii:
+                case Welbetor.Dds.Hart.ValueType.ASCII:
+                case Welbetor.Dds.Hart.ValueType.PACKED_ASCII:
                     content = EddlStrVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
 
-                case Welbetor.Dds.Hart.ValueType.eFloat:
-                case Welbetor.Dds.Hart.ValueType.eDouble:
+                case Welbetor.Dds.Hart.ValueType.FLOAT:
+                case Welbetor.Dds.Hart.ValueType.DOUBLE:
                 // Unsigned and integer variables share the numeric view with floating-point ones.
-                case Welbetor.Dds.Hart.ValueType.eUnsigned32:
-                case Welbetor.Dds.Hart.ValueType.eInteger:
+                case Welbetor.Dds.Hart.ValueType.UNSIGNED:
+                case Welbetor.Dds.Hart.ValueType.INTEGER:
                     content = EddlNumericVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
 
-                case Welbetor.Dds.Hart.ValueType.eEnumerated:
+                case Welbetor.Dds.Hart.ValueType.ENUMERATED:
                     content = EddlEnumVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
 
-                case Welbetor.Dds.Hart.ValueType.eBitEnumerated:
+                case Welbetor.Dds.Hart.ValueType.BIT_ENUMERATED:
                     content = EddlBitEnumVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.eDate:
+                case Welbetor.Dds.Hart.ValueType.DATE:
                     content = EddlDateVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.eTimeValue:
+                case Welbetor.Dds.Hart.ValueType.TIME_VALUE:
                     content = EddlTimeValueVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;
-                case Welbetor.Dds.Hart.ValueType.eUnknown:
+                case Welbetor.Dds.Hart.ValueType.UNUSED:
                 default:
                     content = EddlVariableViewBase.CreateInstance(mainFrame, _variableItem, qual);
                     break;
@@ -312,21 +310,21 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             // the gauge view. A chart type not listed here returns null.
             switch (_chartItem.chart_type)
             {
-                case ChartType.ChartType_Gauge:
+                case ChartType.GAUGE:
                     content = EddlGaugeView.CreateInstance(mainFrame, _chartItem, qual);
                     break;
 
-                case ChartType.ChartType_Scope:
-                case ChartType.ChartType_Sweep:
+                case ChartType.SCOPE:
+                case ChartType.SWEEP:
                     content = EddlTrendView.CreateInstance(mainFrame, _chartItem, qual);
                     break;
 
-                case ChartType.ChartType_Strip:
+                case ChartType.STRIP:
                     content = EddlTrendView.CreateInstance(mainFrame, _chartItem, qual);
                     break;
 
-                case ChartType.ChartType_Histogram:
-                case ChartType.ChartType_Bar:
+                case ChartType.HORIZONTAL_BAR:
+                case ChartType.VERTICAL_BAR:
                     content = EddlGaugeView.CreateInstance(mainFrame, _chartItem, qual);
                     break;
             }
@@ -344,7 +342,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             ContentControl content = null;
             // Only an orientation equal to HORIZONTAL gets the horizontal grid; every other value,
             // including unknown ones, gets the vertical layout.
-            if (_graphItem.orient == (uint)GridOrientation.GridOrientation_HORIZONTAL)
+            if (_graphItem.orient == 1)
             {
                 content = Welbetor.Dtm.EddlViewControl.Views.GridDataViews.EddlGridViewHorizontal.CreateInstance(mainFrame, _graphItem, qual);
             }

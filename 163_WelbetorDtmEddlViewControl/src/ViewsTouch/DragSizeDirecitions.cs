@@ -9,6 +9,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
     public enum DragSizeDirecitions : uint
     {
         /// <summary>
+        /// No direction (no bit set)
+        /// </summary>
+        None = 0,
+        /// <summary>
         /// left
         /// </summary>
         Left = 1,

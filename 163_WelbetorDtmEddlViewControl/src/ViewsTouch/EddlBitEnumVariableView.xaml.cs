@@ -165,7 +165,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             viewmodel.CheckValidation(viewmodel.DisplayValueEnum);
             // Post-edit actions run here only when validation fails. The success path is left to
             // the view model.
-            if (viewmodel.InputDataStatus != DataType.DataStatus.Success)
+            if (viewmodel.InputDataStatus != inputDataStates.None)
             {
                 viewmodel.RunningUpload = Visibility.Hidden;
                 viewmodel.ExecutePostEditActions();

@@ -6,7 +6,6 @@ using Fdt.Dtm.Infrastructure;
 using Welbetor.Dds.Hart;              // for IItemBaseInformation
 using Fdt.Dtm.Infrastructure.UserInterface; // for IWpfEddlCommunicateFunction
 using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
-using Welbetor.Dtm.EddlViewControl.ViewsTouch.Helpers;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 {
@@ -69,7 +68,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 
                 // Post-edit actions run here only on a failed check, and the upload indicator is
                 // hidden first.
-                if (viewmodel.InputDataStatus != DataType.DataStatus.Success)
+                if (viewmodel.InputDataStatus != inputDataStates.None)
                 {
                     viewmodel.RunningUpload = Visibility.Hidden;
                     viewmodel.ExecutePostEditActions();

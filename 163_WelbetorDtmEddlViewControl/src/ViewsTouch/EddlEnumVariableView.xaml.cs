@@ -83,7 +83,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                     viewmodel.CheckValidation(outputValue);
                     
                     // Execute postedit        
-                    if (viewmodel.InputDataStatus != DataType.DataStatus.Success)
+                    if (viewmodel.InputDataStatus != inputDataStates.None)
                     {
                         // Post-edit actions run only when the check does not succeed.
                         viewmodel.RunningUpload = Visibility.Hidden;

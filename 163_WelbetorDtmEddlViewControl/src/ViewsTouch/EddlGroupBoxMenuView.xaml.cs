@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using Welbetor.Dds.Hart;
 using Welbetor.Dtm.EddlViewControl.Controls;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Fdt.Dds.Hart;
 using Fdt.Dtm.Infrastructure;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewsTouch

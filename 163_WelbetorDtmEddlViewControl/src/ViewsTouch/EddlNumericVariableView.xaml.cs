@@ -67,7 +67,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 viewModel.CheckValidation(viewModel.DisplayValue);
 
                 // Set the timer state of parameter.
-                if (viewModel.InputDataStatus != Welbetor.Dtm.EddlViewControl.HartOfflineCommunicateReroute.DataStatus.None)
+                if (viewModel.InputDataStatus != inputDataStates.None)
                 {
                     // Once the input has a status other than None, the running indicator is hidden
                     // and the post-edit actions run on every text change.

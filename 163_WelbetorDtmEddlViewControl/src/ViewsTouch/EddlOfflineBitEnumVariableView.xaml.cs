@@ -4,9 +4,9 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Welbetor.Dds.Hart;
+using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
 using System.Text;
-using Welbetor.Dtm.EddlViewControl.EddlBitEnumVariableView;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 {
@@ -86,7 +86,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             StringBuilder strBuiler = new StringBuilder();
             StringBuilder toolTipBuiler = new StringBuilder();
 
-            foreach (SelectableObject<ENUM_VALUE> item in this.ViewEnumValue.Items)
+            foreach (Welbetor.Dtm.EddlViewControl.EddlBitEnumVariableView.SelectableObject<ENUM_VALUE> item in this.ViewEnumValue.Items)
             {
                 if (item.IsSelected)
                 {
@@ -183,7 +183,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             viewModelOffline.CheckValidation(viewModelOffline.DisplayValueEnumOffline);
 
             // Set the timer state of parameter.
-            if (viewModelOffline.InputDataStatus != Welbetor.Dtm.EddlViewControl.HartOfflineCommunicateReroute.DataStatus.None)
+            if (viewModelOffline.InputDataStatus != inputDataStates.None)
             {
                 // Only the running indicator is hidden; unlike the online numeric view, no
                 // post-edit actions run.

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Welbetor.Dds.Hart;
 using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
-using Welbetor.Dtm.EddlViewControl.EddlBitEnumVariableView;
 using Fdt.Dtm.Infrastructure.UserInterface;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewsTouch

@@ -6,10 +6,10 @@ using System.Windows.Controls;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dds.Hart;
 using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
-using Welbetor.Dtm.EddlViewControl.EddlBitEnumVariableView;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 {
+    using EddlOfflineEnumVariableViewModel = Welbetor.Dtm.EddlViewControl.ViewModelTouch.EddlOfflineEnumVariableViewModel;
     /// <summary>
     /// EddlOfflineEnumVariableView.xaml の相互作用ロジック
     /// </summary>

@@ -50,7 +50,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 // Validation runs on the view model's DisplayValue, not the sender's text, so it
                 // depends on the binding having pushed the text first.
                 viewModel.CheckValidation(viewModel.DisplayValue);
-                if (viewModel.InputDataStatus != Enums.InputDataStatus.Invalid)
+                if (viewModel.InputDataStatus != inputDataStates.None)
                 {
                     viewModel.RunningUpload = Visibility.Hidden;
                     // Post-edit actions run only for input not marked Invalid; invalid text leaves

@@ -47,7 +47,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 // Checks the view model's DisplayValue rather than the TextBox text, so it relies
                 // on the binding having updated it.
                 viewModel.CheckValidation(viewModel.DisplayValue);
-                if (viewModel.InputDataStatus != Enums.InputDataStatus.Invalid)
+                if (viewModel.InputDataStatus != inputDataStates.None)
                 {
                     // Unlike the string panel, valid input here only hides the upload indicator
                     // and runs no post-edit actions.

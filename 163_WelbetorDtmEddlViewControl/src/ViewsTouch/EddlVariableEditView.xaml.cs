@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Welbetor.Dtm.EddlViewControl.EddlBitEnumVariableView;
 using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
@@ -105,7 +104,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 variable.DisplayValueEnum = variable.EditingValueEnum;
                 uint DisplayValueEnum = variable.DisplayValueEnum;
 
-                foreach (SelectableObject<ENUM_VALUE> value in variable.BitEnumValues)
+                foreach (Welbetor.Dtm.EddlViewControl.EddlBitEnumVariableView.SelectableObject<ENUM_VALUE> value in variable.BitEnumValues)
                 {
                     // A flag counts as selected when any of its bits are set in the word; with a
                     // combined mask such as 0x6 against a word of 0x2 the box is still ticked.
@@ -134,7 +133,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 variable.DisplayValue = variable.EditingValue;
                 variable.DisplayValueEnum = variable.EditingValueEnum;
 
-                foreach (SelectableObject<ENUM_VALUE> value in variable.BitEnumValues)
+                foreach (Welbetor.Dtm.EddlViewControl.EddlBitEnumVariableView.SelectableObject<ENUM_VALUE> value in variable.BitEnumValues)
                 {
                     if ((variable.DisplayValueEnum & value.ObjectData.value) == 0x0)
                     {
@@ -212,7 +211,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 
                 // Post-edit actions run only when the model reports an input status other than
                 // NONE.
-                if (dataContext.InputDataStatus != EddlInputDataStatus.NONE)
+                if (dataContext.InputDataStatus != inputDataStates.None)
                 {
                     dataContext.RunningUpload = Visibility.Hidden;
                     dataContext.ExecutePostEditActions();
@@ -272,7 +271,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             StringBuilder sbOffline = new StringBuilder();
             ComboBox myCbObjects = (sender as CheckBox).CommandParameter as ComboBox;
 
-            foreach (SelectableObject<ENUM_VALUE> value in myCbObjects.Items)
+            foreach (Welbetor.Dtm.EddlViewControl.EddlBitEnumVariableView.SelectableObject<ENUM_VALUE> value in myCbObjects.Items)
             {
                 if (value.IsSelected)
                 {
@@ -295,7 +294,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 ((EddlBitEnumVariableViewModel)this.DataContext).DisplayValueToolTip = sbOffline.ToString().Trim().TrimEnd('\n');
             }
 
-            if (dataContext.InputDataStatus != EddlInputDataStatus.NONE)
+            if (dataContext.InputDataStatus != inputDataStates.None)
             {
                 dataContext.RunningUpload = Visibility.Hidden;
                 dataContext.ExecutePostEditActions();

@@ -3,17 +3,15 @@ using System.Threading;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows;
-using Welbetor.Bt200.Util;
 using Welbetor.Dtm.EddlViewControl.Common;
-using Welbetor.Dtm.EddlViewControl.ViewModel;
 using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
-using Welbetor.Bt200.Resource;
 using System.Windows.Markup;
 using System.Diagnostics.CodeAnalysis;
 using Fdt.Dtm.Infrastructure.UserInterface;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 {
+    using HeaderViewModel = Welbetor.Dtm.EddlViewControl.ViewModelTouch.HeaderViewModel;
     public partial class HeaderView : UserControl, IDisposable
     {
         public static readonly DependencyProperty HeaderExpandedProperty =

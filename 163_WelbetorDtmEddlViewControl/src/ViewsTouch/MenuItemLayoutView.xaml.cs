@@ -104,7 +104,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 {
                     // A group end starts a new row and resets the column to 0. For example start,
                     // member, end, start gives cells (0,1), (0,2), then (1,1).
-                    case Welbetor.Dds.Hart.QualifierType.EDD_MENU_ITEM_IS_GROUP_END:
+                    case Welbetor.Dds.Hart.QualifierType.ROWBREAK_ITEM:
                         GridForMenuItemLayout.RowDefinitions.Add(new RowDefinition());
                         rowCounter++;
                         columnCounter = 0;
@@ -113,18 +113,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 
                     // Group start and member each open a new column in the current row, so column
                     // 0 is reached only by entries that come before any group marker in a row.
-                    case Welbetor.Dds.Hart.QualifierType.EDD_MENU_ITEM_IS_GROUP_MEMBER:
-                    case Welbetor.Dds.Hart.QualifierType.EDD_MENU_ITEM_IS_GROUP_START:
+                    case Welbetor.Dds.Hart.QualifierType.COLUMNBREAK_ITEM:
                         GridForMenuItemLayout.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
                         columnCounter++;
                         flag = true;
                         break;
 
-                    case Welbetor.Dds.Hart.QualifierType.EDD_MENU_ITEM_HELP_BEFORE:
-                    case Welbetor.Dds.Hart.QualifierType.EDD_MENU_ITEM_NO_LINE_AFTER:
-                    case Welbetor.Dds.Hart.QualifierType.EDD_MENU_ITEM_NO_LINE_BEFORE:
-                    case Welbetor.Dds.Hart.QualifierType.EDD_MENU_ITEM_NOT_READ_ONLY:
-                    case Welbetor.Dds.Hart.QualifierType.EDD_MENU_ITEM_RESERVED_2:
                     default:
                         flag = false;
                         break;
@@ -162,6 +156,21 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             }
 
             return childViewModels;
+        }
+
+        /// <summary>
+        /// The grid is laid out by Create; an added child view is only tracked.
+        /// </summary>
+        public void AddChildView(ContentControl viewItem)
+        {
+            chilidViewItems.Add(viewItem);
+        }
+
+        /// <summary>
+        /// The layout keeps its view models; new ones are ignored.
+        /// </summary>
+        public void UpdateData(List<Fdt.Dtm.Infrastructure.IEddlBaseItem> viewModels)
+        {
         }
     }
 }

@@ -9,6 +9,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 {
+    using MenuTreeViewModel = Welbetor.Dtm.EddlViewControl.ViewModelTouch.MenuTreeViewModel;
     /// <summary>
     /// Interaction logic for MenuTreeView.xaml
     /// </summary>

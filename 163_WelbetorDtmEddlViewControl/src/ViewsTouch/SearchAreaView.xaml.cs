@@ -13,8 +13,6 @@ using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.DataTypes;
 using Welbetor.Dds.Hart;
 using Welbetor.Dtm.EddlViewControl.Controls;
-using Welbetor.Dtm.EddlViewControl.Properties;
-using Welbetor.Dtm.Framework.Library;
 
 namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 {
@@ -111,7 +109,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
         /// <param name="e">the e.</param>
         private void SearchKeyWord(object sender, RoutedEventArgs e)
         {
-            status.Text = Resources.STR_SEARCH_SEARCHING;
+            status.Text = Properties.Resources.STR_SEARCH_SEARCHING;
             // The keyword is read on the UI thread before the task starts, because the background
             // lambda must not read the text box state.
             string KeyWord = this.GetKeyword();
@@ -130,7 +128,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                         // disabled.
                         this.searchResultCount.Text = this.keyWordResult.Items != null ? this.keyWordResult.Items.Count.ToString() : "0";
                         this.resultDataGrid.ItemsSource = this.ParseSearchResult(this.keyWordResult);
-                        status.Text = Resources.STR_SEARCH_Done;
+                        status.Text = Properties.Resources.STR_SEARCH_Done;
                         if (this.keyWordResult.Items != null && this.keyWordResult.Items.Count != 0)
                         {
                             jumpBtn.IsEnabled = true;

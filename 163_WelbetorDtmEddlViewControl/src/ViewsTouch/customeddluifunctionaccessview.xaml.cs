@@ -5,7 +5,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using Fdt.Dtm.Infrastructure;
 using Welbetor.Dds.Hart;
-using Fdt.Dtm.Infrastructure.DeviceData;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Microsoft.Win32;
 using System.IO;

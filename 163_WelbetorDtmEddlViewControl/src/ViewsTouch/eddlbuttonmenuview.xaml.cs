@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Fdt.Dtm.Infrastructure;
 using Welbetor.Dds.Hart;
-using Fdt.Dtm.Infrastructure.DeviceData;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Microsoft.Win32;
 using System.IO;

@@ -56,6 +56,8 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Parameters
         [EnumMember]
         DeviceError = ResponseDataError,
         [EnumMember]
-        FormatError = RequestDataError
+        FormatError = RequestDataError,
+        [EnumMember]
+        APPLICATION_ACCESS_ERROR = OperationFailed
     }
 }

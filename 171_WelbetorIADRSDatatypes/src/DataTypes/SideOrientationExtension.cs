@@ -4,16 +4,14 @@ namespace Welbetor.IA.DRS.Datatypes.DataTypes
     {
         public static bool IsVertical(this SideOrientation o)
         {
-            // Left and Right carry the Vertical bit (16), so both give true here; None gives
-            // false.
-            return (o & SideOrientation.Vertical) != 0;
+            // Top and Bottom carry the Vertical mask bit (0x10), so both give true here.
+            return ((uint)o & (uint)SideOrientationMask.Vertical) != 0;
         }
 
         public static bool IsHorizontal(this SideOrientation o)
         {
-            // Top and Bottom carry the Horizontal bit (32); the Vertical and Horizontal members
-            // are themselves matched too.
-            return (o & SideOrientation.Horizontal) != 0;
+            // Left and Right carry the Horizontal mask bit (0x20).
+            return ((uint)o & (uint)SideOrientationMask.Horizontal) != 0;
         }
     }
 }

@@ -1,5 +1,4 @@
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.AdvanceFunction.UI.Interface;
 using System.Runtime.Serialization;
 
 

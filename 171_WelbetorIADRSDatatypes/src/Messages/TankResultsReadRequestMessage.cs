@@ -1,5 +1,4 @@
 using System.Linq;
-using Welbetor.IA.AdvanceFunction.UI.Interface;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.DRS.Datatypes.Data;
 

@@ -21,13 +21,13 @@ namespace Welbetor.IA.Dtm.DRS.BL.MessageHandlers
         #region Constructor
 
         /// <summary>
-        /// Starts as Unknown and keeps the last value pushed by the adaptor's change event, so the
+        /// Starts as Offline and keeps the last value pushed by the adaptor's change event, so the
         /// cached state is only as fresh as the most recent event.
         /// </summary>
         public DtmParameterAccessRequestHandler(IFunctionAdaptor functionAdaptor)
             : base(functionAdaptor)
         {
-            DtmOnlineState = DtmOnlineState.Unknown;
+            DtmOnlineState = DtmOnlineState.Offline;
             if (functionAdaptor != null)
             {
                 // The lambda captures this handler, so the adaptor's online-state object keeps the

@@ -28,7 +28,7 @@ namespace Welbetor.IA.Dtm.DRS.BL.MessageHandlers
             if (tank != null)
             {
                 var errorMessage = string.Empty;
-                if (tank.CheckParameters(parameters.CultureInfo, ref errorMessage))
+                if (tank.CheckParameters(parameters.CultureInfo, out errorMessage))
                 {
                     try
                     {

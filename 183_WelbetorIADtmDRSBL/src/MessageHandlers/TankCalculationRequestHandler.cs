@@ -32,7 +32,7 @@ namespace Welbetor.IA.Dtm.DRS.BL.MessageHandlers
                 var errMessage = string.Empty;
                 // The culture passed here decides the language of any error text, which is
                 // returned to the screen unchanged.
-                if (tankBase.CheckParameters(request.CultureInfo, ref errMessage))
+                if (tankBase.CheckParameters(request.CultureInfo, out errMessage))
                 {
                     try
                     {

@@ -31,7 +31,7 @@ namespace Welbetor.IA.Dtm.DRS.BL.MessageHandlers
                 // パラメータのチェック
                 var errMessage = string.Empty;
                 // Only the parameter check runs here; no calculation is done.
-                if (tankBase.CheckParameters(request.CultureInfo, ref errMessage) == false)
+                if (tankBase.CheckParameters(request.CultureInfo, out errMessage) == false)
                 {
                     // パラメータチェックエラー
                     response.ErrorMessage = errMessage;

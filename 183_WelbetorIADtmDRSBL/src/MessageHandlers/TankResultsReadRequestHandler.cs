@@ -6,7 +6,6 @@ using Welbetor.IA.DRS.Datatypes.Data;
 using Welbetor.IA.DRS.Datatypes.Messages;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
-using Welbetor.IA.Dtm.DRS.DataTypes;
 
 namespace Welbetor.IA.Dtm.DRS.BL.MessageHandlers
 {
@@ -130,6 +129,54 @@ namespace Welbetor.IA.Dtm.DRS.BL.MessageHandlers
                 requests.Add(request);
             }
             return requests;
+        }
+
+        /// <summary>
+        /// Parse Response Infos
+        /// </summary>
+        /// <param name="responseInfos">Response Infos</param>
+        /// <returns>The tank results read, or a failed response</returns>
+        protected virtual AdvanceFunctionResponseMessage ParseResponceInfos(List<TransactionResponseInfo> responseInfos)
+        {
+            // A null or empty response list, or any response with ErrorInfo, is a failed read.
+            var response = new TankResultsReadResponseMessage() { IsSucceed = false };
+            if (responseInfos == null || responseInfos.Count() == 0 || responseInfos.Count(p => p.ErrorInfo != null) > 0)
+            {
+                return response;
+            }
+
+            var values = responseInfos.OfType<ReadResponseInfo>().ToDictionary(p => p.Parameter.ID, p => p.DataValue);
+            response.TankMemo = ToMemo(values[DRS.tank_memo]);
+            response.NumOfPoints = ToNumOfPoints(values[DRS.num_of_points]);
+            // x holds the pressure and y the volume of each point, as they were written.
+            var results = new List<TankCalculationResult>();
+            for (int i = 0; i < response.NumOfPoints; ++i)
+            {
+                results.Add(new TankCalculationResult(ToPoint(values[DRS.y[i]]), ToPoint(values[DRS.x[i]])));
+            }
+            response.Results = results;
+            response.IsSucceed = true;
+            return response;
+        }
+
+        // The device gives typed values; the instance dataset gives the raw bytes that
+        // CreateTankResultsDatasetParameterDatas stored (ASCII, Int32 and Single in machine order).
+        private static string ToMemo(DataValue value)
+        {
+            var bytes = value as BinaryByteArrayValue;
+            return bytes != null ? System.Text.Encoding.ASCII.GetString(bytes.Value) : (string)value.Value;
+        }
+
+        private static int ToNumOfPoints(DataValue value)
+        {
+            var bytes = value as BinaryByteArrayValue;
+            return bytes != null ? BitConverter.ToInt32(bytes.Value, 0) : Convert.ToInt32(value.Value);
+        }
+
+        private static double ToPoint(DataValue value)
+        {
+            var bytes = value as BinaryByteArrayValue;
+            return bytes != null ? BitConverter.ToSingle(bytes.Value, 0) : Convert.ToSingle(value.Value);
         }
 
         #endregion Protected Method

@@ -98,11 +98,33 @@ namespace Welbetor.IA.Dtm.DRS.BL.MessageHandlers
                 {
                     // Each read gets a fresh Guid and requests the applied value of the
                     // parameter's ID.
-                    requests.Add(new ReadRequestInfo(Guid.NewGuid(), new Parameter(parameter.Parameter.ID, string.Empty), 0, DataAttributeType.ApplyValue) {DataAttributeType = DataAttributeType.ApplyValue});
+                    requests.Add(new ReadRequestInfo(Guid.NewGuid(), new Parameter(parameter.Parameter.ID, string.Empty), 0, DataAttributeType.Value) {DataAttributeType = DataAttributeType.Value});
                 }
             }
 
             return requests;
+        }
+
+        /// <summary>
+        /// Parse Response Infos
+        /// </summary>
+        /// <param name="responseInfos">Response Infos</param>
+        /// <returns>The UI parameters read, or a failed response</returns>
+        protected virtual AdvanceFunctionResponseMessage ParseResponceInfos(List<TransactionResponseInfo> responseInfos)
+        {
+            // A null or empty response list, or any response with ErrorInfo, is a failed read.
+            var response = new UIParametersReadResponseMessage { IsSucceed = false };
+            if (responseInfos == null || responseInfos.Count == 0 || responseInfos.Exists(p => p.ErrorInfo != null))
+            {
+                return response;
+            }
+
+            // The UI parameters are the one binary block drs_tankui_data.
+            var value = responseInfos.Find(p => p.Parameter.ID == DRSParameters.drs_tankui_data) as ReadResponseInfo;
+            var bytes = value != null ? value.DataValue as BinaryByteArrayValue : null;
+            response.BinaryValue = bytes != null ? bytes.Value : null;
+            response.IsSucceed = true;
+            return response;
         }
 
         /// <summary>

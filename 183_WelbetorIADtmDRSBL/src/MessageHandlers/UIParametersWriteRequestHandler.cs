@@ -5,7 +5,6 @@ using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.DRS.Datatypes.Messages;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
-using Welbetor.IA.Dtm.DRS.DataTypes;
 
 namespace Welbetor.IA.Dtm.DRS.BL.MessageHandlers
 {

@@ -82,9 +82,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.MessageHandlers
             bytes = null;
             AdvFunc.Comm.LoadDatasetResponseInfo info = null;
             string name = VerificationResultParameters.GetVerificationResultDataName();
-            // info is passed by ref and filled in by the dataset access. It may stay null even
+            // info is passed by out and filled in by the dataset access. It may stay null even
             // when the call returns true.
-            var loadDatasetResult = this.ComponentAdaptor.DatasetAccess.Read(name, ref info);
+            var loadDatasetResult = this.ComponentAdaptor.DatasetAccess.Read(name, out info);
             if (loadDatasetResult && info != null && info.Value != null)
             {
                 ParameterData result = info.Value;

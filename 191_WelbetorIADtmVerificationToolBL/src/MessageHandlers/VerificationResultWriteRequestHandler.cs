@@ -80,9 +80,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.MessageHandlers
         {
             ParameterData dataset = VerificationResultParameters.CreateVerificationResultDatasetParameterDatas(resultData);
             AdvFunc.Comm.SaveDatasetResponseInfo result = null;
-            // The success flag comes only from the Write call. The result info returned by ref is
+            // The success flag comes only from the Write call. The result info returned by out is
             // not inspected.
-            var saveDatasetResult = this.ComponentAdaptor.DatasetAccess.Write(dataset, ref result);
+            var saveDatasetResult = this.ComponentAdaptor.DatasetAccess.Write(dataset, out result);
             return saveDatasetResult;
         }
     }

@@ -1,6 +1,7 @@
 namespace Welbetor.IA.Dtm.VerificationTool.BL.MessageHandlers
 {
     using Welbetor.IA.Device.AdvFunc.Datatypes.Utility;
+    using License = Welbetor.IA.License;
     using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
 
     /// <summary>
@@ -55,7 +56,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.MessageHandlers
             if (result != null)
             {
                 // result code must be success.
-                if (result.Result.Equals(License.Management.Results.KeyBasedLicenseResult.ResultCode.Success))
+                if (result.Result.Equals(License.Management.Results.KeyBasedLicenseResult.ResultCode.SUCCEED))
                 {
                     code = result.ResultInfo.Product1;
                     // The license version is cast to long for the out parameter.

@@ -5,7 +5,6 @@ using System.Text;
 
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvFunc.Comm.Hart;
-using Welbetor.IA.Dtm.AdvFunc.Comm.XmlDef;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Utility;
 
 namespace Welbetor.IA.Dtm.VerificationTool.BL.CA.HART.Commands {

@@ -4,7 +4,6 @@ using System.Linq;
 
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvFunc.Comm.Hart;
-using Welbetor.IA.Dtm.AdvFunc.Comm.XmlDef;
 
 namespace Welbetor.IA.Dtm.VerificationTool.BL.CA.HART.Commands {
 	/// <summary>

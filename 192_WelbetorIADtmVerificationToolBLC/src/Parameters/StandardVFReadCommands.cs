@@ -3,7 +3,6 @@ using Welbetor.IA.Dtm.AdvFunc.Comm;
 using Welbetor.IA.Dtm.Device.AdvFunc.BL;
 using Welbetor.IA.Dtm.Device.AdvFunc.DA.HART.Commands;
 using Welbetor.IA.Dtm.VerificationTool.BL.CA.HART.Commands;
-using Welbetor.IA.Dtm.VerificationTool.BL.HART.Commands;
 
 namespace Welbetor.IA.Dtm.VerificationTool.BL.CA.HART.Parameters
 {

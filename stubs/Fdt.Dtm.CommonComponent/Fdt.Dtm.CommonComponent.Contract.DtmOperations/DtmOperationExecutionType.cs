@@ -28,6 +28,8 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
         /// <summary>Runs on a background thread in parallel with the other operations of the group, as Asynchronous.</summary>
         BackgroundThread,
         /// <summary>Runs in the DTM's application domain in parallel with the other operations of the group, as Asynchronous.</summary>
-        AppDomain
+        AppDomain,
+        /// <summary>Runs for the user interface, in parallel with the other operations of the group, as Asynchronous.</summary>
+        UI
     }
 }

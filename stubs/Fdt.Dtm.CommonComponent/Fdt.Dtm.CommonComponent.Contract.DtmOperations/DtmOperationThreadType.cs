@@ -5,6 +5,10 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
     {
         Caller,
         Ui,
-        Background
+        Background,
+        /// <summary>The thread that raises the DTM's events.</summary>
+        EventThread,
+        /// <summary>A thread of the operation generator (a worker thread).</summary>
+        Generator
     }
 }

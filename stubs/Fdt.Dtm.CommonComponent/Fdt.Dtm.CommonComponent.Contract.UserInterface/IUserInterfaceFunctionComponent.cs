@@ -13,5 +13,11 @@ namespace Fdt.Dtm.CommonComponent.Contract.UserInterface
         IUserInterfaceFunctionController Function { get; }
 
         IFrameUi FrameUi { get; }
+
+        /// <summary>The DTM's logger.</summary>
+        IDtmLogger Logger { get; }
+
+        /// <summary>Properties (product name and type ids) of the DTM.</summary>
+        TypeInfo GetDtmTypeInfo();
     }
 }

@@ -79,6 +79,14 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
 
         public Guid ActiveDeviceType { get; private set; }
 
+        /// <summary>The type info of the active device type: its id and, as product name, the name of its identity.</summary>
+        internal TypeInfo GetDtmTypeInfo()
+        {
+            ITypeConfiguration type;
+            _DeviceTypes.TryGetValue(ActiveDeviceType, out type);
+            return new TypeInfo { DeviceTypeId = ActiveDeviceType, ProductName = type != null && type.Identity != null ? type.Identity.Name : null };
+        }
+
         public ITypeConfiguration GetDeviceType(Guid deviceTypeId)
         {
             ITypeConfiguration typeConfiguration;

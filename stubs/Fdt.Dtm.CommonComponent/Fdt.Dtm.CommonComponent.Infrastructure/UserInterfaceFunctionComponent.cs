@@ -1,5 +1,6 @@
 // Stand-in for the FDT 2 Common Components type Fdt.Dtm.CommonComponent.Infrastructure.UserInterfaceFunctionComponent: what one open user interface function of a DTM gets: its messages are processed by the device model of the DTM and the responses come back; event messages of the DTM are raised to it.
 using System;
+using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.Functions;
@@ -73,6 +74,16 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
         public IFrameUi FrameUi
         {
             get { return _Host.FrameUi; }
+        }
+
+        public IDtmLogger Logger
+        {
+            get { return _Host.Logger; }
+        }
+
+        public TypeInfo GetDtmTypeInfo()
+        {
+            return _Host.GetDtmTypeInfo();
         }
 
         /// <summary>The standard buttons the function shows in the frame's button bar (null: none).</summary>

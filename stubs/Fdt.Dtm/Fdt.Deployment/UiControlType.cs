@@ -8,6 +8,8 @@ namespace Fdt.Deployment
         /// <summary>A WPF control.</summary>
         Wpf,
         /// <summary>A control shown through a user control host.</summary>
-        UserControlHost
+        UserControlHost,
+        /// <summary>A window of its own (CreateControl returns the window object).</summary>
+        Window
     }
 }

@@ -6,6 +6,9 @@ namespace Fdt.Dtm.Functions
         Apply,
         Close,
         Help,
-        Undefined
+        Undefined,
+        Execute,
+        ApplyAndCommit,
+        Cancel
     }
 }

@@ -7,6 +7,14 @@ namespace Fdt.Dtm.Ui
         OnlineWithoutLiveList,
         Online,
         /// <summary>The user interface is shown in a window of its own.</summary>
-        Window
+        Window,
+        /// <summary>The user interface is shown modeless: the user can go on working in the frame beside it.</summary>
+        Modeless,
+        /// <summary>The user interface works on the local data of the DTM only.</summary>
+        Local,
+        /// <summary>The user interface blocks the other user interfaces of the DTM while it is open.</summary>
+        Block,
+        /// <summary>The user interface is shown as a document of the frame.</summary>
+        Document
     }
 }

@@ -30,5 +30,8 @@ namespace Fdt.Frame.Ui
         IAsyncResult BeginCloseDtmUi(InvokeId invokeId, AsyncCallback callback, object asyncState);
 
         void EndCloseDtmUi(IAsyncResult asyncResult);
+
+        /// <summary>Shows a progress display with the given message; cancelCallback (may be null) is called when the user cancels. Disposing the result closes it.</summary>
+        IProgressUi ShowProgress(string message, CancelEventHandler cancelCallback);
     }
 }

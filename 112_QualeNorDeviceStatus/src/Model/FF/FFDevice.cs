@@ -114,7 +114,7 @@ namespace QualeNor.DeviceStatus.Model.FF
             {
                 VariableFloat process = new VariableFloat()
                 {
-                    ParameterInfo = new ParameterInfo(item.Label, item.FB, item.Parameter, item.SubParameter, TValueType._DS33, 4, false, ParameterAccessibility.ReadOnly)
+                    ParameterInfo = new ParameterInfo(item.Label, item.FB, item.Parameter, item.SubParameter, QualeNor.Model.TValueType.VALTYPE_SINGLE, 4, false, ParameterAccessibility.READ)
                     {
                         DisplayFormat=":G"
                     }
@@ -127,7 +127,7 @@ namespace QualeNor.DeviceStatus.Model.FF
                     {
                         ValueVariable = new VariableUInt16()
                         {
-                            ParameterInfo = new ParameterInfo("", item.UnitFB, item.UnitParameter, item.UnitSubParameter, TValueType._Unsigned16, 2, false, ParameterAccessibility.ReadOnly)
+                            ParameterInfo = new ParameterInfo("", item.UnitFB, item.UnitParameter, item.UnitSubParameter, QualeNor.Model.TValueType.VALTYPE_UINT16, 2, false, ParameterAccessibility.READ)
                         },
                         NeedReadEnumItems = true
                     };
@@ -176,7 +176,7 @@ namespace QualeNor.DeviceStatus.Model.FF
                 // the diagnostic masks.
                 VariableBitString status = new VariableBitString()
                 {
-                    ParameterInfo = new ParameterInfo(item.Name, item.FB, item.Parameter, item.SubParameter, TValueType.Octet, 4, false, ParameterAccessibility.ReadOnly)
+                    ParameterInfo = new ParameterInfo(item.Name, item.FB, item.Parameter, item.SubParameter, QualeNor.Model.TValueType.VALTYPE_BITSTRING, 4, false, ParameterAccessibility.READ)
                 };
                 variables.Add(status);
                 StatusValues.Add(new FFStatusValue(item.Name, status));

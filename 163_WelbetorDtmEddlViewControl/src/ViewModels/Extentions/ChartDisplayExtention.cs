@@ -19,25 +19,25 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
             EddlSize Esize = EddlSize.MEDIUM;
             switch (ssize)
             {
-                case DisplaySizeType.DISPLAY_SIZE_XX_SMALL:
+                case DisplaySizeType.XX_SMALL:
                     Esize = EddlSize.XX_SMALL;
                     break;
-                case DisplaySizeType.DISPLAY_SIZE_X_SMALL:
+                case DisplaySizeType.X_SMALL:
                     Esize = EddlSize.X_SMALL;
                     break;
-                case DisplaySizeType.DISPLAY_SIZE_SMALL:
+                case DisplaySizeType.SMALL:
                     Esize = EddlSize.SMALL;
                     break;
-                case DisplaySizeType.DISPLAY_SIZE_MEDIUM:
+                case DisplaySizeType.MEDIUM:
                     Esize = EddlSize.MEDIUM;
                     break;
-                case DisplaySizeType.DISPLAY_SIZE_LARGE:
+                case DisplaySizeType.LARGE:
                     Esize = EddlSize.LARGE;
                     break;
-                case DisplaySizeType.DISPLAY_SIZE_X_LARGE:
+                case DisplaySizeType.X_LARGE:
                     Esize = EddlSize.X_LARGE;
                     break;
-                case DisplaySizeType.DISPLAY_SIZE_XX_LARGE:
+                case DisplaySizeType.XX_LARGE:
                     Esize = EddlSize.XX_LARGE;
                     break;
             }

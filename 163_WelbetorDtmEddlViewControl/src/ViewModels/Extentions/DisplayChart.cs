@@ -15,7 +15,6 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
     using Welbetor.Dtm.EddlViewControl.Charting;
     using Welbetor.Dtm.EddlViewControl.Common;
     using Welbetor.Dtm.EddlViewControl.DashBoard;
-    using Welbetor.Dtm.EddlViewControl.DataManager;
 
     /// <summary>
     /// View model for one live trend chart. Axes, series and legend items are built lazily from

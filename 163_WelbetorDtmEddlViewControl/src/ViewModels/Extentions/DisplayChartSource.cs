@@ -223,7 +223,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
         /// </summary>
         private void CreateYAxis()
         {
-            if (Scaling == AxisScaling.Linear)
+            if (Scaling == AxisScaling.LINEAR)
             {
                 yAxis = new LinearYAxis(DataConverter)
                 {

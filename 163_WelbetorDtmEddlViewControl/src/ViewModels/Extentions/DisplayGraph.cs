@@ -9,8 +9,6 @@ using System.Collections.ObjectModel;
 using System.Timers;
 using System.Linq;
 
-using Fdt.Interfaces;
-using Fdt.Dtm.Infrastructure.Unit;
 
 using Welbetor.Dtm.EddlViewControl.Charting;
 using Welbetor.Dtm.EddlViewControl.Common;

@@ -63,15 +63,15 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
       pointer.PointerStrokeThickness = 1;
       pointer.ShowLabel = showLabel;
       if(gaugeLimitType == DisplayGaugeLimitTypes.HighLimit)
-        pointer.LimitLineType = LimitLineTypes.HL;
+        pointer.LimitLineType = LimitLineTypes.HighLimit;
       else if(gaugeLimitType == DisplayGaugeLimitTypes.LowLimit)
-        pointer.LimitLineType = LimitLineTypes.LO;
+        pointer.LimitLineType = LimitLineTypes.LowLimit;
       else if(gaugeLimitType == DisplayGaugeLimitTypes.HighHighLimit)
-        pointer.LimitLineType = LimitLineTypes.HIHI;
+        pointer.LimitLineType = LimitLineTypes.HighHighLimit;
       else if(gaugeLimitType == DisplayGaugeLimitTypes.LowLowLimit)
-        pointer.LimitLineType = LimitLineTypes.LOLO;
+        pointer.LimitLineType = LimitLineTypes.LowLowLimit;
       else
-        pointer.LimitLineType = LimitLineTypes.None;
+        pointer.LimitLineType = LimitLineTypes.Unknown;
 
       return pointer;
     }

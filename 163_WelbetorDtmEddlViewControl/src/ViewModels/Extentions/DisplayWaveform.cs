@@ -137,7 +137,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
             {
                 if (yAxis == null)
                 {
-                    if (this.Scaling == AxisScaling.Linear)
+                    if (this.Scaling == AxisScaling.LINEAR)
                     {
                         yAxis = new LinearYAxis(DataConverter) { Title = YAxisLabel, Help = YAxisHelp };
                     }

@@ -99,16 +99,16 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
     /// </summary>
     public class DATALineTypes
     {
-        private readonly ulong minLineType = EDDLExtensions.GRAPH_LINE_TYPES_DATA;
-        private readonly ulong maxLineType = EDDLExtensions.GRAPH_LINE_TYPES_DATA + 9;
+        private readonly ulong minLineType = (ulong)LineType.DATAn;
+        private readonly ulong maxLineType = (ulong)LineType.DATAn + 9;
 
         /// <summary>
         /// Starts one below the range so the first call returns the minimum.
         /// </summary>
-        ulong currentLineType = EDDLExtensions.GRAPH_LINE_TYPES_DATA - 1;
+        ulong currentLineType = (ulong)LineType.DATAn - 1;
         public void Reset()
         {
-            currentLineType = EDDLExtensions.GRAPH_LINE_TYPES_DATA - 1;
+            currentLineType = (ulong)LineType.DATAn - 1;
         }
 
         public ulong GetLineType()

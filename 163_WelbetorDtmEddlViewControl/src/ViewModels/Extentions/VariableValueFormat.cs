@@ -21,7 +21,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
       double doubleValue = (double)value;
       StringBuilder sb = new StringBuilder();
       string formatString = ValueFormat;
-      if(ValueType == (uint)VariableValueTypes.VT_FLOAT)
+      if(ValueType == (uint)Welbetor.Dds.Hart.ValueType.FLOAT)
       {
         // An empty format falls back to general notation, and "%12.5g" is replaced with
         // fixed-point notation.
@@ -38,7 +38,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
         Fdt.Dtm.Infrastructure.MsvcrtHandler.swprintf(sb, format, (double)(float)doubleValue);
         valueString = sb.ToString();
       }
-      if(ValueType == (uint)VariableValueTypes.VT_DOUBLE)
+      if(ValueType == (uint)Welbetor.Dds.Hart.ValueType.DOUBLE)
       {
         if(formatString == null || formatString.Equals(""))
           formatString = "g";
@@ -52,11 +52,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
         valueString = sb.ToString();
       }
       // Integer types truncate toward zero. Any other type returns an empty string.
-      if(ValueType == (uint)VariableValueTypes.VT_INTEGER)
+      if(ValueType == (uint)Welbetor.Dds.Hart.ValueType.INTEGER)
       {
         valueString = ((int)doubleValue).ToString();
       }
-      if(ValueType == (uint)VariableValueTypes.VT_UNSIGNED)
+      if(ValueType == (uint)Welbetor.Dds.Hart.ValueType.UNSIGNED)
       {
         valueString = ((uint)doubleValue).ToString();
       }

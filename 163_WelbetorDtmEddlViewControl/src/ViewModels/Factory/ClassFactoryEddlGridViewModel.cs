@@ -123,7 +123,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Factory
                     result = EddlGridEnumVariableViewModel.CreateInstance( _variableItem );
                     break;
 
-                case Welbetor.Dds.Hart.ValueType.BITENUMERATED:
+                case Welbetor.Dds.Hart.ValueType.BIT_ENUMERATED:
                     result = EddlGridBitEnumVariableViewModel.CreateInstance( _variableItem );
                     break;
                 case Welbetor.Dds.Hart.ValueType.DATE:

@@ -15,6 +15,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.ViewModelGridData
     using System.Threading.Tasks;
     using System.Windows;
     using System.Windows.Controls;
+    using EddlTimeValueVariableViewModel = Welbetor.Dtm.EddlViewControl.ViewModelTouch.EddlTimeValueVariableViewModel;
 
     #region EddlGridBitEnumVariableViewModel
 

@@ -43,7 +43,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.Factory
 
             switch (_item1.type)
             {
-                case ItemType.Variable:
+                case ItemType.VARIABLE:
                     IVariable _variableItem1 = _item1 as IVariable;
                     IVariable _variableItem2 = _item2 as IVariable;
                     if ((_variableItem1 != null) && (_variableItem2 != null))
@@ -53,7 +53,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.Factory
 
                     break;
                 ////6.ブロック追加対応 2014/05/30
-                case ItemType.Block:
+                case ItemType.BLOCK:
                     // Blocks only need the first item; the second item and the qualifier are not
                     // used.
                     result = EddlOfflineBlockView.CreateInstance(mainFrame, _item1);
@@ -68,38 +68,38 @@ namespace Welbetor.Dtm.EddlViewControl.Views.Factory
             ContentControl result = null;
             // Editor is chosen from the first variable's value type only; the second variable is
             // just passed on.
-            switch (_variableItem1.type_size.type)
+            switch ((Welbetor.Dds.Hart.ValueType)_variableItem1.type_size.type)
             {
                 ////数値
-                case ValueType.Float:
-                case ValueType.Unsigned:
-                case ValueType.Integer:
-                case ValueType.DoubleFloat:
+                case ValueType.FLOAT:
+                case ValueType.UNSIGNED:
+                case ValueType.INTEGER:
+                case ValueType.DOUBLE:
                     result = EddlOfflineNumericVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
 
                 ////文字列
-                case ValueType.AsciiString:
-                case ValueType.PackedAsciiString:
+                case ValueType.ASCII:
+                case ValueType.PACKED_ASCII:
                     result = EddlOfflineStrVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
 
                 ////列挙
-                case ValueType.Enumerated:
+                case ValueType.ENUMERATED:
                     result = EddlOfflineEnumVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
                     
-                case ValueType.BitEnumerated:
+                case ValueType.BIT_ENUMERATED:
                     result = EddlOfflineBitEnumVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
 
                 ////日付
-                case ValueType.Date:
+                case ValueType.DATE:
                     result = EddlOfflineDateVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
 
                 ////時間
-                case ValueType.Time:
+                case ValueType.TIME:
                     result = EddlOfflineTimeVariableView.CreateInstance(mainFrame, _variableItem1, _variableItem2, qual);
                     break;
 

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dds.Hart;
+using EddlTimeValueVariableViewModel = Welbetor.Dtm.EddlViewControl.ViewModelTouch.EddlTimeValueVariableViewModel;
 
 namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews.Variable
 {
@@ -115,7 +116,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews.Variable
 
             // Post-edit actions run only when validation reports a real edit. A value the user did
             // not change produces no post-edit actions.
-            if (viewModel.InputDataStatus != InputDataStatus.NotEdit)
+            if (viewModel.InputDataStatus != inputDataStates.None)
             {
                 viewModel.RunningUpload = Visibility.Hidden;
                 viewModel.ExecutePostEditActions();
@@ -301,7 +302,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews.Variable
                 // DisplayValue is read after the two-way binding has already pushed the new text
                 // into it, because UpdateSourceTrigger is PropertyChanged.
                 viewModel.CheckValidation(viewModel.DisplayValue);
-                if (viewModel.InputDataStatus != InputDataStatus.NotEdit)
+                if (viewModel.InputDataStatus != inputDataStates.None)
                 {
                     viewModel.RunningUpload = Visibility.Hidden;
                     viewModel.ExecutePostEditActions();
@@ -391,7 +392,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews.Variable
 
                 EddlEnumVariableViewModel viewModel = (EddlEnumVariableViewModel)this.DataContext;
                 viewModel.CheckValidation(selectedValue);
-                if (viewModel.InputDataStatus != InputDataStatus.NotEdit)
+                if (viewModel.InputDataStatus != inputDataStates.None)
                 {
                     viewModel.RunningUpload = Visibility.Hidden;
                     viewModel.ExecutePostEditActions();
@@ -476,7 +477,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews.Variable
                 // through CheckValidation as well.
                 viewModel.CheckValidation(viewModel.DisplayValue);
 
-                if (viewModel.InputDataStatus != InputDataStatus.NotEdit)
+                if (viewModel.InputDataStatus != inputDataStates.None)
                 {
                     viewModel.RunningUpload = Visibility.Hidden;
                     viewModel.ExecutePostEditActions();
@@ -573,7 +574,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews.Variable
             {
                 EddlStrVariableViewModel viewModel = this.DataContext as EddlStrVariableViewModel;
                 viewModel.CheckValidation(viewModel.DisplayValue);
-                if (viewModel.InputDataStatus != InputDataStatus.NotEdit)
+                if (viewModel.InputDataStatus != inputDataStates.None)
                 {
                     viewModel.RunningUpload = Visibility.Hidden;
                     viewModel.ExecutePostEditActions();
@@ -658,7 +659,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews.Variable
                 // indicator is hidden after a real edit.
                 viewModel.CheckValidation(viewModel.DisplayValue);
 
-                if (viewModel.InputDataStatus != InputDataStatus.NotEdit)
+                if (viewModel.InputDataStatus != inputDataStates.None)
                 {
                     viewModel.RunningUpload = Visibility.Hidden;
                 }
