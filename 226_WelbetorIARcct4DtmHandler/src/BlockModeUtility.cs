@@ -65,8 +65,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler
             // Create request parameters reading from device
             List<ReadRequestInfo> requests = new List<ReadRequestInfo>()
             {
-                new ReadRequestInfo(Guid.NewGuid(), new Parameter(block.Permitted.SymbolId, ""), 0,DataAttributeType.CurrentValue),
-                new ReadRequestInfo(Guid.NewGuid(), new Parameter(block.Target.SymbolId, ""), 0,DataAttributeType.CurrentValue),
+                new ReadRequestInfo(Guid.NewGuid(), new Parameter(block.Permitted.SymbolId, ""), 0,DataAttributeType.Value),
+                new ReadRequestInfo(Guid.NewGuid(), new Parameter(block.Target.SymbolId, ""), 0,DataAttributeType.Value),
             };
 
             // Start processing read

@@ -1,6 +1,7 @@
 #region using Directives
 
 using Fdt;
+using ProgressInfo = Fdt.ProgressInfo;
 using Fdt.Datatypes;
 using System;
 using System.Collections.Generic;
@@ -100,7 +101,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
             List<RcctConfigParametersInfo> userConfigParams = null;
             List<RcctConfigParametersInfo> sensorConfigParams = null;
             bool hasException = false;
-            if ((requestMessage as BackupParametersRequest).BackupScope == BackupScope.ALL)
+            if ((requestMessage as BackupParametersRequest).BackupScope == BackupScope.Both)
             {
                 #region Get dd parameters for user config parameters
                 userConfigParams = base.ConfigParameter.UserParameters.ToList();
@@ -195,7 +196,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                 }
                 #endregion
             }
-            else if ((requestMessage as BackupParametersRequest).BackupScope == BackupScope.SENSOR)
+            else if ((requestMessage as BackupParametersRequest).BackupScope == BackupScope.SensorParameters)
             {
                 sensorConfigParams = base.ConfigParameter.SensorParameters.ToList();
                 List<ReadResponseInfo> sensorConfigParamsDataResponse = new List<ReadResponseInfo>();
@@ -359,13 +360,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
 
                     // Any visibility other than VISIBLE, including values that may be added later,
                     // is stored as HIDDEN.
-                    if (((TransactionResponseInfo)data).Parameter.Visibility == Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Visibility.VISIBLE)
+                    if (((TransactionResponseInfo)data).Parameter.Visibility == Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Visibility.Visible)
                     {
-                        param.Visibility = Welbetor.IA.Rcct.Common.DataTypes.Visibility.VISIBLE;
+                        param.Visibility = Welbetor.IA.Rcct.Common.DataTypes.Visibility.Visible;
                     }
                     else
                     {
-                        param.Visibility = Welbetor.IA.Rcct.Common.DataTypes.Visibility.HIDDEN;
+                        param.Visibility = Welbetor.IA.Rcct.Common.DataTypes.Visibility.Hidden;
                     }
                     parameterResponseList.Add(param);
                 }

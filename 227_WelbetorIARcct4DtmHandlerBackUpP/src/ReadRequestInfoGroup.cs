@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Rcct4.Dtm.Parameters.DataTypes;
 using Welbetor.IA.Rcct.Common.DataTypes;
-using Welbetor.IA.Rcct.Dtm.Message.DataTypes.Fdt;
-using Fdt.Interfaces;
 
 namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
 {

@@ -88,7 +88,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
         {
             List<ReadRequestInfo> readRequest = new List<ReadRequestInfo>
             {
-                new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(13011), 0, DataAttributeType.EffectiveStateValue)
+                new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(13011), 0, DataAttributeType.Value)
             };
 
             return readRequest;

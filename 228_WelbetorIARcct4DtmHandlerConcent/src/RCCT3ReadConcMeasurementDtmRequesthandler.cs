@@ -7,7 +7,6 @@ using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Rcct.Dtm.Message;
-using Welbetor.IA.Rcct.Dtm.Message.Base;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
 using Welbetor.IA.Rcct4.Dtm.Parameters;

@@ -7,7 +7,6 @@ using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.Utilities;
-using Welbetor.IA.Rcct.Dtm.Message.Base;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
 using Welbetor.IA.Rcct4.Dtm.Parameters;
@@ -46,9 +45,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                 var responses = Adaptor.DeviceDataAccess.EndRead(asyncResult).ToList();
                 if (CheckResponseErrorInfoUtility.IsValidResponse(requestId, responses) && responses != null && responses.Count() > 0)
                 {
-                    EnumUnit pressure = EnumUnit.None;
-                    EnumUnit temperature = EnumUnit.None;
-                    EnumUnit density = EnumUnit.None;
+                    EnumUnit pressure = EnumUnit.kUnitBlank;
+                    EnumUnit temperature = EnumUnit.kUnitBlank;
+                    EnumUnit density = EnumUnit.kUnitBlank;
                     // Responses are read by position, so their order must stay pressure,
                     // temperature, density as built in CreateDeviceUnitRequest; a unit whose
                     // response is missing or mismatched stays None.

@@ -42,7 +42,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
             try
             {
                 // Reads the effective value of parameter 9001.
-                readSIUnitRequestInfo.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(9001), 0, DataAttributeType.EffectiveStateValue));
+                readSIUnitRequestInfo.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(9001), 0, DataAttributeType.Value));
                 IAsyncResult result = this.Adaptor.DeviceDataAccess.BeginRead(readSIUnitRequestInfo, null, null, null);
                 List<TransactionResponseInfo> responseSIInfo = this.Adaptor.DeviceDataAccess.EndRead(result).ToList();
                 // Invalid, null or empty responses leave the result null, so the caller gets null

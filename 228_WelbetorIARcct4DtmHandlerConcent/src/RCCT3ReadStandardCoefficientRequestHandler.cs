@@ -5,7 +5,6 @@ using Fdt;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
-using Welbetor.IA.Rcct.Dtm.Message.Base;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
 using Welbetor.IA.Rcct4.Dtm.Parameters;

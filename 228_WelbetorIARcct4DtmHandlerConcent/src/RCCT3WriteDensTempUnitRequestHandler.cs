@@ -41,7 +41,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                 try
                 {
                     // Create write request for Temperature Unit.
-                    if (writeDensTempUnitMessage.TemperatureUnit != EnumUnit.UnKnown)
+                    if (writeDensTempUnitMessage.TemperatureUnit != EnumUnit.kUnitBlank)
                     {
                         // The unit is mapped by enum member name, so EnumUnit and EnumUnitDDMap
                         // must share member names; a name missing from EnumUnitDDMap makes
@@ -56,7 +56,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
              	          { Value = new EnumValue(new EnumEntry(unitIndex, description))});
                     }
                     // Create write request for Density Unit.
-                    if (writeDensTempUnitMessage.DensityUnit != EnumUnit.UnKnown)
+                    if (writeDensTempUnitMessage.DensityUnit != EnumUnit.kUnitBlank)
                     {
                         uint unitIndex = (uint)(EnumUnitDDMap)Enum.Parse(typeof(EnumUnitDDMap), writeDensTempUnitMessage.DensityUnit.ToString());
                         // A density unit that is absent from the density list throws here the same

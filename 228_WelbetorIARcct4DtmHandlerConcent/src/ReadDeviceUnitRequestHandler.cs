@@ -62,9 +62,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                 // count tests never change the result.
                 if (CheckResponseErrorInfoUtility.IsValidResponse(requestIdForRead, responseInfos) && responseInfos != null && responseInfos.Count() > 0)
                 {
-                    EnumUnit temperatureUnit = EnumUnit.UnKnown;
-                    EnumUnit densityUnit = EnumUnit.UnKnown;
-                    EnumUnit extUnit = EnumUnit.UnKnown;
+                    EnumUnit temperatureUnit = EnumUnit.kUnitBlank;
+                    EnumUnit densityUnit = EnumUnit.kUnitBlank;
+                    EnumUnit extUnit = EnumUnit.kUnitBlank;
 
                     if (responseInfos[0] != null && responseInfos[0] is ReadResponseInfo)
                     {

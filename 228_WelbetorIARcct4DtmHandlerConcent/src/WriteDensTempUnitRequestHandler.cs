@@ -5,7 +5,6 @@ using Fdt.Datatypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
-using Welbetor.IA.Rcct.Dtm.Message.Base;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
 using Welbetor.IA.Rcct4.Dtm.Parameters;
@@ -34,7 +33,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
             List<WriteRequestInfo> writeRequestInfos = new List<WriteRequestInfo>();
             try
             {
-                if (writeDensTempUnit.TemperatureUnit != EnumUnit.None)
+                if (writeDensTempUnit.TemperatureUnit != EnumUnit.kUnitBlank)
                 {
                     // The DD index comes from the EnumUnitDDMap member that has the same name as
                     // the EnumUnit, so both enums must keep matching names or Enum.Parse throws.
@@ -49,7 +48,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                     });
                 }
                
-                if (writeDensTempUnit.DensityUnit != EnumUnit.None)
+                if (writeDensTempUnit.DensityUnit != EnumUnit.kUnitBlank)
                 {
                     uint densIndex = (uint)(EnumUnitDDMap)Enum.Parse(typeof(EnumUnitDDMap), writeDensTempUnit.DensityUnit.ToString());
                     string densDesc = UnitDetail.GetDensityUnits().FirstOrDefault((b) => { return b.UnitKey == writeDensTempUnit.DensityUnit; })

@@ -50,7 +50,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                 };
                 if (progressUi != null)
                 {
-                    progressUi.UpdateProgress(new ProgressInfo(100));
+                    progressUi.UpdateProgress(new Fdt.ProgressInfo(100));
                     progressUi.Dispose();
                     progressUi = null;
                 }
@@ -59,7 +59,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
             {
                 if (progressUi != null)
                 {
-                    progressUi.UpdateProgress(new ProgressInfo(100));
+                    progressUi.UpdateProgress(new Fdt.ProgressInfo(100));
                     progressUi.Dispose();
                     progressUi = null;
                 }

@@ -134,7 +134,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                 {
                     Guid requestReadId = Guid.NewGuid();
 
-                    ReadRequestInfo statusReadRequest = new ReadRequestInfo(requestReadId, new Parameter(parameter.EventStatusDDVariable, string.Empty), 0, DataAttributeType.DisplayValue);
+                    ReadRequestInfo statusReadRequest = new ReadRequestInfo(requestReadId, new Parameter(parameter.EventStatusDDVariable, string.Empty), 0, DataAttributeType.Value);
                     
                     // Each status variable is read only once, even when several events point at
                     // it.

@@ -14,7 +14,8 @@ using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Ui;
 using Fdt.Frame.Ui;
-using Fdt.Interfaces;
+using Fdt.Deployment;
+using ProgressCallback = Fdt.ProgressCallback;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Dtm.Message.EventMessage;
 using Welbetor.IA.Rcct.ResourceLibrary.Properties;
@@ -472,7 +473,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters
     /// Both concrete functions share one base. They differ only in function id (7003 or 7008) and
     /// in whether user parameters can be selected.
     /// </summary>
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Winforms, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Windows, IsModal = false)]
     [DtmUserInterfaceFunction(7003)]
     public class BackUpParametersUIFunction : BackUpParametersUIFunctionBase
     {
@@ -492,7 +493,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters
         }
     }
 
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Winforms, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Windows, IsModal = false)]
     [DtmUserInterfaceFunction(7008)]
     public class BackUpParametersUIFunction2 : BackUpParametersUIFunctionBase
     {

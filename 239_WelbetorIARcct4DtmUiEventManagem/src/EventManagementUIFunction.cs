@@ -8,7 +8,6 @@ using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Dtm.Ui;
-using Fdt.Interfaces;
 using Fdt.Dtm.Functions;
 using Welbetor.IA.Rcct4.Dtm.Ui.EventManagement;
 using Welbetor.IA.Rcct.ResourceLibrary.Properties;

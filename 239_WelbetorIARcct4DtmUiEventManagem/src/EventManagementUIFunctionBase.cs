@@ -7,7 +7,6 @@ using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Dtm.Ui;
-using Fdt.Interfaces;
 using System;
 using System.Threading;
 using System.Windows;

@@ -153,7 +153,12 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
         [EnumMember]
         ALARM_REC_4,
         [EnumMember]
-        ALARM_REC_5
+        ALARM_REC_5,
+        /// <summary>
+        /// No latch switch chosen: has no device code and is never written.
+        /// </summary>
+        [EnumMember]
+        NO_CHANGE
     }
 
     /// <summary>
@@ -170,7 +175,12 @@ namespace Welbetor.IA.SELVATRA.Maintenance.Datatypes
         [EnumMember]
         Falied,
         [EnumMember]
-        Executing
+        Executing,
+        /// <summary>
+        /// The device reports that tuning at zero has not been run.
+        /// </summary>
+        [EnumMember]
+        NotExecuted
     }
 
     [DataContract]

@@ -11,6 +11,7 @@ using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.Ui;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
+using RelayCommand = Welbetor.IA.WPF.Toolkit.MVVM.Commands.RelayCommand;
 
 
 using Welbetor.IA.Rcct4.Dtm.Ui.ReynoldsCompensation.Model;

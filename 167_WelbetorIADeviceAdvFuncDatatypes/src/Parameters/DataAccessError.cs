@@ -42,7 +42,7 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Parameters
         [EnumMember]
         InvalidParameter = 7,
 
-        /// <summary> Other names of Normal and CommunicationError used by the callers. </summary>
+        /// <summary> Other names of the values above used by the callers. </summary>
         [EnumMember]
         Success = Normal,
         [EnumMember]
@@ -58,6 +58,20 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Parameters
         [EnumMember]
         FormatError = RequestDataError,
         [EnumMember]
-        APPLICATION_ACCESS_ERROR = OperationFailed
+        APPLICATION_ACCESS_ERROR = OperationFailed,
+        [EnumMember]
+        None = Normal,
+        [EnumMember]
+        NoError = Normal,
+        [EnumMember]
+        COMM_ERROR = CommunicationError,
+        [EnumMember]
+        MalformedResponse = ResponseDataError,
+        [EnumMember]
+        DisplayData = ResponseDataError,
+        [EnumMember]
+        Value = RequestDataError,
+        [EnumMember]
+        INTERNAL_ERROR = RequestDataError
     }
 }

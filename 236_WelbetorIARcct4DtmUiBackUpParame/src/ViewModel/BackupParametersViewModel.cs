@@ -234,15 +234,15 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters.ViewModel
                         // which skips the request.
                         if (this.IsSensorParametersChecked == true && this.IsUserParamsChecked == true)
                         {
-                            backupScope = BackupScope.All;
+                            backupScope = BackupScope.Both;
                         }
                         else if (this.IsSensorParametersChecked == true)
                         {
-                            backupScope = BackupScope.Sensor;
+                            backupScope = BackupScope.SensorParameters;
                         }
                         else if (this.IsUserParamsChecked == true)
                         {
-                            backupScope = BackupScope.User;
+                            backupScope = BackupScope.UserParameters;
                         }
 
                         if (backupScope != BackupScope.None)
@@ -402,7 +402,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters.ViewModel
         private BackupParametersData SendBackupRequest(BackupScope scope)
         {
             // This handler is created but not passed to any request.
-            CancelEventHandler cancelHandler = new CancelEventHandler(this.handleCancel);
+            CancelEventHandler cancelHandler = new CancelEventHandler((sender, e) => this.handleCancel());
             BackupParametersData backupData = null;
 
             try

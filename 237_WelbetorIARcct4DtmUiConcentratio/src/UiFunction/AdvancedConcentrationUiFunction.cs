@@ -6,6 +6,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
     using System.Windows;
 
     using Fdt;
+    using ProgressCallback = Fdt.ProgressCallback;
     using Fdt.Deployment;
     using Fdt.Dtm.CommonComponent.Contract.Configuration;
     using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
@@ -29,7 +30,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
     /// AdvancedConcentrationUiFunction class
     /// </summary>
     [DtmUserInterfaceFunction(7001)]
-    [DtmUserInterfaceFunctionControl(UiControlType.UiControl,IsModal = false)]
+    [DtmUserInterfaceFunctionControl(UiControlType.Wpf,IsModal = false)]
     public class AdvancedConcentrationUiFunction : IUserInterfaceFunction
     {
         private AdvancedConcentrationView view;
@@ -173,7 +174,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
                 {
                     foreach (RcctStandardActionItem item in viewModel.AdvancedFunctionProvider.StandardActions)
                     {
-                        standardActions.Add(new StandardActionItem(item.IsEnabled, item.ActionId));
+                        standardActions.Add(new StandardActionItem(item.IsEnabled, (StandardActionId)item.ActionId));
                     }
                     this.uiFunctionComponent.Function.SetStandardActions(standardActions);
                 }

@@ -134,24 +134,24 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
             System.Windows.MessageBoxButton button = System.Windows.MessageBoxButton.OK;
             switch (type)
             {
-                case MessageBoxType.Confirmation:
-                case MessageBoxType.Information:
-                case MessageBoxType.Warning:
+                case MessageBoxType.OKError:
+                case MessageBoxType.OKInformation:
+                case MessageBoxType.OKWarning:
                     button = System.Windows.MessageBoxButton.OK;
                     break;
-                case MessageBoxType.ConfirmationCancellable:
-                case MessageBoxType.InformationCancellable:
-                case MessageBoxType.WarningCancellable:
+                case MessageBoxType.OKCancelError:
+                case MessageBoxType.OKCancelInformation:
+                case MessageBoxType.OKCancelWarning:
                     button = System.Windows.MessageBoxButton.OKCancel;
                     break;
-                case MessageBoxType.ConfirmationQuestion:
-                case MessageBoxType.InformationQuestion:
-                case MessageBoxType.ErrorQuestion:
+                case MessageBoxType.YesNoError:
+                case MessageBoxType.YesNoQuestion:
+                case MessageBoxType.YesNoWarning:
                     button = System.Windows.MessageBoxButton.YesNo;
                     break;
-                case MessageBoxType.ConfirmationQuestionCancellable:
-                case MessageBoxType.WarningQuestionCancellable:
-                case MessageBoxType.ErrorQuestionCancellable:
+                case MessageBoxType.YesNoCancelError:
+                case MessageBoxType.YesNoCancelQuestion:
+                case MessageBoxType.YesNoCancelWarning:
                     button = System.Windows.MessageBoxButton.YesNoCancel;
                     break;
             }
@@ -170,28 +170,27 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
             System.Windows.MessageBoxImage image = System.Windows.MessageBoxImage.None;
             switch (type)
             {
-                case MessageBoxType.Confirmation:
-                case MessageBoxType.ConfirmationCancellable:
-                case MessageBoxType.ConfirmationQuestion:
-                case MessageBoxType.ConfirmationQuestionCancellable:
-                    // Every confirmation variant is shown with the Hand icon.
+                case MessageBoxType.OKError:
+                case MessageBoxType.OKCancelError:
+                case MessageBoxType.YesNoError:
+                case MessageBoxType.YesNoCancelError:
+                    // Every error variant is shown with the Hand icon.
                     image = System.Windows.MessageBoxImage.Hand;
                     break;
-                case MessageBoxType.Information:
-                case MessageBoxType.InformationCancellable:
+                case MessageBoxType.OKInformation:
+                case MessageBoxType.OKCancelInformation:
                     image = System.Windows.MessageBoxImage.Asterisk;
                     break;
-                case MessageBoxType.Warning:
-                case MessageBoxType.WarningCancellable:
-                // Both error question variants share the Exclamation icon with the warnings.
-                case MessageBoxType.ErrorQuestion:
-                case MessageBoxType.ErrorQuestionCancellable:
+                case MessageBoxType.OKWarning:
+                case MessageBoxType.OKCancelWarning:
+                // The yes/no warning variants share the Exclamation icon with the OK warnings.
+                case MessageBoxType.YesNoWarning:
+                case MessageBoxType.YesNoCancelWarning:
                     image = System.Windows.MessageBoxImage.Exclamation;
                     break;
-                // Each of these pairs a question style with the Question icon, regardless of its
-                // information or warning name.
-                case MessageBoxType.InformationQuestion:
-                case MessageBoxType.WarningQuestionCancellable:
+                // Both question variants show the Question icon.
+                case MessageBoxType.YesNoQuestion:
+                case MessageBoxType.YesNoCancelQuestion:
                     image = System.Windows.MessageBoxImage.Question;
                     break;
             }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using Fdt;
+using ProgressCallback = Fdt.ProgressCallback;
 using Fdt.Deployment;
 using Fdt.Dtm;
 using Fdt.Dtm.CommonComponent.Contract;
@@ -161,7 +162,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
                 {
                     foreach (RcctStandardActionItem item in viewModel.StandardFunctionProvider.StandardActions)
                     {
-                        standardItems.Add(new StandardActionItem(item.IsEnabled, item.ActionId));
+                        standardItems.Add(new StandardActionItem(item.IsEnabled, (StandardActionId)item.ActionId));
                     }
                     uiFunctionComponent.Function.SetStandardActions(standardItems);
                 }
@@ -258,7 +259,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
                 },null,null);
             // Runs asynchronously on the STT thread with no callback, so the caller cannot see
             // whether the action failed.
-            uiFunctionComponent.DtmOperation.Start(dtmOperation, DtmOperationExecutionType.Asynchronous, DtmOperationThreadType.Stt);
+            uiFunctionComponent.DtmOperation.Start(dtmOperation, DtmOperationExecutionType.Asynchronous, DtmOperationThreadType.Ui);
         }
 
         /// <summary>

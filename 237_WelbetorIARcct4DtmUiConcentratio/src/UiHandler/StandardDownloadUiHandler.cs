@@ -102,7 +102,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
 
             dtmComponent.DtmOperation
                 .Start("CheckConcentrationMeasurement", operation,
-                    DtmOperationExecutionType.Synchronous, DtmOperationThreadType.BackgroundThread);
+                    DtmOperationExecutionType.Synchronous, DtmOperationThreadType.Background);
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
 
             dtmComponent.DtmOperation
                 .Start("WriteCoefficients", operation,
-                       DtmOperationExecutionType.Synchronous, DtmOperationThreadType.BackgroundThread);
+                       DtmOperationExecutionType.Synchronous, DtmOperationThreadType.Background);
         }
 
         /// <summary>
@@ -311,7 +311,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
 
             dtmComponent.DtmOperation
                 .Start("ReadSIOnly", operation,
-                    DtmOperationExecutionType.Synchronous, DtmOperationThreadType.BackgroundThread);
+                    DtmOperationExecutionType.Synchronous, DtmOperationThreadType.Background);
         }
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
 
             dtmComponent.DtmOperation
                 .Start("ReadUnits", operation,
-                       DtmOperationExecutionType.Synchronous, DtmOperationThreadType.BackgroundThread);
+                       DtmOperationExecutionType.Synchronous, DtmOperationThreadType.Background);
         }
 
         /// <summary>
@@ -519,7 +519,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
 
             dtmComponent.DtmOperation
                 .Start("WriteUnits", operation,
-                       DtmOperationExecutionType.Synchronous, DtmOperationThreadType.BackgroundThread);
+                       DtmOperationExecutionType.Synchronous, DtmOperationThreadType.Background);
         }
 
         /// <summary>
@@ -542,7 +542,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
 
             dtmComponent.DtmOperation
                 .Start("WriteUnits", operation,
-                       DtmOperationExecutionType.Synchronous, DtmOperationThreadType.BackgroundThread);
+                       DtmOperationExecutionType.Synchronous, DtmOperationThreadType.Background);
         }
 
         /// <summary>
@@ -612,7 +612,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
 
             dtmComponent.DtmOperation
                 .Start("ReadExistingCoeffs", operation,
-                    DtmOperationExecutionType.Synchronous, DtmOperationThreadType.BackgroundThread);
+                    DtmOperationExecutionType.Synchronous, DtmOperationThreadType.Background);
         }
 
         /// <summary>

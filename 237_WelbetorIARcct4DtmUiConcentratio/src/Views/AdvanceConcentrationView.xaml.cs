@@ -6,7 +6,6 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.Views
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
 
-    using Welbetor.IA.Rcct.Common.Controls;
     #endregion using directives...
 
     /// <summary>

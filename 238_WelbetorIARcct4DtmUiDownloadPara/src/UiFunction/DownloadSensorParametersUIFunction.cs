@@ -6,7 +6,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
     /// <summary>
     /// Sensor Download UI function class
     /// </summary>
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     [DtmUserInterfaceFunction(7005)]
     public class DownloadSensorParametersUIFunction : DownloadSensorParametersUIFunctionBase
     {
@@ -15,7 +15,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
     /// <summary>
     /// Second sensor Download UI function class
     /// </summary>
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     [DtmUserInterfaceFunction(7010)]
     public class DownloadSensorParametersUIFunction2 : DownloadSensorParametersUIFunctionBase
     {

@@ -12,7 +12,6 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
     using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
     using Fdt.Dtm.Functions;
     using Fdt.Dtm.Ui;
-    using Welbetor.IA.Dtm.AdvanceFunction.DtmUi;
     using Welbetor.IA.Rcct.Common.Utilities;
     using Welbetor.IA.Rcct.Dtm.Message.EventMessage;
     using Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction;
@@ -70,7 +69,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
         {
             get
             {
-                return UiOperationMode.Modal;
+                return UiOperationMode.Exclusive;
             }
         }
 

@@ -7,7 +7,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
     /// Second UI function to "Download User Parameters"
     /// </summary>
     [DtmUserInterfaceFunction(7009)]
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     public class DownloadUserParametersUIFunction2 : DownloadUserParametersUIFunctionBase
     {
     }

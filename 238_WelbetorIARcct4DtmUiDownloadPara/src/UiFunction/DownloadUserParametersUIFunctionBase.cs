@@ -4,23 +4,19 @@ using Welbetor.IA.Rcct.ResourceLibrary.Properties;
 using Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.View;
 using Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel;
 using System.Windows.Threading;
-using Welbetor.IA.Rcct.Common.Component;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
-using Fdt.ComponentModel;
 using Fdt;
+using ProgressCallback = Fdt.ProgressCallback;
 using Fdt.Deployment;
 using Fdt.Frame.Ui;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using System.Threading;
-using Welbetor.IA.Rcct.Common.Component.DL;
 using Welbetor.IA.Rcct.Common;
-using Fdt.Interfaces;
 
 using Welbetor.IA.Rcct.Dtm.Message.EventMessage;
-using Fdt.Dtm.Functions.StatusManagement;
 namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
 {
     /// <summary>
@@ -529,7 +525,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
     /// its own distinct number.
     /// </summary>
     [DtmUserInterfaceFunction(7004)]
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     public class DownloadUserParametersUIFunction : DownloadUserParametersUIFunctionBase
     {
     }

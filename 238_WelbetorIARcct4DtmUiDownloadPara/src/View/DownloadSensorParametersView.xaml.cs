@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Fdt.Frame.Ui;
 using Microsoft.Win32;
 using Welbetor.IA.Rcct.ResourceLibrary.Properties;
-using Welbetor.IA.Rcct.ResourceLibrary.Themes.HMCIControlLibrary;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
 using Welbetor.IA.Rcct.Dtm.Message;

@@ -30,7 +30,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.View
 
             RcctConfigParametersInfo parameter1 = value as RcctConfigParametersInfo;
 
-            bool returnVal = parameter1.Visibility == Welbetor.IA.Rcct.Common.DataTypes.Visibility.ShowonOperatorConfigMenu ? true : false;
+            bool returnVal = parameter1.Visibility == Welbetor.IA.Rcct.Common.DataTypes.Visibility.Visible ? true : false;
 
             return returnVal;
         }

@@ -6,7 +6,6 @@ using Welbetor.IA.Rcct.Dtm.Message;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
 using Welbetor.IA.Rcct.ResourceLibrary.Properties;
-using Welbetor.IA.Rcct.ResourceLibrary.Themes.HMCIControlLibrary;
 using Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Welbetor.IA.Rcct.Common.Utilities;

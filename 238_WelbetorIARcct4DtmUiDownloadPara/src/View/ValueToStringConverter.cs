@@ -30,7 +30,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.View
             string value1;
             //Check whether the datatype a Enumeration, if yes then convert it to enum select entry lable.
 
-            if (parametersInfo.ConfigDatatype == Datatype.DT_h_enum)
+            if (parametersInfo.ConfigDatatype == Datatype.Enum)
             {
                 EnumEntryStub selectionEntry = parametersInfo.Value as EnumEntryStub;
                 value1 = selectionEntry.Label;

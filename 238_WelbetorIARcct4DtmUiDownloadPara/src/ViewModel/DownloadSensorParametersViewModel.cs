@@ -8,14 +8,11 @@ using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Frame.Ui;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.DtmCommon.Contract;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.Interfaces;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore;
-using Welbetor.IA.Rcct.Dtm.Message.FunctionalityMode;
-using Welbetor.IA.Rcct.Dtm.Message.ReportGenerator;
 using Welbetor.IA.Rcct.ResourceLibrary;
 using Welbetor.IA.Rcct.ResourceLibrary.Properties;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
@@ -113,7 +110,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
                     {                      
                             this.progressUi = this.frameUi.ShowProgress(Welbetor.IA.Rcct.ResourceLibrary.Properties.Resources.PROGRESS_MESSAGE_GATHERING_INFO, null);
                             Thread.Sleep(500);
-                            RestoreParametersRequest restoreRequest = new RestoreParametersRequest(invokeID, ofd.FileName, BackupScope.SENSOR);
+                            RestoreParametersRequest restoreRequest = new RestoreParametersRequest(invokeID, ofd.FileName, BackupScope.SensorParameters);
                             ProcessMessage(restoreRequest, restoreParametersResponse);                       
                     });
                 }                
@@ -281,7 +278,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
             // calls do nothing.
             if (progressUi != null)
             {
-                progressUi.UpdateProgress(new ProgressInfo(100));
+                progressUi.UpdateProgress(new Fdt.ProgressInfo(100));
                 progressUi.Dispose();
                 progressUi = null;
             }

@@ -5,13 +5,11 @@ using Welbetor.IA.Rcct.Dtm.Message;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
 using Welbetor.IA.Rcct.ResourceLibrary.Properties;
-using Welbetor.IA.Rcct.ResourceLibrary.Themes.HMCIControlLibrary;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using System.Threading;
 using System.Windows;
-using Fdt.Interfaces;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Welbetor.IA.Rcct.Common.DataTypes;
 
@@ -186,7 +184,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
                         Thread.Sleep(500);
 
                         // Only the parameter scope of the backup is requested here.
-                        var m = new RestoreParametersRequest(invokeID, ofd.FileName, BackupScope.Parameters);
+                        var m = new RestoreParametersRequest(invokeID, ofd.FileName, BackupScope.UserParameters);
 
                         ProcessMessage(m, restoreParametersResponse);
                     });

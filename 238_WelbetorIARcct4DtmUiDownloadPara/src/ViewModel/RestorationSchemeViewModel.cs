@@ -2,7 +2,6 @@ using Welbetor.IA.Rcct.Dtm.Message;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
 using Welbetor.IA.Rcct.ResourceLibrary.Properties;
-using Welbetor.IA.Rcct.ResourceLibrary.Themes.HMCIControlLibrary;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using System;

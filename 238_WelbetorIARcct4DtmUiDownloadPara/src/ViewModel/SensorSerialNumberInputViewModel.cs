@@ -4,7 +4,6 @@ using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using System;
 using System.Windows;
 using System.Windows.Input;
-using Welbetor.IA.Dtm.AdvanceFunction.DtmCommon.Contract;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.Utilities;
 

@@ -182,7 +182,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement.ViewModel
                     this.selectedVM = this.processAlarm_EventMngtDatagridVM;
                     break;
 
-                case (int)EventType.SettingAlarm:
+                case (int)EventType.SettingsAlarm:
                     this.selectedVM = this.settingAlarm_EventMngtDatagridVM;
                     break;
 
@@ -200,7 +200,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement.ViewModel
         {
             systemAlarm_EventMngtDatagridVM = new EventManagementDatagridViewModel(this.uiFunctionComponent, invokeID, EventType.SystemAlarm) { FunctionContext = this.FunctionContext };
             processAlarm_EventMngtDatagridVM = new EventManagementDatagridViewModel(this.uiFunctionComponent, invokeID, EventType.ProcessAlarm) { FunctionContext = this.FunctionContext };
-            settingAlarm_EventMngtDatagridVM = new EventManagementDatagridViewModel(this.uiFunctionComponent, invokeID, EventType.SettingAlarm) { FunctionContext = this.FunctionContext };
+            settingAlarm_EventMngtDatagridVM = new EventManagementDatagridViewModel(this.uiFunctionComponent, invokeID, EventType.SettingsAlarm) { FunctionContext = this.FunctionContext };
             warning_EventMngtDatagridVM = new EventManagementDatagridViewModel(this.uiFunctionComponent, invokeID, EventType.Warning) { FunctionContext = this.FunctionContext };
             information_EventMngtDatagridVM = new EventManagementDatagridViewModel(this.uiFunctionComponent, invokeID, EventType.Information) { FunctionContext = this.FunctionContext };
 
@@ -329,7 +329,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement.ViewModel
             {
                 if (null == settingAlarm_EventMngtDatagridVM)
                 {
-                    settingAlarm_EventMngtDatagridVM = new EventManagementDatagridViewModel(this.uiFunctionComponent, invokeID, EventType.SettingAlarm);
+                    settingAlarm_EventMngtDatagridVM = new EventManagementDatagridViewModel(this.uiFunctionComponent, invokeID, EventType.SettingsAlarm);
                     settingAlarm_EventMngtDatagridVM.HasPendingChanges = false;
                 }
 

@@ -119,14 +119,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification.View
 
             foreach (var bindingSource in this.reportBindingSources)
             {
-                bindingSource.Value.BeginInit();
+                ((ISupportInitialize)bindingSource.Value).BeginInit();
                 ReportDataSource reportDatasource = new ReportDataSource()
                 {
                     Name = bindingSource.Key,
                     Value = bindingSource.Value
                 };
                 this.reportViewer.LocalReport.DataSources.Add(reportDatasource);
-                bindingSource.Value.EndInit();
+                ((ISupportInitialize)bindingSource.Value).EndInit();
             }
         }
 

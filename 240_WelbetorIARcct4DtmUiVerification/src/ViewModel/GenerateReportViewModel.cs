@@ -5,13 +5,10 @@ using Welbetor.IA.Rcct4.Dtm.Ui.Verification.Properties;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Fdt.Dtm;
-using Welbetor.IA.Rcct.Common.Entity;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Frame.Ui;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Welbetor.IA.Rcct.Common.DataTypes.Actions;
-using Settings = Welbetor.IA.Rcct4.Dtm.Ui.Verification.Properties.Settings;
-using Welbetor.IA.Rcct.Common.ReportViewerEx;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification.ViewModel
 {

@@ -284,7 +284,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification.ViewModel
                 }, null, null);
                 dtmOperation.Start(op,
                     DtmOperationExecutionType.Synchronous,
-                    DtmOperationThreadType.MainThread);
+                    DtmOperationThreadType.Ui);
             }, null);
         }
 

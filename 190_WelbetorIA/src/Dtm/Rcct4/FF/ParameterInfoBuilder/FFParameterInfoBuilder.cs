@@ -219,7 +219,7 @@ namespace Welbetor.IA.Dtm.Rcct4.FF.ParameterInfoBuilder
             // Add throws if the verification table already holds a key with the same text.
             this.parameters.Add(VFResultData_SymbolId, new FFParameterInfo
             {
-                DataValueType = Datatype.Z,
+                DataValueType = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype.Opaque,
                 ID = VFResultData_SymbolId,
             });
 
@@ -227,7 +227,7 @@ namespace Welbetor.IA.Dtm.Rcct4.FF.ParameterInfoBuilder
             // are the same symbol, and a duplicate key makes Add throw.
             this.parameters.Add(TrendData_SymbolId, new FFParameterInfo
             {
-                DataValueType = Datatype.Z,
+                DataValueType = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype.Opaque,
                 ID = TrendData_SymbolId,
             });
         }
