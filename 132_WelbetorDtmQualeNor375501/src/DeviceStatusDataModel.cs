@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Welbetor.Dtm.QualeNor._375501.Common;
-using Welbetor.Dtm.QualeNor._375501.Platform;
 using Welbetor.Dtm.QualeNor._375501.CondensedStatus;
 
 namespace Welbetor.Dtm.QualeNor._375501

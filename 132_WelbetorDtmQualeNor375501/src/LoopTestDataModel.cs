@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Welbetor.Dtm.CommonUi;
-using System.Windows.Controls.DataVisualization.Charting;
-using Welbetor.Dtm.Core31A.Service;
 using System.Windows;
 
 namespace Welbetor.Dtm.QualeNor._375501

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using Fdt.Dtm.Functions;
+using Welbetor.IA.Fcw.Datatypes.Actions;
+
 namespace Welbetor.IA.Fcw.Interfaces
 {
 	/// <summary>
@@ -14,5 +18,10 @@ namespace Welbetor.IA.Fcw.Interfaces
 		/// UI user control generation
 		/// </summary>
 		object CreateControl();
+
+		/// <summary>
+		/// Hands the UI the standard and custom actions that are offered to the frame at this moment
+		/// </summary>
+		void SetCurrentActions(IEnumerable<StandardActionItem> standardActions, IEnumerable<FcwApplicationSpecificActionItem> customActions);
 	}
 }

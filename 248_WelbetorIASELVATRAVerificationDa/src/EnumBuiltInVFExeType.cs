@@ -33,5 +33,11 @@ namespace Welbetor.IA.SELVATRA.Verification.Datatypes
         /// </summary>
         [EnumMember]
         BuiltInVFExe_ExecuteFactory = 3,
+
+        /// <summary>
+        /// Continue the current Execute
+        /// </summary>
+        [EnumMember]
+        BuiltInVFExe_ContinueExecution = 4,
     }
 }

@@ -33,5 +33,11 @@ namespace Welbetor.IA.SELVATRA.Verification.Datatypes
         /// </summary>
         [EnumMember]
         BuiltInVFResult_Canceled = 3,
+
+        /// <summary>
+        /// Warning
+        /// </summary>
+        [EnumMember]
+        BuiltInVFResult_Warning = 4,
     }
 }

@@ -29,6 +29,11 @@ namespace Welbetor.IA.SELVATRA.Verification.Datatypes
         /// pulses per UK gallons
         /// </summary>
         [EnumMember]
-        KFactorUnit_pUKgal = 3
+        KFactorUnit_pUKgal = 3,
+        /// <summary>
+        /// pulses per cubic meter
+        /// </summary>
+        [EnumMember]
+        KFactorUnit_pm3 = 4
     }
 }

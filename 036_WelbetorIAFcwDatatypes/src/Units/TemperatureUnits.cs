@@ -1,7 +1,7 @@
 namespace Welbetor.IA.Fcw.Datatypes.Units
 {
 	/// <summary>
-	/// The codes match the SI subset. Value 34 is not used.
+	/// The codes match the SI subset; 34 (degR) is used by the wizard's range checks.
 	/// </summary>
 	public enum TemperatureUnits
 	{
@@ -11,6 +11,8 @@ namespace Welbetor.IA.Fcw.Datatypes.Units
 		Celsius = 32,
 		[YDisplay("degF")]
 		Fahrenheit = 33,
+		[YDisplay("degR")]
+		Rankine = 34,
 		[YDisplay("K")]
 		Kelvin = 35
 	}

@@ -20,7 +20,7 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
         /// <param name="enumType">enum type</param>
         /// <param name="isInvariantCulture">whether in invariant culture</param>
         /// <returns>build a string collection from enumType.</returns>
-        public static IEnumerable<string> ToEnumStrings(Type enumType, bool isInvariantCulture = false)
+        public static IEnumerable<string> ToEnumStrings(this Type enumType, bool isInvariantCulture = false)
         {
             // A non-enum type returns null rather than throwing, so callers must check the result.
             if (enumType == null)
@@ -47,7 +47,7 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
         /// <param name="currentEnum">enum parameter</param>
         /// <param name="isInvariantCulture">whether in invariant culture</param>
         /// <returns>enum to string</returns>
-        public static string ToEnumString(Enum currentEnum, bool isInvariantCulture = false)
+        public static string ToEnumString(this Enum currentEnum, bool isInvariantCulture = false)
         {
             if (currentEnum == null)
             {
@@ -85,7 +85,7 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
         /// <param name="value">display string</param>
         /// <param name="enumType">enum type</param>
         /// <returns>object of that enum type whose display string or value equals given value</returns>
-        public static object ToEnumValue(string value, Type enumType)
+        public static object ToEnumValue(this string value, Type enumType)
         {
             if (enumType == null)
             {
@@ -121,7 +121,7 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
         /// <returns>Value of enum</returns>
         /// <exception cref="System.InvalidOperationException">If type is not enum</exception>
         /// <exception cref="System.ArgumentException">If not found</exception>
-        public static Enum GetValueFromDescription(string description, Type type)
+        public static Enum GetValueFromDescription(this string description, Type type)
         {
             if (type == null)
             {
@@ -168,7 +168,7 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
         /// <returns>Value of enum</returns>
         /// <exception cref="System.InvalidOperationException">If Type is not enum</exception>
         /// <exception cref="System.ArgumentException">If not found</exception>
-        public static T GetValueFromDescription<T>(string description)
+        public static T GetValueFromDescription<T>(this string description)
         {
             // Same matching rules as the non-generic overload; T cannot be constrained to Enum in
             // C# 5, so the check happens at run time.

@@ -1,4 +1,3 @@
-using Welbetor.Dtm.QualeNor._375501.Common;
 
 namespace Welbetor.Dtm.QualeNor._375501.CondensedStatus
 {

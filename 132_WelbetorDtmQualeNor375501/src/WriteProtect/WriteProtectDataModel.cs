@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using Welbetor.Dtm.QualeNor._375501;
-using Welbetor.Dtm.CommonUi;
-using System.Windows.Controls.DataVisualization.Charting;
-using Welbetor.Dtm.Core31A.Service;
-using Welbetor.Dtm.CommonUi.Controls.ArmUi;
 using System.Windows;
 
 namespace Welbetor.Dtm.QualeNor._375501.WriteProtect

@@ -74,7 +74,7 @@ namespace Fdt.Dtm.Infrastructure.UserInterface
         /// </summary>
         /// <param name="action">The action to be dispatched (not null).</param>
         /// <param name="synchronously">Execute the action synchronously (and block).</param>
-        public void DispatchCall(Action action, bool synchronously = false)
+        public virtual void DispatchCall(Action action, bool synchronously = false)
         {
             // This check runs on the caller's thread, so a null action fails right away instead of
             // inside the dispatcher.

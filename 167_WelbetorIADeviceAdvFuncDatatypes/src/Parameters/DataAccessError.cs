@@ -72,6 +72,12 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Parameters
         [EnumMember]
         Value = RequestDataError,
         [EnumMember]
-        INTERNAL_ERROR = RequestDataError
+        INTERNAL_ERROR = RequestDataError,
+        [EnumMember]
+        COMMUNICATION_ERROR = CommunicationError,
+        [EnumMember]
+        CommLayerDisconnectedError = CommunicationError,
+        [EnumMember]
+        CONFIGURATION_ERROR = InvalidParameter
     }
 }

@@ -11,6 +11,11 @@ namespace Fdt.Deployment
             FunctionId = functionId;
         }
 
+        public DtmUserInterfaceFunctionAttribute(long functionId)
+        {
+            FunctionId = (int)functionId;
+        }
+
         public int FunctionId { get; private set; }
     }
 }

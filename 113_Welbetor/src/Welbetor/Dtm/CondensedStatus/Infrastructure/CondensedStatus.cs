@@ -69,6 +69,14 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
         }
 
         /// <summary>
+        /// A row with a name and description but no alarm code (empty string).
+        /// </summary>
+        public CondensedStatus(UInt32 statusByte, UInt32 statusBit, StatusMap map, ParentInfo[] parentInfo, Use utilization, string label, string help)
+            : this(statusByte, statusBit, map, parentInfo, utilization, label, help, "")
+        {
+        }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         public CondensedStatus(UInt32 statusByte, UInt32 statusBit, StatusMap map, ParentInfo[] parentInfo, Use utilization, string label, string help, string alarmNoStr)

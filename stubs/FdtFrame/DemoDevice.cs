@@ -1,0 +1,110 @@
+// Stand-in for the frame's side of the device: the field device stand-in set up as the device of the device type the
+// frame starts (its HART identity and process values), and the small HART DD of that device type that the DD engine
+// stand-in serves (YddsH.DdFiles under the path the DTM opens): the tag, the response code and device status that
+// every reply carries, and the final assembly number with its read (16) and write (19) commands.
+using System;
+using System.Linq;
+using Fdt.Dtm.CommonComponent.Contract.Configuration;
+using Welbetor.Dds.Hart;
+using YDDSHLib;
+using ValueType = Welbetor.Dds.Hart.ValueType;
+
+namespace FdtFrame
+{
+    public static class DemoDevice
+    {
+        public const uint TagId = 1003, ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019;
+
+        /// <summary>The device of the type: its HART identity from the type configuration, a PV of 12.5 kPa.</summary>
+        public static FieldDevice.Device Create(TypeConfiguration type)
+        {
+            var item = new DeviceDtm.Dtm.Configuration.DtmConfigurationList();
+            string devId;
+            IdentityInfo identity;
+            item.GetIdentityInfo(type.Identity.Id, out devId, out identity);
+            var device = new FieldDevice.Device
+            {
+                ManufacturerId = Convert.ToUInt16(Vendor(type.Identity.Id), 16),
+                DeviceType = Convert.ToUInt16(devId, 16),
+                DeviceRevision = Convert.ToByte(type.Identity.Version, 16),
+                DeviceId = 0x000123,
+                Tag = "PT-101",
+                FinalAssemblyNumber = 0x000102,
+            };
+            device.PV.Unit = 12;   // kPa
+            device.PV.Value = 12.5f;
+            device.SV.Unit = 32;   // degC
+            device.SV.Value = 21.0f;
+            return device;
+        }
+
+        private static string Vendor(Guid typeId)
+        {
+            DeviceDtm.Dtm.Configuration.DtmConfigurationItem configurationItem;
+            new DeviceDtm.Dtm.Configuration.DtmConfigurationList().GetItem(typeId, out configurationItem);
+            return configurationItem.VendorId;
+        }
+
+        /// <summary>The folder the DTM's DD engine opens: Program Files\Welbetor\DTM\DTMev\EV\HART.</summary>
+        public static string DdPath
+        {
+            get { return Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\Welbetor\DTM\DTMev\EV\HART"; }
+        }
+
+        public static void LoadDd(TypeConfiguration type)
+        {
+            var dd = new YddsHDd();
+            dd.AddItem(TagId, "tag", (uint)ItemType.VARIABLE, Variable(TagId, "tag", "Tag", ValueType.PACKED_ASCII, 6));
+            dd.AddItem(ResponseCodeId, "response_code", (uint)ItemType.VARIABLE, Variable(ResponseCodeId, "response_code", "Response code", ValueType.ENUMERATED, 1));
+            dd.AddItem(DeviceStatusId, "device_status", (uint)ItemType.VARIABLE, Variable(DeviceStatusId, "device_status", "Device status", ValueType.BIT_ENUMERATED, 1));
+            dd.AddItem(FanId, "final_assembly_number", (uint)ItemType.VARIABLE, Variable(FanId, "final_assembly_number", "Final assembly number", ValueType.UNSIGNED, 3));
+            dd.AddItem(ReadCmdId, "read_final_assembly_number", (uint)ItemType.COMMAND, Command(ReadCmdId, 16, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0]));
+            dd.AddItem(WriteCmdId, "write_final_assembly_number", (uint)ItemType.COMMAND, Command(WriteCmdId, 19, CommandType.Write, new[] { Var(FanId) }));
+            dd.CommandsOfVariable[FanId] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
+            {
+                id = FanId,
+                commands = YddsHMemory.List(
+                    new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = 16, type = (uint)CommandType.Read },
+                    new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = 19, type = (uint)CommandType.Write }),
+            });
+            YddsH.DdFiles[DdPath] = dd;
+        }
+
+        private static int Variable(uint id, string sym, string label, ValueType type, uint size)
+        {
+            return YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0013
+            {
+                id = id,
+                sym_name = YddsHMemory.String(sym),
+                label = YddsHMemory.String(label),
+                help = YddsHMemory.String(label),
+                type = (uint)type,
+                size = size,
+                unit = YddsHMemory.String(null),
+                enums = YddsHMemory.List<YDDSH_ENUM_VALUE>(),
+            });
+        }
+
+        private static __MIDL___MIDL_itf_yddsH_0001_0064_0056 Var(uint id)
+        {
+            return new __MIDL___MIDL_itf_yddsH_0001_0064_0056 { type = (uint)CommandDataType.Reference, var_id = id };
+        }
+
+        private static int Command(uint id, uint number, CommandType type, __MIDL___MIDL_itf_yddsH_0001_0064_0056[] requests)
+        {
+            return YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0060
+            {
+                id = id,
+                command = number,
+                c_type = (uint)type,
+                transactions = YddsHMemory.List(new __MIDL___MIDL_itf_yddsH_0001_0064_0058
+                {
+                    transaction = 0,
+                    indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>(),
+                    requests = YddsHMemory.List(requests),
+                    replies = YddsHMemory.List(Var(ResponseCodeId), Var(DeviceStatusId), Var(FanId)),
+                }),
+            });
+        }
+    }
+}

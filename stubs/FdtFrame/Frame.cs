@@ -1,0 +1,99 @@
+// Stand-in for the FDT frame: the part of the frame that starts a device DTM. It reads the DTM's device types from the
+// DTM configuration (part 004), creates the DTM's device model (part 103) for one of them, hosts it in the Common
+// Components stand-in with a dataset, an audit trail and a HART channel to the field device stand-in, goes online
+// and opens user interfaces whose messages it sends to the device model.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DeviceDtm.Dtm.Configuration;
+using Fdt;
+using Fdt.Dtm;
+using Fdt.Dtm.CommonComponent.Contract;
+using Fdt.Dtm.CommonComponent.Contract.Configuration;
+using Fdt.Dtm.CommonComponent.Contract.UserInterface;
+using Fdt.Dtm.CommonComponent.Infrastructure;
+using Fdt.Dtm.Functions;
+using Fdt.Dtm.Ui;
+
+namespace FdtFrame
+{
+    public class Frame
+    {
+        public readonly DtmConfiguration Configuration = new DtmConfiguration();
+        public readonly FieldDevice.Device Device;
+        public readonly IDtmDataset Dataset;
+        public readonly FrameAuditTrail AuditTrail = new FrameAuditTrail();
+        public DtmComponentHost Host { get; private set; }
+        public TypeConfiguration DeviceType { get; private set; }
+
+        public Frame(string deviceTypeName, FieldDevice.Device device = null, IDtmDataset dataset = null)
+        {
+            DeviceType = Configuration.GetDeviceTypes(null).First(t => t.Identity.Name == deviceTypeName || t.Identity.Id.ToString() == deviceTypeName);
+            Device = device ?? DemoDevice.Create(DeviceType);
+            Dataset = dataset ?? new DtmDataset();
+            DemoDevice.LoadDd(DeviceType);
+        }
+
+        /// <summary>Creates the DTM instance (the device model proxy of part 103) on the dataset, new or opened.</summary>
+        public void Start(DatasetState datasetState)
+        {
+            var types = Configuration.GetDeviceTypes(null).ToDictionary(t => t.Identity.Id, t => (ITypeConfiguration)t);
+            Host = new DtmComponentHost(Guid.NewGuid(), DeviceType.Identity.Name, null, types, DeviceType.Identity.Id,
+                new DtmLogger(TextWriter.Null, false), null, new ParentCommunicationChannel(Device), Dataset)
+            { AuditTrail = AuditTrail };
+            Host.Initialize(new DeviceDtm.Dtm.DeviceModel(), datasetState, null, null);
+        }
+
+        public void GoOnline()
+        {
+            Host.StartCommunication(ConnectMode.Offline);
+        }
+
+        public void Stop()
+        {
+            Host.StopCommunication();
+            Host.Release(false);
+        }
+
+        public UserInterfaceFunctionComponent Open(int functionId, FrameUi ui)
+        {
+            return Host.OpenUserInterface(ui, functionId);
+        }
+
+        public static T Send<T>(UserInterfaceFunctionComponent component, DtmRequestMessage request) where T : DtmResponseMessage
+        {
+            var messaging = component.DtmUiMessaging;
+            var responses = messaging.EndSendMessages(messaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request), null, null, null));
+            var response = responses.Single();
+            if (response is T)
+            {
+                return (T)response;
+            }
+            throw new InvalidOperationException(string.Format("{0} answered with {1}", request.GetType().Name, response.GetType().Name));
+        }
+    }
+
+    /// <summary>A user interface function of the frame that has no window: it keeps the events the DTM raises to it.</summary>
+    public class FrameUi : IUserInterfaceFunction
+    {
+        public readonly List<DtmEventMessage> Events = new List<DtmEventMessage>();
+        public string DtmSystemGuiLabel { get; set; }
+        public UiOperationMode OperationMode => default(UiOperationMode);
+
+        public IAsyncResult BeginInitialize(IUserInterfaceFunctionComponent component, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            component.DtmUiMessaging.DtmSpecificEventOccured += events => { lock (Events) Events.AddRange(events); };
+            return null;
+        }
+
+        public void EndInitialize(IAsyncResult asyncResult) { }
+        public object CreateControl() => new object();
+        public void ControlLoaded() { }
+        public IAsyncResult BeginClose(ProgressCallback progress, AsyncCallback callback, object asyncState) => null;
+        public void EndClose(IAsyncResult asyncResult) { }
+        public void InvokeStandardAction(StandardActionId action) { }
+        public void InvokeCustomAction(int actionId) { }
+        public void PossibleDeadlockDetected(DtmDiagnosticInformation diagnosticInformation) { }
+    }
+}
