@@ -40,6 +40,20 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         /// <summary>
         /// NM2 test
         /// </summary>
-        NM2
+        NM2,
+
+        /// <summary>
+        /// IO validity and output kinds the verification UI works out from the device's IO type.
+        /// </summary>
+        Unspecified_IO1,
+        Valid_IO1,
+        Invalid_IO1,
+        Valid_IO1_2,
+        InvalidTransmitPassive_IO1,
+        InvalidActivePulse_IO1,
+        InvalidActivePulse_IO1_2,
+        Current,
+        VoltageAndDigital,
+        None = NAN
     }
 }

@@ -37,6 +37,36 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         /// Passed
         /// </summary>
         [LocalizedDescription(ResourceType = typeof(Resources.Resources), StringId = "Label_Result_Passed")]
-        Passed = 4
+        Passed = 4,
+
+        /// <summary>
+        /// States the verification UI records beside the five above.
+        /// </summary>
+        Unexecuted = 5,
+        NG = 6,
+        Skip = 7,
+        NotVerify = 8,
+        NotTested = 9,
+        Preserved = 10,
+        NotTestable = 11,
+
+        /// <summary>
+        /// Second names the verification UI uses for the states above.
+        /// </summary>
+        Pass = Passed,
+        Ok = Passed,
+        OK = Passed,
+        Fail = Failed,
+        X = Failed,
+        Nopass = Failed,
+        Ng = NG,
+        NotExecuted = Unexecuted,
+        NotVerified = NotVerify,
+        NotTest = NotTested,
+        NoTest = NotTested,
+        Empty = Blank,
+        None = Blank,
+        Off = NA,
+        N = NA
     }
 }

@@ -1,7 +1,10 @@
 #region using directives
 
 using System;
+using System.Collections.Generic;
 using System.Windows.Controls;
+using Fdt.Dtm.Functions;
+using Welbetor.IA.Fcw.Datatypes.Actions;
 using Welbetor.IA.Fcw.Common.Utility;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.UI.Wizard;
@@ -73,6 +76,17 @@ namespace Welbetor.IA.Fcw.UI
             // against it.
             this.wizard.DataContext = this.wizardVM;
             return this.wizard;
+        }
+
+        /// <summary>
+        /// Passes the actions offered to the frame on to the wizard, where the wizard control can
+        /// bind to them.
+        /// </summary>
+        /// <param name="standardActions">Current standard actions.</param>
+        /// <param name="customActions">Current custom actions.</param>
+        public void SetCurrentActions(IEnumerable<StandardActionItem> standardActions, IEnumerable<FcwApplicationSpecificActionItem> customActions)
+        {
+            this.wizardVM.SetCurrentActions(standardActions, customActions);
         }
 
         private UserControl GetWizard()

@@ -73,7 +73,7 @@ namespace Welbetor.IA.Fcw.UI
             {
                 // Celsius input is moved to kelvin so it can be compared against the kelvin limits
                 // directly.
-                case TemperatureUnits.degC:
+                case TemperatureUnits.Celsius:
 
                     // temp1 is the inlet and goes into temOutKelvin; the names are swapped
                     // relative to the parameter meaning, but temp1 is the value tested when
@@ -136,7 +136,7 @@ namespace Welbetor.IA.Fcw.UI
 
                 // Same pattern as Celsius: Fahrenheit input goes to kelvin for the test, and the
                 // kelvin limits go to Fahrenheit for the message.
-                case TemperatureUnits.degF:
+                case TemperatureUnits.Fahrenheit:
                     temOutKelvin = TemperatureConversion.ConvertFahrenHeitToKelvin(temp1);
                     temInKelvin = TemperatureConversion.ConvertFahrenHeitToKelvin(temp2);
 
@@ -191,7 +191,7 @@ namespace Welbetor.IA.Fcw.UI
 
                 // No conversion is done here: temp1, temp2 and the limits are compared exactly as
                 // passed in, and the limits are printed unchanged.
-                case TemperatureUnits.degR:
+                case TemperatureUnits.Rankine:
                     // Inlet side for this unit, reported with the same min-temperature key as the
                     // other units.
                     if (isMaxTemp == false)
@@ -262,7 +262,7 @@ namespace Welbetor.IA.Fcw.UI
             {
                 // The reference temperature in Celsius is converted to kelvin before the
                 // comparison.
-                case TemperatureUnits.degC:
+                case TemperatureUnits.Celsius:
 
                     // For example, 25 °C becomes about 298.15 K, which is then tested against the
                     // kelvin bounds.
@@ -291,7 +291,7 @@ namespace Welbetor.IA.Fcw.UI
 
                 // Fahrenheit input is converted to kelvin for the test, and the limits to
                 // Fahrenheit for the message.
-                case TemperatureUnits.degF:
+                case TemperatureUnits.Fahrenheit:
                     refTempKelvin = TemperatureConversion.ConvertFahrenHeitToKelvin(refTemperature);
 
                     // Only the message shows these converted limits.
@@ -314,7 +314,7 @@ namespace Welbetor.IA.Fcw.UI
                     break;
 
                 // No conversion for this unit; the value and limits are compared as given.
-                case TemperatureUnits.degR:
+                case TemperatureUnits.Rankine:
                     // The bounds are inclusive at both ends.
                     if (refTemperature < minTemp || refTemperature > maxTemp)
                     {
@@ -391,7 +391,7 @@ namespace Welbetor.IA.Fcw.UI
             switch (pressureUnit)
             {
                 // kPa needs no conversion, because the limits are already in kPa.
-                case FluidStaticPressureUnits.kPa:
+                case FluidStaticPressureUnits.KPaAbsolute:
 
                     // Both bounds are inclusive.
                     if (press1 < minPressure || press1 > maxPressure)
@@ -409,7 +409,7 @@ namespace Welbetor.IA.Fcw.UI
                     // Without a break the switch would not compile.
                     break;
                 // The input in bar is moved to kPa so it can be compared with the kPa limits.
-                case FluidStaticPressureUnits.bara:
+                case FluidStaticPressureUnits.BarAbsolute:
 
                     //convert pressure values to kPa
                     press1KPA = PressureConversion.ConvertBarToKpa(press1);
@@ -438,7 +438,7 @@ namespace Welbetor.IA.Fcw.UI
                     
 
                 // The input in psi is moved to kPa for the comparison.
-                case FluidStaticPressureUnits.psia:
+                case FluidStaticPressureUnits.PsiAbsolute:
                     //convert pressure values to kPa
                     press1KPA = PressureConversion.ConvertPsiToKpa(press1);
                     // The minimum is shown in exponential notation ("E").
@@ -465,7 +465,7 @@ namespace Welbetor.IA.Fcw.UI
                     break;
 
                 // This unit is compared and printed with no conversion, the same as kPa.
-                case FluidStaticPressureUnits.paG:
+                case FluidStaticPressureUnits.KPaGauge:
                     // Both bounds are inclusive.
                     if (press1 < minPressure || press1 > maxPressure)
                     {
@@ -483,7 +483,7 @@ namespace Welbetor.IA.Fcw.UI
                     break;
                 // Handled the same as bara: the input is converted from bar to kPa and the limits
                 // are shown in bar.
-                case FluidStaticPressureUnits.barg:
+                case FluidStaticPressureUnits.BarGauge:
 
                     //convert pressure values to kPa
                     press1KPA = PressureConversion.ConvertBarToKpa(press1);
@@ -510,7 +510,7 @@ namespace Welbetor.IA.Fcw.UI
 
                 // Handled the same as psia: the input is converted from psi to kPa and the limits
                 // are shown in psi.
-                case FluidStaticPressureUnits.psig:
+                case FluidStaticPressureUnits.PsiGauge:
                     //convert pressure values to kPa
                     press1KPA = PressureConversion.ConvertPsiToKpa(press1);
                     // The minimum is printed with "E" and the maximum with "N3" parsed to a float,
@@ -563,7 +563,7 @@ namespace Welbetor.IA.Fcw.UI
             switch (pressureUnit)
             {
                 // No conversion is needed here.
-                case FluidStaticPressureUnits.kPa:
+                case FluidStaticPressureUnits.KPaAbsolute:
                     // Both bounds are inclusive.
                     if (press2 < minPressure || press2 > maxPressure)
                     {
@@ -580,7 +580,7 @@ namespace Welbetor.IA.Fcw.UI
                     break;
 
                 // The input in bar is converted to kPa for the test.
-                case FluidStaticPressureUnits.bara:
+                case FluidStaticPressureUnits.BarAbsolute:
                     //convert pressure values to kPa
                     press2KPA = PressureConversion.ConvertBarToKpa(press2);
                     // The limits are in bar only for the message.
@@ -604,7 +604,7 @@ namespace Welbetor.IA.Fcw.UI
                     break;
 
                 // The input in psi is converted to kPa for the test.
-                case FluidStaticPressureUnits.psia:
+                case FluidStaticPressureUnits.PsiAbsolute:
                     //convert pressure values to kPa
                     press2KPA = PressureConversion.ConvertPsiToKpa(press2);
                     // The minimum is shown with "E"; the maximum with "N3" parsed to a float.
@@ -628,7 +628,7 @@ namespace Welbetor.IA.Fcw.UI
                     break;
 
                 // This unit is not converted.
-                case FluidStaticPressureUnits.paG:
+                case FluidStaticPressureUnits.KPaGauge:
                     // Both bounds are inclusive.
                     if (press2 < minPressure || press2 > maxPressure)
                     {
@@ -644,7 +644,7 @@ namespace Welbetor.IA.Fcw.UI
                     // Without a break the switch would not compile.
                     break;
                 // The same as bara.
-                case FluidStaticPressureUnits.barg:
+                case FluidStaticPressureUnits.BarGauge:
                     //convert pressure values to kPa
                     press2KPA = PressureConversion.ConvertBarToKpa(press2);
                     // These values are used only for the message.
@@ -668,7 +668,7 @@ namespace Welbetor.IA.Fcw.UI
                     break;
 
                 // The same as psia.
-                case FluidStaticPressureUnits.psig:
+                case FluidStaticPressureUnits.PsiGauge:
                     //convert pressure values to kPa
                     press2KPA = PressureConversion.ConvertPsiToKpa(press2);
                     // These values are used only for the message.
@@ -718,7 +718,7 @@ namespace Welbetor.IA.Fcw.UI
             switch (refPressureUnit)
             {
                 // No conversion is needed.
-                case AtmosphericPressureUnits.kPa:
+                case AtmosphericPressureUnits.KPaAbsolute:
 
                     // Both bounds are inclusive.
                     if (refPressure < minPressure || refPressure > maxPressure)
@@ -736,7 +736,7 @@ namespace Welbetor.IA.Fcw.UI
                     // Without a break the switch would not compile.
                     break;
                 // The input in bar is converted to kPa for the test.
-                case AtmosphericPressureUnits.bara:
+                case AtmosphericPressureUnits.BarAbsolute:
 
                     //convert pressure values to kPa
                     refPressureKPA = PressureConversion.ConvertBarToKpa(refPressure);
@@ -763,7 +763,7 @@ namespace Welbetor.IA.Fcw.UI
                     break;
 
                 // The input in psi is converted to kPa for the test.
-                case AtmosphericPressureUnits.psia:
+                case AtmosphericPressureUnits.PsiAbsolute:
                     //convert pressure values to kPa
                     refPressureKPA = PressureConversion.ConvertPsiToKpa(refPressure);
                     // The minimum is printed with "E" and the maximum rounded with "N3".

@@ -145,7 +145,7 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.Ui.FcwUiFunction
                         {
                             // A new StandardActionItem is built per action so the inner UI and
                             // frame receive a snapshot of Enabled and ActionId at this moment.
-                            standardActionList.Add(new StandardActionItem(action.Enabled, action.ActionId));
+                            standardActionList.Add(new StandardActionItem(action.Enabled, (StandardActionId)action.ActionId));
                         }
                     }
                 }
@@ -356,7 +356,7 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.Ui.FcwUiFunction
         {        
             if (functionProvider != null)
             {
-                this.functionProvider.InvokeStandardAction(action);
+                this.functionProvider.InvokeStandardAction((FcwStandardActionId)action);
             }
         }
 

@@ -60,11 +60,11 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART
             this.RequestHandlers.Add(typeof(WriteOpenCloseRequestMessage), new MessageHandlers.HartWriteOpenCloseRequestHandler(parameterAccessor));
             this.RequestHandlers.Add(typeof(WriteDisplayTestRequestMessage), new MessageHandlers.HartWriteDisplayTestRequestHandler(parameterAccessor));
             this.RequestHandlers.Add(typeof(WriteBuiltInVFSwitchRequestMessage), new MessageHandlers.HartWriteBuiltInVFSwitchRequestHandler(parameterAccessor));
-            this.RequestHandlers.Add(typeof(EnterServiceModeRequestMessage), new YEW.AdvFunc.BL.HART.MessageHandlers.HartEnterServiceModeRequestHandler(parameterAccessor));
-            this.RequestHandlers.Add(typeof(LeaveServiceModeRequestMessage), new YEW.AdvFunc.BL.HART.MessageHandlers.HartLeaveServiceModeRequestHandler(parameterAccessor));
-            this.RequestHandlers.Add(typeof(ReadWriteProtectRequestMessage), new YEW.AdvFunc.BL.HART.MessageHandlers.HartReadWriteProtectRequestHandler(parameterAccessor));
-            this.RequestHandlers.Add(typeof(ReleaseWriteProtectRequestMessage), new YEW.AdvFunc.BL.HART.MessageHandlers.HartReleaseWriteProtectRequestHandler(parameterAccessor));
-            this.RequestHandlers.Add(typeof(GetConfigInformationRequestMessage), new YEW.AdvFunc.BL.HART.MessageHandlers.HartGetConfigInformationRequestHandler(parameterAccessor));
+            this.RequestHandlers.Add(typeof(EnterServiceModeRequestMessage), new SELVATRA.AdvFunc.BL.HART.MessageHandlers.HartEnterServiceModeRequestHandler(parameterAccessor));
+            this.RequestHandlers.Add(typeof(LeaveServiceModeRequestMessage), new SELVATRA.AdvFunc.BL.HART.MessageHandlers.HartLeaveServiceModeRequestHandler(parameterAccessor));
+            this.RequestHandlers.Add(typeof(ReadWriteProtectRequestMessage), new SELVATRA.AdvFunc.BL.HART.MessageHandlers.HartReadWriteProtectRequestHandler(parameterAccessor));
+            this.RequestHandlers.Add(typeof(ReleaseWriteProtectRequestMessage), new SELVATRA.AdvFunc.BL.HART.MessageHandlers.HartReleaseWriteProtectRequestHandler(parameterAccessor));
+            this.RequestHandlers.Add(typeof(GetConfigInformationRequestMessage), new SELVATRA.AdvFunc.BL.HART.MessageHandlers.HartGetConfigInformationRequestHandler(parameterAccessor));
             this.RequestHandlers.Add(typeof(GetDeviceInfoFromDeviceRequestMessage), new MessageHandlers.HartGetDeviceInfoFromDeviceRequestHandler(parameterAccessor));
 
             // The verification option, role and PIN handlers share the same accessor as the

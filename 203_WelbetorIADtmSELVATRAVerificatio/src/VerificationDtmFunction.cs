@@ -12,7 +12,6 @@ using Welbetor.IA.Dtm.SELVATRA.AdvFunc.BL.HART.Tables;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using System.Collections.Generic;
 using Fdt.Dtm;
-using Welbetor.IA.AdvanceFunction.UI.MessageId;
 
 namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART {
 

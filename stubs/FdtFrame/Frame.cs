@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 using DeviceDtm.Dtm.Configuration;
 using Fdt;
 using Fdt.Dtm;
@@ -43,6 +45,39 @@ namespace FdtFrame
                 new DtmLogger(TextWriter.Null, false), null, new ParentCommunicationChannel(Device), Dataset)
             { AuditTrail = AuditTrail };
             Host.Initialize(new DeviceDtm.Dtm.DeviceModel(), datasetState, null, null);
+        }
+
+        /// <summary>The device model (part 103's YDeviceModel) that the DTM's device model proxy created.</summary>
+        public DeviceDtm.Dtm.YDeviceModel Model
+        {
+            get { return (DeviceDtm.Dtm.YDeviceModel)typeof(Fdt.Dtm.Infrastructure.DeviceModelProxy).GetField("_DeviceModel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Host.DeviceModel); }
+        }
+
+        /// <summary>The device model's communication controller (part 103's YCommunicationController).</summary>
+        public Fdt.Dtm.Infrastructure.CommunicationController Controller
+        {
+            get { return (Fdt.Dtm.Infrastructure.CommunicationController)Model.CommunicationController; }
+        }
+
+        /// <summary>
+        /// Calls the handler that YDeviceModel.ProcessUiMessage hands a message to, or the controller method that the
+        /// handler calls. The frame plays the host below that dispatcher: it names ShowMessageBoxRequestMessage, whose
+        /// WPF field does not load under Mono. The handlers are internal to the DTM assembly, hence the reflection.
+        /// </summary>
+        public static object Call(object target, string name, params object[] args)
+        {
+            var method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).First(m => m.Name == name
+                && m.GetParameters().Length == args.Length
+                && m.GetParameters().Zip(args, (p, a) => a == null || (p.ParameterType.IsByRef ? p.ParameterType.GetElementType() : p.ParameterType).IsInstanceOfType(a)).All(ok => ok));
+            try
+            {
+                return method.Invoke(target, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
+            }
         }
 
         public void GoOnline()

@@ -169,6 +169,60 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
         VisibleString = String,
         Unsigned8 = Byte,
         Unsigned16 = UInt,
+        Date = DateTime,
+        DATE = DateTime,
+        BOOL = Boolean,
+        BUFFER = BinaryByteArray,
+        DOUBLE = Double,
+        LONG = Long,
+        BIT_ENUMERATED = BinaryBitArray,
+        ENUMERATED = Enumerator,
+        FLOAT = Float,
+        STRING = String,
+        UNSIGNED = UInt,
+
+        /// <summary>
+        /// Kinds that the verification handlers name beside the ones above and that no value
+        /// class here carries.
+        /// </summary>
+        [EnumMember] EnumValue = 27,
+        [EnumMember] Ia_EnumString = 28,
+        [EnumMember] Time = 29,
+        [EnumMember] TimeValue = 30,
+        [EnumMember] DurationTime = 31,
+        [EnumMember] TimeStamp = 32,
+        [EnumMember] IaSystemTag = 33,
+        [EnumMember] VariablePressure = 34,
+        [EnumMember] ASCIISTRING = 35,
+        [EnumMember] BAG = 36,
+        [EnumMember] BITENUM32 = 37,
+        [EnumMember] HANDLE = 38,
+        [EnumMember] HANDLELIST = 39,
+        [EnumMember] MENU = 40,
+        [EnumMember] NAN_DATATYPE = 41,
+        [EnumMember] OBJECT_DATATYPE = 42,
+
+        /// <summary>
+        /// Second names used by the verification tool's variable tables and converters.
+        /// </summary>
+        FloatingPoint = Float,
+        Unsigned32 = U32,
+        BitString = BinaryBitArray,
+        UINT8 = Byte,
+        UINT16 = UInt,
+        UINT32 = UInt,
+        INT16 = Int,
+        INT32 = Int,
+        ENUMERATION = Enumerator,
+        S8 = SByte,
+        Binary = BinaryByteArray,
+        UnsignedByte = Byte,
+        UnsignedWord = UInt,
+        UnsignedShort = UInt,
+        Word = UInt,
+        SelectionVariable = Enumerator,
+        Signed = Int,
+        ASCII = String,
 
         [EnumMember]
         Unknown = -1

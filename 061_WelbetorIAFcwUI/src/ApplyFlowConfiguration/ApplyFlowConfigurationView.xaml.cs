@@ -69,7 +69,7 @@ namespace Welbetor.IA.Fcw.UI.ApplyFlowConfiguration
         {
             // No data is loaded for this page, so initialization is reported as successful at
             // once.
-            this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+            this.OnInitializeCompleted_Handler(WizardResultCode.Next);
         }
 
         /// <summary>

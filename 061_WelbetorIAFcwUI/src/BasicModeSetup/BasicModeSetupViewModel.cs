@@ -15,7 +15,6 @@ using Welbetor.IA.Fcw.UI.Common.Utility;
 using System.ComponentModel;
 using Welbetor.IA.Fcw.Calculations.Commons.Conversion;
 using Welbetor.IA.Fcw.Calculations.Datatypes;
-using Info = Welbetor.IA.Fcw.Resource.Properties.Information;
 using Welbetor.IA.Fcw.Calculations.Datatypes.Parameter;
 
 namespace Welbetor.IA.Fcw.UI.BasicModeSetup
@@ -388,17 +387,17 @@ namespace Welbetor.IA.Fcw.UI.BasicModeSetup
                     }
                     // Success is reported even when a unit list is empty or no matching unit is
                     // found.
-                    this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Next);
                 }
                 else
                 {
                     // A null response or a null SetupModeInfo counts as a failed initialization.
-                    this.OnInitializeCompleted_Handler(WizardResultCode.Error);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
                 }
             }
             else
             {
-                this.OnInitializeCompleted_Handler(WizardResultCode.Error);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
         /// <summary>

@@ -162,7 +162,7 @@ namespace Welbetor.IA.Fcw.UI.FlowConfigurationMode
                 // as complete.
                 this.SetMode(this.selectedMode);
 
-                this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Next);
             }
             else
             {

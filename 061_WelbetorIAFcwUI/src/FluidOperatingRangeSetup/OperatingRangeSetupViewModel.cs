@@ -281,7 +281,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                 // Return internal error if OperationRangeInfo is null
                 if (this.operatingRangeInfo == null)
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.InternalError);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
 
@@ -294,7 +294,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                 // Return internal error if fluidTypeModelCollection is null
                 if (fluidTypeSetupModel == null)
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.InternalError);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
 
@@ -341,11 +341,11 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
 
                 // Success is reported only after both children are filled, so the frame never
                 // shows a half-loaded page.
-                this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Next);
             }
             else
             {
-                this.OnInitializeCompleted_Handler(WizardResultCode.InternalError);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
 

@@ -79,7 +79,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
 
         public bool IsGasSetup
         {
-            get { return fluidType == FT.FluidType.GasVapor; }
+            get { return fluidType == FT.FluidType.Gas; }
         }
         public bool IsSaturatedSteam
         {
@@ -95,7 +95,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                 // exists, so a missing collection reads as InvalidSelection.
                 if (fluidPhysicalSetupDensityCollection == null)
                 {
-                    return FluidStaticPressureUnits.InvalidSelection;
+                    return FluidStaticPressureUnits.None;
                 }
 
                 return fluidPhysicalSetupDensityCollection.FluidStaticPressureUnit;
@@ -148,7 +148,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
             {
                 if (fluidPhysicalSetupDensityCollection == null)
                 {
-                    return DensityUnits.InvalidSelection;
+                    return DensityUnits.None;
                 }
                return fluidPhysicalSetupDensityCollection.DensityUnit;
             }
@@ -225,12 +225,12 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
         {
             switch (densityUnits)
             {
-                case DensityUnits.KiloGramPerCubicMeter:
+                case DensityUnits.KilogramsPerCubicMeter:
                     {
                         standardReferenceDensity = value;
                         break;
                     }
-                case DensityUnits.LbPerUSGallon:
+                case DensityUnits.PoundsPerCubicFeet:
                     {
                         standardReferenceDensity = DensityConversion.ConvertLbFt3ToKgM3(value);
                         break;
@@ -287,7 +287,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
             {
                 // Assigning DensityUnit goes through the setter, which also refreshes the
                 // displayed reference density for the chosen unit.
-                DensityUnit = DensityUnits.InvalidSelection;
+                DensityUnit = DensityUnits.None;
             }
             else
             {
@@ -307,7 +307,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
 
             if (isJapanCurrentRegion && (!Enum.IsDefined(typeof(SI.FluidStaticPressureUnits), (int)(fluidDensityInitInfo.DisplayFluidStaticPressureUnit))))
             {
-                FluidStaticPressureUnit = FluidStaticPressureUnits.InvalidSelection;
+                FluidStaticPressureUnit = FluidStaticPressureUnits.None;
             }
             else
             {
@@ -331,10 +331,10 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
         {
 
             // This picks the displayed value for the current unit. Any unit other than
-            // LbPerUSGallon shows the stored kg/m3 value unchanged.
+            // PoundsPerCubicFeet shows the stored kg/m3 value unchanged.
             switch (DensityUnit)
             {
-                case DensityUnits.LbPerUSGallon:
+                case DensityUnits.PoundsPerCubicFeet:
                     {
                         uiReferenceDensity = DensityConversion.ConvertKgM3ToLbFt3(ReferenceDensity);
                         break;
@@ -448,7 +448,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                     }
                     break;
                 case "DensityUnit":
-                    if (DensityUnit == DensityUnits.InvalidSelection)
+                    if (DensityUnit == DensityUnits.None)
                     {
                         validationMessage = ResourceUtil.GetResource(typeof(Errors), "DensityInvalidUnitErrorMessage206", cultureID) as string;
                     }

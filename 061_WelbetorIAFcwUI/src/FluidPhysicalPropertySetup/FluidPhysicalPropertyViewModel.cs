@@ -417,9 +417,9 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
             if (responseData != null)
             {
                 var result = responseData.ResultInfo;
-                // Only FcwResult.Normal counts as success. Any other result shows its description
+                // Only FcwResult.Succeed counts as success. Any other result shows its description
                 // in a warning box and then falls through to the error result below.
-                if (result.Result == FcwResult.Normal)
+                if (result.Result == FcwResult.Succeed)
                 {
                     // set the IsInstantiateRequired flafg false once it us successfully written.
                     this.isInstantiateRequired = false;
@@ -459,7 +459,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                     responseData.FluidPhysicalPropertySetupInitInfo.FluidDensityInitInfo == null ||
                     responseData.FluidPhysicalPropertySetupInitInfo.FluidViscosityInitInfo == null)
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.Error);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
 
                     return;
                 }
@@ -526,7 +526,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                     if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(Welbetor.IA.Fcw.Datatypes.Units.SI.ViscosityUnits), (int)fluidPropertySetupInitInfo.FluidViscosityInitInfo.ViscosityDisplayUnit))
                     {
                         // the unit is not an SI unit, so mark it as invalid.
-                        this.viscosityViewModel.ViscosityDisplayUnit = ViscosityUnits.Error;
+                        this.viscosityViewModel.ViscosityDisplayUnit = ViscosityUnits.None;
                     }
                     else
                     {
@@ -556,11 +556,11 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                 }
 
                 // success. means view will be initialized.
-                this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Next);
             }
             else
             {
-                this.OnInitializeCompleted_Handler(WizardResultCode.Error);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
         

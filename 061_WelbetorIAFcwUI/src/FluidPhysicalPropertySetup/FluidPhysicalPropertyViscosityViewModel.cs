@@ -324,7 +324,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                 case "ViscosityDisplayUnit":
                     // Error is the marker set during load for a unit outside SI in the Japan
                     // region.
-                    if (this.ViscosityDisplayUnit == ViscosityUnits.Error)
+                    if (this.ViscosityDisplayUnit == ViscosityUnits.None)
                     {
                         errorMessage = ResourceUtil.GetResource(typeof(Errors), "ViscosityInvalidUnitErrorMessage207", this.cultureID) as string;
                     }

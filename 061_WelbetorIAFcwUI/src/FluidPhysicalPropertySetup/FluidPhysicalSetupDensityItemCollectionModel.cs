@@ -170,10 +170,10 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
 
             switch (this.densityUnit)
             {
-                case DensityUnits.PoundPerCubicFoot:
+                case DensityUnits.PoundsPerCubicFeet:
                     this.ConvertToPoundsPerCubicFeet();
                     break;
-                case DensityUnits.KilogramPerCubicMetre:
+                case DensityUnits.KilogramsPerCubicMeter:
                     this.GetStandardDensityValues();
                     break;
             }
@@ -295,7 +295,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                     // treating it as lb/ft³. Density.Unit is only relabelled; Density's value is
                     // not changed here.
                     this[i].DensityTemp = DensityConversion.ConvertLbFt3ToKgM3(this.standardDensityItems[i].DensityTemp);
-                    this[i].Density.Unit = DensityUnits.KilogramPerCubicMetre;
+                    this[i].Density.Unit = DensityUnits.KilogramsPerCubicMeter;
                 }
             }
 
@@ -309,7 +309,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                     // Converts DensityTemp from the snapshot, treating it as kg/m³. For example,
                     // 1000 kg/m³ becomes about 62.43 lb/ft³.
                     this[i].DensityTemp = DensityConversion.ConvertKgM3ToLbFt3(this.standardDensityItems[i].DensityTemp);
-                    this[i].Density.Unit = DensityUnits.PoundPerCubicFoot;
+                    this[i].Density.Unit = DensityUnits.PoundsPerCubicFeet;
                 }
         }
 
@@ -330,22 +330,22 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
             // standard atmospheric pressure, which is also in kPa.
             switch (this.fluidStaticPressureUnit)
             {
-                case FluidStaticPressureUnits.Bar:
+                case FluidStaticPressureUnits.BarAbsolute:
                     this.ConvertPressureToBar();
                     break;
                 case FluidStaticPressureUnits.BarGauge:
                     this.ConvertPressureValuesToBarGauage();
                     break;
-                case FluidStaticPressureUnits.Kilopascal:
+                case FluidStaticPressureUnits.KPaAbsolute:
                     this.ConvertPressureValuesToKpa();
                     break;
-                case FluidStaticPressureUnits.KilopascalGauge:
+                case FluidStaticPressureUnits.KPaGauge:
                     this.ConvertPressureValuesToKpaGauge();
                     break;
-                case FluidStaticPressureUnits.PoundforcePerSquareInch:
+                case FluidStaticPressureUnits.PsiAbsolute:
                     this.ConvertPressureValuesToPsiAbsolute();
                     break;
-                case FluidStaticPressureUnits.PoundforcePerSquareInchGauge:
+                case FluidStaticPressureUnits.PsiGauge:
                     this.ConvertPressureValuesToPsiGauge();
                     break;
                 // Any unit not listed, including kPa absolute, restores the base value together
@@ -369,7 +369,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                     // 101.325 kPa atmosphere gives 100 kPa gauge.
                     var standardPasucalvalue = PressureConversion.ConvertKpaToPascal(this.standardDensityItems[i].Pressure.Value);
                     this[i].Pressure.Value = PressureConversion.ConvertPascalToKpa(standardPasucalvalue - PressureConversion.ConvertKpaToPascal(this.standardAtmoshpericPressure.Value));
-                    this[i].Pressure.Unit = FluidStaticPressureUnits.KilopascalGauge;
+                    this[i].Pressure.Unit = FluidStaticPressureUnits.KPaGauge;
                 }
             }
 
@@ -399,7 +399,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                     var standardPasucalvalue = PressureConversion.ConvertKpaToPascal(this.standardDensityItems[i].Pressure.Value);
                     var standardPasucalGaugevalue = PressureConversion.ConvertPascalToKpa(standardPasucalvalue - PressureConversion.ConvertKpaToPascal(this.standardAtmoshpericPressure.Value));
                     this[i].Pressure.Value = PressureConversion.ConvertKpaToPsi(standardPasucalGaugevalue);
-                    this[i].Pressure.Unit = FluidStaticPressureUnits.PoundforcePerSquareInchGauge;
+                    this[i].Pressure.Unit = FluidStaticPressureUnits.PsiGauge;
                 }
             }
 
@@ -413,7 +413,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                     // Absolute conversion with no atmospheric offset. For example, 101.325 kPa
                     // becomes about 14.70 psi.
                     this[i].Pressure.Value = PressureConversion.ConvertKpaToPsi(this.standardDensityItems[i].Pressure.Value);
-                    this[i].Pressure.Unit = FluidStaticPressureUnits.PoundforcePerSquareInch;
+                    this[i].Pressure.Unit = FluidStaticPressureUnits.PsiAbsolute;
                 }
         }
 
@@ -441,7 +441,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                 {
                     // Absolute conversion. For example, 100 kPa becomes 1 bar.
                     this[i].Pressure.Value = PressureConversion.ConvertKpaToBar(this.standardDensityItems[i].Pressure.Value);
-                    this[i].Pressure.Unit = FluidStaticPressureUnits.Bar;
+                    this[i].Pressure.Unit = FluidStaticPressureUnits.BarAbsolute;
                 }
         }
 

@@ -146,10 +146,10 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
             this.standardViscosityItems = CopyUtil.DeepClone(viscosityItems);
             switch (viscosityUnit)
             {
-                case ViscosityUnits.LbFtsec:
+                case ViscosityUnits.PoundPerFeetSecond:
                     ConvertViscosityToLbsPerFt();
                     break;
-                case ViscosityUnits.PaSecS:
+                case ViscosityUnits.PascalSecond:
                     GetStandardViscosityValues();
                     break;
             }
@@ -242,7 +242,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
             {
                 // Converts from the baseline, which holds the Pa·s values shown before the switch.
                 this[index].ViscosityTemp = ViscosityDynamicConversion.ConvertPaSecToLbFtSec(standardViscosityItems[index].ViscosityTemp);
-                this[index].ViscosityUnit.Unit = ViscosityUnits.LbFtsec;
+                this[index].ViscosityUnit.Unit = ViscosityUnits.PoundPerFeetSecond;
             }
         }
 
@@ -256,7 +256,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                 // The baseline holds lb/ft·s values here, because it was recloned just before the
                 // switch.
                 this[index].ViscosityTemp = ViscosityDynamicConversion.ConvertLbFtsecToPaSec(standardViscosityItems[index].ViscosityTemp);
-                this[index].ViscosityUnit.Unit = ViscosityUnits.PaSecS;
+                this[index].ViscosityUnit.Unit = ViscosityUnits.PascalSecond;
             }
         }
        

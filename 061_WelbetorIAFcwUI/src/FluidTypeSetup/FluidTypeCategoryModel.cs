@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Welbetor.IA.Fcw.Datatypes;
 using Welbetor.IA.Fcw.Datatypes.FluidTypeSetup;
-using Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.FluidTypeCategory;
 using Welbetor.IA.Fcw.UI.Common.Utility;
 
 namespace Welbetor.IA.Fcw.UI.FluidTypeSetup

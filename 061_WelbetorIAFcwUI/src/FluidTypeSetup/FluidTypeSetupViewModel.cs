@@ -6,11 +6,11 @@ using System.Linq;
 using System.Windows.Input;
 namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
 {
+    using FluidTypeSetup = Welbetor.IA.Fcw.Datatypes.FluidTypeSetup;
     using Welbetor.IA.Fcw.Interfaces;
     using Welbetor.IA.Fcw.Datatypes.Messages;
     using Welbetor.IA.Fcw.Datatypes;
     using Welbetor.IA.Fcw.Calculations.Datatypes;
-    using Welbetor.IA.Fcw.UI.Common.Attach;
     using Welbetor.IA.Fcw.Common.Utility;
     using Welbetor.IA.Fcw.UI.Common.Utility;
     using Welbetor.IA.Fcw.Datatypes.Actions;
@@ -254,22 +254,22 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
             this.fluidSetupInformation.UI_FluidNameMethodCode = selectedCategoryMethodID;
 
             // Only gas and steam categories also store the method name as the chem ID.
-            if (this.SelectedFluidTypeCategory.Category == FluidTypeSetup.CategoryType.Gas
+            if (this.SelectedFluidTypeCategory.Category == FluidTypeSetup.CategoryType.GasDippr
                 || this.SelectedFluidTypeCategory.Category == FluidTypeSetup.CategoryType.Steam)
             {
                 this.fluidSetupInformation.UI_ChemID = methodName;
             }
 
-            if (this.SelectedFluidTypeCategory.Category == FluidTypeSetup.CategoryType.Gas)
+            if (this.SelectedFluidTypeCategory.Category == FluidTypeSetup.CategoryType.GasDippr)
             {
                 this.fluidSetupInformation.Gbl_OperatingRangeSetupLiquidCategory =
-                    FluidTypeSetup.CategoryType.Gas.ToEnumString(true);
+                    FluidTypeSetup.CategoryType.GasDippr.ToEnumString(true);
                 this.fluidSetupInformation.Gbl_OperatingRangeSetupLiquid = methodName;
             }
-            else if (this.SelectedFluidTypeCategory.Category == FluidTypeSetup.CategoryType.Liquid)
+            else if (this.SelectedFluidTypeCategory.Category == FluidTypeSetup.CategoryType.LiquidDippr)
             {
                 this.fluidSetupInformation.Gbl_OperatingRangeSetupLiquidCategory =
-                    FluidTypeSetup.CategoryType.Liquid.ToEnumString(true);
+                    FluidTypeSetup.CategoryType.LiquidDippr.ToEnumString(true);
                 this.fluidSetupInformation.Gbl_OperatingRangeSetupLiquid = methodName;
             }
             else if (this.SelectedFluidType.FluidType == FluidTypeSetup.FluidType.Gas
@@ -357,18 +357,18 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
                 GetFluidSetupInfoResponseMessage resultMessage = responseList[0] as GetFluidSetupInfoResponseMessage;
                 if (resultMessage == null)
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.AbortWithoutConfirmation);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
 
                 this.Initialize(resultMessage.FluidSetupInfo);
                 // Raised again after Initialize so the view rebinds to the loaded selection.
                 this.OnPropertyChanged("SelectedFluidType");
-                this.OnInitializeCompleted_Handler(WizardResultCode.Continue);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Next);
             }
             else
             {
-                this.OnInitializeCompleted_Handler(WizardResultCode.AbortWithoutConfirmation);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
 
@@ -394,26 +394,26 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
             {
                 // Aborting does not stop execution; with no earlier model the queries below throw
                 // on a null model.
-                this.OnInitializeCompleted_Handler(WizardResultCode.AbortWithoutConfirmation);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
             else
             {
                 this.fluidTypeSetupModel = uiSettings;
             }
 
-            // DIPPR lists fill the NGAS_25 category under Gas and the Liquid category under
-            // PhysicalProperties; a missing category is skipped in SetDipprMethods.
+            // DIPPR lists fill the GasDippr category under Gas and the LiquidDippr category under
+            // Liquid; a missing category is skipped in SetDipprMethods.
             FluidTypeCategoryModel gasModel =
                 (from f in this.fluidTypeSetupModel.FluidTypeSetup
                  where f != null && f.FluidType == FluidTypeSetup.FluidType.Gas
-                 select f.Categories.Where(c => c != null && c.Category == FluidTypeSetup.CategoryType.NGAS_25).FirstOrDefault()).FirstOrDefault();
+                 select f.Categories.Where(c => c != null && c.Category == FluidTypeSetup.CategoryType.GasDippr).FirstOrDefault()).FirstOrDefault();
 
             SetDipprMethods(gasModel, this.fluidSetupInformation.GasDipprList);
 
             FluidTypeCategoryModel liquidModel =
             (from f in this.fluidTypeSetupModel.FluidTypeSetup
-             where f != null && f.FluidType == FluidTypeSetup.FluidType.PhysicalProperties
-             select f.Categories.Where(c => c.Category == FluidTypeSetup.CategoryType.Liquid).FirstOrDefault()).FirstOrDefault();
+             where f != null && f.FluidType == FluidTypeSetup.FluidType.Liquid
+             select f.Categories.Where(c => c.Category == FluidTypeSetup.CategoryType.LiquidDippr).FirstOrDefault()).FirstOrDefault();
 
             SetDipprMethods(liquidModel, this.fluidSetupInformation.LiquidDipprList);
         }

@@ -5,7 +5,6 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
     using Welbetor.IA.Fcw.Datatypes;
     using Welbetor.IA.Fcw.Datatypes.Messages;
     using Welbetor.IA.Fcw.Interfaces;
-    using Welbetor.IA.Fcw.UI.Common.Attach;
 
     /// <summary>
     /// A DataContract pair of ID and name, filled by DataContract serialization.

@@ -8,7 +8,6 @@ using Welbetor.IA.Fcw.Common.Utility;
 using Welbetor.IA.Fcw.Datatypes;
 using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Datatypes.NaturalGasSetup;
-using Welbetor.IA.Fcw.Datatypes.PrivilegeAccess;
 using Welbetor.IA.Fcw.Datatypes.Units;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.Resource;
@@ -207,7 +206,7 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
             // UI_VgHvStandard always holds the heating value in SI terms: an SI entry is copied as
             // is, a US customary entry is converted from BTU per cubic foot to MJ per cubic metre.
             // UI_VgHv keeps the number as typed, and UI_VgHvUnit records which unit it is in.
-            naturalGasSetupInfo.UI_VgHvStandard = (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.SI) ? naturalGasSetupInfo.UI_VgHv : Calculations.Commons.Conversion.FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(naturalGasSetupInfo.UI_VgHv);
+            naturalGasSetupInfo.UI_VgHvStandard = (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter) ? naturalGasSetupInfo.UI_VgHv : Calculations.Commons.Conversion.FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(naturalGasSetupInfo.UI_VgHv);
 
             naturalGasSetupInfo.UI_VgHvUnit = (int)this.VolumetricGrossHeatingData.DataValue.Unit;
 
@@ -409,7 +408,7 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
 
          // The range depends on the unit: 17.76 to 42.87 in SI, 476.66 to 1150.59 in US customary.
          // Under any other unit, including -1, only the parse check applies.
-         if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.SI)
+         if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter)
          {
             if (value < 17.76 || value > 42.87)
             {
@@ -418,7 +417,7 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
             }
          }
 
-         if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.UsCustomary)
+         if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTUPerCubicMeter)
          {
             if (value < 476.66 || value > 1150.59)
             {

@@ -172,7 +172,7 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
                 // UI_VgHvStandard always holds the value in the kilojoule-per-cubic-metre unit;
                 // any other unit goes through the BTU-per-cubic-foot conversion before it is
                 // stored.
-                naturalGasSetupInfo.UI_VgHvStandard = volumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.KilojoulePerCubicMeter ? naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(naturalGasSetupInfo.UI_VgHv);
+                naturalGasSetupInfo.UI_VgHvStandard = volumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter ? naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(naturalGasSetupInfo.UI_VgHv);
 
                 List<FcwRequestMessage> request = new List<FcwRequestMessage>();
                 request.Add(new FillXAgaArrayIsoRequestMessage(naturalGasSetupInfo));
@@ -228,7 +228,7 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
                     // the user has to pick one.
                     if (isJapanCurrentRegion && !Enum.IsDefined(typeof(Welbetor.IA.Fcw.Datatypes.Units.SI.VolumetricGrossHeatingValueUnits), naturalGasSetupInfo.UI_VgHvUnit))
                     {
-                        this.VolumetricGrossHeatingDataUnit = VolumetricGrossHeatingValueUnits.Invalid;
+                        this.VolumetricGrossHeatingDataUnit = VolumetricGrossHeatingValueUnits.None;
                     }
                     else if (Enum.IsDefined(typeof(VolumetricGrossHeatingValueUnits), naturalGasSetupInfo.UI_VgHvUnit))
                     {
@@ -280,7 +280,7 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
                     break;
 
                 case "VolumetricGrossHeatingDataUnit":
-                    if (this.VolumetricGrossHeatingDataUnit == VolumetricGrossHeatingValueUnits.Invalid)
+                    if (this.VolumetricGrossHeatingDataUnit == VolumetricGrossHeatingValueUnits.None)
                     {
                         this.error = ResourceUtil.GetResource(typeof(Errors), "VolumetricGrossHeatingInvalidUnitErrorMessage85", cultureID) as string;
                     }
@@ -339,7 +339,7 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
 
             // The range depends on the unit. For any unit other than these two, only the parse
             // check applies.
-            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.KilojoulePerCubicMeter)
+            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter)
             {
                 // 20 to 48 inclusive in the kilojoule-per-cubic-metre unit.
                 if (value < 20.00 || value > 48.00)
@@ -352,7 +352,7 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
                 }
             }
 
-            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BritishThermalUnitPerCubicFoot)
+            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTUPerCubicMeter)
             {
                 // 536.78 to 1288.28 inclusive when the value is in BTU per cubic foot.
                 if (value < 536.78 || value > 1288.28)

@@ -242,8 +242,8 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             switch (propertyName)
             {
                 case "DiameterUnit":
-                    // nm is the one diameter unit this screen refuses; every other unit passes.
-                    if (DiameterUnit == DiameterUnits.nm)
+                    // None is the one diameter unit this screen refuses; every other unit passes.
+                    if (DiameterUnit == DiameterUnits.None)
                     {
                         errorMessageValidate = ResourceUtil.GetResource(typeof(Resource.Properties.Errors), "PipeDiameterInvalidUnitErrorMessage122", cultureID) as string; 
                     }
@@ -271,7 +271,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
 
                 case "TemperatureUnit":
                     // K is the one temperature unit this screen refuses.
-                    if (TemperatureUnit == TemperatureUnits.K)
+                    if (TemperatureUnit == TemperatureUnits.Kelvin)
                     {
                         errorMessageValidate = ResourceUtil.GetResource(typeof(Resource.Properties.Errors), "PipeTemperatureInvalidUnitErrorMessage72", cultureID) as string; 
                     }

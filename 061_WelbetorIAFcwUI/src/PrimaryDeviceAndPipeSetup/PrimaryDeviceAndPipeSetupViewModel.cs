@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using Welbetor.IA.Fcw.Calculations.Commons.Conversion;
-using Welbetor.IA.Fcw.Calculations.Commons.Helpers;
 using Welbetor.IA.Fcw.Calculations.Datatypes;
 using Welbetor.IA.Fcw.Common.Utility;
 using Welbetor.IA.Fcw.Datatypes;
@@ -118,7 +117,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
                 var response = responses[0] as GetPrimaryElementSetupInfoResponseMessage;
                 if (response == null || response.PrimaryElementSetupInfo == null)
                 {
-                    OnInitializeCompleted_Handler(WizardResultCode.Failure);
+                    OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
                 this.primaryElementInfo = response.PrimaryElementSetupInfo;
@@ -132,7 +131,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
                 // Only a fixed device type carries a stored discharge coefficient and gas
                 // expansion factor. Every other type is built from its type code alone, and those
                 // two stored numbers are ignored here.
-                if (primaryElementInfo.UI_PEType == (int)PrimaryDeviceType.Fixed)
+                if (primaryElementInfo.UI_PEType == (int)PrimaryDeviceType.Fix)
                 {
                     primaryDevice = new PrimaryDeviceSetupInfo(new FixPrimaryDeviceTypeInfo(primaryDeviceTypeCode)
                     {
@@ -247,11 +246,11 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             }
             else
             {
-                OnInitializeCompleted_Handler(WizardResultCode.Failure);
+                OnInitializeCompleted_Handler(WizardResultCode.Failed);
                 return;
             }
 
-            OnInitializeCompleted_Handler(WizardResultCode.Success);
+            OnInitializeCompleted_Handler(WizardResultCode.Next);
         }
 
         /// <summary>
@@ -318,10 +317,10 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             // millimetres, so 4 in gives 101.6 mm.
             switch (this.PrimaryDeviceSetup.DiameterUnits)
             {
-                case DiameterUnits.mm:
+                case DiameterUnits.Millimeter:
                     primaryElementInfo.UI_PEDiameterStandard = this.PrimaryDeviceSetup.Diameter;
                     break;
-                case DiameterUnits.@in:
+                case DiameterUnits.Inch:
                     primaryElementInfo.UI_PEDiameterStandard =
                         TypographyConversion.ConvertInchToMM(this.PrimaryDeviceSetup.Diameter);
                     break;
@@ -330,15 +329,15 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             // gives 273.15 K.
             switch (this.PrimaryDeviceSetup.TemperatureUnit)
             {
-                case TemperatureUnits.C:
+                case TemperatureUnits.Celsius:
                     primaryElementInfo.UI_PETempStandard =
                         TemperatureConversion.ConvertCelciusToKelvin(this.PrimaryDeviceSetup.Temperature);
                     break;
-                case TemperatureUnits.F:
+                case TemperatureUnits.Fahrenheit:
                     primaryElementInfo.UI_PETempStandard =
                         TemperatureConversion.ConvertFahrenHeitToKelvin(this.PrimaryDeviceSetup.Temperature);
                     break;
-                case TemperatureUnits.K:
+                case TemperatureUnits.Kelvin:
                     primaryElementInfo.UI_PETempStandard = this.PrimaryDeviceSetup.Temperature;
                     break;
             }
@@ -346,10 +345,10 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             // so that the pipe range checks and beta compare like with like.
             switch (this.PipeSetup.DiameterUnit)
             {
-                case DiameterUnits.mm:
+                case DiameterUnits.Millimeter:
                     primaryElementInfo.UI_PEPipeDiameterStandard = this.PipeSetup.Diameter;
                     break;
-                case DiameterUnits.@in:
+                case DiameterUnits.Inch:
                     primaryElementInfo.UI_PEPipeDiameterStandard =
                         TypographyConversion.ConvertInchToMM(this.PipeSetup.Diameter);
                     break;
@@ -357,15 +356,15 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             // The pipe temperature is normalised to kelvin, mirroring the device temperature.
             switch (this.PipeSetup.TemperatureUnit)
             {
-                case TemperatureUnits.C:
+                case TemperatureUnits.Celsius:
                     primaryElementInfo.UI_PEPipeTempStandard =
                         TemperatureConversion.ConvertCelciusToKelvin(this.PipeSetup.Temperature);
                     break;
-                case TemperatureUnits.F:
+                case TemperatureUnits.Fahrenheit:
                     primaryElementInfo.UI_PEPipeTempStandard =
                         TemperatureConversion.ConvertFahrenHeitToKelvin(this.PipeSetup.Temperature);
                     break;
-                case TemperatureUnits.K:
+                case TemperatureUnits.Kelvin:
                     primaryElementInfo.UI_PEPipeTempStandard = this.PipeSetup.Temperature;
                     break;
             }
@@ -397,7 +396,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
                     // 10.16 mm, which is below 11.4, so the warning appears.
                     if (primaryElementInfo.UI_PEDiameterStandard < 11.4)
                     {
-                        if (PrimaryDeviceSetup.DiameterUnits == DiameterUnits.mm)
+                        if (PrimaryDeviceSetup.DiameterUnits == DiameterUnits.Millimeter)
                         {
                             messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                                 ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedDeviceDiameterValueErrorMessage32", Context.CultureID) as string,
@@ -421,7 +420,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
                 case 15:
                     if (primaryElementInfo.UI_PEDiameterStandard < 50)
                     {
-                        if (PrimaryDeviceSetup.DiameterUnits == DiameterUnits.mm)
+                        if (PrimaryDeviceSetup.DiameterUnits == DiameterUnits.Millimeter)
                         {
                             messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                                 ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedDeviceDiameterValueErrorMessage34", Context.CultureID) as string,
@@ -449,7 +448,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
                     // of 0.5 in is 12.7 mm and passes, while 0.49 in is 12.446 mm and is warned.
                     if (primaryElementInfo.UI_PEDiameterStandard < 12.5)
                     {
-                        if (PrimaryDeviceSetup.DiameterUnits == DiameterUnits.mm)
+                        if (PrimaryDeviceSetup.DiameterUnits == DiameterUnits.Millimeter)
                         {
                             messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                                 ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedDeviceDiameterValueErrorMessage30", Context.CultureID) as string,
@@ -545,7 +544,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             {
                 // Only the message text depends on the unit shown. The comparison above always
                 // uses millimetres.
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage41", Context.CultureID) as string,
@@ -576,7 +575,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             MessageBoxResult messageResult = MessageBoxResult.None;
             if (primaryElementInfo.UI_PEPipeDiameterStandard < 200 || primaryElementInfo.UI_PEPipeDiameterStandard > 1200)
             {
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage59", Context.CultureID) as string,
@@ -606,7 +605,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             MessageBoxResult messageResult = MessageBoxResult.None;
             if (primaryElementInfo.UI_PEPipeDiameterStandard < 50 || primaryElementInfo.UI_PEPipeDiameterStandard > 250)
             {
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage57", Context.CultureID) as string,
@@ -637,7 +636,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             MessageBoxResult messageResult = MessageBoxResult.None;
             if (primaryElementInfo.UI_PEPipeDiameterStandard < 100 || primaryElementInfo.UI_PEPipeDiameterStandard > 1200)
             {
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage55", Context.CultureID) as string,
@@ -667,7 +666,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             MessageBoxResult messageResult = MessageBoxResult.None;
             if (primaryElementInfo.UI_PEPipeDiameterStandard < 100 || primaryElementInfo.UI_PEPipeDiameterStandard > 800)
             {
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage53", Context.CultureID) as string,
@@ -697,7 +696,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             MessageBoxResult messageResult = MessageBoxResult.None;
             if (primaryElementInfo.UI_PEPipeDiameterStandard < 65 || primaryElementInfo.UI_PEPipeDiameterStandard > 500)
             {
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage51", Context.CultureID) as string,
@@ -727,7 +726,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             MessageBoxResult messageResult = MessageBoxResult.None;
             if (primaryElementInfo.UI_PEPipeDiameterStandard < 100 || primaryElementInfo.UI_PEPipeDiameterStandard > 750)
             {
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage49", Context.CultureID) as string,
@@ -757,7 +756,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             MessageBoxResult messageResult = MessageBoxResult.None;
             if (primaryElementInfo.UI_PEPipeDiameterStandard < 50 || primaryElementInfo.UI_PEPipeDiameterStandard > 630)
             {
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage47", Context.CultureID) as string,
@@ -787,7 +786,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             MessageBoxResult messageResult = MessageBoxResult.None;
             if (primaryElementInfo.UI_PEPipeDiameterStandard < 50 || primaryElementInfo.UI_PEPipeDiameterStandard > 500)
             {
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage45", Context.CultureID) as string,
@@ -818,7 +817,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
             MessageBoxResult messageResult = MessageBoxResult.None;
             if (primaryElementInfo.UI_PEPipeDiameterStandard < 50 || primaryElementInfo.UI_PEPipeDiameterStandard > 900)
             {
-                if (PipeSetup.DiameterUnit == DiameterUnits.mm)
+                if (PipeSetup.DiameterUnit == DiameterUnits.Millimeter)
                 {
                     messageResult = this.Context.FcwUiFunction.ShowFrameMessageBox(
                         ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "RecommendedPipeDiameterValueErrorMessage43", Context.CultureID) as string,

@@ -322,7 +322,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
                 case "DiameterUnits":
                     // Undefined is the unit state the user has not chosen yet, so it is reported
                     // as an error.
-                    if(this.DiameterUnits == DiameterUnits.Undefined)
+                    if(this.DiameterUnits == DiameterUnits.None)
                     {
                         message = ResourceUtil.GetResource(typeof(Errors), "PrimaryDiameterInvalidUnitErrorMessage36", this.cultureID) as string;
                     }
@@ -340,7 +340,7 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
                     }
                     break;
                 case "TemperatureUnit":
-                    if (this.TemperatureUnit == TemperatureUnits.Undefined)
+                    if (this.TemperatureUnit == TemperatureUnits.None)
                     {
                         message = ResourceUtil.GetResource(typeof(Errors), "PrimaryTemperatureInvalidUnitErrorMessage38", this.cultureID) as string;
                     }

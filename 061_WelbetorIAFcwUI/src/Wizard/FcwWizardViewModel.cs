@@ -8,7 +8,9 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using Fdt.Dtm.Functions;
 using Welbetor.IA.Fcw.Datatypes;
+using Welbetor.IA.Fcw.Datatypes.Actions;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.Interfaces.Delegates;
 using Welbetor.IA.Fcw.UI.Common;
@@ -40,6 +42,8 @@ namespace Welbetor.IA.Fcw.UI.Wizard
         private IFcwUiFunction fcwUiFunction;
         private bool gotoNext = false;
         private IUiDataAccessProxyAgent proxyAgent;
+        private List<StandardActionItem> currentStandardActions = new List<StandardActionItem>();
+        private List<FcwApplicationSpecificActionItem> currentCustomActions = new List<FcwApplicationSpecificActionItem>();
 
         #endregion private members
 
@@ -55,6 +59,22 @@ namespace Welbetor.IA.Fcw.UI.Wizard
         public IUiDataAccessProxyAgent ProxyAgent
         {
             get { return proxyAgent; }
+        }
+
+        /// <summary>
+        /// Standard actions offered to the frame at the last function change
+        /// </summary>
+        public IEnumerable<StandardActionItem> CurrentStandardActions
+        {
+            get { return currentStandardActions; }
+        }
+
+        /// <summary>
+        /// Custom actions offered to the frame at the last function change
+        /// </summary>
+        public IEnumerable<FcwApplicationSpecificActionItem> CurrentCustomActions
+        {
+            get { return currentCustomActions; }
         }
 
         /// <summary>
@@ -304,7 +324,7 @@ namespace Welbetor.IA.Fcw.UI.Wizard
             {
                 switch (e.resultCode)
                 {
-                    case WizardResultCode.Ok:
+                    case WizardResultCode.Next:
                         if (wizardContext == null)
                         {
                             return;
@@ -335,7 +355,7 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                             CurrentSequence.Content = view;
                         }
                         break;
-                    case WizardResultCode.ChangeSequence:
+                    case WizardResultCode.Skip:
                         if (collectionView == null)
                         {
                             return;
@@ -362,7 +382,7 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                         isLast = false;
                         ActivateSequence();
                         break;
-                    case WizardResultCode.Fail:
+                    case WizardResultCode.Failed:
                         break;
                 }
 
@@ -504,6 +524,18 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                     IsBusy = false;
                 }
             }));
+        }
+
+        /// <summary>
+        /// Keeps a copy of the actions currently offered to the frame, so the wizard shows the same
+        /// state.
+        /// </summary>
+        public void SetCurrentActions(IEnumerable<StandardActionItem> standardActions, IEnumerable<FcwApplicationSpecificActionItem> customActions)
+        {
+            currentStandardActions = new List<StandardActionItem>(standardActions);
+            currentCustomActions = new List<FcwApplicationSpecificActionItem>(customActions);
+            OnPropertyChanged("CurrentStandardActions");
+            OnPropertyChanged("CurrentCustomActions");
         }
 
         public FcwWizardViewModel(IUiDataAccessProxyAgent uiDataAccessProxyAgent, IFcwUiFunction fcwUiFunction)

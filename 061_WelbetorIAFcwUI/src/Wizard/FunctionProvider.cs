@@ -568,7 +568,7 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                                                        var result = response.FcwResultInfo;
                                                        // A description sent by the backend takes precedence
                                                        // over the generic file-open message.
-                                                       if (result.Result == FcwResult.Failure)
+                                                       if (result.Result == FcwResult.Fail)
                                                        {
                                                            string message = FcwCommons.ResourceUtil.GetResource(
                                                             typeof(ErrorStrings),
@@ -755,7 +755,7 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                         {
                             // A value of 1 selects Simple. Any other value, including 0, selects
                             // Normal.
-                            var mode = response.ModeSelectionInfo.Xmtr_SimpleFlowCalcMode == 1 ? FlowConfigModeType.Simple : FlowConfigModeType.Normal;
+                            var mode = response.ModeSelectionInfo.Xmtr_SimpleFlowCalcMode == 1 ? FlowConfigModeType.Basic : FlowConfigModeType.Auto;
                             if (this.fcwWizardViewModel != null && this.fcwWizardViewModel.CurrentSequence != null && this.fcwWizardViewModel.CurrentSequence.Content != null)
                             {
                                 // Only a page whose DataContext implements ISequence receives the

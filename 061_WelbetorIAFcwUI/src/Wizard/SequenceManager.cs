@@ -29,8 +29,8 @@ namespace Welbetor.IA.Fcw.UI.Wizard
             if (fcwSequences == null)
             {
                 fcwSequences = new List<SequenceModel>();
-                fcwSequences.AddRange(GetSequences(FlowConfigModeType.Analysis).ToList());
-                fcwSequences.AddRange(GetSequences(FlowConfigModeType.Normalization).ToList());
+                fcwSequences.AddRange(GetSequences(FlowConfigModeType.Auto).ToList());
+                fcwSequences.AddRange(GetSequences(FlowConfigModeType.Basic).ToList());
             }
         }
 

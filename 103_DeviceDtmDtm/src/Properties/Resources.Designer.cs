@@ -5,7 +5,7 @@ namespace DeviceDtm.Dtm.Properties
 	/// </summary>
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-	internal class Resources
+	public class Resources
 	{
 		private static global::System.Resources.ResourceManager resourceMan;
 
@@ -46,6 +46,14 @@ namespace DeviceDtm.Dtm.Properties
 			set
 			{
 				resourceCulture = value;
+			}
+		}
+
+		public static string ERROR_INITIALIZE
+		{
+			get
+			{
+				return ResourceManager.GetString("ERROR_INITIALIZE", resourceCulture);
 			}
 		}
 

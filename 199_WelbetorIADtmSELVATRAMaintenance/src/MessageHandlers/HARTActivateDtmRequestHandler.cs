@@ -87,7 +87,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             if (infomation != null)
             {
                 // Validateしたライセンス情報のチェック結果がOKだったら、チェック成功
-                if (infomation.Result == KeyBasedLicenseResult.ResultCode.OK)
+                if (infomation.Result == KeyBasedLicenseResult.ResultCode.SUCCEED)
                 {
                     // これら二つの処理、英字と数値が読み取れなかったら、失敗するので確認
                     code = infomation.ResultInfo.Product1;

@@ -52,7 +52,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             List<ReadParameterResponseInfo> resps = null;
             // resps is filled by the adaptor even when the read fails; the failure branch walks it
             // to find the device's own error.
-            var ret = this.ComponentAdaptor.ReadParameter(ids.ToList(), ref resps);
+            var ret = this.ComponentAdaptor.ReadParameter(ids.ToList(), out resps);
 
             if (ret)
             {
@@ -77,9 +77,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             }
             else
             {
-                // Sentinel outputs tell the screen that nothing valid was read: ErrorValue for the
+                // Sentinel outputs tell the screen that nothing valid was read: Unknown for the
                 // mode and NaN for the ratios.
-                noiseBalanceMode = NoiseBalanceModes.ErrorValue;
+                noiseBalanceMode = NoiseBalanceModes.Unknown;
                 noiseRatioAuto = float.NaN;
                 noiseRaitoManual = float.NaN;
 

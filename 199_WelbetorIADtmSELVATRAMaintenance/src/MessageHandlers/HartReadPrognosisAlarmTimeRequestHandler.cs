@@ -1,3 +1,4 @@
+using System;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
@@ -21,6 +22,26 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         public HartReadPrognosisAlarmTimeRequestHandler(IFunctionComponentAdaptor componentAdaptor)
             : base(componentAdaptor)
         {
+        }
+
+        /// <summary>
+        /// Reads "Prognosis alarm time"; the reply bytes come back in BitConverter order, the same order the
+        /// write handler sends.
+        /// </summary>
+        protected override bool ReadPrognosisAlarmTime(out ushort prognosisAlarmTimeValue, out ParameterAccessError error)
+        {
+            ReadParameterResponseInfo readParameterResponse = null;
+            if (ComponentAdaptor.ReadParameter("Prognosis alarm time", out readParameterResponse))
+            {
+                byte[] bytes = (readParameterResponse.Value as BinaryByteArrayValue).Value;
+                prognosisAlarmTimeValue = BitConverter.ToUInt16(bytes, 0);
+                error = null;
+                return true;
+            }
+
+            prognosisAlarmTimeValue = 0;
+            error = readParameterResponse.ErrorInfo;
+            return false;
         }
     }
 }

@@ -77,65 +77,65 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         }
 
         /// <summary>
-        /// Maps the first byte of "Prognosis select" to its enum; any code above 4 becomes NA
+        /// Maps the first byte of "Prognosis select" to its enum; any code above 4 becomes NOT_Selected
         /// rather than failing.
         /// </summary>
         private PrognosisSelectTypes GetPrognosisSelectValue(Dictionary<string, DataValue> values)
         {
-            PrognosisSelectTypes prognosisResult = PrognosisSelectTypes.NA;
+            PrognosisSelectTypes prognosisResult = PrognosisSelectTypes.NOT_Selected;
             // A missing "Prognosis select" entry throws KeyNotFoundException, and a value that
             // does not convert to a byte array throws as well.
             byte prognosisSelect = ((DataValue<byte[]>)DataValueConverter.ConvertToDataValue(values["Prognosis select"], Datatype.BinaryByteArray) as BinaryByteArrayValue).Value[0];
             if (prognosisSelect == 0)
             {
-                prognosisResult = PrognosisSelectTypes.Fixed;//Fixed value
+                prognosisResult = PrognosisSelectTypes.X1;
             }
             else if (prognosisSelect == 1)
             {
-                prognosisResult = PrognosisSelectTypes.Slewing;//Slewing value
+                prognosisResult = PrognosisSelectTypes.X2;
             }
             else if (prognosisSelect == 2)
             {
-                prognosisResult = PrognosisSelectTypes.FilterSlewing;//Filter/slewing value
+                prognosisResult = PrognosisSelectTypes.SIGNAL_A;
             }
             else if (prognosisSelect == 3)
             {
-                prognosisResult = PrognosisSelectTypes.Filter;//Fixed filter value
+                prognosisResult = PrognosisSelectTypes.SIGNAL_B;
             }
             else if (prognosisSelect == 4)
             {
-                prognosisResult = PrognosisSelectTypes.MA;//MA value
+                prognosisResult = PrognosisSelectTypes.SIGNAL_C;
             }
             else
             {
-                prognosisResult = PrognosisSelectTypes.NA;
+                prognosisResult = PrognosisSelectTypes.NOT_Selected;
             }
             return prognosisResult;
         }
 
         /// <summary>
         /// Maps the first byte of "Prognosis type" to its enum; codes 0 to 2 are known and anything
-        /// else becomes NA.
+        /// else becomes NOT_Selected.
         /// </summary>
         private PrognosisTypeTypes GetPrognosisTypeValue(Dictionary<string, DataValue> values)
         {
-            PrognosisTypeTypes prognosisResult = PrognosisTypeTypes.NA;
+            PrognosisTypeTypes prognosisResult = PrognosisTypeTypes.NOT_Selected;
             byte prognosisSelect = ((DataValue<byte[]>)DataValueConverter.ConvertToDataValue(values["Prognosis type"], Datatype.BinaryByteArray) as BinaryByteArrayValue).Value[0];
             if (prognosisSelect == 0)
             {
-                prognosisResult = PrognosisTypeTypes.Done;//done
+                prognosisResult = PrognosisTypeTypes.Type_1;
             }
             else if (prognosisSelect == 1)
             {
-                prognosisResult = PrognosisTypeTypes.Running;//running
+                prognosisResult = PrognosisTypeTypes.Type_2;
             }
             else if (prognosisSelect == 2)
             {
-                prognosisResult = PrognosisTypeTypes.Stopped;//stopped
+                prognosisResult = PrognosisTypeTypes.Type_3;
             }
             else
             {
-                prognosisResult = PrognosisTypeTypes.NA;
+                prognosisResult = PrognosisTypeTypes.NOT_Selected;
             }
             return prognosisResult;
         }

@@ -1,3 +1,4 @@
+using System;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
@@ -21,6 +22,26 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         public HartReadPrognosisLevelRequestHandler(IFunctionComponentAdaptor componentAdaptor)
             : base(componentAdaptor)
         {
+        }
+
+        /// <summary>
+        /// Reads "Prognosis level"; the reply bytes come back in BitConverter order, the same order the
+        /// write handler sends.
+        /// </summary>
+        protected override bool ReadPrognosisLevel(out float prognosisLevelValue, out ParameterAccessError error)
+        {
+            ReadParameterResponseInfo readParameterResponse = null;
+            if (ComponentAdaptor.ReadParameter("Prognosis level", out readParameterResponse))
+            {
+                byte[] bytes = (readParameterResponse.Value as BinaryByteArrayValue).Value;
+                prognosisLevelValue = BitConverter.ToSingle(bytes, 0);
+                error = null;
+                return true;
+            }
+
+            prognosisLevelValue = float.NaN;
+            error = readParameterResponse.ErrorInfo;
+            return false;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
@@ -21,6 +22,26 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         public HartReadPrognosisPeriodRequestHandler(IFunctionComponentAdaptor componentAdaptor)
             : base(componentAdaptor)
         { }
+
+        /// <summary>
+        /// Reads "Prognosis period"; the reply bytes come back in BitConverter order, the same order the
+        /// write handler sends.
+        /// </summary>
+        protected override bool ReadPrognosisPeriod(out ushort prognosisPeriodValue, out ParameterAccessError error)
+        {
+            ReadParameterResponseInfo readParameterResponse = null;
+            if (ComponentAdaptor.ReadParameter("Prognosis period", out readParameterResponse))
+            {
+                byte[] bytes = (readParameterResponse.Value as BinaryByteArrayValue).Value;
+                prognosisPeriodValue = BitConverter.ToUInt16(bytes, 0);
+                error = null;
+                return true;
+            }
+
+            prognosisPeriodValue = 0;
+            error = readParameterResponse.ErrorInfo;
+            return false;
+        }
 
     }
 }

@@ -44,7 +44,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
                 };
 
             List<ReadParameterResponseInfo> resps = null;
-            var ret = this.ComponentAdaptor.ReadParameter(new List<string>(ids), ref resps);
+            var ret = this.ComponentAdaptor.ReadParameter(new List<string>(ids), out resps);
 
             if (ret)
             {
@@ -67,8 +67,8 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             }
             else
             {
-                // ErrorValue marks the selection as unread.
-                prognosisSelectType = PrognosisSelectTypes.ErrorValue;
+                // NOT_Selected marks the selection as unread.
+                prognosisSelectType = PrognosisSelectTypes.NOT_Selected;
 
                 // Reports the first response carrying a device error; error stays null if none is
                 // marked.
@@ -113,28 +113,28 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             // entry.
             if (typeValue == 0x00)
             {
-                prognosisSelectType = PrognosisSelectTypes.Fluctuating;
+                prognosisSelectType = PrognosisSelectTypes.X1;
             }
             else if (typeValue == 0x01)
             {
-                prognosisSelectType = PrognosisSelectTypes.TransientNoise;
+                prognosisSelectType = PrognosisSelectTypes.X2;
             }
             else if (typeValue == 0x02)
             {
-                prognosisSelectType = PrognosisSelectTypes.HighVibration;
+                prognosisSelectType = PrognosisSelectTypes.SIGNAL_A;
             }
             else if (typeValue == 0x03)
             {
-                prognosisSelectType = PrognosisSelectTypes.CriticalVibration;
+                prognosisSelectType = PrognosisSelectTypes.SIGNAL_B;
             }
             else if (typeValue == 0x04)
             {
-                prognosisSelectType = PrognosisSelectTypes.FlowSensorError;
+                prognosisSelectType = PrognosisSelectTypes.SIGNAL_C;
             }
             else
             {
-                // Any other byte gives ErrorValue and a false result, so the caller can flag it.
-                prognosisSelectType = PrognosisSelectTypes.ErrorValue;
+                // Any other byte gives NOT_Selected and a false result, so the caller can flag it.
+                prognosisSelectType = PrognosisSelectTypes.NOT_Selected;
                 ret = false;
             }
 

@@ -36,7 +36,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             if (ComponentAdaptor.ReadParameter(new List<string> { "Prognosis type" },out readParameterResponse))
             {
                 error = null;
-                // An unknown type code is treated as a malformed response, not passed on as NA
+                // An unknown type code is treated as a malformed response, not passed on as NOT_Selected
                 // with success.
                 bool result = ParsePrognosisSelect(readParameterResponse, out prognosisTypeType);
                 if (!result)
@@ -51,7 +51,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
                 return result;
             }
 
-            prognosisTypeType = PrognosisTypeTypes.NA;
+            prognosisTypeType = PrognosisTypeTypes.NOT_Selected;
             foreach (var response in readParameterResponse)
             {
                 if (response != null
@@ -88,19 +88,19 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             byte prognosisSelect = ((DataValue<byte[]>)DataValueConverter.ConvertToDataValue(values["Prognosis type"], Datatype.BinaryByteArray) as BinaryByteArrayValue).Value[0];
             if (prognosisSelect == 0)
             {
-                prognosisSelectType = PrognosisTypeTypes.Done;//done
+                prognosisSelectType = PrognosisTypeTypes.Type_1;
             }
             else if (prognosisSelect == 1)
             {
-                prognosisSelectType = PrognosisTypeTypes.Running;//running
+                prognosisSelectType = PrognosisTypeTypes.Type_2;
             }
             else if (prognosisSelect == 2)
             {
-                prognosisSelectType = PrognosisTypeTypes.Stopped;//stopped
+                prognosisSelectType = PrognosisTypeTypes.Type_3;
             }
             else
             {
-                prognosisSelectType = PrognosisTypeTypes.NA;
+                prognosisSelectType = PrognosisTypeTypes.NOT_Selected;
                 result = false;
             }
             return result;

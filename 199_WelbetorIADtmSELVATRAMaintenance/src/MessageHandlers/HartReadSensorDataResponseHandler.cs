@@ -68,7 +68,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             ids.Add("Latch operation time");
 
             List<ReadParameterResponseInfo> resps = null;
-            var ret = this.ComponentAdaptor.ReadParameter(ids, ref resps);
+            var ret = this.ComponentAdaptor.ReadParameter(ids, out resps);
 
             if (ret)
             {

@@ -1,3 +1,4 @@
+using System;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
 using Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.MessageHandlers;
@@ -21,6 +22,26 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <param name="componentAdaptor">The component adaptor.</param>
         public HartReadSignalLevelRequestHandler(IFunctionComponentAdaptor componentAdaptor) : base(componentAdaptor)
         {
+        }
+
+        /// <summary>
+        /// Reads "Signal level"; the reply bytes come back in BitConverter order, the same order the
+        /// write handler sends.
+        /// </summary>
+        protected override bool ReadSignalLevel(out float signalLevel, out ParameterAccessError error)
+        {
+            ReadParameterResponseInfo readParameterResponse = null;
+            if (ComponentAdaptor.ReadParameter("Signal level", out readParameterResponse))
+            {
+                byte[] bytes = (readParameterResponse.Value as BinaryByteArrayValue).Value;
+                signalLevel = BitConverter.ToSingle(bytes, 0);
+                error = null;
+                return true;
+            }
+
+            signalLevel = float.NaN;
+            error = readParameterResponse.ErrorInfo;
+            return false;
         }
         #endregion
     }

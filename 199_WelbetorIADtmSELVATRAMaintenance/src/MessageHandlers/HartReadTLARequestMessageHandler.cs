@@ -1,3 +1,4 @@
+using System;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
@@ -22,6 +23,26 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         public HartReadTLARequestMessageHandler(IFunctionComponentAdaptor componentAdaptor)
             : base(componentAdaptor)
         {
+        }
+
+        /// <summary>
+        /// Reads "TLA"; the reply bytes come back in BitConverter order, the same order the
+        /// write handler sends.
+        /// </summary>
+        protected override bool ReadTLA(out float tlaValue, out ParameterAccessError error)
+        {
+            ReadParameterResponseInfo readParameterResponse = null;
+            if (ComponentAdaptor.ReadParameter("TLA", out readParameterResponse))
+            {
+                byte[] bytes = (readParameterResponse.Value as BinaryByteArrayValue).Value;
+                tlaValue = BitConverter.ToSingle(bytes, 0);
+                error = null;
+                return true;
+            }
+
+            tlaValue = float.NaN;
+            error = readParameterResponse.ErrorInfo;
+            return false;
         }
     }
 

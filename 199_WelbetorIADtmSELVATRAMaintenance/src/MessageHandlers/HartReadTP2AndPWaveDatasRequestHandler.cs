@@ -72,7 +72,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
                 };
 
             List<ReadParameterResponseInfo> resps = null;
-            var ret = this.ComponentAdaptor.ReadParameter(ids.ToList(), ref resps);
+            var ret = this.ComponentAdaptor.ReadParameter(ids.ToList(), out resps);
 
             if (ret)
             {

@@ -34,9 +34,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <CreateDate>2016/7/15</CreateDate>
         protected override bool SetLatchSwitch(LatchSwitchTypes latchSwitchTypes, out ParameterAccessError error)
         {
-            // None has no device code, so it is rejected locally with an internal error before
+            // NO_CHANGE has no device code, so it is rejected locally with an internal error before
             // anything is sent.
-            if (latchSwitchTypes == LatchSwitchTypes.None)
+            if (latchSwitchTypes == LatchSwitchTypes.NO_CHANGE)
             {
                 error = new ParameterAccessError
                 {
@@ -46,27 +46,27 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
                 return false;
             }
 
-            // Each switch type maps to the one-byte code the device expects, from 0x00 for Reset
-            // up to 0x05. Any value not listed falls back to 0x00, the Reset code.
+            // Each switch type maps to the one-byte code the device expects, from 0x00 for NOT_LATCHED
+            // up to 0x05. Any value not listed falls back to 0x00, the NOT_LATCHED code.
             byte latchSwitch = 0x00;
             switch (latchSwitchTypes)
             {
-                case LatchSwitchTypes.Reset:
+                case LatchSwitchTypes.NOT_LATCHED:
                     latchSwitch = 0x00;
                     break;
-                case LatchSwitchTypes.Fluctuating:
+                case LatchSwitchTypes.LATCH_NOW:
                     latchSwitch = 0x01;
                     break;
-                case LatchSwitchTypes.TransientNoise:
+                case LatchSwitchTypes.ALARM_REC_1:
                     latchSwitch = 0x02;
                     break;
-                case LatchSwitchTypes.HighVibration:
+                case LatchSwitchTypes.ALARM_REC_2:
                     latchSwitch = 0x03;
                     break;
-                case LatchSwitchTypes.CriticalVibration:
+                case LatchSwitchTypes.ALARM_REC_3:
                     latchSwitch = 0x04;
                     break;
-                case LatchSwitchTypes.FlowSensorError:
+                case LatchSwitchTypes.ALARM_REC_4:
                     latchSwitch = 0x05;
                     break;
             }
@@ -74,7 +74,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             WriteParameterResponseInfo resp = null;
             // The code is written as a single raw byte to the "Latch switch" parameter.
             var ret = this.ComponentAdaptor.WriteParameter("Latch switch",
-                                                           new BinaryByteArrayValue(new byte[] { latchSwitch }), ref resp);
+                                                           new BinaryByteArrayValue(new byte[] { latchSwitch }), out resp);
             if (ret)
             {
                 error = null;

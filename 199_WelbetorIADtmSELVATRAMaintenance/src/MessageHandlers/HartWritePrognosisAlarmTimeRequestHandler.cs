@@ -40,7 +40,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             // order (little-endian on .NET Framework for Windows). For example, 300 is sent as
             // 0x2C 0x01.
             var ret = this.ComponentAdaptor.WriteParameter("Prognosis alarm time",
-                                                           new BinaryByteArrayValue(BitConverter.GetBytes(prognosisAlarmTimeValue)), ref resp);
+                                                           new BinaryByteArrayValue(BitConverter.GetBytes(prognosisAlarmTimeValue)), out resp);
 
             if (ret)
             {

@@ -38,7 +38,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             // The float is sent as its four IEEE 754 bytes in host byte order. For example, 1.0f
             // is sent as 00 00 80 3F.
             var ret = this.ComponentAdaptor.WriteParameter("Prognosis level",
-                                                           new BinaryByteArrayValue(BitConverter.GetBytes(prognosisLevelValue)), ref resp);
+                                                           new BinaryByteArrayValue(BitConverter.GetBytes(prognosisLevelValue)), out resp);
 
             if (ret)
             {

@@ -35,7 +35,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             // method returns once the write is acknowledged, not when tuning has finished.
             WriteParameterResponseInfo resp = null;
             var ret = this.ComponentAdaptor.WriteParameter("Tuning at zero exe",
-                                                           new BinaryByteArrayValue(new byte[] { 0x01 }), ref resp);
+                                                           new BinaryByteArrayValue(new byte[] { 0x01 }), out resp);
             if (ret)
             {
                 error = null;

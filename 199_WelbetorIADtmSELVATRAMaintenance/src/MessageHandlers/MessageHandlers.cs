@@ -8,7 +8,6 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
     using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
     using Welbetor.IA.Device.AdvFunc.Datatypes.Utility;
     using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-    using Welbetor.IA.Dtm.Device.AdvFunc.BL.CommonLogging;
     using Welbetor.IA.Dtm.Device.AdvFunc.DA.HART;
     using Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.MessageHandlers;
     using Welbetor.IA.SELVATRA.Maintenance.Datatypes;
@@ -39,7 +38,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             error = null;
             List<string> rspParamList = new List<string>() { "Fluid type", "Nominal size" };
             List<ReadParameterResponseInfo> resps = null;
-            bool result = ComponentAdaptor.ReadParameter(rspParamList, ref resps);
+            bool result = ComponentAdaptor.ReadParameter(rspParamList, out resps);
             if (result)
             {
                 // The return value of the parse is ignored; success is decided only by the read
@@ -125,7 +124,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             var rspParamList = new List<string>() { "Tuning at zero status" };
 
             List<ReadParameterResponseInfo> resps = null;
-            if (ComponentAdaptor.ReadParameter(rspParamList, ref resps))
+            if (ComponentAdaptor.ReadParameter(rspParamList, out resps))
             {
                 error = null;
                 if (!ParseTuningAtZeroStatus(resps, out tuningAtZeroStatus))
@@ -185,13 +184,13 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
 
             if (statusValue == 0x02)
             {
-                tuningAtZeroStatusType = TuningAtZeroStatusType.Completed;
+                tuningAtZeroStatusType = TuningAtZeroStatusType.Successed;
                 return result;
             }
 
             if (statusValue == 0x03)
             {
-                tuningAtZeroStatusType = TuningAtZeroStatusType.Failed;
+                tuningAtZeroStatusType = TuningAtZeroStatusType.Falied;
                 return result;
             }
             else
@@ -233,7 +232,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
 
             // The latch is triggered by writing a single byte of 1; the method always writes this
             // fixed value.
-            var setResult = this.ComponentAdaptor.WriteParameter("Latch exe", new BinaryByteArrayValue(new byte[1] { 1 }), ref response);
+            var setResult = this.ComponentAdaptor.WriteParameter("Latch exe", new BinaryByteArrayValue(new byte[1] { 1 }), out response);
             if (setResult)
             {
                 error = null;
@@ -279,7 +278,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
                 var pinValue = ushort.Parse(pinCode);
                 // BitConverter emits the host byte order, which is little-endian on the usual .NET
                 // Framework platforms. For example, PIN 1234 (0x04D2) is written as bytes D2 04.
-                var setResult = this.ComponentAdaptor.WriteParameter("Enter_PIN", new BinaryByteArrayValue(System.BitConverter.GetBytes(pinValue)), ref response);
+                var setResult = this.ComponentAdaptor.WriteParameter("Enter_PIN", new BinaryByteArrayValue(System.BitConverter.GetBytes(pinValue)), out response);
                 if (setResult)
                 {
                     error = null;
@@ -325,9 +324,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>Response type</returns>
         protected override bool WriteNoiseRatioInfo(NoiseBalanceModes noiseBalanceMode, float noiseRatioValue, out ParameterAccessError error)
         {
-            // Manual0 is rejected before any device write, so nothing is changed on the device for
+            // Unknown is rejected before any device write, so nothing is changed on the device for
             // this mode.
-            if (noiseBalanceMode == NoiseBalanceModes.Manual0)
+            if (noiseBalanceMode == NoiseBalanceModes.Unknown)
             {
                 error = new ParameterAccessError() { Error = DataAccessError.Value, ErrorCode = string.Empty };
                 return false;
@@ -338,9 +337,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             // becomes 00 00 80 3F on little-endian hosts.
             var noiseValue = new BinaryByteArrayValue(BitConverter.GetBytes(noiseRatioValue));
             BinaryByteArrayValue modeValue = null;
-            // Active writes mode byte 1 and is paired with the manual noise ratio parameter. Every
+            // Manual writes mode byte 1 and is paired with the manual noise ratio parameter. Every
             // other mode writes mode byte 0 and names the auto parameter.
-            if (noiseBalanceMode == NoiseBalanceModes.Active)
+            if (noiseBalanceMode == NoiseBalanceModes.Manual)
             {
                 modeValue = new BinaryByteArrayValue(new byte[] { 0x01 });
                 noiseResp = "Noise ratio (manual)";
@@ -357,19 +356,19 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             bool setResult = false;
             // The mode is written first. If it fails, no ratio is written, so the device is never
             // left with a new ratio under the old mode.
-            setResult = this.ComponentAdaptor.WriteParameter("Noise balance mode", modeValue, ref response);
+            setResult = this.ComponentAdaptor.WriteParameter("Noise balance mode", modeValue, out response);
             if (!setResult)
             {
                 error = response.ErrorInfo;
                 return false;
             }
 
-            // The ratio is sent only in Active mode; in auto mode noiseRatioValue is ignored. If
+            // The ratio is sent only in Manual mode; in auto mode noiseRatioValue is ignored. If
             // the mode write succeeds but this write fails, the new mode stays on the device.
-            if (noiseBalanceMode == NoiseBalanceModes.Active)
+            if (noiseBalanceMode == NoiseBalanceModes.Manual)
             {
                 response = null;
-                setResult = this.ComponentAdaptor.WriteParameter(noiseResp, noiseValue, ref response);
+                setResult = this.ComponentAdaptor.WriteParameter(noiseResp, noiseValue, out response);
                 if (!setResult)
                 {
                     error = response.ErrorInfo;
@@ -414,7 +413,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
 
             WriteParameterResponseInfo response = null;
             
-            var setResult = this.ComponentAdaptor.WriteParameter("Prognosis execution", new BinaryByteArrayValue(new byte[1] { writeValue }), ref response);
+            var setResult = this.ComponentAdaptor.WriteParameter("Prognosis execution", new BinaryByteArrayValue(new byte[1] { writeValue }), out response);
             if (setResult)
             {
                 error = null;
@@ -450,35 +449,35 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>Write result</returns>
         protected override bool SetPrognosisSelect(PrognosisSelectTypes prognosisSelectType, out ParameterAccessError error)
         {
-            // Unknown is rejected here, so the Unknown case in the switch below is never reached.
-            if (prognosisSelectType == PrognosisSelectTypes.Unknown)
+            // NOT_Selected is rejected here, so the NOT_Selected case in the switch below is never reached.
+            if (prognosisSelectType == PrognosisSelectTypes.NOT_Selected)
             {
                 error = new ParameterAccessError() { Error = DataAccessError.Value, ErrorCode = string.Empty };
                 return false;
             }
 
             byte writeValue = 0x00;
-            // The selection is mapped to the device byte: Level 0, LimitSwitching 1,
-            // PressureBalanceLiquid 2, Temperature 3, FlowrateLiquid 4. Any enum value not listed
-            // keeps the default of 0, the same byte as Level.
+            // The selection is mapped to the device byte: X1 0, X2 1,
+            // SIGNAL_A 2, SIGNAL_B 3, SIGNAL_C 4. Any enum value not listed
+            // keeps the default of 0, the same byte as X1.
             switch (prognosisSelectType)
             {
-                case PrognosisSelectTypes.Level:
+                case PrognosisSelectTypes.X1:
                     writeValue = 0x00;
                     break;
-                case PrognosisSelectTypes.LimitSwitching:
+                case PrognosisSelectTypes.X2:
                     writeValue = 0x01;
                     break;
-                case PrognosisSelectTypes.PressureBalanceLiquid:
+                case PrognosisSelectTypes.SIGNAL_A:
                     writeValue = 0x02;
                     break;
-                case PrognosisSelectTypes.Temperature:
+                case PrognosisSelectTypes.SIGNAL_B:
                     writeValue = 0x03;
                     break;
-                case PrognosisSelectTypes.FlowrateLiquid:
+                case PrognosisSelectTypes.SIGNAL_C:
                     writeValue = 0x04;
                     break;
-                case PrognosisSelectTypes.Unknown:
+                case PrognosisSelectTypes.NOT_Selected:
                     writeValue = 0x05;
                     break;
 
@@ -486,7 +485,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
 
             WriteParameterResponseInfo response = null;
 
-            var setResult = this.ComponentAdaptor.WriteParameter("Prognosis select", new BinaryByteArrayValue(new byte[] { writeValue }), ref response);
+            var setResult = this.ComponentAdaptor.WriteParameter("Prognosis select", new BinaryByteArrayValue(new byte[] { writeValue }), out response);
             if (setResult)
             {
                 error = null;
@@ -522,35 +521,35 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>Write result</returns>
         protected override bool SetPrognosisType(PrognosisTypeTypes prognosisTypeType, out ParameterAccessError error)
         {
-            // Unkonwn is rejected here, so its case in the switch below is never reached.
-            if (prognosisTypeType == PrognosisTypeTypes.Unkonwn)
+            // NOT_Selected is rejected here, so its case in the switch below is never reached.
+            if (prognosisTypeType == PrognosisTypeTypes.NOT_Selected)
             {
                 error = new ParameterAccessError() { Error = DataAccessError.Value, ErrorCode = string.Empty };
                 return false;
             }
 
             byte writeValue = 0x00;
-            // Sensitivity maps to 0, Plugging to 1 and Valve to 2. Any other enum value falls
-            // through with the default of 0, the same byte as Sensitivity.
+            // Type_1 maps to 0, Type_2 to 1 and Type_3 to 2. Any other enum value falls
+            // through with the default of 0, the same byte as Type_1.
             switch (prognosisTypeType)
             {
-                case PrognosisTypeTypes.Sensitivity:
+                case PrognosisTypeTypes.Type_1:
                     writeValue = 0x00;
                     break;
-                case PrognosisTypeTypes.Plugging:
+                case PrognosisTypeTypes.Type_2:
                     writeValue = 0x01;
                     break;
-                case PrognosisTypeTypes.Valve:
+                case PrognosisTypeTypes.Type_3:
                     writeValue = 0x02;
                     break;
-                case PrognosisTypeTypes.Unkonwn:
+                case PrognosisTypeTypes.NOT_Selected:
                     writeValue = 0x04;
                     break;
 
             }
 
             WriteParameterResponseInfo response = null;
-            bool setResult = this.ComponentAdaptor.WriteParameter("Prognosis type", new BinaryByteArrayValue(new byte[] { writeValue }), ref response);
+            bool setResult = this.ComponentAdaptor.WriteParameter("Prognosis type", new BinaryByteArrayValue(new byte[] { writeValue }), out response);
             if (setResult)
             {
                 error = null;
@@ -588,7 +587,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         {
             WriteParameterResponseInfo response = null;
             // Sent as the 4 raw bytes of the float in host byte order, with no range check here.
-            var setResult = this.ComponentAdaptor.WriteParameter("Signal level", new BinaryByteArrayValue(BitConverter.GetBytes(signalLevel)), ref response);
+            var setResult = this.ComponentAdaptor.WriteParameter("Signal level", new BinaryByteArrayValue(BitConverter.GetBytes(signalLevel)), out response);
             if (setResult)
             {
                 error = null;
@@ -626,7 +625,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         {
             WriteParameterResponseInfo response = null;
             // The same 4-byte float encoding as the signal level, with no range check here.
-            var setResult = this.ComponentAdaptor.WriteParameter("TLA", new BinaryByteArrayValue(BitConverter.GetBytes(tlaValue)), ref response);
+            var setResult = this.ComponentAdaptor.WriteParameter("TLA", new BinaryByteArrayValue(BitConverter.GetBytes(tlaValue)), out response);
             if (setResult)
             {
                 error = null;
@@ -643,7 +642,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
     /// <summary>
     /// DeviceInformationRequestHandler definition
     /// </summary>
-    public class HartDeviceInformationRequestHandler : DeviceInformationRequestHandler
+    public partial class HartDeviceInformationRequestHandler : DeviceInformationRequestHandler
     {
         /// <summary>
         /// initial HartDeviceInformationRequestHandler
@@ -667,7 +666,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             isIntegral = false;
             error = null;
 
-            bool result = ComponentAdaptor.ReadParameter(rspParamList, ref resps);
+            bool result = ComponentAdaptor.ReadParameter(rspParamList, out resps);
             if (result)
             {
                 result = ParseIntegralRemoteType(resps, out isIntegral);
@@ -775,7 +774,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
                 }
 
                 List<ReadParameterResponseInfo> resps = null;
-                result = ComponentAdaptor.ReadParameter(rspParamList, ref resps);
+                result = ComponentAdaptor.ReadParameter(rspParamList, out resps);
                 if (result)
                 {
                     infos = this.ParserDeviceInformation(resps, reqItemCollection, isIntegral);

@@ -1,7 +1,6 @@
 namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
 {
     using System;
-    using Welbetor.IA.Device.AdvFunc.Datatypes.DataDictionary;
     using Welbetor.IA.Dtm.Device.AdvFunc.DA.HART;
     using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
     using Welbetor.IA.License.Management.Results;
@@ -76,7 +75,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
             
             if (null != keyBasedLicenseResult)
             {
-                if (keyBasedLicenseResult.Result.Equals(KeyBasedLicenseResult.ResultCode.Success))
+                if (keyBasedLicenseResult.Result.Equals(KeyBasedLicenseResult.ResultCode.SUCCEED))
                 {
                     code = keyBasedLicenseResult.ResultInfo.Product1;
                     version = keyBasedLicenseResult.ResultInfo.Ver;

@@ -2,7 +2,6 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
 {
     using Welbetor.IA.Device.AdvFunc.Datatypes;
     using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
-    using Welbetor.IA.Device.AdvFunc.Datatypes.DataDictionary;
     using Welbetor.IA.Dtm.Device.AdvFunc.Interfaces;
     using Welbetor.IA.Dtm.Device.AdvFunc.BL.MessageHandlers;
     

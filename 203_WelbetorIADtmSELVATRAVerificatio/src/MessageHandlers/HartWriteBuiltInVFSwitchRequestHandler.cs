@@ -68,8 +68,8 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
         }
 
         /// <summary>
-        /// OFF maps to 0x00, ON to 0x01 and Factory_Use to 0x02; any other enum value falls through
-        /// to 0x00, the same byte as OFF.
+        /// BuiltInVFSwitch_NAN maps to 0x00, BuiltInVFSwitch_LatestResult to 0x01 and
+        /// BuiltInVFSwitch_PreviousResult to 0x02; any other enum value falls through to 0x00.
         /// </summary>
         private byte ConverterBuiltInVFSwitch(EnumBuiltInVFSwitchType builtInVFSwitchType)
         {
@@ -77,13 +77,13 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
 
             switch (builtInVFSwitchType)
             {
-                case EnumBuiltInVFSwitchType.OFF:
+                case EnumBuiltInVFSwitchType.BuiltInVFSwitch_NAN:
                     returnValue = 0x00;
                     break;
-                case EnumBuiltInVFSwitchType.ON:
+                case EnumBuiltInVFSwitchType.BuiltInVFSwitch_LatestResult:
                     returnValue = 0x01;
                     break;
-                case EnumBuiltInVFSwitchType.Factory_Use:
+                case EnumBuiltInVFSwitchType.BuiltInVFSwitch_PreviousResult:
                     returnValue = 0x02;
                     break;
             }

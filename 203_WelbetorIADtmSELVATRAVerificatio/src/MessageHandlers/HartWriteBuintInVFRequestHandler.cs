@@ -68,8 +68,8 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
         }
 
         /// <summary>
-        /// Execute and Continue_Execution both map to 0x00, so the device cannot tell them apart;
-        /// Do_not_Execute is 0x01, and unlisted values also give 0x00.
+        /// BuiltInVFExe_Execute and BuiltInVFExe_ContinueExecution both map to 0x00, so the device
+        /// cannot tell them apart; BuiltInVFExe_NotExecute is 0x01, and unlisted values also give 0x00.
         /// </summary>
         private byte ConverterBuintInExe(EnumBuiltInVFExeType buintInExe)
         {
@@ -77,13 +77,13 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
 
             switch (buintInExe)
             {
-                case EnumBuiltInVFExeType.Execute:
+                case EnumBuiltInVFExeType.BuiltInVFExe_Execute:
                     returnValue = 0x00;
                     break;
-                case EnumBuiltInVFExeType.Do_not_Execute:
+                case EnumBuiltInVFExeType.BuiltInVFExe_NotExecute:
                     returnValue = 0x01;
                     break;
-                case EnumBuiltInVFExeType.Continue_Execution:
+                case EnumBuiltInVFExeType.BuiltInVFExe_ContinueExecution:
                     returnValue = 0x00;
                     break;
             }

@@ -58,33 +58,33 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
         }
 
         /// <summary>
-        /// Maps each pattern to its device code, AllPixelOn 0 through Custom 6; an unlisted value
-        /// falls through to 0, the same byte as AllPixelOn.
+        /// Maps each pattern to its device code, DisplayTestType_Not_Execute 0 through
+        /// DisplayTestType_Only_Icon 6; an unlisted value falls through to 0.
         /// </summary>
         private byte ConverterDisplayTest(EnumDisplayTestType displayTestType)
         {
             byte enmu = 0;
             switch (displayTestType)
             {
-                case EnumDisplayTestType.AllPixelOn:
+                case EnumDisplayTestType.DisplayTestType_Not_Execute:
                     enmu = 0;
                     break;
-                case EnumDisplayTestType.Marquee:
+                case EnumDisplayTestType.DisplayTestType_Execute:
                     enmu = 1;
                     break;
-                case EnumDisplayTestType.AllPixelOff:
+                case EnumDisplayTestType.DisplayTestType_All_On:
                     enmu = 2;
                     break;
-                case EnumDisplayTestType.NumberCheck:
+                case EnumDisplayTestType.DisplayTestType_All_Off:
                     enmu = 3;
                     break;
-                case EnumDisplayTestType.WelbetorLogoDisplay:
+                case EnumDisplayTestType.DisplayTestType_Only_Numeric:
                     enmu = 4;
                     break;
-                case EnumDisplayTestType.BarGraphDisplay:
+                case EnumDisplayTestType.DisplayTestType_Only_Unit:
                     enmu = 5;
                     break;
-                case EnumDisplayTestType.Custom:
+                case EnumDisplayTestType.DisplayTestType_Only_Icon:
                     enmu = 6;
                     break;
             }

@@ -62,22 +62,22 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
         }
 
         /// <summary>
-        /// The codes are 1, 2 and 4, not consecutive: Execute 1, NoExecute 2, Reset 4; any other
+        /// The codes are 1, 2 and 4, not consecutive: ExecuteAO 1, ExecutePO 2, ExecuteSO 4; any other
         /// value sends 0.
         /// </summary>
         private byte ConverterBuiltinVerificationOption(EnumExecuteNoExecuteType clearOutputTestType)
         {
             byte enmu = 0;
 
-            if (clearOutputTestType == EnumExecuteNoExecuteType.Execute)
+            if (clearOutputTestType == EnumExecuteNoExecuteType.ExecuteAO)
             {
                 enmu = 1;
             }
-            else if (clearOutputTestType == EnumExecuteNoExecuteType.NoExecute)
+            else if (clearOutputTestType == EnumExecuteNoExecuteType.ExecutePO)
             {
                 enmu = 2;
             }
-            else if (clearOutputTestType == EnumExecuteNoExecuteType.Reset)
+            else if (clearOutputTestType == EnumExecuteNoExecuteType.ExecuteSO)
             {
                 enmu = 4;
             }

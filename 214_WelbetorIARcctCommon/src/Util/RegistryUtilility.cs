@@ -30,6 +30,23 @@ namespace Welbetor.IA.Rcct.Common.Util
             return string.Empty;
         }
 
+        /// <summary>
+        /// The stored version; empty when the key is missing, null when the key has no version
+        /// value.
+        /// </summary>
+        public static string RetrieveRcctVersion()
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(SUB_KEY))
+            {
+                if (key != null)
+                {
+                    return (string)key.GetValue(VERSION_KEY_NAME);
+                }
+            }
+
+            return string.Empty;
+        }
+
         public static void WriteRcctLicenseKey(string licenseKey)
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(SUB_KEY))

@@ -30,6 +30,10 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
         /// <summary>Runs in the DTM's application domain in parallel with the other operations of the group, as Asynchronous.</summary>
         AppDomain,
         /// <summary>Runs for the user interface, in parallel with the other operations of the group, as Asynchronous.</summary>
-        UI
+        UI,
+        /// <summary>Runs at once in parallel with the other operations of the group, as Asynchronous.</summary>
+        Immediate,
+        /// <summary>Runs alone within its group: a second start with the same group name waits until the first has run.</summary>
+        RunOncePerContextAndName
     }
 }

@@ -19,5 +19,7 @@ namespace Fdt.Dtm.CommonComponent.Contract.UserInterface
 
         /// <summary>Properties (product name and type ids) of the DTM.</summary>
         TypeInfo GetDtmTypeInfo();
+
+        UserInfo GetUserInfo();
     }
 }

@@ -10,6 +10,10 @@ namespace Fdt.Dtm.CommonComponent.Contract.UserInterface
 
         Guid InvokeId { get; }
 
+        int FunctionId { get; }
+
+        void SetParametersSummaryState(Fdt.Dtm.Ui.ParametersSummaryState currentParameterSummaryState);
+
         void SendCloseRequest();
 
         void SetStandardActions(FdtList<StandardActionItem> standardActionItems);

@@ -81,7 +81,8 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
                 || schedulerType == DtmOperationExecutionType.Linear
                 || schedulerType == DtmOperationExecutionType.ExclusiveLocal
                 || schedulerType == DtmOperationExecutionType.ExclusiveLocalWithProgress
-                || schedulerType == DtmOperationExecutionType.ProgressSequential;
+                || schedulerType == DtmOperationExecutionType.ProgressSequential
+                || schedulerType == DtmOperationExecutionType.RunOncePerContextAndName;
             Action run = () =>
             {
                 if (oneAtATime)

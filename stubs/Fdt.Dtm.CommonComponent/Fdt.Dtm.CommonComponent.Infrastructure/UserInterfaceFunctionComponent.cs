@@ -87,6 +87,18 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
         }
 
         /// <summary>The standard buttons the function shows in the frame's button bar (null: none).</summary>
+        public UserInfo GetUserInfo()
+        {
+            return _Host.UserInfo;
+        }
+
+        public Fdt.Dtm.Ui.ParametersSummaryState ParametersSummaryState { get; private set; }
+
+        public void SetParametersSummaryState(Fdt.Dtm.Ui.ParametersSummaryState currentParameterSummaryState)
+        {
+            ParametersSummaryState = currentParameterSummaryState;
+        }
+
         public FdtList<StandardActionItem> StandardActions { get; private set; }
 
         /// <summary>The function's own buttons in the frame's button bar (null: none).</summary>

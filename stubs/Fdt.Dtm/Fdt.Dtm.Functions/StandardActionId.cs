@@ -9,6 +9,16 @@ namespace Fdt.Dtm.Functions
         Undefined,
         Execute,
         ApplyAndCommit,
-        Cancel
+        Cancel,
+        OK,
+        ApplyAndClose,
+        ReturnToHostWindow,
+        Refresh,
+        ApplyChanges,
+        CloseRequest,
+        Create,
+        Rename,
+        Copy,
+        Save
     }
 }

@@ -10,6 +10,14 @@ namespace Fdt.Dtm
         [EnumMember] DeviceTypeNotChecked,
         [EnumMember] DeviceDetected,
         [EnumMember] Failure,
-        [EnumMember] Match
+        [EnumMember] Match,
+        [EnumMember] Mismatch,
+        [EnumMember] DifferentDeviceType,
+        [EnumMember] ObviouslyInappropriate,
+        [EnumMember] Unsupported,
+        [EnumMember] Unverified,
+        [EnumMember] Available,
+        [EnumMember] TargetDevice,
+        [EnumMember] BackupDeviceByDD
     }
 }

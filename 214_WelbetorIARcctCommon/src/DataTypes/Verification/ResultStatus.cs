@@ -20,6 +20,24 @@ namespace Welbetor.IA.Rcct.Common.DataTypes.Verification
         /// <summary>
         /// Unknown is the default used by the result and report models.
         /// </summary>
-        [EnumMember(Value ="Unknown")]Unknown
+        [EnumMember(Value ="Unknown")]Unknown,
+
+        /// <summary>
+        /// The names the verification handlers use for the same four results: each stands for
+        /// the member it is set to, so it is written and read under that member's value.
+        /// </summary>
+        Normal = Passed, OK = Passed, Pass = Passed, PASSED = Passed, Good = Passed,
+        Alert = Error, Critical = Error, Bad = Error, Fail = Error, FAILED = Error, Failed = Error, NotOK = Error,
+        Caution = Warning, WARNING = Warning,
+        None = Unknown, Unavailabel = Unknown,
+
+        /// <summary>
+        /// States that are not a result of a check.
+        /// </summary>
+        [EnumMember(Value ="NotPerformed")]NotPerformed,
+        [EnumMember(Value ="NOT_ACTIVATED")]NOT_ACTIVATED,
+        [EnumMember(Value ="Abort")]Abort,
+        [EnumMember(Value ="Diagnosing")]Diagnosing,
+        [EnumMember(Value ="Executing")]Executing
     }
 }
