@@ -35,7 +35,7 @@ namespace Welbetor.Dtm.QualeNor
         /// the parameter name takes every later column too.
         /// </summary>
         private static string Pattern_Param = "PARAM=.+";
-        private static string Pattern_Val = "VAL=0x[\\d]+";
+        private static string Pattern_Val = "VAL=0x[\\da-fA-F]+";
         /// <summary>
         /// The lazy .*? ends at the first closing quote, so STR, ALM and HELP values cannot contain
         /// a single quote.

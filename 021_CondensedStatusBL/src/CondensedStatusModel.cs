@@ -222,9 +222,9 @@ namespace CondensedStatus.BL
                                         .Select(i => ((i.byteData & i.i.condensedStatus.StatusBit) != 0));
             if (!bitCollectionToCheck.FirstOrDefault())
             {
-                return SimulationStatusEnum.Disable;
+                return SimulationStatusEnum.OFF;
             }
-            return SimulationStatusEnum.Enable;
+            return SimulationStatusEnum.ON;
         }
 
         #endregion
@@ -341,7 +341,7 @@ namespace CondensedStatus.BL
             // The argument order here differs from the dictionary order, with deviceId passed
             // after message. It must follow the interface's parameter order, not the order of the
             // keys.
-            this.CondensedStatusFunction.GetDeviceInformation(ref manufacturerId, ref deviceType, ref deviceRevision, ref tag, ref descriptor, ref message, ref deviceId, ref longTag);
+            this.CondensedStatusFunction.GetDeviceInformation(out manufacturerId, out deviceType, out deviceRevision, out tag, out descriptor, out message, out deviceId, out longTag);
 
             // Assigning through the indexer overwrites existing keys instead of throwing, so the
             // same dictionary can be refilled on every call.

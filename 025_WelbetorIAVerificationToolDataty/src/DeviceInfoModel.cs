@@ -85,5 +85,10 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         /// 标称口径大于400
         /// </summary>
         public bool IsNominalSizeOver400 { get; set; }
+
+        /// <summary>
+        /// Compared with the last result's value when deciding whether the device info changed.
+        /// </summary>
+        public bool IsEDf { get; set; }
     }
 }

@@ -54,6 +54,24 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         InvalidActivePulse_IO1_2,
         Current,
         VoltageAndDigital,
-        None = NAN
+        HighSpeed1,
+        HighSpeed2,
+        LowSpeed1,
+        ActiveCounter,
+        PassiveCounter,
+        StatusOutput,
+        SourcePassive1,
+        SourcePassive2,
+        SourceEqualAnalogOutput,
+        SourceDiffFromAnalogOutput,
+        UL,
+        LL,
+        SafeMode,
+        Pulse,
+        Poll,
+        Bst,
+        None = NAN,
+        Activate = ACT,
+        Passive = PAS
     }
 }

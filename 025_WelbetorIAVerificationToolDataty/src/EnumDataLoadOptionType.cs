@@ -26,5 +26,19 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         /// Load From Database
         /// </summary>
         LoadFromDB,
+
+        /// <summary>
+        /// Second names the verification UI uses.
+        /// </summary>
+        New = Default,
+        LastResult = LoadFromLastSetting,
+        None = NAN,
+        LoadFromDefault = Default,
+        LoadFromDataBase = LoadFromDB,
+
+        /// <summary>
+        /// Read the configuration data.
+        /// </summary>
+        ReadConfigData,
     }
 }

@@ -20,5 +20,16 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         /// Integral Type
         /// </summary>
         Integral,
+
+        /// <summary>
+        /// Coriolis flowmeter.
+        /// </summary>
+        CoriolisFlowmeter,
+
+        /// <summary>
+        /// Second names the verification UI uses.
+        /// </summary>
+        HART_Remote = Remote,
+        HART_Integral = Integral,
     }
 }

@@ -19,6 +19,27 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         /// <summary>
         /// 信号電極B抵抗
         /// </summary>
-        BC
+        BC,
+
+        /// <summary>
+        /// Second names the verification UI uses: the coil (EX1 terminal, NF row) and the two
+        /// electrodes (A terminal, Input row; B terminal, Output row).
+        /// </summary>
+        EXCIAWU = EXC,
+        InsulationEx2 = EXC,
+        NF = EXC,
+        A_B = AC,
+        InsulationTerA = AC,
+        Input = AC,
+        B_C = BC,
+        InsulationTerB = BC,
+        Output = BC,
+        EXCType = EXC,
+        Ex1c = EXC,
+        EX1_C = EXC,
+        ACType = AC,
+        Ac = AC,
+        BCType = BC,
+        Bc = BC
     }
 }

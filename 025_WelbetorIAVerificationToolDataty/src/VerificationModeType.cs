@@ -11,6 +11,18 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         [EnumMember]
         Noflow,
         [EnumMember]
-        Flow
+        Flow,
+
+        /// <summary>
+        /// Second name the verification UI uses.
+        /// </summary>
+        NoFlow = Noflow,
+
+        /// <summary>
+        /// Modes of the continuing page: re-verification repeats the flow check, normal goes on to
+        /// the no-flow check.
+        /// </summary>
+        ReVerification = Flow,
+        Normal = Noflow
     }
 }

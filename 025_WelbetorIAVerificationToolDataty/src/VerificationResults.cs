@@ -49,6 +49,8 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         NotTested = 9,
         Preserved = 10,
         NotTestable = 11,
+        OpenLoop = 12,
+        Other = 13,
 
         /// <summary>
         /// Second names the verification UI uses for the states above.
@@ -67,6 +69,9 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         Empty = Blank,
         None = Blank,
         Off = NA,
-        N = NA
+        N = NA,
+        NotAvailable = NA,
+        Untested = NotTested,
+        Unverified = NotVerify
     }
 }

@@ -36,6 +36,15 @@ namespace Welbetor.IA.VerificationTool.Datatypes
         }
 
         /// <summary>
+        /// Gets the folder searched for the verification report text of a device type and
+        /// revision: its device folder, whose subfolders hold one device each.
+        /// </summary>
+        public static String GetVeriReportTxtFilePath(String devType, String devRev)
+        {
+            return GetDeviceFolderPath(devType, devRev);
+        }
+
+        /// <summary>
         /// Gets the verification tool folder under the ProgramData folder.
         /// </summary>
         /// <returns></returns>

@@ -179,7 +179,7 @@ namespace Welbetor.IA.Dtm.Ofc.Functions.Ui.OfcUiFunction {
         /// </summary>
         /// <param name="action">Standard action ID.</param>
         public void InvokeStandardAction(StandardActionId action) {
-            functionProvider.InvokeStandardAction(action);
+            functionProvider.InvokeStandardAction((OfcStandardActionId)action);
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace Welbetor.IA.Dtm.Ofc.Functions.Ui.OfcUiFunction {
             var standardActions = new FdtList<StandardActionItem>();
             foreach (var action in functionProvider.StandardActions)
             {
-                standardActions.Add(new StandardActionItem(action.Enabled, action.ActionId));
+                standardActions.Add(new StandardActionItem(action.Enabled, (StandardActionId)action.ActionId));
             }
 
             // Standard actions are pushed before custom actions, and each set call replaces the

@@ -3,8 +3,6 @@ using System;
 
 using CondensedStatus.BL;
 using CondensedStatus.Infrastructure;
-using CondensedStatus.Infrastructure.CommandParam;
-using CondensedStatus.Infrastructure.Util;
 
 namespace CondensedStatus.UI
 {

@@ -121,16 +121,16 @@ namespace CondensedStatus.UI
 
                     else
                     {
-                        if ( this.isCheckedF == false && orig.Map == StatusMap.Failure )
+                        if ( this.isCheckedF == false && orig.Map == StatusMap.F )
                             continue;
 
-                        if ( this.isCheckedC == false && orig.Map == StatusMap.Check )
+                        if ( this.isCheckedC == false && orig.Map == StatusMap.C )
                             continue;
 
-                        if ( this.isCheckedS == false && orig.Map == StatusMap.Suspend )
+                        if ( this.isCheckedS == false && orig.Map == StatusMap.S )
                             continue;
 
-                        if ( this.isCheckedM == false && orig.Map == StatusMap.Maintenance )
+                        if ( this.isCheckedM == false && orig.Map == StatusMap.M )
                             continue;
 
                         // Entries with a Map value of zero are hidden by default, because
@@ -287,7 +287,7 @@ namespace CondensedStatus.UI
             CondensedStatusModel = model;
             CondensedStatusModel.StatusSimulationBitChanged += ( statusSim ) =>
                 {
-                    StatusSimulationEnum = statusSim == SimulationStatusEnum.Simulation ? SimulationEnum.Simulation : SimulationEnum.Observe;
+                    StatusSimulationEnum = statusSim == SimulationStatusEnum.ON ? SimulationEnum.Simulation : SimulationEnum.Actual;
                 };
 
             DiagList = new ObservableCollection<CondensedStatusComposite>();
@@ -314,9 +314,9 @@ namespace CondensedStatus.UI
         {
             foreach (Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatus modelItem in CondensedStatusModel.CondensedStatusList)
             {
-                // Normal and External entries are left out, so they never appear in the list,
+                // Reserved and NotDefined entries are left out, so they never appear in the list,
                 // tree, alarm refresh or simulation requests.
-                if (modelItem.Map == StatusMap.Normal || modelItem.Map == StatusMap.External)
+                if (modelItem.Map == StatusMap.Reserved || modelItem.Map == StatusMap.NotDefined)
                     continue;
 
                 CondensedStatusComposite item = new CondensedStatusComposite(modelItem);
@@ -456,7 +456,7 @@ namespace CondensedStatus.UI
 
             Task.Factory.StartNew(() =>
             {
-                RefreshMapping(CondensedStatusMapTriggerType.TimerExpired);
+                RefreshMapping(CondensedStatusMapTriggerType.Update);
 
                 mapUpdateTimer.Start();
             });
@@ -534,7 +534,7 @@ namespace CondensedStatus.UI
                             bool tmp = false;
                             // RefreshStatusMap reports through the ref flag whether the map
                             // changed; the tree is re-raised only if at least one match changed.
-                            orig.Component.RefreshStatusMap(trigger, ref tmp);
+                            orig.Component.RefreshStatusMap(trigger, out tmp);
                             if ( tmp )
                                 isMapChanged = true;
                         }
@@ -582,10 +582,10 @@ namespace CondensedStatus.UI
             SimulationEnum oldStatusSim = this.StatusSimulationEnum;
             // The old value is captured first so the message is shown only on the change from
             // Simulation to Observe, not on every refresh while still simulating.
-            StatusSimulationEnum  = GetAlarm(10, 1) == true ? SimulationEnum.Simulation : SimulationEnum.Observe;
+            StatusSimulationEnum  = GetAlarm(10, 1) == true ? SimulationEnum.Simulation : SimulationEnum.Actual;
             ShowMessageIfChangeSimulation2Actual(oldStatusSim, StatusSimulationEnum);
 
-            VariableSimulationEnum = GetAlarm(9, 1) == true ? SimulationEnum.Simulation : SimulationEnum.Observe;
+            VariableSimulationEnum = GetAlarm(9, 1) == true ? SimulationEnum.Simulation : SimulationEnum.Actual;
 
             // Each summary flag reads one mask of status byte 7; GetAlarm returns false when no
             // top-level component has that byte and mask, so an unmapped flag reads as no error.

@@ -118,8 +118,8 @@ namespace CondensedStatus.UI
             if (viewModel == null)
                 return;
 
-            // Only entries whose Utilization is Use.Required can be dropped into a category.
-            if (_dragData.Utilization != Use.Required)
+            // Only entries whose Utilization is Use.Used can be dropped into a category.
+            if (_dragData.Utilization != Use.Used)
                 return;
 
             var dropGrid = sender as DataGrid;

@@ -41,11 +41,11 @@ namespace CondensedStatus.UI
 
         private Dictionary<string, StatusMap> convertNameToStatusMap = new Dictionary<string,StatusMap>()
         {
-                { "FailureDataGrid", StatusMap.ChangeToFailure },
-                { "OutOfSpecificationDataGrid", StatusMap.ChangeToOutOfSpecification },
-                { "CheckFunctionDataGrid", StatusMap.ChangeToCheckFunction },
-                { "MaintenanceRequiredDataGrid", StatusMap.ChangeToMaintenanceRequired },
-                { "NoEffectDataGrid", StatusMap.ChangeToNoEffect },
+                { "FailureDataGrid", StatusMap.F },
+                { "OutOfSpecificationDataGrid", StatusMap.S },
+                { "CheckFunctionDataGrid", StatusMap.C },
+                { "MaintenanceRequiredDataGrid", StatusMap.M },
+                { "NoEffectDataGrid", StatusMap.NoEffect },
         };
 
 
@@ -296,7 +296,7 @@ namespace CondensedStatus.UI
 
                     condensedStatusModel.WriteStatusSimulationBit(this.SimulationMode);
 
-                    RefreshMapping(CondensedStatusMapTriggerType.CommServiceChangedSettingFile);
+                    RefreshMapping(CondensedStatusMapTriggerType.ChangeSimulationMode);
                     CheckDependency();
                     CheckEdit();
                 }
@@ -388,7 +388,7 @@ namespace CondensedStatus.UI
                     // ChangeStatusMap is called only when the map actually changes, so a drop onto
                     // the same category adds no DragAndDropEvent trigger.
                     if (item.Map != convertNameToStatusMap[dataGridData.Name])
-                        item.ChangeStatusMap(convertNameToStatusMap[dataGridData.Name], CondensedStatusMapTriggerType.DragAndDropEvent);
+                        item.ChangeStatusMap(convertNameToStatusMap[dataGridData.Name], CondensedStatusMapTriggerType.DragDrop);
                 }
             }
             catch (Exception)
@@ -521,11 +521,11 @@ namespace CondensedStatus.UI
                 // The flag is reset for each top-level row and shared with that row's children.
                 // Its result is not read here.
                 changed = false;
-                item.RefreshStatusMap(trigger, ref changed);
+                item.RefreshStatusMap(trigger, out changed);
 
                 foreach (CondensedStatusComponent child in item)
                 {
-                    child.RefreshStatusMap(trigger, ref changed);
+                    child.RefreshStatusMap(trigger, out changed);
                 }
             }
         }
@@ -571,9 +571,9 @@ namespace CondensedStatus.UI
             CondensedStatusModel model = this.CondensedStatusModel;
             // If simulation is still on when the screen is disposed, it is switched off on the
             // device. This is a direct write with no confirmation.
-            if (this.SimulationMode != SimulationStatusEnum.SimulationOff)
+            if (this.SimulationMode != SimulationStatusEnum.OFF)
             {
-                model.WriteStatusSimulationBit(SimulationStatusEnum.SimulationOff);
+                model.WriteStatusSimulationBit(SimulationStatusEnum.OFF);
             }
         }
 
@@ -685,7 +685,7 @@ namespace CondensedStatus.UI
             {
                 // Apply, Default Setting, Export and Import are all disabled while simulation is
                 // on, and WPF re-queries them through CommandManager.RequerySuggested.
-                if (viewModel.SimulationMode != SimulationStatusEnum.SimulationOff)
+                if (viewModel.SimulationMode != SimulationStatusEnum.OFF)
                 {
                     return false;
                 }
@@ -702,7 +702,7 @@ namespace CondensedStatus.UI
             {
                 // The check is repeated here because Execute can be called directly, without going
                 // through CanExecute.
-                if (viewModel.SimulationMode == SimulationStatusEnum.SimulationOff)
+                if (viewModel.SimulationMode == SimulationStatusEnum.OFF)
                 {
                     Task.Factory.StartNew(() =>
                     {
@@ -719,7 +719,7 @@ namespace CondensedStatus.UI
                             // which resets the alarm values.
                             model.WriteCondensedStatusMapping();
                             
-                            viewModel.RefreshMapping(CondensedStatusMapTriggerType.ApplyButton);
+                            viewModel.RefreshMapping(CondensedStatusMapTriggerType.Apply);
                             viewModel.CheckEdit();
                             viewModel.CheckDependency();
 
@@ -750,7 +750,7 @@ namespace CondensedStatus.UI
 
             public bool CanExecute(object parameter)
             {
-                if (viewModel.SimulationMode != SimulationStatusEnum.SimulationOff)
+                if (viewModel.SimulationMode != SimulationStatusEnum.OFF)
                 {
                     return false;
                 }
@@ -782,7 +782,7 @@ namespace CondensedStatus.UI
                             // The model is reset before it is reread, so the rebuilt tree shows
                             // the defaults and not the previous mapping.
                             model.ResetCondensedMap();
-                            viewModel.RefreshMapping(CondensedStatusMapTriggerType.ResetButton);
+                            viewModel.RefreshMapping(CondensedStatusMapTriggerType.Reset);
                             viewModel.CheckDependency();
                             viewModel.CheckEdit();
                         }
@@ -828,7 +828,7 @@ namespace CondensedStatus.UI
                         CondensedStatusModel model = viewModel.CondensedStatusModel;
 
                         model.WriteStatusSimulationBit(viewModel.SimulationMode);
-                        viewModel.RefreshMapping(CondensedStatusMapTriggerType.CommServiceChangedSettingFile);
+                        viewModel.RefreshMapping(CondensedStatusMapTriggerType.ChangeSimulationMode);
                         viewModel.CheckDependency();
                         viewModel.CheckEdit();
                     }
@@ -865,7 +865,7 @@ namespace CondensedStatus.UI
 
             public bool CanExecute(object parameter)
             {
-                if (viewModel.SimulationMode != SimulationStatusEnum.SimulationOff)
+                if (viewModel.SimulationMode != SimulationStatusEnum.OFF)
                 {
                     return false;
                 }
@@ -968,7 +968,7 @@ namespace CondensedStatus.UI
 
             public bool CanExecute(object parameter)
             {
-                if (viewModel.SimulationMode != SimulationStatusEnum.SimulationOff)
+                if (viewModel.SimulationMode != SimulationStatusEnum.OFF)
                 {
                     return false;
                 }
@@ -1203,7 +1203,7 @@ namespace CondensedStatus.UI
                             {
                                 if (!existsPhenomenon)
                                 {
-                                    item.ChangeStatusMap((StatusMap)Enum.Parse(typeof(StatusMap), import.Map), CondensedStatusMapTriggerType.ImportConfigData);
+                                    item.ChangeStatusMap((StatusMap)Enum.Parse(typeof(StatusMap), import.Map), CondensedStatusMapTriggerType.Import);
                                     break;
                                 }
                                 else
@@ -1211,7 +1211,7 @@ namespace CondensedStatus.UI
                                     int index = Array.IndexOf(disabledList, import.Label);
                                     if (index < 0)
                                     {
-                                        item.ChangeStatusMap((StatusMap)Enum.Parse(typeof(StatusMap), import.Map), CondensedStatusMapTriggerType.ImportConfigData);
+                                        item.ChangeStatusMap((StatusMap)Enum.Parse(typeof(StatusMap), import.Map), CondensedStatusMapTriggerType.Import);
                                         break;
                                     }
 

@@ -2,6 +2,7 @@ namespace Welbetor.IA.Dtm.EJX910.Service.UI
 {
     using Fdt.Dtm.CommonComponent.Contract.Configuration;
     using Fdt.Dtm.CommonComponent.Infrastructure;
+    using Fdt.Deployment;
     using Welbetor.IA.EJX910.Service.UI;
 
     /// <summary>

@@ -20,6 +20,7 @@ namespace Welbetor.IA.Dtm.EJX910.Service.UI
     using StandardActionItemList = Fdt.FdtList<Fdt.Dtm.Functions.StandardActionItem>;
     using YApplicationSpecificActionItem = Welbetor.IA.AdvanceFunction.UI.DataTypes.YApplicationSpecificActionItem;
     using YStandardActionItem = Welbetor.IA.AdvanceFunction.UI.DataTypes.YStandardActionItem;
+    using YStandardActionId = Welbetor.IA.AdvanceFunction.UI.DataTypes.YStandardActionId;
 
     /// <summary>
     /// Host-facing service function; a subclass supplies the UserControlAgent, which is created in
@@ -180,7 +181,7 @@ namespace Welbetor.IA.Dtm.EJX910.Service.UI
 
         public void InvokeStandardAction(StandardActionId action)
         {
-            this.functionProvider.InvokeStandardAction(action);
+            this.functionProvider.InvokeStandardAction((YStandardActionId)action);
         }
 
         public void PossibleDeadlockDetected(DtmDiagnosticInformation diagnosticInformation)
@@ -307,7 +308,7 @@ namespace Welbetor.IA.Dtm.EJX910.Service.UI
                 StandardActionItemList standardActions = new StandardActionItemList();
                 foreach (YStandardActionItem item in this.functionProvider.StandardActions)
                 {
-                    standardActions.Add(new StandardActionItem(item.Enabled, item.ActionId));
+                    standardActions.Add(new StandardActionItem(item.Enabled, (StandardActionId)item.ActionId));
                 }
 
                 // For example, when the provider has no standard actions the host receives null.

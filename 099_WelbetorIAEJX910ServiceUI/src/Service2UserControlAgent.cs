@@ -14,8 +14,8 @@ namespace Welbetor.IA.EJX910.Service.UI
         /// <summary>
         /// Stays null until View is first read.
         /// </summary>
-        private UserControl view;
-        private ServiceViewModel viewModel;
+        protected UserControl view;
+        protected ServiceViewModel viewModel;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="Service2UserControlAgent"/> class.

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Threading;
 using Welbetor.IA.VerificationTool.UI.WriteProtect;
 using Welbetor.IA.VerificationTool.UI.Model;
-using Welbetor.IA.Dtm.AdvanceFunction.Constant;
 using Welbetor.IA.VerificationTool.Resources;
 
 namespace Welbetor.IA.VerificationTool.UI

@@ -1,6 +1,5 @@
 using Welbetor.IA.Device.AdvFunc.Datatypes;
 using System.ComponentModel;
-using Welbetor.IA.VerificationTool.UI.Infrastructure;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.WriteProtect;
 using System;
@@ -14,7 +13,7 @@ namespace Welbetor.IA.VerificationTool.UI
     /// Shared wizard state. Only HasCommunicationError, IsReading and the StartBusy/EndBusy pair
     /// raise change notices. Setting the other properties does not notify bindings.
     /// </summary>
-    public class VerificationFunctionContext : FunctionContext ,INotifyPropertyChanged
+    public class VerificationFunctionContext : Welbetor.IA.Device.AdvFunc.UI.FunctionContext ,INotifyPropertyChanged
     {
         private ReadWriteUtility readWriteUtility;
 
@@ -66,7 +65,7 @@ namespace Welbetor.IA.VerificationTool.UI
             {
                 if (this.parameterRollBackManager == null)
                 {
-                    this.parameterRollBackManager = new ParameterRollBackManager(this);
+                    this.parameterRollBackManager = ParameterRollBackManager.Instance;
                 }
 
                 return parameterRollBackManager;

@@ -23,8 +23,55 @@ namespace Welbetor.Dtm.EddlViewControl
     * It defines information of EDDL VARIABLE.
     * </summary>
     */
-    public class EddlVariableViewModelBase : EddlViewModelBase
+    public class EddlVariableViewModelBase : EddlViewModelBase, IFindEddlItem
     {
+        private Welbetor.Dtm.EddlViewControl.Controls.HighLightContent hightLightLabel;
+        private Visibility foundMarkEnabled = Visibility.Collapsed;
+
+        /// <summary>
+        /// The label with the keyword of the last search marked, as DisplayEddlBase shows it.
+        /// </summary>
+        public Welbetor.Dtm.EddlViewControl.Controls.HighLightContent HightLightLabel
+        {
+            get
+            {
+                if (hightLightLabel == null)
+                {
+                    hightLightLabel = new Welbetor.Dtm.EddlViewControl.Controls.HighLightContent();
+                    hightLightLabel.Content = Label;
+                }
+                return hightLightLabel;
+            }
+        }
+
+        /// <summary>
+        /// Visible while this variable is the item the keyword search found.
+        /// </summary>
+        public Visibility FoundMarkEnabled
+        {
+            get
+            {
+                return foundMarkEnabled;
+            }
+            set
+            {
+                foundMarkEnabled = value;
+                OnPropertyChanged("FoundMarkEnabled");
+            }
+        }
+
+        /// <summary>
+        /// Replaces the highlight content so the label is shown with KeyWord marked, then notifies
+        /// the binding.
+        /// </summary>
+        public virtual void SetFindMarker(string KeyWord)
+        {
+            hightLightLabel = new Welbetor.Dtm.EddlViewControl.Controls.HighLightContent();
+            hightLightLabel.Content = Label;
+            hightLightLabel.KeyWork = KeyWord;
+            OnPropertyChanged("HightLightLabel");
+        }
+
         /// <summary>
         /// The Enum Values
         /// </summary>

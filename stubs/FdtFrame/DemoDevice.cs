@@ -1,7 +1,7 @@
 // Stand-in for the frame's side of the device: the field device stand-in set up as the device of the device type the
 // frame starts (its HART identity and process values), and the small HART DD of that device type that the DD engine
 // stand-in serves (YddsH.DdFiles under the path the DTM opens): the tag, the response code and device status that
-// every reply carries, and the final assembly number with its read (16) and write (19) commands.
+// every reply carries, the final assembly number with its read (16) and write (19) commands, and a self test method.
 using System;
 using System.Linq;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
@@ -13,7 +13,7 @@ namespace FdtFrame
 {
     public static class DemoDevice
     {
-        public const uint TagId = 1003, ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019;
+        public const uint TagId = 1003, ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019, SelfTestId = 0x6001;
 
         /// <summary>The device of the type: its HART identity from the type configuration, a PV of 12.5 kPa.</summary>
         public static FieldDevice.Device Create(TypeConfiguration type)
@@ -67,6 +67,13 @@ namespace FdtFrame
                     new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = 16, type = (uint)CommandType.Read },
                     new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = 19, type = (uint)CommandType.Write }),
             });
+            dd.AddItem(SelfTestId, "device_self_test", (uint)ItemType.METHOD, YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0046
+            {
+                id = SelfTestId,
+                sym_name = YddsHMemory.String("device_self_test"),
+                label = YddsHMemory.String("Self test"),
+                help = YddsHMemory.String("Self test"),
+            }));
             YddsH.DdFiles[DdPath] = dd;
         }
 
@@ -81,6 +88,8 @@ namespace FdtFrame
                 type = (uint)type,
                 size = size,
                 unit = YddsHMemory.String(null),
+                display = YddsHMemory.String(""),
+                scale = 1,
                 enums = YddsHMemory.List<YDDSH_ENUM_VALUE>(),
             });
         }

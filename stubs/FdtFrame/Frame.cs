@@ -80,9 +80,11 @@ namespace FdtFrame
             }
         }
 
+        /// <summary>Allows communication and connects the device model to the device (the parent channel) at once.</summary>
         public void GoOnline()
         {
             Host.StartCommunication(ConnectMode.Offline);
+            Controller.Connect(true);
         }
 
         public void Stop()

@@ -42,6 +42,14 @@ namespace FdtFrame
             {
                 case "read":
                     return Read(frame, input);
+                case "write":
+                    return Write(frame, input[0], input[1]);
+                case "protect":
+                    return Protect(frame, input.Length > 0 && input[0] == "on");
+                case "status":
+                    return Status(frame, Convert.ToByte(input[0], 16), input.Skip(1).Select(b => Convert.ToByte(b, 16)).ToArray());
+                case "method":
+                    return Method(frame, input);
                 case "dataset":
                     return Dataset(frame);
                 case "report":
@@ -80,27 +88,155 @@ namespace FdtFrame
             return "report: " + file + "\n" + System.IO.File.ReadAllText(System.IO.Path.Combine(folder, file));
         }
 
-        /// <summary>Goes online, reads the device information and the DD variables named by symbol.</summary>
+        /// <summary>
+        /// Goes online and creates the DD device as the device model does (ProcessCreateDevice: the DD engine of part 012
+        /// on the HART channel, device information by command 0), reads the dynamic variables (command 3, sent to the
+        /// open user interfaces as an event) and the DD variables named by symbol (GetItemValue: the DD engine reads
+        /// each with its read command).
+        /// </summary>
         public static string Read(Frame frame, string[] symbols)
         {
-            frame.Start(DatasetState.DatasetCreate);
-            frame.GoOnline();
+            var text = Online(frame);
             var ui = new FrameUi();
             var online = frame.Open(KnownFunctions.OnlineParameters.Id, ui);
-            var created = Frame.Send<CreateDeviceResponseMessage>(online, new CreateDeviceRequestMessage(KnownFunctions.OnlineParameters.Id));
-            var text = "create device: " + created.result + "\n";
-            var info = Frame.Send<ReadDeviceInformationResponseMessage>(online, new ReadDeviceInformationRequestMessage(online.InvokeId));
-            text += string.Format("device: {0} type {1} ({2}) revision {3} vendor {4} ({5})\n", info.Model, info.DeviceType, info.DeviceTypeId, info.DeviceRevision, info.Vendor, info.VendorId);
-            Frame.Send<CreateDragonXResponseMessage>(online, new CreateDragonXRequestMessage(KnownFunctions.OnlineParameters.Id));
-            var values = Frame.Send<GetItemValueResponseMessage>(online, new GetItemValueRequestMessage(KnownFunctions.OnlineParameters.Id, symbols.ToList()));
-            foreach (var symbol in symbols)
+            Frame.Call(frame.Controller, "ReadDynamicVariables");
+            frame.Host.CloseUserInterface(online);
+            var dynamic = ui.Events.OfType<ReadDynamicVariablesEventMessage>().Single();
+            text += string.Format("loop current {0} mA, PV {1} {2}, SV {3} {4}\n", dynamic.LOOP_CURRENT, dynamic.PV, dynamic.PV_UNIT, dynamic.SV, dynamic.SV_UNIT);
+            text += Values(frame, symbols);
+            frame.Stop();
+            return text;
+        }
+
+        /// <summary>
+        /// Writes a DD variable from its text (converted with the byte layout of part 103's AFPDataConverter for the
+        /// variable's type) as the device model writes an online parameter (the controller's SetItemValue: the DD
+        /// engine sends the variable's write command), then reads it back as the device model does after a write
+        /// (ClearStoredList, GetItemValue).
+        /// </summary>
+        public static string Write(Frame frame, string symbol, string value)
+        {
+            var text = Online(frame);
+            var variable = (Welbetor.Dds.Hart.IVariable)Frame.Call(frame.Controller, "ReadEddlItem", KnownFunctions.OnlineParameters.Id, symbol);
+            var bytes = Bytes(variable, value);
+            Frame.Call(frame.Controller, "SetItemValue", new Dictionary<string, byte[]> { { symbol, bytes } });
+            text += string.Format("write {0} = {1} ({2}): response code {3}\n", symbol, value, Hex(bytes), frame.Controller.DdsDrv.ResponseCode);
+            Frame.Call(frame.Model, "ProcessClearStoredList", new ClearStoredListRequestMessage(KnownFunctions.OnlineParameters.Id));
+            text += Values(frame, new[] { symbol });
+            frame.Stop();
+            return text;
+        }
+
+        /// <summary>
+        /// Reads the write protection (command 15) through the device model's handler GetWriteProtectValue; the
+        /// device's write-protect switch is the input.
+        /// </summary>
+        public static string Protect(Frame frame, bool writeProtected)
+        {
+            frame.Device.WriteProtected = writeProtected;
+            var text = Online(frame);
+            var protect = (GetWriteProtectValueResponseMessage)Frame.Call(frame.Model, "GetWriteProtectValue", new GetWriteProtectValueRequestMessage(Guid.Empty));
+            text += string.Format("write protect: {0} (response code {1}, device status {2:X2})\n", protect.WriteProtect, protect._ResponseCode, protect._DeviceStatus);
+            frame.Stop();
+            return text;
+        }
+
+        /// <summary>
+        /// The condensed status of the device: the status bits of the device type's condensed status file (part 113's
+        /// CondensedStatusConfigFile, YKHTNE107Def.csv in the device configuration folder) against the field device
+        /// status byte and the additional device status bytes read by command 48 (status byte 0 is the field device
+        /// status, file byte n is status byte n + 1; GetItemValueCommand). The field device status and the command 48
+        /// bytes (hex) are the input.
+        /// </summary>
+        public static string Status(Frame frame, byte fieldDeviceStatus, byte[] additionalStatus)
+        {
+            frame.Device.FieldDeviceStatus = fieldDeviceStatus;
+            frame.Device.SetHartData(48, new byte[0], additionalStatus);
+            var text = Online(frame);
+            var file = new Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatusConfigFile(new System.IO.DirectoryInfo(frame.Model.CreateDeviceConfigFolderPath()));
+            text += "config file: " + file.Initialize() + "\n";
+            var status = (GetItemValueResponseCommandMessage)Frame.Call(frame.Model, "GetItemValueCommand", new GetItemValueRequestCommandMessage(Guid.Empty, 48, null));
+            text += string.Format("command 48: response code {0}, device status {1:X2}, data {2}\n", status.ResponseCode, status.DeviceStatus, Hex(status.ResponseData.Skip(2).ToArray()));
+            var map = status.ResponseData.Skip(1).ToArray();
+            foreach (var bit in file.CondensedStatusConfigFileData.CondensedStatusList)
             {
-                byte[] value;
-                values.Results.TryGetValue(symbol, out value);
-                text += symbol + " = " + Hex(value) + "\n";
+                bool on = bit.StatusByte < map.Length && (map[bit.StatusByte] & bit.StatusBit) != 0;
+                text += string.Format("byte {0} bit {1:X2} {2} {3}: {4}\n", bit.StatusByte, bit.StatusBit, bit.Map, bit.Label, on ? "ON" : "off");
             }
             frame.Stop();
             return text;
+        }
+
+        /// <summary>
+        /// Runs an EDDL method as the device model does (ProcessStartMethod: the controller's ExecuteMethod writes the
+        /// start and finish audit entries around the DD engine's ExecMethod). The DD engine stand-in runs no method
+        /// body: it answers success for a method the DD holds.
+        /// </summary>
+        public static string Method(Frame frame, string[] symbols)
+        {
+            var text = Online(frame);
+            Frame.Call(frame.Model, "ProcessStartMethod", new StartMethodRequestMessage(Guid.Empty, symbols));
+            text += "engine result: " + frame.Controller.DdsDrv.ReturnCode + "\n";
+            foreach (var entry in frame.AuditTrail.Entries)
+            {
+                var start = entry.Key as Fdt.Frame.AuditTrail.FunctionStartNotification;
+                var end = entry.Key as Fdt.Frame.AuditTrail.FunctionEndNotification;
+                text += entry.Value + ": " + (start != null ? start.FunctionDescription : end != null ? end.FunctionDescription + " " + end.ResultState : entry.Key.GetType().Name) + "\n";
+            }
+            frame.Stop();
+            return text;
+        }
+
+        /// <summary>Starts a new DTM instance, goes online and creates the DD device (ProcessCreateDevice).</summary>
+        private static string Online(Frame frame)
+        {
+            frame.Start(DatasetState.DatasetCreate);
+            frame.GoOnline();
+            var created = (CreateDeviceResponseMessage)Frame.Call(frame.Model, "ProcessCreateDevice", new CreateDeviceRequestMessage(KnownFunctions.OnlineParameters.Id));
+            var info = (ReadDeviceInformationResponseMessage)Frame.Call(frame.Model, "ProcessReadDeviceInfo", new ReadDeviceInformationRequestMessage(Guid.Empty));
+            return string.Format("create device: {0}\ndevice: {1} type {2} ({3}) revision {4} vendor {5} ({6})\n", created.result, info.Model, info.DeviceType, info.DeviceTypeId, info.DeviceRevision, info.Vendor, info.VendorId);
+        }
+
+        /// <summary>
+        /// Reads the variables (GetItemValue) and shows each as the advanced functions of part 103 take it
+        /// (AFPDataConverter.ConvertStrEachType); the device model's own GetValue prints integers through msvcrt.dll
+        /// swprintf, which crashes under Mono.
+        /// </summary>
+        private static string Values(Frame frame, string[] symbols)
+        {
+            var values = (GetItemValueResponseMessage)Frame.Call(frame.Model, "GetItemValue", new GetItemValueRequestMessage(KnownFunctions.OnlineParameters.Id, symbols.ToList(), false), false);
+            var text = "";
+            foreach (var symbol in symbols)
+            {
+                byte[] bytes;
+                values.Results.TryGetValue(symbol, out bytes);
+                Welbetor.IA.Dtm.AdvanceFunction.DataTypes.DataValue value;
+                new AFPDataConverter().ConvertStrEachType((Welbetor.Dds.Hart.IVariable)Frame.Call(frame.Controller, "ReadEddlItem", KnownFunctions.OnlineParameters.Id, symbol), bytes, out value);
+                text += string.Format("{0} = {1} ({2})\n", symbol, value == null ? "" : value.Value, Hex(bytes));
+            }
+            return text;
+        }
+
+        private static byte[] Bytes(Welbetor.Dds.Hart.IVariable variable, string value)
+        {
+            var converter = new AFPDataConverter();
+            int size = (int)variable.type_size.size;
+            switch ((Welbetor.Dds.Hart.ValueType)variable.type_size.type)
+            {
+                case Welbetor.Dds.Hart.ValueType.INTEGER:
+                    return (byte[])Frame.Call(converter, "ConvertIntToBytes", value, variable.misc.scale, size);
+                case Welbetor.Dds.Hart.ValueType.UNSIGNED:
+                    return (byte[])Frame.Call(converter, "ConvertUintToBytes", value, variable.misc.scale, size);
+                case Welbetor.Dds.Hart.ValueType.FLOAT:
+                    return (byte[])Frame.Call(converter, "ConvertFloatToBytes", value, variable.misc.scale, size);
+                case Welbetor.Dds.Hart.ValueType.DOUBLE:
+                    return (byte[])Frame.Call(converter, "ConvertDoubleToBytes", value, variable.misc.scale, size);
+                case Welbetor.Dds.Hart.ValueType.ENUMERATED:
+                case Welbetor.Dds.Hart.ValueType.BIT_ENUMERATED:
+                    return (byte[])Frame.Call(converter, "ConvertEnumToBytes", value, size);
+                default:
+                    return (byte[])Frame.Call(converter, "ConvertStrToBytes", value, size);
+            }
         }
     }
 }

@@ -7,8 +7,11 @@ namespace Welbetor.Tests
     /// <summary>
     /// The frame stand-in (stubs/FdtFrame) runs its jobs through the DTM's own classes: the device types of the DTM
     /// configuration (004), a new DTM instance whose instance data is saved in the dataset and opened again by a
-    /// second instance (103 over 133), and the offline parameter report (103's YReporting). Paths in the parts are
-    /// joined with backslashes: MONO_IOMAP=all (.ci/run exports it).
+    /// second instance (103 over 133), and the offline parameter report (103's YReporting). The online jobs go below
+    /// YDeviceModel.ProcessUiMessage (it names a WPF type): the frame calls the handlers and the communication
+    /// controller that the dispatcher hands the messages to, over the HART channel to the field device stand-in
+    /// (final assembly number 0x000102, PV 12.5 kPa in 0..100). Paths in the parts are joined with backslashes:
+    /// MONO_IOMAP=all (.ci/run exports it).
     /// </summary>
     public class FrameJobTests
     {
@@ -34,6 +37,44 @@ namespace Welbetor.Tests
             Assert.StartsWith("report: OfflineParameter.xhtml\n<HTML>", text);
             Assert.Contains("<H2>Offline parameters</H2>", text);
             Assert.True(File.Exists(Path.Combine(folder, "OfflineParameter.xhtml")));
+        }
+
+        private const string Device = "create device: True\ndevice: QualeNor 375D type 375D (0x375D) revision 01 vendor WELBETOR (0x0037)\n";
+
+        [Fact]
+        public void ReadGivesTheDynamicVariablesAndADdVariableOfTheDevice()
+        {
+            Assert.Equal(Device + "loop current 6 mA, PV 12.5 kilopascals, SV 21 Degrees Celsius\nfinal_assembly_number = 258 (02-01-00)\n",
+                FdtFrame.Program.Run("read", "QualeNor 375D", "final_assembly_number"));
+        }
+
+        [Fact]
+        public void WrittenVariableIsReadBackFromTheDevice()
+        {
+            Assert.Equal(Device + "write final_assembly_number = 1193046 (56-34-12): response code 0\nfinal_assembly_number = 1193046 (56-34-12)\n",
+                FdtFrame.Program.Run("write", "QualeNor 375D", "final_assembly_number", "1193046"));
+        }
+
+        [Fact]
+        public void ProtectReadsTheWriteProtectSwitchOfTheDevice()
+        {
+            Assert.Equal(Device + "write protect: WriteProtected (response code 0, device status 00)\n", FdtFrame.Program.Run("protect", "QualeNor 375D", "on"));
+        }
+
+        [Fact]
+        public void StatusMapsTheDeviceStatusThroughTheCondensedStatusFile()
+        {
+            string text = FdtFrame.Program.Run("status", "QualeNor 375D", "0x50", "00", "01");
+            Assert.StartsWith(Device + "config file: True\ncommand 48: response code 0, device status 50, data 00-01\n", text);
+            Assert.Contains("byte 0 bit 40 NoEffect Configuration Changed: ON\n", text);
+            Assert.Contains("byte 0 bit 80 F Device Malfunction: off\n", text);
+        }
+
+        [Fact]
+        public void MethodIsAuditedAsStartedAndTerminated()
+        {
+            Assert.Equal(Device + "engine result: 0\nstart method: [Self test] starts.\nfinish method: [Self test] terminates. Success\n",
+                FdtFrame.Program.Run("method", "QualeNor 375D", "device_self_test"));
         }
     }
 }

@@ -59,6 +59,15 @@ namespace Welbetor.Dtm.QualeNor.WriteProtect
             this.Dispose();
         }
 
+        /// <summary>
+        /// Ends the screen's periodic reading (the view model's timer) when the function closes.
+        /// </summary>
+        public void FunctionClose()
+        {
+            if (this.viewModel == null) { return; }
+            this.viewModel.FunctionClose();
+        }
+
         private void enableWrtButton_Click(object sender, RoutedEventArgs e)
         {
             if (viewModel == null) { return; }

@@ -41,13 +41,13 @@ namespace CondensedStatus.UI.Converter
             IEnumerable<DiagComponent> ret = ((IEnumerable<DiagComponent>)component).Where(data => data.Alarm == true);
 
             if (!showF)
-                ret = ret.Where(data => data.Map != StatusMap.Failure);
+                ret = ret.Where(data => data.Map != StatusMap.F);
             if (!showM)
-                ret = ret.Where(data => data.Map != StatusMap.MaintenanceDemanded);
+                ret = ret.Where(data => data.Map != StatusMap.M);
             if (!showS)
-                ret = ret.Where(data => data.Map != StatusMap.OffSpec);
+                ret = ret.Where(data => data.Map != StatusMap.S);
             if (!showC)
-                ret = ret.Where(data => data.Map != StatusMap.CheckFunction);
+                ret = ret.Where(data => data.Map != StatusMap.C);
             if (!showN)
                 ret = ret.Where(data => data.Map != StatusMap.NoEffect);
 

@@ -38,17 +38,17 @@ namespace CondensedStatus.UI.Converter
                     return null;
                 switch (map)
                 {
-                    case StatusMap.Failure:
+                    case StatusMap.F:
                         return F_Icon16;
-                    case StatusMap.CheckFunction:
+                    case StatusMap.C:
                         return C_Icon16;
-                    case StatusMap.MaintenanceDemanded:
+                    case StatusMap.M:
                         return M_Icon16;
-                    case StatusMap.OffSpec:
+                    case StatusMap.S:
                         return S_Icon16;
                     case StatusMap.NoEffect:
                         return N_Icon16;
-                    // Maps outside the five listed categories, such as Good, show no icon.
+                    // Maps outside the five listed categories, such as Reserved, show no icon.
                     default:
                         return null;
                 }

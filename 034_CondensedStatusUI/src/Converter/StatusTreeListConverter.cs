@@ -7,7 +7,7 @@ using Welbetor.Dtm.CondensedStatus.Infrastructure;
 namespace CondensedStatus.UI.Converter
 {
     /// <summary>
-    /// Lists the items of the source collection whose Status is neither Good nor UnknownDevice.
+    /// Lists the items of the source collection whose Status is neither Reserved nor NotDefined.
     /// </summary>
     public class StatusTreeListConverter:IValueConverter
     {
@@ -22,7 +22,7 @@ namespace CondensedStatus.UI.Converter
             try
             {
                 // A null source throws inside the try, and the value is then returned unfiltered.
-                return source.Where(item => item.Status != StatusMap.Good && item.Status != StatusMap.UnknownDevice);
+                return source.Where(item => item.Status != StatusMap.Reserved && item.Status != StatusMap.NotDefined);
             }
             catch (Exception e)
             {

@@ -9,7 +9,7 @@ namespace CondensedStatus.UI.Converter
 {
     /// <summary>
     /// Flattens each source item with GetAllItems and keeps every descendant whose Status is
-    /// neither Good nor UnknownDevice.
+    /// neither Reserved nor NotDefined.
     /// </summary>
     public class StatusTreeListConverterWithDependent : IValueConverter
     {
@@ -25,9 +25,9 @@ namespace CondensedStatus.UI.Converter
             {
                 foreach (CondensedStatusComposite item in source)
                 {
-                    // Children are filtered by their own Status, so a Good parent can still
+                    // Children are filtered by their own Status, so a Reserved parent can still
                     // contribute a failing child.
-                    IEnumerable<CondensedStatusComposite> children = item.GetAllItems().Where(child => child.Status != StatusMap.Good && child.Status != StatusMap.UnknownDevice);
+                    IEnumerable<CondensedStatusComposite> children = item.GetAllItems().Where(child => child.Status != StatusMap.Reserved && child.Status != StatusMap.NotDefined);
                     // The collection is rebuilt on every pass, keeping source order; for example,
                     // two items with 3 and 2 matches give 5 entries.
                     ret = new ObservableCollection<CondensedStatusComposite>(ret.Concat(children));

@@ -7,7 +7,7 @@ using System.Windows.Media;
 namespace CondensedStatus.UI.Converter
 {
     /// <summary>
-    /// Draws Hot items in black and all other uses in gray.
+    /// Draws Used items in black and all other uses in gray.
     /// </summary>
     public class UtilizationtoColorConverter : IValueConverter
     {
@@ -18,7 +18,7 @@ namespace CondensedStatus.UI.Converter
             {
                 // A value that is not a Use lands in the catch and falls back to black.
                 Use use = (Use)value;
-                if (use == Use.Hot)
+                if (use == Use.Used)
                     return Brushes.Black;
                 else
                     return Brushes.Gray;

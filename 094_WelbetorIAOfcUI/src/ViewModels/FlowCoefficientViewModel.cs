@@ -307,7 +307,7 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
                 this.Output.Reset();
                 // In Measured mode the values are sent only after the user answers Yes. Answering
                 // No leaves actions enabled and sends nothing.
-                if (selectedInputType == FlowCoefficientInputType.Measured)
+                if (selectedInputType == FlowCoefficientInputType.SensorData)
                 {
                     MessageBoxResult result = OfcContext.OfcUiFunction.ShowMessageBox(Resource.Properties.Errors.ErrorMessage1, Resource.Properties.Resources.DeviceName, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.OK);
                     if (result == MessageBoxResult.Yes)
@@ -489,7 +489,7 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
         {
             // The request type decides which response class OnGetOutputsCompleted receives.
             List<OfcRequestMessage> requests = new List<OfcRequestMessage>();
-            if (selectedInputType == FlowCoefficientInputType.Measured)
+            if (selectedInputType == FlowCoefficientInputType.SensorData)
             {
                 requests.Add(new GetSimulatedOutputRequestMessage());
                 // Blocks the calling thread for 5000 ms before the simulated output request is
@@ -549,7 +549,7 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
             // A null or empty reply ends the chain here. Outputs are not requested.
             if (responses != null && responses.Count > 0)
             {
-                if (selectedInputType == FlowCoefficientInputType.Measured)
+                if (selectedInputType == FlowCoefficientInputType.SensorData)
                 {
                     // Set the Simulation Unit to the Current Unit
                     input.DifferentialPressure.CurrentUnit = input.DifferentialPressure.SelectedUnit;
@@ -697,7 +697,7 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
             {
                 if (absolutePressure)
                 {
-                    output.StaticPressureUnit = output.StaticPressureUnit + " " + EnumUtil.ToEnumString(PressureType.Absolute);
+                    output.StaticPressureUnit = output.StaticPressureUnit + " " + EnumUtil.ToEnumString(PressureType.Abs);
                 }
                 else
                 {
@@ -766,7 +766,7 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
                     if (absoluteResponseMessage.AbsoluteInfo.Value != 0)
                     {
                         absolutePressure = true;
-                        RefreshStaticPressureComboBox(PressureType.Absolute);
+                        RefreshStaticPressureComboBox(PressureType.Abs);
                     }
                     else
                     {
@@ -855,18 +855,18 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
             // Clears inputs, outputs and viscosity, so values from the other mode are not carried
             // over.
             Reset();
-            if (selectedInputType == FlowCoefficientInputType.Simulation)
+            if (selectedInputType == FlowCoefficientInputType.SimulatedValue)
             {
                 // Fetches the sensor units that CloseSimulation will send later.
                 GetDefaultUnitItem();
-                input.SelectedInputType = FlowCoefficientInputType.Simulation;
+                input.SelectedInputType = FlowCoefficientInputType.SimulatedValue;
             }
             else
             {
                 // Measured mode uses the current units already held in the input model, with no
                 // device request.
                 input.SetCurrentUnitToComboBoxItem();
-                input.SelectedInputType = FlowCoefficientInputType.Measured;
+                input.SelectedInputType = FlowCoefficientInputType.SensorData;
             }
         }
 

@@ -77,7 +77,7 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
         public bool IsSensorDataType
         {
             // True for every input type except UserInput, so it does not simply mean SensorData.
-            get { return !(SelectedInputType == FlowCoefficientInputType.UserInput); }
+            get { return !(SelectedInputType == FlowCoefficientInputType.SimulatedValue); }
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
             {
                 // Read-only is required exactly when IsSensorDataType is false, so the two flags
                 // are always opposite.
-                if (SelectedInputType == FlowCoefficientInputType.UserInput)
+                if (SelectedInputType == FlowCoefficientInputType.SimulatedValue)
                     return true;
                 return false;
             }

@@ -286,7 +286,7 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
         {
             // Moves the unit back to Pa·s; this triggers a conversion only if the unit was
             // different.
-            ViscosityUnit = ViscosityUnits.PaSec;
+            ViscosityUnit = ViscosityUnits.PascalSecond;
         }
         #endregion
 
@@ -303,12 +303,12 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
 
             switch (ViscosityUnit)
             {
-                case ViscosityUnits.PaSec:
+                case ViscosityUnits.PascalSecond:
                     // Pa·s is the stored unit, so the value is shown as is.
                     Viscosity = viscosityStandard;
                     IsFormatRequired = false;
                     break;
-                case ViscosityUnits.LbFtSec:
+                case ViscosityUnits.PoundPerFeetSecond:
                     var viscosityTemp = Convert.ToDouble(viscosityStandard.ToString("###0.##########"));
                     double viscosityValue = ViscosityDynamicConversion.ConvertPaSecToLbFtSec(viscosityTemp);
                     Viscosity = viscosityValue;

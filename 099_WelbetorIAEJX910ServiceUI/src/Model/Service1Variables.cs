@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.EJX910.Service.Datatypes.Parameter;
+using Welbetor.IA.EJX910.Service.Datatypes.Parameter.DataAccess;
 using Welbetor.IA.EJX910.Service.UI.Model.Parameter;
 using System.Linq;
 using System.Text;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.EJX910.Service.Resources.DtmServicesResource;
+using Welbetor.IA.EJX910.Service.Datatypes.Parameter;
 using Welbetor.IA.EJX910.Service.UI.Model.Parameter;
 
 namespace Welbetor.IA.EJX910.Service.UI.Model
@@ -122,8 +122,8 @@ namespace Welbetor.IA.EJX910.Service.UI.Model
             }
         }
 
-        Dictionary<string, ServiceDiaplyVariable> flowVairables;
-        public Dictionary<string, ServiceDiaplyVariable> FlowVairables
+        protected Dictionary<string, ServiceDiaplyVariable> flowVairables;
+        public virtual Dictionary<string, ServiceDiaplyVariable> FlowVairables
         {
             get
             {
@@ -209,7 +209,7 @@ namespace Welbetor.IA.EJX910.Service.UI.Model
         /// duplicates removed. The read-memory group is not part of this list; its rows are filled
         /// through SetReadMemoryValue or SetVariablesValue.
         /// </summary>
-        public List<string> GetVariablesNames()
+        public virtual List<string> GetVariablesNames()
         {
             List<string> variableNames = new List<string>();
 
@@ -256,7 +256,7 @@ namespace Welbetor.IA.EJX910.Service.UI.Model
         /// listed in two groups fills both rows. The same ParameterData instance is assigned to
         /// each matching row.
         /// </summary>
-        public bool SetVariablesValue(ParameterData value)
+        public virtual bool SetVariablesValue(ParameterData value)
         {
             // A null value is rejected before any row is touched, so earlier display values stay
             // as they were. Any other value returns true, even if no row matched its ID.
@@ -390,7 +390,7 @@ namespace Welbetor.IA.EJX910.Service.UI.Model
         /// the flow group. Each section opens with a separator line and shows whatever display
         /// values the rows hold now, including values that were reset or never read.
         /// </summary>
-        public string CreateServiceOutput()
+        public virtual string CreateServiceOutput()
         {
             StringBuilder output = new StringBuilder();
 
@@ -441,7 +441,7 @@ namespace Welbetor.IA.EJX910.Service.UI.Model
         /// row has both, they are joined, as in "DISCHARGE COEF K0". A row with neither prints an
         /// empty label.
         /// </summary>
-        private void CreateOutput(ref StringBuilder output, Dictionary<string, ServiceDiaplyVariable> items)
+        protected void CreateOutput(ref StringBuilder output, Dictionary<string, ServiceDiaplyVariable> items)
         {
             foreach (KeyValuePair<string, ServiceDiaplyVariable> item in items)
             {

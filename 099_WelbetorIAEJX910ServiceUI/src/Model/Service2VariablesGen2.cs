@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.EJX910.Service.Datatypes.Parameter;
 using Welbetor.IA.EJX910.Service.UI.Model.Parameter;
 
 namespace Welbetor.IA.EJX910.Service.UI.Model

@@ -58,6 +58,19 @@ namespace DeviceDtm.Dtm.Messages {
         public int NoAck { get; private set; }
         [DataMember]
         public int RetVal { get; private set; }
+
+        /// <summary>
+        /// True when the method shows the message without waiting for an acknowledgement (bNoAck
+        /// of the display call). False unless the sender sets it.
+        /// </summary>
+        [DataMember]
+        public bool B_NoAck { get; set; }
+
+        /// <summary>
+        /// True once the running method has been aborted. False unless the sender sets it.
+        /// </summary>
+        [DataMember]
+        public bool IsMethodAborted { get; set; }
         [DataMember]
         public string Vari { get; private set; }
         [DataMember]

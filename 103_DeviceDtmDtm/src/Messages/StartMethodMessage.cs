@@ -23,6 +23,19 @@ namespace DeviceDtm.Dtm.Messages
             SymName = symName;
         }
 
+        /// <summary>
+        /// isMethod tells a method the operator started (true) from EDDL actions run around a
+        /// read or write (false).
+        /// </summary>
+        public StartMethodRequestMessage(Guid invokeId, string[] symName, bool isMethod)
+            : this(invokeId, symName)
+        {
+            IsMethod = isMethod;
+        }
+
+        [DataMember]
+        public bool IsMethod = true;
+
         #endregion
     }
 

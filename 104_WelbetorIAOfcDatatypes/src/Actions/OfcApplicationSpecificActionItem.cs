@@ -44,5 +44,14 @@ namespace Welbetor.IA.Ofc.Datatypes.Actions
             // something invokes it.
             this.Action = action;
         }
+
+        /// <summary>
+        /// Constructor in the OFC UI's terms: an action that supports being active is enabled, the
+        /// tool tip is the descriptor and onInvoke the action.
+        /// </summary>
+        public OfcApplicationSpecificActionItem(int actionId, bool isActiveSupported, string buttonLabel, string toolTip, Action onInvoke)
+            : this(isActiveSupported, actionId, buttonLabel, toolTip, onInvoke)
+        {
+        }
     }
 }

@@ -23,6 +23,11 @@ namespace Welbetor.IA.Ofc.Datatypes.Actions
         /// <summary>
         /// Accepts and closes the application.
         /// </summary>
-        OK
+        OK,
+
+        /// <summary>
+        /// Indicates the Cancel action
+        /// </summary>
+        Cancel
     }
 }

@@ -27,5 +27,14 @@ namespace Welbetor.IA.Ofc.Datatypes.Actions
             // Label defaults to an empty string rather than null when the caller omits it.
             this.Label = label;
         }
+
+        /// <summary>
+        /// Constructor in the OFC UI's terms: an action that supports being active is enabled,
+        /// and the button label is the label.
+        /// </summary>
+        public OfcStandardActionItem(OfcStandardActionId actionId, bool isActiveSupported, string buttonLabel)
+            : this(isActiveSupported, actionId, buttonLabel)
+        {
+        }
     }
 }

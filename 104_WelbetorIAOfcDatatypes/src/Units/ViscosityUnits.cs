@@ -19,6 +19,18 @@ namespace Welbetor.IA.Ofc.Datatypes.Units
         /// Pound per feet seconds.
         /// </summary>
         [YDisplay("lb/ft sec")]
-        PoundPerFeetSecond
+        PoundPerFeetSecond,
+
+        /// <summary>
+        /// Millipascal second.
+        /// </summary>
+        [YDisplay("mPa s")]
+        mPa,
+
+        /// <summary>
+        /// Centipoise.
+        /// </summary>
+        [YDisplay("cP")]
+        cP
     }
 }

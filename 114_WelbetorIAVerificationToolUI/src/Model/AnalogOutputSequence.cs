@@ -6,11 +6,9 @@ using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.Datatypes.Messages;
 using Welbetor.IA.VerificationTool.Datatypes.Parameters;
-using Welbetor.IA.VerificationTool.UI.PresentationModel;
 using Welbetor.IA.VerificationTool.UI.ViewModel;
 using Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter;
 using Welbetor.IA.VerificationTool.UI;
-using Welbetor.IA.WPF.Toolkit.MVVM.CaliburnMicro;
 using System.Windows;
 
 namespace Welbetor.IA.VerificationTool.UI.Model

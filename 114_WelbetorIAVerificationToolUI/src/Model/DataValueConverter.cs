@@ -4,6 +4,7 @@ using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using System.Linq;
 using System.Text;
 using Fdt.Datatypes;
+using Datatype = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype;
 
 namespace Welbetor.IA.VerificationTool.UI.Model
 {

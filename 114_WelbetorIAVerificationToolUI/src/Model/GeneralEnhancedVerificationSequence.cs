@@ -1,18 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Welbetor.IA.AdvanceFunction.DataTypes;
-using Welbetor.IA.AdvanceFunction.DataTypes.Requests;
-using Welbetor.IA.AdvanceFunction.DataTypes.Responses;
 using Welbetor.IA.AdvanceFunction.UI;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.AdvanceFunction.UI.MessageBox;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.Datatypes.Messages;
-using Welbetor.IA.VerificationTool.Datatypes.Requests;
 using Welbetor.IA.VerificationTool.Resources;
-using Welbetor.IA.WPF.Toolkit.MVVM.Message;
 
 namespace Welbetor.IA.VerificationTool.UI.Model
 {

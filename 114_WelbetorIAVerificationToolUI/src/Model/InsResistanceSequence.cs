@@ -1,9 +1,7 @@
 using System;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.Devices;
 using Welbetor.IA.Dtm.AdvanceFunction.UI;
 using Welbetor.IA.VerificationTool.Datatypes;
-using Welbetor.IA.VerificationTool.Resources.Properties;
 
 namespace Welbetor.IA.VerificationTool.UI.Model
 {

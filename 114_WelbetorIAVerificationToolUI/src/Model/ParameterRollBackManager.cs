@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Welbetor.IA.VerificationTool.Datatypes.Parameters;
-using Welbetor.IA.FieldDeviceAccess.FDT.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.VerificationTool.UI.WriteProtect;
 

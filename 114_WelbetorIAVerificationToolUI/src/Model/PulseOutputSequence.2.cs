@@ -3,7 +3,6 @@ using System.Windows;
 
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.WPF.Toolkit.Navigation;
-using Welbetor.IA.VerificationTool.UI.Properties;
 
 namespace Welbetor.IA.VerificationTool.UI.Model
 {

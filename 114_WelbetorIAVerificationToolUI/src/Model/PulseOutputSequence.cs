@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.VerificationTool.Resources.Services;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.Datatypes.Messages;
 using Welbetor.IA.VerificationTool.Datatypes.Parameters;
@@ -883,25 +882,25 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                     // anything is saved.
                     ParameterName = "Test release time",
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Binary
+                    ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Test mode",
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test mode")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.FloatingPoint2
+                    ValueType =(int)VariableDataTypes.FloatingPoint2
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "Pulse status output 1 mod", 
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 1 mod")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Binary
+                    ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "P1 test value", 
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("P1 test value")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Short
+                    ValueType =(int)VariableDataTypes.Short
                 }
             };
             // This saves the pre-test values so that the rollback can restore them after the test.
@@ -916,25 +915,25 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 {
                     ParameterName = "Test release time",
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Binary
+                    ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Test mode",
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test mode")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.FloatingPoint2
+                    ValueType =(int)VariableDataTypes.FloatingPoint2
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "Pulse status output 2 mod", 
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 2 mod")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Binary
+                    ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "P2 test value", 
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("P2 test value")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Short
+                    ValueType =(int)VariableDataTypes.Short
                 }
             };
             ParameterRollBackManager.Instance.WriteBinaryFile(listRollbackPara);
@@ -948,31 +947,31 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 {
                     ParameterName = "Test release time",
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Binary
+                    ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Test mode",
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test mode")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.FloatingPoint2
+                    ValueType =(int)VariableDataTypes.FloatingPoint2
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "Pulse status output 2 mod", 
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 2 mod")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Binary
+                    ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "P2 test value", 
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("P2 test value")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Short
+                    ValueType =(int)VariableDataTypes.Short
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "Pulse output 2 width", 
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse output 2 width")).Value, 
-                    ValueType =(UInt32)VariableDataTypes.Binary
+                    ValueType =(int)VariableDataTypes.Binary
                 }
             };
             ParameterRollBackManager.Instance.WriteBinaryFile(listRollbackPara);
@@ -987,14 +986,14 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 {
                     ParameterName = "Pulse output 2 rate unit",
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse output 2 rate unit")).Value,
-                    ValueType = (UInt32)VariableDataTypes.Binary
+                    ValueType = (int)VariableDataTypes.Binary
                 };
             VerificationToolRollbackParameter rateValuePara =
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Pulse output 2 rate value",
                     Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse output 2 rate value")).Value,
-                    ValueType = (UInt32)VariableDataTypes.Float
+                    ValueType = (int)VariableDataTypes.Float
                 };
             List<VerificationToolRollbackParameter> paras = new List<VerificationToolRollbackParameter>();
             paras.Add(rateUnitParaModel);

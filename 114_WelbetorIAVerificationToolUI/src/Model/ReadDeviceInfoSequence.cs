@@ -13,7 +13,17 @@ namespace Welbetor.IA.VerificationTool.UI.Model
     {
         False,
         Cancel,
-        True
+        True,
+        ConnectionError,
+        Warning,
+        Retry,
+        Success = True,
+        Succeed = True,
+        Completed = True,
+        Done = True,
+        Error = False,
+        Stoped = Cancel,
+        UserCancelling = Cancel
     }
 
     /// <summary>
@@ -24,7 +34,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
     {
         #region Members
 
-        private List<string> deviceInfoParameters;
+        protected List<string> deviceInfoParameters;
 
         private bool isBusy = false;
 
@@ -46,6 +56,17 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             GetDeviceInfoParameterNames();
         }
 
+        public ReadDeviceInfoSequence(VerificationFunctionContext verificationFunctionContext)
+            : this()
+        {
+            this.VerificationContext = verificationFunctionContext;
+        }
+
+        /// <summary>
+        /// The context the sequence was made for; null when made without one.
+        /// </summary>
+        public VerificationFunctionContext VerificationContext { get; private set; }
+
         #endregion
 
         #region Methods
@@ -54,7 +75,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         /// The list is built once and cached; "Nominal size unit" and "Nominal size" appear twice,
         /// so they are requested twice.
         /// </summary>
-        private List<string> GetDeviceInfoParameterNames()
+        protected virtual List<string> GetDeviceInfoParameterNames()
         {
             if (deviceInfoParameters == null)
             {

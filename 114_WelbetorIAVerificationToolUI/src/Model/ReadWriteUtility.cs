@@ -16,8 +16,18 @@ namespace Welbetor.IA.VerificationTool.UI.Model
     /// agent. Every public method returns before the device answers, and the outcome is reported
     /// only through its callback.
     /// </summary>
-    public static class ReadWriteUtility
+    public class ReadWriteUtility
     {
+        /// <summary>
+        /// The context this utility was made for; the static members still go through FunctionContext.Instance.
+        /// </summary>
+        private VerificationFunctionContext functionContext;
+
+        public ReadWriteUtility(VerificationFunctionContext functionContext)
+        {
+            this.functionContext = functionContext;
+        }
+
         /// <summary>
         /// This is the live variable set. Values read from the device are stored here.
         /// </summary>
@@ -247,6 +257,83 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             }
             return false;
         } 
+        #endregion
+
+        #region Read VF Parameter
+        /// <summary>
+        /// The device variables of the context this utility was made for; read VF parameter values
+        /// are stored there.
+        /// </summary>
+        public IDeviceVariableManager DeviceVariables
+        {
+            get { return this.functionContext.DeviceVariables; }
+        }
+
+        /// <summary>
+        /// Sends the read VF parameter requests through the data access agent of this utility's
+        /// context and stores each returned value in DeviceVariables. Returning true only means the
+        /// read was started; OnReaded gets the outcome (the string is always empty) after up to
+        /// retryCount attempts.
+        /// </summary>
+        public bool ReadVFParameter(List<ReadVFParameterRequestMessage> requests, Action<bool, string> OnReaded, int retryCount = 3)
+        {
+            Action readAction = null;
+            readAction = new Action(() =>
+            {
+                ReadVFParameterOnce(requests,
+                    (r, e) =>
+                    {
+                        if (!r && retryCount > 1)
+                        {
+                            retryCount--;
+                            readAction.BeginInvoke(null, null);
+                            return;
+                        }
+
+                        if (OnReaded != null)
+                        {
+                            OnReaded.BeginInvoke(r, string.Empty, null, null);
+                        }
+                    });
+            });
+
+            readAction.BeginInvoke(null, null);
+            return true;
+        }
+
+        /// <summary>
+        /// One read attempt; only the first response is looked at. A throw while sending counts as
+        /// a failed attempt.
+        /// </summary>
+        private void ReadVFParameterOnce(List<ReadVFParameterRequestMessage> requests, Action<bool, string> OnReaded)
+        {
+            try
+            {
+                IUIDataAccessAgent dataAcessAgent = this.functionContext.UIDataAccessAgent;
+                dataAcessAgent.ProcessMessage(requests.Cast<AdvanceFunctionRequestMessage>().ToList(),
+                    (responses) =>
+                    {
+                        var succeed = false;
+                        var readVFParamResp = (responses == null) ? null : responses.FirstOrDefault() as ReadVFParameterResponseMessage;
+                        if ((readVFParamResp != null) && readVFParamResp.IsSucceed && (readVFParamResp.Responses != null))
+                        {
+                            foreach (var info in readVFParamResp.Responses)
+                            {
+                                succeed = DeviceVariables.SetVariableValue(info.Id, info.Value);
+                                if (!succeed)
+                                    break;
+                            }
+                        }
+
+                        TraceLog.TraceLog.Instance.Write(string.Format("End ReadVFParameter : {0}", succeed));
+                        OnReaded(succeed, string.Empty);
+                    });
+            }
+            catch
+            {
+                OnReaded(false, string.Empty);
+            }
+        }
         #endregion
 
         #region Write Parameter

@@ -1,5 +1,4 @@
 using System;
-using Welbetor.IA.AdvanceFunction.UI.HostService;
 using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;

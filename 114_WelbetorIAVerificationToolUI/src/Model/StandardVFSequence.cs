@@ -63,10 +63,10 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
         public ushort VerificationMode { get; set; }
 
-        public event EventHandler SequenceError;
-        public event EventHandler<SequenceCompletedEventArgs<SequenceResultType>> ReadWriteSequenceCompleted;
-        public event EventHandler<SequenceCompletedEventArgs<bool>> ReadLCDTestStatusCompleted;
-        public event EventHandler<SequenceCompletedEventArgs<bool>> ReadVFExecutionCompleted;
+        public EventHandler SequenceError;
+        public EventHandler<SequenceCompletedEventArgs<SequenceResultType>> ReadWriteSequenceCompleted;
+        public EventHandler<SequenceCompletedEventArgs<bool>> ReadLCDTestStatusCompleted;
+        public EventHandler<SequenceCompletedEventArgs<bool>> ReadVFExecutionCompleted;
 
         private void RaiseSequenceError()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Welbetor.IA.AdvanceFunction.UI;
+using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.Datatypes.Messages;

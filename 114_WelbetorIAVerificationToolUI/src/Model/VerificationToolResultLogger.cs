@@ -301,11 +301,11 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         private string ConvertVerificationModel(ushort model)
         {
             string verificationModel = string.Empty;
-            if(model == (ushort)Datatypes.VerificationModelType.NoFlow)
+            if(model == (ushort)Datatypes.VerificationModeType.NoFlow)
             {
                 verificationModel ="NoFlow";
             }
-            else if(model == (ushort)Datatypes.VerificationModelType.Flow)
+            else if(model == (ushort)Datatypes.VerificationModeType.Flow)
             {
                 verificationModel ="Flow";
             }

@@ -2,13 +2,9 @@ using System;
 using System.Resources;
 using System.Windows;
 
-using VerificationViewModel = Welbetor.IA.VerificationTool.UI.ViewModel.VerificationViewModel;
 using VerificationModelBase = Welbetor.IA.VerificationTool.UI.ViewModel.VerificationModelBase;
-using VerificationSequencesResult = Welbetor.IA.VerificationTool.Datatypes.VerificationSequencesResult;
-using VerificationToolResult = Welbetor.IA.VerificationTool.Datatypes.VerificationToolResult;
-using VerificationSingleResult = Welbetor.IA.VerificationTool.Datatypes.VerificationSingleResult;
-using ResultUtilities = Welbetor.IA.VerificationTool.Datatypes.ResultUtilities;
-using VerificationToolTxtOutputLogger = Welbetor.IA.VerificationTool.UI.Util.VerificationToolTxtOutputLogger;
+using VerificationToolResult = Welbetor.IA.VerificationTool.UI.Model.VerificationToolResult;
+using VerificationToolTxtOutputLogger = Welbetor.IA.VerificationTool.UI.Model.VerificationToolTxtOutputLogger;
 
 //Report
 using ReportViewModel = Welbetor.IA.VerificationTool.UI.Report.ViewModel.ReportViewModel;
@@ -431,8 +427,8 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                     if (reportViewModel.TransmitterAO1 != null && reportViewModel.TransmitterAO1.Count > 0)
                     {
                         //Enhanced Verification:Transmitter:Result
-                        var transmitter = $"{ReportTxtOutputString.Report_Label_EnhancedVerification}:{ReportTxtOutputString.Report_Label_Transmitter}:{ReportTxtOutputString.Report_Label_TotalResult}";
-                        logger.Write($"{transmitter}\t{reportViewModel.OverallTransmitterAO1}\t({transmitter})");
+                        var transmitterResult = $"{ReportTxtOutputString.Report_Label_EnhancedVerification}:{ReportTxtOutputString.Report_Label_Transmitter}:{ReportTxtOutputString.Report_Label_TotalResult}";
+                        logger.Write($"{transmitterResult}\t{reportViewModel.OverallTransmitterAO1}\t({transmitterResult})");
                         //Enhanced Verification:Transmitter:Setting Value(0%)
                         var transmitterSetting0 = $"{ReportTxtOutputString.Report_Label_EnhancedVerification}:{ReportTxtOutputString.Report_Label_Transmitter}:{ReportTxtOutputString.Report_Label_SettingValue}(0%)";
                         // The percent suffix is added after the localized label, for example

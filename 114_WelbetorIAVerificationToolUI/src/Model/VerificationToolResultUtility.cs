@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welbetor.IA.VerificationTool.Resources.Properties;
 
 namespace Welbetor.IA.VerificationTool.UI.Model
 {

@@ -5,7 +5,7 @@ using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.VerificationTool.UI.Model;
-using Welbetor.IA.VerificationTool.UI.Model.ReadWriteUtility;
+using static Welbetor.IA.VerificationTool.UI.Model.ReadWriteUtility;
 using Welbetor.IA.WPF.Toolkit.MVVM.Extensions;
 
 namespace Welbetor.IA.VerificationTool.UI.Report

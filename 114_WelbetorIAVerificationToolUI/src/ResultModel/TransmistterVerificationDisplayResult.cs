@@ -1,7 +1,6 @@
 using System;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.Resources;
-using YConstant = Welbetor.IA.VerificationTool.Datatypes.ConstValue;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 
 namespace Welbetor.IA.VerificationTool.UI.ResultModel

@@ -4,6 +4,11 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel {
     /// </summary>
     public enum AOTypes {
         AO1,
-		AO2
+		AO2,
+		AnalogOutput1 = AO1,
+		PulseOutput1 = AO1,
+		PO1 = AO1,
+		PO2 = AO2,
+		Transmitter1_Ctem = AO1
 	}
 }

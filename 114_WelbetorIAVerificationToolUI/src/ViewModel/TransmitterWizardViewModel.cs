@@ -7,7 +7,6 @@ using Welbetor.IA.VerificationTool.UI.ResultModel;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter;
 using Welbetor.IA.VerificationTool.Resources;
-using Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter.ItemData;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel
 {

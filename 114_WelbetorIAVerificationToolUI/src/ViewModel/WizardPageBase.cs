@@ -6,7 +6,6 @@ using System.Linq;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.UI.Interface;
 using Welbetor.IA.VerificationTool.Resources;
-using Welbetor.IA.VerificationTool.UI.Interface;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;

@@ -339,7 +339,7 @@ namespace Welbetor.IA.VerificationTool.UI.WriteProtect
                     // the second.
                     OnGotWriteProtect(ret, true);
                 }
-            }, WELBETORDatatype.Binary);
+            });
         }
 
         #endregion

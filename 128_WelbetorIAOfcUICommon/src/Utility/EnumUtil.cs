@@ -18,7 +18,7 @@ namespace Welbetor.IA.Ofc.UI.Common.Utility
         /// <param name="isInvariantCulture">The value indicates whether use InvariantCulture or default culture.</param>
         /// <returns>The Enum constants as a display string collection.</returns>
         /// <exception cref="ArgumentNullException">The <paramref name="enumType"/> is null.</exception>
-        public static IEnumerable<string> ToEnumStrings(Type enumType, bool isInvariantCulture = false)
+        public static IEnumerable<string> ToEnumStrings(this Type enumType, bool isInvariantCulture = false)
         {
             if (enumType == null)
             {
@@ -44,7 +44,7 @@ namespace Welbetor.IA.Ofc.UI.Common.Utility
         /// <param name="isInvariantCulture">The value indicates whether use InvariantCulture or default culture.</param>
         /// <returns>A display string that stands for this enum.</returns>
         /// <exception cref="ArgumentNullException">The <paramref name="currentEnum"/> is null.</exception>
-        public static string ToEnumString(Enum currentEnum, bool isInvariantCulture = false)
+        public static string ToEnumString(this Enum currentEnum, bool isInvariantCulture = false)
         {
             if (currentEnum == null)
             {
@@ -82,7 +82,7 @@ namespace Welbetor.IA.Ofc.UI.Common.Utility
         /// or value equal to <paramref name="value"/>. -or- <paramref name="enumType"/> is not an enumeration. -or- <paramref name="value"/>
         /// is either an empty string or contains only white space. -or- <paramref name="value"/> is a name, but not one of the named constants
         /// defined for the enumeration.</exception>
-        public static object ToEnumValue(string value, Type enumType)
+        public static object ToEnumValue(this string value, Type enumType)
         {
             // An empty string is rejected with ArgumentNullException as well, not only null.
             if (string.IsNullOrEmpty(value))

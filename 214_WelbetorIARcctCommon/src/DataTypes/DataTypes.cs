@@ -11,7 +11,15 @@ namespace Welbetor.IA.Rcct.Common.DataTypes
     {
         [EnumMember]Custom,
         [EnumMember]Service,
-        [EnumMember]Factory
+        [EnumMember]Factory,
+
+        /// <summary>
+        /// Download modes of a configuration parameter (RcctConfigParametersInfo.DownloadMode):
+        /// none, written while online, written offline.
+        /// </summary>
+        [EnumMember]NONE,
+        [EnumMember]ONLINE,
+        [EnumMember]OFFLINE
     }
 
     /// <summary>
@@ -184,7 +192,45 @@ namespace Welbetor.IA.Rcct.Common.DataTypes
         /// <summary>
         /// No output category: the generators skip it.
         /// </summary>
-        Default
+        Default,
+
+        /// <summary>
+        /// Analog output choices offered after a restore: none, average temperature, maximum
+        /// temperature, and maximum/minimum/average temperature.
+        /// </summary>
+        None,
+        AvgTemp,
+        MaxTemp,
+        MaxMinAvgTemp
+    }
+
+    /// <summary>
+    /// Function types of the analog function blocks (enum index of the block type parameter).
+    /// </summary>
+    public enum AnalogFunctionTypes
+    {
+        None,
+        AverageTemperature,
+        MaxTemperature,
+        MinTemperature
+    }
+
+    /// <summary>
+    /// SI control code of the device (enum index of the SI option parameter).
+    /// </summary>
+    public enum SICodeType
+    {
+        NONSI,
+        SI
+    }
+
+    /// <summary>
+    /// Item ids of the sensor parameters (RcctConfigParametersInfo.ItemId).
+    /// </summary>
+    public enum SensorParameterIndex
+    {
+        SerialNumber = 49,
+        SensorType = 50
     }
 
     /// <summary>

@@ -65,6 +65,12 @@ namespace Welbetor.IA.Rcct.Common.DataTypes
         /// </summary>
         [DataMember]
         public Visibility Visibility { get; set; }
+
+        /// <summary>
+        /// The concentration set (1 to 4) the parameter belongs to; null for parameters of no set.
+        /// </summary>
+        [DataMember]
+        public int? ConcentrationSet { get; set; }
     }
 
     [Serializable]

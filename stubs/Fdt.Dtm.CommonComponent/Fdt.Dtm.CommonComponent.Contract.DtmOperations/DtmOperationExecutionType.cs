@@ -34,6 +34,10 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
         /// <summary>Runs at once in parallel with the other operations of the group, as Asynchronous.</summary>
         Immediate,
         /// <summary>Runs alone within its group: a second start with the same group name waits until the first has run.</summary>
-        RunOncePerContextAndName
+        RunOncePerContextAndName,
+        /// <summary>Runs on the starting thread before Start returns, as Synchronous.</summary>
+        NonThreaded,
+        /// <summary>Runs in parallel on a thread pool thread, as Asynchronous.</summary>
+        SimulateThreadPoolOperation
     }
 }

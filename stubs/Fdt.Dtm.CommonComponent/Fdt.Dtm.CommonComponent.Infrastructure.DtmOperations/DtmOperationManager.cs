@@ -98,7 +98,7 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
                 }
             };
 
-            if (schedulerType == DtmOperationExecutionType.Synchronous || threadType == DtmOperationThreadType.Caller)
+            if (schedulerType == DtmOperationExecutionType.Synchronous || schedulerType == DtmOperationExecutionType.NonThreaded || threadType == DtmOperationThreadType.Caller)
             {
                 run();
             }

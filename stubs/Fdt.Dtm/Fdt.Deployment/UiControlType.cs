@@ -10,6 +10,12 @@ namespace Fdt.Deployment
         /// <summary>A control shown through a user control host.</summary>
         UserControlHost,
         /// <summary>A window of its own (CreateControl returns the window object).</summary>
-        Window
+        Window,
+        /// <summary>A native window handle control.</summary>
+        Native,
+        /// <summary>A window that the DTM shows itself, not parented in the frame.</summary>
+        Unparented,
+        /// <summary>A control docked at the left side of the frame.</summary>
+        ControlDockLeft
     }
 }

@@ -15,6 +15,10 @@ namespace Fdt.Dtm.Ui
         /// <summary>The user interface blocks the other user interfaces of the DTM while it is open.</summary>
         Block,
         /// <summary>The user interface is shown as a document of the frame.</summary>
-        Document
+        Document,
+        /// <summary>The user interface observes a single device only.</summary>
+        SingleObservation,
+        /// <summary>The user interface configures the device (parameter setting, not observation).</summary>
+        Configuration
     }
 }

@@ -5,7 +5,6 @@ using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.VerificationTool.UI.Model;
-using Status = Welbetor.IA.VerificationTool.Datatypes.Status;
 using Welbetor.IA.VerificationTool.UI.ResultModel;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogInput

@@ -7,9 +7,7 @@ using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
-using Welbetor.IA.AdvanceFunction.UI.HostService;
 using System.Windows.Input;
-using Welbetor.IA.VerificationTool.UI.View.Transmitter;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogInput
 {

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welbetor.IA.AdvanceFunction.UI.Models;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.ResultModel;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.WPF.Toolkit.Navigation;
-using Welbetor.IA.WPF.Toolkit.Navigation.Models;
 using Welbetor.IA.VerificationTool.Resources;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput

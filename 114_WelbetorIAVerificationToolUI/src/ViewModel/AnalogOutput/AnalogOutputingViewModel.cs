@@ -10,7 +10,6 @@ using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.ResultModel;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using System.ComponentModel;
-using Welbetor.IA.VerificationTool.UI.FunctionTasks;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput

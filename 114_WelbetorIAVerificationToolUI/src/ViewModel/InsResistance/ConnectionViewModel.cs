@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Fdt.Datatypes;
-using Welbetor.IA.WPF.Toolkit.Dialogs;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.VerificationTool.UI.Model;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Welbetor.IA.VerificationTool.Datatypes;
-using Welbetor.IA.WPF.Toolkit.Dialogs;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.VerificationTool.Resources;

@@ -6,6 +6,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
     using System.Windows.Input;
     using Welbetor.IA.AdvanceFunction.UI;
     using Welbetor.IA.Dtm.AdvanceFunction;
+    using Welbetor.IA.VerificationTool.Datatypes;
     using Welbetor.IA.VerificationTool.UI.Model;
     using Welbetor.IA.VerificationTool.UI.Views.StandardVF;
     using Welbetor.IA.WPF.Toolkit.MVVM;
@@ -13,6 +14,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
     using Welbetor.IA.WPF.Toolkit.Navigation;
 
     using Resources = Welbetor.IA.VerificationTool.Resources.Resources;
+    using ActionID = ContinuingVerificationViewModel.CustomActionIds;
 
     /// <summary>
     /// This class is the ViewModel for Flow no flow

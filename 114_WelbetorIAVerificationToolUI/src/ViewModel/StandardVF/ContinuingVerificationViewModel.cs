@@ -3,24 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Welbetor.IA.VerificationTool.UI.Model;
-using Welbetor.IA.VerificationTool.UI.Utility;
-using Welbetor.IA.VerificationTool.UI.UserControls;
 using Welbetor.IA.VerificationTool.Datatypes;
-using Welbetor.IA.VerificationTool.Datatypes.Standard;
 using Welbetor.IA.VerificationTool.Resources;
-using Welbetor.IA.VerificationTool.UI.Common;
 using System.Windows;
-using Welbetor.IA.VerificationTool.UI.MessageBox;
-using Welbetor.IA.VerificationTool.UI.Dictionaries;
-using Welbetor.IA.VerificationTool.UI.View.StandardVF;
 using System.Windows.Controls;
-using Orientation = Welbetor.IA.VerificationTool.Datatypes.Device.Orientation;
 using System.Windows.Threading;
-using Welbetor.IA.VerificationTool.UI.Dtm;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.WPF.Toolkit.MVVM;
-using YConstants = Welbetor.IA.VerificationTool.Datatypes.ConstValue;
-using Welbetor.IA.VerificationTool.UI.View.StandardVF.ResultViewer;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
 {
@@ -35,6 +24,10 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
             Skip = 0x0004,
             Done = 0x0005,
             Abort = 0x0008,
+            GoBack = Back,
+            Cancel = Abort,
+            SkipToManual = Skip,
+            ReVerification = Skip,
         }
 
         protected bool isDone = false;

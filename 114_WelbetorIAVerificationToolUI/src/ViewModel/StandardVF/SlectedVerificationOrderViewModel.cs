@@ -194,7 +194,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
             RaiseFunctionChanged();
             VerificationModel = (sbyte)VerificationModeType.Flow;
             standardVFSequence = new StandardVFSequence();
-            standardVFSequence.VerificationMode = (sbyte)VerificationModeType.Flow;
+            standardVFSequence.VerificationMode = (ushort)VerificationModeType.Flow;
             FunctionContext.WriteProtect.ReleaseWriteProtect((result) =>
             {
                 if (result.Result == SequenceResultType.True)
@@ -269,7 +269,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
             RaiseFunctionChanged();
             VerificationModel = (sbyte)VerificationModeType.NoFlow;
             standardVFSequence = new StandardVFSequence();
-            standardVFSequence.VerificationMode = (sbyte)VerificationModeType.NoFlow;
+            standardVFSequence.VerificationMode = (ushort)VerificationModeType.NoFlow;
             FunctionContext.WriteProtect.ReleaseWriteProtect((result) =>
             {
                 if (result.Result == SequenceResultType.True)

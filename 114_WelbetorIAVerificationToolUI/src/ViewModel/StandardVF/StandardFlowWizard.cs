@@ -1,9 +1,7 @@
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using System.Collections.Generic;
-using Welbetor.IA.AdvanceFunction.UI.HostService;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.Resources;
-using Welbetor.IA.VerificationTool.UI.View.StandardVF;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
 {

@@ -2,21 +2,10 @@ using System.Collections.Generic;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.VerificationTool.UI.Views.StandardVF;
 using System.Windows;
-using Welbetor.IA.VerificationTool.UI.Dataset.DataModelB;
 using Welbetor.IA.VerificationTool.UI.Model;
-using Welbetor.IA.VerificationTool.UI.ViewModel.Value;
 using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.VerificationTool.Datatypes;
-using YCustomView = Welbetor.IA.VerificationTool.Datatypes.YCustomView;
-using Welbetor.IA.VerificationTool.UI.ViewModel.ValueSpecification;
-using Welbetor.IA.VerificationTool.UI.ViewModel.Value.Standard;
-using Welbetor.IA.VerificationTool.UI.ViewModel.Value.Custom;
-using Welbetor.IA.VerificationTool.UI.ViewModel.Value.Custom.YC;
-using Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter.ItemData;
-using Welbetor.IA.VerificationTool.UI.ViewModel.Linearizer;
 using Welbetor.IA.VerificationTool.UI.ViewModel;
-using Welbetor.IA.Dtm.AdvanceFunction.ExpanModel;
-using Welbetor.IA.VerificationTool.UI.ViewModel.PIS;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
 {

@@ -58,7 +58,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
                 // outer wizard finishes instead.
                 if (this.Options != null && this.Options.NextPage == VeriResultNextPageType.None)
                 {
-                    this.Wizard.GoNext();
+                    this.GoNext();
                 }
                 else
                 {

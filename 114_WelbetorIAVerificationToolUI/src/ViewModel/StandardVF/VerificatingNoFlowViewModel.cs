@@ -1,6 +1,5 @@
 using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.VerificationTool.Datatypes;
-using Welbetor.IA.VerificationTool.UI.Converter;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.Navigation;

@@ -9,7 +9,6 @@ using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Res = Welbetor.IA.VerificationTool.Resources.Resources;
-using Welbetor.IA.VerificationTool.UI.FileUtil;
 
 //Namespace base on Dtm.AdvanceFunction
 using AdvanceFunction = Welbetor.IA.AdvanceFunction.UI;

@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Microsoft.Win32;
 
-using Welbetor.IA.VerificationTool.UI.ViewInterface.StandardVF;
-using Welbetor.IA.VerificationTool.UI.Services.StandardVF;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.VerificationTool.Datatypes;
@@ -16,7 +14,6 @@ using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 
-using Welbetor.IA.AdvanceFunction.UI.ApplicationFramework.SpecificAction;
 using Welbetor.IA.Dtm.AdvanceFunction;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF

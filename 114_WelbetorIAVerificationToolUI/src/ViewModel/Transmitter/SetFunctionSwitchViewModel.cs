@@ -5,8 +5,6 @@ using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.VerificationTool.UI.Model;
-using Status = Welbetor.IA.VerificationTool.Datatypes.Status;
-using Welbetor.IA.VerificationTool.Resources.Properties;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welbetor.IA.AdvanceFunction.UI.HostService;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.ResultModel;

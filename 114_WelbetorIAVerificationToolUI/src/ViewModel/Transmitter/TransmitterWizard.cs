@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Welbetor.IA.VerificationTool.Datatypes;
-using Welbetor.IA.VerificationTool.UI.Extensions;
 using Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.WPF.Toolkit.Navigation;

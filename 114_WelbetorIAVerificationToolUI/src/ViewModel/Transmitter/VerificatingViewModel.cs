@@ -1,4 +1,3 @@
-using Welbetor.IA.WPF.Toolkit.MVVM.CaliburnMicro;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using System;
 using System.Collections.Generic;

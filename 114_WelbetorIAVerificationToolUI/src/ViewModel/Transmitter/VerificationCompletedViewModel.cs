@@ -4,14 +4,10 @@ using Welbetor.IA.WPF.Toolkit.Navigation;
 using System.Windows.Input;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.WPF.Toolkit.MVVM;
-using Welbetor.IA.WPF.Toolkit.Controls.Converters;
 using Welbetor.IA.VerificationTool.Datatypes;
-using Welbetor.IA.VerificationTool.UI.ViewModel.Value.Custom.CommonView;
 using Welbetor.IA.VerificationTool.UI.ResultModel;
-using Welbetor.IA.VerificationTool.UI.Controls;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter;
-using Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter.ItemData;
 using Welbetor.IA.VerificationTool.Resources;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter

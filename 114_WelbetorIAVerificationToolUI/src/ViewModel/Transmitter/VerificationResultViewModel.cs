@@ -6,7 +6,6 @@ using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.UI.ResultModel;
 using System.Security.Policy;
-using Welbetor.IA.VerificationTool.UI.Helpers;
 
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Welbetor.IA.VerificationTool.UI.Communication;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.Datatypes;
 

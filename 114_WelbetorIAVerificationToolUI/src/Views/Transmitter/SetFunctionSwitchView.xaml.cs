@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Welbetor.IA.AdvanceFunction.UI.Service;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 
