@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.Serialization;
 using System.Reflection;
+using ParameterInfo = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo;
+using SerializationException = System.Runtime.Serialization.SerializationException;
 using System.IO;
 using System.Collections.Generic;
 

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using ParameterInfo = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo;
+using SerializationException = System.Runtime.Serialization.SerializationException;
 using System.Runtime.Serialization;
 
 using Fdt;

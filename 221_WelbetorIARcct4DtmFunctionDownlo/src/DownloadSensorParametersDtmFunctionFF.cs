@@ -2,7 +2,6 @@ using Welbetor.IA.Dtm.AdvanceFunction;
 using Welbetor.IA.Rcct4.Dtm.Handler;
 using Welbetor.IA.Rcct4.Dtm.HandlerCreator;
 using Welbetor.IA.Rcct4.Dtm.Parameters;
-using Welbetor.IA.Rcct4.Dtm.Parameters.DataSource;
 
 namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
 {

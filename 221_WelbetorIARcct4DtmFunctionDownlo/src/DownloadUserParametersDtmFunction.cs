@@ -3,6 +3,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
     using System;
     using System.Collections.Generic;
     using System.Reflection;
+    using ParameterInfo = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo;
     using Fdt;
     using Fdt.Dtm;
     using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;

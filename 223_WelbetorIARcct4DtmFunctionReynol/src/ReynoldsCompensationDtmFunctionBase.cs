@@ -11,6 +11,7 @@ using Welbetor.IA.Rcct4.Dtm.Parameters;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.Utilities;
 using ParameterInfo = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo;
+using SerializationException = System.Runtime.Serialization.SerializationException;
 
 namespace Welbetor.IA.Rcct4.Dtm.Function.ReynoldsCompensation
 {

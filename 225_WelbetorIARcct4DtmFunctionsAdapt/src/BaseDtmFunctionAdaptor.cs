@@ -8,6 +8,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF
     using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
     using Welbetor.IA.Dtm.AdvanceFunction.Interface;
     using Welbetor.IA.AdvFunc.FF.Interfaces;
+    using ParameterInfo = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo;
 
     /// <summary>
     /// Wraps an existing function so it runs against a fieldbus instrument. Every call is forwarded

@@ -3,6 +3,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF
     using System;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
+    using Fdt;
     using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
     using Welbetor.IA.Dtm.AdvanceFunction.Interface;
     using Welbetor.IA.AdvFunc.FF;

@@ -10,6 +10,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF
     using Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF;
     using Fdt.Dtm;
     using Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions;
+    using IDtmRuntimeInformation = Welbetor.IA.Dtm.AdvanceFunction.Interface.IDtmRuntimeInformation;
 
     /// <summary>
     /// Presents the host's function component, replacing only device and instance data access with

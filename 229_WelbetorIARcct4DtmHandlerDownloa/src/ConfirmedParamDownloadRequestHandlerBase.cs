@@ -166,7 +166,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
         {
             bool isSuccesfull = true;
 
-            if (group.AccessAttributes == AccessAtrributes.FactoryMode)
+            if (group.AccessAttributes == AccessAtrributes.Factory)
             {
                 isSuccesfull = ServiceFactoryModeUtility.EnterFactoryMode(this.Adaptor);
             }
@@ -176,7 +176,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                 isSuccesfull = this.DoWriteRequestToDevice(group.WriteRquests);
             }
 
-            if (group.AccessAttributes == AccessAtrributes.FactoryMode)
+            if (group.AccessAttributes == AccessAtrributes.Factory)
             {
                 ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
                 isSuccesfull = ServiceFactoryModeUtility.EnterServiceMode(this.Adaptor) ? isSuccesfull : false;
@@ -191,11 +191,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
         protected virtual bool WriteRequestOnCustomMode(WriteRequestInfoGroup group)
         {
             bool isSuccesfull = true;
-            if (group.AccessAttributes == AccessAtrributes.ServiceMode)
+            if (group.AccessAttributes == AccessAtrributes.Service)
             {
                 isSuccesfull = ServiceFactoryModeUtility.EnterServiceMode(this.Adaptor);
             }
-            else if (group.AccessAttributes == AccessAtrributes.FactoryMode)
+            else if (group.AccessAttributes == AccessAtrributes.Factory)
             {
                 isSuccesfull = ServiceFactoryModeUtility.EnterServiceMode(this.Adaptor);
                 isSuccesfull = isSuccesfull && ServiceFactoryModeUtility.EnterFactoryMode(this.Adaptor);
@@ -206,7 +206,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                 isSuccesfull = this.DoWriteRequestToDevice(group.WriteRquests);
             }
 
-            if (group.AccessAttributes == AccessAtrributes.ServiceMode || group.AccessAttributes == AccessAtrributes.FactoryMode)
+            if (group.AccessAttributes == AccessAtrributes.Service || group.AccessAttributes == AccessAtrributes.Factory)
             {
                 ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
             }
@@ -304,7 +304,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             WriteRequestInfo wreq = new WriteRequestInfo(Guid.NewGuid(), new Parameter(parameter.DDVariableName));
             switch (parameter.ConfigDatatype)
             {
-                case Datatype.Enumeration:
+                case Datatype.Enumerator:
                     uint index = (parameter.Value as EnumEntryStub).Index;
                     string label = (parameter.Value as EnumEntryStub).Label;
                     Fdt.Datatypes.EnumEntry entry = new Fdt.Datatypes.EnumEntry(index, label);
@@ -313,7 +313,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                 case Datatype.VisibleString:
                     wreq.Value = new StringValue(parameter.Value.ToString());
                     break;
-                case Datatype.Unsigned32:
+                case Datatype.UInt:
                     wreq.Value = new UIntValue((uint)parameter.Value);
                     break;
                 case Datatype.Float:
@@ -328,10 +328,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                         wreq.Value = new FloatValue(f);
                     }
                     break;
-                case Datatype.Time:
+                case Datatype.DateTime:
                     wreq.Value = new DateTimeValue((DateTime)parameter.Value);
                     break;
-                case Datatype.BinaryBitString:
+                case Datatype.BinaryBitArray:
                     wreq.Value = new BinaryBitArrayValue(parameter.Value as System.Collections.BitArray);
                     break;
                 default:
@@ -348,16 +348,16 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
         /// </summary>
         protected virtual AccessAtrributes GetParaemterDonwloadMode(RcctConfigParametersInfo parameter)
         {
-            AccessAtrributes mode = AccessAtrributes.Normal;
+            AccessAtrributes mode = AccessAtrributes.Custom;
             if (parameter != null && parameter.DownloadMode.HasValue)
             {
                 switch (parameter.DownloadMode.Value)
                 {
-                    case (int)AccessAtrributes.ServiceMode:
-                        mode = AccessAtrributes.ServiceMode;
+                    case (int)AccessAtrributes.Service:
+                        mode = AccessAtrributes.Service;
                         break;
-                    case (int)AccessAtrributes.FactoryMode:
-                        mode = AccessAtrributes.FactoryMode;
+                    case (int)AccessAtrributes.Factory:
+                        mode = AccessAtrributes.Factory;
                         break;
                 }
             }

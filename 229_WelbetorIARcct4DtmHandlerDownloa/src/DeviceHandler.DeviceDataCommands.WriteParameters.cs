@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
 using Fdt.Datatypes;
-using Fdt.Interfaces;
-using Fdt.ExceptionHandling;
 using Welbetor.IA.Dtm.AdvanceFunction;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Rcct;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
-using Welbetor.IA.Rcct.Common.DataAccess.Configuration;
-using Welbetor.IA.Rcct.Common.DataAccess.DataTypes;
 using Welbetor.IA.Rcct.Dtm.Message;
 using Welbetor.IA.Rcct.ResourceLibrary;
 
@@ -179,7 +175,6 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                         new ReadRequestInfo(Guid.NewGuid(),new Parameter("CONCENTRATION_CALC_select_conc_set_man",""))
                         {
                             DataAttributeType = DataAttributeType.Value,
-                            Value = null
                         }
                     }, null, null, null);
 
@@ -247,7 +242,6 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                         new ReadRequestInfo(Guid.NewGuid(),new Parameter("AI1.CHANNEL",""))
                         {
                             DataAttributeType = DataAttributeType.Value,
-                            Value = null
                         }
                     }, null, null, null);
 

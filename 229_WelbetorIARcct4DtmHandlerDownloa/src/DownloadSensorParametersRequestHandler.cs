@@ -124,7 +124,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             { 
                 new ReadRequestInfo(invokeId, 
                         new Parameter( this.ConfigParameter.GetSpecificSensorParameter((int)Welbetor.IA.Rcct.Common.DataTypes.SensorParameterIndex.SensorType).DDVariableName),
-                        0, DataAttributeType.CurrentValueInDevice)
+                        0, DataAttributeType.Value)
             };
 
             string serverValue = string.Empty;

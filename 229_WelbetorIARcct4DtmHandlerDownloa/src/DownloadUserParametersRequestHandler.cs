@@ -1,5 +1,4 @@
 using Fdt.Datatypes;
-using Fdt.Interfaces;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -83,7 +82,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
 
                     // The scope is checked only after the file deserializes. Any scope other than
                     // USERINFORMATION is rejected with "Incompatible data".
-                    if (((RestoreParametersRequest)requestMessage).RestoreTarget != BackupScope.USERINFORMATION)
+                    if (((RestoreParametersRequest)requestMessage).RestoreTarget != BackupScope.UserParameters)
                     {
                         responseMessage = new RestoreParametersResponse(false);
                         ((RestoreParametersResponse)responseMessage).Details = "Incompatible data";
@@ -154,7 +153,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             // Prepare the request
             ReadRequestInfo request = new ReadRequestInfo(invokeId,
                                         new Parameter(ConfigParameter.GetSpecificSensorParameter(RcctConstantValues.SENSORTYPE).DDVariableName, string.Empty),
-                                        RcctConstantValues.DEFAULT_SELECTOR, DataAttributeType.ITEM_ID);
+                                        RcctConstantValues.DEFAULT_SELECTOR, DataAttributeType.Value);
             List<ReadRequestInfo> sensorTypeRequest = new List<ReadRequestInfo>() {request};
             string sensorType = string.Empty;
             bool IsSensorTypeChanged = false;
@@ -372,7 +371,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             string siUnitDDVariable = ConfigParameter.GetSpecificUserParameter(RcctConstantValues.SIUNIT_DDVARIABLE).DDVariableName.ToString();
             ReadRequestInfo request = new ReadRequestInfo(Guid.NewGuid(),
                                         new Parameter(siUnitDDVariable, string.Empty),
-                                        RcctConstantValues.DEFAULT_SELECTOR, DataAttributeType.ITEM_ID);
+                                        RcctConstantValues.DEFAULT_SELECTOR, DataAttributeType.Value);
             sensorTypeRequest.Add(request);
             IAsyncResult readResult = Adaptor.DeviceDataAccess.BeginRead(sensorTypeRequest, null, null, null);
             List<TransactionResponseInfo> responseSensorType = Adaptor.DeviceDataAccess.EndRead(readResult).ToList<TransactionResponseInfo>();
@@ -402,7 +401,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             string ioTypeDDVariable = ConfigParameter.GetSpecificUserParameter(RcctConstantValues.IOTYPE_DDVARIABLE).DDVariableName.ToString();
             ReadRequestInfo request = new ReadRequestInfo(Guid.NewGuid(),
                                         new Parameter(ioTypeDDVariable, string.Empty),
-                                        RcctConstantValues.DEFAULT_SELECTOR, DataAttributeType.ITEM_ID);
+                                        RcctConstantValues.DEFAULT_SELECTOR, DataAttributeType.Value);
             ioTypeRequest.Add(request);
             IAsyncResult readResult = Adaptor.DeviceDataAccess.BeginRead(ioTypeRequest, null, null, null);
             List<TransactionResponseInfo> responseIOType = Adaptor.DeviceDataAccess.EndRead(readResult).ToList<TransactionResponseInfo>();

@@ -44,7 +44,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                                                                 System.Guid.NewGuid(),
                                                                 new Parameter(sensorDtmSensorWriteParameters.DDVariableName, ""),
                                                                  0,
-                                                                 DataAttributeType.CPS_VALUE);
+                                                                 DataAttributeType.Value);
                         readRequests.Add(tagRequestInfo);
                         var asyncResult = Adaptor.DeviceDataAccess.BeginRead(readRequests, null, null, null);
                         var transactionRespInfos = Adaptor.DeviceDataAccess.EndRead(asyncResult).ToList();

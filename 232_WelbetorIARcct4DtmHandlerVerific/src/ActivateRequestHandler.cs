@@ -8,6 +8,7 @@ using Welbetor.IA.License.Management.Results;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.Utilities;
+using Welbetor.IA.Rcct.Common.Util;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 
@@ -98,7 +99,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     // which is caught and logged below.
                     var licenseKeyResult = (KeyBasedLicenseResult)result;
 
-                    if (licenseKeyResult != null && licenseKeyResult.Result.Equals(KeyBasedLicenseResult.ResultCode.Success)
+                    if (licenseKeyResult != null && licenseKeyResult.Result.Equals(KeyBasedLicenseResult.ResultCode.SUCCEED)
                         && validateProductCode(licenseKeyResult.ResultInfo.Product1)
                         && validateProdutVersion(licenseKeyResult.ResultInfo.Ver)
                         )

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Fdt.Interfaces;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Dtm.AdvanceFunction.Exception;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
@@ -155,7 +153,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             // The range is inclusive, so this builds seven requests, one per status field.
             for (int parameterId = 7002226; parameterId <= 7002232; parameterId++)
             {
-                var readRequest = new ReadRequestInfo(checkDeviceFailureRequestId, this.Parameter.GetSpecificParameter(parameterId), 0, DataAttributeType.None);
+                var readRequest = new ReadRequestInfo(checkDeviceFailureRequestId, this.Parameter.GetSpecificParameter(parameterId), 0, DataAttributeType.Value);
                 allReadRequest.Add(readRequest);
             }
 

@@ -93,7 +93,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             for (int lSysParamID = SystemAlmSts2ParameterId; lSysParamID <= SystemAlmSts3ParameterId; ++lSysParamID)
             {
                 ReadRequestInfo request = new ReadRequestInfo(checkDeviceFailureRequestId, this.Parameter.GetSpecificParameter(lSysParamID),
-                0, DataAttributeType.value);
+                0, DataAttributeType.Value);
                 requests.Add(request);
             }
             return requests;

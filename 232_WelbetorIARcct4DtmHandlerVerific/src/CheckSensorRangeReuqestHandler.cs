@@ -98,7 +98,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             // id.
             for (int parameterId = ProcessAlmSts2Id; parameterId <= ProcessAlmSts4Id; parameterId++)
             {
-                var readRequest = new ReadRequestInfo(checkSensorRangeRequestId, this.Parameter.GetSpecificParameter(parameterId), 0u, DataAttributeType.None);
+                var readRequest = new ReadRequestInfo(checkSensorRangeRequestId, this.Parameter.GetSpecificParameter(parameterId), 0u, DataAttributeType.Value);
                 requests.Add(readRequest);
             }
 

@@ -98,8 +98,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             // last-time entry second.
             return new List<ReadRequestInfo>
             {
-                new ReadRequestInfo(checkDeviceFailureRequestId, this.Parameter.GetSpecificParameter(TakeReferenceResultParameterId), 0, DataAttributeType.value),
-                new ReadRequestInfo(checkDeviceFailureRequestId, this.Parameter.GetSpecificParameter(LastTimeParameterId), 0, DataAttributeType.value)
+                new ReadRequestInfo(checkDeviceFailureRequestId, this.Parameter.GetSpecificParameter(TakeReferenceResultParameterId), 0, DataAttributeType.Value),
+                new ReadRequestInfo(checkDeviceFailureRequestId, this.Parameter.GetSpecificParameter(LastTimeParameterId), 0, DataAttributeType.Value)
             };
         }
 

@@ -95,7 +95,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             checkHardwareFailureRequestId,
             Parameter.GetSpecificParameter(7002254),
             0,
-            DataAttributeType.DataValue);
+            DataAttributeType.Value);
             requestList.Add(checkHardwareFailureSts);
 
             return requestList;

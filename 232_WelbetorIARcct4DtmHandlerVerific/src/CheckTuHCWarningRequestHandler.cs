@@ -107,7 +107,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         {
             List<ReadRequestInfo> list = new List<ReadRequestInfo>();
 
-            ReadRequestInfo parameterATuHCWarning = new ReadRequestInfo(checkHardwareFailureRequestId, this.Parameter.GetSpecificParameter(TuHCWarningOrNotId), 0, DataAttributeType.Undefined);
+            ReadRequestInfo parameterATuHCWarning = new ReadRequestInfo(checkHardwareFailureRequestId, this.Parameter.GetSpecificParameter(TuHCWarningOrNotId), 0, DataAttributeType.Value);
             list.Add(parameterATuHCWarning);
 
             return list;

@@ -163,23 +163,23 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         {
             List<ReadRequestInfo> list = new List<ReadRequestInfo>();
             // Get TubeHealthCheckResult
-            ReadRequestInfo requestTubeHealthCheckResult = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(TubeHealthCheckResultId), 0, DataAttributeType.Undefined);
+            ReadRequestInfo requestTubeHealthCheckResult = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(TubeHealthCheckResultId), 0, DataAttributeType.Value);
             list.Add(requestTubeHealthCheckResult);
 
             // Example: device result number 3 gives index 2, so inlet stiffness is read from id
             // 7002302.
-            ReadRequestInfo requestInletStiffness = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(InletStiffnessChangeFirstId + currentResultIndex), 0, DataAttributeType.Undefined);
+            ReadRequestInfo requestInletStiffness = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(InletStiffnessChangeFirstId + currentResultIndex), 0, DataAttributeType.Value);
             list.Add(requestInletStiffness);
 
-            ReadRequestInfo requestOutletStiffness = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(OutletStiffnessChangeFirstId + currentResultIndex), 0, DataAttributeType.Undefined);
+            ReadRequestInfo requestOutletStiffness = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(OutletStiffnessChangeFirstId + currentResultIndex), 0, DataAttributeType.Value);
             list.Add(requestOutletStiffness);
 
             // The operating time at start is a single parameter and does not depend on the result
             // index.
-            ReadRequestInfo requestOperatingTimeOfNoResult = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(OperatingTimeAtStartId), 0, DataAttributeType.Undefined);
+            ReadRequestInfo requestOperatingTimeOfNoResult = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(OperatingTimeAtStartId), 0, DataAttributeType.Value);
             list.Add(requestOperatingTimeOfNoResult);
 
-            ReadRequestInfo requestOperatingTimeOfResult = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(OperatingTimeOfResultFirstId + currentResultIndex), 0, DataAttributeType.Undefined);
+            ReadRequestInfo requestOperatingTimeOfResult = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(OperatingTimeOfResultFirstId + currentResultIndex), 0, DataAttributeType.Value);
             list.Add(requestOperatingTimeOfResult);
             return list;
         }
@@ -242,7 +242,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         private List<ReadRequestInfo> CreateCurrentResultNoRequest(Guid requestId)
         {
             List<ReadRequestInfo> list = new List<ReadRequestInfo>();
-            ReadRequestInfo parameterANoResultIndex = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(CurrentResultNumberId), 0, DataAttributeType.Undefined);
+            ReadRequestInfo parameterANoResultIndex = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(CurrentResultNumberId), 0, DataAttributeType.Value);
             list.Add(parameterANoResultIndex);
             return list;
         }

@@ -7,10 +7,9 @@ using Welbetor.IA.Rcct.Common.DataTypes.Verification;
 using Welbetor.IA.Rcct.Dtm.Message.EventMessage;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
-using Welbetor.IA.Rcct4.Dtm.Adapter;
 using Welbetor.IA.Rcct4.Dtm.Handler.Verification.Properties;
-using Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Constants;
 using Fdt;
+using ProgressInfo = Fdt.ProgressInfo;
 using Fdt.Datatypes;
 
 
@@ -187,99 +186,99 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         {
             for (int i = 7002001; i <= 7002007; i++)
             {
-                verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(i), 0u, DataAttributeType.Normal));
+                verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(i), 0u, DataAttributeType.Value));
             }
 
-            ReadRequestInfo item = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002013), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002013), 0u, DataAttributeType.Value);
             verificationRequests.Add(item);
 
-            ReadRequestInfo item2 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002014), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item2 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002014), 0u, DataAttributeType.Value);
             verificationRequests.Add(item2);
 
-            ReadRequestInfo item3 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002017), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item3 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002017), 0u, DataAttributeType.Value);
             verificationRequests.Add(item3);
 
-            ReadRequestInfo item4 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002037), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item4 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002037), 0u, DataAttributeType.Value);
             verificationRequests.Add(item4);
 
-            ReadRequestInfo item5 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002235), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item5 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002235), 0u, DataAttributeType.Value);
             verificationRequests.Add(item5);
 
-            ReadRequestInfo item6 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002249), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item6 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002249), 0u, DataAttributeType.Value);
             verificationRequests.Add(item6);
 
             for (int j = 7002217; j <= 7002218; j++)
             {
-                ReadRequestInfo item7 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(j), 0u, DataAttributeType.Normal);
+                ReadRequestInfo item7 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(j), 0u, DataAttributeType.Value);
                 verificationRequests.Add(item7);
             }
 
-            ReadRequestInfo item8 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002215), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item8 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002215), 0u, DataAttributeType.Value);
             verificationRequests.Add(item8);
 
             for (int j = 7002222; j <= 7002224; j++)
             {
-                ReadRequestInfo item9 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(j), 0u, DataAttributeType.Normal);
+                ReadRequestInfo item9 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(j), 0u, DataAttributeType.Value);
                 verificationRequests.Add(item9);
             }
 
             for (int k = 7002226; k <= 7002232; k++)
             {
-                ReadRequestInfo item10 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(k), 0u, DataAttributeType.Normal);
+                ReadRequestInfo item10 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(k), 0u, DataAttributeType.Value);
                 verificationRequests.Add(item10);
             }
 
-            ReadRequestInfo item11 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002214), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item11 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002214), 0u, DataAttributeType.Value);
             verificationRequests.Add(item11);
 
-            ReadRequestInfo item12 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002070), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item12 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002070), 0u, DataAttributeType.Value);
             verificationRequests.Add(item12);
 
-            ReadRequestInfo item13 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002234), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item13 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002234), 0u, DataAttributeType.Value);
             verificationRequests.Add(item13);
 
-            ReadRequestInfo item14 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002250), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item14 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002250), 0u, DataAttributeType.Value);
             verificationRequests.Add(item14);
 
-            ReadRequestInfo item15 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002251), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item15 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002251), 0u, DataAttributeType.Value);
             verificationRequests.Add(item15);
 
-            ReadRequestInfo item16 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002252), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item16 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002252), 0u, DataAttributeType.Value);
             verificationRequests.Add(item16);
 
             // The per-result parameters are the base ID plus the zero-based result index. For
             // example, index 0 reads 7003300 and index 19 reads 7003319.
-            ReadRequestInfo item17 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7003300 + currentResultIndex), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item17 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7003300 + currentResultIndex), 0u, DataAttributeType.Value);
             verificationRequests.Add(item17);
 
-            ReadRequestInfo item18 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002360 + currentResultIndex), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item18 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002360 + currentResultIndex), 0u, DataAttributeType.Value);
             verificationRequests.Add(item18);
 
-            ReadRequestInfo item19 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002400 + currentResultIndex), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item19 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002400 + currentResultIndex), 0u, DataAttributeType.Value);
             verificationRequests.Add(item19);
 
-            ReadRequestInfo item20 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002420 + currentResultIndex), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item20 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002420 + currentResultIndex), 0u, DataAttributeType.Value);
             verificationRequests.Add(item20);
 
-            ReadRequestInfo item21 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002236), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item21 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002236), 0u, DataAttributeType.Value);
             verificationRequests.Add(item21);
 
-            ReadRequestInfo item22 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002237), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item22 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002237), 0u, DataAttributeType.Value);
             verificationRequests.Add(item22);
 
-            ReadRequestInfo item23 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002238), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item23 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002238), 0u, DataAttributeType.Value);
             verificationRequests.Add(item23);
 
-            ReadRequestInfo item24 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002300 + currentResultIndex), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item24 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002300 + currentResultIndex), 0u, DataAttributeType.Value);
             verificationRequests.Add(item24);
 
-            ReadRequestInfo item25 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002320 + currentResultIndex), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item25 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002320 + currentResultIndex), 0u, DataAttributeType.Value);
             verificationRequests.Add(item25);
 
-            ReadRequestInfo item26 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002033), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item26 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002033), 0u, DataAttributeType.Value);
             verificationRequests.Add(item26);
 
-            ReadRequestInfo item28 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002262), 0u, DataAttributeType.Normal);
+            ReadRequestInfo item28 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002262), 0u, DataAttributeType.Value);
             verificationRequests.Add(item28);
         }
 
@@ -504,7 +503,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             verificationResultItems.TuHCTestCounter = tuHCModel.CreatTuhcTestCounter(GetReadResponseInfo(result, 7002070));
 
             //Stiffness Deviation Result (Verification Stiffness Deviation)
-            uint tuHCTestResult = tuHCModel.CreatTuHCTestResult(GetReadResponseInfo(result, 7002033));
+            int tuHCTestResult = tuHCModel.CreatTuHCTestResult(GetReadResponseInfo(result, 7002033));
             // The stiffness deviation result is derived from the test result read from 7002033.
             // The operation time comes from the entry selected by the current result index.
             verificationResultItems.StiffnessdeviationResult = tuHCModel.CreatStiffnessdeviationResult(tuHCTestResult);

@@ -12,6 +12,7 @@ using Welbetor.IA.Rcct4.Dtm.Handler.Verification.Properties;
 using Welbetor.IA.Rcct4.Dtm.Parameters;
 using Welbetor.IA.Rcct.Common;
 using Fdt;
+using ProgressInfo = Fdt.ProgressInfo;
 using Fdt.Datatypes;
 
 namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
@@ -193,8 +194,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
 
             Guid readRequestID = Guid.NewGuid();
             List<ReadRequestInfo> psgStifnessDiviationReadRequests = new List<ReadRequestInfo>();
-            psgStifnessDiviationReadRequests.Add(new ReadRequestInfo(readRequestID, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxd_ref1), 0, DataAttributeType.NotDefined));
-            psgStifnessDiviationReadRequests.Add(new ReadRequestInfo(readRequestID, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxg_ref1), 0, DataAttributeType.NotDefined));
+            psgStifnessDiviationReadRequests.Add(new ReadRequestInfo(readRequestID, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxd_ref1), 0, DataAttributeType.Value));
+            psgStifnessDiviationReadRequests.Add(new ReadRequestInfo(readRequestID, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxg_ref1), 0, DataAttributeType.Value));
             IAsyncResult readAsyncResult1 = Adaptor.DeviceDataAccess.BeginRead(psgStifnessDiviationReadRequests, null, null, null);
             List<ReadResponseInfo> responses1 = Adaptor.DeviceDataAccess.EndRead(readAsyncResult1).Select(res => (ReadResponseInfo)res).ToList();
 
@@ -219,8 +220,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             List<ReadRequestInfo> psgStifnessDiviationReadRequestsf = new List<ReadRequestInfo>();
             Guid readRequestIDf = Guid.NewGuid();
 
-            psgStifnessDiviationReadRequestsf.Add(new ReadRequestInfo(readRequestIDf, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxd_ref1), 0, DataAttributeType.NotDefined));
-            psgStifnessDiviationReadRequestsf.Add(new ReadRequestInfo(readRequestIDf, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxg_ref1), 0, DataAttributeType.NotDefined));
+            psgStifnessDiviationReadRequestsf.Add(new ReadRequestInfo(readRequestIDf, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxd_ref1), 0, DataAttributeType.Value));
+            psgStifnessDiviationReadRequestsf.Add(new ReadRequestInfo(readRequestIDf, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxg_ref1), 0, DataAttributeType.Value));
             IAsyncResult readAsyncResult1f = Adaptor.DeviceDataAccess.BeginRead(psgStifnessDiviationReadRequestsf, null, null, null);
             List<ReadResponseInfo> responses1f = Adaptor.DeviceDataAccess.EndRead(readAsyncResult1f).ToList().Select(res => (ReadResponseInfo)res).ToList();
 
@@ -426,80 +427,80 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             {
                 // Relies on the parameter enum values from ICA2136_ExtendedModelCode_1 to SK20
                 // being contiguous. Every ID in between is read.
-                verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(rcctParameterId), 0, DataAttributeType.NotDefined));
+                verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(rcctParameterId), 0, DataAttributeType.Value));
             }
             // verification #2
 
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.KD), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.FL20), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_ADMIN_sensor_serial_number), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TuHC_trans_op_time), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_ADMIN_sensor_software_revision), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_ADMIN_indicator_software_revision), 0, DataAttributeType.NotDefined));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.KD), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.FL20), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_ADMIN_sensor_serial_number), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TuHC_trans_op_time), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_ADMIN_sensor_software_revision), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_ADMIN_indicator_software_revision), 0, DataAttributeType.Value));
 
 
             // Range reads depend on contiguous enum values. SystemErrorcode_0 is added separately
             // because it lies outside this range.
             for (int rcctParameterId = (int)RcctDtmParameter.ICA2136_SystemErrorcode_2; rcctParameterId <= (int)RcctDtmParameter.ICA2136_SystemErrorcode_3; rcctParameterId++)
             {
-                ReadRequestInfo requestInfo = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(rcctParameterId), 0, DataAttributeType.NotDefined);
+                ReadRequestInfo requestInfo = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(rcctParameterId), 0, DataAttributeType.Value);
                 verificationRequests.Add(requestInfo);
             }
 
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.ICA2136_SystemErrorcode_0), 0, DataAttributeType.NotDefined));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.ICA2136_SystemErrorcode_0), 0, DataAttributeType.Value));
 
             for (int rcctParameterId = (int)RcctDtmParameter.ICA2136_Processerrorcode_2; rcctParameterId <= (int)RcctDtmParameter.ICA2136_Processerrorcode_4; rcctParameterId++)
             {
-                ReadRequestInfo requestInfo = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(rcctParameterId), 0, DataAttributeType.NotDefined);
+                ReadRequestInfo requestInfo = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(rcctParameterId), 0, DataAttributeType.Value);
                 verificationRequests.Add(requestInfo);
             }
 
             for (int rcctParameterId = (int)RcctDtmParameter.ICA2136_Configerrorcode_0; rcctParameterId <= (int)RcctDtmParameter.ICA2136_Configerrorcode_6; rcctParameterId++)
             {
-                ReadRequestInfo requestInfo = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(rcctParameterId), 0, DataAttributeType.NotDefined);
+                ReadRequestInfo requestInfo = new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(rcctParameterId), 0, DataAttributeType.Value);
                 verificationRequests.Add(requestInfo);
             }
 
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TuHC_Setting_customer_limit), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_ADMIN_CURRENT_count), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_REF_last_op_time), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_REF_last_sensor_temp), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_custom_dev_limit), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_cal_set_dev_limit), 0, DataAttributeType.NotDefined));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TuHC_Setting_customer_limit), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_ADMIN_CURRENT_count), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_REF_last_op_time), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_REF_last_sensor_temp), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_custom_dev_limit), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_cal_set_dev_limit), 0, DataAttributeType.Value));
             // Per-result parameters are stored in consecutive IDs, so base + currentResultIndex
             // addresses the chosen result. The lookups in the Create methods must use the same
             // offset, or they will not find the response.
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_op_time + currentResultIndex), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_sens_temp + currentResultIndex), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_liquid_density + currentResultIndex), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_liquid_pressure + currentResultIndex), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.SGLD_UNIT_measured_liquid_sensor_temp_unit), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.SGLD_UNIT_measured_liquid_density_unit), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.SGLD_UNIT_measured_liquid_pressure_unit), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.StiffnessDeviation1 + currentResultIndex), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.StiffnessDeviation2 + currentResultIndex), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_date_today), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_status), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TuHC_Setting_set_limit), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_op_time), 0, DataAttributeType.NotDefined));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_op_time + currentResultIndex), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_sens_temp + currentResultIndex), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_liquid_density + currentResultIndex), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_liquid_pressure + currentResultIndex), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.SGLD_UNIT_measured_liquid_sensor_temp_unit), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.SGLD_UNIT_measured_liquid_density_unit), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.SGLD_UNIT_measured_liquid_pressure_unit), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.StiffnessDeviation1 + currentResultIndex), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.StiffnessDeviation2 + currentResultIndex), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_date_today), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_status), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TuHC_Setting_set_limit), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_op_time), 0, DataAttributeType.Value));
 
             // sg reference
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_SETTING_result_cal_set), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxd_ref1), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxg_ref1), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxd_ref2), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxg_ref2), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_fix_sxd_dev), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_fix_sxg_dev), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_SETTING_result), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix1_sxd_ref1), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix1_sxd_ref2), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix2_sxd_ref1), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix2_sxd_ref2), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix1_sxg_ref1), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix1_sxg_ref2), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix2_sxg_ref1), 0, DataAttributeType.NotDefined));
-            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix2_sxg_ref2), 0, DataAttributeType.NotDefined));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_SETTING_result_cal_set), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxd_ref1), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxg_ref1), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxd_ref2), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_plus_sxg_ref2), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_fix_sxd_dev), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_last_fix_sxg_dev), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_SETTING_result), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix1_sxd_ref1), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix1_sxd_ref2), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix2_sxd_ref1), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix2_sxd_ref2), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix1_sxg_ref1), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix1_sxg_ref2), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix2_sxg_ref1), 0, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter((int)RcctDtmParameter.TUHC_RESULT_fix2_sxg_ref2), 0, DataAttributeType.Value));
         }
 
 
@@ -749,7 +750,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             verificationResultItems.TuHCTestCounter = tuhcverification.CreatTuhcTestCounter(GetReadResponseInfo(result, (int)RcctDtmParameter.TUHC_ADMIN_CURRENT_count));
 
 
-            uint operatetimeInMinutes = tuhcverification.CreatTuHCTestResult(GetReadResponseInfo(result, (int)RcctDtmParameter.TUHC_RESULT_date_today));
+            int operatetimeInMinutes = tuhcverification.CreatTuHCTestResult(GetReadResponseInfo(result, (int)RcctDtmParameter.TUHC_RESULT_date_today));
 
             verificationResultItems.StiffnessdeviationResult = tuhcverification.CreatStiffnessdeviationResult(operatetimeInMinutes);
             verificationResultItems.OperationTimeOfResult = tuhcverification.CreateTuHCOperationTime(GetReadResponseInfo(result, (int)RcctDtmParameter.TUHC_RESULT_last_op_time + currentResultIndex));

@@ -10,6 +10,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
     public static class ParseDateTime
     {
         /// <summary>
+        /// Date and time of day from the byte arrays of two read responses.
+        /// </summary>
+        /// <param name="date">Response holding the date bytes.</param>
+        /// <param name="time">Response holding the time bytes.</param>
+        /// <returns>The date plus the time of day.</returns>
+        public static DateTime Parse(ReadResponseInfo date, ReadResponseInfo time)
+        {
+            return ParserDateTime(((BinaryByteArrayValue)DecodeByteArray(date.DataValue)).Value, ((BinaryByteArrayValue)DecodeByteArray(time.DataValue)).Value);
+        }
+
+        /// <summary>
         /// Parser the datetime
         /// </summary>
         /// <param name="dateBytes"></param>

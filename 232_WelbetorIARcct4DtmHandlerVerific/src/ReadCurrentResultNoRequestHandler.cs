@@ -138,7 +138,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             List<ReadRequestInfo> requestList = new List<ReadRequestInfo>();
 
            // Tu/HC Current Result Number
-            ReadRequestInfo rcctParameter7002071 = new ReadRequestInfo(readTuHCCurrentResultNumberRequestId, base.Parameter.GetSpecificParameter((int)RcctParameterConstant.SpecificParameterId.RequestTuHCCurrentResultNumber), 0, DataAttributeType.OnlyRdataValue);
+            ReadRequestInfo rcctParameter7002071 = new ReadRequestInfo(readTuHCCurrentResultNumberRequestId, base.Parameter.GetSpecificParameter((int)RcctParameterConstant.SpecificParameterId.RequestTuHCCurrentResultNumber), 0, DataAttributeType.Value);
             
             requestList.Add(rcctParameter7002071);
 

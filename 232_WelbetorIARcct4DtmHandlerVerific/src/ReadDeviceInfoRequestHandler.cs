@@ -4,6 +4,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
     using System.Collections.Generic;
     using System.Linq;
     using Fdt;
+    using ProgressInfo = Fdt.ProgressInfo;
     
     using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
     using Welbetor.IA.Dtm.AdvanceFunction.Interface;
@@ -141,15 +142,15 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             // The bounds are inclusive, so this adds the seven IDs 7002001 to 7002007.
             for (int index = 7002001; index <= 7002007; index++)
             {
-                verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(index), 0u, DataAttributeType.OnlyRdataValue));
+                verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(index), 0u, DataAttributeType.Value));
             }
 
-            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002013), 0u, DataAttributeType.OnlyRdataValue));
-            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002014), 0u, DataAttributeType.OnlyRdataValue));
-            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002017), 0u, DataAttributeType.OnlyRdataValue));
-            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002037), 0u, DataAttributeType.OnlyRdataValue));
-            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002235), 0u, DataAttributeType.OnlyRdataValue));
-            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002249), 0u, DataAttributeType.OnlyRdataValue));
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002013), 0u, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002014), 0u, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002017), 0u, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002037), 0u, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002235), 0u, DataAttributeType.Value));
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002249), 0u, DataAttributeType.Value));
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
 
         
             // Tu/HC Procedure Progress Percentage
-            ReadRequestInfo rcctParameter7002253 = new ReadRequestInfo(readRequestId, base.Parameter.GetSpecificParameter((int)RcctParameterConstant.SpecificParameterId.RequestTuHCProcedureProgressPercentage), 0, DataAttributeType.OnlyRdataValue);
+            ReadRequestInfo rcctParameter7002253 = new ReadRequestInfo(readRequestId, base.Parameter.GetSpecificParameter((int)RcctParameterConstant.SpecificParameterId.RequestTuHCProcedureProgressPercentage), 0, DataAttributeType.Value);
           
             requestList.Add(rcctParameter7002253);
             return requestList;

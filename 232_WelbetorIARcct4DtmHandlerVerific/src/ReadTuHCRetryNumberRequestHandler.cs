@@ -99,7 +99,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                readTuHCEnableStsRequestId,
                Parameter.GetSpecificParameter(7002261),
                0,
-               DataAttributeType.DataValue);
+               DataAttributeType.Value);
             requestList.Add(readTuHCEnableSts);
 
             return requestList;

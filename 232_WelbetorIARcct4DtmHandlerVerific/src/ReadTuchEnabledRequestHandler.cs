@@ -84,7 +84,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         private List<ReadRequestInfo> CreateReadRequest(Guid readTuHCEnableStsRequestId)
         {
             var requestList = new List<ReadRequestInfo>();
-            ReadRequestInfo readTuHCEnableSts = new ReadRequestInfo(readTuHCEnableStsRequestId, Parameter.GetSpecificParameter(7002000), 0, DataAttributeType.DataValue);
+            ReadRequestInfo readTuHCEnableSts = new ReadRequestInfo(readTuHCEnableStsRequestId, Parameter.GetSpecificParameter(7002000), 0, DataAttributeType.Value);
             requestList.Add(readTuHCEnableSts);
             return requestList;
         }

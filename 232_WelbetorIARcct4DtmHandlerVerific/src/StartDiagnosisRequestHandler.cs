@@ -1,4 +1,5 @@
 using Fdt;
+using ProgressInfo = Fdt.ProgressInfo;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
@@ -10,11 +11,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Welbetor.IA.Rcct4.Dtm.Handler.Verification.Properties;
-using Welbetor.IA.Rcct4.Dtm.Handler.ComModule;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using CommonResources = Welbetor.IA.Rcct.ResourceLibrary.Properties.Resources;
-using Welbetor.IA.Rcct4.Dtm.Handler.MasterData;
 namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
 {
     public sealed class StartDiagnosisRequestHandler : DtmRequestHandler
@@ -59,14 +58,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     };
                     // These two key writes run in this order before any read. Each EndWrite is
                     // enumerated with ToList so the write completes before the next one starts.
-                    var asyncResult = this.Adaptor.DeviceDataAccess.BeginWrite(wr);
+                    var asyncResult = this.Adaptor.DeviceDataAccess.BeginWrite(wr, null, null, null);
                     this.Adaptor.DeviceDataAccess.EndWrite(asyncResult).ToList();
 
                     List<WriteRequestInfo> wr1 = new List<WriteRequestInfo>()
                     {
                         new WriteRequestInfo(Guid.NewGuid(), new Parameter("PROTECTION_key_code","")){ Value = new UIntValue(17997),}
                     };
-                    var asyncResult1 = this.Adaptor.DeviceDataAccess.BeginWrite(wr1);
+                    var asyncResult1 = this.Adaptor.DeviceDataAccess.BeginWrite(wr1, null, null, null);
                     this.Adaptor.DeviceDataAccess.EndWrite(asyncResult1).ToList();
                     
 
@@ -100,7 +99,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
 
                         updateProgress(new ProgressInfo((int)progresscnt), null);
 
-                        var resultInfo = this.Adaptor.DeviceDataAccess.BeginRead(iterator);
+                        var resultInfo = this.Adaptor.DeviceDataAccess.BeginRead(iterator, null, null, null);
                         var response = this.Adaptor.DeviceDataAccess.EndRead(resultInfo).ToList();
                         if (response != null && response.Count > 0)
                         {
@@ -135,7 +134,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     };
                     // Writing 0 to the key after the reads, on both the success and
                     // communication-error paths.
-                    var asyncResult1_1 = this.Adaptor.DeviceDataAccess.BeginWrite(wr1_1);
+                    var asyncResult1_1 = this.Adaptor.DeviceDataAccess.BeginWrite(wr1_1, null, null, null);
                     this.Adaptor.DeviceDataAccess.EndWrite(asyncResult1_1).ToList();
 
                     //progress bar updation 100%

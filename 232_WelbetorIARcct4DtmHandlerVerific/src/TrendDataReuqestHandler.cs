@@ -159,29 +159,53 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             var id = Guid.NewGuid();
             var requests = new List<ReadRequestInfo>();
 
-            var read = new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(RequestDensityId), 0u, DataAttributeType.None);
+            var read = new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(RequestDensityId), 0u, DataAttributeType.Value);
             requests.Add(read);
-            requests.Add(new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(CustomerStiffnessId), 0u, DataAttributeType.None));
+            requests.Add(new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(CustomerStiffnessId), 0u, DataAttributeType.Value));
 
             for (int parameterId = Sk20GraphStartId; parameterId <= Sk20GraphEndId; parameterId++)
             {
-                read = new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(parameterId), 0u, DataAttributeType.None);
+                read = new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(parameterId), 0u, DataAttributeType.Value);
                 requests.Add(read);
             }
 
             for (int parameterId = Sk20ReverseGraphStartId; parameterId <= Sk20ReverseGraphEndId; parameterId++)
             {
-                read = new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(parameterId), 0u, DataAttributeType.None);
+                read = new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(parameterId), 0u, DataAttributeType.Value);
                 requests.Add(read);
             }
 
             for (int parameterId = Ftc1GraphStartId; parameterId <= Ftc1GraphEndId; parameterId++)
             {
-                read = new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(parameterId), 0u, DataAttributeType.None);
+                read = new ReadRequestInfo(id, this.Parameter.GetSpecificParameter(parameterId), 0u, DataAttributeType.Value);
                 requests.Add(read);
             }
 
             return requests;
+        }
+
+        /// <summary>
+        /// One inlet and one outlet point per stored result: the time is the operating time of the
+        /// result (Ftc1 graph ids), the values the SK20 and SK20 reverse graph entries. The reference
+        /// is placed at the reference operating time, and the limits are plus and minus the
+        /// stiffness limit.
+        /// </summary>
+        protected override TrendData ParseReadResponse(List<ReadResponseInfo> list)
+        {
+            var helper = new CreatTuHCVerificationItems();
+            var data = new TrendData() { InletValues = new List<MeanValue>(), OutletValues = new List<MeanValue>() };
+            for (int i = 0; i <= Sk20GraphEndId - Sk20GraphStartId; i++)
+            {
+                double time = helper.CreateTuHCOperationTime(GetReadResponseInfo(list, Ftc1GraphStartId + i));
+                data.InletValues.Add(new MeanValue() { Time = time, Value = helper.CreateInletStiffnessChange(GetReadResponseInfo(list, Sk20GraphStartId + i)) });
+                data.OutletValues.Add(new MeanValue() { Time = time, Value = helper.CreateOutletStiffnessChange(GetReadResponseInfo(list, Sk20ReverseGraphStartId + i)) });
+            }
+
+            data.ReferenceValue = new MeanValue() { Time = helper.CreateTuHCOperationTime(GetReadResponseInfo(list, CustomerStiffnessId)) };
+            double limit = helper.CreateInletStiffnessChange(GetReadResponseInfo(list, RequestDensityId));
+            data.UpperLimit = limit;
+            data.LowerLimit = -limit;
+            return data;
         }
 
         private ReadResponseInfo GetReadResponseInfo(List<ReadResponseInfo> list, int rcctParameterId)

@@ -215,7 +215,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         /// examined. hasCommunicationError is set only when a response up to that point has
         /// ErrorType CommunicationError. An empty list returns true.
         /// </summary>
-        public static bool  CheckResponseErrorInfo(List<TransactionResponseInfo> responses, out bool hasCommunicationError)
+        public static bool  CheckResponseErrorInfo(this List<TransactionResponseInfo> responses, out bool hasCommunicationError)
         {
             hasCommunicationError = false;
             bool res = true;

@@ -41,7 +41,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             Guid requestId = System.Guid.NewGuid();
             return new List<ReadRequestInfo>
             {
-                new ReadRequestInfo(requestId, new Parameter(VerificationConstants.VFResultData_SymbolId, string.Empty), 0, DataAttributeType.value), 
+                new ReadRequestInfo(requestId, new Parameter(VerificationConstants.VFResultData_SymbolId, string.Empty), 0, DataAttributeType.Value), 
             };
         }
 

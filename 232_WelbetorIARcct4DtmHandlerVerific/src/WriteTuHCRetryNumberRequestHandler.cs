@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
-using Welbetor.IA.Rcct.Common.DataTypes.Constants;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Fdt.Dtm.DataAccess;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;

@@ -27,6 +27,14 @@ namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
         /// </summary>
         public abstract DtmRequestHandler GetMessageHandler(DtmRequestHandler lastHandler);
 
+        /// <summary>
+        /// Builds a new chain and returns its head.
+        /// </summary>
+        public DtmRequestHandler GetMessageHandler()
+        {
+            return this.GetMessageHandler(null);
+        }
+
         protected DtmRequestHandler CreateHandler(Type handlerType)
         {
             // handlerType must derive from DtmRequestHandler and have a public parameterless

@@ -1,4 +1,3 @@
-using Welbetor.IA.Rcct.Common.Definition;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters;
 using Welbetor.IA.Rcct4.Dtm.Parameters;
@@ -8,8 +7,8 @@ using Welbetor.IA.Rcct4.Dtm.Handler;
 namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
 {
     /// <summary>
-    /// Builds request handlers for downloading user parameters. It does not override
-    /// GetMessageHandler, so the handler chain comes entirely from the base creator.
+    /// Builds request handlers for downloading user parameters: restore, confirmed download and
+    /// configuration data read, in service and factory mode.
     /// </summary>
     public sealed class DownloadUserParametersHandlerCreator : DtmHandlerCreator
     {
@@ -35,6 +34,39 @@ namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
         {
             this.functionAdaptor = functionAdaptor;
             this.configParameters = parameters;
+        }
+
+        /// <summary>
+        /// A non-null lastHandler is returned unchanged; otherwise the download chain is built and
+        /// its head returned. Every handler is initialised with configParameters.
+        /// </summary>
+        public override DtmRequestHandler GetMessageHandler(DtmRequestHandler lastHandler)
+        {
+            DtmRequestHandler handler = lastHandler;
+
+            if (handler == null)
+            {
+                // Restore of the user parameters first, then the confirmed download and the
+                // configuration data read, each the successor of the one before.
+                var downloadUserParameters = (DownloadUserParametersRequestHandler)CreateHandler(typeof(DownloadUserParametersRequestHandler));
+                downloadUserParameters.NeedSerivceMode = true;
+                downloadUserParameters.NeedFactoryMode = true;
+                downloadUserParameters.Init(this.functionAdaptor, this.configParameters);
+                handler = downloadUserParameters;
+
+                var confirmedDownload = (ConfirmedUserParamDownloadRequestHandler)CreateHandler(typeof(ConfirmedUserParamDownloadRequestHandler));
+                confirmedDownload.NeedSerivceMode = true;
+                confirmedDownload.NeedFactoryMode = true;
+                confirmedDownload.Init(this.functionAdaptor, this.configParameters);
+                downloadUserParameters.SetSuccessor(confirmedDownload);
+
+                var configurationData = (DeviceConfigurationDataRequestHandler)CreateHandler(typeof(DeviceConfigurationDataRequestHandler));
+                configurationData.NeedSerivceMode = true;
+                configurationData.NeedFactoryMode = true;
+                configurationData.Init(this.functionAdaptor, this.configParameters);
+                confirmedDownload.SetSuccessor(configurationData);
+            }
+            return handler;
         }
     }
 }

@@ -1,4 +1,3 @@
-using Welbetor.IA.Rcct.Common.Definition;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters;
 using Welbetor.IA.Rcct4.Dtm.Parameters;
@@ -8,8 +7,8 @@ using Welbetor.IA.Rcct4.Dtm.Handler;
 namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
 {
     /// <summary>
-    /// Same shape as DownloadUserParametersHandlerCreator. It adds no chain of its own, so
-    /// GetMessageHandler comes from the base creator.
+    /// Same chain as DownloadUserParametersHandlerCreator, but the download steps need only
+    /// service mode.
     /// </summary>
     public sealed class DownloadUserParametersHandlerCreator2 : DtmHandlerCreator
     {
@@ -35,6 +34,39 @@ namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
         {
             this.functionAdaptor = functionAdaptor;
             this.configParameters = parameters;
+        }
+
+        /// <summary>
+        /// A non-null lastHandler is returned unchanged; otherwise the download chain is built and
+        /// its head returned. Every handler is initialised with configParameters.
+        /// </summary>
+        public override DtmRequestHandler GetMessageHandler(DtmRequestHandler lastHandler)
+        {
+            DtmRequestHandler handler = lastHandler;
+
+            if (handler == null)
+            {
+                // Restore of the user parameters first, then the confirmed download and the
+                // configuration data read, each the successor of the one before.
+                var downloadUserParameters = (DownloadUserParametersRequestHandler)CreateHandler(typeof(DownloadUserParametersRequestHandler));
+                downloadUserParameters.NeedSerivceMode = true;
+                downloadUserParameters.NeedFactoryMode = false;
+                downloadUserParameters.Init(this.functionAdaptor, this.configParameters);
+                handler = downloadUserParameters;
+
+                var confirmedDownload = (ConfirmedUserParamDownloadRequestHandler)CreateHandler(typeof(ConfirmedUserParamDownloadRequestHandler));
+                confirmedDownload.NeedSerivceMode = true;
+                confirmedDownload.NeedFactoryMode = false;
+                confirmedDownload.Init(this.functionAdaptor, this.configParameters);
+                downloadUserParameters.SetSuccessor(confirmedDownload);
+
+                var configurationData = (DeviceConfigurationDataRequestHandler)CreateHandler(typeof(DeviceConfigurationDataRequestHandler));
+                configurationData.NeedSerivceMode = true;
+                configurationData.NeedFactoryMode = false;
+                configurationData.Init(this.functionAdaptor, this.configParameters);
+                confirmedDownload.SetSuccessor(configurationData);
+            }
+            return handler;
         }
     }
 }

@@ -45,8 +45,7 @@ namespace Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.Controllers
         public bool GetOnlineState()
         {
             bool isConnected = false;
-            // Stays false if the call does not set the flag.
-            CommInterface.IsConnected(ref isConnected);
+            CommInterface.IsConnected(out isConnected);
             return isConnected;
         }
 

@@ -697,5 +697,95 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification.Properties {
                 return ResourceManager.GetString("UnitPercentage", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Operation time.
+        /// </summary>
+        public static string Operation_time {
+            get {
+                return ResourceManager.GetString("Operation_time", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reference date/time.
+        /// </summary>
+        public static string ReferenceDateTime {
+            get {
+                return ResourceManager.GetString("ReferenceDateTime", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reference operation time.
+        /// </summary>
+        public static string ReferenceOperationTime {
+            get {
+                return ResourceManager.GetString("ReferenceOperationTime", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sensor temperature.
+        /// </summary>
+        public static string Sensor_temperature {
+            get {
+                return ResourceManager.GetString("Sensor_temperature", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stiffness inlet.
+        /// </summary>
+        public static string StiffnessInlet {
+            get {
+                return ResourceManager.GetString("StiffnessInlet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stiffness inlet (factory).
+        /// </summary>
+        public static string StiffnessInletFactory {
+            get {
+                return ResourceManager.GetString("StiffnessInletFactory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stiffness outlet.
+        /// </summary>
+        public static string StiffnessOutlet {
+            get {
+                return ResourceManager.GetString("StiffnessOutlet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stiffness outlet (factory).
+        /// </summary>
+        public static string StiffnessOutletFactory {
+            get {
+                return ResourceManager.GetString("StiffnessOutletFactory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to bar.
+        /// </summary>
+        public static string UnitBar {
+            get {
+                return ResourceManager.GetString("UnitBar", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to degC.
+        /// </summary>
+        public static string UnitDegC {
+            get {
+                return ResourceManager.GetString("UnitDegC", resourceCulture);
+            }
+        }
     }
 }
