@@ -305,7 +305,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI
                     }
 
                     break;
-                case FluidStaticPressureUnits.mmHg:
+                case FluidStaticPressureUnits.KPaG:
                     if (press1 < minPressure || press1 > maxPressure)
                     {
                         errString = string.Format(
@@ -318,7 +318,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI
                     }
 
                     break;
-                case FluidStaticPressureUnits.inHg:
+                case FluidStaticPressureUnits.BarG:
                     press1T = PressureConversion.ConvertBarToKpa(press1);
                     minPressureT = PressureConversion.ConvertKpaToBar(minPressure);
                     maxPressureT = PressureConversion.ConvertKpaToBar(maxPressure);
@@ -334,7 +334,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI
                     }
                     
                     break;
-                    case FluidStaticPressureUnits.psf:
+                    case FluidStaticPressureUnits.PsiG:
                     press1T = PressureConversion.ConvertPsiToKpa(press1);
                     minPressureT = PressureConversion.ConvertKpaToPsi(minPressure);
                     maxPressureT = PressureConversion.ConvertKpaToPsi(maxPressure);
@@ -420,7 +420,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI
                     }
                     
                     break;
-                case FluidStaticPressureUnits.mmHg:
+                case FluidStaticPressureUnits.KPaG:
                     if (press2 < minPressure || press2 > maxPressure)
                     {
                         errString = string.Format(
@@ -433,7 +433,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI
                     }
 
                     break;
-                case FluidStaticPressureUnits.inHg:
+                case FluidStaticPressureUnits.BarG:
                     press2T = PressureConversion.ConvertBarToKpa(press2);
                     minPressureT = PressureConversion.ConvertKpaToBar(minPressure);
                     maxPressureT = PressureConversion.ConvertKpaToBar(maxPressure);
@@ -449,7 +449,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI
                     }
                     
                     break;
-                case FluidStaticPressureUnits.psf:
+                case FluidStaticPressureUnits.PsiG:
                     press2T = PressureConversion.ConvertPsiToKpa(press2);
                     minPressureT = PressureConversion.ConvertKpaToPsi(minPressure);
                     maxPressureT = PressureConversion.ConvertKpaToPsi(maxPressure);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Welbetor.IA.Dyf.Fcw.Datatypes.Actions;
 using Welbetor.IA.Dyf.Fcw.Interfaces;
-using Welbetor.IA.Dyf.Fcw.UI.Common.Constants;
 using Welbetor.IA.Dyf.Fcw.UI.Common.Utility;
 
 namespace Welbetor.IA.Dyf.Fcw.UI.ApplyFlowConfiguration
@@ -52,7 +51,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.ApplyFlowConfiguration
         protected override void InitViewModel()
         {
             // No initialize need
-            this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+            this.OnInitializeCompleted_Handler(WizardResultCode.Next);
         }
 
         protected override string GetImageSource()

@@ -263,12 +263,12 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FlowConfigurationMode
 					this.OutputRangeData = response.ModeSelectionInfo.OutputRange;
                     this.OutputRangeUnit = this.OutputRangeData.SelectedUnit;
 
-					this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+					this.OnInitializeCompleted_Handler(WizardResultCode.Next);
 				}
 			}
 			else
 			{
-				this.OnInitializeCompleted_Handler(WizardResultCode.Error);
+				this.OnInitializeCompleted_Handler(WizardResultCode.Skip);
 			}
 		}
 

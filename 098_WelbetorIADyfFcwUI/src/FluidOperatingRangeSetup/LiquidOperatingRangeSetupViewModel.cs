@@ -75,7 +75,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
                 // Runs the IDataErrorInfo indexer for each [Validate] property. Each call
                 // overwrites the shared error field, so Error afterwards holds only the last
                 // property's result.
-                DataErrorInfoValidationResults validationResult = DataErrorInfoValidationUtil.Validate(this);
+                DataErrorInfoValidationResult validationResult = DataErrorInfoValidationUtil.Validate(this);
                 return validationResult.IsValid;
             }
         }

@@ -241,7 +241,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
                 // ItemNotAvailable.
                 if (getOperatingRangeSetupInfoResponseMessage == null || getOperatingRangeSetupInfoResponseMessage.OperatingRangeInfo == null)
                 {
-                    OnInitializeCompleted_Handler(WizardResultCode.ItemNotAvailable);
+                    OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
 
@@ -257,15 +257,15 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
                     // whichever category is current, so either one can be shown afterwards.
                     LiquidOperatingRangeSetupViewModel.Initialize(operatingRangeInfo);
                     GasOperatingRangeSetupViewModel.Initialize(operatingRangeInfo);
-                    OnInitializeCompleted_Handler(WizardResultCode.Success);
+                    OnInitializeCompleted_Handler(WizardResultCode.Next);
                     return;
                 }
 
-                OnInitializeCompleted_Handler(WizardResultCode.Cancel);
+                OnInitializeCompleted_Handler(WizardResultCode.Failed);
                 return;
             }
 
-            OnInitializeCompleted_Handler(WizardResultCode.ItemNotAvailable);
+            OnInitializeCompleted_Handler(WizardResultCode.Failed);
         }
 
         /// <summary>
@@ -360,7 +360,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
 
                             if (setOperatingRangeInfoResponseMessage.ReturnValue != 0)
                             {
-                                this.Context.FcwUiFunction.ShowMessageBox(error, CommonResource.FCWizard, MessageBoxType.Error);
+                                this.Context.FcwUiFunction.ShowMessageBox(error, CommonResource.FCWizard, MessageBoxType.OKError);
                                 return;
                             }
 
@@ -368,7 +368,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
                             // from completing successfully.
                             if (!string.IsNullOrEmpty(setOperatingRangeInfoResponseMessage.ErrorMessage))
                             {
-                                this.Context.FcwUiFunction.ShowMessageBox(setOperatingRangeInfoResponseMessage.ErrorMessage, CommonResource.FCWizard, MessageBoxType.Warning);
+                                this.Context.FcwUiFunction.ShowMessageBox(setOperatingRangeInfoResponseMessage.ErrorMessage, CommonResource.FCWizard, MessageBoxType.OKWarning);
                             }
 
                             this.SaveCompleted(new Result());
@@ -389,7 +389,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
             {
                 // No is passed as the default button, so dismissing the question without choosing
                 // Yes keeps the range from being saved.
-                msgResult = this.Context.FcwUiFunction.ShowMessageBox(lowerRange, CommonResource.FCWizard, MessageBoxType.Information, MessageBoxResult.No);
+                msgResult = this.Context.FcwUiFunction.ShowMessageBox(lowerRange, CommonResource.FCWizard, MessageBoxType.OKInformation, MessageBoxResult.No);
             }
 
             if (msgResult == MessageBoxResult.No)
@@ -407,7 +407,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
             string upperRange = GasOperatingRangeSetupViewModel.ValidatePressureRange(false);
             if (!string.IsNullOrEmpty(upperRange))
             {
-                msgResult = this.Context.FcwUiFunction.ShowMessageBox(upperRange, CommonResource.FCWizard, MessageBoxType.Information, MessageBoxResult.No);
+                msgResult = this.Context.FcwUiFunction.ShowMessageBox(upperRange, CommonResource.FCWizard, MessageBoxType.OKInformation, MessageBoxResult.No);
             }
 
             if (msgResult == MessageBoxResult.No)
@@ -425,7 +425,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
             string referenceRange = GasOperatingRangeSetupViewModel.ValidateReferencePressureRange();
             if (!string.IsNullOrEmpty(referenceRange))
             {
-                msgResult = this.Context.FcwUiFunction.ShowMessageBox(referenceRange, CommonResource.FCWizard, MessageBoxType.Information, MessageBoxResult.No);
+                msgResult = this.Context.FcwUiFunction.ShowMessageBox(referenceRange, CommonResource.FCWizard, MessageBoxType.OKInformation, MessageBoxResult.No);
             }
 
             if (msgResult == MessageBoxResult.No)
@@ -472,13 +472,13 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
                                // the same resource.
                                if (setOperatingRangeInfoResponseMessage.ReturnValue != 0)
                                {
-                                   this.Context.FcwUiFunction.ShowMessageBox(ErrorsResource.CalculationError, CommonResource.FCWizard, MessageBoxType.Error);
+                                   this.Context.FcwUiFunction.ShowMessageBox(ErrorsResource.CalculationError, CommonResource.FCWizard, MessageBoxType.OKError);
                                    return;
                                }
 
                                if (!string.IsNullOrEmpty(setOperatingRangeInfoResponseMessage.ErrorMessage))
                                {
-                                   this.Context.FcwUiFunction.ShowMessageBox(setOperatingRangeInfoResponseMessage.ErrorMessage, CommonResource.FCWizard, MessageBoxType.Warning);
+                                   this.Context.FcwUiFunction.ShowMessageBox(setOperatingRangeInfoResponseMessage.ErrorMessage, CommonResource.FCWizard, MessageBoxType.OKWarning);
                                }
 
                                this.SaveCompleted(new Result());

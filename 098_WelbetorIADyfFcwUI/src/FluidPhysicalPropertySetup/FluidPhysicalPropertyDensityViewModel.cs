@@ -6,12 +6,12 @@ using Welbetor.IA.Dyf.Fcw.UI.Common.Attributes;
 using Welbetor.IA.Dyf.Fcw.UI.Models.Units;
 using Welbetor.IA.Dyf.Fcw.UI.Common.Utility;
 using System.Globalization;
-using Welbetor.IA.Dyf.Fcw.UI.Models.FluidPhysicalPropertySetup;
 using Welbetor.IA.Dyf.Fcw.Resource.Properties;
 using Welbetor.IA.Dyf.Fcw.Calculations.Commons.Conversion;
 
 namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 {
+    using FluidTypeSetup = Welbetor.IA.Dyf.Fcw.Datatypes.FluidTypeSetup;
     /// <summary>
     /// Reference-density entry. The value is kept in the selected display unit and also as a
     /// standard value in kg/m3.
@@ -51,7 +51,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
         /// </summary>
         public bool IsGasSetup
         {
-            get { return this.fluidType == FluidTypeSetup.FluidType.GAS; }
+            get { return this.fluidType == FluidTypeSetup.FluidType.Gas; }
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
             {
                 if (this.fluidPhysicalSetupDensityCollection == null)
                 {
-                    return FluidStaticPressureUnits.Unknown;
+                    return FluidStaticPressureUnits.None;
                 }
                 return this.fluidPhysicalSetupDensityCollection.FluidStaticPressureUnit;
             }
@@ -266,7 +266,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 
                 if (!Enum.IsDefined(typeof(Datatypes.Units.SI.FluidStaticPressureUnits), (int)densityItemsInitInfo.FluidStaticPressureUnit))
                 {
-                    this.FluidStaticPressureUnit = FluidStaticPressureUnits.Unknown;
+                    this.FluidStaticPressureUnit = FluidStaticPressureUnits.None;
                 }
                 else
                 {

@@ -130,8 +130,8 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 			// populate physical property object (Fluid physical property) 
 			FluidPhysicalPropertySetupInitInfo fluidPhysicalPropertySetupInitInfo = new FluidPhysicalPropertySetupInitInfo();
 			// The fluid type is taken from the density model's gas flag; any setup that is not gas
-			// is saved as steam.
-			fluidPhysicalPropertySetupInitInfo.FluidType = this.fluidPhysicalPropertyDensityViewModel.IsGasSetup ? FluidType.Gas : FluidType.Steam;
+			// is saved as liquid.
+			fluidPhysicalPropertySetupInitInfo.FluidType = this.fluidPhysicalPropertyDensityViewModel.IsGasSetup ? FluidType.Gas : FluidType.Liquid;
 			fluidPhysicalPropertySetupInitInfo.FluidDensityInitInfo = GetDensityInfo();
 			fluidPhysicalPropertySetupInitInfo.IsentropicExponent = viscosityViewModel.IsentropicExponent;
 			fluidPhysicalPropertySetupInitInfo.MolecularWeight = viscosityViewModel.Molecularweight;
@@ -302,7 +302,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 					return;
 				}
 
-				this.Context.FcwUiFunction.ShowMessageBox(resultInfo.Description, Resources.FluidPhysicalPropertySetup, MessageBoxType.Error, MessageBoxResult.OK);
+				this.Context.FcwUiFunction.ShowMessageBox(resultInfo.Description, Resources.FluidPhysicalPropertySetup, MessageBoxType.OKError, MessageBoxResult.OK);
 			}
 		}
 
@@ -314,7 +314,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 		{
 			if (response == null || response.Count() <= 0)
 			{
-				OnInitializeCompleted_Handler(WizardResultCode.Failure);
+				OnInitializeCompleted_Handler(WizardResultCode.Failed);
 				return;
 			}
 
@@ -322,7 +322,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 
 			if (getFluidPhysicalPropertyInitInfoResponseMessage == null || getFluidPhysicalPropertyInitInfoResponseMessage.FluidPhysicalPropertySetupInitInfo == null)
 			{
-				OnInitializeCompleted_Handler(WizardResultCode.Failure);
+				OnInitializeCompleted_Handler(WizardResultCode.Failed);
 				return;
 			}
 
@@ -353,7 +353,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
                     if(this.isJapanCurrentRegion && !Enum.IsDefined(typeof(Welbetor.IA.Dyf.Fcw.Datatypes.Units.SI.ViscosityUnits), 
                                                              (int)fluidPhysicalPropertySetupInitInfo.FluidViscosityInitInfo.ViscosityDisplayUnit))
                     {
-                        viscosityViewModel.ViscosityDisplayUnit = ViscosityUnits.NAN;
+                        viscosityViewModel.ViscosityDisplayUnit = ViscosityUnits.None;
                     }
                     else
                     {
@@ -376,11 +376,11 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 					isConversionRequired = true;
 				}
 
-				OnInitializeCompleted_Handler(WizardResultCode.Success);
+				OnInitializeCompleted_Handler(WizardResultCode.Next);
 				return;
 			}
 
-			OnInitializeCompleted_Handler(WizardResultCode.CannotStart);
+			OnInitializeCompleted_Handler(WizardResultCode.Failed);
 		}
 
 		/// <summary>

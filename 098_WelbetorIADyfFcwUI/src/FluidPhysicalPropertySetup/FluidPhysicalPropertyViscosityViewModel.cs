@@ -245,7 +245,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
                     break;
 
                 case "ViscosityDisplayUnit":
-                    if (this.ViscosityDisplayUnit == ViscosityUnits.NAN)
+                    if (this.ViscosityDisplayUnit == ViscosityUnits.None)
                     {
                         validationErrorMessage = Errors.ViscosityInvalidUnitErrorMessage207;
                     }

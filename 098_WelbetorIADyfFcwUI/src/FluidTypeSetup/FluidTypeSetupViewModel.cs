@@ -603,12 +603,12 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidTypeSetup
                 }
                 else
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.Error);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Skip);
                 }
             }
             else
             {
-                this.OnInitializeCompleted_Handler(WizardResultCode.Error);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Skip);
             }
         }
 
@@ -688,7 +688,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidTypeSetup
 
             // Success is reported only after every field is filled. An exception above leaves
             // initialization with no completion call at all.
-            this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+            this.OnInitializeCompleted_Handler(WizardResultCode.Next);
         }
 
         /// <summary>

@@ -13,7 +13,6 @@ using Welbetor.IA.Dyf.Fcw.UI.Common.Attributes;
 using Welbetor.IA.Dyf.Fcw.UI.Common.Utility;
 using Welbetor.IA.Dyf.Fcw.Calculations.Commons;
 using Welbetor.IA.Dyf.Fcw.Resource.Properties;
-using Welbetor.IA.Dyf.Fcw.UI.MessagePanel;
 
 namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
 {
@@ -363,13 +362,13 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 if (invalidValueForISO > 6.0d)
                 {
                     errorMsg = string.Format(CultureInfo.CurrentCulture, "{0} {1}{2}", Errors.IsoAndNButaneInvalidRangeAGAMessage47, invalidValueForISO.ToString("##0.#######", CultureInfo.CurrentCulture), Errors.Percent);
-                    fcwContext.FcwUiFunction.ShowMessageBox(errorMsg, Resources.FCWizard, MessageBoxType.Error, MessageBoxResult.OK);
+                    fcwContext.FcwUiFunction.ShowMessageBox(errorMsg, Resources.FCWizard, MessageBoxType.OKError, MessageBoxResult.OK);
                 }
 
                 else if (invalidValueForNPentane > 4.0d)
                 {
                     errorMsg = string.Format(CultureInfo.CurrentCulture, "{0} {1}{2}", Errors.IsoAndNPentaneInvalidRangeAGAMessage48, invalidValueForNPentane.ToString("##0.#######", CultureInfo.CurrentCulture), Errors.Percent);
-                    fcwContext.FcwUiFunction.ShowMessageBox(errorMsg, Resources.FCWizard, MessageBoxType.Error, MessageBoxResult.OK);
+                    fcwContext.FcwUiFunction.ShowMessageBox(errorMsg, Resources.FCWizard, MessageBoxType.OKError, MessageBoxResult.OK);
                 }
             }
             else if (this.methodName == "ISO12213 molar-composition analysis")
@@ -377,12 +376,12 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 if (invalidValueForISO > 1.5d)
                 {
                     errorMsg = string.Format(CultureInfo.CurrentCulture, "{0} {1}{2}", Errors.IsoAndNButaneInvalidRangeAGAMessage13, invalidValueForISO.ToString("##0.#######", CultureInfo.CurrentCulture), Errors.Percent);
-                    fcwContext.FcwUiFunction.ShowMessageBox(errorMsg, Resources.FCWizard, MessageBoxType.Error, MessageBoxResult.OK);
+                    fcwContext.FcwUiFunction.ShowMessageBox(errorMsg, Resources.FCWizard, MessageBoxType.OKError, MessageBoxResult.OK);
                 }
                 else if (invalidValueForNPentane > 0.5d)
                 {
                     errorMsg = string.Format(CultureInfo.CurrentCulture, "{0} {1}{2}", Errors.IsoAndNPentaneInvalidRangeAGAMessage16, invalidValueForNPentane.ToString("##0.#######", CultureInfo.CurrentCulture), Errors.Percent);
-                    fcwContext.FcwUiFunction.ShowMessageBox(errorMsg, Resources.FCWizard, MessageBoxType.Error, MessageBoxResult.OK);
+                    fcwContext.FcwUiFunction.ShowMessageBox(errorMsg, Resources.FCWizard, MessageBoxType.OKError, MessageBoxResult.OK);
                 }
             }
             // Per-component errors are checked only when no range error was found.

@@ -257,7 +257,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 // The standard value is always kept in MJ per cubic metre. A BTU per cubic foot
                 // entry is converted, and an MJ entry is copied as is. The range checks agree
                 // across units: 476.66 BTU/ft³ × about 0.03726 ≈ 17.76 MJ/m³.
-                naturalGasSetupInfo.UI_VgHvStandard = this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MJPerCuM ? naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(naturalGasSetupInfo.UI_VgHv);
+                naturalGasSetupInfo.UI_VgHvStandard = this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter ? naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(naturalGasSetupInfo.UI_VgHv);
                 naturalGasSetupInfo.UI_VgHvUnit = (int)this.VolumetricGrossHeatingData.DataValue.Unit;
 
                 return new FillXAgaArrayGross1RequestMessage(naturalGasSetupInfo);
@@ -429,7 +429,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
 
                 // Each unit has its own range. A unit other than these two is not range-checked,
                 // so any parsed number passes.
-                if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MJPerCuM)
+                if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter)
                 {
                     if (parseValue < 17.76 || parseValue > 42.87)
                     {
@@ -437,7 +437,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                         return;
                     }
                 }
-                if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTUPerCuFt)
+                if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTUPerCubicMeter)
                 {
                     if (parseValue < 476.66 || parseValue > 1150.59)
                     {

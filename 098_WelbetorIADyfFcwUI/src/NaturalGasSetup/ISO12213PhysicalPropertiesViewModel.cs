@@ -332,7 +332,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 // The standardized value is always given in MJ per cubic metre. When the unit is
                 // anything other than MJ per cubic metre, including Undefined, the entry is
                 // treated as BTU per cubic foot and converted.
-                this.naturalGasSetupInfo.UI_VgHvStandard = this.volumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MjPerCubicMeter ? this.naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(this.naturalGasSetupInfo.UI_VgHv);
+                this.naturalGasSetupInfo.UI_VgHvStandard = this.volumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter ? this.naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(this.naturalGasSetupInfo.UI_VgHv);
 
                 return new FillXAgaArrayIsoRequestMessage(this.naturalGasSetupInfo);
             }
@@ -373,7 +373,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                     // unit unchanged.
                     if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(Welbetor.IA.Dyf.Fcw.Datatypes.Units.SI.VolumetricGrossHeatingValueUnits), this.naturalGasSetupInfo.UI_VgHvUnit))
                     {
-                        this.VolumetricGrossHeatingDataUnit = VolumetricGrossHeatingValueUnits.Undefined;
+                        this.VolumetricGrossHeatingDataUnit = VolumetricGrossHeatingValueUnits.None;
                     }
                     else if (Enum.IsDefined(typeof(VolumetricGrossHeatingValueUnits), this.naturalGasSetupInfo.UI_VgHvUnit))
                     {
@@ -434,7 +434,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 case "VolumetricGrossHeatingDataUnit":
                     // The Undefined unit is rejected, because it would give no range check for the
                     // heating value and no known conversion when saving.
-                    if (this.VolumetricGrossHeatingDataUnit == VolumetricGrossHeatingValueUnits.Undefined)
+                    if (this.VolumetricGrossHeatingDataUnit == VolumetricGrossHeatingValueUnits.None)
                     {
                         this.error = Errors.VolumetricGrossHeatingInvalidUnitErrorMessage85;
                         break;
@@ -498,7 +498,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
 
             // The range check depends on the unit: 20 to 48 for MJ per cubic metre, or 536.78 to
             // 1288.28 for BTU per cubic foot. With any other unit, only the parse check applies.
-            if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MjPerCubicMeter)
+            if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter)
             {
                 if (volumetricGrossHeatingValue < 20 || volumetricGrossHeatingValue > 48)
                 {
@@ -507,7 +507,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 }
             }
 
-            if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BtuPerCubicFoot)
+            if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTUPerCubicMeter)
             {
                 if (volumetricGrossHeatingValue < 536.78 || volumetricGrossHeatingValue > 1288.28)
                 {

@@ -9,9 +9,6 @@ using Welbetor.IA.Dyf.Fcw.Datatypes.Messages;
 using Welbetor.IA.Dyf.Fcw.Interfaces;
 using Welbetor.IA.Dyf.Fcw.UI.Common.Attributes;
 using Welbetor.IA.Dyf.Fcw.UI.Model;
-using Welbetor.IA.Dyf.Fcw.UI.Models.FluidPhysicalPropertySetup;
-using Welbetor.IA.Dyf.Fcw.UI.Models.NaturalGas;
-using Welbetor.IA.Dyf.Fcw.UI.Views.FluidSetupDefinition;
 using Welbetor.IA.FlowNavigator.Help;
 using Welbetor.IA.Dyf.Fcw.UI.Common.Utility;
 using Welbetor.IA.Dyf.Fcw.Resource.Properties;
@@ -41,7 +38,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
         /// <summary>
         /// Defaults to the natural-gas category string.
         /// </summary>
-        private string category = EnumUtil.ToEnumString(FluidTypeSetup.CategoryType.NATURAL_GAS, false);
+        private string category = EnumUtil.ToEnumString(Datatypes.FluidTypeSetup.CategoryType.NATURAL_GAS, false);
 
 
 
@@ -259,21 +256,21 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 GetFluidSetupInfoResponseMessage response = responses.FirstOrDefault() as GetFluidSetupInfoResponseMessage;
                 if (response.FluidSetupInfo == null)
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.INITIALIZATION_FAIL);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
-                else if (response.FluidSetupInfo.CategoryType == FluidTypeSetup.CategoryType.NATURAL_GAS)
+                else if (response.FluidSetupInfo.CategoryType == Datatypes.FluidTypeSetup.CategoryType.NATURAL_GAS)
                 {
                     GetCurrentNameMethod();
                     OnPropertyChanged("AgA8DetailCharacterizationMethodViewModel");
                     return;
                 }
                 // Any other fluid category skips this page instead of failing.
-                this.OnInitializeCompleted_Handler(WizardResultCode.INITIALIZATION_SKIP);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Skip);
                 return;
             }
             // A null or empty response counts as an initialization failure.
-            this.OnInitializeCompleted_Handler(WizardResultCode.INITIALIZATION_FAIL);
+            this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
         }
 
         /// <summary>
@@ -412,7 +409,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                        // Success is reported only after EndInitialize returns; an exception is
                        // swallowed and reports nothing.
                        this.naturalGasContext.EndInitialize(asyncResult);
-                       OnInitializeCompleted(WizardResultCode.INITIALIZATION_SUCCESS);
+                       OnInitializeCompleted(WizardResultCode.Next);
                    }
                    catch (Exception)
                    {

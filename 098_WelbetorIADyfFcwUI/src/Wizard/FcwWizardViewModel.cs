@@ -402,11 +402,11 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
         {
             try
             {
-                // Ok shows the step and waits for its save; Error discards the step's view and
+                // Next shows the step and waits for its save; Skip discards the step's view and
                 // moves on in the last direction.
                 switch (e.resultCode)
                 {
-                    case WizardResultCode.Ok:
+                    case WizardResultCode.Next:
 
                         this.wizardContext.OnSaveCompleted -= OnSaveCompleted;
                         this.wizardContext.OnSaveCompleted += OnSaveCompleted;
@@ -428,7 +428,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
 
                         break;
 
-                    case WizardResultCode.Error:
+                    case WizardResultCode.Skip:
 
                         var currentItem = this.collectionView.CurrentItem as SequenceModel;
 
@@ -452,7 +452,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.ActivateSequence();
                         break;
 
-                    case WizardResultCode.FcwError:
+                    case WizardResultCode.Failed:
                         break;
                 }
 

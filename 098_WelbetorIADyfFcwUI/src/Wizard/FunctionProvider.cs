@@ -157,13 +157,13 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
         {
             switch (actionId)
             {
-                case Datatypes.Actions.FcwStandardActionId.ApplyAction:
+                case Datatypes.Actions.FcwStandardActionId.Apply:
                     this.SaveAndDownload();
                     break;
-                case Datatypes.Actions.FcwStandardActionId.CloseAction:
+                case Datatypes.Actions.FcwStandardActionId.Close:
                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.SendCloseRequest();
                     break;
-                case Datatypes.Actions.FcwStandardActionId.HelpAction:
+                case Datatypes.Actions.FcwStandardActionId.Help:
                     this.OpenManual();
                     break;
                 default:
@@ -210,7 +210,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
             // Find relies on LoadStandardActions having added an ApplyAction item. Enabled is set
             // on the item Find returns, and the event is then raised with StandardActions, not
             // with this local list.
-            standardActionsList.Find(x => x.ActionId == Datatypes.Actions.FcwStandardActionId.ApplyAction).Enabled = false;
+            standardActionsList.Find(x => x.ActionId == Datatypes.Actions.FcwStandardActionId.Apply).Enabled = false;
 
             if (this.OnFunctionChanged != null)
             {
@@ -238,7 +238,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
         {
             //// Save & Download  should be enabled
             var standardActionsList = this.StandardActions.ToList();
-            standardActionsList.Find(x => x.ActionId == Datatypes.Actions.FcwStandardActionId.ApplyAction).Enabled = true;
+            standardActionsList.Find(x => x.ActionId == Datatypes.Actions.FcwStandardActionId.Apply).Enabled = true;
             if (this.OnFunctionChanged != null)
             {
                 this.OnFunctionChanged(this.StandardActions, new EventArgs());
@@ -266,7 +266,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
         {
             //// Save & Download  should be disabled
             var standardActionsList = this.StandardActions.ToList();
-            standardActionsList.Find(x => x.ActionId == Datatypes.Actions.FcwStandardActionId.ApplyAction).Enabled = false;
+            standardActionsList.Find(x => x.ActionId == Datatypes.Actions.FcwStandardActionId.Apply).Enabled = false;
             if (this.OnFunctionChanged != null)
             {
                 this.OnFunctionChanged(this.standardActions, new EventArgs());
@@ -308,9 +308,9 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
         {
             // Apply starts disabled, so it can only be used after ProcessLastIndexActions has
             // enabled it.
-            this.standardActions.Add(new Datatypes.Actions.FcwStandardActionItem(true, Datatypes.Actions.FcwStandardActionId.CloseAction, null));
-            this.standardActions.Add(new Datatypes.Actions.FcwStandardActionItem(false, Datatypes.Actions.FcwStandardActionId.ApplyAction, null));
-            this.standardActions.Add(new Datatypes.Actions.FcwStandardActionItem(true, Datatypes.Actions.FcwStandardActionId.HelpAction, null));
+            this.standardActions.Add(new Datatypes.Actions.FcwStandardActionItem(true, Datatypes.Actions.FcwStandardActionId.Close, null));
+            this.standardActions.Add(new Datatypes.Actions.FcwStandardActionItem(false, Datatypes.Actions.FcwStandardActionId.Apply, null));
+            this.standardActions.Add(new Datatypes.Actions.FcwStandardActionItem(true, Datatypes.Actions.FcwStandardActionId.Help, null));
         }
 
         /// <summary>
@@ -335,7 +335,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
             buttonResult = this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                 Errors.InitializeErrorMessage165,
             Resources.FCWizard,
-            MessageBoxType.YesNoOption,
+            MessageBoxType.YesNoError,
             MessageBoxResult.No);
 
             // Initialization is sent only on an explicit Yes. The default button is No.
@@ -372,7 +372,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.InitializeErrorMessage,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                 },
@@ -448,7 +448,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                       Errors.FileOpenErrorMessage150,
                       Resources.FCWizard,
-                      MessageBoxType.OKOption,
+                      MessageBoxType.OKError,
                       MessageBoxResult.OK);
                 }
                 else if (!openFileDialog.FileName.EndsWith(".VMV", StringComparison.OrdinalIgnoreCase))
@@ -456,7 +456,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                       Errors.ImportInvalidFileError,
                       Resources.FCWizard,
-                      MessageBoxType.OKOption,
+                      MessageBoxType.OKError,
                       MessageBoxResult.OK);
                 }
                 else
@@ -464,7 +464,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                     buttonResult = this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                       Errors.ImportOverwriteWarningMessage,
                       Resources.FCWizard,
-                      MessageBoxType.YesNoOption,
+                      MessageBoxType.YesNoError,
                       MessageBoxResult.No);
                 }
 
@@ -499,7 +499,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                 this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                   Errors.FileOpenErrorMessage150,
                                   Resources.FCWizard,
-                                  MessageBoxType.OKOption,
+                                  MessageBoxType.OKError,
                                   MessageBoxResult.OK);
                                 return;
                             }
@@ -523,7 +523,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                 this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                  errorMessage,
                                  Resources.FCWizard,
-                                 MessageBoxType.OKOption,
+                                 MessageBoxType.OKError,
                                  MessageBoxResult.OK);
                                 return;
                             }
@@ -539,7 +539,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.FileOpenErrorMessage150,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                     catch (ArgumentException)
@@ -547,7 +547,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.FileOpenErrorMessage150,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                     catch (PathTooLongException)
@@ -555,7 +555,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.FileOpenErrorMessage150,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                     catch (DirectoryNotFoundException)
@@ -563,7 +563,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.FileOpenErrorMessage150,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                     catch (FileNotFoundException)
@@ -571,7 +571,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.FileOpenErrorMessage150,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                     catch (IOException)
@@ -579,7 +579,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.FileOpenErrorMessage150,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                     catch (UnauthorizedAccessException)
@@ -587,7 +587,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.FileOpenErrorMessage150,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                     catch (NotSupportedException)
@@ -595,7 +595,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.FileOpenErrorMessage150,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                     catch (SecurityException)
@@ -603,7 +603,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                          Errors.FileOpenErrorMessage150,
                          Resources.FCWizard,
-                         MessageBoxType.OKOption,
+                         MessageBoxType.OKError,
                          MessageBoxResult.OK);
                     }
                 }
@@ -714,7 +714,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                              Errors.ExportError,
                              Resources.FCWizard,
-                             MessageBoxType.OKOption,
+                             MessageBoxType.OKError,
                              MessageBoxResult.OK);
                         return;
                     }
@@ -731,7 +731,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                 this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                  errorResponseMessage.Error,
                                  Resources.FCWizard,
-                                 MessageBoxType.OKOption,
+                                 MessageBoxType.OKError,
                                  MessageBoxResult.OK);
                             }
                         }
@@ -822,7 +822,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                              Errors.ReportGenerationError,
                              Resources.FCWizard,
-                             MessageBoxType.OKOption,
+                             MessageBoxType.OKError,
                              MessageBoxResult.OK);
                         return;
                     }
@@ -838,7 +838,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                 this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                  errorResponseMessage.Error,
                                  Resources.FCWizard,
-                                 MessageBoxType.OKOption,
+                                 MessageBoxType.OKError,
                                  MessageBoxResult.OK);
                             }
                         }
@@ -857,7 +857,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                      exception.Message,
                                      Resources.FCWizard,
-                                     MessageBoxType.OKOption,
+                                     MessageBoxType.OKError,
                                      MessageBoxResult.OK);
                                 }
                                 catch (ArgumentException exception)
@@ -865,7 +865,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                 exception.Message,
                                 Resources.FCWizard,
-                                MessageBoxType.OKOption,
+                                MessageBoxType.OKError,
                                 MessageBoxResult.OK);
                                 }
                                 catch (PathTooLongException exception)
@@ -873,7 +873,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                 exception.Message,
                                 Resources.FCWizard,
-                                MessageBoxType.OKOption,
+                                MessageBoxType.OKError,
                                 MessageBoxResult.OK);
                                 }
                                 catch (DirectoryNotFoundException exception)
@@ -881,7 +881,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                 exception.Message,
                                 Resources.FCWizard,
-                                MessageBoxType.OKOption,
+                                MessageBoxType.OKError,
                                 MessageBoxResult.OK);
                                 }
                                 catch (FileNotFoundException exception)
@@ -889,7 +889,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                 exception.Message,
                                 Resources.FCWizard,
-                                MessageBoxType.OKOption,
+                                MessageBoxType.OKError,
                                 MessageBoxResult.OK);
                                 }
                                 catch (IOException exception)
@@ -897,7 +897,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                 exception.Message,
                                 Resources.FCWizard,
-                                MessageBoxType.OKOption,
+                                MessageBoxType.OKError,
                                 MessageBoxResult.OK);
                                 }
                                 catch (UnauthorizedAccessException exception)
@@ -905,7 +905,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                 exception.Message,
                                 Resources.FCWizard,
-                                MessageBoxType.OKOption,
+                                MessageBoxType.OKError,
                                 MessageBoxResult.OK);
                                 }
                                 catch (NotSupportedException exception)
@@ -913,7 +913,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                 exception.Message,
                                 Resources.FCWizard,
-                                MessageBoxType.OKOption,
+                                MessageBoxType.OKError,
                                 MessageBoxResult.OK);
                                 }
                                 catch (SecurityException exception)
@@ -921,7 +921,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                                     this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
                                   exception.Message,
                                   Resources.FCWizard,
-                                  MessageBoxType.OKOption,
+                                  MessageBoxType.OKError,
                                   MessageBoxResult.OK);
                                 }
                             }

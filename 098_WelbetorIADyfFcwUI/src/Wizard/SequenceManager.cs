@@ -44,7 +44,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
             if (this.fcwSequences == null)
             {
                 this.fcwSequences = new List<SequenceModel>();
-                this.fcwSequences.AddRange(this.GetSequences(FlowConfigModeType.MeasurementSelection).ToList());
+                this.fcwSequences.AddRange(this.GetSequences(FlowConfigModeType.Auto).ToList());
             }
         }
 
@@ -121,10 +121,10 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
 
             switch (mode)
             {
-                case FlowConfigModeType.MeasurementSelection:
+                case FlowConfigModeType.Auto:
                     break;
 
-                case FlowConfigModeType.Setup:
+                case FlowConfigModeType.Basic:
                     break;
             }
 

@@ -10,7 +10,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Common.Utility
     /// <summary>
     /// EnumUtil class.
     /// </summary>
-    public class EnumUtil
+    public static class EnumUtil
     {
         /// <summary>
         /// Obtain the list of string about the enum which is specified by enumType param.
@@ -45,7 +45,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Common.Utility
         /// <param name="currentEnum">The enum.</param>
         /// <param name="isInvariantCulture">If isInvariantCulture is true, exclude resource file.</param>
         /// <returns>The string associated with the member of the enumeration.</returns>
-        public static string ToEnumString(Enum currentEnum, bool isInvariantCulture = false)
+        public static string ToEnumString(this Enum currentEnum, bool isInvariantCulture = false)
         {
             if (currentEnum == null)
             {
@@ -81,7 +81,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Common.Utility
         /// <param name="value">The value string.</param>
         /// <param name="enumType">The enum type.</param>
         /// <returns>The enum's object.</returns>
-        public static object ToEnumValue(string value, Type enumType)
+        public static object ToEnumValue(this string value, Type enumType)
         {
             if (enumType == null)
             {

@@ -2,7 +2,6 @@ using Welbetor.IA.Dyf.Fcw.Datatypes;
 using Welbetor.IA.Dyf.Fcw.Datatypes.Data;
 using Welbetor.IA.Dyf.Fcw.Datatypes.Units;
 using Welbetor.IA.Dyf.Fcw.UI.Common.Utility;
-using Welbetor.IA.Dyf.Fcw.UI.Converter;
 using Welbetor.IA.Dyf.Fcw.UI.Model;
 using DensityUnit = Welbetor.IA.Dyf.Fcw.Datatypes.Units.DensityUnits;
 using DensityUnitSI = Welbetor.IA.Dyf.Fcw.Datatypes.Units.SI.DensityUnits;
