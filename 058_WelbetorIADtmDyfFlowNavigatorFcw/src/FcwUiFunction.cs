@@ -67,21 +67,21 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF
                     {
                         switch (messageBoxType)
                         {
-                            // The unsuffixed types OK, OKCancel, YesNo and YesNoCancel all use the
+                            // The Error types OKError, OKCancelError, YesNoError and YesNoCancelError use the
                             // Error icon. Warning, Information and Question come only from the
                             // suffixed variants.
-                            case MessageBoxType.OK:
+                            case MessageBoxType.OKError:
                                 // defaultResult is ignored for OK and OKCancel boxes and is passed
                                 // only to the Yes/No variants.
                                 result = MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Error);
                                 break;
-                            case MessageBoxType.Warning:
+                            case MessageBoxType.OKWarning:
                                 result = MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Warning);
                                 break;
-                            case MessageBoxType.Information:
+                            case MessageBoxType.OKInformation:
                                 result = MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Information);
                                 break;
-                            case MessageBoxType.OKCancel:
+                            case MessageBoxType.OKCancelError:
                                 result = MessageBox.Show(message, caption, MessageBoxButton.OKCancel, MessageBoxImage.Error);
                                 break;
                             case MessageBoxType.OKCancelWarning:
@@ -90,7 +90,7 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF
                             case MessageBoxType.OKCancelInformation:
                                 result = MessageBox.Show(message, caption, MessageBoxButton.OKCancel, MessageBoxImage.Information);
                                 break;
-                            case MessageBoxType.YesNo:
+                            case MessageBoxType.YesNoError:
                                 // The parameter default OK is not one of the Yes/No buttons.
                                 // Callers wanting a specific default should pass Yes, No or
                                 // Cancel.
@@ -102,7 +102,7 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF
                             case MessageBoxType.YesNoWarning:
                                 result = MessageBox.Show(message, caption, MessageBoxButton.YesNo, MessageBoxImage.Warning, defaultResult);
                                 break;
-                            case MessageBoxType.YesNoCancel:
+                            case MessageBoxType.YesNoCancelError:
                                 result = MessageBox.Show(message, caption, MessageBoxButton.YesNoCancel, MessageBoxImage.Error, defaultResult);
                                 break;
                             case MessageBoxType.YesNoCancelQuestion:

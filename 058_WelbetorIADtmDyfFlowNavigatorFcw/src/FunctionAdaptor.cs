@@ -10,6 +10,7 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF
     using Welbetor.IA.FlowNavigator.FF.Interfaces;
     using UserInfo = Fdt.UserInfo;
     using FF = Welbetor.IA.FlowNavigator.FF.Datatypes;
+    using IDtmRuntimeInformation = Welbetor.IA.Dtm.AdvanceFunction.Interface.IDtmRuntimeInformation;
 
     /// <summary>
     /// This class implements the IFunctionAdaptor interface

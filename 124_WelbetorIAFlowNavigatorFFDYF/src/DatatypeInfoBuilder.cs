@@ -17,7 +17,7 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
         private Dictionary<string, DatatypeInfo> datatypeInfos;
 
         /// <summary>
-        /// The location flag is fixed for the lifetime of the builder, and only the Location.All
+        /// The location flag is fixed for the lifetime of the builder, and only the Location.Default
         /// path reads it.
         /// </summary>
         public DatatypeInfoBuilder(bool isJapanLocation)
@@ -26,12 +26,12 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
         }
 
         /// <summary>
-        /// Same as passing Location.All, so the result depends on the location flag given to the
+        /// Same as passing Location.Default, so the result depends on the location flag given to the
         /// constructor.
         /// </summary>
         public DatatypeInfo GetDatatypeInfo(string parameter)
         {
-            return GetDatatypeInfo(parameter, Location.All);
+            return GetDatatypeInfo(parameter, Location.Default);
         }
 
         /// <summary>
@@ -46,12 +46,12 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 return null;
             }
 
-            // Location.All defers to the flag given at construction, while Japan and Oversea force
+            // Location.Default defers to the flag given at construction, while Japan and Others force
             // the SI or the full set whatever that flag says. Any other Location value returns
             // null.
             switch (location)
             {
-                case Location.All:
+                case Location.Default:
                     // With isJapan true, the default overload serves the SI-only lists. For
                     // example, the temperature list then offers K and degC but not degF.
                     if (isJapan)
@@ -65,7 +65,7 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
 
                 case Location.Japan:
                     return GetSIDataTypeInfo(parameter);
-                case Location.Oversea:
+                case Location.Others:
                     return GetDefaultDatatypeInfo(parameter);
                 default:
                     return null;

@@ -97,8 +97,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 SymbolName = "ar_config_status",
                 ElementName = "",
                 DataLength = 2,
-                DataValueType = Datatype.Ordinal,
-                Type = ParameterValueType.Status
+                DataValueType = Datatype.Unsigned16,
+                Type = ParameterValueType.PrimitiveValue
             });
             
             // This entry has no Block and no parameter or symbol name. It is reached only through
@@ -106,8 +106,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
             parameters.Add("fcwdata", new FFParameterInfo
             {
                 ID = "fcwdata",
-                DataValueType = Datatype.ByteString,
-                Type = ParameterValueType.ByteData
+                DataValueType = Datatype.OctetString,
+                Type = ParameterValueType.Byte
             });
 
             parameters.Add("__ARITHMETIC.0.BIAS", new FFParameterInfo
@@ -189,7 +189,7 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ElementName = "",
                 DataLength = 16,
                 DataValueType = Datatype.VisibleString,
-                Type = ParameterValueType.VisibleString
+                Type = ParameterValueType.PackedAsciiString
             });
             
             parameters.Add("__ARITHMETIC.0.AR_CONFIG_DATE", new FFParameterInfo
@@ -201,7 +201,7 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ElementName = "",
                 DataLength = 16,
                 DataValueType = Datatype.VisibleString,
-                Type = ParameterValueType.VisibleString
+                Type = ParameterValueType.PackedAsciiString
             });
 
             parameters.Add("__ARITHMETIC.0.AR_CONFIG_WHO", new FFParameterInfo
@@ -213,7 +213,7 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ElementName = "",
                 DataLength = 32,
                 DataValueType = Datatype.VisibleString,
-                Type = ParameterValueType.VisibleString
+                Type = ParameterValueType.PackedAsciiString
             });
             
             parameters.Add("__ARITHMETIC.0.AR_CONFIG_VSTRING32", new FFParameterInfo
@@ -225,7 +225,7 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ElementName = "",
                 DataLength = 32,
                 DataValueType = Datatype.VisibleString,
-                Type = ParameterValueType.VisibleString
+                Type = ParameterValueType.PackedAsciiString
             });
             
             // The two VSTRING16 elements share one SymbolName and one ItemName. Only ElementName
@@ -240,7 +240,7 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ElementName = "1",
                 DataLength = 16,
                 DataValueType = Datatype.VisibleString,
-                Type = ParameterValueType.VisibleString
+                Type = ParameterValueType.PackedAsciiString
             });
             
             parameters.Add("__ARITHMETIC.0.AR_CONFIG_VSTRING16.ELEMENT2", new FFParameterInfo
@@ -253,7 +253,7 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ElementName = "2",
                 DataLength = 16,
                 DataValueType = Datatype.VisibleString,
-                Type = ParameterValueType.VisibleString
+                Type = ParameterValueType.PackedAsciiString
             });
             
             parameters.Add("__ARITHMETIC.0.AR_CONFIG_OSTRING32", new FFParameterInfo
@@ -263,7 +263,7 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ParameterName = "AR_CONFIG_OSTRING32",
                 SymbolName = "ar_config_ostring32",
                 ElementName = "",
-                Type = ParameterValueType.VisibleString
+                Type = ParameterValueType.PackedAsciiString
             });
             
             // This entry is a single field inside the OUT_RANGE record. ParameterName names the
@@ -279,8 +279,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ElementName = "3221291037",
                 ItemName = "__out_range",
                 DataLength = 2,
-                DataValueType = Datatype.UnsignedInteger16,
-                Type = ParameterValueType.Selection
+                DataValueType = Datatype.Unsigned16,
+                Type = ParameterValueType.Enum
             });
 
             // This value is a signed 16-bit selection, unlike the unit selections below, which are
@@ -293,8 +293,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 SymbolName = "__arith_type",
                 ElementName = "",
                 DataLength = 2,
-                DataValueType = Datatype.Integer16,
-                Type = ParameterValueType.Selection
+                DataValueType = Datatype.INT16,
+                Type = ParameterValueType.Enum
             });
             
             // The four unit selections share one layout: 2 bytes, unsigned 16-bit, shown as a
@@ -307,8 +307,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 SymbolName = "ar_volume_flow_unit",
                 ElementName = "",
                 DataLength = 2,
-                DataValueType = Datatype.UnsignedInteger16,
-                Type = ParameterValueType.Selection
+                DataValueType = Datatype.Unsigned16,
+                Type = ParameterValueType.Enum
             });
 
             parameters.Add("__ARITHMETIC.0.AR_TEMP_UNIT", new FFParameterInfo
@@ -319,8 +319,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 SymbolName = "ar_temp_unit",
                 ElementName = "",
                 DataLength = 2,
-                DataValueType = Datatype.UnsignedInteger16,
-                Type = ParameterValueType.Selection
+                DataValueType = Datatype.Unsigned16,
+                Type = ParameterValueType.Enum
             });
             
             parameters.Add("__ARITHMETIC.0.AR_DENSITY_UNIT", new FFParameterInfo
@@ -331,8 +331,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 SymbolName = "ar_density_unit",
                 ElementName = "",
                 DataLength = 2,
-                DataValueType = Datatype.UnsignedInteger16,
-                Type = ParameterValueType.Selection
+                DataValueType = Datatype.Unsigned16,
+                Type = ParameterValueType.Enum
             });
             
             parameters.Add("__ARITHMETIC.0.AR_PRESSURE_UNIT", new FFParameterInfo
@@ -343,8 +343,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 SymbolName = "ar_pressure_unit",
                 ElementName = "",
                 DataLength = 2,
-                DataValueType = Datatype.UnsignedInteger16,
-                Type = ParameterValueType.Selection
+                DataValueType = Datatype.Unsigned16,
+                Type = ParameterValueType.Enum
             });
             
             // The reference-condition values below are 4-byte floats, matching DataLength 4 for

@@ -7,6 +7,8 @@ using Welbetor.IA.Dyf.Fcw.Common.Utility;
 using Welbetor.IA.Dyf.Fcw.Datatypes.Messages;
 using Welbetor.IA.FlowNavigator.FF.Interfaces;
 using Parameter = Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter.Parameter;
+using StringValue = Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter.StringValue;
+using IntValue = Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter.IntValue;
 
 namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers
 {
@@ -41,12 +43,12 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers
 
             foreach (Parameter parameter in requestParam.Parameters)
             {
-                // These four unit parameters are read as enumeration text rather than as a raw
+                // These four unit parameters are read as their datatype info (unit list) rather than as a raw
                 // value; every other parameter is read as its value.
                 if(parameter.VarName == "__ARITHMETIC.0.AR_PRESSURE_UNIT" || parameter.VarName == "__ARITHMETIC.0.AR_TEMP_UNIT"
                     || parameter.VarName == "__ARITHMETIC.0.AR_DENSITY_UNIT" || parameter.VarName == "__ARITHMETIC.0.AR_VOLUME_FLOW_UNIT")
                     readRequests.Add(new ReadRequestInfo(Guid.NewGuid(), new Dtm.AdvanceFunction.DataTypes.Parameter(parameter.VarName, string.Empty), 0,
-                                                                                            Dtm.AdvanceFunction.DataTypes.DataAttributeType.EnumerationText));
+                                                                                            Dtm.AdvanceFunction.DataTypes.DataAttributeType.DatatypeInfo));
                 else
                     readRequests.Add(new ReadRequestInfo(Guid.NewGuid(), new Dtm.AdvanceFunction.DataTypes.Parameter(parameter.VarName, string.Empty), 0,
                                                                                             Dtm.AdvanceFunction.DataTypes.DataAttributeType.Value));

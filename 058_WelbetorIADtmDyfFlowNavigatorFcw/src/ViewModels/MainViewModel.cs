@@ -6,16 +6,12 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
-using Fdt.Interfaces;
 using Welbetor.IA.Dtm.LicenseManagement.Interface;
 using Welbetor.IA.Dtm.LicenseManagement.Overview;
 using Welbetor.IA.Dyf.Fcw;
 using Welbetor.IA.Dyf.Fcw.Common.Utility;
 using Welbetor.IA.Dyf.Fcw.Datatypes;
 using Welbetor.IA.Dyf.Fcw.Datatypes.Actions;
-using Welbetor.IA.Dyf.Fcw.Exceptions;
-using Welbetor.IA.Dyf.Fcw.Exceptions.Common;
-using Welbetor.IA.Dyf.Fcw.FcwService;
 using Welbetor.IA.Dyf.Fcw.Interfaces;
 using Welbetor.IA.Dyf.Fcw.Resource.Properties;
 using Welbetor.IA.FlowNavigator.FF.Interfaces;
@@ -215,7 +211,7 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.ViewModels
                             label = Welbetor.IA.Dyf.Fcw.Resource.Properties.Resources.Apply;
                             break;
                         }
-                    case FcwStandardActionId.Cancel:
+                    case FcwStandardActionId.Close:
                         {
                             label = Resources.Cancel;
                             break;
