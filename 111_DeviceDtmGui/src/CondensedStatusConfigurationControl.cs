@@ -10,29 +10,15 @@ using System.Windows.Media.Animation;
 using Fdt;
 using Fdt.Dtm;
 using Fdt.Dtm.Functions;
-using Fdt.Dtm.Contract;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Fdt.Dtm.CommonComponent.Contract.FdtDataTypes;
-using Fdt.Dtm.CommonComponent.Contract.Messages;
-using Fdt.Dtm.CommonComponent.Infrastructure.Messages;
-using Fdt.Dtm.CommonComponent.Infrastructure.Messages.Impl;
-using Fdt.Dtm.CommonComponent.Infrastructure.Messages.Impl.Messages;
-using Fdt.Dtm.CommonComponent.Infrastructure.Connection;
 
 using Welbetor.Dtm.CondensedStatus.Infrastructure;
 using CondensedStatus.Infrastructure;
 using CondensedStatus.UI;
 using CondensedStatus.BL;
-using Welbetor.Dtm.CondensedStatus.UI;
 using DeviceDtm.Dtm.Messages;
-using CommonComponent.BL.Managed.Extensions;
-using CommonComponent.BL.Managed.Messages.Infrastructure;
-using CommonComponent.BL.Managed.Messages.Dtm.Holder;
-using CommonComponent.BL.Managed.Messages.Dtm;
-using CommonComponent.BL.Managed.Messages;
-using Welbetor.Dtm.QualeNor.Infrastructure;
 
 namespace DeviceDtm.Gui
 {
@@ -773,7 +759,7 @@ namespace DeviceDtm.Gui
         public override void OnUseOfOnlineFunctionAllowedChanged(bool allowed, string errorMessage, DeviceTypeCheckResult devTypeChkResult)
         {
             // UI Update
-            base.OnUseOfOnlineFunctionAllowedChanged(allowed, errorMessage, DeviceTypeCheckResult.TypeMatch);
+            base.OnUseOfOnlineFunctionAllowedChanged(allowed, errorMessage, DeviceTypeCheckResult.Match);
 
             // Views are initialized with the model only when communication is allowed, because
             // initialization uses the device.

@@ -2,10 +2,11 @@ using System.Threading;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure.UserInterface;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
-    [DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.FirstControlType, IsModal = false)]
+    [DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     [DtmUserInterfaceFunctionAttribute(4000)]
     public class CondensedStatusConfigurationFunction : GuiFunction
     {

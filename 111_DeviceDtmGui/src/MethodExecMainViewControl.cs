@@ -218,7 +218,7 @@ namespace DeviceDtm.Gui
 						button2.Focus();
 					}
 				}
-				else if (_contentsType == MethodType.EditValue)
+				else if (_contentsType == MethodType.EditDeviceValue)
 				{
 					EditDeviceValueView view = new EditDeviceValueView();
 					view.Create(tmp.Title, tmp.Text, tmp.Vari, tmp.Val, tmp.Unit, tmp.Type);

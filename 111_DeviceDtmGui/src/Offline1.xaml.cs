@@ -4,7 +4,7 @@ using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dtm.QualeNor.Service;
-using Welbetor.Dtm.QualeNor.OfflineParameter;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
@@ -12,7 +12,7 @@ namespace DeviceDtm.Gui
     /// Registered as function 2 and shown non-modal, so the host can keep other views of the device
     /// open while offline parameters are edited.
     /// </summary>
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     [DtmUserInterfaceFunction(2)]
     public class OfflineParameterMainView : GuiFunction
     {

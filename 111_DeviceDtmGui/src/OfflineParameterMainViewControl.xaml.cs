@@ -26,7 +26,6 @@ using Fdt.Dtm;
 using DeviceDtm.Dtm;
 using DeviceDtm.Dtm.Messages;
 using DeviceDtm.Gui.OptionDialog;
-using DeviceDtm.Dtm.Function.OfflineParameter;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -184,7 +183,7 @@ namespace DeviceDtm.Gui
 
                 IWpfEddlCommunicateFunction eddlCommunicateFunction = this;
                 ClassFactoryEddlOfflineView classFactory = ClassFactoryEddlOfflineView.CreateClassFactoryOfflineEddlView();
-                blockView = classFactory.CreateInstance(ref eddlCommunicateFunction, baseItem, null, QualifierType.None) as EddlOfflineBlockView;
+                blockView = classFactory.CreateInstance(ref eddlCommunicateFunction, baseItem, null, QualifierType.NONE) as EddlOfflineBlockView;
 
                 // Create Block View
                 blockViewModel = blockView.DataContext as EddlOfflineBlockViewModel;
@@ -338,6 +337,98 @@ namespace DeviceDtm.Gui
         public IEddlBaseItem CurrentEddlItem { get; set; }
 
         public int SelectedTabControlIndex { get; set; }
+
+        public void Create(ref IWpfEddlCommunicateFunction _mainFrame, ref System.Windows.Controls.ContentControl _view)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool Load()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// The selected tab's block shows its edited and dataset values again.
+        /// </summary>
+        public bool Refresh()
+        {
+            try
+            {
+                foreach (TabItem item in this.OfflineParameterWindow.Items)
+                {
+                    if (item.IsSelected)
+                    {
+                        ContentControl tabControl = item.Content as ContentControl;
+                        EddlOfflineBlockViewModel viewModel = (EddlOfflineBlockViewModel)tabControl.DataContext;
+                        viewModel.RefreshOffline();
+                    }
+                }
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The values edited in the selected tab that a download would write.
+        /// </summary>
+        public Dictionary<string, byte[]> DownloadItem
+        {
+            get
+            {
+                foreach (TabItem item in this.OfflineParameterWindow.Items)
+                {
+                    if (item.IsSelected)
+                    {
+                        ContentControl tabControl = item.Content as ContentControl;
+                        EddlOfflineBlockViewModel viewModel = tabControl.DataContext as EddlOfflineBlockViewModel;
+                        if (viewModel != null)
+                        {
+                            return viewModel.DownloadItem;
+                        }
+                    }
+                }
+                return new Dictionary<string, byte[]>();
+            }
+        }
+
+        public bool IsUnderRefresh { get; set; }
+
+        public bool IsUnderReload { get; set; }
+
+        /// <summary>
+        /// This screen has no keyword search, so there is nothing to bring into view.
+        /// </summary>
+        public void LocatedKeyWordParameter(bool isReLocated = false)
+        {
+        }
+
+        /// <summary>
+        /// This screen keeps no items read from a menu area; the list stays empty.
+        /// </summary>
+        private readonly List<IEddlBaseItem> storedItems = new List<IEddlBaseItem>();
+
+        public void ClearStoredItems()
+        {
+            storedItems.Clear();
+        }
+
+        public List<IEddlBaseItem> StoredItems
+        {
+            get { return storedItems; }
+        }
+
+        /// <summary>
+        /// This screen has no menu tree area (MenuTreeAreaWindow is null).
+        /// </summary>
+        public bool IsMenuTreeAreaWindowOperated
+        {
+            get { return false; }
+        }
 
         #endregion /IEddlBaseItem
 

@@ -1,8 +1,8 @@
-using DeviceDtm.Gui.View;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using System.Threading;
+using Fdt.Deployment;
 
 
 namespace DeviceDtm.Gui
@@ -23,7 +23,7 @@ namespace DeviceDtm.Gui
         {
             // ファンクションアクションの追加
             Fdt.FdtList<StandardActionItem> actionItemList = new Fdt.FdtList<StandardActionItem>();
-            actionItemList.Add(new StandardActionItem(true, StandardActionId.Ok));
+            actionItemList.Add(new StandardActionItem(true, StandardActionId.OK));
             actionItemList.Add(new StandardActionItem(false, StandardActionId.Cancel));
             Function.SetStandardActions(actionItemList);
         }

@@ -13,24 +13,19 @@ using System.Xml;
 
 using Fdt;
 using Fdt.Dtm;
-using Fdt.Dtm.Errors;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.DtmMessages;
-using Fdt.Dtm.Infrastructure.UiBuilderHelpers;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using CommonComponent = Fdt.Dtm.CommonComponent;
-using Fdt.Transaction;
 
 using Welbetor.Dtm.EddlViewControl;
 using Welbetor.Dtm.QualeNor;
 
 using DeviceDtm.Dtm.Messages;
 using DeviceDtm.Gui.Properties;
-using DeviceDtm.Gui.Threading;
 using System.ComponentModel;
 using Welbetor.Dds.Hart;
-using Welbetor.Dds.Hart.Ddb;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 
 namespace DeviceDtm.Gui
@@ -340,7 +335,7 @@ namespace DeviceDtm.Gui
             enhanced_menu.id = id;
             // Each item only carries an id and the enhanced menu type; the menu tree reads the
             // content for that id later.
-            enhanced_menu.type = (ItemType)ITEM_ID.ENHANCED_MENU_ID;
+            enhanced_menu.type = ItemType.MENU;
             enhanced_menu.user_string = "";
             ((IMenu)target).items[index] = enhanced_menu;
         }
@@ -894,6 +889,34 @@ namespace DeviceDtm.Gui
             get;
             set;
         }
+
+        /// <summary>
+        /// This screen has no keyword search, so there is nothing to bring into view.
+        /// </summary>
+        public void LocatedKeyWordParameter(bool isReLocated = false)
+        {
+        }
+
+        /// <summary>
+        /// Items kept from the last read of the menu area; the tabs here read their values again
+        /// on every upload, so the list stays empty.
+        /// </summary>
+        private readonly List<IEddlBaseItem> storedItems = new List<IEddlBaseItem>();
+
+        public void ClearStoredItems()
+        {
+            storedItems.Clear();
+        }
+
+        public List<IEddlBaseItem> StoredItems
+        {
+            get { return storedItems; }
+        }
+
+        /// <summary>
+        /// True while the user works in the menu tree area.
+        /// </summary>
+        public bool IsMenuTreeAreaWindowOperated { get; set; }
 
         public bool Download()
         {

@@ -1,15 +1,14 @@
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
-using Fdt.Dtm.CommonComponent.Infrastructure.Functions;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Fdt.Deployment.UI;
 using System.Threading;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
     /// <summary>
     /// Declared as a non-modal user interface function.
     /// </summary>
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.DragonXUi, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     [DtmUserInterfaceFunctionAttribute(4)]
     public class WpfDeviceStatusFunction : GuiFunction
     {

@@ -8,6 +8,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using System.Threading.Tasks;
 
+using Fdt;
 using Fdt.Dtm;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.UserInterface;
@@ -17,6 +18,7 @@ using Fdt.Datatypes;
 using Welbetor.Dtm.QualeNor;
 using Welbetor.Dtm.QualeNor.Service;
 using Fdt.Dtm.Infrastructure.DtmMessages;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
@@ -169,7 +171,7 @@ namespace DeviceDtm.Gui
     }
 
     [DtmUserInterfaceFunction(13)]
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WindowGuiInWindow, IsModal = true)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = true)]
     public class WpfLoopTest4Function : GuiFunction
     {
         protected override IDtmFunctionControl CreateControl()

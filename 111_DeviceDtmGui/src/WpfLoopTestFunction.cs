@@ -3,11 +3,11 @@ using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.DtmMessages;
-using Fdt.Dtm.Infrastructure.Hardware;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using System;
 using Welbetor.Dtm.QualeNor;
 using Welbetor.Dtm.QualeNor.Service;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
@@ -16,7 +16,7 @@ namespace DeviceDtm.Gui
     /// output.
     /// </summary>
     [DtmUserInterfaceFunction(5)]
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = true)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = true)]
     public class WpfLoopTestFunction : GuiFunction
     {
         protected override IDtmFunctionControl CreateControl()

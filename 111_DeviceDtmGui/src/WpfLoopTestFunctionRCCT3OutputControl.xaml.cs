@@ -3,10 +3,7 @@ using System.Windows;
 using Welbetor.Dtm.QualeNor;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.Infrastructure.DtmMessages;
-using CondensedStatusUI;
-using LibDeviceInformation;
 using Welbetor.Dtm.QualeNor.Service;
-using WelbetorCommon;
 
 namespace DeviceDtm.Gui
 {

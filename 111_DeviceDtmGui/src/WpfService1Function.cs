@@ -3,6 +3,7 @@ using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dtm.QualeNor.Service;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
@@ -10,7 +11,7 @@ namespace DeviceDtm.Gui
     /// Function 1000 is shown non-modal; the service screen checks a password before its content is
     /// built.
     /// </summary>
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     [DtmUserInterfaceFunction(1000)]
     public class WpfService1Function : GuiFunction
     {

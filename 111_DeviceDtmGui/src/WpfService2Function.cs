@@ -2,6 +2,7 @@ using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
 using Fdt;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
@@ -10,7 +11,7 @@ namespace DeviceDtm.Gui
     /// functions.
     /// </summary>
     [DtmUserInterfaceFunctionAttribute(1001)]
-    [DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.MdiChild, IsModal = false)]
+    [DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     public class WpfService2Function : GuiFunction
     {
         protected override void Initialize()

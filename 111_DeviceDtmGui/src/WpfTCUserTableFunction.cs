@@ -2,6 +2,7 @@ using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
 using Fdt;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
@@ -9,7 +10,7 @@ namespace DeviceDtm.Gui
     /// Function ID 11 registers this screen with the host.
     /// </summary>
     [DtmUserInterfaceFunctionAttribute(11)]
-    [DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.MdiChild, IsModal = false)]
+    [DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     public class WpfTCUserTableFunction : GuiFunction
     {
         protected override void Initialize()

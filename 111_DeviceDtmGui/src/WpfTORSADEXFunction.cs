@@ -3,9 +3,9 @@ using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.DtmMessages;
-using Fdt.Dtm.Infrastructure.Hardware;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dtm.QualeNor.TORSADEX;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
@@ -14,7 +14,7 @@ namespace DeviceDtm.Gui
     /// driver.
     /// </summary>
     [DtmUserInterfaceFunction(7)]
-    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
     public class WpfTORSADEXFunction : GuiFunction
     {
         /// <summary>

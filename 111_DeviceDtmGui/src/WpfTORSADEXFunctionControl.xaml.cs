@@ -6,11 +6,6 @@ using Welbetor.Dtm.QualeNor;
 using Welbetor.Dtm.EddlViewControl;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.Infrastructure.DtmMessages;
-using CondensedStatusUI;
-using LibDeviceInformation;
-using Welbetor.Dtm.CommonCom;
-using Fdt.Dtm.CommonComponent.Infrastructure.DeviceParameters;
-using Fdt.Dtm.Infrastructure.CommonCommunication.Message.CommandMessages.CommonCommands.Command125;
 using Welbetor.Dtm.QualeNor.TORSADEX;
 
 namespace DeviceDtm.Gui

@@ -9,6 +9,7 @@ using YEDDL = Welbetor.Dtm.EddlViewControl;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 using Welbetor.Dtm.QualeNor.WriteProtect;
 using System.Windows.Controls;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {
@@ -133,7 +134,7 @@ namespace DeviceDtm.Gui
         /// WriteProtect
         /// </summary>
         [DtmUserInterfaceFunctionAttribute(6)]
-        [DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.MdiChild, IsModal = false)]
+        [DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.Wpf, IsModal = false)]
         public class WpfWriteProtectFunction : GuiFunction
         {
             protected override IDtmFunctionControl CreateControl()
@@ -244,6 +245,30 @@ namespace DeviceDtm.Gui
         {
             get;
             set;
+        }
+
+        /// <summary>
+        /// This screen has no keyword search, stored items or menu tree.
+        /// </summary>
+        public void LocatedKeyWordParameter(bool isReLocated = false)
+        {
+        }
+
+        private readonly System.Collections.Generic.List<IEddlBaseItem> storedItems = new System.Collections.Generic.List<IEddlBaseItem>();
+
+        public void ClearStoredItems()
+        {
+            storedItems.Clear();
+        }
+
+        public System.Collections.Generic.List<IEddlBaseItem> StoredItems
+        {
+            get { return storedItems; }
+        }
+
+        public bool IsMenuTreeAreaWindowOperated
+        {
+            get { return false; }
         }
         #endregion
         #endregion WpfFunction

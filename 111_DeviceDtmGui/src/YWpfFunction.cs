@@ -44,8 +44,27 @@ namespace DeviceDtm.Gui
         /// </summary>
         IAsyncResult handle = null;
 
+        /// <summary>
+        /// Cancelled when the function closes, so work still running for this screen stops.
+        /// </summary>
+        private readonly CancellationTokenSource tokenSource = new CancellationTokenSource();
+
         public YWpfFunction() : base()
         {
+        }
+
+        /// <summary>
+        /// Cancellation requested once the function has been closed.
+        /// </summary>
+        protected CancellationToken token
+        {
+            get { return this.tokenSource.Token; }
+        }
+
+        public override void OnDtmFunctionClose(ProgressCallback progress, object asyncState)
+        {
+            this.tokenSource.Cancel();
+            base.OnDtmFunctionClose(progress, asyncState);
         }
 
         /// <summary>
@@ -503,6 +522,18 @@ namespace DeviceDtm.Gui
         }
 
         /// <summary>
+        /// Same lookup as the two-argument overload; the callback, when given, receives the items.
+        /// </summary>
+        public void ReadEddlItemInformation(string[] symNames, out List<IItemBaseInformation> items, Action<List<IItemBaseInformation>> callbackAction)
+        {
+            ReadEddlItemInformation(symNames, out items);
+            if (callbackAction != null)
+            {
+                callbackAction(items);
+            }
+        }
+
+        /// <summary>
         /// Returns false when the device type check gives BackupDeviceByDD, and true at once for an
         /// empty name list without sending. Otherwise it returns true once the request has started.
         /// The values arrive later through the callback, on the operation thread rather than the
@@ -806,7 +837,7 @@ namespace DeviceDtm.Gui
             try
             {
                 // The dataset type is always Offline in this method.
-                var request = new DeviceDtm.Dtm.Messages.GetDatasetValueRequestMessage(Function.FunctionId, symNames, DatasetType.Offline);
+                var request = new DeviceDtm.Dtm.Messages.GetDatasetValueRequestMessage(Function.FunctionId, symNames, DeviceDtm.Dtm.DatasetType.Offline);
 
                 var asyncResult = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request),
                     asyncSendMessages =>
@@ -992,6 +1023,214 @@ namespace DeviceDtm.Gui
         public virtual bool ExecuteMethod(String[] symName, Action callbackAction = null, bool needsUpdate = true)
         {
             return (true);
+        }
+
+        /// <summary>
+        /// As ExecuteMethod; the base version ignores needsDisplayDisable as well.
+        /// </summary>
+        public virtual bool ExecuteMethod(String[] symName, Action callbackAction, bool needsUpdate, bool needsDisplayDisable)
+        {
+            return ExecuteMethod(symName, callbackAction, needsUpdate);
+        }
+
+        /// <summary>
+        /// Base version runs no action and reports success, as ExecuteMethod. Screens override it.
+        /// </summary>
+        public virtual bool ExecuteAction(String[] symName, Action<OperationResult> callbackAction = null)
+        {
+            return (true);
+        }
+
+        /// <summary>
+        /// Base version has no communication error display, so it reports none. Screens override it.
+        /// </summary>
+        public virtual bool HasCommunicationError()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Base version does nothing. Screens that edit values override it to update their state.
+        /// </summary>
+        public virtual void EditValueChangedCallback()
+        {
+        }
+
+        /// <summary>
+        /// Name of the job (ProgressInvoker) that the progress bar of this screen shows.
+        /// </summary>
+        public string Invoker { get; set; }
+
+        /// <summary>
+        /// Asks the frame to show the progress bar for Invoker.
+        /// </summary>
+        public void StartProgressbar()
+        {
+            SendUiMessage(new DeviceDtm.Dtm.Messages.StartProgressbarRequestMessage() { ProgressInvoker = Invoker }, false);
+        }
+
+        /// <summary>
+        /// Asks the frame to end the progress bar for Invoker.
+        /// </summary>
+        public void StopProgressbar()
+        {
+            SendUiMessage(new DeviceDtm.Dtm.Messages.StopProgressbarRequestMessage() { ProgressInvoker = Invoker }, false);
+        }
+
+        /// <summary>
+        /// Stores all values (symbol name - raw value) in the dataset in one message; with toWait
+        /// the call returns when they are stored.
+        /// </summary>
+        public bool SetDatasetValueAll(Dictionary<string, byte[]> values, bool toWait)
+        {
+            var variables = values.Select(v => new DeviceDtm.Dtm.Messages.SetDatasetValueRequestMessage(v.Key, v.Value)).ToList();
+            return SendUiMessage(new DeviceDtm.Dtm.Messages.SetDatasetValueAllRequestMessage(variables), toWait);
+        }
+
+        /// <summary>
+        /// Stores all values (symbol name - raw value) as reference values of the dataset in one
+        /// message; with toWait the call returns when they are stored.
+        /// </summary>
+        public bool SetDatasetRefValueAll(Dictionary<string, byte[]> values, bool toWait)
+        {
+            var variables = values.Select(v => new DeviceDtm.Dtm.Messages.SetDatasetRefValueRequestMessage(v.Key, v.Value, false)).ToList();
+            return SendUiMessage(new DeviceDtm.Dtm.Messages.SetDatasetRefValueAllRequestMessage(variables), toWait);
+        }
+
+        /// <summary>
+        /// Fills the dataset with the given offline items and returns when that is done; then the
+        /// callback runs on the UI thread.
+        /// </summary>
+        public void InitializeDataset(IItemBaseInformation[] items, Action callbackAction = null)
+        {
+            SendUiMessage(new DeviceDtm.Dtm.Messages.InitDatasetRequestMessage() { Variables = items }, true);
+            if (callbackAction != null)
+            {
+                DispatchCall(() =>
+                {
+                    callbackAction();
+                });
+            }
+        }
+
+        /// <summary>
+        /// Asks the device model for the items below menu menuId whose text holds keyWord and
+        /// returns when the answer is in. With no answer the result holds no item.
+        /// </summary>
+        public void FindKeyWord(string keyWord, uint menuId, out KeyWordResult keyWordResult)
+        {
+            DtmResponseMessage response;
+            SendUiMessage(new DeviceDtm.Dtm.Messages.FindKeyWordRequestMessage(FunctionId, keyWord, menuId), true, out response);
+            var findResponse = response as DeviceDtm.Dtm.Messages.FindKeyWordResponseMessage;
+            keyWordResult = (findResponse != null && findResponse.KeyWordResult != null) ? findResponse.KeyWordResult : new KeyWordResult();
+        }
+
+        /// <summary>
+        /// As FindKeyWord, answered with the collection form of the results.
+        /// </summary>
+        public void FindKeyWordNew(string keyWord, uint menuId, out KeyWordResults keyWordResults)
+        {
+            DtmResponseMessage response;
+            SendUiMessage(new DeviceDtm.Dtm.Messages.FindKeyWordNewRequestMessage(FunctionId, keyWord, menuId), true, out response);
+            var findResponse = response as DeviceDtm.Dtm.Messages.FindKeyWordNewResponseMessage;
+            keyWordResults = (findResponse != null && findResponse.KeyWordResults != null) ? findResponse.KeyWordResults : new KeyWordResults();
+        }
+
+        /// <summary>
+        /// Has the device model read the conditional variables (those the conditions of other
+        /// items depend on) again. True when the model reports success.
+        /// </summary>
+        public bool RefreshConditionalVariable()
+        {
+            DtmResponseMessage response;
+            SendUiMessage(new DeviceDtm.Dtm.Messages.GetConditionalVariableRequestMessage(), true, out response);
+            var conditionalResponse = response as DeviceDtm.Dtm.Messages.GetConditionalVariableResponseMessage;
+            return conditionalResponse != null && conditionalResponse.Result;
+        }
+
+        /// <summary>
+        /// Creates the device as CreateDevice(); with useDragonX it then also creates the DragonX
+        /// device that screens talking by command (useDragonX requests) go through.
+        /// </summary>
+        protected void CreateDevice(bool useDragonX)
+        {
+            CreateDevice();
+            if (useDragonX && deviceTypeChkResult != DeviceTypeCheckResult.BackupDeviceByDD)
+            {
+                SendUiMessage(new DeviceDtm.Dtm.Messages.CreateDragonXRequestMessage(Function.FunctionId), true);
+            }
+        }
+
+        /// <summary>
+        /// As SetItemValue with the values callback; the callback also gets the operation results
+        /// of the write, an empty list because the write response carries none per item.
+        /// </summary>
+        public Boolean SetItemValue(Dictionary<String, byte[]> downloadItems, Action<Dictionary<String, byte[]>, List<OperationResult>> callbackAction)
+        {
+            Action<Dictionary<String, byte[]>> valuesCallback = null;
+            if (callbackAction != null)
+            {
+                valuesCallback = results => callbackAction(results, new List<OperationResult>());
+            }
+            return SetItemValue(downloadItems, valuesCallback);
+        }
+
+        /// <summary>
+        /// The device model refreshes the unit relations of all items at once, which covers the
+        /// given ones.
+        /// </summary>
+        public void RefreshUnitRelation(uint[] itemIds, Action callbackAction = null)
+        {
+            RefreshUnitRelation(callbackAction);
+        }
+
+        /// <summary>
+        /// Sends one request as a "UiMessage" operation (so CancelCommunication can stop it); with
+        /// toWait it returns when the response is in. False when the request could not be sent.
+        /// </summary>
+        private bool SendUiMessage(DtmRequestMessage request, bool toWait)
+        {
+            DtmResponseMessage response;
+            return SendUiMessage(request, toWait, out response);
+        }
+
+        /// <summary>
+        /// As above; with toWait, response is the first response that came back (null if none).
+        /// </summary>
+        private bool SendUiMessage(DtmRequestMessage request, bool toWait, out DtmResponseMessage response)
+        {
+            response = null;
+            try
+            {
+                DtmOperation<IEnumerable<DtmResponseMessage>> operation = new DtmOperation<IEnumerable<DtmResponseMessage>>(
+                "DeviceModel.ProcessUiMessages",
+                  (context, cancelToken) =>
+                  {
+                      var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
+                      FdtList<DtmResponseMessage> result = null;
+                      handles.Add(asyncSendMessages);
+                      try
+                      {
+                          result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
+                      }
+                      catch (Exception) { }
+                      handles.Remove(asyncSendMessages);
+                      return result;
+                  });
+
+                DtmOperation.Start("UiMessage", operation, DeviceDtmOperationExecutionType.AppDomainBackground);
+
+                if (toWait && !operation.IsCancelled)
+                {
+                    var responses = operation.GetResult();
+                    response = (responses == null) ? null : responses.FirstOrDefault();
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return true;
         }
 
         /// <summary>
@@ -1328,14 +1567,14 @@ namespace DeviceDtm.Gui
 
                 IEnumerable<DtmResponseMessage> responses = new List<DtmResponseMessage>();
                 // Unlike the other readers, GetResult has no inner try here. Its errors go to the
-                // outer catch, which also gives Normal.
+                // outer catch, which also gives NotWriteProtected.
                 if (!operation.IsCancelled)
                 {
                     responses = operation.GetResult();
                 }
                 else
                 {
-                    WriteProtect = WriteProtectEnum.Normal;
+                    WriteProtect = WriteProtectEnum.NotWriteProtected;
                     return;
                 }
 
@@ -1348,13 +1587,13 @@ namespace DeviceDtm.Gui
                 }
                 else
                 {
-                    WriteProtect = WriteProtectEnum.Normal;
+                    WriteProtect = WriteProtectEnum.NotWriteProtected;
                 }
 
             }
             catch (Exception)
             {
-                WriteProtect = WriteProtectEnum.Normal;
+                WriteProtect = WriteProtectEnum.NotWriteProtected;
             }
         }
 
@@ -1369,7 +1608,7 @@ namespace DeviceDtm.Gui
             try
             {
                 //FDXRのシステムのGeoId取得
-                int hartGeoID = DllWrapper.WrapGetUserGeoID(SysGeoClass.Nation);
+                int hartGeoID = DllWrapper.WrapGetUserGeoID(SysGeoClass.GEOCLASS_NATION);
                 //UIの初期言語のGeoIDをCultureInfoにしてContractに渡す
                 var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 

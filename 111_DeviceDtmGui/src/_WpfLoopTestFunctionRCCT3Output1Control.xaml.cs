@@ -7,12 +7,12 @@ using Fdt;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dtm.QualeNor;
 using Welbetor.Dtm.EddlViewControl;
-using ProjectPass;
 using System.Threading.Tasks;
 using System.Threading;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Dtm.Infrastructure.DtmMessages;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {

@@ -7,12 +7,11 @@ using Fdt;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Welbetor.Dtm.QualeNor.SignalCharacterizer;
 using Welbetor.Dtm.EddlViewControl;
-using ProjectPass;
 using System.Threading.Tasks;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using ServicePassword;
+using Fdt.Deployment;
 
 namespace DeviceDtm.Gui
 {

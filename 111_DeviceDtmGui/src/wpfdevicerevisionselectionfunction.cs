@@ -5,19 +5,17 @@ using System.Windows;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
+using Fdt;
 using Fdt.Dtm;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Fdt.Dtm.CommonComponent.Infrastructure.UserInterface;
 using DeviceDtm.Dtm.Messages;
 using DeviceDtm.Dtm.Configuration;
-using DeviceDtm.Dtm.DataProvider.Common;
-using DeviceDtm.Gui.Common;
-using DeviceDtm.Gui.View;
 using System.Windows.Threading;
 
 using Fdt.Dtm.Infrastructure.DataTypes;
+using Fdt.Deployment;
 
 
 namespace DeviceDtm.Gui
@@ -177,7 +175,7 @@ namespace DeviceDtm.Gui
         }
 
         [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf, IsModal = true)]
-        [DtmUserInterfaceFunction((long)FunctionId.DeviceRevisionSelectionFunction)]
+        [DtmUserInterfaceFunction((long)DeviceDtm.Gui.FunctionId.DeviceRevisionSelectionFunction)]
         public class WpfDeviceRevisionSelectionFunction : GuiFunction
         {
 

@@ -4,12 +4,10 @@ using System.Windows.Media;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using DeviceDtm.Dtm.Messages;
 using Fdt.Dtm;
-using Fdt.Dtm.Infrastructure.CustomInfoParser;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure.UserInterface;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using System.Windows.Threading;
-using DeviceDtm.Gui.View;
 
 namespace DeviceDtm.Gui.OptionDialog
 {

@@ -113,6 +113,33 @@ namespace DeviceDtm.Gui.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to CNFM_DTM_TITLE.
+        /// </summary>
+        public static string CNFM_DTM_TITLE {
+            get {
+                return ResourceManager.GetString("CNFM_DTM_TITLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CNFM_IMPORT_PARAMCHANGE.
+        /// </summary>
+        public static string CNFM_IMPORT_PARAMCHANGE {
+            get {
+                return ResourceManager.GetString("CNFM_IMPORT_PARAMCHANGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to NoMatchesFound.
+        /// </summary>
+        public static string NoMatchesFound {
+            get {
+                return ResourceManager.GetString("NoMatchesFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to ERROR_COMMUNICATION.
         /// </summary>
         public static string ERROR_COMMUNICATION {

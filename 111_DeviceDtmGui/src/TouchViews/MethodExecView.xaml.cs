@@ -5,10 +5,15 @@ namespace DeviceDtm.Gui.TouchViews
     using System.Windows.Threading;
     using DeviceDtm.Dtm;
     using DeviceDtm.Dtm.Messages;
+    using Fdt;
     using Fdt.Dtm;
     using Fdt.Dtm.Functions;
     using Welbetor.Dtm.EddlViewControl.MethodDialog;
     using Welbetor.Dtm.EddlViewControl.ViewsTouch.MethodDialog;
+    using DispMessageView = Welbetor.Dtm.EddlViewControl.ViewsTouch.MethodDialog.DispMessageView;
+    using EditDeviceValueView = Welbetor.Dtm.EddlViewControl.ViewsTouch.MethodDialog.EditDeviceValueView;
+    using SelectFromMenuView = Welbetor.Dtm.EddlViewControl.ViewsTouch.MethodDialog.SelectFromMenuView;
+    using SelectFromMenuViewBitEnum = Welbetor.Dtm.EddlViewControl.ViewsTouch.MethodDialog.SelectFromMenuViewBitEnum;
 
     /// <summary>
     /// Interaction logic for MethodExecView.xaml
@@ -238,7 +243,7 @@ namespace DeviceDtm.Gui.TouchViews
                 // with NoAck -1 may have left OkResult at 2.
                 this.OkResult                 = 1;
                 this.AbortResult              = 3;
-                if(this._contentsType           == MethodType.Display)
+                if(this._contentsType           == MethodType.DisplayMessage)
                 {
                     DispMessageView view    = new DispMessageView();
                     view.Create(updateMessage.Title, updateMessage.Text, updateMessage.NoAck);
@@ -276,7 +281,7 @@ namespace DeviceDtm.Gui.TouchViews
                         this.button2.Focus();
                     }
                 }
-                else if(this._contentsType      == MethodType.Edit)
+                else if(this._contentsType      == MethodType.EditDeviceValue)
                 {
                     EditDeviceValueView view        = new EditDeviceValueView();
                     view.Create(updateMessage.Title, updateMessage.Text, updateMessage.Vari, updateMessage.Val, updateMessage.Unit, updateMessage.Type);

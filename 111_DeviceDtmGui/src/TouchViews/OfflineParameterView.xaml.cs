@@ -20,22 +20,20 @@ using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Infrastructure.DataTypes;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 using Fdt.Dtm.Infrastructure.UserInterface;
+using static Fdt.UserInfo;
 using Fdt.Dtm.Ui;
-using Fdt.Dtm.UI;
-using Fdt.UserInfo;
 using Welbetor.Dds.Hart;
 using Welbetor.Dtm.EddlViewControl;
 using Welbetor.Dtm.EddlViewControl.Views;
-using Welbetor.Dtm.EddlViewControl.ViewsTouch;
-using Welbetor.Dtm.EddlViewControl.ViewsWithEventTouch;
-using DeviceDtm.Dtm.Model;
 using DeviceDtm.Dtm.Messages;
 using DeviceDtm.Gui.Properties;
 using DeviceDtm.Gui.OptionDialog;
-using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
 
 namespace DeviceDtm.Gui.TouchViews
 {
+    using Welbetor.Dtm.EddlViewControl.ViewsTouch;
+    using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
+
     public partial class OfflineParameterView : YWpfFunction, IWpfUiBaseFunction, IEddlBaseItem, IOfflineCommunicateFunction
     {
         #region Private Fields
@@ -389,7 +387,7 @@ namespace DeviceDtm.Gui.TouchViews
             var mainWindow = (IWpfEddlCommunicateFunction)this;
             var rootNode = new MenuTreeViewModel(baseInfo, mainWindow);
             var factory = ClassFactoryEddlOfflineView.CreateClassFactoryOfflineEddlView();
-            var baseView = factory.CreateInstance(ref mainWindow, baseInfo, null);
+            var baseView = factory.CreateInstance(ref mainWindow, baseInfo, null, QualifierType.NONE);
 
             // blockViewModel is null if the factory returns a view whose DataContext has another
             // type. Load below would then fault inside its task.
@@ -531,7 +529,7 @@ namespace DeviceDtm.Gui.TouchViews
         /// <param name="e"></param>
         private void OpenEditPanel(object sender, EditTypeEventArgs e)
         {
-            if (e.EditType == EditType.Flyout)
+            if (e.EditType == EditType.Offline)
             {
                 ShowMainWindow();
 
@@ -1477,7 +1475,7 @@ namespace DeviceDtm.Gui.TouchViews
                 }
                 catch (IOException ex)
                 {
-                    ShowMessageBox(ex.Message, (string)null, MessageBoxButton.OK, MessageBoxImage.None, (Window)null);
+                    ShowMessageBox(ex.Message, (string)null, MessageBoxButton.OK, MessageBoxImage.None, null);
                 }
                 finally
                 {

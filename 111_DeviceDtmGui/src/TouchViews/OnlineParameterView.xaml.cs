@@ -12,43 +12,34 @@ using System.Windows.Media.Animation;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 
-using DragonX.Forms;
 
 using DeviceDtm.Gui.Properties;
-using DeviceDtm.Gui.TouchViews.DtmCommunication;
 using Fdt;
 using Fdt.Dtm;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Dtm.Infrastructure;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Infrastructure.UserInterface;
-using Fdt.Exceptions;
 using Welbetor.Dds.Hart;
 using Welbetor.Dtm.QualeNor;
 using Welbetor.Dtm.EddlViewControl;
 using Welbetor.Dtm.EddlViewControl.Views;
-using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
-using Welbetor.Dtm.EddlViewControl.ViewsTouch;
 using Fdt.Dtm.Infrastructure.DtmMessages;
 using System.Windows.Threading;
 using System.Threading;
 using DeviceDtm.Dtm.Messages;
 using Fdt.Dtm.Infrastructure.DataTypes;
-using Welbetor.Dtm.EddlViewControl.Views.Dialog;
 using System.Threading.Tasks;
 
-using DataTypeCode = Welbetor.Dds.Hart.DataTypeCode;
 using valueType = System.UInt32;
-using RangeKeyType = Welbetor.Dds.Hart.DataInstanceSpecifier;
-using HistItemsSet = System.Collections.Generic.List<Welbetor.Dtm.EddlViewControl.HistoryItem>;
-using HistContainer = System.Collections.Generic.Dictionary<string, Welbetor.Dtm.EddlViewControl.HistoryItem>;
-using HistContainer_ = System.Collections.Generic.Dictionary<Welbetor.Dds.Hart.DataTypeCode, Welbetor.Dtm.EddlViewControl.ChartUtility2.TrendAllItems>;
 using System.Windows.Documents.DocumentStructures;
-using CondensedParam = System.Collections.Generic.Dictionary<string, Welbetor.Dds.Hart.CondensedStatus.Parameter>;
-using Welbetor.Dtm.EddlViewControl.Views.Arrangement;
+using EddlVariableViewModelBase = Welbetor.Dtm.EddlViewControl.EddlVariableViewModelBase;
 
 namespace DeviceDtm.Gui.TouchViews
 {
+    using Welbetor.Dtm.EddlViewControl.ViewModelTouch;
+    using Welbetor.Dtm.EddlViewControl.ViewsTouch;
+
     /// <summary>
     /// TAB PANEL : MONITOR
     /// </summary>
@@ -277,7 +268,7 @@ namespace DeviceDtm.Gui.TouchViews
                 this.commandsControl.VerticalAlignment = VerticalAlignment.Top;
 
                 this.commandsControl.AddCommandControl(new HideViewContorl(this.devInfoHeaderGrid));
-                HideViewContorl.SetViewVisible(this.devInfoHeaderGrid, ViewVisibleTypes.Min);
+                HideViewContorl.SetViewVisible(this.devInfoHeaderGrid, ViewVisibleTypes.Collapsed);
                 ViewCommandsControl.SetCommandsOrientation(this.commandsControl, Orientation.Horizontal);
             }
 
@@ -344,7 +335,7 @@ namespace DeviceDtm.Gui.TouchViews
         /// <param name="e">EditTypeEventArgs</param>
         private void OpenEditPanel(object sender, EditTypeEventArgs e)
         {
-            if (e.EditType == EditType.Click)
+            if (e.EditType == EditType.Online)
             {
                 ShowMainWindow();
                 editGrid1.Visibility = Visibility.Visible;
@@ -1090,11 +1081,11 @@ namespace DeviceDtm.Gui.TouchViews
             {
                 IMenu menu = current as IMenu;
                 EddlButtonMenuViewModel eddlMenuViewModel = null;
-                if (menu.style == MenuStyle.TABBED_MENU)
+                if (menu.style == MenuStyle.GROUP)
                 {
                     // グループボックス or 階層メニューの切り替え
                 }
-                else if (menu.style == MenuStyle.TABBED_PAGE)
+                else if (menu.style == MenuStyle.PAGE)
                 {// タブの切り替え
                     tabMenu = menu.label;
                 }
@@ -1174,10 +1165,10 @@ namespace DeviceDtm.Gui.TouchViews
                 ret = new List<IItemBaseInformation>();
 
                 IMenu menu = baseItem as IMenu;
-                if (menu.style == MenuStyle.TABBED_MENU ||
-                    menu.style == MenuStyle.STANDARD_MENU ||
-                    menu.style == MenuStyle.TABBED_PAGE ||
-                    menu.style == MenuStyle.STANDARD_PAGE ||
+                if (menu.style == MenuStyle.GROUP ||
+                    menu.style == MenuStyle.MENU ||
+                    menu.style == MenuStyle.PAGE ||
+                    menu.style == MenuStyle.TABLE ||
                     menu.style == MenuStyle.WINDOW ||
                     menu.style == MenuStyle.DIALOG)
                 {
@@ -1674,7 +1665,7 @@ namespace DeviceDtm.Gui.TouchViews
             MENU_ITEM item = new MENU_ITEM();
 
             item.id = id;
-            item.type = ItemType.Menu;
+            item.type = ItemType.MENU;
             item.user_string = "";
 
             (target as IMenu).items[index] = item;
@@ -2083,7 +2074,7 @@ namespace DeviceDtm.Gui.TouchViews
                     if (callbackAction != null)
                     {
                         var ret = new SymNameCommOperationResult(symName);
-                        ret.SetValue(ExecutionState.Failure);
+                        ret.SetValue(ExecutionState.ExceptionOccurred);
                         callbackAction(ret);
                     }
                     return;
@@ -2110,7 +2101,7 @@ namespace DeviceDtm.Gui.TouchViews
                     if (callbackAction != null)
                     {
                         var ret = new SymNameCommOperationResult(symName);
-                        ret.SetValue(ExecutionState.Cancel);
+                        ret.SetValue(ExecutionState.Canceled);
                         callbackAction(ret);
                     }
                     return;
@@ -2130,7 +2121,7 @@ namespace DeviceDtm.Gui.TouchViews
                     if (callbackAction != null)
                     {
                         var ret = new SymNameCommOperationResult(symName);
-                        ret.SetValue(ExecutionState.Success);
+                        ret.SetValue(ExecutionState.Completed);
                         callbackAction(ret);
                     }
 
