@@ -13,6 +13,8 @@ using Welbetor.IA.Fcw.Calculations.Interfaces;
 
 namespace Welbetor.IA.Fcw.Calculations
 {
+    using Aga8 = Welbetor.IA.Dyf.Fcw.Calculations.Aga8;
+
     /// <summary>
     /// The flow configuration calculations of the multivariable transmitter: holds what the
     /// wizard pages set up, reads and writes the flow transducer parameters, works out the

@@ -5,6 +5,8 @@ using Welbetor.IA.Fcw.Calculations.Datatypes.Parameter;
 
 namespace Welbetor.IA.Fcw.Calculations
 {
+    using Aga8 = Welbetor.IA.Dyf.Fcw.Calculations.Aga8;
+
     /// <summary>
     /// Everything the wizard set up, as one object: WriteBinaryFile stores it and OpenBinaryFile
     /// reads it back.
