@@ -172,36 +172,36 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
         private void InitParList()
         {
             ParameterInfo pInfo;
-            TStatusType type = TStatusType.SS_R_DWORD;
+            TStatusType type = TStatusType.PS_READABLE;
 
-            pInfo = new ParameterInfo("tag", type, ":s", TValueType.StringKey);
+            pInfo = new ParameterInfo("tag", type, ":s", TValueType.VALTYPE_PACKEDASCII);
             pInfo.ByteLength = 6;
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("asc_serial_no", type, ":s", TValueType.StringKey);
+            pInfo = new ParameterInfo("asc_serial_no", type, ":s", TValueType.VALTYPE_PACKEDASCII);
             pInfo.ByteLength = 12;
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("mftr_date", type, ":d", TValueType.Date);
+            pInfo = new ParameterInfo("mftr_date", type, ":d", TValueType.VALTYPE_DATE);
             pInfo.ByteLength = 3;
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("software_revision_2", type, ":F", TValueType.Float);
+            pInfo = new ParameterInfo("software_revision_2", type, ":F", TValueType.VALTYPE_SINGLE);
             pInfo.ByteLength = 4;
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("alarm_1", type, ":x8", TValueType.X4);
+            pInfo = new ParameterInfo("alarm_1", type, ":x8", TValueType.VALTYPE_UINT32);
             pInfo.ByteLength = 4;
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("alarm_2", type, ":x8", TValueType.X4);
+            pInfo = new ParameterInfo("alarm_2", type, ":x8", TValueType.VALTYPE_UINT32);
             pInfo.ByteLength = 4;
             paramInfoList.AddParameter(pInfo);
 
             // The byte width of each parameter is set by address range. In the example below, the
             // A/B error records at 2097772-2097836 step by 4, so they are 4 bytes. The intervals
             // step by 2, so they are 2 bytes. Any address not matched falls through to 1 byte.
-            type = TStatusType.SS_R_ARRAY_DWORD;
+            type = TStatusType.PS_READABLE;
             for (int i = 0; i < NUM_OF_PAIR_STRUCTS; i++)
             {
                 AddressVariablePair aPair = this.htParIDLookup[i];
@@ -211,24 +211,24 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
                     aPair.Addr == 1052884 || aPair.Addr >= 2097772
                     && aPair.Addr <= 2097836)
                 {
-                    pInfo = new ParameterInfo(aPair.Label, type, ":x8", TValueType.X4);
+                    pInfo = new ParameterInfo(aPair.Label, type, ":x8", TValueType.VALTYPE_UINT32);
                     pInfo.ByteLength = 4;
                 }
                 else if (aPair.Addr == 2097764 || aPair.Addr == 2097770 ||
                     aPair.Addr == 2097767 || aPair.Addr >= 1068 &&
                     aPair.Addr <= 1074)
                 {
-                    pInfo = new ParameterInfo(aPair.Label, type, ":x4", TValueType.X2);
+                    pInfo = new ParameterInfo(aPair.Label, type, ":x4", TValueType.VALTYPE_UINT16);
                     pInfo.ByteLength = 2;
                 }
                 else if (aPair.Addr >= 2097840 && aPair.Addr <= 2097854)
                 {
-                    pInfo = new ParameterInfo(aPair.Label, type, ":x4", TValueType.X2);
+                    pInfo = new ParameterInfo(aPair.Label, type, ":x4", TValueType.VALTYPE_UINT16);
                     pInfo.ByteLength = 2;
                 }
                 else if (aPair.Addr >= 2097856 && aPair.Addr <= 2097900)
                 {
-                    pInfo = new ParameterInfo(aPair.Label, type, ":F", TValueType.X4);
+                    pInfo = new ParameterInfo(aPair.Label, type, ":F", TValueType.VALTYPE_UINT32);
                     pInfo.ByteLength = 4;
                 }
                 else
@@ -236,7 +236,7 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
                     // This 1-byte default covers the pointers, the user point and two recover
                     // counters, among others. Adding a new address here without a range check
                     // makes it a 1-byte read.
-                    pInfo = new ParameterInfo(aPair.Label, type, ":x2", TValueType.X1);
+                    pInfo = new ParameterInfo(aPair.Label, type, ":x2", TValueType.VALTYPE_BYTE);
                     pInfo.ByteLength = 1;
                 }
 
@@ -246,11 +246,11 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
 
             // These are templates only. They are not added to the parameter table. SetVariablePair
             // copies them for each read.
-            pInfoAddr = new ParameterInfo("read_memory_addr", TStatusType.SS_RW_ARRAY, TVariableType.VT_NONE, TValueType.X3);
+            pInfoAddr = new ParameterInfo("read_memory_addr", TStatusType.PS_READWRITEABLE, TVariableType.VARIABLETYPE_DEFAULT, TValueType.VALTYPE_INT32);
             pInfoAddr.ByteLength = 3;
-            pInfoLen = new ParameterInfo("read_memory_len", TStatusType.SS_RW_ARRAY, TVariableType.VT_NONE, TValueType.X1);
+            pInfoLen = new ParameterInfo("read_memory_len", TStatusType.PS_READWRITEABLE, TVariableType.VARIABLETYPE_DEFAULT, TValueType.VALTYPE_BYTE);
             pInfoLen.ByteLength = 1;
-            pInfoData = new ParameterInfo("read_memory_data", TStatusType.SS_R_ARRAY, TVariableType.VT_NONE, TValueType.X4);
+            pInfoData = new ParameterInfo("read_memory_data", TStatusType.PS_READABLE, TVariableType.VARIABLETYPE_DEFAULT, TValueType.VALTYPE_UINT32);
             pInfoData.ByteLength = 4;
         }
 
@@ -353,7 +353,7 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
                 case ReadSubCommand.SVC1_READ_POINTER_0:
                     pInfo = this.paramInfoList.GetItemByID("tag");
                     memPar.Add(pInfo);
-                    temp = new ParameterInfo("dummy", TStatusType.SS_NONE, ":s", TValueType.NotSupported);
+                    temp = new ParameterInfo("dummy", (TStatusType)0, ":s", TValueType.VALTYPE_OBJECT);
                     temp.ByteLength = 15;
                     memPar.Add(temp);
                     this.commDataList.Add(new CommunicationData((short)CommandFlag.SVC1ReadCap1, new byte[] { }, null, memPar, false));
@@ -361,7 +361,7 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
                 case ReadSubCommand.SVC1_READ_POINTER_1:
                     pInfo = this.paramInfoList.GetItemByID("asc_serial_no");
                     memPar.Add(pInfo);
-                    temp = new ParameterInfo("dummy", TStatusType.SS_NONE, ":s", TValueType.NotSupported);
+                    temp = new ParameterInfo("dummy", (TStatusType)0, ":s", TValueType.VALTYPE_OBJECT);
                     temp.ByteLength = 12;
                     memPar.Add(temp);
                     this.commDataList.Add(new CommunicationData((short)CommandFlag.SVC1ReadCap2, new byte[] { }, null, memPar, false));
@@ -369,12 +369,12 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
                 case ReadSubCommand.SVC1_READ_POINTER_2:
                     pInfo = this.paramInfoList.GetItemByID("software_revision_2");
                     memPar.Add(pInfo);
-                    temp = new ParameterInfo("dummy", TStatusType.SS_NONE, ":s", TValueType.NotSupported);
+                    temp = new ParameterInfo("dummy", (TStatusType)0, ":s", TValueType.VALTYPE_OBJECT);
                     temp.ByteLength = 14;
                     memPar.Add(temp);
                     pInfo = this.paramInfoList.GetItemByID("mftr_date");
                     memPar.Add(pInfo);
-                    temp = new ParameterInfo("dummy", TStatusType.SS_NONE, ":s", TValueType.NotSupported);
+                    temp = new ParameterInfo("dummy", (TStatusType)0, ":s", TValueType.VALTYPE_OBJECT);
                     temp.ByteLength = 4;
                     memPar.Add(temp);
                     this.commDataList.Add(new CommunicationData((short)CommandFlag.SVC1ReadCap3, new byte[] { }, null, memPar, false));
@@ -384,7 +384,7 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
                     memPar.Add(pInfo);
                     pInfo = this.paramInfoList.GetItemByID("alarm_2");
                     memPar.Add(pInfo);
-                    temp = new ParameterInfo("dummy", TStatusType.SS_NONE, ":s", TValueType.NotSupported);
+                    temp = new ParameterInfo("dummy", (TStatusType)0, ":s", TValueType.VALTYPE_OBJECT);
                     temp.ByteLength = 6;
                     memPar.Add(temp);
                     this.commDataList.Add(new CommunicationData((short)CommandFlag.SVC1ReadCap4, new byte[] { }, null, memPar, false));

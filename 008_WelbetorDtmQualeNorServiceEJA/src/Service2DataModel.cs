@@ -101,113 +101,113 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
             ParameterInfo pInfo;
             // Every identity and calibration entry below uses this status type. Only the three
             // memory-read entries at the end use a different one.
-            TStatusType type = TStatusType.SS_R_DWORD;
+            TStatusType type = TStatusType.PS_READABLE;
 
             // The last argument is the byte length in the reply. The lengths of the parameters in
             // each command, plus any dummy fillers, give the layout the reply is decoded by.
-            pInfo = new ParameterInfo("style_no", type, ":0.00", TValueType.Float, "Style No.", 4);
+            pInfo = new ParameterInfo("style_no", type, ":0.00", TValueType.VALTYPE_SINGLE, "Style No.", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("serial_no", type, ":s", TValueType.StringKey, "Serial No.", 12);
+            pInfo = new ParameterInfo("serial_no", type, ":s", TValueType.VALTYPE_PACKEDASCII, "Serial No.", 12);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("mftr_date", type, ":d", TValueType.Date, "Mftr. Date", 3);
+            pInfo = new ParameterInfo("mftr_date", type, ":d", TValueType.VALTYPE_DATE, "Mftr. Date", 3);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("extra_no", type, ":s", TValueType.StringKey, "Extra No.", 12);
+            pInfo = new ParameterInfo("extra_no", type, ":s", TValueType.VALTYPE_PACKEDASCII, "Extra No.", 12);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("cap_sn", type, ":s", TValueType.StringKey, "Cap sn", 12);
+            pInfo = new ParameterInfo("cap_sn", type, ":s", TValueType.VALTYPE_PACKEDASCII, "Cap sn", 12);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("cap_date", type, ":d", TValueType.Date, "Cap date", 3);
+            pInfo = new ParameterInfo("cap_date", type, ":d", TValueType.VALTYPE_DATE, "Cap date", 3);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("cap_rev", type, ":0.00", TValueType.Float, "Cap rev", 4);
+            pInfo = new ParameterInfo("cap_rev", type, ":0.00", TValueType.VALTYPE_SINGLE, "Cap rev", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("cap_info", type, ":s", TValueType.StringKey, "Cap info.", 6);
+            pInfo = new ParameterInfo("cap_info", type, ":s", TValueType.VALTYPE_PACKEDASCII, "Cap info.", 6);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("soft_rev", type, ":0.00", TValueType.Float, "Soft rev", 4);
+            pInfo = new ParameterInfo("soft_rev", type, ":0.00", TValueType.VALTYPE_SINGLE, "Soft rev", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("sens_sn", type, ":s", TValueType.StringKey, "Sens sn", 12);
+            pInfo = new ParameterInfo("sens_sn", type, ":s", TValueType.VALTYPE_PACKEDASCII, "Sens sn", 12);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("sens_date", type, ":d", TValueType.Date, "Sens date", 3);
+            pInfo = new ParameterInfo("sens_date", type, ":d", TValueType.VALTYPE_DATE, "Sens date", 3);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("driver_sn", type, ":s", TValueType.StringKey, "Driver sn", 6);
+            pInfo = new ParameterInfo("driver_sn", type, ":s", TValueType.VALTYPE_PACKEDASCII, "Driver sn", 6);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("driver_date", type, ":d", TValueType.Date, "Driver date", 3);
+            pInfo = new ParameterInfo("driver_date", type, ":d", TValueType.VALTYPE_DATE, "Driver date", 3);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("amp_sn", type, ":s", TValueType.StringKey, "Amp sn", 6);
+            pInfo = new ParameterInfo("amp_sn", type, ":s", TValueType.VALTYPE_PACKEDASCII, "Amp sn", 6);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("amp_date", type, ":d", TValueType.Date, "Amp date", 3);
+            pInfo = new ParameterInfo("amp_date", type, ":d", TValueType.VALTYPE_DATE, "Amp date", 3);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("amp_rev", type, ":0.00", TValueType.Float, "Amp rev", 4);
+            pInfo = new ParameterInfo("amp_rev", type, ":0.00", TValueType.VALTYPE_SINGLE, "Amp rev", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("amp_info", type, ":s", TValueType.StringKey, "Amp info.", 6);
+            pInfo = new ParameterInfo("amp_info", type, ":s", TValueType.VALTYPE_PACKEDASCII, "Amp info.", 6);
             paramInfoList.AddParameter(pInfo);
 
             // An empty format string is passed for the frequency and compensation values, unlike
             // the formatted identity fields above.
-            pInfo = new ParameterInfo("fc", type, "", TValueType.Float, "Fc (Hz)", 4);
+            pInfo = new ParameterInfo("fc", type, "", TValueType.VALTYPE_SINGLE, "Fc (Hz)", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("fr", type, "", TValueType.Float, "Fr (Hz)", 4);
+            pInfo = new ParameterInfo("fr", type, "", TValueType.VALTYPE_SINGLE, "Fr (Hz)", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("fts", type, "", TValueType.Float, "Fts (Hz)", 4);
+            pInfo = new ParameterInfo("fts", type, "", TValueType.VALTYPE_SINGLE, "Fts (Hz)", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("fta", type, "", TValueType.Float, "Fta (Hz)", 4);
+            pInfo = new ParameterInfo("fta", type, "", TValueType.VALTYPE_SINGLE, "Fta (Hz)", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("dp_comp", type, "", TValueType.Float, "DP comp", 4);
+            pInfo = new ParameterInfo("dp_comp", type, "", TValueType.VALTYPE_SINGLE, "DP comp", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("sp_comp", type, "", TValueType.Float, "SP comp", 4);
+            pInfo = new ParameterInfo("sp_comp", type, "", TValueType.VALTYPE_SINGLE, "SP comp", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("x", type, "", TValueType.Float, "X", 4);
+            pInfo = new ParameterInfo("x", type, "", TValueType.VALTYPE_SINGLE, "X", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("y", type, "", TValueType.Float, "Y", 4);
+            pInfo = new ParameterInfo("y", type, "", TValueType.VALTYPE_SINGLE, "Y", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("dp_adj", type, "", TValueType.Float, "DP adj", 4);
+            pInfo = new ParameterInfo("dp_adj", type, "", TValueType.VALTYPE_SINGLE, "DP adj", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("sp_adj", type, "", TValueType.Float, "SP adj", 4);
+            pInfo = new ParameterInfo("sp_adj", type, "", TValueType.VALTYPE_SINGLE, "SP adj", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("dp_a_rate", type, "", TValueType.Float, "DP A rate", 4);
+            pInfo = new ParameterInfo("dp_a_rate", type, "", TValueType.VALTYPE_SINGLE, "DP A rate", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("dp_b_rate", type, "", TValueType.Float, "DP B rate", 4);
+            pInfo = new ParameterInfo("dp_b_rate", type, "", TValueType.VALTYPE_SINGLE, "DP B rate", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("dp_c_rate", type, "", TValueType.Float, "DP C rate", 4);
+            pInfo = new ParameterInfo("dp_c_rate", type, "", TValueType.VALTYPE_SINGLE, "DP C rate", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("sp_rate", type, "", TValueType.Float, "SP rate", 4);
+            pInfo = new ParameterInfo("sp_rate", type, "", TValueType.VALTYPE_SINGLE, "SP rate", 4);
             paramInfoList.AddParameter(pInfo);
 
-            pInfo = new ParameterInfo("recover_count", type, "", TValueType.X1, "Recover Count", 1);
+            pInfo = new ParameterInfo("recover_count", type, "", TValueType.VALTYPE_BYTE, "Recover Count", 1);
             paramInfoList.AddParameter(pInfo);
 
             // The memory-read address is 3 bytes and the length is 1 byte. The data comes back in
             // a 4-byte field, so a read covers at most 4 bytes, matching the "1-4" label.
-            pInfoAddr = new ParameterInfo("read_memory_addr", TStatusType.SS_RW_ARRAY, "", TValueType.X3, "Address (Hex)", 3);
-            pInfoLen = new ParameterInfo("read_memory_len", TStatusType.SS_RW_ARRAY, "", TValueType.X1, "Length (1-4)", 1);
-            pInfoData = new ParameterInfo("read_memory_data", TStatusType.SS_R_ARRAY, "", TValueType.X4, "Data (Hex)", 4);
+            pInfoAddr = new ParameterInfo("read_memory_addr", TStatusType.PS_READWRITEABLE, "", TValueType.VALTYPE_INT32, "Address (Hex)", 3);
+            pInfoLen = new ParameterInfo("read_memory_len", TStatusType.PS_READWRITEABLE, "", TValueType.VALTYPE_BYTE, "Length (1-4)", 1);
+            pInfoData = new ParameterInfo("read_memory_data", TStatusType.PS_READABLE, "", TValueType.VALTYPE_UINT32, "Data (Hex)", 4);
 
             // These are the starting display values: address 0, length 4 and empty data. They fill
             // the fields before the first read.
@@ -288,7 +288,7 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
                     memPar.Add(pInfo);
                     // This filler takes up 14 reply bytes between the software revision and the
                     // manufacture date. It is never added to the parameter table.
-                    temp = new ParameterInfo("dummy", TStatusType.SS_NONE, ":s", TValueType.NotSupported);
+                    temp = new ParameterInfo("dummy", (TStatusType)0, ":s", TValueType.VALTYPE_OBJECT);
                     temp.ByteLength = 14;
                     memPar.Add(temp);
                     pInfo = this.paramInfoList.GetItemByID("mftr_date");
@@ -365,7 +365,7 @@ namespace Welbetor.Dtm.QualeNor.Service.EJA
                 case (int)ReadSubCommand.SVC2_READ_POINTER_7:
                     // This 9-byte filler skips the start of the reply, before the C rate and the
                     // SP rate.
-                    temp = new ParameterInfo("dummy", TStatusType.SS_NONE, ":s", TValueType.NotSupported);
+                    temp = new ParameterInfo("dummy", (TStatusType)0, ":s", TValueType.VALTYPE_OBJECT);
                     temp.ByteLength = 9;
                     memPar.Add(temp);
                     pInfo = this.paramInfoList.GetItemByID("dp_c_rate");

@@ -406,6 +406,15 @@ namespace Welbetor.IA.Fcw.Resource.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Error.
+        /// </summary>
+        public static string Error {
+            get {
+                return ResourceManager.GetString("Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Ethane Mole.
         /// </summary>
         public static string EthaneMole {
@@ -465,6 +474,15 @@ namespace Welbetor.IA.Fcw.Resource.Properties {
         public static string FcwConfiguration {
             get {
                 return ResourceManager.GetString("FcwConfiguration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up the Fcw3 wizard configuration (the sequence of its pages).
+        /// </summary>
+        public static string FcwConfiguration3 {
+            get {
+                return ResourceManager.GetString("FcwConfiguration3", resourceCulture);
             }
         }
         
@@ -529,6 +547,15 @@ namespace Welbetor.IA.Fcw.Resource.Properties {
         public static string FLiquid {
             get {
                 return ResourceManager.GetString("FLiquid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Flow Coefficient.
+        /// </summary>
+        public static string FlowCoe {
+            get {
+                return ResourceManager.GetString("FlowCoe", resourceCulture);
             }
         }
         
@@ -1873,6 +1900,15 @@ namespace Welbetor.IA.Fcw.Resource.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to  Setup.
+        /// </summary>
+        public static string Setup {
+            get {
+                return ResourceManager.GetString("Setup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Base Density.
         /// </summary>
         public static string SimpleDensityBase {
@@ -2022,6 +2058,15 @@ namespace Welbetor.IA.Fcw.Resource.Properties {
         public static string TypeOfFluid {
             get {
                 return ResourceManager.GetString("TypeOfFluid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unexpected error.
+        /// </summary>
+        public static string UnexceptedError {
+            get {
+                return ResourceManager.GetString("UnexceptedError", resourceCulture);
             }
         }
         

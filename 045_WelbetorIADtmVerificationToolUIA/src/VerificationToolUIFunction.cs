@@ -7,6 +7,8 @@ using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.UI.Interface;
 using Welbetor.IA.Dtm.VerificationTool.Datatypes;
 using Welbetor.IA.Dtm.VerificationTool.Datatypes.Messages;
+using VerificationToolDtmRequestMessage = Welbetor.IA.Dtm.VerificationTool.Datatypes.Messages.VerificationToolDtmRequestMessage;
+using VerificationToolDtmResponseMessage = Welbetor.IA.Dtm.VerificationTool.Datatypes.Messages.VerificationToolDtmResponseMessage;
 using Fdt;
 using Fdt.Datatypes;
 using Fdt.Deployment;
@@ -293,7 +295,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART
         {
             if (this.functionProvider != null)
             {
-                this.functionProvider.InvokeStandardAction(action);
+                this.functionProvider.InvokeStandardAction((YStandardActionId)action);
             }
         }
 
@@ -506,7 +508,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART
                     {
                         // Only the enabled flag and action id are copied to the host's standard
                         // action list.
-                        standardActions.Add(new StandardActionItem(yAction.Enabled, yAction.ActionId));
+                        standardActions.Add(new StandardActionItem(yAction.Enabled, (StandardActionId)yAction.ActionId));
                     }
 
                     // An empty list is sent as null. For example, a provider with no standard

@@ -1,5 +1,6 @@
 namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART
 {
+    using Fdt.Deployment;
     using Fdt.Dtm.CommonComponent.Contract.Configuration;
 
     /// <summary>

@@ -16,6 +16,7 @@ using Welbetor.IA.VerificationTool.UI;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.Report;
 using Welbetor.IA.Device.AdvFunc.Datatypes;
+using FunctionContext = Welbetor.IA.Device.AdvFunc.UI.FunctionContext;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART
 {
@@ -260,6 +261,14 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART
         {
             return new VerificationToolDtmRequestMessage(invokeId, request);
         }
+
+        /// <summary>
+        /// Unwraps the advanced-function response from the verification tool's own message type.
+        /// </summary>
+        protected override AdvanceFunctionResponseMessage ParseDtmResponseMessage(Fdt.Dtm.DtmResponseMessage response)
+        {
+            return (response as VerificationToolDtmResponseMessage).Message;
+        }
     }
     
     public class DeviceTypeInfoParser : IDeviceTypeInfoParser
@@ -364,7 +373,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART
     /// <summary>
     /// User control agent .
     /// </summary>
-    public class VerificationUserControlAgent : UserControlAgent
+    public class VerificationUserControlAgent : Welbetor.IA.Dtm.Device.AdvFunc.UI.UserControlAgent
     {
         private VerificationFunctionContext verificationContext;
         IDeviceVariableManager variables = new DeviceVariableManager();

@@ -1,9 +1,7 @@
 using System.Windows;
 using QualeNor.Model;
-using QualeNor.Model.Layout;
 using QualeNor.TORSADEX.EJX910.ViewModel;
 using QualeNor.TORSADEX.EJX910.View;
-using QualeNor.Model.Communication;
 
 namespace QualeNor.TORSADEX.EJX910
 {

@@ -7,8 +7,6 @@ using QualeNor.Service.DYF.ViewModel;
 using QualeNor.Service.ViewModel;
 using QualeNor.Model.Variables;
 using QualeNor.Service.DYF.View;
-using WPF.MVVM.Service;
-using WPF.MVVM.View;
 
 namespace QualeNor.Service.DYF
 {

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Controls;
 using QualeNor.Model;
-using QualeNor.Service.Eventing;
 
 namespace QualeNor.Service.EJX910
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.UI.Interface;
 using Welbetor.IA.DRS.Datatypes.Messages;
-using Welbetor.IA.DRS.UI.ResultDrawing;
 using Welbetor.IA.DRS.UI.Resources;
 using Welbetor.IA.DRS.UI.ViewModel;
 

@@ -1,5 +1,4 @@
 using System;
-using Welbetor.IA.DRS.Datatypes;
 using System.Windows;
 using Welbetor.IA.DRS.UI.Views;
 using WPF.MVVM.Componets;

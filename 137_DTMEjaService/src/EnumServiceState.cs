@@ -1,15 +1,6 @@
 using System.Windows.Forms;
-using ModuleConstants.Constants.Communication.SysToolTypes;
-using ModuleConstants.Constants.Communication;
-using ModuleConstants.Constants.Communication.PackageTypes.Comm;
-using ModuleConstants.Constants.ErrorInfos;
-using ModuleConstants.Constants.DownLoad;
-using ModuleBaseActiveX.Utilities;
 using ModuleBaseActiveX;
 using BelneDor;
-using ModuleConstants.Constants.TransducerUnit;
-using ModuleConstants.Constants.Communication.PackageTypes.Write;
-using ModuleConstants.Constants.Communication.PackageTypes.Read;
 
 namespace DTMEjaService
 {

@@ -1,13 +1,4 @@
 using System.Windows.Forms;
-using ModuleConstants.Constants.Communication.SysToolTypes;
-using ModuleConstants.Constants.Communication;
-using ModuleConstants.Constants.Communication.PackageTypes.Comm;
-using ModuleConstants.Constants.Communication.PackageTypes.Read;
-using ModuleConstants.Constants.Communication.PackageTypes.Write;
-using ModuleConstants.Constants.ErrorInfos;
-using ModuleConstants.Constants.DownLoad;
-using ModuleConstants.Constants.TransducerUnit;
-using ModuleBaseActiveX.Utilities;
 using ModuleBaseActiveX;
 
 namespace DTMEjaService

@@ -1,14 +1,4 @@
 using System.Windows.Forms;
-using ModuleConstants.Constants.Communication.SysToolTypes;
-using ModuleConstants.Constants.Communication;
-using ModuleConstants.Constants.Communication.PackageTypes.Comm;
-using ModuleConstants.Constants.ErrorInfos;
-using ModuleConstants.Constants.DownLoad;
-using ModuleConstants.Constants.TransducerUnit.EJA;
-using ModuleConstants.Constants.TransducerUnit;
-using ModuleConstants.Constants.Communication.PackageTypes.Write;
-using ModuleConstants.Constants.Communication.PackageTypes.Read;
-using ModuleBaseActiveX.Utilities;
 using ModuleBaseActiveX;
 using BelneDor;
 

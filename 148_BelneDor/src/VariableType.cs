@@ -51,7 +51,40 @@ namespace BelneDor
         // Names of the pulse/status loop test module.
         ValueTypeFloat = VALTYPE_SINGLE,
         ValueTypeBool = VALTYPE_BYTE,
-        ValueTypeOctet = VALTYPE_BYTEARRAY
+        ValueTypeOctet = VALTYPE_BYTEARRAY,
+        // Names of the EJX service modules (Service1, Service2): their text fields (serial
+        // numbers, tags) are HART packed ASCII; the fillers that skip reply bytes are raw bytes.
+        STRING = VALTYPE_PACKEDASCII,
+        BSTRING = VALTYPE_PACKEDASCII,
+        PACKED_ASCII = VALTYPE_PACKEDASCII,
+        VT_STRING = VALTYPE_PACKEDASCII,
+        OTVT_BSTR_ASCII = VALTYPE_PACKEDASCII,
+        OTVT_BSTR_EBCDIC = VALTYPE_STRING,
+        DATE = VALTYPE_DATE,
+        TIME = VALTYPE_DATE,
+        VT_DATE = VALTYPE_DATE,
+        OTVT_DATE = VALTYPE_DATE,
+        BYTE = VALTYPE_BYTE,
+        VT_HEX2 = VALTYPE_BYTE,
+        INT = VALTYPE_INT16,
+        WORD = VALTYPE_UINT16,
+        VT_HEX4 = VALTYPE_UINT16,
+        LONG = VALTYPE_UINT32,
+        VT_HEX = VALTYPE_UINT32,
+        HEX_STRING = VALTYPE_UINT32,
+        INT32 = VALTYPE_INT32,
+        UNSIGNED24 = VALTYPE_INT32,
+        VT_INTEGER = VALTYPE_INT32,
+        BINARY_STRING = VALTYPE_BYTEARRAY,
+        OCTET = VALTYPE_BYTEARRAY,
+        VT_SPARE = VALTYPE_BYTEARRAY,
+        // Names of the EJA service module (vtInt is its one-byte integer).
+        vtBYTE = VALTYPE_BYTE,
+        vtInt = VALTYPE_BYTE,
+        vtWord = VALTYPE_UINT16,
+        vtDWord = VALTYPE_UINT32,
+        vtULONG = VALTYPE_UINT32,
+        vtCustom = VALTYPE_BYTEARRAY
     }
 
     /// <summary>
@@ -147,7 +180,12 @@ namespace BelneDor
 		TV_ENUM = VARIABLETYPE_ENUMERATION,
 		VT_FLOAT = VARIABLETYPE_DEFAULT,
 		VT_ENUMERATED = VARIABLETYPE_ENUMERATION,
-		ptEnum = VARIABLETYPE_BITENUMERATION
+		ptEnum = VARIABLETYPE_BITENUMERATION,
+		// Names of the EJX and EJA service modules; the EJA error records enumerate single bits.
+		PRIMARY = VARIABLETYPE_DEFAULT,
+		Simple = VARIABLETYPE_DEFAULT,
+		Enumerated = VARIABLETYPE_BITENUMERATION,
+		Bitfield = VARIABLETYPE_BITENUMERATION
 	}
 
 	public enum TAsyncStatusEventArg:byte
@@ -278,6 +316,36 @@ namespace BelneDor
         MISSING = PS_NOTEXIST,
         InfoError = PS_NOTEXIST,
         // Name of the write protect module for a placeholder.
-        TYPDEF_ALL = PS_NOTEXIST
+        TYPDEF_ALL = PS_NOTEXIST,
+        // Names of the EJX Service2 module.
+        READ = PS_READABLE,
+        NOREAD = PS_WRITEABLE,
+        HIDDEN_READ = PS_READWRITEABLE,
+        QUAL = PS_READABLE,
+        MOD_OP = PS_READABLE,
+        MOD_IDENT = PS_READABLE,
+        MOD_CONFIG = PS_WRITEABLE,
+        MOD_COMMAND = PS_READWRITEABLE,
+        // Names of the EJX Service1 module.
+        ReadOnly = PS_READABLE,
+        ReadWrite = PS_READWRITEABLE,
+        Initial = PS_UNINITIALIZED,
+        NotReady = PS_UNINITIALIZED,
+        VolatileData = PS_TRANSIENT,
+        ST_READABLE = PS_READABLE,
+        ST_DISPLAY_ONLY = PS_READABLE,
+        ST_WRITABLE = PS_WRITEABLE,
+        ST_HART_INTERNAL = PS_READWRITEABLE,
+        ST_DEVICE_INTERNAL = DEVICE,
+        // Names of the EJA service module.
+        PRI_NORMAL = 0,
+        CAN_READ = PS_READABLE,
+        CAN_WRITE = PS_WRITEABLE,
+        CATEGORY_DEVPARAM = PS_UPDOWNLOADABLE,
+        RREF_READER = PS_READABLE,
+        psWritable = PS_WRITEABLE,
+        psModified = PS_MODIFIED,
+        psInvalid = PS_INVALID,
+        psNotSupported = PS_NOTEXIST
     }
 }

@@ -5,6 +5,7 @@ namespace Welbetor.IA.Dtm.DRS.UI
     using System.Windows;
     using System.Windows.Controls;
     using Fdt;
+    using Fdt.Deployment;
     using Fdt.Dtm;
     using Fdt.Dtm.CommonComponent.Contract;
     using Fdt.Dtm.CommonComponent.Contract.Configuration;
@@ -263,7 +264,7 @@ namespace Welbetor.IA.Dtm.DRS.UI
         /// <seealso cref="M:Fdt.Dtm.Ui.IUiFunction.InvokeStandardAction(Fdt.Dtm.Functions.StandardActionId)" />
         public void InvokeStandardAction(StandardActionId action)
         {
-            this.functionProvider.InvokeStandardAction(action);
+            this.functionProvider.InvokeStandardAction((Welbetor.IA.AdvanceFunction.UI.DataTypes.YStandardActionId)action);
         }
 
         /// <summary>
@@ -443,11 +444,14 @@ namespace Welbetor.IA.Dtm.DRS.UI
         /// <returns></returns>
         public IProgressUi ShowProgress(string message, Welbetor.IA.Dtm.AdvanceFunction.UI.Interface.CancelEventHandler cancelCallback)
         {
-            var progress = this.uiFunctionComponent.FrameUi.ShowProgress(message, () =>
+            var progress = this.uiFunctionComponent.FrameUi.ShowProgress(message, (sender, e) =>
             {
-                // A missing cancel callback means cancelling is always allowed; otherwise the
-                // caller decides.
-                return cancelCallback == null || cancelCallback();
+                // The frame calls this when the user cancels; a missing cancel callback means
+                // there is nobody to tell.
+                if (cancelCallback != null)
+                {
+                    cancelCallback();
+                }
             });
 
             // Wraps the frame progress so callers see the library's progress interface instead of
@@ -472,7 +476,7 @@ namespace Welbetor.IA.Dtm.DRS.UI
                 {
                     foreach (var a in this.functionProvider.StandardActions)
                     {
-                        standardActions.Add(new StandardActionItem(a.Enabled, a.ActionId));
+                        standardActions.Add(new StandardActionItem(a.Enabled, (StandardActionId)a.ActionId));
                     }
                 }
 

@@ -122,5 +122,13 @@ namespace Welbetor.IA.Dtm.DPharpTI.Service.UI.HART
         {
             return new ServiceDtmRequestMessage(invokeId, request);
         }
+
+        /// <summary>
+        /// Unwraps the advanced-function response from the service response message of the BL.
+        /// </summary>
+        protected override AdvanceFunctionResponseMessage ParseDtmResponseMessage(Fdt.Dtm.DtmResponseMessage response)
+        {
+            return (response as AdvFuncDtmResponseMessage).Message;
+        }
     }
 }

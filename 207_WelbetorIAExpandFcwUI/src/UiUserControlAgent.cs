@@ -51,6 +51,15 @@ namespace Welbetor.IA.ExpandFcw.UI
 			return wizard;
 		}
 
+		/// <summary>
+		/// Passes the actions offered to the frame on to the wizard, where the wizard control can
+		/// bind to them.
+		/// </summary>
+		public void SetCurrentActions(System.Collections.Generic.IEnumerable<Fdt.Dtm.Functions.StandardActionItem> standardActions, System.Collections.Generic.IEnumerable<Welbetor.IA.Fcw.Datatypes.Actions.FcwApplicationSpecificActionItem> customActions)
+		{
+			this.wizardVM.SetCurrentActions(standardActions, customActions);
+		}
+
 		private static UserControl GetWizard()
 		{
 			string filePath = Path.Combine(PathUtil.GetCommonFilesPath(), "Welbetor.IA.ExpandFcw.UI.ViewClassic.dll");

@@ -63,7 +63,7 @@ namespace Welbetor.IA.ExpandFcw.UI
             // for the message text.
             switch (tempUnit)
             {
-                case TemperatureUnits.Celcius:
+                case TemperatureUnits.Celsius:
                     temperature = TemperatureConversion.ConvertCelciusToKelvin(temp1);
                     temperature1 = TemperatureConversion.ConvertCelciusToKelvin(temp2);
                     minTemperature = TemperatureConversion.ConvertKelvinToCelcius(minTemp);
@@ -96,7 +96,7 @@ namespace Welbetor.IA.ExpandFcw.UI
                     }
 
                     break;
-                case TemperatureUnits.FahrenHeit:
+                case TemperatureUnits.Fahrenheit:
                     temperature = TemperatureConversion.ConvertFahrenHeitToKelvin(temp1);
                     temperature1 = TemperatureConversion.ConvertFahrenHeitToKelvin(temp2);
                     minTemperature = TemperatureConversion.ConvertKelvinToFahrenHeit(minTemp);
@@ -170,7 +170,7 @@ namespace Welbetor.IA.ExpandFcw.UI
             // user's unit for the message.
             switch (tempRefUnit)
             {
-                case TemperatureUnits.Celcius:
+                case TemperatureUnits.Celsius:
                     temperature = TemperatureConversion.ConvertCelciusToKelvin(refTemperature);
 
                     minTemperature = TemperatureConversion.ConvertKelvinToCelcius(minTemp);
@@ -184,7 +184,7 @@ namespace Welbetor.IA.ExpandFcw.UI
                     }
 
                     break;
-                case TemperatureUnits.FahrenHeit:
+                case TemperatureUnits.Fahrenheit:
                     temperature = TemperatureConversion.ConvertFahrenHeitToKelvin(refTemperature);
 
                     minTemperature = TemperatureConversion.ConvertKelvinToFahrenHeit(minTemp);
@@ -255,7 +255,7 @@ namespace Welbetor.IA.ExpandFcw.UI
             {
                 // kPa matches the unit of the limits, so the raw input and limits are used
                 // unchanged.
-                case FluidStaticPressureUnits.kPa:
+                case FluidStaticPressureUnits.KPaAbsolute:
                     if ((press1 < minPressure) || (press1 > maxPressure))
                     {
                         // The pressure messages take a fourth argument, {3}, the localized
@@ -265,7 +265,7 @@ namespace Welbetor.IA.ExpandFcw.UI
                     }
 
                     break;
-                case FluidStaticPressureUnits.bar:
+                case FluidStaticPressureUnits.BarAbsolute:
                     pressure1 = PressureConversion.ConvertBarToKpa(press1);
 
                     minimumPressure = PressureConversion.ConvertKpaToBar(minPressure);
@@ -282,7 +282,7 @@ namespace Welbetor.IA.ExpandFcw.UI
                     }
 
                     break;
-                case FluidStaticPressureUnits.psi:
+                case FluidStaticPressureUnits.PsiAbsolute:
                     pressure1 = PressureConversion.ConvertPsiToKpa(press1);
 
                     minimumPressure = PressureConversion.ConvertKpaToPsi(minPressure);
@@ -295,16 +295,16 @@ namespace Welbetor.IA.ExpandFcw.UI
 
                     break;
 
-                // kgf_cm2 takes the same no-conversion path as kPa, so the input and limits are
+                // KPaGauge takes the same no-conversion path as kPa, so the input and limits are
                 // compared as given.
-                case FluidStaticPressureUnits.kgf_cm2:
+                case FluidStaticPressureUnits.KPaGauge:
                     if ((press1 < minPressure) || (press1 > maxPressure))
                     {
                         errorMessage = string.Format(CultureInfo.CurrentCulture, ResourceUtil.GetResource(typeof(Errors), "MinPressureRangeError", cultureID) as string, minPressure.ToString("##0.########", CultureInfo.CurrentCulture), maxPressure.ToString("###.########", CultureInfo.CurrentCulture), EnumUtil.ToEnumString(pressureUnit, false), ResourceUtil.GetResource(typeof(Errors), "ConfirmationMessage", cultureID) as string);
                     }
 
                     break;
-                case FluidStaticPressureUnits.Mpa:
+                case FluidStaticPressureUnits.BarGauge:
                     pressure1 = PressureConversion.ConvertBarToKpa(press1);
 
                     minimumPressure = PressureConversion.ConvertKpaToBar(minPressure);
@@ -316,7 +316,7 @@ namespace Welbetor.IA.ExpandFcw.UI
                     }
 
                     break;
-                case FluidStaticPressureUnits.PSIa:
+                case FluidStaticPressureUnits.PsiGauge:
                     pressure1 = PressureConversion.ConvertPsiToKpa(press1);
 
                     minimumPressure = PressureConversion.ConvertKpaToPsi(minPressure);
@@ -355,7 +355,7 @@ namespace Welbetor.IA.ExpandFcw.UI
             // "MaxPressureRangeError" text. The limits are in kPa and are inclusive.
             switch (pressureUnit)
             {
-                case FluidStaticPressureUnits.kPa:
+                case FluidStaticPressureUnits.KPaAbsolute:
                     if ((press2 < minPressure) || (press2 > maxPressure))
                     {
                         errorMessage = string.Format(CultureInfo.CurrentCulture, ResourceUtil.GetResource(typeof(Errors), "MaxPressureRangeError", cultureID) as string, minPressure.ToString("##0.########", CultureInfo.CurrentCulture), maxPressure.ToString("###.########", CultureInfo.CurrentCulture), EnumUtil.ToEnumString(pressureUnit, false), ResourceUtil.GetResource(typeof(Errors), "ConfirmationMessage", cultureID) as string);
@@ -363,7 +363,7 @@ namespace Welbetor.IA.ExpandFcw.UI
 
                     break;
 
-                case FluidStaticPressureUnits.bar:
+                case FluidStaticPressureUnits.BarAbsolute:
                     pressure2 = PressureConversion.ConvertBarToKpa(press2);
 
                     minimumPressure = PressureConversion.ConvertKpaToBar(minPressure);
@@ -377,7 +377,7 @@ namespace Welbetor.IA.ExpandFcw.UI
                     }
 
                     break;
-                case FluidStaticPressureUnits.psi:
+                case FluidStaticPressureUnits.PsiAbsolute:
 
                     pressure2 = PressureConversion.ConvertPsiToKpa(press2);
 
@@ -391,7 +391,7 @@ namespace Welbetor.IA.ExpandFcw.UI
 
                     break;
 
-                case FluidStaticPressureUnits.kgf_cm2:
+                case FluidStaticPressureUnits.KPaGauge:
                     if ((press2 < minPressure) || (press2 > maxPressure))
                     {
                         errorMessage = string.Format(CultureInfo.CurrentCulture, ResourceUtil.GetResource(typeof(Errors), "MaxPressureRangeError", cultureID) as string, minPressure.ToString("##0.########", CultureInfo.CurrentCulture), maxPressure.ToString("###.########", CultureInfo.CurrentCulture), EnumUtil.ToEnumString(pressureUnit, false), ResourceUtil.GetResource(typeof(Errors), "ConfirmationMessage", cultureID) as string);
@@ -399,7 +399,7 @@ namespace Welbetor.IA.ExpandFcw.UI
 
                     break;
 
-                case FluidStaticPressureUnits.Mpa:
+                case FluidStaticPressureUnits.BarGauge:
                     pressure2 = PressureConversion.ConvertBarToKpa(press2);
 
                     minimumPressure = PressureConversion.ConvertKpaToBar(minPressure);
@@ -411,7 +411,7 @@ namespace Welbetor.IA.ExpandFcw.UI
                     }
 
                     break;
-                case FluidStaticPressureUnits.PSIa:
+                case FluidStaticPressureUnits.PsiGauge:
 
                     pressure2 = PressureConversion.ConvertPsiToKpa(press2);
 
@@ -451,7 +451,7 @@ namespace Welbetor.IA.ExpandFcw.UI
             // through and returns an empty string, meaning no error.
             switch (refPressureUnit)
             {
-                case AtmosphericPressureUnits.kPa:
+                case AtmosphericPressureUnits.KPaAbsolute:
                     // The reference pressure limits are in kPa and inclusive, so a value equal to
                     // either limit passes.
                     if ((refPressure < minPressure) || (refPressure > maxPressure))
@@ -461,7 +461,7 @@ namespace Welbetor.IA.ExpandFcw.UI
 
                     break;
 
-                case AtmosphericPressureUnits.bar:
+                case AtmosphericPressureUnits.BarAbsolute:
                     refPress = PressureConversion.ConvertBarToKpa(refPressure);
 
                     minimumPressure = PressureConversion.ConvertKpaToBar(minPressure);
@@ -476,7 +476,7 @@ namespace Welbetor.IA.ExpandFcw.UI
 
                     break;
 
-                case AtmosphericPressureUnits.psi:
+                case AtmosphericPressureUnits.PsiAbsolute:
                     refPress = PressureConversion.ConvertPsiToKpa(refPressure);
 
                     minimumPressure = PressureConversion.ConvertKpaToPsi(minPressure);

@@ -74,6 +74,15 @@ namespace Welbetor.IA.Fcw3.UI
         }
 
         /// <summary>
+        /// Passes the actions offered to the frame on to the wizard, where the wizard control can
+        /// bind to them.
+        /// </summary>
+        public void SetCurrentActions(System.Collections.Generic.IEnumerable<Fdt.Dtm.Functions.StandardActionItem> standardActions, System.Collections.Generic.IEnumerable<Welbetor.IA.Fcw.Datatypes.Actions.FcwApplicationSpecificActionItem> customActions)
+        {
+            this.wizardVM.SetCurrentActions(standardActions, customActions);
+        }
+
+        /// <summary>
         /// Gets the wizard.
         /// </summary>
         /// <returns>Return wizard.</returns>

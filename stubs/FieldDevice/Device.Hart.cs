@@ -1,6 +1,7 @@
 // Stands in for the field device: its HART face. Hart() takes a command number and the request data bytes and
 // gives the response code and the response data bytes (without the device status byte), as a HART slave answers.
-// The universal commands 0, 1, 2, 3, 6, 11, 12, 13, 15, 16, 17, 18, 19, 20 and 22 are served from the memory below.
+// The universal commands 0, 1, 2, 3, 6, 11, 12, 13, 15, 16, 17, 18, 19, 20 and 22 and the common-practice command 40
+// (enter/exit fixed current mode, refused while write protected) are served from the memory below.
 // Any other command is served from a generic memory of responses keyed by command number and request bytes, which a
 // test or the frame stand-in loads with SetHartData; a device-specific write command that WriteReadPairs pairs with a
 // read command stores its request (two-byte parameter id followed by the value) as the answer of that read command
@@ -88,6 +89,11 @@ namespace FieldDevice
         public float Damping { get; set; }
         public byte AnalogChannelFlags { get; set; }
         public uint FinalAssemblyNumber { get; set; }
+
+        /// <summary>
+        /// Loop current in mA fixed by command 40 (loop test); 0 when the device is not in fixed current mode.
+        /// </summary>
+        public float FixedCurrent { get; set; }
 
         public string Message { get; set; } = "";
         public string Descriptor { get; set; } = "";
@@ -207,6 +213,14 @@ namespace FieldDevice
                     });
                 case 19:
                     return Store(request, 3, r, () => FinalAssemblyNumber = (uint)(request[0] << 16 | request[1] << 8 | request[2]));
+                case 40:
+                    if (request.Length < 4)
+                        return TooFewDataBytes;
+                    if (WriteProtected)
+                        return InWriteProtectMode;
+                    FixedCurrent = BitConverter.ToSingle(request.Take(4).Reverse().ToArray(), 0);
+                    Put(r, FixedCurrent);
+                    return Success;
                 case 20:
                     var longTag = Encoding.GetEncoding(28591).GetBytes(LongTag);
                     r.AddRange(longTag.Concat(new byte[32]).Take(32));
@@ -304,10 +318,13 @@ namespace FieldDevice
         }
 
         /// <summary>
-        /// 4-20 mA over the range; parked at 4 mA when loop current signaling is off (multidrop).
+        /// 4-20 mA over the range; parked at 4 mA when loop current signaling is off (multidrop); the fixed current
+        /// while command 40 holds one.
         /// </summary>
         private float LoopCurrent()
         {
+            if (FixedCurrent != 0)
+                return FixedCurrent;
             return LoopCurrentMode == 0 ? 4f : 4f + 16f * PercentOfRange() / 100f;
         }
 

@@ -2,7 +2,8 @@
 // parameter name and element name ("" for the whole parameter) or, for ISA100 and FF index access, by index and
 // subindex. A parameter exists once a test or the frame stand-in has defined it; a read returns the bytes last stored,
 // a write stores new bytes. Refused as a real device refuses: an unknown parameter, any write while the device is
-// write protected, a write to a read-only parameter, a write of another length than the parameter has.
+// write protected, a write to a read-only parameter, a write of another length than the parameter has. A parameter
+// can be the device's memory read (DefineMemoryRead): a write of an address and a length fills it with the memory.
 namespace FieldDevice
 {
     using System.Collections.Generic;
@@ -78,7 +79,42 @@ namespace FieldDevice
             {
                 Parameter parameter;
                 named.TryGetValue(Key(blockTag, paraName, elemName), out parameter);
-                return Write(parameter, value);
+                DeviceStatus status = Write(parameter, value);
+                int dataOffset;
+                if (status == DeviceStatus.Ok && memoryReads.TryGetValue(Key(blockTag, paraName, elemName), out dataOffset))
+                    FillMemoryRead(parameter.Value, dataOffset);
+                return status;
+            }
+        }
+
+        private readonly Dictionary<string, int> memoryReads = new Dictionary<string, int>();
+
+        /// <summary>
+        /// The device's internal memory by address, read through a memory read parameter.
+        /// </summary>
+        public Dictionary<uint, byte> Memory { get; } = new Dictionary<uint, byte>();
+
+        /// <summary>
+        /// Makes a defined parameter the device's memory read: a write of the address (4 bytes, most significant
+        /// first) and the length (1 byte) leaves that many bytes of Memory from the address (0 where nothing is
+        /// stored) in the parameter at dataOffset, for the following read.
+        /// </summary>
+        public void DefineMemoryRead(string blockTag, string paraName, string elemName, int dataOffset)
+        {
+            lock (sync)
+                memoryReads[Key(blockTag, paraName, elemName)] = dataOffset;
+        }
+
+        private void FillMemoryRead(byte[] value, int dataOffset)
+        {
+            if (value.Length < 5)
+                return;
+            uint address = (uint)(value[0] << 24 | value[1] << 16 | value[2] << 8 | value[3]);
+            for (int i = 0; i < value[4] && dataOffset + i < value.Length; i++)
+            {
+                byte b;
+                Memory.TryGetValue(address + (uint)i, out b);
+                value[dataOffset + i] = b;
             }
         }
 

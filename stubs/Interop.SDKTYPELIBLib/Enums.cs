@@ -3,6 +3,13 @@
 namespace SDKTYPELIBLib
 {
     /// <summary>State of an asynchronous request; the host sets it on the status object it was given.</summary>
+    /// <remarks>
+    /// The host gives a request one of three outcomes, which the module generations name differently: exclusive
+    /// access granted (STATUS_TRACTION_START, sdEXCLRequest, enumSDKAsyncStatus_ExclusiveCommOK), transaction
+    /// finished with its reply (STATUS_TRACTION_END, sdCMDRequest, enumSDKAsyncStatus_TransFinished) and
+    /// transaction failed without a reply (STATUS_SENDMSG_TIMEOUT, sdVariableMemReturn_Err,
+    /// enumSDKAsyncStatus_TransError).
+    /// </remarks>
     public enum enumSDKAsyncStatus
     {
         SDKASTAT_ACTIVE = 0,
@@ -10,14 +17,14 @@ namespace SDKTYPELIBLib
         STATUS_TRACTION_END = 2,
         STATUS_AC_MODEMBUSY = 3,
         STATUS_SENDMSG_TIMEOUT = 4,
-        sdCMDRequest = 5,
-        sdEXCLRequest = 6,
+        sdCMDRequest = STATUS_TRACTION_END,
+        sdEXCLRequest = STATUS_TRACTION_START,
         sdVariableMemRequest = 7,
-        sdVariableMemReturn_Err = 8,
+        sdVariableMemReturn_Err = STATUS_SENDMSG_TIMEOUT,
         enumSDKAsyncStatus_Transacting = 9,
-        enumSDKAsyncStatus_TransFinished = 10,
-        enumSDKAsyncStatus_TransError = 11,
-        enumSDKAsyncStatus_ExclusiveCommOK = 12,
+        enumSDKAsyncStatus_TransFinished = STATUS_TRACTION_END,
+        enumSDKAsyncStatus_TransError = STATUS_SENDMSG_TIMEOUT,
+        enumSDKAsyncStatus_ExclusiveCommOK = STATUS_TRACTION_START,
     }
 
     /// <summary>Connection state of the bus that the host reports to a module.</summary>

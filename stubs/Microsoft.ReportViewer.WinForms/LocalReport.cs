@@ -6,14 +6,17 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Security;
 using System.Xml.Linq;
 
 namespace Microsoft.Reporting.WinForms
 {
-    public sealed class LocalReport
+    public sealed class LocalReport : Report
     {
         private readonly ReportDataSourceCollection dataSources = new ReportDataSourceCollection();
         private readonly Dictionary<string, string> subreportDefinitions = new Dictionary<string, string>();
+        private readonly Dictionary<string, ReportParameter> parameters = new Dictionary<string, ReportParameter>();
+        private PermissionSet basePermissions;
         private readonly RenderingExtension[] renderingExtensions =
         {
             new RenderingExtension("Excel", "Excel 2003", false),
@@ -55,7 +58,26 @@ namespace Microsoft.Reporting.WinForms
             }
         }
 
-        public RenderingExtension[] ListRenderingExtensions()
+        /// <summary>
+        /// Sets the report parameters; a parameter set again under the same name replaces the earlier one.
+        /// </summary>
+        public void SetParameters(IEnumerable<ReportParameter> parameters)
+        {
+            foreach (ReportParameter parameter in parameters)
+            {
+                this.parameters[parameter.Name] = parameter;
+            }
+        }
+
+        /// <summary>
+        /// Permissions the report expressions run with when the report is processed in a sandbox domain.
+        /// </summary>
+        public void SetBasePermissionsForSandboxAppDomain(PermissionSet permissions)
+        {
+            this.basePermissions = permissions;
+        }
+
+        public override RenderingExtension[] ListRenderingExtensions()
         {
             return this.renderingExtensions;
         }

@@ -25,6 +25,10 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 		/// not data contract members, so a value always travels under its first name.
 		/// </summary>
 		Inactive = Offline,
-		DtmOnline = Online
+		DtmOnline = Online,
+		DtmOnlineStateOnline = Online,
+		// The online state could not be read (the request failed).
+		[EnumMember]
+		DialogUnavailable = 2
 	}
 }

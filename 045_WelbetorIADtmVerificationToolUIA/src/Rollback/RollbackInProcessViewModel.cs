@@ -1,4 +1,3 @@
-using CommunicationItems.DTM;
 using System;
 using System.ComponentModel;
 using System.Threading;

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.Dtm.VerificationTool.Datatypes.Descriptive;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.ResultModel;
 using Welbetor.IA.VerificationTool.UI.ViewModel;
 using System.Windows.Input;
-using CommunicationItems.DTM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 

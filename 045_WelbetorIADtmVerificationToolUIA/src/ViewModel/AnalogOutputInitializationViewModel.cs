@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.Dtm.VerificationTool.Datatypes.Descriptive;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.VerificationTool.UI;

@@ -2,7 +2,6 @@ using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.VerificationTool.UI.ViewModel;
 using Welbetor.IA.VerificationTool.UI.Model;
-using WelbetorIAVerificationToolUIResources = Welbetor.IA.VerificationTool.UI.Resources;
 using System;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
-using WelbetorIAVerificationToolUIResources = Welbetor.IA.VerificationTool.UI.Resources;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.ResultModel;

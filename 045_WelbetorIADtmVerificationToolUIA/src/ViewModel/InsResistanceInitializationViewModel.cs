@@ -8,7 +8,6 @@ using Welbetor.IA.VerificationTool.UI;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.ViewModel;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using WelbetorIAVerificationToolLogic = Welbetor.IA.VerificationTool.Logic;
 using WelbetorIAVerificationToolUI = Welbetor.IA.VerificationTool.UI;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel

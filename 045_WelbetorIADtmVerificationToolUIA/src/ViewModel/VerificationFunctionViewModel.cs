@@ -4,6 +4,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
     using Welbetor.IA.VerificationTool.UI;
     using Welbetor.IA.WPF.Toolkit.MVVM;
     using Welbetor.IA.WPF.Toolkit.Navigation;
+    using FunctionContext = Welbetor.IA.Device.AdvFunc.UI.FunctionContext;
 
     /// <summary>
     /// Class VerificationFunctionViewModel

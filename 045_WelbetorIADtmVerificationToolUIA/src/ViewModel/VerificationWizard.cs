@@ -109,5 +109,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         {
             get { return 1; }
         }
+
+        /// <summary>
+        /// Always null: this provider supplies no page names.
+        /// </summary>
+        public System.Collections.Generic.IList<string> PageNames
+        {
+            get { return null; }
+        }
     }
 }

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Controller;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Views
 {

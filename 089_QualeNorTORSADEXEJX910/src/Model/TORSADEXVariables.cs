@@ -67,15 +67,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "value_time",
-                        segment: "STB",
-                        variable: "VALUE_TIME",
-                        childVariable: "",
-                        type: TValueType.Time,
-                        dataSize: 8,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "VALUE_TIME",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_TIMEVALUE,
+                        valueBytesSize: 8,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input
+                        ParameterAttr = ParameterAttr.Static
                     }
                 },
                 DisplayType = TORSADEXDisplayType.Value,
@@ -90,15 +90,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "value_blkf_value",
-                        segment: "STB",
-                        variable: "VALUE_BLKF",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "VALUE_BLKF",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2"
                     }
                 },
@@ -112,15 +112,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "value_fdp_value",
-                        segment: "STB",
-                        variable: "VALUE_FDP",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "VALUE_FDP",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":E3"
                     }
                 },
@@ -134,15 +134,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "value_fsph_value",
-                        segment: "STB",
-                        variable: "VALUE_FSPH",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "VALUE_FSPH",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":E3"
                     }
                 },
@@ -156,15 +156,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "value_fspl_value",
-                        segment: "STB",
-                        variable: "VALUE_FSPL",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "VALUE_FSPL",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":E3"
                     }
                 },
@@ -178,15 +178,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "value_dpavg_value",
-                        segment: "STB",
-                        variable: "VALUE_DPAVG",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "VALUE_DPAVG",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":E3"
                     }
                 },
@@ -202,15 +202,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "primary_value_range_eu_100",
-                        segment: "STB",
-                        variable: "PRIMARY_VALUE_RANGE",
-                        childVariable: "EU_100",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "PRIMARY_VALUE_RANGE",
+                        subParam: "EU_100",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ""
                     }
                 },
@@ -231,15 +231,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                             ParameterInfo =
                                 new ParameterInfo(
                                     name: "primary_value_range_units_index",
-                                    segment: "STB",
-                                    variable: "PRIMARY_VALUE_RANGE",
-                                    childVariable: "UNITS_INDEX",
-                                    type: TValueType.UInt16,
-                                    dataSize: 2,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "PRIMARY_VALUE_RANGE",
+                                    subParam: "UNITS_INDEX",
+                                    valueType: TValueType.VALTYPE_UINT16,
+                                    valueBytesSize: 2,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                                 {
-                                    ParameterAttr = ParameterAttr.ReadFixDecimal
+                                    ParameterAttr = ParameterAttr.Static
                                 },
                         },
                     NeedReadEnumItems = true
@@ -257,15 +257,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "reference_time",
-                        segment: "STB",
-                        variable: "REFERENCE_TIME",
-                        childVariable: "",
-                        type: TValueType.Time,
-                        dataSize: 8,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "REFERENCE_TIME",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_TIMEVALUE,
+                        valueBytesSize: 8,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input
+                        ParameterAttr = ParameterAttr.Static
                     }
                 },
                 DisplayType = TORSADEXDisplayType.Value,
@@ -279,15 +279,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "reference_blkf_value",
-                        segment: "STB",
-                        variable: "REFERENCE_BLKF",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "REFERENCE_BLKF",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2"
                     }
                 },
@@ -301,15 +301,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "reference_fdp_value",
-                        segment: "STB",
-                        variable: "REFERENCE_FDP",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "REFERENCE_FDP",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":E3"
                     }
                 },
@@ -323,15 +323,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "reference_fsph_value",
-                        segment: "STB",
-                        variable: "REFERENCE_FSPH",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "REFERENCE_FSPH",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":E3"
                     }
                 },
@@ -345,15 +345,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "reference_fspl_value",
-                        segment: "STB",
-                        variable: "REFERENCE_FSPL",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "REFERENCE_FSPL",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":E3"
                     }
                 },
@@ -367,15 +367,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "reference_dpavg_value",
-                        segment: "STB",
-                        variable: "REFERENCE_DPAVG",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "REFERENCE_DPAVG",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":E3"
                     }
                 },
@@ -390,15 +390,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "cratio_fdp_value",
-                        segment: "STB",
-                        variable: "CRATIO_FDP",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "CRATIO_FDP",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2"
                     }
                 },
@@ -412,15 +412,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "nratio_fdp_value",
-                        segment: "STB",
-                        variable: "NRATIO_FDP",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "NRATIO_FDP",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2"
                     }
                 },
@@ -434,15 +434,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "ratio_fdp_value",
-                        segment: "STB",
-                        variable: "RATIO_FDP",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "RATIO_FDP",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2"
                     }
                 },
@@ -456,15 +456,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "ratio_fsph_value",
-                        segment: "STB",
-                        variable: "RATIO_FSPH",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "RATIO_FSPH",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2"
                     }
                 },
@@ -478,15 +478,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "ratio_fspl_value",
-                        segment: "STB",
-                        variable: "RATIO_FSPL",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "RATIO_FSPL",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2"
                     }
                 },
@@ -506,15 +506,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                             ParameterInfo =
                                 new ParameterInfo(
                                     name: "cap_temp_range_units_index",
-                                    segment: "STB",
-                                    variable: "CAP_TEMP_RANGE",
-                                    childVariable: "UNITS_INDEX",
-                                    type: TValueType.UInt16,
-                                    dataSize: 2,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "CAP_TEMP_RANGE",
+                                    subParam: "UNITS_INDEX",
+                                    valueType: TValueType.VALTYPE_UINT16,
+                                    valueBytesSize: 2,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                                 {
-                                    ParameterAttr = ParameterAttr.ReadFixDecimal
+                                    ParameterAttr = ParameterAttr.Static
                                 },
                         },
                     NeedReadEnumItems = true
@@ -533,15 +533,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                             ParameterInfo =
                                 new ParameterInfo(
                                     name: "amp_temp_range_units_index",
-                                    segment: "STB",
-                                    variable: "AMP_TEMP_RANGE",
-                                    childVariable: "UNITS_INDEX",
-                                    type: TValueType.UInt16,
-                                    dataSize: 2,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "AMP_TEMP_RANGE",
+                                    subParam: "UNITS_INDEX",
+                                    valueType: TValueType.VALTYPE_UINT16,
+                                    valueBytesSize: 2,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                                 {
-                                    ParameterAttr = ParameterAttr.ReadFixDecimal
+                                    ParameterAttr = ParameterAttr.Static
                                 },
                         },
                     NeedReadEnumItems = true
@@ -560,15 +560,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                             ParameterInfo =
                                 new ParameterInfo(
                                     name: "flg_temp_range_units_index",
-                                    segment: "STB",
-                                    variable: "FLG_TEMP_RANGE",
-                                    childVariable: "UNITS_INDEX",
-                                    type: TValueType.UInt16,
-                                    dataSize: 2,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "FLG_TEMP_RANGE",
+                                    subParam: "UNITS_INDEX",
+                                    valueType: TValueType.VALTYPE_UINT16,
+                                    valueBytesSize: 2,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                                 {
-                                    ParameterAttr = ParameterAttr.ReadFixDecimal
+                                    ParameterAttr = ParameterAttr.Static
                                 },
                         },
                     NeedReadEnumItems = true
@@ -585,15 +585,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "cap_temp_val_value",
-                        segment: "STB",
-                        variable: "CAP_TEMP_VAL",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "CAP_TEMP_VAL",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F1"
                     }
                 },
@@ -607,15 +607,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "amp_temp_val_value",
-                        segment: "STB",
-                        variable: "AMP_TEMP_VAL",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "AMP_TEMP_VAL",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F1"
                     }
                 },
@@ -629,15 +629,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "flg_temp_val_value",
-                        segment: "STB",
-                        variable: "FLG_TEMP_VAL",
-                        childVariable: "VALUE",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "FLG_TEMP_VAL",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F1"
                     }
                 },
@@ -655,15 +655,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_mode",
-                        segment: "STB",
-                        variable: "DIAG_MODE",
-                        childVariable: "",
-                        type: TValueType.Byte,
-                        dataSize: 1,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_MODE",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_BYTE,
+                        valueBytesSize: 1,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         EnumList = new List<EnumInfo>() { new EnumInfo("Stop", (byte)0),
                             new EnumInfo("Calculation", (byte)1), new EnumInfo("Reference", (byte)2)}
                     }
@@ -680,15 +680,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "stop_diag_mode",
-                        segment: "STB",
-                        variable: "DIAG_MODE",
-                        childVariable: "",
-                        type: TValueType.Byte,
-                        dataSize: 1,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_MODE",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_BYTE,
+                        valueBytesSize: 1,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         EnumList = new List<EnumInfo>() { new EnumInfo("Stop", (byte)0),
                             new EnumInfo("Calculation", (byte)1), new EnumInfo("Reference", (byte)2)}
                     }
@@ -705,15 +705,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_period",
-                        segment: "STB",
-                        variable: "DIAG_PERIOD",
-                        childVariable: "",
-                        type: TValueType.UInt16,
-                        dataSize: 2,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_PERIOD",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_UINT16,
+                        valueBytesSize: 2,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":D",
                         FixedUnit = "sec"
                     },
@@ -723,7 +723,7 @@ namespace QualeNor.TORSADEX.EJX910.Model
                         {
                             // 65535 is the UInt16 maximum, so in practice this range only enforces
                             // the lower bound of 20. Values from 0 to 19 fall outside it.
-                            Min = 20, Max = 65535, Type = IntervalType.MinMaxInclusive,
+                            Min = 20, Max = 65535, Type = IntervalType.LEFT_CLOSED | IntervalType.RIGHT_CLOSED,
                         }
                     }
                 },
@@ -744,15 +744,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                             ParameterInfo =
                                 new ParameterInfo(
                                     name: "comp_flag",
-                                    segment: "STB",
-                                    variable: "COMP_FLAG",
-                                    childVariable: "",
-                                    type: TValueType.Byte,
-                                    dataSize: 1,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Write)
+                                    blockTag: "STB",
+                                    paramName: "COMP_FLAG",
+                                    subParam: "",
+                                    valueType: TValueType.VALTYPE_BYTE,
+                                    valueBytesSize: 1,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                                 {
-                                    ParameterAttr = ParameterAttr.ReadFixDecimal,
+                                    ParameterAttr = ParameterAttr.Static,
                                     DisplayFormat = "",
                                     EnumList = new List<EnumInfo>() { new EnumInfo("ON", (byte)0),
                             new EnumInfo("OFF", (byte)1)}
@@ -770,15 +770,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_err",
-                        segment: "STB",
-                        variable: "DIAG_ERR",
-                        childVariable: "",
-                        type: TValueType.HexBinaryString,
-                        dataSize: 2,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "DIAG_ERR",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_BITSTRING,
+                        valueBytesSize: 2,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                     }
                 },
                 DisplayType = TORSADEXDisplayType.Value,
@@ -794,26 +794,26 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_priority",
-                        segment: "STB",
-                        variable: "DIAG_PRI",
-                        childVariable: "",
-                        type: TValueType.Byte,
-                        dataSize: 1,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_PRI",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_BYTE,
+                        valueBytesSize: 1,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadRW,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":D",
                     },
                     Ranges = new List<ValueRange<byte>>()
                     {
                         new ValueRange<byte>
                         {
-                            Min = 0, Max = 1, Type = IntervalType.MinMaxInclusive,
+                            Min = 0, Max = 1, Type = IntervalType.LEFT_CLOSED | IntervalType.RIGHT_CLOSED,
                         },
                         new ValueRange<byte>
                         {
-                            Min = 3, Max = 15, Type = IntervalType.MinMaxInclusive,
+                            Min = 3, Max = 15, Type = IntervalType.LEFT_CLOSED | IntervalType.RIGHT_CLOSED,
                         }
                     }
                 },
@@ -830,15 +830,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "alarm_sum_disabled",
-                        segment: "STB",
-                        variable: "ALARM_SUM",
-                        childVariable: "DISABLED",
-                        type: TValueType.HexBinaryString,
-                        dataSize: 2,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "ALARM_SUM",
+                        subParam: "DISABLED",
+                        valueType: TValueType.VALTYPE_BITSTRING,
+                        valueBytesSize: 2,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadRW,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = "",
                     }
                 },
@@ -853,15 +853,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_option",
-                        segment: "STB",
-                        variable: "DIAG_OPTION",
-                        childVariable: "",
-                        type: TValueType.HexBinaryString,
-                        dataSize: 2,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_OPTION",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_BITSTRING,
+                        valueBytesSize: 2,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadRW,
+                        ParameterAttr = ParameterAttr.Static,
                     },
                 },
                 DisplayType = TORSADEXDisplayType.Value,
@@ -876,26 +876,26 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "flg_temp_pri",
-                        segment: "STB",
-                        variable: "FLG_TEMP_PRI",
-                        childVariable: "",
-                        type: TValueType.Byte,
-                        dataSize: 1,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "FLG_TEMP_PRI",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_BYTE,
+                        valueBytesSize: 1,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadRW,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":D",
                     },
                     Ranges = new List<ValueRange<byte>>()
                     {
                         new ValueRange<byte>
                         {
-                            Min = 0, Max = 1, Type = IntervalType.MinMaxInclusive,
+                            Min = 0, Max = 1, Type = IntervalType.LEFT_CLOSED | IntervalType.RIGHT_CLOSED,
                         },
                         new ValueRange<byte>
                         {
-                            Min = 3, Max = 15, Type = IntervalType.MinMaxInclusive,
+                            Min = 3, Max = 15, Type = IntervalType.LEFT_CLOSED | IntervalType.RIGHT_CLOSED,
                         }
                     }
                 },
@@ -911,15 +911,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_count",
-                        segment: "STB",
-                        variable: "DIAG_COUNT",
-                        childVariable: "",
-                        type: TValueType.Byte,
-                        dataSize: 1,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_COUNT",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_BYTE,
+                        valueBytesSize: 1,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":D",
                     },
                     Ranges = new List<ValueRange<byte>>
@@ -928,7 +928,7 @@ namespace QualeNor.TORSADEX.EJX910.Model
                         {
                             // The lower bound of 1 is the only effective limit, since a byte
                             // cannot exceed 255.
-                            Min = 1, Max = 255, Type = IntervalType.MinMaxInclusive,
+                            Min = 1, Max = 255, Type = IntervalType.LEFT_CLOSED | IntervalType.RIGHT_CLOSED,
                         }
                     }
                 },
@@ -946,15 +946,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_fdpmax",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "1",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "1",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                 },
@@ -969,15 +969,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_fdpmin",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "2",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "2",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                 },
@@ -992,15 +992,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_fsplmax",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "3",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "3",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                 },
@@ -1015,15 +1015,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_fsplmin",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "4",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "4",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                 },
@@ -1038,15 +1038,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_fsphmax",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "5",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "5",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                 },
@@ -1061,15 +1061,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_fsphmin",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "6",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "6",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                 },
@@ -1084,15 +1084,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_blkfmax",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "7",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "7",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                 },
@@ -1107,15 +1107,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_blkfmin",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "8",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "8",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                 },
@@ -1132,15 +1132,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_dpavgmax",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "9",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "9",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                     Ranges = new List<ValueRange<float>>
@@ -1150,7 +1150,7 @@ namespace QualeNor.TORSADEX.EJX910.Model
                             // The range is -1.0 to 1.0 inclusive, and it also applies to dpavgmin
                             // below. dpavg does not appear in SensitivitySymbols, so the threshold
                             // tables never supply these two.
-                            Min = -1.0f, Max = 1.0f, Type = IntervalType.MinMaxInclusive,
+                            Min = -1.0f, Max = 1.0f, Type = IntervalType.LEFT_CLOSED | IntervalType.RIGHT_CLOSED,
                         }
                     }
                 },
@@ -1165,22 +1165,22 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_lim_dpavgmin",
-                        segment: "STB",
-                        variable: "DIAG_LIM",
-                        childVariable: "10",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "DIAG_LIM",
+                        subParam: "10",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2",
                     },
                     Ranges = new List<ValueRange<float>>
                     {
                         new ValueRange<float>
                         {
-                            Min = -1.0f, Max = 1.0f, Type = IntervalType.MinMaxInclusive,
+                            Min = -1.0f, Max = 1.0f, Type = IntervalType.LEFT_CLOSED | IntervalType.RIGHT_CLOSED,
                         }
                     }
                 },
@@ -1197,15 +1197,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "flg_temp_h_lim",
-                        segment: "STB",
-                        variable: "FLG_TEMP_H_LIM",
-                        childVariable: "",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "FLG_TEMP_H_LIM",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadRW,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F1",
                     }
                 },
@@ -1220,15 +1220,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "flg_temp_l_lim",
-                        segment: "STB",
-                        variable: "FLG_TEMP_L_LIM",
-                        childVariable: "",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "FLG_TEMP_L_LIM",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadRW,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F1",
                     }
                 },
@@ -1243,15 +1243,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "flg_temp_coef",
-                        segment: "STB",
-                        variable: "FLG_TEMP_COEFF",
-                        childVariable: "",
-                        type: TValueType.Float,
-                        dataSize: 4,
-                        isIndex: false,
-                        access: ParameterAccessibility.Write)
+                        blockTag: "STB",
+                        paramName: "FLG_TEMP_COEFF",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_SINGLE,
+                        valueBytesSize: 4,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":F2"
                     }
                 },
@@ -1266,15 +1266,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "flg_temp_alm_value",
-                        segment: "STB",
-                        variable: "FLG_TEMP_ALM",
-                        childVariable: "VALUE",
-                        type: TValueType.Byte,
-                        dataSize: 1,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "FLG_TEMP_ALM",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_BYTE,
+                        valueBytesSize: 1,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input
+                        ParameterAttr = ParameterAttr.Static
 
                     }
                 },
@@ -1289,15 +1289,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_applicable",
-                        segment: "STB",
-                        variable: "DIAG_APPLICABLE",
-                        childVariable: "",
-                        type: TValueType.HexBinaryString,
-                        dataSize: 2,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "DIAG_APPLICABLE",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_BITSTRING,
+                        valueBytesSize: 2,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = "",
                     }
                 },
@@ -1319,15 +1319,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                             ParameterInfo =
                                 new ParameterInfo(
                                     name: "diag_h_alm_unacnowledged",
-                                    segment: "STB",
-                                    variable: "DIAG_H_ALM",
-                                    childVariable: "UNACKNOWLEDGED",
-                                    type: TValueType.Byte,
-                                    dataSize: 1,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Write)
+                                    blockTag: "STB",
+                                    paramName: "DIAG_H_ALM",
+                                    subParam: "UNACKNOWLEDGED",
+                                    valueType: TValueType.VALTYPE_BYTE,
+                                    valueBytesSize: 1,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                                 {
-                                    ParameterAttr = ParameterAttr.Input,
+                                    ParameterAttr = ParameterAttr.Static,
                                     DisplayFormat = "",
                                 },
                         },
@@ -1349,15 +1349,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                         ParameterInfo =
                                 new ParameterInfo(
                                     name: "diag_h_alm_alarm_state",
-                                    segment: "STB",
-                                    variable: "DIAG_H_ALM",
-                                    childVariable: "ALARM_STATE",
-                                    type: TValueType.Byte,
-                                    dataSize: 1,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "DIAG_H_ALM",
+                                    subParam: "ALARM_STATE",
+                                    valueType: TValueType.VALTYPE_BYTE,
+                                    valueBytesSize: 1,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                         {
-                            ParameterAttr = ParameterAttr.Input
+                            ParameterAttr = ParameterAttr.Static
                         },
                     },
                     NeedReadEnumItems = true
@@ -1372,15 +1372,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_h_alm_time_stamp",
-                        segment: "STB",
-                        variable: "DIAG_H_ALM",
-                        childVariable: "TIME_STAMP",
-                        type: TValueType.Time,
-                        dataSize: 8,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "DIAG_H_ALM",
+                        subParam: "TIME_STAMP",
+                        valueType: TValueType.VALTYPE_TIMEVALUE,
+                        valueBytesSize: 8,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input
+                        ParameterAttr = ParameterAttr.Static
                     }
                 },
                 DisplayType = TORSADEXDisplayType.Value,
@@ -1396,15 +1396,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                         ParameterInfo =
                                 new ParameterInfo(
                                     name: "diag_h_alm_subcode",
-                                    segment: "STB",
-                                    variable: "DIAG_H_ALM",
-                                    childVariable: "SUB_CODE",
-                                    type: TValueType.UInt16,
-                                    dataSize: 2,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "DIAG_H_ALM",
+                                    subParam: "SUB_CODE",
+                                    valueType: TValueType.VALTYPE_UINT16,
+                                    valueBytesSize: 2,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                         {
-                            ParameterAttr = ParameterAttr.Input
+                            ParameterAttr = ParameterAttr.Static
                         },
                     },
                     NeedReadEnumItems = true
@@ -1414,22 +1414,22 @@ namespace QualeNor.TORSADEX.EJX910.Model
             });
 
             // Access includes Writable here even though ParameterInfo uses
-            // ParameterAccessibility.Any. The low-side counterparts below are Readable only.
+            // ParameterAccessibility.READ | ParameterAccessibility.WRITE. The low-side counterparts below are Readable only.
             variables.Add(new TORSADEXVariable
             {
                 Variable = new VariableByte()
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_h_alm_value",
-                        segment: "STB",
-                        variable: "DIAG_H_ALM",
-                        childVariable: "VALUE",
-                        type: TValueType.Byte,
-                        dataSize: 1,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "DIAG_H_ALM",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_BYTE,
+                        valueBytesSize: 1,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input
+                        ParameterAttr = ParameterAttr.Static
                     }
                 },
                 DisplayType = TORSADEXDisplayType.Value,
@@ -1448,15 +1448,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                             ParameterInfo =
                                 new ParameterInfo(
                                     name: "diag_l_alm_unacnowledged",
-                                    segment: "STB",
-                                    variable: "DIAG_L_ALM",
-                                    childVariable: "UNACKNOWLEDGED",
-                                    type: TValueType.Byte,
-                                    dataSize: 1,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Write)
+                                    blockTag: "STB",
+                                    paramName: "DIAG_L_ALM",
+                                    subParam: "UNACKNOWLEDGED",
+                                    valueType: TValueType.VALTYPE_BYTE,
+                                    valueBytesSize: 1,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                                 {
-                                    ParameterAttr = ParameterAttr.Input,
+                                    ParameterAttr = ParameterAttr.Static,
                                 },
                         },
                     NeedReadEnumItems = true
@@ -1475,15 +1475,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                         ParameterInfo =
                                 new ParameterInfo(
                                     name: "diag_l_alm_alarm_state",
-                                    segment: "STB",
-                                    variable: "DIAG_L_ALM",
-                                    childVariable: "ALARM_STATE",
-                                    type: TValueType.Byte,
-                                    dataSize: 1,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "DIAG_L_ALM",
+                                    subParam: "ALARM_STATE",
+                                    valueType: TValueType.VALTYPE_BYTE,
+                                    valueBytesSize: 1,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                         {
-                            ParameterAttr = ParameterAttr.Input,
+                            ParameterAttr = ParameterAttr.Static,
                         },
                     },
                     NeedReadEnumItems = true
@@ -1498,15 +1498,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_l_alm_time_stamp",
-                        segment: "STB",
-                        variable: "DIAG_L_ALM",
-                        childVariable: "TIME_STAMP",
-                        type: TValueType.Time,
-                        dataSize: 8,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "DIAG_L_ALM",
+                        subParam: "TIME_STAMP",
+                        valueType: TValueType.VALTYPE_TIMEVALUE,
+                        valueBytesSize: 8,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input
+                        ParameterAttr = ParameterAttr.Static
                     }
                 },
                 DisplayType = TORSADEXDisplayType.Value,
@@ -1522,15 +1522,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                         ParameterInfo =
                                 new ParameterInfo(
                                     name: "diag_l_alm_subcode",
-                                    segment: "STB",
-                                    variable: "DIAG_L_ALM",
-                                    childVariable: "SUB_CODE",
-                                    type: TValueType.UInt16,
-                                    dataSize: 2,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "DIAG_L_ALM",
+                                    subParam: "SUB_CODE",
+                                    valueType: TValueType.VALTYPE_UINT16,
+                                    valueBytesSize: 2,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                         {
-                            ParameterAttr = ParameterAttr.Input
+                            ParameterAttr = ParameterAttr.Static
                         },
                     },
                     NeedReadEnumItems = true
@@ -1545,15 +1545,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "diag_l_alm_value",
-                        segment: "STB",
-                        variable: "DIAG_L_ALM",
-                        childVariable: "VALUE",
-                        type: TValueType.Byte,
-                        dataSize: 1,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "DIAG_L_ALM",
+                        subParam: "VALUE",
+                        valueType: TValueType.VALTYPE_BYTE,
+                        valueBytesSize: 1,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input
+                        ParameterAttr = ParameterAttr.Static
                     }
                 },
                 DisplayType = TORSADEXDisplayType.Value,
@@ -1573,15 +1573,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                             ParameterInfo =
                                 new ParameterInfo(
                                     name: "flg_temp_alm_unacnowledged",
-                                    segment: "STB",
-                                    variable: "FLG_TEMP_ALM",
-                                    childVariable: "UNACKNOWLEDGED",
-                                    type: TValueType.Byte,
-                                    dataSize: 1,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Write)
+                                    blockTag: "STB",
+                                    paramName: "FLG_TEMP_ALM",
+                                    subParam: "UNACKNOWLEDGED",
+                                    valueType: TValueType.VALTYPE_BYTE,
+                                    valueBytesSize: 1,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                                 {
-                                    ParameterAttr = ParameterAttr.Input,
+                                    ParameterAttr = ParameterAttr.Static,
                                 },
                         },
                     NeedReadEnumItems = true
@@ -1599,15 +1599,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                         ParameterInfo =
                                 new ParameterInfo(
                                     name: "flg_temp_alm_alarm_state",
-                                    segment: "STB",
-                                    variable: "FLG_TEMP_ALM",
-                                    childVariable: "ALARM_STATE",
-                                    type: TValueType.Byte,
-                                    dataSize: 1,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "FLG_TEMP_ALM",
+                                    subParam: "ALARM_STATE",
+                                    valueType: TValueType.VALTYPE_BYTE,
+                                    valueBytesSize: 1,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                         {
-                            ParameterAttr = ParameterAttr.Input
+                            ParameterAttr = ParameterAttr.Static
                         },
                     },
                     NeedReadEnumItems = true
@@ -1622,15 +1622,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "flg_temp_alm_time_stamp",
-                        segment: "STB",
-                        variable: "FLG_TEMP_ALM",
-                        childVariable: "TIME_STAMP",
-                        type: TValueType.Time,
-                        dataSize: 8,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "FLG_TEMP_ALM",
+                        subParam: "TIME_STAMP",
+                        valueType: TValueType.VALTYPE_TIMEVALUE,
+                        valueBytesSize: 8,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.Input
+                        ParameterAttr = ParameterAttr.Static
                     }
                 },
                 DisplayType = TORSADEXDisplayType.Value,
@@ -1645,15 +1645,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                         ParameterInfo =
                                 new ParameterInfo(
                                     name: "flg_temp_alm_subcode",
-                                    segment: "STB",
-                                    variable: "FLG_TEMP_ALM",
-                                    childVariable: "SUB_CODE",
-                                    type: TValueType.UInt16,
-                                    dataSize: 2,
-                                    isIndex: false,
-                                    access: ParameterAccessibility.Any)
+                                    blockTag: "STB",
+                                    paramName: "FLG_TEMP_ALM",
+                                    subParam: "SUB_CODE",
+                                    valueType: TValueType.VALTYPE_UINT16,
+                                    valueBytesSize: 2,
+                                    bytesReverse: false,
+                                    access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                         {
-                            ParameterAttr = ParameterAttr.Input
+                            ParameterAttr = ParameterAttr.Static
                         },
                     },
                     NeedReadEnumItems = true
@@ -1669,15 +1669,15 @@ namespace QualeNor.TORSADEX.EJX910.Model
                 {
                     ParameterInfo = new ParameterInfo(
                         name: "device_model",
-                        segment: "STB",
-                        variable: "MODEL",
-                        childVariable: "",
-                        type: TValueType.VISIBLESTRING,
-                        dataSize: 16,
-                        isIndex: false,
-                        access: ParameterAccessibility.Any)
+                        blockTag: "STB",
+                        paramName: "MODEL",
+                        subParam: "",
+                        valueType: TValueType.VALTYPE_STRING,
+                        valueBytesSize: 16,
+                        bytesReverse: false,
+                        access: ParameterAccessibility.READ | ParameterAccessibility.WRITE)
                     {
-                        ParameterAttr = ParameterAttr.ReadFixDecimal,
+                        ParameterAttr = ParameterAttr.Static,
                         DisplayFormat = ":s"
                     },
                 },

@@ -752,7 +752,7 @@ namespace QualeNor.TORSADEX.EJX910.ViewModel
             Variable v = DiagOption;
             // The value is written back only when the parameter is a 64-bit unsigned type, which
             // matches the ulong mask handling here.
-            if (v != null && v.Type == TValueType.UI64)
+            if (v != null && v.Type == TValueType.VALTYPE_BITSTRING)
             {
                 ulong vival = GetEditingDiagOptionValue();
                 v.DisplayValue = vival.ToString();

@@ -1,5 +1,3 @@
-using AdvWpfMvvm.Core;
-using ZALVOTOLibrary.Container;
 
 namespace QualeNor.TORSADEX.EJX910.ViewModel
 {

@@ -6,7 +6,6 @@ using QualeNor.Service.Operations;
 using QualeNor.Model.Variables;
 using System.Windows;
 using QualeNor.Model;
-using WPF.MVVM.Model;
 using System.ComponentModel;
 using QualeNor.Service.DYF.Resource;
 

@@ -2,7 +2,6 @@ using QualeNor.Model;
 using QualeNor.Model.Variables;
 using System;
 using System.Collections.Generic;
-using WPF.MVVM.Model;
 
 namespace QualeNor.Service.DYF.Model
 {
@@ -37,16 +36,16 @@ namespace QualeNor.Service.DYF.Model
                     // is used rather than items read from the device.
                     signalProcessingControlDefine = new List<ParameterInfo>()
                     {
-                        new ParameterInfo(-1, "TLA mode", "TB", "TEST_3", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Write, TDisplayType.Triple){ NeedReadEnumItems = false, EnumList = new List<EnumInfo>(){new EnumInfo("Fix", (byte)1), new EnumInfo("Tracking", (byte)2) } },
-                        new ParameterInfo(-1, "TP2 gain", "TB", "TEST_4", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Write, TDisplayType.Integer),
+                        new ParameterInfo(-1, "TLA mode", "TB", "TEST_3", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_ENUM){ NeedReadEnumItems = false, EnumList = new List<EnumInfo>(){new EnumInfo("Fix", (byte)1), new EnumInfo("Tracking", (byte)2) } },
+                        new ParameterInfo(-1, "TP2 gain", "TB", "TEST_4", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE),
 
-                        new ParameterInfo(-1, "Rate limit", "TB", "TEST_5", "", TValueType.Float, 4, false, ":G", "sec", ParameterAccessibility.Read_Write, TDisplayType.Integer),
-                        new ParameterInfo(-1, "Maxband mode", "TB", "TEST_62", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Write, TDisplayType.Triple){ EnumList = new List<EnumInfo>(){ new EnumInfo("Hard only", (byte)1), new EnumInfo("Soft & Hard", (byte)2)} },
+                        new ParameterInfo(-1, "Rate limit", "TB", "TEST_5", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "sec", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "Maxband mode", "TB", "TEST_62", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_ENUM){ EnumList = new List<EnumInfo>(){ new EnumInfo("Hard only", (byte)1), new EnumInfo("Soft & Hard", (byte)2)} },
 
-                        new ParameterInfo(-1, "Transient", "TB", "TEST_6", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Write, TDisplayType.Integer),
-                        new ParameterInfo(-1, "High vibration", "TB", "TEST_7", "", TValueType.Byte, 1, false, "", "sec", ParameterAccessibility.Read_Write, TDisplayType.Integer),
-                        new ParameterInfo(-1, "Clogging", "TB", "TEST_8", "", TValueType.Byte, 1, false, "", "sec", ParameterAccessibility.Read_Write, TDisplayType.Integer),
-                        new ParameterInfo(-1, "Fluctuating", "TB", "TEST_9", "", TValueType.Byte, 1, false, "", "%", ParameterAccessibility.Read_Write, TDisplayType.Integer),
+                        new ParameterInfo(-1, "Transient", "TB", "TEST_6", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "High vibration", "TB", "TEST_7", "", TValueType.VALTYPE_BYTE, 1, false, "", "sec", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "Clogging", "TB", "TEST_8", "", TValueType.VALTYPE_BYTE, 1, false, "", "sec", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "Fluctuating", "TB", "TEST_9", "", TValueType.VALTYPE_BYTE, 1, false, "", "%", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE),
                     };
                 }
                 return signalProcessingControlDefine;
@@ -62,8 +61,8 @@ namespace QualeNor.Service.DYF.Model
                 {
                     signalProcessingDataDefine = new List<ParameterInfo>()
                     {
-                        new ParameterInfo(-1, "X1", "TB", "TEST_65", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(-1, "X2", "TB", "TEST_66", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
+                        new ParameterInfo(-1, "X1", "TB", "TEST_65", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "X2", "TB", "TEST_66", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
                     };
 				}
                 return signalProcessingDataDefine;
@@ -81,7 +80,7 @@ namespace QualeNor.Service.DYF.Model
                     // read. Value 3 is the only one that reports a failure.
                     sensorDataLatchDefine = new List<ParameterInfo>()
                     {
-                        new ParameterInfo(-1, "Amp latch", "TB", "TEST_10", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Write, TDisplayType.Triple){ NeedReadEnumItems = false, EnumList = new List<EnumInfo>(){new EnumInfo("Not execute", (byte)1), new EnumInfo("Execute", (byte)2), new EnumInfo("Error read", (byte)3)} },
+                        new ParameterInfo(-1, "Amp latch", "TB", "TEST_10", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_ENUM){ NeedReadEnumItems = false, EnumList = new List<EnumInfo>(){new EnumInfo("Not execute", (byte)1), new EnumInfo("Execute", (byte)2), new EnumInfo("Error read", (byte)3)} },
                     };
                 }
                 return sensorDataLatchDefine;
@@ -102,43 +101,43 @@ namespace QualeNor.Service.DYF.Model
                     // values in step when adding a group.
                     sensorDataDefine = new List<ParameterInfo>()
                     {
-                        new ParameterInfo(-1, "Vortex frequency", "TB", "TEST_11", "", TValueType.Float, 4, false, ":G", "Hz", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(-1, "Max band", "TB", "TEST_12", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(-1, "Noise ratio", "TB", "TEST_13", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(-1, "NB cal band", "TB", "TEST_14", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(-1, "NB cal band 2", "TB", "TEST_15", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(-1, "Basic band", "TB", "TEST_16", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
+                        new ParameterInfo(-1, "Vortex frequency", "TB", "TEST_11", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "Hz", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "Max band", "TB", "TEST_12", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "Noise ratio", "TB", "TEST_13", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "NB cal band", "TB", "TEST_14", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "NB cal band 2", "TB", "TEST_15", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "Basic band", "TB", "TEST_16", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
 
-                        new ParameterInfo(0, "+0AmpA", "TB", "TEST_17", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(1, "+0AmpB", "TB", "TEST_17", "2", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(2, "+0AmpC", "TB", "TEST_17", "3", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(0, "+1AmpA", "TB", "TEST_18", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(1, "+1AmpB", "TB", "TEST_18", "2", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(2, "+1AmpC", "TB", "TEST_18", "3", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(0, "+2AmpA", "TB", "TEST_19", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(1, "+2AmpB", "TB", "TEST_19", "2", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(2, "+2AmpC", "TB", "TEST_19", "3", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(0, "+3AmpA", "TB", "TEST_20", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(1, "+3AmpB", "TB", "TEST_20", "2", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(2, "+3AmpC", "TB", "TEST_20", "3", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(0, "+4AmpA", "TB", "TEST_21", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(1, "+4AmpB", "TB", "TEST_21", "2", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(2, "+4AmpC", "TB", "TEST_21", "3", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(0, "+5AmpA", "TB", "TEST_22", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(1, "+5AmpB", "TB", "TEST_22", "2", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(2, "+5AmpC", "TB", "TEST_22", "3", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(0, "+6AmpA", "TB", "TEST_23", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(1, "+6AmpB", "TB", "TEST_23", "2", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(2, "+6AmpC", "TB", "TEST_23", "3", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(0, "+7AmpA", "TB", "TEST_24", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(1, "+7AmpB", "TB", "TEST_24", "2", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(2, "+7AmpC", "TB", "TEST_24", "3", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(0, "+8AmpA", "TB", "TEST_25", "", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(1, "+8AmpB", "TB", "TEST_25", "2", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(2, "+8AmpC", "TB", "TEST_25", "3", TValueType.Float, 4, false, ":G", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
+                        new ParameterInfo(0, "+0AmpA", "TB", "TEST_17", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(1, "+0AmpB", "TB", "TEST_17", "2", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(2, "+0AmpC", "TB", "TEST_17", "3", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(0, "+1AmpA", "TB", "TEST_18", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(1, "+1AmpB", "TB", "TEST_18", "2", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(2, "+1AmpC", "TB", "TEST_18", "3", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(0, "+2AmpA", "TB", "TEST_19", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(1, "+2AmpB", "TB", "TEST_19", "2", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(2, "+2AmpC", "TB", "TEST_19", "3", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(0, "+3AmpA", "TB", "TEST_20", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(1, "+3AmpB", "TB", "TEST_20", "2", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(2, "+3AmpC", "TB", "TEST_20", "3", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(0, "+4AmpA", "TB", "TEST_21", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(1, "+4AmpB", "TB", "TEST_21", "2", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(2, "+4AmpC", "TB", "TEST_21", "3", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(0, "+5AmpA", "TB", "TEST_22", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(1, "+5AmpB", "TB", "TEST_22", "2", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(2, "+5AmpC", "TB", "TEST_22", "3", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(0, "+6AmpA", "TB", "TEST_23", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(1, "+6AmpB", "TB", "TEST_23", "2", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(2, "+6AmpC", "TB", "TEST_23", "3", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(0, "+7AmpA", "TB", "TEST_24", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(1, "+7AmpB", "TB", "TEST_24", "2", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(2, "+7AmpC", "TB", "TEST_24", "3", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(0, "+8AmpA", "TB", "TEST_25", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(1, "+8AmpB", "TB", "TEST_25", "2", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(2, "+8AmpC", "TB", "TEST_25", "3", TValueType.VALTYPE_SINGLE, 4, false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
 
-                        new ParameterInfo(-1, "HW set band", "TB", "TEST_63", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
-                        new ParameterInfo(-1, "SW set band", "TB", "TEST_64", "", TValueType.Byte, 1, false, "", "", ParameterAccessibility.Read_Only, TDisplayType.Integer),
+                        new ParameterInfo(-1, "HW set band", "TB", "TEST_63", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                        new ParameterInfo(-1, "SW set band", "TB", "TEST_64", "", TValueType.VALTYPE_BYTE, 1, false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
                     };
                 }
                 return sensorDataDefine;
@@ -154,7 +153,7 @@ namespace QualeNor.Service.DYF.Model
                 {
                     // This is a two-byte unsigned value with an empty name. A LabelInfo lookup by
                     // name therefore cannot find it, so it can be used only through this instance.
-                    serviceWriteEnbaleParamInfo = new ParameterInfo(-1, "", "TB", "TEST_1", "", TValueType.UShort, 2, false, "", "", ParameterAccessibility.Read_Write, TDisplayType.Integer);
+                    serviceWriteEnbaleParamInfo = new ParameterInfo(-1, "", "TB", "TEST_1", "", TValueType.VALTYPE_UINT16, 2, false, "", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE);
                 }
                 return serviceWriteEnbaleParamInfo;
             }

@@ -5,7 +5,6 @@ using QualeNor.Model.Variables;
 using QualeNor.Service.Operations;
 using System.Windows;
 using QualeNor.Model;
-using WPF.MVVM.Model;
 using QualeNor.Service.DYF.Resource;
 using System.Diagnostics;
 

@@ -31,20 +31,20 @@ namespace QualeNor.Service.DYF.Model
                 {
                     parameterDefine = new List<ParameterInfo>
                        {
-                           new ParameterInfo(-1, "Set vortex frequency", "TB", "TEST_56", "", TValueType.Float, 4, false, ":G", "Hz",ParameterAccessibility.ReadOrWrite,TDisplayType.Normal),
-                           new ParameterInfo(-1, "Flow rate","TB","PRIMARY_VALUE" ,"VALUE" ,TValueType.Float ,4,false, ":G", "", ParameterAccessibility.ReadOnly, TDisplayType.Normal)
+                           new ParameterInfo(-1, "Set vortex frequency", "TB", "TEST_56", "", TValueType.VALTYPE_SINGLE, 4, false, ":G", "Hz",ParameterAccessibility.READ | ParameterAccessibility.WRITE,TDisplayType.DISPLAYTYPE_VALUE),
+                           new ParameterInfo(-1, "Flow rate","TB","PRIMARY_VALUE" ,"VALUE" ,TValueType.VALTYPE_SINGLE ,4,false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE)
                            {
-                               UintParameter = new ParameterInfo(-1, "" ,"TB" , "PRIMARY_VALUE_RANGE" , "UNITS_INDEX" , TValueType.UInt ,2, false, "", "", ParameterAccessibility.ReadOnly, TDisplayType.Hidden)
+                               UintParameter = new ParameterInfo(-1, "" ,"TB" , "PRIMARY_VALUE_RANGE" , "UNITS_INDEX" , TValueType.VALTYPE_UINT16 ,2, false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_ENUM)
                            },
-                           new ParameterInfo(-1, "Flow velocity","TB","FLOW_VELOCITY","" ,TValueType.Float ,4,false, ":G", "m/s", ParameterAccessibility.ReadOnly, TDisplayType.Normal),   
-                           new ParameterInfo(-1, "Vortex frequency","TB","VORTEX_FREQUENCY","" ,TValueType.Float ,4,false, ":G", "Hz", ParameterAccessibility.ReadOnly, TDisplayType.Normal), 
-                           new ParameterInfo(-1, "Flow span","AI1" ,"XD_SCALE" ,"EU_100" ,TValueType.Float ,4,false, ":G", "", ParameterAccessibility.ReadOnly, TDisplayType.Normal)
+                           new ParameterInfo(-1, "Flow velocity","TB","FLOW_VELOCITY","" ,TValueType.VALTYPE_SINGLE ,4,false, ":G", "m/s", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),   
+                           new ParameterInfo(-1, "Vortex frequency","TB","VORTEX_FREQUENCY","" ,TValueType.VALTYPE_SINGLE ,4,false, ":G", "Hz", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE), 
+                           new ParameterInfo(-1, "Flow span","AI1" ,"XD_SCALE" ,"EU_100" ,TValueType.VALTYPE_SINGLE ,4,false, ":G", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE)
                            {
-                               UintParameter = new ParameterInfo(-1, "" , "AI1"  , "XD_SCALE" , "UNITS_INDEX" ,TValueType.UInt,2,false, "", "", ParameterAccessibility.ReadOnly, TDisplayType.Hidden)
+                               UintParameter = new ParameterInfo(-1, "" , "AI1"  , "XD_SCALE" , "UNITS_INDEX" ,TValueType.VALTYPE_UINT16,2,false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_ENUM)
                            },
-                           new ParameterInfo(-1, "Span velocity","TB","SPAN_VELOCITY","",TValueType.Float ,4,false, ":G", "m/s", ParameterAccessibility.ReadOnly, TDisplayType.Normal),   
-                           new ParameterInfo(-1, "Span frequency","TB","SPAN_FREQUENCY","" ,TValueType.Float ,4,false, ":G", "Hz", ParameterAccessibility.ReadOnly, TDisplayType.Normal),
-                           new ParameterInfo(-1, "Sensor SN", "TB", "SENSOR_SN",  "", TValueType.String, 32, false, ":s", "", ParameterAccessibility.ReadOrWrite, TDisplayType.Normal)
+                           new ParameterInfo(-1, "Span velocity","TB","SPAN_VELOCITY","",TValueType.VALTYPE_SINGLE ,4,false, ":G", "m/s", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),   
+                           new ParameterInfo(-1, "Span frequency","TB","SPAN_FREQUENCY","" ,TValueType.VALTYPE_SINGLE ,4,false, ":G", "Hz", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE),
+                           new ParameterInfo(-1, "Sensor SN", "TB", "SENSOR_SN",  "", TValueType.VALTYPE_STRING, 32, false, ":s", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE)
                        };
                 }
                 return parameterDefine;
@@ -150,8 +150,8 @@ namespace QualeNor.Service.DYF.Model
             {
                 if (dyfKeyParamInfo == null)
                 {
-                    dyfKeyParamInfo = new ParameterInfo(-1, "DYF_KEY", "TB", "TEST_27", "", TValueType.UInt, 2, false, "", "",
-                        ParameterAccessibility.ReadOrWrite, TDisplayType.Normal);
+                    dyfKeyParamInfo = new ParameterInfo(-1, "DYF_KEY", "TB", "TEST_27", "", TValueType.VALTYPE_UINT16, 2, false, "", "",
+                        ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE);
                 }
                 return dyfKeyParamInfo;
             }

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using QualeNor.Model.Variables;
-using QualeNor.Utility;
 
 namespace QualeNor.Service.DYF.View
 {

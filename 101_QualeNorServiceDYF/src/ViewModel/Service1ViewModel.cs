@@ -4,7 +4,6 @@ using QualeNor.Service.ViewModel;
 using System.ComponentModel;
 using System.IO;
 using QualeNor.Service.DYF.Resource;
-using WPF.MVVM.Model;
 using System.Windows;
 using System.Windows.Forms;
 using System.Threading;

@@ -5,7 +5,6 @@ using System.Windows.Threading;
 using QualeNor.Model;
 using QualeNor.Service.DYF.Model;
 using QualeNor.Service.ViewModel;
-using QualeNor.Utility;
 using QualeNor.Service.Operations;
 using WinFormsTimer = System.Windows.Forms.Timer;
 

@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using QualeNor.Service.EJX910.Resource;
 using QualeNor.Service.EJX910.Model.Operations;
 using QualeNor.Service.Operations;
+using Constants = Microsoft.VisualBasic.ControlChars;
 
 namespace QualeNor.Service.EJX910.Model
 {
@@ -98,11 +99,11 @@ namespace QualeNor.Service.EJX910.Model
                 // dereference then throws.
                 switch (vari.Type)
                 {
-                    case TValueType.T16_Packed_ASCII:
+                    case TValueType.VALTYPE_STRING:
                         retString += outputFormater.UpdateBSTRDataString(vari, data);
                         break;
-                    case TValueType.T13_Time:
-                    case TValueType.T15_VisibleString:
+                    case TValueType.VALTYPE_DATEANDTIME:
+                    case TValueType.VALTYPE_DATE:
                         retString += outputFormater.UpdateDATEDataString(vari, data);
                         break;
                     default:

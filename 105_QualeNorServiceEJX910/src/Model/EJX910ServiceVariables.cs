@@ -37,12 +37,12 @@ namespace QualeNor.Service.EJX910.Model
                 Variable variable = VariableFactory.CreateVariable(parameterInfo);
                 // Command variables are unnamed, read-only, 2-byte integers with index -1,
                 // whatever the received value's type.
-                parameterInfo = new ParameterInfo(-1, "", histotyVariable.BlockTag, histotyVariable.Send1Parameter, histotyVariable.Send1SubParameter, TValueType.Integer, 2, false, "", "", ParameterAccessibility.ReadOnly, TDisplayType.String);
+                parameterInfo = new ParameterInfo(-1, "", histotyVariable.BlockTag, histotyVariable.Send1Parameter, histotyVariable.Send1SubParameter, TValueType.VALTYPE_UINT16, 2, false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE);
                 Variable Send1Variable = VariableFactory.CreateVariable(parameterInfo);
                 // The value is stored as display text, e.g. a Send1Value of 5 becomes "5".
                 Send1Variable.DisplayValue = (histotyVariable.Send1Value.ToString());
 
-                parameterInfo = new ParameterInfo(-1, "", histotyVariable.BlockTag, histotyVariable.Send2Parameter, histotyVariable.Send2SubParameter, TValueType.Integer, 2, false, "", "", ParameterAccessibility.ReadOnly, TDisplayType.String);
+                parameterInfo = new ParameterInfo(-1, "", histotyVariable.BlockTag, histotyVariable.Send2Parameter, histotyVariable.Send2SubParameter, TValueType.VALTYPE_UINT16, 2, false, "", "", ParameterAccessibility.READ, TDisplayType.DISPLAYTYPE_VALUE);
                 Variable Send2Variable = VariableFactory.CreateVariable(parameterInfo);
                 Send2Variable.DisplayValue = (histotyVariable.Send2Value.ToString());
 

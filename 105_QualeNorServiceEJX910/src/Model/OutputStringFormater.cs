@@ -24,18 +24,18 @@ namespace QualeNor.Service.EJX910.Model
             string buf = string.Empty;
             switch (variable.Type)
             {
-                case TValueType.HEX8: // HEX8
+                case TValueType.VALTYPE_BYTE: // HEX8
                     // The label is left-aligned in 35 characters and followed by a tab and comma;
                     // the cast unboxes, so Value must be exactly the matching type or it throws.
                     buf = string.Format("{0,-35:s}\t, {1:X2}\r\n", label, (byte)(variable.Value));
                     break;
-                case TValueType.HEX16: // HEX16
+                case TValueType.VALTYPE_UINT16: // HEX16
                     buf = string.Format("{0,-35:s}\t, {1:X4}\r\n", label, (UInt16)(variable.Value));
                     break;
-                case TValueType.HEX32: // HEX32
+                case TValueType.VALTYPE_UINT32: // HEX32
                     buf = string.Format("{0,-35:s}\t, {1:X8}\r\n", label, (UInt32)(variable.Value));
                     break;
-                case TValueType.FLOAT: // Float
+                case TValueType.VALTYPE_SINGLE: // Float
                     buf = string.Format("{0,-35:s}\t, {1:F}\r\n", label, (float)variable.Value);
                     break;
                 default:
@@ -51,7 +51,7 @@ namespace QualeNor.Service.EJX910.Model
             string buf = string.Empty;
             switch (variable.Type)
             {
-                case TValueType.BSTR: // Description
+                case TValueType.VALTYPE_STRING: // Description
                     buf = string.Format("{0,-35:s}\t, {1:s}", label, variable.Value);
                     break;
                 default:
@@ -77,10 +77,10 @@ namespace QualeNor.Service.EJX910.Model
             string buf = string.Empty;
             switch (variable.Type)
             {
-                case TValueType.DATEDAY: // DATE
+                case TValueType.VALTYPE_DATE: // DATE
                     buf = string.Format("{0,-35:s}\t, {1:s}\r\n", label, variable.DisplayValue);
                     break;
-                case TValueType.DATETIME: // DATE
+                case TValueType.VALTYPE_DATEANDTIME: // DATE
                     buf = string.Format("{0,-35:s}\t, {1:s}\r\n", label, variable.DisplayValue);
                     break;
                 default:
@@ -128,19 +128,19 @@ namespace QualeNor.Service.EJX910.Model
                     buf = string.Format("{0,-35:s}\t, {1:s}\r\n", label, DataUtility.Float2String(_l));
                     break;
                 default:
-                    if (variable.Type == TValueType.HEX8) // HEX8
+                    if (variable.Type == TValueType.VALTYPE_BYTE) // HEX8
                     {
                         buf = string.Format("{0,-35:s}\t, {1:d}\r\n", label, (byte)(variable.Value));
                     }
-                    else if (variable.Type == TValueType.HEX16) // HEX16
+                    else if (variable.Type == TValueType.VALTYPE_UINT16) // HEX16
                     {
                         buf = string.Format("{0,-35:s}\t, {1:d}\r\n", label, (UInt16)(variable.Value));
                     }
-                    else if (variable.Type == TValueType.HEX32) // HEX32
+                    else if (variable.Type == TValueType.VALTYPE_UINT32) // HEX32
                     {
                         buf = string.Format("{0,-35:s}\t, {1:d}\r\n", label, (UInt32)(variable.Value));
                     }
-                    else if (variable.Type == TValueType.FLOAT) // Float
+                    else if (variable.Type == TValueType.VALTYPE_SINGLE) // Float
                     {
                         buf = string.Format("{0,-35:s}\t, {1:G}\r\n", label, variable.Value);
                     }

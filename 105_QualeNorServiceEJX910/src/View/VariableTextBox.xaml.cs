@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using QualeNor.Model;
-using WPF.MVVM.Controls;
-using QualeNor.Service.EJX910.Model.Parameters;
 using QualeNor.Service.EJX910.ViewModel;
 
 namespace QualeNor.Service.EJX910.View

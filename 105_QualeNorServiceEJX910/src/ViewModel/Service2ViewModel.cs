@@ -2,7 +2,6 @@ using QualeNor.Model.Variables;
 using QualeNor.Service.EJX910.Model;
 using QualeNor.Service.EJX910.Model.Operations;
 using QualeNor.Service.EJX910.Resource;
-using QualeNor.Service.Eventing;
 using QualeNor.Service.ViewModel;
 using System;
 using System.Collections.Generic;

@@ -14,11 +14,77 @@ namespace Welbetor.IA.VerificationTool.UI.Model
     public class VerificationResultsAccess
     {
         /// <summary>
+        /// The wizard context this access was made for; null when made for the shared
+        /// FunctionContext and VerificationToolResult.Instance.
+        /// </summary>
+        private VerificationFunctionContext verificationContext;
+
+        public VerificationResultsAccess()
+        {
+        }
+
+        /// <summary>
+        /// An access for one wizard: it goes through that wizard's data access agent and loads and
+        /// saves that wizard's result.
+        /// </summary>
+        public VerificationResultsAccess(VerificationFunctionContext verificationContext)
+        {
+            this.verificationContext = verificationContext;
+        }
+
+        private IUIDataAccessAgent DataAccessAgent
+        {
+            get { return this.verificationContext != null ? this.verificationContext.UIDataAccessAgent : FunctionContext.Instance.UIDataAccessAgent; }
+        }
+
+        /// <summary>
+        /// Reads the stored result set into a new result object; the current result is not replaced.
+        /// </summary>
+        /// <param name="onLoaded">Called when the read ends; the result is null when the load fails.</param>
+        public void LoadVerificationToolResultFromDataset(Action<bool, VerificationToolResult> onLoaded)
+        {
+            TraceLog.Instance.Write(string.Format("Start to Load From Dataset"));
+
+            List<AdvanceFunctionRequestMessage> requests = new List<AdvanceFunctionRequestMessage>();
+
+            requests.Add(new VerificationResultReadRequestMessage() as AdvanceFunctionRequestMessage);
+
+            this.DataAccessAgent.ProcessMessage(requests, (responses) =>
+                {
+                    VerificationResultReadResponseMessage response = responses.FirstOrDefault() as VerificationResultReadResponseMessage;
+
+                    VerificationToolResult result = null;
+                    if ((response != null) && (response.IsSucceed))
+                    {
+                        result = VerificationToolResult.DesericalizeToNewVerificationResult(response.BinaryValue);
+                    }
+
+                    onLoaded(result != null, result);
+
+                    TraceLog.Instance.Write(string.Format("End to Load From Dataset : {0}", result != null));
+                });
+        }
+
+        /// <summary>
         /// 検定結果セットを読込む
         /// </summary>
         /// <param name="onLoaded">読込み完了時のコールバック</param>
         public void LoadFromDataset(Action<bool, string> onLoaded)
         {
+            // A wizard's access puts the loaded result into its context instead of Instance.
+            if (this.verificationContext != null)
+            {
+                LoadVerificationToolResultFromDataset((isOK, result) =>
+                {
+                    if (isOK)
+                    {
+                        this.verificationContext.VerificationResult = result;
+                    }
+                    onLoaded(isOK, null);
+                });
+                return;
+            }
+
             TraceLog.Instance.Write(string.Format("Start to Load From Dataset"));
 
             IUIDataAccessAgent agent = FunctionContext.Instance.UIDataAccessAgent;
@@ -53,12 +119,14 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         {
             TraceLog.Instance.Write(string.Format("Start to Save to Dataset"));
 
-            IUIDataAccessAgent agent = FunctionContext.Instance.UIDataAccessAgent;
+            IUIDataAccessAgent agent = this.DataAccessAgent;
 
             var request = new VerificationResultWriteRequestMessage();
             // The result set is serialized when the request is built, so later changes are not
             // included in this save.
-            request.BinaryValue = VerificationToolResult.GetSericalizedVerificationResult();
+            request.BinaryValue = this.verificationContext != null
+                ? VerificationToolResult.GetSericalizedVerificationResult(this.verificationContext.VerificationResult)
+                : VerificationToolResult.GetSericalizedVerificationResult();
 
             List<AdvanceFunctionRequestMessage> requests = new List<AdvanceFunctionRequestMessage>();
             requests.Add(request as AdvanceFunctionRequestMessage);

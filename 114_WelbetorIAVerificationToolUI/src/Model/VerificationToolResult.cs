@@ -64,6 +64,30 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         }
 
         /// <summary>
+        /// serialize the given result, e.g. the result of one wizard
+        /// </summary>
+        public static byte[] GetSericalizedVerificationResult(VerificationToolResult results)
+        {
+            return SericalizeVerificationResult(results);
+        }
+
+        /// <summary>
+        /// deserialize the save data into a new result; Instance is left as it is. Null when the
+        /// data is missing or cannot be restored.
+        /// </summary>
+        public static VerificationToolResult DesericalizeToNewVerificationResult(byte[] bytes)
+        {
+            try
+            {
+                return bytes == null ? null : DesericalizeToVerificationResult(bytes);
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// serialization process
         /// </summary>
         /// <param name="results"></param>

@@ -28,6 +28,19 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel
             this.ID = id;
 
         }
+
+        /// <summary>
+        /// The context of the wizard this page belongs to; null until Initialize runs.
+        /// </summary>
+        public VerificationFunctionContext VerificationContext { get; protected set; }
+
+        /// <summary>
+        /// Called by the wizard's page provider right after the page is made.
+        /// </summary>
+        public virtual void Initialize(VerificationFunctionContext verifiContext)
+        {
+            this.VerificationContext = verifiContext;
+        }
         /// <summary>
         /// The confirmation box is shown from a delegate started with BeginInvoke, so Cancel
         /// returns at once and the rollback begins only after the user presses OK; Cancel leaves

@@ -29,6 +29,24 @@ namespace Welbetor.IA.VerificationTool.UI.WriteProtect
         private object lockObject = new object();
 
         /// <summary>
+        /// The wizard context this operation was made for; null when made for the shared
+        /// FunctionContext.
+        /// </summary>
+        private VerificationFunctionContext verificationContext;
+
+        public WriteProtectOperation()
+        {
+        }
+
+        /// <summary>
+        /// An operation for one wizard: its password dialog is shown on that wizard's dispatcher.
+        /// </summary>
+        public WriteProtectOperation(VerificationFunctionContext verificationContext)
+        {
+            this.verificationContext = verificationContext;
+        }
+
+        /// <summary>
         /// 解除写保护(当用户操作前需要调用此函数）
         /// </summary>
         public void ReleaseWriteProtect(Action<SequenceReadWriteResult> onReleased)
@@ -168,7 +186,7 @@ namespace Welbetor.IA.VerificationTool.UI.WriteProtect
         {
             // The dialog must be created and shown on the UI thread. Invoke blocks the caller
             // until the dialog closes.
-            FunctionContext.Instance.Dispatcher.Invoke(() =>
+            (this.verificationContext != null ? this.verificationContext.Dispatcher : FunctionContext.Instance.Dispatcher).Invoke(() =>
             {
                 WriteProtectView view = new WriteProtectView();
                 WriteProtectViewModel wndVM = new WriteProtectViewModel(view);

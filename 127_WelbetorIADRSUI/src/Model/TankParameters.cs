@@ -2,9 +2,8 @@ using System;
 
 using WPF.MVVM.Componets;
 using System.IO;
-using Welbetor.IA.DRS.Datatypes;
+using DataTypes = Welbetor.IA.DRS.Datatypes.DataTypes;
 using Welbetor.IA.DRS.Datatypes.Data;
-using Common = Welbetor.IA.DRS.Common;
 
 namespace Welbetor.IA.DRS.UI.Model
 {
@@ -40,18 +39,18 @@ namespace Welbetor.IA.DRS.UI.Model
             set
             {
                 body = value;
-                // A horizontal capsule may not keep a flat end, so a Flat side is switched to
-                // Curve here. This runs before the change notification so listeners see the
+                // A horizontal capsule may not keep a conical end, so a Conical side is switched to
+                // Dome here. This runs before the change notification so listeners see the
                 // corrected sides.
                 if (body == DataTypes.BodyShapes.HorizontalCapsule)
                 {
-                    if (LeftOrBottom == DataTypes.SideShapes.Flat)
+                    if (LeftOrBottom == DataTypes.SideShapes.Conical)
                     {
-                        LeftOrBottom = DataTypes.SideShapes.Curve;
+                        LeftOrBottom = DataTypes.SideShapes.Dome;
                     }
-                    if (RightOrTop == DataTypes.SideShapes.Flat)
+                    if (RightOrTop == DataTypes.SideShapes.Conical)
                     {
-                        RightOrTop = DataTypes.SideShapes.Curve;
+                        RightOrTop = DataTypes.SideShapes.Dome;
                     }
                 }
                 RaisePropertyChanged("Body");
@@ -100,14 +99,14 @@ namespace Welbetor.IA.DRS.UI.Model
 
         public TankParameters()
         {
-            UnitSystem = DataTypes.UnitSystems.SI;
-            LengthUnit = DataTypes.LengthUnits.Meter;
-            DensityUnit = DataTypes.DensityUnits.KilogramPerCubicMeter;
-            PressureUnit = DataTypes.PressureUnits.Pascal;
+            UnitSystem = DataTypes.UnitSystems.Unit1;
+            LengthUnit = DataTypes.LengthUnits.m;
+            DensityUnit = DataTypes.DensityUnits.g_cm3;
+            PressureUnit = DataTypes.PressureUnits.kPa;
 
-            Mode = DataTypes.ParameterModes.UseReferencePoint;
+            Mode = DataTypes.ParameterModes.Mode1;
             // Body is set before the side shapes here, so the capsule correction does not apply.
-            // Both sides are then set to Curve explicitly below.
+            // Both sides are then set to Dome explicitly below.
             Body = DataTypes.BodyShapes.Sphere;
             ReferencePoint = 0.1;
             ZeroPoint = 0.2;
@@ -116,8 +115,8 @@ namespace Welbetor.IA.DRS.UI.Model
             Density = 1;
             ZeroPressure = 1;
             FullPressure = 2;
-            LeftOrBottom = DataTypes.SideShapes.Curve;
-            RightOrTop = DataTypes.SideShapes.Curve;
+            LeftOrBottom = DataTypes.SideShapes.Dome;
+            RightOrTop = DataTypes.SideShapes.Dome;
 
             Length = 0.4;
             TopHeight = 0.3;
@@ -136,7 +135,7 @@ namespace Welbetor.IA.DRS.UI.Model
             PressureUnit = parameter.PressureUnit;
 
             Mode = parameter.Mode;
-            // Body is copied before the sides, so the sides copied next overwrite any Curve that
+            // Body is copied before the sides, so the sides copied next overwrite any Dome that
             // the Body setter forced.
             Body = parameter.Body;
             ReferencePoint = parameter.ReferencePoint;

@@ -85,9 +85,9 @@ namespace Welbetor.IA.DRS.UI.ViewModel
                             return;
                         }
 
-                        // While busy, only Execute is blocked. Every other standard action still
+                        // While busy, only Apply is blocked. Every other standard action still
                         // reaches the wizard.
-                        if(actionId == YStandardActionId.Execute)
+                        if(actionId == YStandardActionId.Apply)
                         {
                             if(this.FunctionContext.IsBusy == true)
                             {

@@ -133,7 +133,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel
                 List<string> record = null;
                 if (result)
                 {
-                    result = file.ReadLine(ref record) && record != null && record.Count >= 1;
+                    result = file.ReadLine(out record) && record != null && record.Count >= 1;
                     if (result)
                     {
                         result = string.Compare(record[0], Header) == 0;
@@ -145,7 +145,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel
                 }
                 if (result)
                 {
-                    result = file.ReadLine(ref record) && record != null && record.Count >= 2;
+                    result = file.ReadLine(out record) && record != null && record.Count >= 2;
                     if (result)
                     {
                         result = string.Compare(record[1], FormatVersion) == 0 && string.Compare(record[0], FormatVersionStr) == 0;
@@ -159,7 +159,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel
 
                 if (result)
                 {
-                    result = file.ReadLine(ref record) && record != null && record.Count >= 2;
+                    result = file.ReadLine(out record) && record != null && record.Count >= 2;
                     if (result)
                     {
                         result = int.TryParse(record[1], out validPoints);
@@ -179,7 +179,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel
 
                 if (result)
                 {
-                    result = file.ReadLine(ref record) && record != null && record.Count >= 2;
+                    result = file.ReadLine(out record) && record != null && record.Count >= 2;
                     if (result)
                     {
                         result = string.Compare(record[1], UnitX) == 0 && string.Compare(record[0], UnitXStr) == 0;
@@ -192,7 +192,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel
 
                 if (result)
                 {
-                    result = file.ReadLine(ref record) && record != null && record.Count >= 2;
+                    result = file.ReadLine(out record) && record != null && record.Count >= 2;
                     if (result)
                     {
                         result = string.Compare(record[1], UnitY) == 0 && string.Compare(record[0], UnitYStr) == 0;
@@ -207,7 +207,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel
                 {
                     // Consumes the blank separator line after the header without checking what it
                     // contains.
-                    result = file.ReadLine(ref record);
+                    result = file.ReadLine(out record);
                     if (!result)
                     {
                         ErrorMessage = file.ErrorMessage;
@@ -237,7 +237,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel
         {
             List<string> record = null;
             bool result = true;
-            while (file.ReadLine(ref record))
+            while (file.ReadLine(out record))
             {
                 if (record == null || record.Count == 0) continue;
                 // A lone "\r" is treated as a blank line from CRLF endings.

@@ -5,10 +5,9 @@ using System.IO;
 using Microsoft.Win32;
 
 using DRSUI = Welbetor.IA.DRS.UI;
-using Welbetor.IA.DRS.Datatypes;
+using DataTypes = Welbetor.IA.DRS.Datatypes.DataTypes;
 using Welbetor.IA.DRS.Datatypes.Data;
 using Welbetor.IA.DRS.UI.Model;
-using Welbetor.IA.DRS.Utility;
 
 namespace Welbetor.IA.DRS.UI.ViewModel
 {

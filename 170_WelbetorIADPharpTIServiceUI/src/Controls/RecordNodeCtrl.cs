@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Welbetor.IA.WPF.Toolkit.Converter;
 using Welbetor.IA.DPharpTI.Service.UI.ViewModel;
 
 namespace Welbetor.IA.DPharpTI.Service.UI.Controls

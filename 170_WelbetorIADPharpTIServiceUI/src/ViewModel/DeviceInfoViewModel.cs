@@ -1,7 +1,6 @@
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using System.Collections.ObjectModel;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.AdvanceFunction.UI.Model;
 using Welbetor.IA.DPharpTI.Service.UI.Model;
 
 namespace Welbetor.IA.DPharpTI.Service.UI.ViewModel

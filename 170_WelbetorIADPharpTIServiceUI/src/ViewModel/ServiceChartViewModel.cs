@@ -9,7 +9,6 @@ using Welbetor.IA.WPF.Toolkit.MVVM;
 
 
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
-using Welbetor.IA.Device.AdvFunc.Datatypes.Messages.IoCommand;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 using Welbetor.IA.DPharpTI.Service.UI.Model;

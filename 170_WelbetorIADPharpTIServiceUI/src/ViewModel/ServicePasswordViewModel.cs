@@ -3,6 +3,7 @@ using System.Windows.Input;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.DPharpTI.Service.UI.Utility;
+using ServicePasswordControl;
 
 
 namespace Welbetor.IA.DPharpTI.Service.UI.ViewModel

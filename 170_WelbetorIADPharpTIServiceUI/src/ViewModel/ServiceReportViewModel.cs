@@ -8,7 +8,6 @@ using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 
 using Welbetor.IA.DPharpTI.Service.UI.Model;
-using Welbetor.IA.DPharpTI.Service.UI.Services;
 using Welbetor.IA.DPharpTI.Service.UI.Utility;
 using Welbetor.IA.DPharpTI.Service.UI.Views;
 using Welbetor.IA.DPharpTI.Service.UI.Report;

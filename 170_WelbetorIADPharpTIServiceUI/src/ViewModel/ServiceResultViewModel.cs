@@ -18,7 +18,6 @@ using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 
 using Welbetor.IA.DPharpTI.Service.UI.Model;
-using Welbetor.IA.DPharpTI.Service.UI.Services;
 using Welbetor.IA.DPharpTI.Service.UI.Utility;
 using Welbetor.IA.DPharpTI.Service.UI.Views;
 
@@ -33,9 +32,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using Welbetor.IA.DPharpTI.Service.Datatypes;
 using Welbetor.IA.DPharpTI.Service.UI.Report;
-using RES2= Welbetor.IA.DPharpTI.Service.UI.Report.ViewModel.ReportResource;
 using Welbetor.IA.DPharpTI.Service.UI.Report.ViewModel;
-using Welbetor.IA.DPharpTI.Service.UI.Report.Loader;
 
 
 namespace Welbetor.IA.DPharpTI.Service.UI.ViewModel
@@ -281,7 +278,7 @@ namespace Welbetor.IA.DPharpTI.Service.UI.ViewModel
                 Height = 500,
                 Content = scrollViewer,
                 ShowInTaskbar = false,
-                Visibility = Visibility.Collapsed,
+                Visibility = System.Windows.Visibility.Collapsed,
                 WindowState = WindowState.Minimized
             };
             window.Show();

@@ -4,7 +4,6 @@ using System.Linq;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using System.Windows.Input;
-using Welbetor.IA.Dtm;
 using System.ComponentModel;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;

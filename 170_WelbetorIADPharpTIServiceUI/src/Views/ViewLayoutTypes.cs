@@ -3,6 +3,7 @@ namespace Welbetor.IA.DPharpTI.Service.UI.Views {
     /// Arrangement choices for a view's layout.
     /// </summary>
     public enum ViewLayoutTypes {
+        Normal,
         Horiz,
         Vertical
     }

@@ -1,7 +1,6 @@
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.Dtm.SELVATRA.Maintenance.UI.HART.Model;
-using Welbetor.IA.SELVATRA.Maintenance.UI.Extension;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
 using Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel;
 using Welbetor.IA.Device.AdvFunc.UI.Extensions;
@@ -206,6 +205,24 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.UI.HART.ViewModel
         #endregion
 
         #region Read Parameter Value
+
+        /// <summary>
+        /// Init upload data: releases the user role and the write protection, writes back the
+        /// values of an interrupted session (rollback file), then reads the initial device values.
+        /// Each step runs only after the one before succeeded.
+        /// </summary>
+        protected override void InitUploadDatas()
+        {
+            this.Context.IsBusy = true;
+            var sequence = new ActionSequence();
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.ReleaseUserRole, FailedAct = this.OnReadUserRoleFailed });
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.ReleaseWriteProtect, FailedAct = this.OnReleaseWriteProtectFailed });
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.RollBackProcess, FailedAct = this.OnRollBackProcessFailed });
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.ReadInitInformation, FailedAct = this.OnReadInitInformationFailed });
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.ReadSubBandConditionInfo, FailedAct = this.OnReadSubBandConditionInfoFailed });
+            sequence.OnSuccessCompleted = this.OnInitUploadDatasCompleted;
+            sequence.Execute();
+        }
 
         /// <summary>
         /// On update init device data completed

@@ -1,7 +1,6 @@
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.Dtm.SELVATRA.Maintenance.UI.HART.Model;
-using Welbetor.IA.SELVATRA.Maintenance.UI.Extension;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
 using Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel;
 using Welbetor.IA.Device.AdvFunc.UI.Extensions;
@@ -9,6 +8,8 @@ using Welbetor.IA.Device.AdvFunc.UI;
 using Welbetor.IA.SELVATRA.Maintenance.Datatypes;
 using Welbetor.IA.SELVATRA.Maintenance.Resources;
 using System;
+using PrognosisSelectTypes = Welbetor.IA.SELVATRA.Maintenance.UI.Model.PrognosisSelectTypes;
+using PrognosisTypeTypes = Welbetor.IA.SELVATRA.Maintenance.UI.Model.PrognosisTypeTypes;
 
 namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.UI.HART.ViewModel
 {
@@ -121,6 +122,25 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.UI.HART.ViewModel
         }
 
         /// <summary>
+        /// Init upload data: releases the user role and the write protection, writes back the
+        /// values of an interrupted session (rollback file), then reads the initial device values.
+        /// Each step runs only after the one before succeeded.
+        /// </summary>
+        protected override void InitUploadDatas()
+        {
+            this.Context.IsBusy = true;
+            var sequence = new ActionSequence();
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.ReleaseUserRole, FailedAct = this.OnReadUserRoleFailed });
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.ReleaseWriteProtect, FailedAct = this.OnReleaseWriteProtectFailed });
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.RollBackProcess, FailedAct = this.OnRollBackProcessFailed });
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.ReadInitInformation, FailedAct = this.OnReadInitInformationFailed });
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.ReadPognosisInfo, FailedAct = this.OnReadPognosisInfoFailed });
+            sequence.ActItems.Add(new ActionSequenceItem() { ExecuteAct = this.UpdateInitPrognosisDatas, FailedAct = this.OnReadFailed });
+            sequence.OnSuccessCompleted = this.OnInitUploadDatasCompleted;
+            sequence.Execute();
+        }
+
+        /// <summary>
         /// On update init device data completed
         /// </summary>
         private void OnInitUploadDatasCompleted()
@@ -229,11 +249,11 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.UI.HART.ViewModel
                     this.Context.Parameters.PrognosisAlarmTime.OriginalValue = this.PrognosisAlarmTimeVM.DataSource.PrognosisAlarmTimeValue;
                     this.Context.Parameters.PrognosisAlarmTime.Value = this.PrognosisAlarmTimeVM.DataSource.PrognosisAlarmTimeValue;
 
-                    this.PrognosisSelectVM.DataSource.UpdatePrognosisSelectType(resp.PrognosisInfos.PrognosisSelectType);
+                    this.PrognosisSelectVM.DataSource.UpdatePrognosisSelectType(resp.PrognosisInfos.PrognosisSelectType.ToUIType());
                     this.Context.Parameters.CurrentPrognosisSelectedType.OriginalValue = (uint)this.PrognosisSelectVM.DataSource.PrognosisSelectType;
                     this.Context.Parameters.CurrentPrognosisSelectedType.Value = (uint)this.PrognosisSelectVM.DataSource.PrognosisSelectType;
 
-                    this.PrognosisTypeVM.DataSource.UpdatePrognosisTypeType(resp.PrognosisInfos.PrognosisTypeType);
+                    this.PrognosisTypeVM.DataSource.UpdatePrognosisTypeType(resp.PrognosisInfos.PrognosisTypeType.ToUIType());
                     this.Context.Parameters.PrognosisTypeItem.OriginalValue = (uint)this.PrognosisTypeVM.DataSource.PrognosisTypeType;
                     this.Context.Parameters.PrognosisTypeItem.Value = (uint)this.PrognosisTypeVM.DataSource.PrognosisTypeType;
 

@@ -144,6 +144,23 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.UI.HART.ViewModel
         }
 
         /// <summary>
+        /// Init upload data: releases the user role and the write protection, writes back the
+        /// values of an interrupted session (rollback file), then reads the initial device values.
+        /// Each step runs only after the one before succeeded.
+        /// </summary>
+        protected override void InitUploadDatas()
+        {
+            Context.IsBusy = true;
+            var sequence = new Welbetor.IA.Device.AdvFunc.UI.Model.ActionSequence();
+            sequence.ActItems.Add(new Welbetor.IA.Device.AdvFunc.UI.Model.ActionSequenceItem() { ExecuteAct = ReleaseUserRole, FailedAct = OnReadUserRoleFailed });
+            sequence.ActItems.Add(new Welbetor.IA.Device.AdvFunc.UI.Model.ActionSequenceItem() { ExecuteAct = ReleaseWriteProtect, FailedAct = OnReleaseWriteProtectFailed });
+            sequence.ActItems.Add(new Welbetor.IA.Device.AdvFunc.UI.Model.ActionSequenceItem() { ExecuteAct = RollBackProcess, FailedAct = OnRollBackProcessFailed });
+            sequence.ActItems.Add(new Welbetor.IA.Device.AdvFunc.UI.Model.ActionSequenceItem() { ExecuteAct = ReadInitInformation, FailedAct = OnReadInitInformationFailed });
+            sequence.OnSuccessCompleted = OnInitUploadDatasCompleted;
+            sequence.Execute();
+        }
+
+        /// <summary>
         /// Rollback values are applied before the auto refresh check, because applying them can
         /// change the noise balance mode that the check reads.
         /// </summary>

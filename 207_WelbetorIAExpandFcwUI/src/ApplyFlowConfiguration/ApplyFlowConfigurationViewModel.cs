@@ -68,7 +68,7 @@ namespace Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration
         protected override void InitViewModel()
         {
             // No device data is needed, so initialization completes at once with success.
-            this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+            this.OnInitializeCompleted_Handler(WizardResultCode.Next);
         }
 
         /// <summary>

@@ -15,6 +15,7 @@ namespace Welbetor.IA.ExpandFcw.UI.BasicModeSetup
     using Welbetor.IA.Fcw.UI.Common.Attributes;
     using Welbetor.IA.Fcw.UI.Common.Utility;
     using Conversion = Fcw.Calculations.Commons.Conversion;
+    using Parameter = Welbetor.IA.Fcw.Calculations.Datatypes.Parameter;
 
     /// <summary>
     /// Basic Mode Setup ViewModel
@@ -550,16 +551,16 @@ namespace Welbetor.IA.ExpandFcw.UI.BasicModeSetup
 
                     // Success is signalled only after every field is filled, so the wizard does
                     // not show partly loaded values.
-                    this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Next);
                 }
                 else
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.Fail);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
                 }
             }
             else
             {
-                this.OnInitializeCompleted_Handler(WizardResultCode.Fail);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
 

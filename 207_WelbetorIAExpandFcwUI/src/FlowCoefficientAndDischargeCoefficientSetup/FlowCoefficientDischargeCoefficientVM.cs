@@ -25,7 +25,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
     /// <summary>
     /// class of Flow Coefficient And Discharge Coefficient Set up
     /// </summary>
-    internal class FlowCoefficientDischargeCoefficientVM : FcwWizardContext, IDataErrorInfo
+    public class FlowCoefficientDischargeCoefficientVM : FcwWizardContext, IDataErrorInfo
     {
 
         #region Fields
@@ -128,7 +128,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
                     }
                     catch (Exception)
                     {
-                        MessageBox.Show(Resources.ImportInValidFile, Resources.Error);
+                        MessageBox.Show(Errors.ImportInvalidFileError, Resources.Error);
                     }
                 }));
             }
@@ -301,7 +301,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
                 var resFlowCoefficientSetupInfo = responses[0] as GetFlowCoefficientSetupInfoResponseMessage;
                 if( resFlowCoefficientSetupInfo?.FlowCoefficientSetupInfo == null )
                 {
-                    OnInitializeCompleted_Handler(WizardResultCode.Abort);
+                    OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
 
@@ -351,11 +351,11 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
                     CoefficientTableViewModel.CoefficientComponent[i].Coefficient = flowCoefficientSetupInfo.CoefficientList[i].ToString( CultureInfo.CurrentCulture );
                 }
 
-                OnInitializeCompleted_Handler(WizardResultCode.Success);
+                OnInitializeCompleted_Handler(WizardResultCode.Next);
             }
             else
             {
-                OnInitializeCompleted_Handler(WizardResultCode.Abort);
+                OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
 
@@ -462,7 +462,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
                     // the table changes.
                     if (parseLine[0] != "FlowNaviR2.02")
                     {
-                        MessageBox.Show(Resources.ImportInValidFile, Resources.Error);
+                        MessageBox.Show(Errors.ImportInvalidFileError, Resources.Error);
                         return;
                     }
 
@@ -510,7 +510,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
                 }
                 else
                 {
-                    MessageBox.Show(Resources.ImportInValidFile, Resources.Error);
+                    MessageBox.Show(Errors.ImportInvalidFileError, Resources.Error);
                 }
             }
         }

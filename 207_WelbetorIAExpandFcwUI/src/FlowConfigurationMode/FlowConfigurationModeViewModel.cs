@@ -6,6 +6,9 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode
     using System.Threading;
     using System.Windows.Input;
     using Welbetor.IA.ExpandFcw.Datatypes.Messages;
+    using GetModeSelectionInfoRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetModeSelectionInfoRequestMessage;
+    using GetModeSelectionInfoResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetModeSelectionInfoResponseMessage;
+    using SetModeSelectionInfoRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.SetModeSelectionInfoRequestMessage;
     using Welbetor.IA.Fcw.Datatypes;
     using Welbetor.IA.Fcw.Datatypes.Actions;
     using Welbetor.IA.Fcw.Datatypes.Messages;
@@ -194,7 +197,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode
                     FlowConfigModeType flowModeType = ((Fcw.Calculations.Datatypes.ModeSelectionInformation)message.ModeSelectionInfo).Xmtr_SimpleFlowCalcMode == 1 ?
                         FlowConfigModeType.Basic : FlowConfigModeType.Auto;
                     this.SetSelectedMode(flowModeType);
-                    this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Next);
                     return;
                 }
             }

@@ -106,7 +106,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         public GasOperatingRangeSetupViewModel()
         {
             // The region is read once at construction. A region change later does not affect which
-            // stored units are replaced by UNDEFINE.
+            // stored units are replaced by None.
             this.isJapanCurrentRegion = SystemUtil.IsJapanCurrentRegion();
         }
         #endregion
@@ -567,12 +567,12 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                 // stored value, including a real 0, is shown as is.
                 double referenceTemperatureValue = this.operatingRangeInfo.ReferenceTemperature.Value == InitialValue ? 0 : this.operatingRangeInfo.ReferenceTemperature.Value;
                 this.ReferenceTemperatureDataValue = referenceTemperatureValue.ToString(CultureInfo.CurrentCulture);
-                // In the Japan region, a stored unit with no SI counterpart becomes UNDEFINE so
+                // In the Japan region, a stored unit with no SI counterpart becomes None so
                 // that ValidateReferenceTemperatureUnit flags it. Outside Japan, an unknown unit
                 // leaves the unit unchanged.
                 if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(SI.TemperatureUnits), (int)this.operatingRangeInfo.ReferenceTemperature.Unit))
                 {
-                    this.ReferenceTemperatureUnit = TemperatureUnits.UNDEFINE;
+                    this.ReferenceTemperatureUnit = TemperatureUnits.None;
                 }
                 else
                 {
@@ -597,7 +597,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                 this.ReferencePressureDataValue = referencePressureValue.ToString(CultureInfo.CurrentCulture);
                 if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(SI.AtmosphericPressureUnits), (int)this.operatingRangeInfo.ReferencePressure.Unit))
                 {
-                    this.ReferencePressureUnit = AtmosphericPressureUnits.UNDEFINE;
+                    this.ReferencePressureUnit = AtmosphericPressureUnits.None;
                 }
                 else
                 {
@@ -625,18 +625,18 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             {
                 double maximumTemperatureValue = this.operatingRangeInfo.Temperature.Value == InitialValue ? 0 : this.operatingRangeInfo.Temperature.Value;
                 this.MaximumTemperature = maximumTemperatureValue.ToString(CultureInfo.CurrentCulture);
-                // In the Japan region, a non-SI temperature unit becomes UNDEFINE for other
-                // fluids. For saturated steam it becomes OC, so a steam record never shows an
+                // In the Japan region, a non-SI temperature unit becomes None for other
+                // fluids. For saturated steam it becomes Celsius, so a steam record never shows an
                 // undefined temperature unit here.
                 if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(SI.TemperatureUnits), (int)this.operatingRangeInfo.Temperature.Unit))
                 {
                     if (this.IsNotSaturatedSteam)
                     {
-                        this.TemperatureUnit = TemperatureUnits.UNDEFINE;
+                        this.TemperatureUnit = TemperatureUnits.None;
                     }
                     else
                     {
-                        this.TemperatureUnit = TemperatureUnits.OC;
+                        this.TemperatureUnit = TemperatureUnits.Celsius;
                     }
                 }
                 else
@@ -670,7 +670,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                 // SI.FluidStaticPressureUnits.
                 if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(SI.FluidStaticPressureUnits), (int)this.operatingRangeInfo.Pressure.Unit))
                 {
-                    this.PressureUnit = FluidStaticPressureUnits.UNDEFINE;
+                    this.PressureUnit = FluidStaticPressureUnits.None;
                 }
                 else
                 {
@@ -689,7 +689,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                 this.AtmosphericPressureDataValue = atmosphericPressureValue.ToString(CultureInfo.CurrentCulture);
                 if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(SI.AtmosphericPressureUnits), (int)this.operatingRangeInfo.AtmosphericPressure.Unit))
                 {
-                    this.AtmosphericPressureUnit = AtmosphericPressureUnits.UNDEFINE;
+                    this.AtmosphericPressureUnit = AtmosphericPressureUnits.None;
                 }
                 else
                 {
@@ -782,9 +782,9 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         /// </summary>
         private void ValidateReferenceTemperatureUnit()
         {
-            // UNDEFINE is the unit the Set methods assign when the Japan-region SI check rejects a
+            // None is the unit the Set methods assign when the Japan-region SI check rejects a
             // stored unit, so such a record fails here until the user picks a unit.
-            if (this.ReferenceTemperatureUnit == TemperatureUnits.UNDEFINE)
+            if (this.ReferenceTemperatureUnit == TemperatureUnits.None)
             {
                 this.Error = ResourceUtil.GetResource(typeof(Errors), "ReferenceTemperatureInvalidUnitErrorMessage93", this.cultureID) as string;
             }
@@ -795,7 +795,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         /// </summary>
         private void ValidateReferencePressureUnit()
         {
-            if (this.ReferencePressureUnit == AtmosphericPressureUnits.UNDEFINE)
+            if (this.ReferencePressureUnit == AtmosphericPressureUnits.None)
             {
                 this.Error = ResourceUtil.GetResource(typeof(Errors), "ReferenceStaticPressureUnitInvalidValueErrorMessage95", this.cultureID) as string;
             }
@@ -806,7 +806,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         /// </summary>
         private void ValidateTemperatureUnit()
         {
-            if (this.TemperatureUnit == TemperatureUnits.UNDEFINE)
+            if (this.TemperatureUnit == TemperatureUnits.None)
             {
                 this.Error = ResourceUtil.GetResource(typeof(Errors), "TemperatureInvalidUnitErrorMessage204", this.cultureID) as string;
             }
@@ -817,7 +817,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         /// </summary>
         private void ValidateAtmosphericPressureUnit()
         {
-            if (this.AtmosphericPressureUnit == AtmosphericPressureUnits.UNDEFINE)
+            if (this.AtmosphericPressureUnit == AtmosphericPressureUnits.None)
             {
                 this.Error = ResourceUtil.GetResource(typeof(Errors), "AtmosphericPressureInvalidUnitErrorMessage205", this.cultureID) as string;
             }
@@ -828,7 +828,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         /// </summary>
         private void ValidatePressureUnit()
         {
-            if (this.PressureUnit == FluidStaticPressureUnits.UNDEFINE)
+            if (this.PressureUnit == FluidStaticPressureUnits.None)
             {
                 this.Error = ResourceUtil.GetResource(typeof(Errors), "StaticPressureInvalidUnitErrorMessage203", this.cultureID) as string;
             }

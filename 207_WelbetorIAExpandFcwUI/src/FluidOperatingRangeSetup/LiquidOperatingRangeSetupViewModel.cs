@@ -5,7 +5,6 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
    using System.Globalization;
    using System.Reflection;
 
-   using Welbetor.IA.ExpandFcw.UI.Implementation.ViewModels.DataTypes;
    using Welbetor.IA.ExpandFcw.UI.ViewModel.Data;
    using Welbetor.IA.Fcw.Common.Utility;
    using Welbetor.IA.Fcw.Datatypes;
@@ -301,7 +300,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             // pick a unit before the values count as valid.
             if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(Welbetor.IA.Fcw.Datatypes.Units.SI.TemperatureUnits), (int)this.operatingRangeInfo.Temperature.Unit))
             {
-               this.TemperatureUnit = TemperatureUnits.NONE;
+               this.TemperatureUnit = TemperatureUnits.None;
             }
             else if (Enum.IsDefined(typeof(TemperatureUnits), (int)this.operatingRangeInfo.Temperature.Unit))
             {
@@ -320,7 +319,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             // non-SI stored unit is cleared to NONE.
             if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(Welbetor.IA.Fcw.Datatypes.Units.SI.TemperatureUnits), (int)this.operatingRangeInfo.ReferenceTemperature.Unit))
             {
-               this.ReferenceTemperatureUnit = TemperatureUnits.NONE;
+               this.ReferenceTemperatureUnit = TemperatureUnits.None;
             }
             else if (Enum.IsDefined(typeof(TemperatureUnits), this.operatingRangeInfo.ReferenceTemperature.Unit))
             {
@@ -346,7 +345,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
          switch (propertyName)
          {
             case "TemperatureUnit":
-               if (TemperatureUnit == TemperatureUnits.NONE)
+               if (TemperatureUnit == TemperatureUnits.None)
                {
                   this.Error = ResourceUtil.GetResource(typeof(Errors), "TemperatureInvalidUnitErrorMessage204", this.cultureID) as string;
                }
@@ -407,7 +406,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                break;
 
             case "ReferenceTemperatureUnit":
-               if (ReferenceTemperatureUnit == TemperatureUnits.NONE)
+               if (ReferenceTemperatureUnit == TemperatureUnits.None)
                {
                   this.Error = ResourceUtil.GetResource(typeof(Errors), "ReferenceTemperatureInvalidUnitErrorMessage93", this.cultureID) as string;
                }
@@ -430,7 +429,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                   {
                      // As with the operating range, the reference temperature is range-checked
                      // only for liquids. Otherwise any parseable number passes.
-                     if (this.operatingRangeInfo.FluidCat == FluidCategory.Liquid)
+                     if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.LiquidDippr)
                      {
                         double temperature = Convert.ToDouble(
                             this.referenceTemperatureDataValue, CultureInfo.CurrentCulture);
@@ -471,7 +470,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
          {
             // Only liquids are checked against the DipprTmin/DipprTmax limits. For other fluid
             // categories, only the min/max order is checked.
-            if (this.operatingRangeInfo.FluidCat == FluidCategory.Liquid)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.LiquidDippr)
             {
                // The limits are checked in the unit currently selected for the operating range, so
                // changing TemperatureUnit changes the result for the same digits.

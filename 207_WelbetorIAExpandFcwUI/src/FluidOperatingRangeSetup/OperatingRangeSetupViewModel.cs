@@ -320,7 +320,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                 // the category.
                 this.GasOperatingRangeSetupViewModel.Initialize(this.operatingRangeInfo, this.Context.CultureID);
 
-                this.OnInitializeCompleted_Handler(WizardResultCode.Success);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Next);
                 return;
             }
 
@@ -343,9 +343,9 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         /// </summary>
         protected override void ProcessData()
         {
-            // Liquid and LiquidWithVapour save through the liquid view model; every other category
+            // LiquidDippr and LiquidCustomDataTable save through the liquid view model; every other category
             // goes through the gas path and its pressure prompts.
-            if(this.operatingRangeInfo.FluidCat == (int)CategoryType.Liquid || this.operatingRangeInfo.FluidCat == (int)CategoryType.LiquidWithVapour)
+            if(this.operatingRangeInfo.FluidCat == (int)CategoryType.LiquidDippr || this.operatingRangeInfo.FluidCat == (int)CategoryType.LiquidCustomDataTable)
             {
                 this.UpdateLiquidOperatingRangeViewModel();
             }
@@ -365,10 +365,10 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             if (this.GasOperatingRangeSetupViewModel.IsValid && this.operatingRangeInfo != null)
             {  
                 bool dataValid = true;
-                // The pressure prompts are only run for categories other than VapourOrSteam and
-                // Superheated. They are asked in order: lower, then upper, then reference. Because
+                // The pressure prompts are only run for categories other than GasDippr and
+                // GasCustomDataTable. They are asked in order: lower, then upper, then reference. Because
                 // of the && on the next lines, a No answer stops the later prompts.
-                if ((operatingRangeInfo.FluidCat != (int)CategoryType.VapourOrSteam) && (operatingRangeInfo.FluidCat != (int)CategoryType.Superheated))
+                if ((operatingRangeInfo.FluidCat != (int)CategoryType.GasDippr) && (operatingRangeInfo.FluidCat != (int)CategoryType.GasCustomDataTable))
                 {
                     if (!this.IsLowerPressureRangeValid())
                     {

@@ -13,6 +13,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
     using Welbetor.IA.Fcw.UI.Common.Attributes;
     using Welbetor.IA.Fcw.UI.Common.Utility;
     using Welbetor.IA.ExpandFcw.UI.Models.Units;
+    using FluidTypeSetup = Welbetor.IA.Fcw.Datatypes.FluidTypeSetup;
 
     /// <summary>
     /// View model for the reference density and the density table's units. ReferenceDensityValue
@@ -76,7 +77,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             {
                 // This setter also calls UpdateReferenceDensity, which rewrites the reference
                 // density text for the chosen unit.
-                this.DensityUnit = Fcw.Datatypes.Units.DensityUnits.KilogramPerMeterCube;
+                this.DensityUnit = Fcw.Datatypes.Units.DensityUnits.KilogramsPerCubicMeter;
             }
             else
             {
@@ -364,10 +365,10 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             // unchanged.
             switch (densityUnits)
             {
-                case Fcw.Datatypes.Units.DensityUnits.KilogramPerMeterCube:
+                case Fcw.Datatypes.Units.DensityUnits.KilogramsPerCubicMeter:
                     this.StandardReferenceDensity = value;
                     break;
-                case Fcw.Datatypes.Units.DensityUnits.PoundPerFootCube:
+                case Fcw.Datatypes.Units.DensityUnits.PoundsPerCubicFeet:
                     this.StandardReferenceDensity = DensityConversion.ConvertLbFt3ToKgM3(value);
                     break;
             }
@@ -378,7 +379,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             // Runs after the collection's DensityUnit has already been switched. ReferenceDensity
             // still holds the number in the previous display unit and is converted from kg/m³ to
             // lb/ft³. This assumes the previous unit was kg/m³.
-            if (this.DensityUnit == Fcw.Datatypes.Units.DensityUnits.PoundPerFootCube)
+            if (this.DensityUnit == Fcw.Datatypes.Units.DensityUnits.PoundsPerCubicFeet)
             {
                 this.uiReferenceDensity = DensityConversion.ConvertKgM3ToLbFt3(this.ReferenceDensity);
             }

@@ -146,7 +146,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             FluidPhysicalPropertySetupInitInfo info = new FluidPhysicalPropertySetupInitInfo();
 
             // FluidType
-            info.FluidType = this.fluidPhysicalPropertyDensityViewModel.IsGasSetup ? FluidType.GASorVAPOR : FluidType.LIQUID;
+            info.FluidType = this.fluidPhysicalPropertyDensityViewModel.IsGasSetup ? FluidType.Gas : FluidType.Liquid;
 
             info.FluidDensityInitInfo = this.GetDensityInfo();
 
@@ -352,9 +352,9 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             {
                 // Two separate checks must both succeed: the transport or service result, and the
                 // validation of the density and viscosity data on the server.
-                if (FcwResult.SUCCEED == resMsg.ResultInfo.Result)
+                if (FcwResult.Succeed == resMsg.ResultInfo.Result)
                 {
-                    if (FcwResult.SUCCEED == resMsg.ValidationResult)
+                    if (FcwResult.Succeed == resMsg.ValidationResult)
                     {
                         // Clearing the flag makes the next initialization response skip rebuilding
                         // the density and viscosity view models, so the values just saved stay on
@@ -412,7 +412,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
                 // models; if either one is missing, the wizard cannot initialize this page.
                 if (null == responseMsg?.FluidPhysicalPropertySetupInitInfo?.FluidDensityInitInfo || null == responseMsg.FluidPhysicalPropertySetupInitInfo.FluidViscosityInitInfo)
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.FATAL);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
 
@@ -490,11 +490,11 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
                     this.isInstantiateRequired = true;
                 }
 
-                this.OnInitializeCompleted_Handler(WizardResultCode.OK);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Next);
             }
             else
             {
-                this.OnInitializeCompleted_Handler(WizardResultCode.FATAL);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
 

@@ -140,7 +140,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
 
                     break;
                 case "ViscosityDisplayUnit":
-                    if (this.ViscosityDisplayUnit == ViscosityUnits.ViscTypeUnDefined)
+                    if (this.ViscosityDisplayUnit == ViscosityUnits.None)
                     {
                         result = ResourceUtil.GetResource(typeof(Errors), "ViscosityInvalidUnitErrorMessage207", this.cultureID) as string;
                     }
@@ -163,7 +163,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
         /// </value>
         public bool IsGasSetup
         {
-            get { return this.fluidType == FluidType.GASorVAPOR; }
+            get { return this.fluidType == FluidType.Gas; }
         }
 
         /// <summary>

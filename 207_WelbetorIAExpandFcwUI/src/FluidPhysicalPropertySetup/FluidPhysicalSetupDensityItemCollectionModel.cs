@@ -97,10 +97,10 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
 
             switch (this.densityUnit)
             {
-                case DensityUnits.Kgm3:
+                case DensityUnits.KilogramsPerCubicMeter:
                     this.GetStandardDensityValues();
                     break;
-                case DensityUnits.Lbft3:
+                case DensityUnits.PoundsPerCubicFeet:
                     this.ConvertToPoundsPerCubicFeet();
                     break;
             }
@@ -208,13 +208,13 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             this.isComboBoxSelectionChanged = true;
             switch (this.temperatureUnit)
             {
-                case TemperatureUnits.DegC:
+                case TemperatureUnits.Celsius:
                     this.ConvertToCelsius();
                     break;
-                case TemperatureUnits.DegF:
+                case TemperatureUnits.Fahrenheit:
                     this.ConvertToFahrenHeit();
                     break;
-                case TemperatureUnits.K:
+                case TemperatureUnits.Kelvin:
                     this.GetStandardTemperatureUnitValues();
                     break;
             }
@@ -231,7 +231,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             {
                 // Kelvin is the stored unit, so the value is restored without conversion.
                 this[index].Temperature.Value = this.standardDensityItems[index].StandardTemperature;
-                this[index].Temperature.Unit = TemperatureUnits.K;
+                this[index].Temperature.Unit = TemperatureUnits.Kelvin;
             }
         }
 
@@ -243,7 +243,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             for (int index = 0; index < this.items.Count; index++)
             {
                 this[index].Temperature.Value = TemperatureConversion.ConvertKelvinToFahrenHeit(this.standardDensityItems[index].StandardTemperature);
-                this[index].Temperature.Unit = TemperatureUnits.DegF;
+                this[index].Temperature.Unit = TemperatureUnits.Fahrenheit;
             }
         }
 
@@ -255,7 +255,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             for (int index = 0; index < this.items.Count; index++)
             {
                 this[index].Temperature.Value = TemperatureConversion.ConvertKelvinToCelcius(this.standardDensityItems[index].StandardTemperature);
-                this[index].Temperature.Unit = TemperatureUnits.DegC;
+                this[index].Temperature.Unit = TemperatureUnits.Celsius;
             }
         }
 
@@ -295,7 +295,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
                 // The snapshot holds lb/ft³ here. For example 62.43 lb/ft³ becomes about 1000
                 // kg/m³.
                 this[index].DensityTemp = DensityConversion.ConvertLbFt3ToKgM3(this.standardDensityItems[index].DensityTemp);
-                this[index].Density.Unit = DensityUnits.Kgm3;
+                this[index].Density.Unit = DensityUnits.KilogramsPerCubicMeter;
             }
         }
 
@@ -308,7 +308,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             {
                 // For example 1000 kg/m³ becomes about 62.43 lb/ft³.
                 this[index].DensityTemp = DensityConversion.ConvertKgM3ToLbFt3(this.standardDensityItems[index].DensityTemp);
-                this[index].Density.Unit = DensityUnits.Lbft3;
+                this[index].Density.Unit = DensityUnits.PoundsPerCubicFeet;
             }
         }
 
@@ -328,13 +328,13 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             this.isComboBoxSelectionChanged = true;
             switch (this.fluidStaticPressureUnit)
             {
-                case FluidStaticPressureUnits.Bar:
+                case FluidStaticPressureUnits.BarAbsolute:
                     this.ConvertPressureToBar();
                     break;
                 case FluidStaticPressureUnits.BarGauge:
                     this.ConvertPressureValuesToBarGauage();
                     break;
-                case FluidStaticPressureUnits.KPa:
+                case FluidStaticPressureUnits.KPaAbsolute:
                     this.ConvertPressureValuesToKpa();
                     break;
                 case FluidStaticPressureUnits.KPaGauge:
@@ -442,7 +442,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             {
                 // For example 101.325 kPa is 1.01325 bar.
                 this[index].Pressure.Value = PressureConversion.ConvertKpaToBar(this.standardDensityItems[index].Pressure.Value);
-                this[index].Pressure.Unit = FluidStaticPressureUnits.Bar;
+                this[index].Pressure.Unit = FluidStaticPressureUnits.BarAbsolute;
             }
         }
 

@@ -245,10 +245,10 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             // still been replaced.
             switch (this.viscosityUnit)
             {
-                case ViscosityUnits.PaSec:
+                case ViscosityUnits.PascalSecond:
                     this.GetStandardViscosityValues();
                     break;
-                case ViscosityUnits.LbFtSec:
+                case ViscosityUnits.PoundPerFeetSecond:
                     this.ConvertViscosityToLbsPerFt();
                     break;
             }
@@ -270,13 +270,13 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             this.isComboBoxSelectionChanged = true;
             switch (this.temperatureUnit)
             {
-                case TemperatureUnits.DegC:
+                case TemperatureUnits.Celsius:
                     this.ConvertToCelsius();
                     break;
-                case TemperatureUnits.DegF:
+                case TemperatureUnits.Fahrenheit:
                     this.ConvertToFahrenheitValues();
                     break;
-                case TemperatureUnits.K:
+                case TemperatureUnits.Kelvin:
                     // Kelvin is the stored unit, so StandardTemperature is copied across
                     // unchanged.
                     this.GetStandardTemperatureValues();
@@ -300,7 +300,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
                 // Converts from StandardTemperature in Kelvin, not from the shown value. For
                 // example 300 K gives 26.85 °C.
                 this[index].Temperature.Value = TemperatureConversion.ConvertKelvinToCelcius(this.standardViscosityItems[index].StandardTemperature);
-                this[index].Temperature.Unit = TemperatureUnits.DegC;
+                this[index].Temperature.Unit = TemperatureUnits.Celsius;
             }
         }
 
@@ -313,7 +313,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             {
                 // For example 300 K gives 80.33 °F.
                 this[index].Temperature.Value = TemperatureConversion.ConvertKelvinToFahrenHeit(this.standardViscosityItems[index].StandardTemperature);
-                this[index].Temperature.Unit = TemperatureUnits.DegF;
+                this[index].Temperature.Unit = TemperatureUnits.Fahrenheit;
             }
         }
 
@@ -325,7 +325,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             for (int index = 0; index < this.standardViscosityItems.Count; index++)
             {
                 this[index].Temperature.Value = this.standardViscosityItems[index].StandardTemperature;
-                this[index].Temperature.Unit = TemperatureUnits.K;
+                this[index].Temperature.Unit = TemperatureUnits.Kelvin;
             }
         }
 
@@ -351,7 +351,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
                 // The snapshot was taken while the rows still showed PaSec, so its ViscosityTemp
                 // is in Pa·s here.
                 this[index].ViscosityTemp = ViscosityDynamicConversion.ConvertPaSecToLbFtSec(this.standardViscosityItems[index].ViscosityTemp);
-                this[index].ViscosityUnit.Unit = ViscosityUnits.LbFtSec;
+                this[index].ViscosityUnit.Unit = ViscosityUnits.PoundPerFeetSecond;
             }
         }
 
@@ -365,7 +365,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
                 // The snapshot was taken while the rows still showed LbFtSec, so its ViscosityTemp
                 // is converted back to Pa·s.
                 this[index].ViscosityTemp = ViscosityDynamicConversion.ConvertLbFtsecToPaSec(this.standardViscosityItems[index].ViscosityTemp);
-                this[index].ViscosityUnit.Unit = ViscosityUnits.PaSec;
+                this[index].ViscosityUnit.Unit = ViscosityUnits.PascalSecond;
             }
         }
 

@@ -239,18 +239,18 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidTypeSetup
             fluidSetupInformation.Gbl_PhysicalPropertyName = category_method;
             fluidSetupInformation.UI_FluidNameMethodCode = selected_category_method_id;
 
-            if (SelectedFluidTypeCategory.Category == CategoryType.Chemical
-                || SelectedFluidTypeCategory.Category == CategoryType.Hydrocabon)
+            if (SelectedFluidTypeCategory.Category == CategoryType.GasDippr
+                || SelectedFluidTypeCategory.Category == CategoryType.Steam)
             {
                 fluidSetupInformation.UI_ChemID = category_method;
             }
 
-            if (SelectedFluidTypeCategory.Category == CategoryType.Chemical)
+            if (SelectedFluidTypeCategory.Category == CategoryType.GasDippr)
             {
                 fluidSetupInformation.Gbl_OperatingRangeSetupLiquidCategory = EnumUtil.ToEnumString(SelectedFluidTypeCategory.Category, true);
                 fluidSetupInformation.Gbl_OperatingRangeSetupLiquid = category_method;
             }
-            else if (SelectedFluidTypeCategory.Category == CategoryType.Liquid)
+            else if (SelectedFluidTypeCategory.Category == CategoryType.LiquidDippr)
             {
                 fluidSetupInformation.Gbl_OperatingRangeSetupLiquidCategory = EnumUtil.ToEnumString(SelectedFluidTypeCategory.Category, true);
                 fluidSetupInformation.Gbl_OperatingRangeSetupLiquid = category_method;
@@ -298,17 +298,17 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidTypeSetup
                 GetFluidSetupInfoResponseMessage fluidSetupResponse = responseList[0] as GetFluidSetupInfoResponseMessage;
                 if (fluidSetupResponse == null)
                 {
-                    OnInitializeCompleted_Handler(WizardResultCode.Error);
+                    OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
                 Initialize(fluidSetupResponse.FluidSetupInfo);
                 // Raised after Initialize so the view refreshes the fluid type and its dependent
                 // lists from the loaded values.
                 OnPropertyChanged("SelectedFluidType");
-                OnInitializeCompleted_Handler(WizardResultCode.Success);
+                OnInitializeCompleted_Handler(WizardResultCode.Next);
                 return;
             }
-            OnInitializeCompleted_Handler(WizardResultCode.Error);
+            OnInitializeCompleted_Handler(WizardResultCode.Failed);
         }
 
         private void Initialize(FluidSetupInformation fluidSetupInfo)
@@ -324,17 +324,17 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidTypeSetup
             FluidTypeSetupModel fluidTypeSetup = SerializationHelper.DeserializeDataContract<FluidTypeSetupModel>(ResourceUtil.GetResource(typeof(Resources), "ExpandFluidTypeSetup", Context.CultureID) as string);
             if (fluidTypeSetup == null)
             {
-                OnInitializeCompleted_Handler(WizardResultCode.Error);
+                OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
             else
             {
                 fluidTypeSetupModel = fluidTypeSetup;
             }
-            // The server's gas Dippr list becomes the method list of the gas Vapor category.
+            // The server's gas Dippr list becomes the method list of the gas GasDippr category.
             FluidTypeModel gas = fluidTypeSetupModel.FluidTypeSetup.FirstOrDefault(f => f != null && f.FluidType == FluidType.Gas);
             if (gas != null)
             {
-                FluidTypeCategoryModel vapor = gas.Categories.FirstOrDefault(c => c != null && c.Category == CategoryType.Vapor);
+                FluidTypeCategoryModel vapor = gas.Categories.FirstOrDefault(c => c != null && c.Category == CategoryType.GasDippr);
                 SetDipprMethods(vapor, fluidSetupInformation.GasDipprList);
             }
             FluidTypeModel liquid = fluidTypeSetupModel.FluidTypeSetup.FirstOrDefault(f => f != null && f.FluidType == FluidType.Liquid);
@@ -344,7 +344,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidTypeSetup
             }
             // The server's liquid Dippr list becomes the method list of the liquid Liquid
             // category.
-            FluidTypeCategoryModel category = liquid.Categories.FirstOrDefault(c => c.Category == CategoryType.Liquid);
+            FluidTypeCategoryModel category = liquid.Categories.FirstOrDefault(c => c.Category == CategoryType.LiquidDippr);
             SetDipprMethods(category, fluidSetupInformation.LiquidDipprList);
         }
 

@@ -4,13 +4,10 @@ using System.ComponentModel;
 using Welbetor.IA.Fcw.Datatypes;
 using Welbetor.IA.Fcw.UI.Common.Attributes;
 using Welbetor.IA.Fcw.Common.Utility;
-using Welbetor.IA.Fcw.UI.Common.Saver;
 using Welbetor.IA.Fcw.UI.Common.Utility;
 using Welbetor.IA.Fcw.Resource;
 using System.Windows.Controls;
 using Welbetor.IA.Fcw.Resource.Properties;
-using Welbetor.IA.ExpandFcw.Datatypes.Entities;
-using Welbetor.IA.Fcw.Datatypes.Variables;
 
 namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
 {

@@ -139,7 +139,7 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
                 GetGasExpansionSetupInfoResponseMessage response = responses[0] as GetGasExpansionSetupInfoResponseMessage;
                 if (response == null || response.GasExpansionSetupInfo == null)
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.Error);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
 
@@ -149,7 +149,7 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
                 // past it.
                 if (gasExpansionSetupInfo.UI_GasExpFacOption != 2)
                 {
-                    this.OnInitializeCompleted_Handler(WizardResultCode.Cancel);
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Skip);
                     return;
                 }
 
@@ -159,11 +159,11 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
                 this.ContentVM.C1 = gasExpansionSetupInfo.C1;
                 this.ContentVM.C2 = gasExpansionSetupInfo.C2;
 
-                this.OnInitializeCompleted_Handler(WizardResultCode.Proceed);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Next);
             }
             else
             {
-                this.OnInitializeCompleted_Handler(WizardResultCode.Error);
+                this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
 

@@ -101,7 +101,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                     // Elsewhere an undefined unit leaves the current unit untouched.
                     if (this.isJapanCurrentRegion && !Enum.IsDefined(typeof(Welbetor.IA.Fcw.Datatypes.Units.SI.VolumetricGrossHeatingValueUnits), unit))
                     {
-                        this.VolumetricGrossHeatingDataUnit = VolumetricGrossHeatingValueUnits.Invalid;
+                        this.VolumetricGrossHeatingDataUnit = VolumetricGrossHeatingValueUnits.None;
                     }
                     else if (Enum.IsDefined(typeof(VolumetricGrossHeatingValueUnits), unit))
                     {
@@ -277,7 +277,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                 // UI_VgHvStandard always holds the heating value in MJ/m³: copied as is when the
                 // unit is MJ_Cu_M, otherwise converted from BTU/ft³. UI_VgHv keeps the value as
                 // typed, in the unit stored alongside it.
-                this.naturalGasSetupInfo.UI_VgHvStandard = this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MJ_Cu_M ? this.naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(this.naturalGasSetupInfo.UI_VgHv);
+                this.naturalGasSetupInfo.UI_VgHvStandard = this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter ? this.naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(this.naturalGasSetupInfo.UI_VgHv);
                 this.naturalGasSetupInfo.UI_VgHvUnit = (int)this.VolumetricGrossHeatingData.DataValue.Unit;
                 var requests = new List<FcwRequestMessage>
                 {
@@ -332,7 +332,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                     break;
 
                 case "VolumetricGrossHeatingDataUnit":
-                    if (this.VolumetricGrossHeatingDataUnit == VolumetricGrossHeatingValueUnits.Invalid)
+                    if (this.VolumetricGrossHeatingDataUnit == VolumetricGrossHeatingValueUnits.None)
                     {
                         this.Error = ResourceUtil.GetResource(typeof(Errors), "VolumetricGrossHeatingInvalidUnitErrorMessage85", cultureID) as string;
                     }
@@ -426,13 +426,13 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
             // The heating value range depends on the unit: 17.76 to 42.87 for MJ/m³, 476.66 to
             // 1150.59 for BTU/ft³. Any other unit, including Invalid, gets no range check here;
             // Invalid is reported through the unit property instead.
-            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MJ_Cu_M && (volumetricGrossValue < 17.76 || volumetricGrossValue > 42.87))
+            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter && (volumetricGrossValue < 17.76 || volumetricGrossValue > 42.87))
             {
                 this.Error = ResourceUtil.GetResource(typeof(Errors), "VolumetricGrossHeatingValueInvalidRangeErrorMessage110", cultureID) as string;
                 return;
             }
 
-            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTU_Cu_Ft &&
+            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTUPerCubicMeter &&
                                                                          (volumetricGrossValue < 476.66 || volumetricGrossValue > 1150.59))
             {
                 this.Error = ResourceUtil.GetResource(typeof(Errors), "VolumetricGrossHeatingValueInvalidRangeErrorMessage111", cultureID) as string;

@@ -277,7 +277,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                 // The standard value is always stored in MJ/m3. For example, a value already in
                 // MJ_m3_sm, such as 38, is copied as is, and any other unit goes through the
                 // BTU/ft3 conversion.
-                naturalGasSetupInfo.UI_VgHvStandard = volumetricGrossHeatingData.DataValue.Unit == (VolumetricGrossHeatingValueUnits.MJ_m3_sm) ? naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(naturalGasSetupInfo.UI_VgHv);
+                naturalGasSetupInfo.UI_VgHvStandard = volumetricGrossHeatingData.DataValue.Unit == (VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter) ? naturalGasSetupInfo.UI_VgHv : FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM(naturalGasSetupInfo.UI_VgHv);
 
                 var requestMessage = new List<FcwRequestMessage>();                
                 requestMessage.Add(new FillXAgaArrayIsoRequestMessage(naturalGasSetupInfo));  
@@ -394,7 +394,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
 
             // The range depends on the unit. For any unit other than the two checked here, any
             // parsed number passes.
-            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MJ_m3_sm)
+            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter)
             {
                 // Inclusive range 20 to 48 for MJ_m3_sm.
                 if (value < 20 || value > 48)
@@ -404,7 +404,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                 }
             }
 
-            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTU_ft3_sft3)
+            if (VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTUPerCubicMeter)
             {
                 // Inclusive range 536.78 to 1288.28 for BTU_ft3_sft3.
                 if (value < 536.78 || value > 1288.28)

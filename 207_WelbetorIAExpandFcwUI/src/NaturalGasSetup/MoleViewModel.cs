@@ -6,7 +6,6 @@ using Welbetor.IA.Fcw.Datatypes;
 using System.Windows.Controls;
 using System.Windows;
 using Welbetor.IA.FlowNavigator.Help;
-using Welbetor.IA.Fcw.UI.Common.Saver;
 using Welbetor.IA.Fcw.UI.Common.Attributes;
 using System.ComponentModel;
 using Welbetor.IA.Fcw.UI.Common.Utility;

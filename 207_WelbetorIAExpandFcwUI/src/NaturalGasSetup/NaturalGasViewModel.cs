@@ -7,17 +7,12 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
     using Welbetor.IA.Fcw.Datatypes;
     using Welbetor.IA.Fcw.Datatypes.Actions;
     using Welbetor.IA.Fcw.Datatypes.Data;
-    using Welbetor.IA.Fcw.Datatypes.Infos;
     using Welbetor.IA.Fcw.Datatypes.Messages;
-    using Welbetor.IA.Fcw.Datatypes.Results;
     using Welbetor.IA.Fcw.Datatypes.Units;
-    using Welbetor.IA.Fcw.Datatypes.Units.MeasuredValueWithUnits;
-    using Welbetor.IA.Fcw.Datatypes.Variables;
     using Welbetor.IA.Fcw.Interfaces;
     using Welbetor.IA.Fcw.Resource;
     using Welbetor.IA.Fcw.Resource.Properties;
     using Welbetor.IA.Fcw.Common.Utility;
-    using Welbetor.IA.Fcw.UI.Common.Saver;
     using Welbetor.IA.Fcw.UI.Common.Utility;
     /// <summary>
     /// Wizard step for natural-gas setup. It reads the fluid category, then the selected property
@@ -43,7 +38,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
 
         private INaturalGasContext naturalGasContext;
 
-        public string Category { get; set; } = EnumUtil.ToEnumString(Fcw.Datatypes.FluidTypeSetup.CategoryType.Natural_Gas, false);
+        public string Category { get; set; } = EnumUtil.ToEnumString(Fcw.Datatypes.FluidTypeSetup.CategoryType.NaturalGas, false);
 
         /// <summary>
         /// The sub view models are created lazily on first use, so Context must already be set
@@ -169,12 +164,12 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                 GetFluidSetupInfoResponseMessage response = responses.FirstOrDefault() as GetFluidSetupInfoResponseMessage;
                 if (response == null)
                 {
-                    OnInitializeCompleted_Handler(WizardResultCode.Failure);
+                    OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
-               // When the fluid is not natural gas, this step reports Done instead of Failure, so
+               // When the fluid is not natural gas, this step reports Skip instead of Failed, so
                // the wizard can go on without natural-gas settings.
-               if (response.FluidSetupInfo.UI_FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.Natural_Gas)
+               if (response.FluidSetupInfo.UI_FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.NaturalGas)
                 {
                     GetCurrentNameMethod();
                     // The notice is raised again so the view rebinds the detail view model once it
@@ -183,12 +178,12 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                 }
                else
                 { 
-                     OnInitializeCompleted_Handler(WizardResultCode.Done);
+                     OnInitializeCompleted_Handler(WizardResultCode.Skip);
                 }
             }
             else
             {
-                OnInitializeCompleted_Handler(WizardResultCode.Failure);
+                OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
 
@@ -221,7 +216,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
             {
                 GetNaturalGasSetupInfoResponseMessage response = responses.FirstOrDefault() as GetNaturalGasSetupInfoResponseMessage;
                 // A missing response, a response of the wrong type, or missing setup info all end
-                // in Failure below.
+                // in Failed below.
                 if (response?.NaturalGasSetupInfo != null)
                 {
                     NameMethod = response.NaturalGasSetupInfo.Gbl_PhysicalPropertyName;
@@ -230,13 +225,13 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                 }
             }
 
-            OnInitializeCompleted_Handler(WizardResultCode.Failure);
+            OnInitializeCompleted_Handler(WizardResultCode.Failed);
         }
 
         private void InitializeNaturalGasContext()
         {
             // The method name is matched as an exact string. A name that matches no case leaves
-            // naturalGasContext null, which reports Failure. The ISO12213 molar-composition method
+            // naturalGasContext null, which reports Failed. The ISO12213 molar-composition method
             // shares the AGA8 detail view model.
             switch (NameMethod)
             {
@@ -260,30 +255,30 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
 
             if (naturalGasContext != null)
             {
-                // Exceptions thrown while initialisation is starting are turned into Failure. A
-                // null result from the callback is also treated as Failure.
+                // Exceptions thrown while initialisation is starting are turned into Failed. A
+                // null result from the callback is also treated as Failed.
                 try
                 {
                     naturalGasContext.Initialized(Context, result =>
                     {
                         if (result == null || result.HasError)
                         {
-                            OnInitializeCompleted_Handler(WizardResultCode.Failure);
+                            OnInitializeCompleted_Handler(WizardResultCode.Failed);
                         }
                         else
                         {
-                            OnInitializeCompleted_Handler(WizardResultCode.Success);
+                            OnInitializeCompleted_Handler(WizardResultCode.Next);
                         }
                     });
                 }
                 catch (Exception)
                 {
-                    OnInitializeCompleted_Handler(WizardResultCode.Failure);
+                    OnInitializeCompleted_Handler(WizardResultCode.Failed);
                 }
             }
             else
             {
-                OnInitializeCompleted_Handler(WizardResultCode.Failure);
+                OnInitializeCompleted_Handler(WizardResultCode.Failed);
             }
         }
     }

@@ -8,14 +8,11 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
     using Welbetor.IA.ExpandFcw.UI.Models.Units;
     using Welbetor.IA.Fcw.Datatypes;
     using Welbetor.IA.Fcw.Datatypes.Data;
-    using Welbetor.IA.Fcw.Datatypes.Infos;
     using Welbetor.IA.Fcw.Datatypes.Messages;
     using Welbetor.IA.Fcw.Datatypes.Units;
-    using Welbetor.IA.Fcw.Datatypes.Variables;
     using Welbetor.IA.Fcw.Resource;
     using Welbetor.IA.Fcw.Resource.Properties;
     using Welbetor.IA.Fcw.UI.Common.Attributes;
-    using Welbetor.IA.Fcw.UI.Common.Saver;
     using Welbetor.IA.Fcw.UI.Common.Utility;
 
     using Fcw.Common.Utility;

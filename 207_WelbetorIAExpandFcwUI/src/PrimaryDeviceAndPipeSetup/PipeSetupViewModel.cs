@@ -74,7 +74,7 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
 
             // Only a user-specified material takes a typed coefficient. Every other material
             // disables the field.
-            if (Material == Materials.UserSpecified)
+            if (Material == Materials.UserDefinedMaterial)
             {
                 IsCoefficientEnabled = true;
             }
@@ -89,10 +89,10 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
             // These go through the setters, which already force these same empty and default
             // values while NotAccelabar is false.
             DiameterValue = string.Empty;
-            DiameterUnit = DiameterUnits.Unspecified;
+            DiameterUnit = DiameterUnits.None;
             TemperatureValue = string.Empty;
-            TemperatureUnit = TemperatureUnits.Unspecified;
-            Material = Materials.Acrylic;
+            TemperatureUnit = TemperatureUnits.None;
+            Material = Materials.None;
         }
         #endregion
 
@@ -153,13 +153,13 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                     }
                     else
                     {
-                        // The defaults are 0 inch, 20 Celsius and Steel. They are written as text
+                        // The defaults are 0 inch, 20 Celsius and CarbonSteel. They are written as text
                         // in the current culture so they validate like typed input.
                         DiameterValue = (0).ToString(CultureInfo.CurrentCulture);
-                        DiameterUnit = DiameterUnits.INCH;
+                        DiameterUnit = DiameterUnits.Inch;
                         TemperatureValue = (20).ToString(CultureInfo.CurrentCulture);
-                        TemperatureUnit = TemperatureUnits.CELCIUS;
-                        Material = Materials.Steel;
+                        TemperatureUnit = TemperatureUnits.Celsius;
+                        Material = Materials.CarbonSteel;
                     }
                 }
             }
@@ -265,7 +265,7 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                 diameterData.DataValue.Unit = value;
                 if (NotAccelabar == false)
                 {
-                    diameterData.DataValue.Unit = DiameterUnits.Unspecified;
+                    diameterData.DataValue.Unit = DiameterUnits.None;
                 }
 
                 OnPropertyChanged("DiameterUnit");
@@ -345,21 +345,21 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
             }
             set
             {
-                // While NotAccelabar is false, the unit is always stored as Unspecified, whatever
+                // While NotAccelabar is false, the unit is always stored as None, whatever
                 // was assigned.
                 temperatureData.DataValue.Unit = value;
                 if (NotAccelabar == false)
                 {
-                    temperatureData.DataValue.Unit = TemperatureUnits.Unspecified;
+                    temperatureData.DataValue.Unit = TemperatureUnits.None;
                 }
 
                 // Kelvin shares the per-degree-Celsius unit because one kelvin step equals one
-                // Celsius step. For example, Unspecified gives an empty unit label.
-                if (temperatureData.DataValue.Unit == TemperatureUnits.CELCIUS || temperatureData.DataValue.Unit == TemperatureUnits.KELVIN)
+                // Celsius step. For example, None gives an empty unit label.
+                if (temperatureData.DataValue.Unit == TemperatureUnits.Celsius || temperatureData.DataValue.Unit == TemperatureUnits.Kelvin)
                 {
                     ThermalExpansionUnit = @"m/m/degC";
                 }
-                else if (temperatureData.DataValue.Unit == TemperatureUnits.FAHRENHEIT)
+                else if (temperatureData.DataValue.Unit == TemperatureUnits.Fahrenheit)
                 {
                     ThermalExpansionUnit = @"in/in/degF";
                 }
@@ -385,10 +385,10 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
             set
             {
                 material = value;
-                // While NotAccelabar is false, the material is always stored as Acrylic.
+                // While NotAccelabar is false, the material is always stored as None.
                 if (NotAccelabar == false)
                 {
-                    material = Materials.Acrylic;
+                    material = Materials.None;
                 }
 
                 OnPropertyChanged("Material");
@@ -430,7 +430,7 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                 case "DiameterUnit":
                     // The diameter and temperature checks apply only while NotAccelabar is true.
                     // Otherwise their inputs are cleared by design and must not block validation.
-                    if (NotAccelabar == true && DiameterUnit == DiameterUnits.Unspecified)
+                    if (NotAccelabar == true && DiameterUnit == DiameterUnits.None)
                     {
                         // The message text is looked up in the culture given to Initialize, while
                         // number parsing below uses the current culture.
@@ -457,7 +457,7 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                     }
                     break;
                 case "TemperatureUnit":
-                    if (NotAccelabar == true && TemperatureUnit == TemperatureUnits.Unspecified)
+                    if (NotAccelabar == true && TemperatureUnit == TemperatureUnits.None)
                     {
                         errorMessage = ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Errors), "PipeTemperatureInvalidUnitErrorMessage72", cultureID) as string;
                     }
@@ -522,12 +522,12 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                     {
                         // This branch writes the backing data and the material field directly
                         // rather than through the property setters. While NotAccelabar is false,
-                        // those setters would force the units to Unspecified and the material to
-                        // Acrylic, overwriting these fixed values. No property change is raised,
+                        // those setters would force the units to None and the material to
+                        // None, overwriting these fixed values. No property change is raised,
                         // so the screen is not refreshed with them.
-                        diameterData.DataValue.Unit = DiameterUnits.INCH;
+                        diameterData.DataValue.Unit = DiameterUnits.Inch;
                         Temperature = 21.1111;
-                        temperatureData.DataValue.Unit = TemperatureUnits.CELCIUS;
+                        temperatureData.DataValue.Unit = TemperatureUnits.Celsius;
                         material = Materials.CarbonSteel;
                     }
 

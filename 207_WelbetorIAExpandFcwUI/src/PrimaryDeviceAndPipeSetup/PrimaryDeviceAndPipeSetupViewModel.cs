@@ -5,6 +5,9 @@ using System.Globalization;
 using System.Windows;
 using Welbetor.IA.ExpandFcw.Datatypes;
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
+using GetPrimaryElementSetupInfoRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetPrimaryElementSetupInfoRequestMessage;
+using GetPrimaryElementSetupInfoResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetPrimaryElementSetupInfoResponseMessage;
+using SetPrimaryElementInfoRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.SetPrimaryElementInfoRequestMessage;
 using Welbetor.IA.ExpandFcw.Datatypes.PrimaryDeviceAndPipeSetup;
 using Welbetor.IA.Fcw.Calculations.Commons.Conversion;
 using Welbetor.IA.Fcw.Common.Utility;
@@ -200,7 +203,7 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                 // below are then never attached.
                 if (responseMessage?.PrimaryElementSetupInfo == null)
                 {
-                    OnInitializeCompleted_Handler(WizardResultCode.Error);
+                    OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
 
@@ -303,11 +306,11 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                 // 273 then relies on the field being set.
                 this.PipeSetup.Initialize(pipeSetupInfo, this.Context.CultureID);
                 this.pipeSetup.ThermalExpansion = primaryElementInfo.UI_PipeThermalCoeff;
-                OnInitializeCompleted_Handler(WizardResultCode.Success);
+                OnInitializeCompleted_Handler(WizardResultCode.Next);
                 return;
             }
 
-            OnInitializeCompleted_Handler(WizardResultCode.Error);
+            OnInitializeCompleted_Handler(WizardResultCode.Failed);
         }
 
         /// <summary>
@@ -431,15 +434,15 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
             // the previously stored standard temperature.
             switch (PrimaryDeviceSetup.TemperatureUnit)
             {
-                case TemperatureUnits.CELSIUS:
+                case TemperatureUnits.Celsius:
                     primaryElementInfo.UI_PETempStandard = TemperatureConversion.ConvertCelciusToKelvin(PrimaryDeviceSetup.Temperature);
                     break;
 
-                case TemperatureUnits.FAHRENHEIT:
+                case TemperatureUnits.Fahrenheit:
                     primaryElementInfo.UI_PETempStandard = TemperatureConversion.ConvertFahrenHeitToKelvin(PrimaryDeviceSetup.Temperature);
                     break;
 
-                case TemperatureUnits.KELVIN:
+                case TemperatureUnits.Kelvin:
                     primaryElementInfo.UI_PETempStandard = PrimaryDeviceSetup.Temperature;
                     break;
 
@@ -460,15 +463,15 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
 
             switch (PipeSetup.TemperatureUnit)
             {
-                case TemperatureUnits.CELSIUS:
+                case TemperatureUnits.Celsius:
                     primaryElementInfo.UI_PEPipeTempStandard = TemperatureConversion.ConvertCelciusToKelvin(PipeSetup.Temperature);
                     break;
 
-                case TemperatureUnits.FAHRENHEIT:
+                case TemperatureUnits.Fahrenheit:
                     primaryElementInfo.UI_PEPipeTempStandard = TemperatureConversion.ConvertFahrenHeitToKelvin(PipeSetup.Temperature);
                     break;
 
-                case TemperatureUnits.KELVIN:
+                case TemperatureUnits.Kelvin:
                     primaryElementInfo.UI_PEPipeTempStandard = PipeSetup.Temperature;
                     break;
             }
@@ -1408,9 +1411,9 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
             // Only these three device types keep the code object chosen in the UI. Every other
             // type is swapped for the matching code from the invariant configuration before its
             // Description and ID are stored.
-            if (PrimaryDeviceSetup.PrimaryDeviceType.SelectedPrimaryDeviceType?.Type != PrimaryDeviceType.OtherFlowmeterSignal
-                && PrimaryDeviceSetup.PrimaryDeviceType.SelectedPrimaryDeviceType?.Type != PrimaryDeviceType.IndividualOrifice &&
-                PrimaryDeviceSetup.PrimaryDeviceType.SelectedPrimaryDeviceType?.Type != PrimaryDeviceType.OtherOrificeMeters)
+            if (PrimaryDeviceSetup.PrimaryDeviceType.SelectedPrimaryDeviceType?.Type != PrimaryDeviceType.UserDefinedMode1
+                && PrimaryDeviceSetup.PrimaryDeviceType.SelectedPrimaryDeviceType?.Type != PrimaryDeviceType.UserDefinedMode2 &&
+                PrimaryDeviceSetup.PrimaryDeviceType.SelectedPrimaryDeviceType?.Type != PrimaryDeviceType.UserDefinedMode3)
             {
                 // This can return null when the configuration has no matching ID and SubCode pair,
                 // and the next lines read Description and ID from the result.

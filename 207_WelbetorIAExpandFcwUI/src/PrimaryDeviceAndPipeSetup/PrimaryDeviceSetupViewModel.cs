@@ -140,7 +140,7 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
         /// </summary>
         private void UpdateCoefficientStatus()
         {
-            if (this.Material == Materials.Other)
+            if (this.Material == Materials.UserDefinedMaterial)
             {
                 this.IsCoefficientEnabled = true;
             }
@@ -168,9 +168,9 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
         /// </summary>
         private void ResetMaterial()
         {
-            // Enabling material gives Smooth and disabling it gives None; the Material setter
+            // Enabling material gives StainlessSteel304 and disabling it gives None; the Material setter
             // still turns either into None for a pitot tube.
-            this.Material = this.isMaterialEnabled ? Materials.Smooth : Materials.None;
+            this.Material = this.isMaterialEnabled ? Materials.StainlessSteel304 : Materials.None;
         }
 
         /// <summary>
@@ -227,11 +227,11 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                     {
                         // Set the value as 0 and unit is in
                         this.DiameterValue = 0.ToString(CultureInfo.CurrentCulture);
-                        this.DiameterUnits = DiameterUnits.@in;
+                        this.DiameterUnits = DiameterUnits.Inch;
 
                         // Set the temperature value as 20 and degF
                         this.TemperatureValue = 20.ToString(CultureInfo.CurrentCulture);
-                        this.TemperatureUnit = TemperatureUnits.F;
+                        this.TemperatureUnit = TemperatureUnits.Fahrenheit;
                     }
                 }
             }
@@ -454,15 +454,15 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                     this.temperatureData.DataValue.Unit = TemperatureUnits.None;
                 }
 
-                // The label is taken from the temperature unit: F and R give "m/m/degC", C gives
-                // "in/in/degF", and any other unit, None included, gives an empty label.
-                if (this.temperatureData.DataValue.Unit == TemperatureUnits.F || this.temperatureData.DataValue.Unit == TemperatureUnits.R)
-                {
-                    this.ThermalExpansionUnit = "m/m/degC";
-                }
-                else if (this.temperatureData.DataValue.Unit == TemperatureUnits.C)
+                // The label is taken from the temperature unit: F and R give "in/in/degF", C gives
+                // "m/m/degC", and any other unit, None included, gives an empty label.
+                if (this.temperatureData.DataValue.Unit == TemperatureUnits.Fahrenheit || this.temperatureData.DataValue.Unit == TemperatureUnits.Rankine)
                 {
                     this.ThermalExpansionUnit = "in/in/degF";
+                }
+                else if (this.temperatureData.DataValue.Unit == TemperatureUnits.Celsius)
+                {
+                    this.ThermalExpansionUnit = "m/m/degC";
                 }
                 else
                 {
@@ -713,12 +713,12 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                     // skipping the setters, because those setters would force the units to None
                     // and the material to None while NotPitotTube is false.
                     this.Diameter = 0;
-                    this.diameterData.DataValue.Unit = DiameterUnits.@in;
+                    this.diameterData.DataValue.Unit = DiameterUnits.Inch;
                     this.Temperature = 20;
-                    this.temperatureData.DataValue.Unit = TemperatureUnits.F;
+                    this.temperatureData.DataValue.Unit = TemperatureUnits.Fahrenheit;
                     // Writing the field skips the Material setter, so no change notice is raised
                     // and the coefficient state stays as it was.
-                    this.material = Materials.Roughened;
+                    this.material = Materials.CarbonSteel;
                 }
 
                 return true;

@@ -470,9 +470,9 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
         public bool IsUserDefinedMode()
         {
             // Null-safe: with no selection this returns false.
-            return (this.SelectedPrimaryDeviceType?.Type is PrimaryDeviceType.UserDefinedProp
-                || this.SelectedPrimaryDeviceType?.Type is PrimaryDeviceType.MvrAveragingPitot
-                || this.SelectedPrimaryDeviceType?.Type is PrimaryDeviceType.MvrConeMeter);
+            return (this.SelectedPrimaryDeviceType?.Type is PrimaryDeviceType.UserDefinedMode1
+                || this.SelectedPrimaryDeviceType?.Type is PrimaryDeviceType.UserDefinedMode2
+                || this.SelectedPrimaryDeviceType?.Type is PrimaryDeviceType.UserDefinedMode3);
         }
 
         /// <summary>
@@ -749,7 +749,7 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
             switch (this.SelectedPrimaryDeviceType.Type)
             {
                 case PrimaryDeviceType.Orifice:
-                case PrimaryDeviceType.UserDefinedProp:
+                case PrimaryDeviceType.UserDefinedMode1:
                     imageSource = "Orifice.png";
                     break;
                 case PrimaryDeviceType.Nozzle:
@@ -758,8 +758,8 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                 case PrimaryDeviceType.Venturi:
                     imageSource = "Venturi.png";
                     break;
-                case PrimaryDeviceType.MultiportAveragingPitot:
-                case PrimaryDeviceType.MvrAveragingPitot:
+                case PrimaryDeviceType.PitotTube:
+                case PrimaryDeviceType.UserDefinedMode2:
                     // Verabar devices and any other description use the Verabar picture; only the
                     // two Accelabar descriptions use the Accelabar one.
                     if (this.SelectedDeviceTypeCode.Description != "Accelabar®"
@@ -774,7 +774,7 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
 
                     break;
                 case PrimaryDeviceType.ConeMeter:
-                case PrimaryDeviceType.MvrConeMeter:
+                case PrimaryDeviceType.UserDefinedMode3:
                     imageSource = "ConeMeters.png";
                     break;
             }
@@ -793,8 +793,8 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
         {
             // Averaging pitot devices have no primary device sizing, so the diameter and
             // temperature inputs get false.
-            if (this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.MvrAveragingPitot
-                || this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.MultiportAveragingPitot)
+            if (this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.UserDefinedMode2
+                || this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.PitotTube)
             {
                 return false;
             }
@@ -808,8 +808,8 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
         /// <returns>Primary device material </returns>
         private bool IsPrimaryDeviceMaterialAvaiable()
         {
-            if (this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.MvrAveragingPitot
-                || this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.MultiportAveragingPitot)
+            if (this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.UserDefinedMode2
+                || this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.PitotTube)
             {
                 return false;
             }
@@ -982,8 +982,8 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
             {
                 // Averaging pitot devices show a flow coefficient label and messages in place of
                 // discharge coefficient ones. This needs a selected device type.
-                return this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.MultiportAveragingPitot ||
-                  this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.MvrAveragingPitot;
+                return this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.PitotTube ||
+                  this.SelectedPrimaryDeviceType.Type is PrimaryDeviceType.UserDefinedMode2;
             }
         }
         #endregion

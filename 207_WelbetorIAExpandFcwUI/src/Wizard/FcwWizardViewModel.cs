@@ -1,3 +1,5 @@
+using Fdt.Dtm.Functions;
+using Welbetor.IA.Fcw.Datatypes.Actions;
 using System;
 using Welbetor.IA.Fcw.Datatypes;
 using Welbetor.IA.Fcw.Interfaces;
@@ -93,6 +95,37 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         /// The wizard context
         /// </summary>
         private FcwWizardContext wizardContext;
+
+        private System.Collections.Generic.List<StandardActionItem> currentStandardActions = new System.Collections.Generic.List<StandardActionItem>();
+        private System.Collections.Generic.List<FcwApplicationSpecificActionItem> currentCustomActions = new System.Collections.Generic.List<FcwApplicationSpecificActionItem>();
+
+        /// <summary>
+        /// Standard actions offered to the frame at the last function change
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<StandardActionItem> CurrentStandardActions
+        {
+            get { return currentStandardActions; }
+        }
+
+        /// <summary>
+        /// Custom actions offered to the frame at the last function change
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<FcwApplicationSpecificActionItem> CurrentCustomActions
+        {
+            get { return currentCustomActions; }
+        }
+
+        /// <summary>
+        /// Keeps a copy of the actions currently offered to the frame, so the wizard shows the same
+        /// state.
+        /// </summary>
+        public void SetCurrentActions(System.Collections.Generic.IEnumerable<StandardActionItem> standardActions, System.Collections.Generic.IEnumerable<FcwApplicationSpecificActionItem> customActions)
+        {
+            currentStandardActions = new System.Collections.Generic.List<StandardActionItem>(standardActions);
+            currentCustomActions = new System.Collections.Generic.List<FcwApplicationSpecificActionItem>(customActions);
+            OnPropertyChanged("CurrentStandardActions");
+            OnPropertyChanged("CurrentCustomActions");
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="FcwWizardViewModel" /> class.
@@ -390,7 +423,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                 // Subscribe to OnSaveCompleted 
                 switch (e.resultCode)
                 {
-                    case WizardResultCode.Successful:
+                    case WizardResultCode.Next:
                         if (wizardContext == null)
                         {
                             return;
@@ -426,7 +459,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                         OnPropertyChanged("CurrentSequence");
 
                         break;
-                    case WizardResultCode.Error:
+                    case WizardResultCode.Skip:
                         if (collectionView == null)
                         {
                             return;
@@ -462,7 +495,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
 
                         break;
 
-                    case WizardResultCode.Cancelled:
+                    case WizardResultCode.Failed:
                         break;
                 }
 

@@ -11,9 +11,12 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
     using System.Threading;
     using System.Windows.Threading;
     using ExpandFcw.Datatypes.Messages;
+    using GetPrimaryDeviceCodeRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetPrimaryDeviceCodeRequestMessage;
+    using GetPrimaryDeviceCodeResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.GetPrimaryDeviceCodeResponseMessage;
+    using OpenBinaryFileRequestMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.OpenBinaryFileRequestMessage;
+    using OpenBinaryFileResponseMessage = Welbetor.IA.ExpandFcw.Datatypes.Messages.OpenBinaryFileResponseMessage;
     using ExpandFcw.UI.Wizard.DebugModeSwitch;
     using Microsoft.Win32;
-    using Utility;
     using Welbetor.IA.Fcw.Common.Utility;
     using Welbetor.IA.Fcw.Datatypes;
     using Welbetor.IA.Fcw.Datatypes.Actions;
@@ -23,6 +26,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
     using Welbetor.IA.Fcw.UI.Common;
     using Welbetor.IA.Fcw.UI.Common.Utility;
     using ResourceUtil = Welbetor.IA.Fcw.Common.Utility.ResourceUtil;
+    using ActionId = Welbetor.IA.Fcw.UI.Wizard.FcwCustomActionId;
 
     /// <summary>
     /// Class for configuring actions handled by shell
@@ -186,9 +190,9 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         {
             switch (actionId)
             {
-                case FcwStandardActionId.ApplyAndDownload:
+                case FcwStandardActionId.Download:
                     // IsBusy is set here without the IsBusy guard that InvokeCustomAction uses. A
-                    // second ApplyAndDownload can therefore start while one is still running.
+                    // second Download can therefore start while one is still running.
                     this.fcwWizardViewModel.IsBusy = true;
                     this.SaveAndDownload();
                     break;
@@ -232,9 +236,9 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
             // The flag is set before the events fire, so a handler that calls ProcessActions again
             // on a mid page returns without doing anything.
             this.isMidActions = true;
-            // Find returns null if ApplyAndDownload is missing from the list. LoadStandardActions
+            // Find returns null if Download is missing from the list. LoadStandardActions
             // always adds it, so this assignment relies on that list.
-            this.StandardActions.ToList().Find(x => x.ActionId == FcwStandardActionId.ApplyAndDownload).Enabled = false;
+            this.StandardActions.ToList().Find(x => x.ActionId == FcwStandardActionId.Download).Enabled = false;
             if (this.OnFunctionChanged != null)
             {
                 this.OnFunctionChanged.Invoke(this.StandardActions, new EventArgs());
@@ -263,7 +267,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         {
             // Apply and download is enabled only on the last page, after every step of the
             // sequence has been visited.
-            this.StandardActions.ToList().Find(x => x.ActionId == FcwStandardActionId.ApplyAndDownload).Enabled = true;
+            this.StandardActions.ToList().Find(x => x.ActionId == FcwStandardActionId.Download).Enabled = true;
             if (this.OnFunctionChanged != null)
             {
                 this.OnFunctionChanged.Invoke(this.StandardActions, new EventArgs());
@@ -289,7 +293,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         /// </summary>
         private void ProcessFirstIndexActions()
         {
-            this.StandardActions.ToList().Find(x => x.ActionId == FcwStandardActionId.ApplyAndDownload).Enabled = false;
+            this.StandardActions.ToList().Find(x => x.ActionId == FcwStandardActionId.Download).Enabled = false;
             if (this.OnFunctionChanged != null)
             {
                 this.OnFunctionChanged.Invoke(this.standardActions, new EventArgs());
@@ -335,7 +339,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         {
             this.standardActions.Add(new FcwStandardActionItem(true, FcwStandardActionId.Exit, null));
             // Apply and download starts disabled. Only ProcessLastIndexActions turns it on.
-            this.standardActions.Add(new FcwStandardActionItem(false, FcwStandardActionId.ApplyAndDownload, null));
+            this.standardActions.Add(new FcwStandardActionItem(false, FcwStandardActionId.Download, null));
             this.standardActions.Add(new FcwStandardActionItem(true, FcwStandardActionId.Manual, null));
         }
 
@@ -518,7 +522,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                                     // A missing result is treated as a failure. The service's own
                                     // description is shown when one is present; otherwise the
                                     // generic file-open message is used.
-                                    if (resultInfo == null || resultInfo.Result == FcwResult.Failure)
+                                    if (resultInfo == null || resultInfo.Result == FcwResult.Fail)
                                     {
                                         var description = ResourceUtil.GetResource(typeof(Errors), "FileOpenErrorMessage150", this.fcwWizardViewModel.FcwContext.CultureID) as string;
                                         if (resultInfo != null && !string.IsNullOrEmpty(resultInfo.Description))
@@ -605,7 +609,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
             // Any missing link in the chain leaves sequence null, and the mode change is then
             // skipped without an error.
             ISequence sequence = this.fcwWizardViewModel?.CurrentSequence?.Content?.DataContext as ISequence;
-            sequence?.SetMode(FlowConfigModeType.Import);
+            sequence?.SetMode(FlowConfigModeType.Auto);
         }
 
         /// <summary>

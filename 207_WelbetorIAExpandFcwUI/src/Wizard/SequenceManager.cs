@@ -42,10 +42,10 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
             if (fcwSequences == null)
             {
                 fcwSequences = new List<SequenceModel>();
-                // Wizard pages are added before CalcPage pages, so the filtered view's positions
+                // Auto pages are added before Basic pages, so the filtered view's positions
                 // follow this order within each mode.
-                fcwSequences.AddRange(GetSequences(FlowConfigModeType.Wizard).ToList());
-                fcwSequences.AddRange(GetSequences(FlowConfigModeType.CalcPage).ToList());
+                fcwSequences.AddRange(GetSequences(FlowConfigModeType.Auto).ToList());
+                fcwSequences.AddRange(GetSequences(FlowConfigModeType.Basic).ToList());
             }
         }
 

@@ -1,3 +1,5 @@
+using Fdt.Dtm.Functions;
+using Welbetor.IA.Fcw.Datatypes.Actions;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -8,6 +10,7 @@ using System.Windows.Threading;
 using Welbetor.IA.Fcw.Datatypes;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.Interfaces.Delegates;
+using SequenceModel = Welbetor.IA.ExpandFcw.UI.Wizard.SequenceModel;
 
 namespace Welbetor.IA.Fcw3.UI.Wizard
 {
@@ -85,6 +88,37 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
         /// The wizard context
         /// </summary>
         private FcwWizardContext wizardContext = null;
+
+        private System.Collections.Generic.List<StandardActionItem> currentStandardActions = new System.Collections.Generic.List<StandardActionItem>();
+        private System.Collections.Generic.List<FcwApplicationSpecificActionItem> currentCustomActions = new System.Collections.Generic.List<FcwApplicationSpecificActionItem>();
+
+        /// <summary>
+        /// Standard actions offered to the frame at the last function change
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<StandardActionItem> CurrentStandardActions
+        {
+            get { return currentStandardActions; }
+        }
+
+        /// <summary>
+        /// Custom actions offered to the frame at the last function change
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<FcwApplicationSpecificActionItem> CurrentCustomActions
+        {
+            get { return currentCustomActions; }
+        }
+
+        /// <summary>
+        /// Keeps a copy of the actions currently offered to the frame, so the wizard shows the same
+        /// state.
+        /// </summary>
+        public void SetCurrentActions(System.Collections.Generic.IEnumerable<StandardActionItem> standardActions, System.Collections.Generic.IEnumerable<FcwApplicationSpecificActionItem> customActions)
+        {
+            currentStandardActions = new System.Collections.Generic.List<StandardActionItem>(standardActions);
+            currentCustomActions = new System.Collections.Generic.List<FcwApplicationSpecificActionItem>(customActions);
+            OnPropertyChanged("CurrentStandardActions");
+            OnPropertyChanged("CurrentCustomActions");
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="FcwWizardViewModel"/> class.
@@ -366,9 +400,9 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
 
                     // Each activation of this page adds another handler, because this event is
                     // never unsubscribed.
-                    if (this.wizardContext is Welbetor.IA.Fcw3.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceAndPipeSetupViewModel)
+                    if (this.wizardContext is Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceAndPipeSetupViewModel)
                     {
-                        (this.wizardContext as Welbetor.IA.Fcw3.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceAndPipeSetupViewModel).ImageSourceUpdated += this.FcwWizardViewModel_ImageSourceUpdated;
+                        (this.wizardContext as Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceAndPipeSetupViewModel).ImageSourceUpdated += this.FcwWizardViewModel_ImageSourceUpdated;
                     }
 
                     if (this.wizardContext != null)
@@ -414,12 +448,12 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
 
             try
             {
-                // Success attaches the save handler and shows the page; Back skips the page in the
-                // direction of travel; Cancel only processes actions.
+                // Next attaches the save handler and shows the page; Skip skips the page in the
+                // direction of travel; Failed only processes actions.
                 var resultCode = e.resultCode;
                 switch (resultCode)
                 {
-                    case WizardResultCode.Success:
+                    case WizardResultCode.Next:
                     {
                         if (this.wizardContext == null)
                         {
@@ -445,7 +479,7 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
                             {
                                 this.CreateImageUri(this.wizardContext.ImageSource);
                             }
-                            else if (this.wizardContext is Welbetor.IA.Fcw3.UI.FlowConfigurationMode.FlowConfigurationModeViewModel)
+                            else if (this.wizardContext is Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel)
                             {
                                 // Restoring default image
                                 this.CreateImageUri(string.Empty);
@@ -454,7 +488,7 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
                             this.CurrentSequence.Content = this.view;
 
                             // Get Header View.
-                            var flowCoefficientDischargeCoefficientVM = this.wizardContext as Welbetor.IA.Fcw3.UI.FlowCoefficientAndDischargeCoefficientSetup.FlowCoefficientDischargeCoefficientVM;
+                            var flowCoefficientDischargeCoefficientVM = this.wizardContext as Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup.FlowCoefficientDischargeCoefficientVM;
                             // Only the flow and discharge coefficient page has a header; other
                             // pages clear it.
                             this.CurrentSequence.ViewHeader = flowCoefficientDischargeCoefficientVM?.Header;
@@ -464,7 +498,7 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
                         break;
                     }
 
-                    case WizardResultCode.Back:
+                    case WizardResultCode.Skip:
                     {
                         if (this.collectionView == null)
                         {
@@ -500,7 +534,7 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
                         break;
                     }
 
-                    case WizardResultCode.Cancel:
+                    case WizardResultCode.Failed:
                     {
                         break;
                     }

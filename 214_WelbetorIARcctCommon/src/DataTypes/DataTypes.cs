@@ -261,6 +261,9 @@ namespace Welbetor.IA.Rcct.Common.DataTypes.Actions
     {
         Apply = 0,
         Close = 1,
-        Help = 2
+        Help = 2,
+        // Move to the previous / next item of the function's own list.
+        PreviousItem = 3,
+        NextItem = 4
     }
 }

@@ -6,7 +6,6 @@ using System;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
 using Welbetor.IA.SELVATRA.Maintenance.Resources;
 using System.Windows;
-using Welbetor.IA.SELVATRA.Maintenance.UI.Helper;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 using Welbetor.IA.Device.AdvFunc.Datatypes;
 

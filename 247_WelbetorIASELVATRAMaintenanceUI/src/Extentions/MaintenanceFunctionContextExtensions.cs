@@ -1,10 +1,7 @@
 using Welbetor.IA.SELVATRA.Maintenance.UI;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
 using Welbetor.IA.Device.AdvFunc.Datatypes;
-using Welbetor.IA.Device.AdvFunc.Utility.DatatypeExt;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
-using DeviceCategories = Welbetor.IA.Device.AdvFunc.Datatypes.DeviceCategories;
-using VersionInfo = Welbetor.IA.Device.AdvFunc.Datatypes.VersionInfo;
 
 namespace Welbetor.IA.SELVATRA.Maintenance.UI.Extentions
 {

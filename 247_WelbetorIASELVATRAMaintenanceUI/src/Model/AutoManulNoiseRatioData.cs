@@ -46,7 +46,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
             {
                 NoiseRatioAuto = NoiseRatioValue;
             }
-            else if (NoiseBalanceMode == NoiseBalanceModes.Manul)
+            else if (NoiseBalanceMode == NoiseBalanceModes.Manual)
             {
                 NoiseRaitoManual = NoiseRatioValue;
             }

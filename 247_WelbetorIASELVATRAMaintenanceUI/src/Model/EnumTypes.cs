@@ -69,6 +69,10 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
         /// </summary>
         [LocalizedDescription(ResourceType = typeof(Resources.Resources), StringId = "AmpLatchTypes_ALARM_REC_5")]
         ALARM_REC_5 = 6,
+        /// <summary>
+        /// No latch switch chosen: nothing is written to the device
+        /// </summary>
+        NO_CHANGE = 7,
     }
 
     /// <summary>
@@ -158,6 +162,16 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
         /// </summary>
         [LocalizedDescription(ResourceType = typeof(Resources.Resources), StringId = "PrognosisTypes_Not_Selected")]
         NOT_Selected = 3,
+    }
+
+    /// <summary>
+    /// Prognosis result codes read from the device's "Prognosis result" parameter
+    /// </summary>
+    public enum PrognosisResultTypes
+    {
+        PRGU_RESULT_UNKNOWN = 0,
+        PRGU_RESULT_PASS = 1,
+        PRGU_RESULT_FAILURE = 2,
     }
 
     /// <summary>

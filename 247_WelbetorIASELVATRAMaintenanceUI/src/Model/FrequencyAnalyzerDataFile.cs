@@ -133,7 +133,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
                 foreach (SignalStrenthData data in SignalStrenthData)
                 {
 
-                    file.WriteCell(string.Format("{0}", data.Frequency.GetFreqLabel(CultureInfo.InvariantCulture)));
+                    file.WriteCell(string.Format("{0}", ((FrequencyStrenghTypes)data.Frequency).GetFreqLabel(CultureInfo.InvariantCulture)));
                     file.WriteCell(string.Format("{0}", subBand));
                     file.WriteCell(string.Format("{0}",data.SiganlA.ToString(CultureInfo.InvariantCulture)));
                     file.WriteCell(string.Format("{0}", data.SiganlB.ToString(CultureInfo.InvariantCulture)));

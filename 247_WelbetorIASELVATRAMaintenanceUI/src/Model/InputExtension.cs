@@ -129,5 +129,13 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
             return retValue;
         }
 
+        /// <summary>
+        /// Upper limit only: valid_max_value itself is accepted, no lower limit is checked.
+        /// </summary>
+        public static bool ParseInput(this DataErrorInfoObject instance, string name, ref string s, string format, out double result, double valid_max_value)
+        {
+            return ParseInput(instance, name, ref s, format, out result, double.NaN, valid_max_value, null, false, true);
+        }
+
     }
 }

@@ -21,7 +21,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
 
         protected override void ParseResponseMessage(ReadPrognosisSelectResponseMessage response)
         {
-            PrognosisSelectType = response.PrognosisSelectType;
+            PrognosisSelectType = response.PrognosisSelectType.ToUIType();
             RaiseDataUpdateEvent();
         }
 

@@ -20,7 +20,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
 
         protected override void ParseResponseMessage(ReadPrognosisTypeResponseMessage response)
         {
-            PrognosisTypeType = response.PrognosisTypeType;
+            PrognosisTypeType = response.PrognosisTypeType.ToUIType();
             RaiseDataUpdateEvent();
         }
 

@@ -110,7 +110,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
                     var BandDataFound = FrequencyBandDatas.Find((r) => { return r.Frequency == (FrequencySections)freq; });
                     if(BandDataFound != null)
                     {
-                        SignalStrengthDataItem foundItem = new SignalStrengthDataItem() { Frequency = BandDataFound.Frequency };
+                        SignalStrengthDataItem foundItem = new SignalStrengthDataItem() { Frequency = (FrequencyStrenghTypes)BandDataFound.Frequency };
                         foundItem.SubBand.Value = BandDataFound.SubBand;
                         foundItem.SiganlA.Value = BandDataFound.SiganlA;
                         foundItem.SiganlB.Value = BandDataFound.SiganlB;

@@ -1,10 +1,8 @@
 using Welbetor.IA.Device.AdvFunc.UI.Extensions;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
-using Welbetor.IA.Device.AdvFunc.UI.View;
 using Welbetor.IA.SELVATRA.AdvFunc.Datatypes.Utility;
 using Welbetor.IA.SELVATRA.Maintenance.Datatypes;
 using Welbetor.IA.SELVATRA.Maintenance.Resources;
-using Welbetor.IA.SELVATRA.Maintenance.UI.View;
 using Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -848,7 +846,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
             this.Context.ProcessMessage<WritePrognosisTypeRequestMessage, WritePrognosisTypeResponseMessage>(
                     new WritePrognosisTypeRequestMessage
                     {
-                        PrognosisTypeType = ((PrognosisTypeTypes)this.PrognosisTypeItem.OriginalValue)
+                        PrognosisTypeType = ((PrognosisTypeTypes)this.PrognosisTypeItem.OriginalValue).ToMessageType()
                     },
                     (resp) => resp.ExecuteResponseCallBack(onWrote),
                     3);
@@ -865,7 +863,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
             this.Context.ProcessMessage<WritePrognosisSelectRequestMessage, WritePrognosisSelectResponseMessage>(
                 new WritePrognosisSelectRequestMessage
                 {
-                    PrognosisSelectType = ((PrognosisSelectTypes)this.CurrentPrognosisSelectedType.OriginalValue),
+                    PrognosisSelectType = ((PrognosisSelectTypes)this.CurrentPrognosisSelectedType.OriginalValue).ToMessageType(),
                 },
                 (resp) => resp.ExecuteResponseCallBack(onWritten),
                 3);

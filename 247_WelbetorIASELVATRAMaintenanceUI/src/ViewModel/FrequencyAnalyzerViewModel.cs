@@ -4,6 +4,7 @@ using System.Linq;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.SELVATRA.Maintenance.Datatypes;
+using LatchSwitchTypes = Welbetor.IA.SELVATRA.Maintenance.UI.Model.LatchSwitchTypes;
 
 namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welbetor.IA.AdvanceFunction.UI.Views;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;

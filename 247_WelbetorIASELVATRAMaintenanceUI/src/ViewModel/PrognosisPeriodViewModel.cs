@@ -1,5 +1,4 @@
 using System;
-using Welbetor.IA.AdvanceFunction.UI.Views;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;

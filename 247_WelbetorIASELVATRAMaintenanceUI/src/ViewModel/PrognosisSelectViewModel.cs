@@ -223,7 +223,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         {
             // The final argument 3 is passed through to ProcessMessage unchanged.
             this.Context.ProcessMessage<Datatypes.WritePrognosisSelectRequestMessage, Datatypes.WritePrognosisSelectResponseMessage>
-                        (new Datatypes.WritePrognosisSelectRequestMessage() { PrognosisSelectType = prognosisSelectedTypes }, resp =>
+                        (new Datatypes.WritePrognosisSelectRequestMessage() { PrognosisSelectType = prognosisSelectedTypes.ToMessageType() }, resp =>
                         {
                             resp.ExecuteResponseCallBack(onWritten);
                         },

@@ -212,7 +212,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         private void WritePrognosisType(PrognosisTypeTypes prognosisTypeTypes, ExecuteActionCallback onWritten)
         {
             this.Context.ProcessMessage<Datatypes.WritePrognosisTypeRequestMessage, Datatypes.WritePrognosisTypeResponseMessage>
-                        (new Datatypes.WritePrognosisTypeRequestMessage() { PrognosisTypeType = prognosisTypeTypes }, resp =>
+                        (new Datatypes.WritePrognosisTypeRequestMessage() { PrognosisTypeType = prognosisTypeTypes.ToMessageType() }, resp =>
                         {
                             // Unlike the select view model, the DataSource is updated here, inside
                             // the response callback, before the outer success handler runs.

@@ -9,6 +9,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
     using Welbetor.IA.SELVATRA.Maintenance.Resources;
     using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
     using Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel;
+    using PrognosisSelectTypes = Welbetor.IA.SELVATRA.Maintenance.UI.Model.PrognosisSelectTypes;
 
     /// <summary>
     /// SensorPrognosis viewmodel.
@@ -545,9 +546,9 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         protected void OnPrognosisExecute(object sender, EventArgs e)
         {
             this.Context.IsBusy = true;
-            // Old forecast curves are cleared only when execution is requested. A NOT_EXECUTED
+            // Old forecast curves are cleared only when execution is requested. A Not_Execute
             // write keeps the current curves visible.
-            if (this.prognosisExecuteVM.PrognosisExecutionItem.ItemValue != PrognosisExecutionTypes.NOT_EXECUTED)
+            if (this.prognosisExecuteVM.PrognosisExecutionItem.ItemValue != PrognosisExecutionTypes.Not_Execute)
             {
                 this.PrognosisData.ClearSensorPrognosisDatas();
             }
@@ -736,7 +737,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         {
             // When the forecast is not executed, periodic refresh stops and only sensor data is
             // read. Passing null makes RefreshSensorData clear the busy flag itself.
-            if (this.prognosisExecuteVM.PrognosisExecutionItem.ItemValue == PrognosisExecutionTypes.NOT_EXECUTED)
+            if (this.prognosisExecuteVM.PrognosisExecutionItem.ItemValue == PrognosisExecutionTypes.Not_Execute)
             {
                 this.KillTimedRefreshTimer();
                 this.RefreshSensorData(null);
@@ -1135,7 +1136,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
             this.Context.ProcessMessage<WritePrognosisSelectRequestMessage, WritePrognosisSelectResponseMessage>(
             new WritePrognosisSelectRequestMessage()
             {
-                PrognosisSelectType = prognosisSelectedTypes,
+                PrognosisSelectType = prognosisSelectedTypes.ToMessageType(),
             },
             (resp =>
             {

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
 using System.Windows.Input;
-using Welbetor.IA.SELVATRA.Maintenance.UI.Resources.Strings;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.SELVATRA.Maintenance.Datatypes;
 using Welbetor.IA.Device.AdvFunc.UI.Extensions;
-using Welbetor.IA.SELVATRA.Maintenance.UI.Extensions;
 
 namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
 {

@@ -5,7 +5,6 @@ using System.Threading;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.SELVATRA.Maintenance.Datatypes;
-using Welbetor.IA.SELVATRA.Maintenance.UI.Extensions;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
 using Welbetor.IA.Device.AdvFunc.UI.Extensions;
 
@@ -68,8 +67,8 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
 
         public void OnExecuteTuneAtZero(object parameter)
         {
-            // A run is not started again while the status is WRITING.
-            if (this.TuningAtZeroStatus != TuningAtZeroStatusType.WRITING)
+            // A run is not started again while the status is Executing.
+            if (this.TuningAtZeroStatus != TuningAtZeroStatusType.Executing)
             {
                 var actionSequence = new ActionSequence();
                 actionSequence.ActItems.AddRange(this.Context.WritePreOperations);
@@ -158,9 +157,9 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
                        if (r)
                        {
                            this.TuningAtZeroStatus = resp.TuningAtZeroStatus;
-                           // NORMAL and STATUS_ERROR end the run, so polling stops on either.
-                           if ((this.TuningAtZeroStatus == TuningAtZeroStatusType.NORMAL) ||
-                               (this.TuningAtZeroStatus == TuningAtZeroStatusType.STATUS_ERROR))
+                           // Successed and Falied end the run, so polling stops on either.
+                           if ((this.TuningAtZeroStatus == TuningAtZeroStatusType.Successed) ||
+                               (this.TuningAtZeroStatus == TuningAtZeroStatusType.Falied))
                            {
                                CancelWorker();
                            }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Welbetor.IA.SELVATRA.Maintenance.Datatypes.InternalData;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Controls;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;

@@ -7,6 +7,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
     using Welbetor.IA.SELVATRA.Maintenance.Datatypes;
     using Welbetor.IA.SELVATRA.Maintenance.Resources;
     using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
+    using LatchSwitchTypes = Welbetor.IA.SELVATRA.Maintenance.UI.Model.LatchSwitchTypes;
 
     /// <summary>
     /// Wave Monitor View Model Class.

@@ -16,6 +16,12 @@ namespace Fdt.Deployment
         /// <summary>A window that the DTM shows itself, not parented in the frame.</summary>
         Unparented,
         /// <summary>A control docked at the left side of the frame.</summary>
-        ControlDockLeft
+        ControlDockLeft,
+        /// <summary>A dialog window of the function, modal or not (IsModal).</summary>
+        Dialog,
+        /// <summary>Earlier name of Wpf (Avalon was the code name of WPF).</summary>
+        Avalon = Wpf,
+        /// <summary>Another name of Windows (a Windows Forms control).</summary>
+        WinForms = Windows
     }
 }

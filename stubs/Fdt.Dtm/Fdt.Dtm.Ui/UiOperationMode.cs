@@ -19,6 +19,8 @@ namespace Fdt.Dtm.Ui
         /// <summary>The user interface observes a single device only.</summary>
         SingleObservation,
         /// <summary>The user interface configures the device (parameter setting, not observation).</summary>
-        Configuration
+        Configuration,
+        /// <summary>The user interface runs for the user in the frame's normal working mode.</summary>
+        User
     }
 }

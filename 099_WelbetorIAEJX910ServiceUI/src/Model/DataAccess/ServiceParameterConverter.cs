@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using QualeNor.Service.EJX910.Model;
 
 namespace Welbetor.IA.EJX910.Service.Datatypes.Parameter.DataAccess
 {
@@ -66,52 +67,10 @@ namespace Welbetor.IA.EJX910.Service.Datatypes.Parameter.DataAccess
         /// </summary>
         private static string DecodeErrorRecord(ulong wordA, ulong wordB)
         {
-            ulong code = (wordA << 32) + wordB;
-            if (code == 0)
-            {
-                return "  No Error";
-            }
-            return string.Join("\r\n", recordMessageDictionary.Where(kv => (code & kv.Key) != 0).Select(kv => kv.Value));
+            string buf = string.Empty;
+            new ErrorRecordDecoder().decodeRec(-1, new ErrRec { CurrentErrorA = wordA, CurrentErrorB = wordB }, ref buf);
+            return buf.TrimEnd('\r', '\n');
         }
-
-        /// <summary>
-        /// EJX910 alarm text per bit of the 64-bit error word (the same table as the QualeNor EJX910
-        /// service's ErrorRecordDecoder).
-        /// </summary>
-        private static readonly Dictionary<ulong, string> recordMessageDictionary = new Dictionary<ulong, string>()
-        {
-            { 0x8000000000000000UL, "  AL.01 C sensor frequency(fc) is out of range" },
-            { 0x4000000000000000UL, "  AL.01 R sensor frequency(fr) is out of range" },
-            { 0x2000000000000000UL, "  AL.01 CAP.temperature sensor failure" },
-            { 0x1000000000000000UL, "  AL.01 CAP.EERPROM is not writable or SUM failure" },
-            { 0x0800000000000000UL, "  AL.01 CAP.EERPROM Version no. is not regal" },
-            { 0x0400000000000000UL, "  AL.02 AMP.temperature sensor failure" },
-            { 0x0200000000000000UL, "  AL.02 AMP.EERPROM is not writable or SUM failure" },
-            { 0x0100000000000000UL, "  AL.02 AMP.EERPROM Version no. is not regal" },
-            { 0x0080000000000000UL, "  AL.02 F1 circuit failure" },
-            { 0x0040000000000000UL, "  AL.02 G/A communication failure" },
-            { 0x0020000000000000UL, "  AL.01 C sensor cannot oscillate" },
-            { 0x0010000000000000UL, "  AL.02 deltaT circuit failure (C sensor)" },
-            { 0x0008000000000000UL, "  AL.02 deltaT circuit failure (R sensor)" },
-            { 0x0002000000000000UL, "  AL.01 R sensor cannot oscillate" },
-            { 0x0001000000000000UL, "  AL.02 reverse calculation failure" },
-            { 0x0000800000000000UL, "  AL.10 Input pressure is out of limit" },
-            { 0x0000400000000000UL, "  AL.11 Static pressure is out of limit" },
-            { 0x0000200000000000UL, "  AL.12 Capsule temperature is out of range" },
-            { 0x0000100000000000UL, "  AL.13 Amp temperature is out of range" },
-            { 0x0000000400000000UL, "  AL.87,88 or 89 Advanced Diag Fail."},
-            { 0x0000000000100000UL, "  AL.50 P.SPAN trim value is out of range"  },
-            { 0x0000000000080000UL, "  AL.50 P.ZERO trim value is out of range"  },
-            { 0x0000000000008000UL, "  AL.51 SP.SPAN trim value is out of range" },
-            { 0x0000000000004000UL, "  AL.51 SP.ZERO trim value is out of range" },
-            { 0x0000000000000100UL, "  AL.79 Displayed value is out of range" },
-            { 0x0000000200000000UL, "  AL.03 External Temp. Sensor Failure" },
-            { 0x0000010000000000UL, "  AL.14 Ext Temp. outside range limit" },
-            { 0x0000000000002000UL, "  AL.52 Ext Temp. Span Calibration Error" },
-            { 0x0000000000001000UL, "  AL.52 Ext Temp. Zero Calibration Error" },
-            { 0x0000000000000400UL, "  Ext Temp.Fixed Mode"},
-            { 0x0000000001000000UL, "  AL.80 Simulation mode (STB)"}
-        };
 
         /// <summary>
         /// Big-endian 32-bit word from 4 bytes at offset (missing bytes count as zero).

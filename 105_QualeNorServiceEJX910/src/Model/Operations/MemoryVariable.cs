@@ -15,8 +15,8 @@ namespace QualeNor.Service.EJX910.Model.Operations
         /// <summary>
         /// The _parameter
         /// </summary>
-        ParameterInfo _parameter = new ParameterInfo(-1, "read_memory_data", "STB", "TEST_4", "", TValueType.HEX32, 4, true,
-            ":X", "", ParameterAccessibility.EDIT1, TDisplayType.TEXTBOX);
+        ParameterInfo _parameter = new ParameterInfo(-1, "read_memory_data", "STB", "TEST_4", "", TValueType.VALTYPE_UINT32, 4, true,
+            ":X", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE);
         /// <summary>
         /// The local value
         /// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using QualeNor.Model;
-using CommInterface;
 using QualeNor.Model.Variables;
 using QualeNor.Service.EJX910.Resource;
 using QualeNor.Service.Operations;
@@ -90,7 +89,7 @@ namespace QualeNor.Service.EJX910.Model.Operations
 
                 // A negative status means the request was not written, and the method throws
                 // instead of returning false.
-                int status = CommInterface.Rosemount3051.CommExWriteFF(Variable.BlockTag, Variable.ParameterName,
+                int status = CommInterface.CommExWriteFF(Variable.BlockTag, Variable.ParameterName,
                     Variable.SubParameterName, writeBytes, 39);
 
 
@@ -109,7 +108,7 @@ namespace QualeNor.Service.EJX910.Model.Operations
                 // On input, buf_l holds the capacity of the response buffer.
                 buf_l[0] = 39;
 
-                status = CommInterface.Rosemount3051.CommExReadFF(Variable.BlockTag, Variable.ParameterName,
+                status = CommInterface.CommExReadFF(Variable.BlockTag, Variable.ParameterName,
                     Variable.SubParameterName, ref responseBuffer, ref buf_l);
                 if (status < 0)
                 {

@@ -18,12 +18,12 @@ namespace QualeNor.Service.EJX910.Model.Operations
         }
         public ReadRecoverCountOperation()
         {
-            recoverCount = new VariableByte() { ParameterInfo = new ParameterInfo(-1, "recover_count", "STB", "TEST_KEY3", "", TValueType.T03_UInt8, 1, true, ":s", "", ParameterAccessibility.ReadWrite) };
+            recoverCount = new VariableByte() { ParameterInfo = new ParameterInfo(-1, "recover_count", "STB", "TEST_KEY3", "", TValueType.VALTYPE_BYTE, 1, true, ":s", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE) };
             // The two writes send 0 and then 7 to sub-indices 1 and 2 of the key parameter, in
             // that order.
-            sendVariable1 = new VariableUInt16() { ParameterInfo = new ParameterInfo(-1, "", "STB", "TEST_KEY1", "1", TValueType.T05_UInt16, 2, false, "", "", ParameterAccessibility.ReadWrite) };
+            sendVariable1 = new VariableUInt16() { ParameterInfo = new ParameterInfo(-1, "", "STB", "TEST_KEY1", "1", TValueType.VALTYPE_UINT16, 2, false, "", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE) };
             sendVariable1.DisplayValue = "0";
-            sendVariable2 = new VariableUInt16() { ParameterInfo = new ParameterInfo(-1, "", "STB", "TEST_KEY1", "2", TValueType.T05_UInt16, 2, false, "", "", ParameterAccessibility.ReadWrite) };
+            sendVariable2 = new VariableUInt16() { ParameterInfo = new ParameterInfo(-1, "", "STB", "TEST_KEY1", "2", TValueType.VALTYPE_UINT16, 2, false, "", "", ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType.DISPLAYTYPE_VALUE) };
             sendVariable2.DisplayValue = "7";
         }
         protected void EnterFactoryMode()

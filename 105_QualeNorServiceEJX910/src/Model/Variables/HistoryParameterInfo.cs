@@ -70,7 +70,7 @@ namespace QualeNor.Service.EJX910.Model.Variables
         /// <param name="fixedUnit">The fixed unit.</param>
         /// <param name="access">The access.</param>
         /// <param name="displayType">Type of the display.</param>
-        public HistoryParameterInfo(int arrayIndex, string name, string blockTag, string send1Parameter, string send1SubParameter, uint send1value, string send2Parameter, string send2SubParameter, int send2value, string receiveParameter, string receiveSubParameter, TValueType valueType, int valueBytesSize, bool bytesReverse, string displayFormatstring, string fixedUnit = "", ParameterAccessibility access = ParameterAccessibility.ReadOnly, TDisplayType displayType = TDisplayType.None)
+        public HistoryParameterInfo(int arrayIndex, string name, string blockTag, string send1Parameter, string send1SubParameter, uint send1value, string send2Parameter, string send2SubParameter, int send2value, string receiveParameter, string receiveSubParameter, TValueType valueType, int valueBytesSize, bool bytesReverse, string displayFormatstring, string fixedUnit = "", ParameterAccessibility access = ParameterAccessibility.READ, TDisplayType displayType = TDisplayType.DISPLAYTYPE_VALUE)
             : base(arrayIndex, name, blockTag, "", "", valueType, valueBytesSize, bytesReverse, displayFormatstring, fixedUnit, access, displayType)
         {
             // The base class receives empty parameter and sub-parameter names. The addressing for

@@ -12,7 +12,7 @@ namespace QualeNor.Service.EJX910.Model.Variables
         /// <summary>
         /// Holds a second parameter and value next to the read parameter; index is always -1.
         /// </summary>
-        public MemoryParameterInfo(string name, string blockTag, string paramName, string subParam, string sendParameter, string sendSubParameter, uint sendvalue, TValueType valueType, int valueBytesSize, bool bytesReverse, string displayFormat, string fixedUnit = "", ParameterAccessibility access = ParameterAccessibility.EDIT1, TDisplayType displayType = TDisplayType.TEXTBOX)
+        public MemoryParameterInfo(string name, string blockTag, string paramName, string subParam, string sendParameter, string sendSubParameter, uint sendvalue, TValueType valueType, int valueBytesSize, bool bytesReverse, string displayFormat, string fixedUnit = "", ParameterAccessibility access = ParameterAccessibility.READ | ParameterAccessibility.WRITE, TDisplayType displayType = TDisplayType.DISPLAYTYPE_VALUE)
             : base(-1, name, blockTag, paramName, subParam, valueType, valueBytesSize, bytesReverse, displayFormat, fixedUnit, access, displayType)
         {
             this.SendParameter = sendParameter;

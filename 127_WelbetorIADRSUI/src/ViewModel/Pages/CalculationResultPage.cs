@@ -32,7 +32,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
             {
                 // The step title follows the setting mode, so any value assigned through the
                 // setter is ignored by this getter.
-                if (UIParameters.Instance.SettingMode == SettingModes.Custom)
+                if (UIParameters.Instance.SettingMode == TankSettingModes.UserDefinedMode)
                 {
                     return Strings.Page_Result;
                 }
@@ -85,9 +85,9 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
         public override void OnActivePage(int sender)
         {
             base.OnActivePage(sender);
-            // The Custom setting mode selects calculationResult and the other modes select
+            // The UI setting mode selects calculationResult and the user-defined mode selects
             // customResult.
-            if (UIParameters.SettingMode == SettingModes.Custom)
+            if (UIParameters.SettingMode == TankSettingModes.UiMode)
             {
                 ResultViewModel = calculationResult;
             }
@@ -125,7 +125,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
         {
             // Close requests always go to the base class so the frame closes regardless of which
             // result view is shown.
-            if (actionId == YStandardActionId.CloseRequest)
+            if (actionId == YStandardActionId.Close)
             {
                 base.InvokeStandardAction(actionId);
                 return;

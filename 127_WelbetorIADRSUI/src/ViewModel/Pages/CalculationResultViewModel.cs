@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Welbetor.IA.Dtm.AdvanceFunction.UI.Interface;
 using Welbetor.IA.DRS.UI.Model;
 using Welbetor.IA.DRS.UI.Resources;
-using Welbetor.IA.DRS.UI.Utility;
 using Welbetor.IA.DRS.Datatypes.Messages;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.DRS.Datatypes.Data;
@@ -13,7 +12,6 @@ using Welbetor.IA.DRS.UI.ViewModel.Wizard;
 using Welbetor.IA.DRS.Datatypes.DataTypes;
 using Welbetor.IA.DRS.UI.ViewModel.Pages;
 using WPFCommon = WPF.MVVM.Componets;
-using _WelbetorCharting = WPF.WELBETOR.Charting;
 using System.Collections;
 using System.Windows.Controls;
 using Microsoft.Win32;
@@ -149,7 +147,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
         
         public override void InvokeCustomAction(int actionId)
         {
-            if (actionId == (int)CustomActionsEnum.ExportCSV)
+            if (actionId == (int)CustomActionsEnum.Export)
             {
                 this.OnExport();
                 return;
@@ -182,7 +180,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
 
         public override void OnBack(Action<int> callBack)
         {
-            callBack(PageId.InputPage);
+            callBack((int)PageTypes.Configurations);
         }
     }
     

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using Welbetor.IA.AdvanceFunction.UI;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using WPF.MVVM.Componets;
 using WPF.MVVM.Componets.Commands;
@@ -686,7 +685,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
                 // Custom actions specific function page
                 List<YApplicationSpecificActionItem> items = new List<YApplicationSpecificActionItem>()
                 {
-                    new YApplicationSpecificActionItem((int)YStandardActionId.Back, Resources.Strings.Button_Label_Back, Resources.Strings.Button_Label_Back, ActionEnabled),
+                    new YApplicationSpecificActionItem((int)CustomActionsEnum.Back, Resources.Strings.Button_Label_Back, Resources.Strings.Button_Label_Back, ActionEnabled),
                     new YApplicationSpecificActionItem((int)CustomActionsEnum.Calculate, Resources.Strings.Button_Label_Calculate, Resources.Strings.Button_Label_Calculate, false)
                 };
                 return items;

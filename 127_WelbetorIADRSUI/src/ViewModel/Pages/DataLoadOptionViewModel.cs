@@ -58,8 +58,8 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
                 SelectedDataSource = DataSources.Dataset;
                 return;
             }
-            // File is kept only in SimplaMode.
-            if (SelectedDataSource == DataSources.File && SelectedSettingMode == TankSettingModes.SimplaMode)
+            // File is kept only in UiMode.
+            if (SelectedDataSource == DataSources.File && SelectedSettingMode == TankSettingModes.UiMode)
             {
                 SelectedDataSource = DataSources.File;
                 return;

@@ -28,6 +28,10 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
     {
         Normal,
         Start,
-        End
+        End,
+        /// <summary>
+        /// A point given as a liquid level; its value must lie between 0 and the tank's full point.
+        /// </summary>
+        LevelPoint
     }
 }

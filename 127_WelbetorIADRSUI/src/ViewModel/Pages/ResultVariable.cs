@@ -1,6 +1,7 @@
 using System;
 using WPF.MVVM.Componets;
 using Welbetor.IA.DRS.UI.Resources;
+using Welbetor.IA.DRS.UI.Model;
 
 namespace Welbetor.IA.DRS.UI.ViewModel.Pages
 {
@@ -104,9 +105,9 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
                 {
                     // A level point must lie strictly between 0 and the selected tank's full
                     // point. Both ends are excluded.
-                    if(resultValue <= 0.000 || resultValue >= MainModel.Instance.SelectedTank.FullPointValue)
+                    if(resultValue <= 0.000 || resultValue >= UIParameters.Instance.Parameters.FullPoint)
                     {
-                        AddDataError("EditingValue", string.Format(Strings.ErrorMsg_RangeOfValue, Name, (0.000).ToString("F3") , (MainModel.Instance.SelectedTank.FullPointValue).ToString("F3")));
+                        AddDataError("EditingValue", string.Format(Strings.ErrorMsg_RangeOfValue, Name, (0.000).ToString("F3") , (UIParameters.Instance.Parameters.FullPoint).ToString("F3")));
                         RaisePropertyChanged("EditingValue");
                         return;
                     }

@@ -172,7 +172,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
             get
             {
                 var description = string.Empty;
-                if (this.SelectedSettingMode == TankSettingModes.UIMode)
+                if (this.SelectedSettingMode == TankSettingModes.UiMode)
                 {
                     description = Strings.Description_TankSettingMode_UIMode; 
                 }
@@ -318,7 +318,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
                 // Reading this property also sets Buttons. UI mode offers Back plus Configure, and
                 // any other mode offers Back plus Calculate. Each item is enabled only when its
                 // flag is in Buttons and ActionEnabled is true.
-                if (this.SelectedSettingMode == TankSettingModes.UIMode)
+                if (this.SelectedSettingMode == TankSettingModes.UiMode)
                 {
                     this.Buttons = CustomActionsEnum.Configure;
                     return new List<YApplicationSpecificActionItem>()
@@ -379,13 +379,13 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
                     this.FunctionContext.EndProgress(progressUi);
                     if (result)
                     {
-                        if (this.SelectedSettingMode == TankSettingModes.UIMode)
+                        if (this.SelectedSettingMode == TankSettingModes.UiMode)
                         {
-                            callBack.Invoke((int)WizardPages.Configure);
+                            callBack.Invoke((int)PageTypes.Configurations);
                         }
                         else
                         {
-                            callBack.Invoke((int)WizardPages.Results);
+                            callBack.Invoke((int)PageTypes.CalculationResult);
                         }
                     }
                     else

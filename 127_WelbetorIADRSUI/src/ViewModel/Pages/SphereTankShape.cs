@@ -1,9 +1,5 @@
-using Welbetor.IA.CSVFileLib.CsvStructure;
-using Welbetor.IA.DRS.Datatypes;
+using DataTypes = Welbetor.IA.DRS.Datatypes.DataTypes;
 using Welbetor.IA.DRS.Datatypes.Data;
-using Welbetor.IA.DRS.Model.StandardVolume;
-using Welbetor.IA.DRS.Datatypes.CsvConstant;
-using Welbetor.IA.DRS.Utility;
 
 using MessageResource = Welbetor.IA.DRS.UI.Resources.Strings;
 

@@ -22,21 +22,20 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
             LengthUnits toLenUnit;
             DensityUnits toDenUnit;
             PressureUnits toPressUnit;
-            // Any target other than SI is treated as FigureUnit, with millimetres, the other
-            // density unit and kPaG.
-            if (toUnitSys == UnitSystems.SI)
+            // Any target other than Unit1 is treated as Unit2, with feet, lb/ft3 and psi.
+            if (toUnitSys == UnitSystems.Unit1)
             {
-                parameter.UnitSystem = UnitSystems.SI;
-                toLenUnit = LengthUnits.Meter;
-                toDenUnit = DensityUnits.KilogramsPerCubicMeter;
-                toPressUnit = PressureUnits.PASCAL;
+                parameter.UnitSystem = UnitSystems.Unit1;
+                toLenUnit = LengthUnits.m;
+                toDenUnit = DensityUnits.g_cm3;
+                toPressUnit = PressureUnits.kPa;
             }
             else
             {
-                parameter.UnitSystem = UnitSystems.FigureUnit;
-                toLenUnit = LengthUnits.Millimeter;
-                toDenUnit = DensityUnits.GraineKilogramsCubicMeter;
-                toPressUnit = PressureUnits.kPaG;
+                parameter.UnitSystem = UnitSystems.Unit2;
+                toLenUnit = LengthUnits.ft;
+                toDenUnit = DensityUnits.lb_ft3;
+                toPressUnit = PressureUnits.psi;
             }
 
             // The old units were saved above; each value is then converted from its old unit to

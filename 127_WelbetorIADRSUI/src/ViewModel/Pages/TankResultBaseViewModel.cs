@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using _WelbetorCharting = WPF.WELBETOR.Charting;
 using WPFCommon = WPF.MVVM.Componets;
 using Welbetor.IA.DRS.UI.Resources;
-using Welbetor.IA.DRS.UI.Utility;
 using Welbetor.IA.DRS.UI.ViewModel.Wizard;
 using Welbetor.IA.DRS.Datatypes.Messages;
 using Welbetor.IA.DRS.Datatypes.DataTypes;
@@ -400,7 +399,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
 
         private void OnExportCSV(object p)
         {
-            this.InvokeCustomAction((int)CustomActionsEnum.ExportCSV);
+            this.InvokeCustomAction((int)CustomActionsEnum.Export);
         }
 
         protected abstract String DefaultCSVFileName { get; }

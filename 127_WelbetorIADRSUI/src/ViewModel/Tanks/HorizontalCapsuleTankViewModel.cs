@@ -64,7 +64,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                 // accepts both limits themselves as valid.
                 if (this.ParseInput("ReferencePoint", ref referencePoint, "F3", out numinput,
                     LengthUnitsExtension.GetMinValue(Parameter.LengthUnit, 1), LengthUnitsExtension.GetMaxValue(Parameter.LengthUnit, 1),
-                    (r, min_value, max_value) => { return r >= min_value && r <= max_value; }, includeFromLeft: true
+                    (r, min_value, max_value) => { return r >= min_value && r <= max_value; }, canEqualToMin: true
                         ))
                 {
                     Parameter.ReferencePoint = numinput;
@@ -87,7 +87,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                 zeroPoint = value;
                 double numinput;
                 if (this.ParseInput("ZeroPoint", ref zeroPoint, "F3", out numinput, LengthUnitsExtension.GetMinValue(Parameter.LengthUnit, 1), LengthUnitsExtension.GetMaxValue(Parameter.LengthUnit, 1),
-                (r, min_value, max_value) => { return r >= min_value && r <= max_value; }, includeFromLeft: true))
+                (r, min_value, max_value) => { return r >= min_value && r <= max_value; }, canEqualToMin: true))
                 {
                     Parameter.ZeroPoint = numinput;
                 }
@@ -267,13 +267,13 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
         {
             get
             {
-                // The list is built once and reused. Flat is removed, so neither head can be set
-                // to flat from this screen.
+                // The list is built once and reused. Conical is removed, so neither head can be set
+                // to conical from this screen.
                 if (sideShapes == null)
                 {
                     List<SideShapeOptionItem> items = new List<SideShapeOptionItem>();
                     items.AddRange(SideShapeOptions.ItemSource);
-                    items.Remove(items.Find(i => i.Value == Welbetor.IA.DRS.Datatypes.DataTypes.SideShapes.Flat));
+                    items.Remove(items.Find(i => i.Value == Welbetor.IA.DRS.Datatypes.DataTypes.SideShapes.Conical));
                     sideShapes = items;
                 }
                 return sideShapes;

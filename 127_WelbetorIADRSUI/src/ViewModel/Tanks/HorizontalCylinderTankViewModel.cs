@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welbetor.IA.DRS.Datatypes;
+using DataTypes = Welbetor.IA.DRS.Datatypes.DataTypes;
 using System.Windows;
-using WTKUtil = WPF.Toolkit.Utility;
 using MessageResource = Welbetor.IA.DRS.UI.Resources.Strings;
 
 namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
@@ -36,7 +35,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                 // Limits depend on Parameter.LengthUnit, so the same number can pass in one unit
                 // and fail in another.
                 if (this.ParseInput("InnerDiameter", ref innerDiameter, "F3", out val,
-                DataTypes.LengthUnitsExtension.GetMinValue(Parameter.LengthUnit), DataTypes.LengthUnitsExtension.GetMaxValue(Parameter.LengthUnit)))
+                DataTypes.LengthUnitsExtension.GetMinValue(Parameter.LengthUnit, 0), DataTypes.LengthUnitsExtension.GetMaxValue(Parameter.LengthUnit, 0)))
                 {
                     Parameter.InnerDiameter = val;
                 }
@@ -101,7 +100,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
 
                 double val;
                 if (this.ParseInput("FullPoint", ref fullPoint, "F3", out val,
-                DataTypes.LengthUnitsExtension.GetMinValue(Parameter.LengthUnit), DataTypes.LengthUnitsExtension.GetMaxValue(Parameter.LengthUnit)))
+                DataTypes.LengthUnitsExtension.GetMinValue(Parameter.LengthUnit, 0), DataTypes.LengthUnitsExtension.GetMaxValue(Parameter.LengthUnit, 0)))
                 {
                     Parameter.FullPoint = val;
                 }
@@ -120,7 +119,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                 // Pressure limits follow the selected pressure unit, not Parameter.PressureUnit.
                 // The two stay in step only through the SelectedPressureUnit setter.
                 if (this.ParseInput("FullPressure", ref fullPressure, "F4", out val,
-                DataTypes.PressureUnitsExtension.GetMinValue(SelectedPressureUnit.Value), DataTypes.PressureUnitsExtension.GetMaxValue(SelectedPressureUnit.Value)))
+                DataTypes.PressureUnitsExtension.GetMinValue(SelectedPressureUnit.Value, 0), DataTypes.PressureUnitsExtension.GetMaxValue(SelectedPressureUnit.Value, 0)))
                 {
                     Parameter.FullPressure = val;
                 }
@@ -137,7 +136,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
 
                 double val;
                 if (this.ParseInput("ZeroPressure", ref zeroPressure, "F4", out val,
-                DataTypes.PressureUnitsExtension.GetMinValue(SelectedPressureUnit.Value), DataTypes.PressureUnitsExtension.GetMaxValue(SelectedPressureUnit.Value)))
+                DataTypes.PressureUnitsExtension.GetMinValue(SelectedPressureUnit.Value, 0), DataTypes.PressureUnitsExtension.GetMaxValue(SelectedPressureUnit.Value, 0)))
                 {
                     Parameter.ZeroPressure = val;
                 }
@@ -198,7 +197,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
 
                 double val;
                 if (this.ParseInput("Density", ref density, "F3", out val,
-                DataTypes.DensityUnitsExtension.GetMinValue(Parameter.DensityUnit), DataTypes.DensityUnitsExtension.GetMaxValue(Parameter.DensityUnit)))
+                DataTypes.DensityUnitsExtension.GetMinValue(Parameter.DensityUnit, 0), DataTypes.DensityUnitsExtension.GetMaxValue(Parameter.DensityUnit, 0)))
                 {
                     Parameter.Density = val;
                 }

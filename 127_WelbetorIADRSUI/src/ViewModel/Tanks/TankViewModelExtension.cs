@@ -1,13 +1,4 @@
-using Welbetor.IA.DRS.UI.Controls;
-using Welbetor.IA.DRS.UI.UDSManager;
 using System;
-using Welbetor.IA.AdvanceFunction.UI;
-using Welbetor.IA.AdvanceFunction.UI.ViewModel;
-using Welbetor.IA.DRS.Data;
-using Welbetor.IA.DRS.Datatypes;
-using Welbetor.IA.DRS.UI.Command;
-using Welbetor.IA.DRS.UI.Controls;
-using Welbetor.IA.DRS.UI.Events;
 using Welbetor.IA.DRS.UI.Resources;
 
 namespace Welbetor.IA.DRS.UI.ViewModel.Tanks

@@ -165,7 +165,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Wizard
         {
             // Only a close request is handled here; every other standard action is ignored by the
             // base page.
-            if (actionId == YStandardActionId.CloseRequest)
+            if (actionId == YStandardActionId.Close)
             {
                 Close();
             }

@@ -28,7 +28,7 @@ namespace Welbetor.IA.Rcct.Common.DataTypes.Verification
         /// </summary>
         Normal = Passed, OK = Passed, Pass = Passed, PASSED = Passed, Good = Passed,
         Alert = Error, Critical = Error, Bad = Error, Fail = Error, FAILED = Error, Failed = Error, NotOK = Error,
-        Caution = Warning, WARNING = Warning,
+        Caution = Warning, WARNING = Warning, FailedAtWarning = Warning,
         None = Unknown, Unavailabel = Unknown,
 
         /// <summary>
@@ -38,6 +38,8 @@ namespace Welbetor.IA.Rcct.Common.DataTypes.Verification
         [EnumMember(Value ="NOT_ACTIVATED")]NOT_ACTIVATED,
         [EnumMember(Value ="Abort")]Abort,
         [EnumMember(Value ="Diagnosing")]Diagnosing,
-        [EnumMember(Value ="Executing")]Executing
+        [EnumMember(Value ="Executing")]Executing,
+        // An item the device does not know was met during the check; counted as a failure.
+        [EnumMember(Value ="UnknownItemFaced")]UnknownItemFaced
     }
 }
