@@ -76,5 +76,13 @@ namespace Welbetor.Tests
             Assert.Equal(Device + "engine result: 0\nstart method: [Self test] starts.\nfinish method: [Self test] terminates. Success\n",
                 FdtFrame.Program.Run("method", "QualeNor 375D", "device_self_test"));
         }
+
+        [Fact]
+        public void DrsRunsTheAdvancedFunctionOfTheAfpConfigurationOnTheGivenTank()
+        {
+            string text = FdtFrame.Program.Run("drs", "QualeNor 375D", "2", "3");
+            Assert.Equal("function 8000: Welbetor.IA.Dtm.DRS.BL.DRSDtmFunction\ncalculation: ok\n" +
+                "pressure 25.00 %, volume 19.46 %\npressure 50.00 %, volume 53.41 %\npressure 75.00 %, volume 85.65 %\n", text);
+        }
     }
 }
