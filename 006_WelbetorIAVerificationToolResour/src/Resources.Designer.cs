@@ -2775,5 +2775,59 @@ namespace Welbetor.IA.VerificationTool.Resources {
                 return ResourceManager.GetString("Tramsmitter_Result_Name_75", resourceCulture);
             }
         }
+        
+        public static string Message_License_File_Load_Failed {
+            get {
+                return ResourceManager.GetString("Message_License_File_Load_Failed", resourceCulture);
+            }
+        }
+        
+        public static string Message_OverallStatus_Passed2 {
+            get {
+                return ResourceManager.GetString("Message_OverallStatus_Passed2", resourceCulture);
+            }
+        }
+        
+        public static string Message_OverallStatus_Passed4 {
+            get {
+                return ResourceManager.GetString("Message_OverallStatus_Passed4", resourceCulture);
+            }
+        }
+        
+        public static string Message_Rollback_Error_Tips {
+            get {
+                return ResourceManager.GetString("Message_Rollback_Error_Tips", resourceCulture);
+            }
+        }
+        
+        public static string Message_Rollback_Note {
+            get {
+                return ResourceManager.GetString("Message_Rollback_Note", resourceCulture);
+            }
+        }
+        
+        public static string Message_VFOrderFlag_Check {
+            get {
+                return ResourceManager.GetString("Message_VFOrderFlag_Check", resourceCulture);
+            }
+        }
+        
+        public static string Report_Label_FNRMF {
+            get {
+                return ResourceManager.GetString("Report_Label_FNRMF", resourceCulture);
+            }
+        }
+        
+        public static string Report_Label_MeasureMode {
+            get {
+                return ResourceManager.GetString("Report_Label_MeasureMode", resourceCulture);
+            }
+        }
+        
+        public static string Report_Label_STDMF {
+            get {
+                return ResourceManager.GetString("Report_Label_STDMF", resourceCulture);
+            }
+        }
     }
 }

@@ -107,6 +107,37 @@ namespace DTMPulseStatusLoopTest
 
 		}
 
+		/// <summary>
+		/// Sets up the loop test: the contact output parameter that command 166 reads, its settings in
+		/// enumContactOutput order (the order whose index ranges winLoopTestPage maps to pulse and status), the
+		/// DYF reader and the HART communication module that the reader's requests go through.
+		/// </summary>
+		public override void Initialize(string moduleID, int lFunctionId, string bstrInitialization, ISDKManager pSDKManager)
+		{
+			base.Initialize(moduleID, lFunctionId, bstrInitialization, pSDKManager);
+
+			EnumRange contactOutput = new EnumRange();
+			foreach (enumContactOutput setting in Enum.GetValues(typeof(enumContactOutput)))
+			{
+				contactOutput.AddValueCapPair((long)setting, setting.ToString());
+			}
+			ParInfo parInfo = new ParInfo("contact_output", TStatusType.ParStatusNoSupport, "", TValueType.VALTYPE_BYTE, "Contact Output", 1);
+			parInfo.VariableType = TVariableType.VARIABLETYPE_ENUMERATION;
+			parInfo.EnumRange = contactOutput;
+			m_parList = new ParList();
+			m_parList.AddParameter(parInfo);
+
+			m_SDKAsyncStatus = new AsyncStatus();
+			m_comModule = new EJXHartCmm(m_SDKAsyncStatus);
+			m_comModuleSDK = m_comModule;
+			m_comModuleSDK.Initialize(m_moduleID, (int)m_lFunctionId, m_bstrInitialization, m_SDKManager);
+
+			m_deviceReader = new DYFReader();
+			m_deviceReader.PopulateParamList(m_parList);
+			m_deviceReader.Initialize(m_comModuleSDK, m_comModule);
+			m_SDKAsyncStatus.asyncResult += new AsyncResultHandler(m_deviceReader.SDKAsyncStatus_asyncResult);
+		}
+
 		public override enumSDKQueryDisconnectResult QueryDisconnect()
 		{
 			base.QueryDisconnect();

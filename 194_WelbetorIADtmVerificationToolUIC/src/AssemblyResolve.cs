@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using Fdt.Datatypes;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Welbetor.IA.Device.AdvFunc.UI;
-using Welbetor.IA.Dtm.AdvanceFunction.UI.UI;
 using Welbetor.IA.Dtm.Device.AdvFunc.Datatypes;
 using Welbetor.IA.Dtm.Device.AdvFunc.UI;
 using Welbetor.IA.Dtm.VerificationTool.Datatypes;

@@ -2,9 +2,9 @@ using System;
 using System.Diagnostics;
 using System.Windows.Controls;
 using Fdt.Datatypes;
+using Fdt.Deployment;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Welbetor.IA.Device.AdvFunc.UI;
-using Welbetor.IA.Dtm.AdvanceFunction.UI.UI;
 using Welbetor.IA.Dtm.Device.AdvFunc.Datatypes;
 using Welbetor.IA.Dtm.Device.AdvFunc.UI;
 using Welbetor.IA.Dtm.VerificationTool.Datatypes;
@@ -232,6 +232,14 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART
         protected override AdvFuncDtmRequestMessage CreateDtmRequestMessage(Guid invokeId, Welbetor.IA.AdvanceFunction.UI.DataTypes.AdvanceFunctionRequestMessage request)
         {
             return new VerificationToolDtmRequestMessage(invokeId, request);
+        }
+
+        /// <summary>
+        /// Unwraps the advanced-function response from the verification tool's own message type.
+        /// </summary>
+        protected override Welbetor.IA.AdvanceFunction.UI.DataTypes.AdvanceFunctionResponseMessage ParseDtmResponseMessage(Fdt.Dtm.DtmResponseMessage response)
+        {
+            return (response as VerificationToolDtmResponseMessage).Message;
         }
     }
 }

@@ -1,42 +1,23 @@
 using System.Collections.Concurrent;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
-using Welbetor.IA.Device.AdvFunc.ResourceProvider;
 using Welbetor.IA.Device.AdvFunc.UI;
-using Welbetor.IA.Device.AdvFunc.UI.DataTypes.Response;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.Dtm.AdvanceFunction.UI;
-using Welbetor.IA.Dtm.AdvanceFunction.UI.Datatypes;
-using Welbetor.IA.Dtm.AdvanceFunction.UI.DataTypes.Response;
 using Welbetor.IA.Dtm.AdvanceFunction.UI.Interface;
-using Welbetor.IA.Dtm.AdvanceFunction.UI.UI.Resources;
 using Welbetor.IA.Dtm.Device.AdvFunc.UI;
-using Welbetor.IA.Dtm.Device.AdvFunc.UI.Datatypes;
 using Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Model;
-using Welbetor.IA.Resource.Library;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.UI;
 using Welbetor.IA.VerificationTool.UI.Model;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Controls;
-using Welbetor.IA.AdvanceFunction.UI.Command;
-using Welbetor.IA.AdvanceFunction.UI.Datatypes;
-using Welbetor.IA.AdvanceFunction.UI.DataTypes.Response;
-using Welbetor.IA.AdvanceFunction.UI.Interface;
-using Welbetor.IA.AdvanceFunction.UI.ManageAgent;
-using Welbetor.IA.AdvanceFunction.UI.Resource;
 using Welbetor.IA.Device.AdvFunc.Datatypes;
-using Welbetor.IA.Device.AdvFunc.DispatchManager;
-using Welbetor.IA.Device.AdvFunc.UI.Constant;
-using Welbetor.IA.Device.AdvFunc.UI.DataTypes;
-using Welbetor.IA.Device.AdvFunc.UI.DataTypes.Request;
-using Welbetor.IA.Dtm.AdvanceFunction.UI.UI;
 using Welbetor.IA.Dtm.Device.AdvFunc.Datatypes;
 using Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel;
 using Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Views;
-using Welbetor.IA.VerificationTool.Datatypes.VariableManager;
-using Welbetor.IA.VerificationTool.UI.Converter;
 using Welbetor.IA.VerificationTool.UI.ViewModel;
+using FunctionContext = Welbetor.IA.Device.AdvFunc.UI.FunctionContext;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART
 {

@@ -2,10 +2,11 @@
 // gives the response code and the response data bytes (without the device status byte), as a HART slave answers.
 // The universal commands 0, 1, 2, 3, 6, 11, 12, 13, 15, 16, 17, 18, 19, 20 and 22 and the common-practice command 40
 // (enter/exit fixed current mode, refused while write protected) are served from the memory below.
-// Any other command is served from a generic memory of responses keyed by command number and request bytes, which a
-// test or the frame stand-in loads with SetHartData; a device-specific write command that WriteReadPairs pairs with a
-// read command stores its request (two-byte parameter id followed by the value) as the answer of that read command
-// to the same id. Floats are IEEE 754, most significant byte first; tag, descriptor and message are packed ASCII.
+// Device-specific setting commands (SettingCommands) are accepted and answered with their request. Any other command
+// is served from a generic memory of responses keyed by command number and request bytes, which a test or the frame
+// stand-in loads with SetHartData; a device-specific write command that WriteReadPairs pairs with a read command
+// stores its request (two-byte parameter id followed by the value) as the answer of that read command to the same id.
+// Floats are IEEE 754, most significant byte first; tag, descriptor and message are packed ASCII.
 namespace FieldDevice
 {
     using System;
@@ -103,6 +104,24 @@ namespace FieldDevice
         /// Day, month, year - 1900.
         /// </summary>
         public byte[] Date { get; set; } = new byte[3];
+
+        /// <summary>
+        /// Device-specific commands that set something in the device (a loop test output, say) and answer with their
+        /// request data, by command number and request length; refused while write protected. The last request of
+        /// each is in LastRequest.
+        /// </summary>
+        public Dictionary<int, int> SettingCommands { get; } = new Dictionary<int, int>();
+
+        public Dictionary<int, byte[]> LastRequest { get; } = new Dictionary<int, byte[]>();
+
+        /// <summary>
+        /// The setting commands of the DYF pulse/status loop test (part 077): 180 pulse output value (float), 181
+        /// status output (1 byte), 162 end of the loop test (no data).
+        /// </summary>
+        public static readonly IReadOnlyDictionary<int, int> DyfLoopTestCommands = new Dictionary<int, int>
+        {
+            { 180, 4 }, { 181, 1 }, { 162, 0 },
+        };
 
         public void UsePairs(IReadOnlyDictionary<int, int> pairs)
         {
@@ -231,6 +250,18 @@ namespace FieldDevice
 
             byte[] stored;
             int read;
+            int settingLength;
+            if (SettingCommands.TryGetValue(command, out settingLength))
+            {
+                if (request.Length < settingLength)
+                    return TooFewDataBytes;
+                if (WriteProtected)
+                    return InWriteProtectMode;
+                LastRequest[command] = request.Take(settingLength).ToArray();
+                r.AddRange(LastRequest[command]);
+                return Success;
+            }
+
             if (WriteReadPairs.TryGetValue(command, out read))
             {
                 if (WriteProtected)

@@ -77,6 +77,16 @@ namespace Microsoft.Reporting.WinForms
             this.basePermissions = permissions;
         }
 
+        /// <summary>
+        /// Processes the report (subreports ask for their data) and renders it in the given format. The stand-in draws no
+        /// pages, so the rendered output is empty.
+        /// </summary>
+        public byte[] Render(string format)
+        {
+            this.Process();
+            return new byte[0];
+        }
+
         public override RenderingExtension[] ListRenderingExtensions()
         {
             return this.renderingExtensions;

@@ -21,6 +21,9 @@ namespace Microsoft.Reporting.WinForms
         /// <summary>Raised when the page settings of the viewer change.</summary>
         public event EventHandler PageSettingsChanged;
 
+        /// <summary>Raised before the viewer exports the report in the extension the user picked.</summary>
+        public event ExportEventHandler ReportExport;
+
         public LocalReport LocalReport
         {
             get { return this.localReport; }

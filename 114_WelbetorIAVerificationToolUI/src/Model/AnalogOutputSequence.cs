@@ -21,6 +21,28 @@ namespace Welbetor.IA.VerificationTool.UI.Model
     public class AnalogOutputSequence
     {
         /// <summary>
+        /// The wizard context given to the constructor; null for the parameterless one.
+        /// </summary>
+        private VerificationFunctionContext verificationContext;
+
+        public AnalogOutputSequence()
+        {
+        }
+
+        /// <summary>
+        /// A sequence of one wizard: the write protection it releases is that wizard's.
+        /// </summary>
+        public AnalogOutputSequence(VerificationFunctionContext verificationContext)
+        {
+            this.verificationContext = verificationContext;
+        }
+
+        private WriteProtect.WriteProtectOperation WriteProtect
+        {
+            get { return this.verificationContext != null ? this.verificationContext.WriteProtect : FunctionContext.Instance.WriteProtect; }
+        }
+
+        /// <summary>
         /// Raised by both BeforeTestOutputSetting and WriteAOSetttingValueInTesting, so a
         /// subscriber cannot tell from the event alone which call finished.
         /// </summary>
@@ -210,7 +232,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             #region Write Process
             // Every outcome of the write protect release, including Cancel, raises
             // InitialReadWriteSequenceCompleted exactly once, so the caller is never left waiting.
-            FunctionContext.Instance.WriteProtect.ReleaseWriteProtect(retWP => 
+            this.WriteProtect.ReleaseWriteProtect(retWP => 
             {
                 if (retWP.Result == SequenceResultType.True)
                 {
@@ -301,7 +323,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             #region Write Process
             // Write protection is released again before each write rather than assumed to still be
             // lifted from the earlier step.
-            FunctionContext.Instance.WriteProtect.ReleaseWriteProtect(retWP => 
+            this.WriteProtect.ReleaseWriteProtect(retWP => 
             {
                 if (retWP.Result == SequenceResultType.True)
                 {

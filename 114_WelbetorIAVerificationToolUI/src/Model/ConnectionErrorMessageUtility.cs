@@ -83,5 +83,45 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             });
             closeToolAction.BeginInvoke(null,null);
         }
+
+        /// <summary>
+        /// The message of ReturnInitailezedUI() shown through one wizard's frame; no action follows it.
+        /// </summary>
+        public static void ReturnInitailezedUI(VerificationFunctionContext context)
+        {
+            ShowMessage(context, Resources.Resources.Message_Connection_Error_Return_Initailezed, false);
+        }
+
+        /// <summary>
+        /// CheckAndCloseVerificationTool() for one wizard: the close request goes to that wizard's frame.
+        /// </summary>
+        public static void CheckAndCloseVerificationTool(VerificationFunctionContext context)
+        {
+            ShowMessage(context, Resources.Resources.Message_Connection_Error_Check_Close_Tool, true);
+        }
+
+        /// <summary>
+        /// CloseVerificationTool() for one wizard: the close request goes to that wizard's frame.
+        /// </summary>
+        public static void CloseVerificationTool(VerificationFunctionContext context)
+        {
+            ShowMessage(context, Resources.Resources.Message_Connection_Error_Close_Tool, true);
+        }
+
+        private static void ShowMessage(VerificationFunctionContext context, string message, bool closeOnOK)
+        {
+            Action showAction = new Action(() =>
+            {
+                if (context.UIFrame.ShowMessageBox(message,
+                                                   Resources.Resources.Caption_Verification_Tool,
+                                                   System.Windows.MessageBoxButton.OK,
+                                                   System.Windows.MessageBoxImage.Error)
+                                                   == System.Windows.MessageBoxResult.OK && closeOnOK)
+                {
+                    context.UIFrame.SendCloseRequest();
+                }
+            });
+            showAction.BeginInvoke(null,null);
+        }
     }
 }

@@ -40,6 +40,33 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         }
 
         /// <summary>
+        /// The wizard context given to the constructor; null for the parameterless one.
+        /// </summary>
+        private VerificationFunctionContext verificationContext;
+
+        public GeneralEnhancedVerificationSequence()
+        {
+        }
+
+        /// <summary>
+        /// A sequence for one wizard: ReadVFOrderFlag reads through that wizard's read write utility.
+        /// </summary>
+        public GeneralEnhancedVerificationSequence(VerificationFunctionContext verificationContext)
+        {
+            this.verificationContext = verificationContext;
+        }
+
+        /// <summary>
+        /// Reads the VF order flag into the wizard's device variables (DeviceVariables.VFOrderFlag);
+        /// SequenceCompleted reports whether the read worked.
+        /// </summary>
+        public void ReadVFOrderFlag()
+        {
+            ReadVFParameterRequestMessage request = new ReadVFParameterRequestMessage() { Parameters = new List<string>() { "VF order flag" } };
+            this.verificationContext.ReadWriteUtility.ReadVFParameter(new List<ReadVFParameterRequestMessage>() { request }, (ret, error) => RaiseSequenceCompleted(ret));
+        }
+
+        /// <summary>
         /// Holds the result of the most recent read. Each read overwrites it with its own outcome,
         /// so it never gathers failures across reads.
         /// </summary>

@@ -323,6 +323,11 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                                 if (!succeed)
                                     break;
                             }
+                            // The decoded enumeration settings feed the typed properties of DeviceVariables.
+                            if (succeed && (readVFParamResp.EnumVariables != null))
+                            {
+                                readVFParamResp.EnumVariables.ForEach(e => DeviceVariables.SetEnumValue(e.Id, e.Value));
+                            }
                         }
 
                         TraceLog.TraceLog.Instance.Write(string.Format("End ReadVFParameter : {0}", succeed));
@@ -333,6 +338,40 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             {
                 OnReaded(false, string.Empty);
             }
+        }
+        #endregion
+
+        #region Read Device Info
+        /// <summary>
+        /// Asks the BL (through the function adaptor) for the device type info and stores it as the
+        /// TypeInfo of this utility's context DeviceInfo. OnReaded gets whether a type info came
+        /// back (the string is always empty); returning true only means the request was sent.
+        /// </summary>
+        public bool ReadDeviceInfoByIFunctionAdaptor(GetDeviceTypeInfoFromBLRequestMessage request, Action<bool, string> OnReaded)
+        {
+            try
+            {
+                this.functionContext.UIDataAccessAgent.ProcessMessage(new List<AdvanceFunctionRequestMessage>() { request },
+                    (responses) =>
+                    {
+                        var resp = (responses == null) ? null : responses.FirstOrDefault() as GetDeviceTypeInfoFromBLResponseMessage;
+                        var succeed = (resp != null) && (resp.TypeInfo != null);
+                        if (succeed)
+                        {
+                            if (this.functionContext.DeviceInfo == null)
+                            {
+                                this.functionContext.DeviceInfo = new Welbetor.IA.Device.AdvFunc.Datatypes.DeviceInfo();
+                            }
+                            this.functionContext.DeviceInfo.TypeInfo = resp.TypeInfo;
+                        }
+                        OnReaded(succeed, string.Empty);
+                    });
+                return true;
+            }
+            catch
+            {
+            }
+            return false;
         }
         #endregion
 

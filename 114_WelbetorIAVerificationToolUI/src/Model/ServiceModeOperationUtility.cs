@@ -13,9 +13,22 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         /// </summary>
         public static void EnterServiceMode(Action<SequenceReadWriteResult, bool> onEnteredSeviceModel)
         {
+            EnterServiceMode(FunctionContext.Instance.WriteProtect, onEnteredSeviceModel);
+        }
+
+        /// <summary>
+        /// The same for one wizard: the write protection released is that wizard's.
+        /// </summary>
+        public static void EnterServiceMode(VerificationFunctionContext context, Action<SequenceReadWriteResult, bool> onEnteredSeviceModel)
+        {
+            EnterServiceMode(context.WriteProtect, onEnteredSeviceModel);
+        }
+
+        private static void EnterServiceMode(WriteProtect.WriteProtectOperation writeProtect, Action<SequenceReadWriteResult, bool> onEnteredSeviceModel)
+        {
             SequenceReadWriteResult readWriteResult = new SequenceReadWriteResult();
 
-            FunctionContext.Instance.WriteProtect.ReleaseWriteProtect(delegate(SequenceReadWriteResult retWP)
+            writeProtect.ReleaseWriteProtect(delegate(SequenceReadWriteResult retWP)
             {
 
                 if (retWP.Result == SequenceResultType.True)
@@ -79,9 +92,22 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         /// </summary>
         public static void LeaveServiceMode(Action<SequenceReadWriteResult, bool> onLeaveServiceMode)
         {
+            LeaveServiceMode(FunctionContext.Instance.WriteProtect, onLeaveServiceMode);
+        }
+
+        /// <summary>
+        /// The same for one wizard: the write protection released is that wizard's.
+        /// </summary>
+        public static void LeaveServiceMode(VerificationFunctionContext context, Action<SequenceReadWriteResult, bool> onLeaveServiceMode)
+        {
+            LeaveServiceMode(context.WriteProtect, onLeaveServiceMode);
+        }
+
+        private static void LeaveServiceMode(WriteProtect.WriteProtectOperation writeProtect, Action<SequenceReadWriteResult, bool> onLeaveServiceMode)
+        {
             SequenceReadWriteResult readWriteResult = new SequenceReadWriteResult();
 
-            FunctionContext.Instance.WriteProtect.ReleaseWriteProtect(delegate(SequenceReadWriteResult retWP)
+            writeProtect.ReleaseWriteProtect(delegate(SequenceReadWriteResult retWP)
             {
 
                 if (retWP.Result == SequenceResultType.True)

@@ -17,6 +17,28 @@ namespace Welbetor.IA.VerificationTool.UI.Model
     /// </summary>
     public class TransmitterSequence
     {
+        /// <summary>
+        /// The wizard context given to the constructor; null for the parameterless one.
+        /// </summary>
+        private VerificationFunctionContext verificationContext;
+
+        public TransmitterSequence()
+        {
+        }
+
+        /// <summary>
+        /// A sequence of one wizard: the write protection it releases is that wizard's.
+        /// </summary>
+        public TransmitterSequence(VerificationFunctionContext verificationContext)
+        {
+            this.verificationContext = verificationContext;
+        }
+
+        private WriteProtect.WriteProtectOperation WriteProtect
+        {
+            get { return this.verificationContext != null ? this.verificationContext.WriteProtect : FunctionContext.Instance.WriteProtect; }
+        }
+
         #region EventHandlers
         /// <summary>
         /// Raised once by the initial advance-setting sequence with its overall result.
@@ -287,7 +309,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
             // Writes are made only after write protection is released. A cancel or failure here
             // leaves the device unwritten.
-            FunctionContext.Instance.WriteProtect.ReleaseWriteProtect((retWP) =>
+            this.WriteProtect.ReleaseWriteProtect((retWP) =>
             {
                 if (retWP.Result == SequenceResultType.True)
                 {
@@ -386,7 +408,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
         private void WriteParameterAdjInp()
         {
-            FunctionContext.Instance.WriteProtect.ReleaseWriteProtect((retWP) =>
+            this.WriteProtect.ReleaseWriteProtect((retWP) =>
             {
                 if (retWP.Result == SequenceResultType.True)
                 {
@@ -420,7 +442,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
         private void WriteParameterAdjTimer()
         {
-            FunctionContext.Instance.WriteProtect.ReleaseWriteProtect((retWP) =>
+            this.WriteProtect.ReleaseWriteProtect((retWP) =>
             {
                 if (retWP.Result == SequenceResultType.True)
                 {
@@ -456,7 +478,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
         private void WriteParameterAdjExe()
         {
-            FunctionContext.Instance.WriteProtect.ReleaseWriteProtect((retWP) =>
+            this.WriteProtect.ReleaseWriteProtect((retWP) =>
             {
                 if (retWP.Result == SequenceResultType.True)
                 {

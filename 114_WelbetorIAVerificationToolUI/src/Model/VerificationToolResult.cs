@@ -174,13 +174,17 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             }
 
             /// <summary>
-            /// The own assemblies are the one holding this class and the one holding
-            /// VerificationResult; these may be the same assembly.
+            /// The own assemblies are the one holding this class, the one holding DeviceInfo and the one holding
+            /// VerificationResult; these may be the same assembly. A device family's own result and
+            /// device summary types (derived from the ones here) are allowed too.
             /// </summary>
             private static bool IsOwnAssembly(Type type)
             {
                 return type.Assembly == typeof(VerificationToolResult).Assembly
-                    || type.Assembly == typeof(VerificationResult).Assembly;
+                    || typeof(VerificationToolResult).IsAssignableFrom(type)
+                    || typeof(DeviceBasicInformationModel).IsAssignableFrom(type)
+                    || type.Assembly == typeof(VerificationResult).Assembly
+                    || type.Assembly == typeof(Welbetor.IA.Device.AdvFunc.Datatypes.DeviceInfo).Assembly;
             }
         }
 
@@ -264,13 +268,13 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         /// <summary>
         /// Device Model
         /// </summary>
-        public DeviceBasicInformationModel DeviceInfoModel { get; private set; }
+        public DeviceBasicInformationModel DeviceInfoModel { get; protected set; }
 
 
         /// <summary>
         /// Has some wrong device info
         /// </summary>
-        public bool HasSomeDeviceInfoWrong { get; private set; }
+        public bool HasSomeDeviceInfoWrong { get; protected set; }
 
         /// <summary>
         /// Make device Basic inf model
@@ -287,6 +291,15 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             HasSomeDeviceInfoWrong = devCreater.CreateDeviceBasicInfos(out model, FlowSensorType == EnumFlowSensorType.Integral);
             DeviceInfoModel = model;
             return HasSomeDeviceInfoWrong;
+        }
+
+        /// <summary>
+        /// Make device basic info model from one wizard's variables; a device family's result
+        /// overrides it, this base builds the shared summary above.
+        /// </summary>
+        public virtual bool MakeDeviceBasicInfoModel(IDeviceVariableManager variables)
+        {
+            return MakeDeviceBasicInfoModel();
         }
 
 
@@ -2147,6 +2160,33 @@ new AnalogOutputItemResult()
         {
             get { return isDataTamperProof; }
             set { isDataTamperProof = value; }
+        }
+
+        [OptionalField]
+        private Welbetor.IA.Device.AdvFunc.Datatypes.DeviceInfo deviceInfo;
+
+        /// <summary>
+        /// The device the result was made for; saved with the result
+        /// </summary>
+        public Welbetor.IA.Device.AdvFunc.Datatypes.DeviceInfo DeviceInfo
+        {
+            get { return deviceInfo; }
+            set { deviceInfo = value; }
+        }
+
+        [OptionalField]
+        private bool isDeviceVarificationValid = false;
+
+        /// <summary>
+        /// Is the verification function ordered for the device (VF order flag)
+        /// 
+        /// true : Yes
+        /// false : No
+        /// </summary>
+        public bool IsDeviceVarificationValid
+        {
+            get { return isDeviceVarificationValid; }
+            set { isDeviceVarificationValid = value; }
         }
 
         #endregion

@@ -18,8 +18,16 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         /// The write order fixes the log layout: header, device configuration, standard results,
         /// enhanced results, end marker.
         /// </summary>
-        public VerificationToolResultLogger()
+        public VerificationToolResultLogger() : this(null)
         {
+        }
+
+        /// <summary>
+        /// Logs the result of one wizard; null logs the shared Instance.
+        /// </summary>
+        public VerificationToolResultLogger(VerificationFunctionContext verificationContext)
+        {
+            this.verificationContext = verificationContext;
             TraceLog.TraceLog.Instance.Write("[ +++ Load from DB Verification Result +++ ] : ");
             TraceLog.TraceLog.Instance.Write("[ *** Verificaion Result Codition *** ] : ");
             LogDeviceConfigInfo();
@@ -43,9 +51,11 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         {
             get
             {
-                return VerificationToolResult.Instance;
+                return this.verificationContext != null ? this.verificationContext.VerificationResult : VerificationToolResult.Instance;
             }
         }
+
+        private VerificationFunctionContext verificationContext;
 
         #region Device Config Info
         private void LogDeviceConfigInfo()

@@ -16,6 +16,23 @@ namespace Welbetor.IA.VerificationTool.UI.Report
     /// </summary>
     public class DeviceBasicInfoCreater
     {
+        public DeviceBasicInfoCreater()
+        {
+        }
+
+        /// <summary>
+        /// A creator for one wizard; a derived creator reads its own entries from these variables.
+        /// </summary>
+        public DeviceBasicInfoCreater(IDeviceVariableManager variables)
+        {
+            this.DeviceVariables = variables;
+        }
+
+        /// <summary>
+        /// The variables given to the constructor; null for the parameterless one.
+        /// </summary>
+        public IDeviceVariableManager DeviceVariables { get; private set; }
+
         public VerificationToolVariables AllVariables
         {
             get
@@ -515,7 +532,7 @@ namespace Welbetor.IA.VerificationTool.UI.Report
             return result;
         }
 
-        private DeviceInfoModel GetMF(bool togetLow, bool isEDF)
+        protected virtual DeviceInfoModel GetMF(bool togetLow, bool isEDF)
         {
             DeviceInfoModel mf = new DeviceInfoModel();
             if (togetLow)

@@ -188,11 +188,29 @@ namespace Welbetor.IA.VerificationTool.UI.ResultModel
             }
         }
 
+        /// <summary>
+        /// The wizard context given to the constructor; null for the parameterless one.
+        /// </summary>
+        private VerificationFunctionContext verificationContext;
+
+        public POVerificationDisplayResult()
+        {
+        }
+
+        /// <summary>
+        /// A display result of one wizard: change notices go through that wizard's dispatcher.
+        /// </summary>
+        public POVerificationDisplayResult(VerificationFunctionContext verificationContext)
+        {
+            this.verificationContext = verificationContext;
+        }
+
         public void AsyncRaisePropertyChanged(string property)
         {
-            if (FunctionContext.Instance.Dispatcher != null)
+            var dispatcher = this.verificationContext != null ? this.verificationContext.Dispatcher : FunctionContext.Instance.Dispatcher;
+            if (dispatcher != null)
             {
-                FunctionContext.Instance.Dispatcher.BeginInvoke((Action)(() =>
+                dispatcher.BeginInvoke((Action)(() =>
                 {
                     RaisePropertyChanged(property);
                 }));

@@ -41,6 +41,22 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel
         {
             this.VerificationContext = verifiContext;
         }
+
+        /// <summary>
+        /// The result of the wizard this page belongs to.
+        /// </summary>
+        public VerificationToolResult VerificationResult
+        {
+            get { return this.VerificationContext.VerificationResult; }
+        }
+
+        /// <summary>
+        /// The read write utility of the wizard this page belongs to.
+        /// </summary>
+        public ReadWriteUtility ReadWriteUtility
+        {
+            get { return this.VerificationContext.ReadWriteUtility; }
+        }
         /// <summary>
         /// The confirmation box is shown from a delegate started with BeginInvoke, so Cancel
         /// returns at once and the rollback begins only after the user presses OK; Cancel leaves

@@ -16,7 +16,7 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
         /// Bytes are day, month, year offset from 1900; e.g. {15, 6, 124} gives 15 June 2024. A
         /// month outside 1..12 or day 0 becomes 1 so the DateTime constructor accepts it.
         /// </summary>
-        public static DateTime ConvertToDate(byte[] bytes)
+        public static DateTime ConvertToDate(this byte[] bytes)
         {
             var yearPart = bytes[2] + 1900;
             var monthPart = bytes[1];

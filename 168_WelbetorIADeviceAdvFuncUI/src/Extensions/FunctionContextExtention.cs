@@ -30,6 +30,28 @@ namespace Welbetor.IA.Device.AdvFunc.UI.Extensions
             });
         }
 
+        /// <summary>
+        /// Processes the message, sending it again while the response fails, at most retryCount
+        /// times in all (3 gives up to three sends); the callback gets the last response.
+        /// </summary>
+        public static void ProcessMessage<TRequest, TResponse>(this FunctionContext context, TRequest request, Action<TResponse> callback, int retryCount)
+            where TRequest : AdvanceFunctionRequestMessage
+            where TResponse : AdvanceFunctionResponseMessage
+        {
+            context.ProcessMessage<TRequest, TResponse>(request, (TResponse response) =>
+            {
+                var advFuncResponse = response as AdvFuncResponseMessage;
+                if ((advFuncResponse == null || !advFuncResponse.IsSucceed) && retryCount > 1)
+                {
+                    context.ProcessMessage<TRequest, TResponse>(request, callback, retryCount - 1);
+                }
+                else
+                {
+                    callback(response);
+                }
+            });
+        }
+
         public static void GetWriteProtect(this FunctionContext context, Action<bool,GetDeviceWriteProtectStateArgs> callBack)
         {
             context.ProcessMessage<ReadWriteProtectRequestMessage, ReadWriteProtectResponseMessage>(new ReadWriteProtectRequestMessage(), (resp) =>

@@ -3,6 +3,7 @@ using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.UI;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
+using Welbetor.IA.VerificationTool.Datatypes.Messages;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Activation
 {
@@ -53,8 +54,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Activation
         public void CheckActivateState(string license, Action<bool> onChecked)
         {
             // Each request gets a fresh Guid.
-            var msg = new ActivateRequestMessage(Guid.NewGuid(), license);
-            this.ReadWriteUtility.UpdateActivateState(msg, 
+            var msg = new ActivateDtmRequestMessage(Guid.NewGuid(), license);
+            ReadWriteUtility.UpdateActivateState(msg, 
                 (result, resposneLicense) =>
                 {
                     if (result)

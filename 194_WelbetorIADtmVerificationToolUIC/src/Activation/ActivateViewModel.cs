@@ -15,6 +15,7 @@ using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.UI;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 using Welbetor.IA.VerificationTool.Datatypes.TraceLog;
+using FunctionContext = Welbetor.IA.Device.AdvFunc.UI.FunctionContext;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Activation
 {
@@ -209,14 +210,14 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Activation
 
                 if (e.Result)
                 {
-                    if (this.VerificationContext.ReadWriteUtility.DeviceVariables.VFOrderFlag == VFOrderFlagType.Ordered)
+                    if (this.VerificationContext.ReadWriteUtility.DeviceVariables.VFOrderFlag == VFOrderFlagType.VFOrderFlag_Valid)
                     {
 
                         this.VerificationContext.VerificationResult.IsDeviceVarificationValid = true;
                         this.CheckVerification();
 
                     }
-                    else if (this.VerificationContext.ReadWriteUtility.DeviceVariables.VFOrderFlag == VFOrderFlagType.NotOrdered)
+                    else if (this.VerificationContext.ReadWriteUtility.DeviceVariables.VFOrderFlag == VFOrderFlagType.VFOrderFlag_Invalid)
                     {
                         this.CheckVerification();
                     }
@@ -348,8 +349,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Activation
         /// <param name="onUpdated">Called when the update process is done.</param>
         private void UpdateDtmOnlineState(Action<bool> onUpdated)
         {
-            this.VerificationContext.ReadWriteUtility.UpdateDtmOnlineState(
-                new GetOnlineStateRequestMessage(),
+            ReadWriteUtility.UpdateDtmOnlineState(
+                new GetDtmOnlineStateRequestMessage(),
                 (result, error) =>
                 {
                     this.VerificationContext.IsDeviceOnline = result;

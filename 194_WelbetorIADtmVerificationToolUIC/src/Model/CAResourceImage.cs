@@ -22,9 +22,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Model
         public override string GetAITargetImage(EnhancedVerificationTypeValid aiType)
         {
             var aitarget = string.Empty;
-            if (aiType == EnhancedVerificationTypeValid.CurrentInput)
+            if (aiType == EnhancedVerificationTypeValid.Activate)
             { aitarget = "/Welbetor.IA.VerificationTool.Resources;component/AnalogInput_Active.png";}
-            else if (aiType == EnhancedVerificationTypeValid.MinCurrentInput)
+            else if (aiType == EnhancedVerificationTypeValid.Passive)
             { aitarget = "/Welbetor.IA.VerificationTool.Resources;component/AnalogInput_Passive.png"; }
             return aitarget;
         }
@@ -35,9 +35,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Model
         public override string GetAOTargetImage(EnhancedVerificationTypeValid aoType)
         {
             var aotarget = string.Empty;
-            if (aoType == EnhancedVerificationTypeValid.CurrentOutput)
+            if (aoType == EnhancedVerificationTypeValid.Activate)
             { aotarget = "/Welbetor.IA.VerificationTool.Resources;component/AnalogOutput_Active.png"; }
-            else if (aoType == EnhancedVerificationTypeValid.MinCurrentOutput)
+            else if (aoType == EnhancedVerificationTypeValid.Passive)
             { aotarget = "/Welbetor.IA.VerificationTool.Resources;component/AnalogOutput_Passive.png"; }
             return aotarget;
         }
@@ -48,8 +48,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Model
         public override string GetPOTargetImage(EnhancedVerificationTypeValid pulseOutputType)
         {
             var potarget = string.Empty;
-            if (pulseOutputType == EnhancedVerificationTypeValid.OnOutput ||
-                pulseOutputType == EnhancedVerificationTypeValid.VoltageOutput)
+            if (pulseOutputType == EnhancedVerificationTypeValid.Activate ||
+                pulseOutputType == EnhancedVerificationTypeValid.SourceEqualAnalogOutput)
             {
                 potarget = "/Welbetor.IA.VerificationTool.Resources;component/PulseOutput_Active1.png";
             }
@@ -57,9 +57,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Model
             {
                 potarget = "/Welbetor.IA.VerificationTool.Resources;component/PulseOutput_Active2.png";
             }
-            else if (pulseOutputType == EnhancedVerificationTypeValid.ContInput ||
-                    pulseOutputType== EnhancedVerificationTypeValid.FilterPartOneInput ||
-                    pulseOutputType == EnhancedVerificationTypeValid.FilterPartTwoInput)
+            else if (pulseOutputType == EnhancedVerificationTypeValid.Passive ||
+                    pulseOutputType== EnhancedVerificationTypeValid.SourcePassive1 ||
+                    pulseOutputType == EnhancedVerificationTypeValid.SourcePassive2)
             {
                 potarget = "/Welbetor.IA.VerificationTool.Resources;component/PulseOutput_Passive.png";
             }

@@ -19,7 +19,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Model
 
                 // The remote-sensor flag comes from FlowSensorType, so that value must be set
                 // before this call.
-                HasSomeDeviceInfoWrong = creater.CreateCADeviceBasicInfos(out model, FlowSensorType == EnumFlowSensorType.RemoteSensor);
+                HasSomeDeviceInfoWrong = creater.CreateCADeviceBasicInfos(out model, FlowSensorType == EnumFlowSensorType.Remote);
 
             // Replaces the empty placeholder set above with the model built by the creator.
             DeviceInfoModel = model;

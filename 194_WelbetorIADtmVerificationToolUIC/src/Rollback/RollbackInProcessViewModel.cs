@@ -72,13 +72,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                 // never exit.
                 VerificationContext.WriteProtect.ReleaseWriteProtect((ret) =>
                     {
-                        if (ret.Result == SequenceResultType.OK)
+                        if (ret.Result == SequenceResultType.Success)
                         {
                             // The handler is attached before StartRollBackParameter so that a
                             // completion raised right away is not lost.
                             RollBackManager.RollbackCompleted = (s1, e1) =>
                             {
-                                if (e1.Result == SequenceResultType.OK)
+                                if (e1.Result == SequenceResultType.Success)
                                 {
                                     // After a successful restore, write protection is set again.
                                     // If that fails the tool is closed, but e.Cancel stays false,

@@ -14,6 +14,7 @@ using System.Globalization;
 using Welbetor.IA.VerificationTool.Resources;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Utility;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using ParameterConverter = Welbetor.IA.Device.AdvFunc.Datatypes.Utility.ParameterConverter;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
 {
@@ -30,7 +31,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
         /// Never reassigned, so the paths that use it (no saved file, no parameters, a failed read
         /// in service mode) report OK.
         /// </summary>
-        SequenceResultType IsSequenceOK = SequenceResultType.OK;
+        SequenceResultType IsSequenceOK = SequenceResultType.Success;
 
         public RollbackMessageDisplay(VerificationFunctionContext context)
             : base(context)
@@ -50,7 +51,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
             // result.
             RollbackCompleted = (s, e) =>
             {
-                if (e.Result == SequenceResultType.OK)
+                if (e.Result == SequenceResultType.Success)
                 {
                     // Device callbacks can arrive on another thread, so the dialog is created on
                     // the UI dispatcher.
@@ -182,7 +183,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                     {
                         VerificationContext.WriteProtect.ReleaseWriteProtect((isReleased) =>
                         {
-                            if (isReleased.Result == SequenceResultType.OK)
+                            if (isReleased.Result == SequenceResultType.Success)
                             {
                                 EnterServiceModeOperation(parameters, rollbackParameters);
                             }
@@ -194,7 +195,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                             else
                             {
                                 VerificationContext.EndBusy();
-                                RaiseRollbackCompleted(SequenceResultType.NG);
+                                RaiseRollbackCompleted(SequenceResultType.False);
                             }
                         });
                     }
@@ -212,12 +213,12 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                             {
                                 strBuilder = DisplayRollBackParameter(rollbackParameters);
                                 RollbackString = strBuilder.ToString();
-                                RaiseRollbackCompleted(SequenceResultType.OK);
+                                RaiseRollbackCompleted(SequenceResultType.Success);
                             }
                             else
                             {
                                 VerificationContext.EndBusy();
-                                RaiseRollbackCompleted(SequenceResultType.NG);
+                                RaiseRollbackCompleted(SequenceResultType.False);
                             }
                         }), 3);
                     }
@@ -300,7 +301,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
         {
             ServiceModeOperationUtility.EnterServiceMode(VerificationContext, (retWP, retWriteServiceModel) =>
             {
-                if (retWP.Result == SequenceResultType.OK)
+                if (retWP.Result == SequenceResultType.Success)
                 {
                     if (retWriteServiceModel)
                     {
@@ -308,7 +309,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                     }
                     else
                     {
-                        this.RaiseRollbackCompleted(SequenceResultType.NG);
+                        this.RaiseRollbackCompleted(SequenceResultType.False);
                         VerificationContext.EndBusy();
                     }
                 }
@@ -319,7 +320,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                 }
                 else
                 {
-                    this.RaiseRollbackCompleted(SequenceResultType.NG);
+                    this.RaiseRollbackCompleted(SequenceResultType.False);
                     VerificationContext.EndBusy();
                 }
             });
@@ -358,19 +359,19 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
         {
             ServiceModeOperationUtility.LeaveServiceMode(VerificationContext, (retWP, retWrite) =>
             {
-                if (retWP.Result == SequenceResultType.OK)
+                if (retWP.Result == SequenceResultType.Success)
                 {
                     if (retWrite)
                     {
                         StringBuilder rollbackSb = new StringBuilder();
                         rollbackSb = DisplayRollBackParameter(rollBackParemeters);
                         RollbackString = rollbackSb.ToString();
-                        RaiseRollbackCompleted(SequenceResultType.OK);
+                        RaiseRollbackCompleted(SequenceResultType.Success);
                     }
                     else
                     {
                         VerificationContext.EndBusy();
-                        this.RaiseRollbackCompleted(SequenceResultType.NG);
+                        this.RaiseRollbackCompleted(SequenceResultType.False);
                     }
                 }
                 else if (retWP.Result == SequenceResultType.Cancel)
@@ -381,7 +382,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                 else
                 {
                     VerificationContext.EndBusy();
-                    this.RaiseRollbackCompleted(SequenceResultType.NG);
+                    this.RaiseRollbackCompleted(SequenceResultType.False);
                 }
             });
         }

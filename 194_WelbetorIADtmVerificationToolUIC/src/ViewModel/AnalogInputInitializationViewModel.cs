@@ -174,10 +174,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         // The callback may run off the UI thread, so it takes the dispatcher's UI
                         // culture while the next page is built and then restores its own.
                         Thread.CurrentThread.CurrentUICulture = new CultureInfo(this.VerificationContext.Dispatcher.Thread.CurrentUICulture.Name);
-                        this.Wizard.GoNext((int)VerificationWizards.AnalogIDisplay);
+                        this.Wizard.GoNext((int)VerificationSteps.AnalogInput);
                         Thread.CurrentThread.CurrentUICulture = new CultureInfo(threadCultureInfo.Name);
                     }
-                    else if (isReleased.Result != Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Busy)
+                    else if (isReleased.Result != Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Cancel)
                     {
                         base.Finish();
                         // IsOnlyReaded selects a return to the starting UI instead of the check

@@ -286,7 +286,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                             {
                                 this.ViewModel.GoNextPage(this.AOType);
                             }
-                            else if (isReleased.Result != Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Busy)
+                            else if (isReleased.Result != Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Cancel)
                             {
                                 this.ViewModel.Finish();
                                 if (isReleased.IsOnlyReaded)
@@ -325,7 +325,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     {
                         this.ViewModel.GoNextPage(this.AOType);
                     }
-                    else if (isReleased.Result != Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Busy)
+                    else if (isReleased.Result != Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Cancel)
                     {
                         this.ViewModel.Finish();
                         if (isReleased.IsOnlyReaded)
@@ -446,18 +446,18 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         }
 
         /// <summary>
-        /// AO1 continues to the second AO initialising step; every other output goes to the first
-        /// manual AO step.
+        /// AO1 continues to the AO1 verification page; every other output goes to the AO2
+        /// verification page.
         /// </summary>
         public void GoNextPage(AOTypes aoType)
         {
             if (aoType == AOTypes.AO1)
             {
-                this.Wizard.GoNext((int)VerificationWizards.EnhancedAOInitializing2);
+                this.Wizard.GoNext((int)VerificationSteps.AnalogOutput1);
             }
             else
             {
-                this.Wizard.GoNext((int)VerificationWizards.EnhancedManualAOInitializing1);
+                this.Wizard.GoNext((int)VerificationSteps.AnalogOutput2);
             }
         }
 

@@ -14,6 +14,15 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             get;
             set;
         }
+
+        /// <summary>
+        /// True when the report is for an AXG1A (device type "371C") converter.
+        /// </summary>
+        public bool IsAXG1A
+        {
+            get;
+            set;
+        }
     }
 
 }

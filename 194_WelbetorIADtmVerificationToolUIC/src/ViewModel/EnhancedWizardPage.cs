@@ -55,7 +55,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         protected void OnDataSaveAction(bool result, string error)
         {
             // Ends the busy state begun in DoneFinish; even after a failed save, Back is enabled
-            // again and the wizard returns to the enhanced CA page.
+            // again and the wizard returns to the initialization page.
             this.VerificationContext.EndBusy();
             if (!result)
             {
@@ -64,7 +64,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
             EnableDisableButton(CustomActionIds.Back, true);
             this.RaiseFunctionChanged();
-            this.Wizard.GoBackTo((int)VerificationWizards.EnhancedCA);
+            this.Wizard.GoBackTo((int)VerificationSteps.Initialization);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         this.resultAccess = new VerificationResultsAccess(this.VerificationContext);
                         this.resultAccess.SaveToDataset(this.OnDataSaveAction);
                     }
-                    else if (e.Result == Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Busy)
+                    else if (e.Result == Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Cancel)
                     {
                         this.VerificationContext.EndBusy();
                     }

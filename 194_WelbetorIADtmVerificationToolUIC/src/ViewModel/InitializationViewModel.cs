@@ -53,7 +53,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         public override void OnNext(IWizardPage from)
         {
             base.OnNext(from);
-            if(base.VerificationResult.DataLoadOption == EnumDataLoadOptionType.RESTART)
+            if(base.VerificationResult.DataLoadOption == EnumDataLoadOptionType.ReadConfigData)
             {
                 // Set before the read starts, so the lock selector shows OFF while the device is
                 // busy.
@@ -130,9 +130,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
         private void GetDeviceConfigInfoFromReadParemeter()
         {
-            // Any value other than INSTALL_OPTION counts as no display, which removes the
+            // A display not installed removes the
             // indicator row from StandardStatusResults.
-            base.VerificationResult.IsDisplayIntalled = this.generalSequence.IsDisplayIntalled() == DispInstallType.INSTALL_OPTION;
+            base.VerificationResult.IsDisplayIntalled = this.generalSequence.IsDisplayIntalled();
             base.VerificationResult.AnalogInputType = this.generalSequence.GetIOTypAnalogInputType();
             base.VerificationResult.IsIOTypeAIValid = this.generalSequence.GetIOTypeAnalogInputValid();
             base.VerificationResult.IsIOTypeAOValid = this.generalSequence.GetIOTypeAnalogOutputValid();
@@ -254,11 +254,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                                 base.RollBackManager.RollbackCompleted = (s, e) =>
                                 {
                                     base.VerificationContext.EndBusy();
-                                    if (e.Result == SequenceResultType.SUCCESS)
+                                    if (e.Result == SequenceResultType.Success)
                                     {
                                         base.Wizard.GoNext(5);
                                     }
-                                    else if (e.Result != SequenceResultType.INVALID)
+                                    else if (e.Result != SequenceResultType.Cancel)
                                     {
                                         ConnectionErrorMessageUtility.CloseVerificationTool(base.VerificationContext);
                                     }
@@ -301,9 +301,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         });
                 }
 
-                // Both the transmitter and insulation resistance checks are hidden for DI flow
+                // Both the transmitter and insulation resistance checks are hidden for Coriolis flow
                 // sensors.
-                if (VerificationResult.FlowSensorType != EnumFlowSensorType.DI)
+                if (VerificationResult.FlowSensorType != EnumFlowSensorType.CoriolisFlowmeter)
                 {
                     // Add transmitter verification result
                     result.Add(
@@ -319,7 +319,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         });
                 }
 
-                if (VerificationResult.FlowSensorType != EnumFlowSensorType.DI)
+                if (VerificationResult.FlowSensorType != EnumFlowSensorType.CoriolisFlowmeter)
                 {
                     // Add insulation resistance verification result
                     result.Add(
@@ -347,7 +347,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         {
             string str = string.Empty;
 
-            if (result == VerificationResults.NotStarted)
+            if (result == VerificationResults.Unexecuted)
             {
                 str = string.Empty;
             }
@@ -388,7 +388,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             circuit.FlowResult = this.CircuitTotalResult.FlowResult;
             circuit.NoFlowResult = this.CircuitTotalResult.NoFlowResult;
 
-            if (this.CircuitTotalResult.FlowResult == VerificationResults.NotStarted)
+            if (this.CircuitTotalResult.FlowResult == VerificationResults.Unexecuted)
             {
                 circuit.FlowLastTime = string.Empty;
             }
@@ -396,7 +396,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             {
                 circuit.FlowLastTime = this.CircuitTotalResult.FlowLastTime.ToString();
             }
-            if (this.CircuitTotalResult.NoFlowResult == VerificationResults.NotStarted)
+            if (this.CircuitTotalResult.NoFlowResult == VerificationResults.Unexecuted)
             {
                 circuit.NoFlowLastTime = string.Empty;
             }
@@ -442,7 +442,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 presentResult.Name = result.Name;
                 presentResult.Result = result.Result;
 
-                if (result.Result == VerificationResults.NotStarted)
+                if (result.Result == VerificationResults.Unexecuted)
                 {
                     presentResult.LastTime = string.Empty;
                 }

@@ -2,6 +2,7 @@ using System;
 using Welbetor.IA.Device.AdvFunc.UI;
 using Welbetor.IA.VerificationTool.Datatypes;
 using Welbetor.IA.VerificationTool.UI.ResultModel;
+using Welbetor.IA.VerificationTool.UI.ViewModel;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 
@@ -57,11 +58,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             // the BC slot.
             get
             {
-                if (this.ResistanceType == ResistanceTypes.EXCTerminalToCaseterminal)
+                if (this.ResistanceType == ResistanceTypes.EXC)
                 {
                     return base.VerificationResult.InsResistanceEXCVerificationResult;
                 }
-                else if (this.ResistanceType == ResistanceTypes.ACPowerTerminalToCaseterminal)
+                else if (this.ResistanceType == ResistanceTypes.AC)
                 {
                     return base.VerificationResult.InsResistanceACVerificationResult;
                 }
@@ -73,11 +74,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
             set
             {
-                if (this.ResistanceType == ResistanceTypes.EXCTerminalToCaseterminal)
+                if (this.ResistanceType == ResistanceTypes.EXC)
                 {
                     base.VerificationResult.InsResistanceEXCVerificationResult = value;
                 }
-                else if (this.ResistanceType == ResistanceTypes.ACPowerTerminalToCaseterminal)
+                else if (this.ResistanceType == ResistanceTypes.AC)
                 {
                     base.VerificationResult.InsResistanceACVerificationResult = value;
                 }
@@ -224,7 +225,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 {
                     IsNA = false,
                     IsOpenLoop = false,
-                    Result = VerificationResults.NotStarted
+                    Result = VerificationResults.Unexecuted
                 };
             }
         }

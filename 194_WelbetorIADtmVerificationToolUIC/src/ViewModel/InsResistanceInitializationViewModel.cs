@@ -44,7 +44,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             {
                 if (this.exc == null)
                 {
-                    this.exc = new InsResistanceGroupModel(ResistanceTypes.EXCTerminalToCaseterminal, this, base.VerificationContext);
+                    this.exc = new InsResistanceGroupModel(ResistanceTypes.EXC, this, base.VerificationContext);
                 }
 
                 return this.exc;
@@ -57,7 +57,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             {
                 if (this.ac == null)
                 {
-                    this.ac = new InsResistanceGroupModel(ResistanceTypes.ACPowerTerminalToCaseterminal, this, base.VerificationContext);
+                    this.ac = new InsResistanceGroupModel(ResistanceTypes.AC, this, base.VerificationContext);
                 }
 
                 return this.ac;
@@ -70,7 +70,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             {
                 if (this.bc == null)
                 {
-                    this.bc = new InsResistanceGroupModel(ResistanceTypes.BCTerminalToCaseterminal, this, base.VerificationContext);
+                    this.bc = new InsResistanceGroupModel(ResistanceTypes.BC, this, base.VerificationContext);
                 }
 
                 return this.bc;
@@ -113,11 +113,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         /// </summary>
         public void GoNextPage(ResistanceTypes type)
         {
-            if (type == ResistanceTypes.EXCTerminalToCaseterminal)
+            if (type == ResistanceTypes.EXC)
             {
                 base.Wizard.GoNext(14);
             }
-            else if (type == ResistanceTypes.ACPowerTerminalToCaseterminal)
+            else if (type == ResistanceTypes.AC)
             {
                 base.Wizard.GoNext(15);
             }

@@ -221,24 +221,24 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         /// </summary>
         private void SetNAResult(AnalogOutputItemResult result ,AOTypes aoType, EnhancedVerificationTypeValid validResult)
         {
-            if (validResult == EnhancedVerificationTypeValid.W1Valid)
+            if (validResult == EnhancedVerificationTypeValid.UL)
             {
                 result.Name = Resources.PO_Result_Name_100pps;
                 result.SettingValue = 100;
             }
-            else if (validResult == EnhancedVerificationTypeValid.W2Valid)
+            else if (validResult == EnhancedVerificationTypeValid.LL)
             {
                 result.Name = Resources.PO_Result_Name_100pps;
                 result.SettingValue = 100;
             }
-            else if (validResult == EnhancedVerificationTypeValid.Z4KLowFlowCutoffValid)
+            else if (validResult == EnhancedVerificationTypeValid.Pulse)
             {
                 result.Name = Resources.PO_Result_Name_2pps;
                 result.SettingValue = 2;
             }
-            else if (validResult == EnhancedVerificationTypeValid.Z16KLowFlowCutoffValid
-                || (aoType == AOTypes.AO1 && validResult == EnhancedVerificationTypeValid.LengthUnitValid)
-                || (aoType == AOTypes.AO2 && validResult == EnhancedVerificationTypeValid.VolumeUnitValid))
+            else if (validResult == EnhancedVerificationTypeValid.SafeMode
+                || (aoType == AOTypes.AO1 && validResult == EnhancedVerificationTypeValid.Poll)
+                || (aoType == AOTypes.AO2 && validResult == EnhancedVerificationTypeValid.Bst))
             {
                 result.Name = Resources.PO_Result_Name_100pps;
                 result.SettingValue = 100;
@@ -257,24 +257,24 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         /// </summary>
         private void SetInitializeResult(AnalogOutputItemResult result ,AOTypes aoType, EnhancedVerificationTypeValid validResult)
         {
-            if (validResult == EnhancedVerificationTypeValid.W1Valid)
+            if (validResult == EnhancedVerificationTypeValid.UL)
             {
                 result.Name = Resources.PO_Result_Name_100pps;
                 result.SettingValue = 100;
             }
-            else if (validResult == EnhancedVerificationTypeValid.W2Valid)
+            else if (validResult == EnhancedVerificationTypeValid.LL)
             {
                 result.Name = Resources.PO_Result_Name_100pps;
                 result.SettingValue = 100;
             }
-            else if (validResult == EnhancedVerificationTypeValid.Z4KLowFlowCutoffValid)
+            else if (validResult == EnhancedVerificationTypeValid.Pulse)
             {
                 result.Name = Resources.PO_Result_Name_2pps;
                 result.SettingValue = 2;
             }
-            else if (validResult == EnhancedVerificationTypeValid.Z16KLowFlowCutoffValid
-                || (aoType == AOTypes.AO1 && validResult == EnhancedVerificationTypeValid.LengthUnitValid)
-                || (aoType == AOTypes.AO2 && validResult == EnhancedVerificationTypeValid.VolumeUnitValid))
+            else if (validResult == EnhancedVerificationTypeValid.SafeMode
+                || (aoType == AOTypes.AO1 && validResult == EnhancedVerificationTypeValid.Poll)
+                || (aoType == AOTypes.AO2 && validResult == EnhancedVerificationTypeValid.Bst))
             {
                 result.Name = Resources.PO_Result_Name_100pps;
                 result.SettingValue = 100;
@@ -284,7 +284,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 result.Name = Resources.Label_Result_NA;
             }
 
-            result.Result = VerificationResults.NoVerificated;
+            result.Result = VerificationResults.NotVerify;
             result.LastTime = DateTime.MinValue;
         }
 
@@ -368,7 +368,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     //GO TO NEXT TEST 
                     this.ViewModel.GoNextPage(this.AOType);
                 }
-                else if (isReleased.Result != SequenceResultType.UserCancelled)
+                else if (isReleased.Result != SequenceResultType.Cancel)
                 {
                     //ERROR OCCURED 
                     this.ViewModel.Finish();

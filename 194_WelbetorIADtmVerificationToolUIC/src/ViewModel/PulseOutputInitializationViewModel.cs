@@ -101,11 +101,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             {
                 // Each output continues to its own measurement page; anything other than AO1 goes
                 // to the second output's page.
-                this.Wizard.GoNext((int)PulseOutputPages.PulseOutput1Measurement);
+                this.Wizard.GoNext((int)VerificationSteps.PulseOutput1);
             }
             else
             {
-                this.Wizard.GoNext((int)PulseOutputPages.PulseOutput2Measurement);
+                this.Wizard.GoNext((int)VerificationSteps.PulseOutput2);
             }
         }
 

@@ -112,8 +112,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
             specificActions = new List<YApplicationSpecificActionItemCustom>
             {
-                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Next, Resources.Resources.Label_Next,
-                Resources.Resources.Label_Next, true, true)
+                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Next, Resources.Label_Next,
+                Resources.Label_Next, true, true)
             };
         }
 
@@ -124,11 +124,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 // The last-setting and database paths keep the loaded result instead of building a
                 // fresh one. They advance only through ExportDatasetParameterToLog's callback, so
                 // GoNext must not be called here as well.
-                if (selectedDataLoadOption == EnumDataLoadOptionType.DataBase ||
-                    selectedDataLoadOption == EnumDataLoadOptionType.LastSetting)
+                if (selectedDataLoadOption == EnumDataLoadOptionType.LoadFromDB ||
+                    selectedDataLoadOption == EnumDataLoadOptionType.LoadFromLastSetting)
                 {
                     //overwrite page value with last or db
-                    if (selectedDataLoadOption == EnumDataLoadOptionType.LastSetting)
+                    if (selectedDataLoadOption == EnumDataLoadOptionType.LoadFromLastSetting)
                     {
                        // The result is put back to the one captured in OnNext, before this page
                        // could change it. For the database option the current VerificationResult
@@ -304,37 +304,37 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         if (!IsDefaultEnabeld)
                         {
                             if (IsLastSettingEnabeld)
-                                selectedDataLoadOption = EnumDataLoadOptionType.LastSetting;
+                                selectedDataLoadOption = EnumDataLoadOptionType.LoadFromLastSetting;
                             else if (IsLoadDbEnabeld)
-                                selectedDataLoadOption = EnumDataLoadOptionType.DataBase;
+                                selectedDataLoadOption = EnumDataLoadOptionType.LoadFromDB;
                             else
                                 selectedDataLoadOption = EnumDataLoadOptionType.None;
                         }
 
                         break;
 
-                    case EnumDataLoadOptionType.LastSetting:
+                    case EnumDataLoadOptionType.LoadFromLastSetting:
 
                         if (!IsLastSettingEnabeld)
                         {
                             if (IsDefaultEnabeld)
                                 selectedDataLoadOption = EnumDataLoadOptionType.Default;
                             else if (IsLoadDbEnabeld)
-                                selectedDataLoadOption = EnumDataLoadOptionType.DataBase;
+                                selectedDataLoadOption = EnumDataLoadOptionType.LoadFromDB;
                             else
                                 selectedDataLoadOption = EnumDataLoadOptionType.None;
                         }
 
                         break;
 
-                    case EnumDataLoadOptionType.DataBase:
+                    case EnumDataLoadOptionType.LoadFromDB:
 
                         if (!IsLoadDbEnabeld)
                         {
                             if (IsDefaultEnabeld)
                                 selectedDataLoadOption = EnumDataLoadOptionType.Default;
                             else if (IsLastSettingEnabeld)
-                                selectedDataLoadOption = EnumDataLoadOptionType.LastSetting;
+                                selectedDataLoadOption = EnumDataLoadOptionType.LoadFromLastSetting;
                             else
                                 selectedDataLoadOption = EnumDataLoadOptionType.None;
                         }
@@ -414,7 +414,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
         private void OnSelectLastSetting(object p)
         {
-            VerificationResult.DataLoadOption = EnumDataLoadOptionType.LastSetting;
+            VerificationResult.DataLoadOption = EnumDataLoadOptionType.LoadFromLastSetting;
             // Selecting a stored source also restores the sensor type read from the stored result
             // in UpdateData. That undoes any Remote/Integral choice made earlier on this page.
             SelectedFlowSensorType = currentDBSensorType;
@@ -444,7 +444,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
         private void OnSelectLoadDB(object p)
         {
-            VerificationResult.DataLoadOption = EnumDataLoadOptionType.DataBase;
+            VerificationResult.DataLoadOption = EnumDataLoadOptionType.LoadFromDB;
             SelectedFlowSensorType = currentDBSensorType;
         }
 
@@ -456,15 +456,15 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
                 if (SelectedDataLoadOption == EnumDataLoadOptionType.Default)
                 {
-                    description = Resources.Resources.Label_Default;  // Default parameters are loaded.
+                    description = Resources.Label_Default;  // Default parameters are loaded.
                 }
-                else if (SelectedDataLoadOption == EnumDataLoadOptionType.DataBase)
+                else if (SelectedDataLoadOption == EnumDataLoadOptionType.LoadFromDB)
                 {
-                    description = Resources.Resources.Label_Load_From_DB;
+                    description = Resources.Label_Load_From_DB;
                 }
-                else if (SelectedDataLoadOption == EnumDataLoadOptionType.LastSetting)
+                else if (SelectedDataLoadOption == EnumDataLoadOptionType.LoadFromLastSetting)
                 {
-                    description = Resources.Resources.Label_Load_From_Last_Setting;
+                    description = Resources.Label_Load_From_Last_Setting;
                 }
 
                 return description;
@@ -559,7 +559,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         /// </summary>
         private void UpdateDtmOnlineState(Action<bool> onUpdated)
         {
-            ReadWriteUtility.UpdateDtmOnlineState(new GetOnlineStateRequestMessage(), (r, e) =>
+            ReadWriteUtility.UpdateDtmOnlineState(new Welbetor.IA.VerificationTool.Datatypes.Messages.GetDtmOnlineStateRequestMessage(), (r, e) =>
             {
                 this.IsDeviceOnline = r;
                 onUpdated.BeginInvoke(r, null, null);
@@ -616,12 +616,12 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 {
                     // The device ID is trimmed before it is put into the file name. Without device
                     // type info, empty type and revision strings are passed instead.
-                    string rollbackFileName = string.Format(Resources.Resources.RollbackFileName, VerificationContext.DeviceInfo.DeviceID.Trim());
+                    string rollbackFileName = string.Format(Resources.RollbackFileName, VerificationContext.DeviceInfo.DeviceID.Trim());
                     this.VerificationResult.RollBackFilePath = FilePath.GetFilePath(VerificationContext.DeviceInfo.TypeInfo.DeviceType, VerificationContext.DeviceInfo.TypeInfo.DeviceRev, rollbackFileName);
                 }
                 else
                 {
-                    string rollbackFileName = string.Format(Resources.Resources.RollbackFileName, string.Empty);
+                    string rollbackFileName = string.Format(Resources.RollbackFileName, string.Empty);
                     this.VerificationResult.RollBackFilePath = FilePath.GetFilePath(string.Empty, string.Empty, rollbackFileName);
                 }
 

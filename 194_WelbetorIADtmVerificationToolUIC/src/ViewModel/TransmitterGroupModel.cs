@@ -120,11 +120,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             // The five points 0, 25, 50, 75 and 100 percent are stamped N/A with the current time
             // so the check reads as finished without measuring.
             List<AnalogOutputItemResult> analogOutputItemResults = new List<AnalogOutputItemResult>() {                                                                                                             
-                    new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_0, SettingValue = 0, Result = VerificationResults.Na,LastTime = DateTime.Now}
-                    ,new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_25, SettingValue = 25, Result = VerificationResults.Na,LastTime = DateTime.Now}
-                    ,new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_50, SettingValue = 50, Result = VerificationResults.Na,LastTime = DateTime.Now}
-                    ,new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_75, SettingValue = 75, Result = VerificationResults.Na,LastTime = DateTime.Now}
-                    ,new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_100, SettingValue = 100, Result = VerificationResults.Na,LastTime = DateTime.Now}
+                    new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_0, SettingValue = 0, Result = VerificationResults.NA,LastTime = DateTime.Now}
+                    ,new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_25, SettingValue = 25, Result = VerificationResults.NA,LastTime = DateTime.Now}
+                    ,new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_50, SettingValue = 50, Result = VerificationResults.NA,LastTime = DateTime.Now}
+                    ,new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_75, SettingValue = 75, Result = VerificationResults.NA,LastTime = DateTime.Now}
+                    ,new AnalogOutputItemResult{Name = Resources.Resources.Tramsmitter_Result_Name_100, SettingValue = 100, Result = VerificationResults.NA,LastTime = DateTime.Now}
                 };
             return analogOutputItemResults;
         }
@@ -313,7 +313,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     // The callback may run off the UI thread, so the UI culture is copied from the
                     // dispatcher thread to get localized messages, then restored at the end.
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo(this.VerificationContext.Dispatcher.Thread.CurrentUICulture.Name);
-                    if (isReleased.Result == SequenceResultType.SequenceComplete)
+                    if (isReleased.Result == SequenceResultType.Completed)
                     {
                         // Set before the sequence starts so Start, Read and Back stay disabled
                         // while it runs.
@@ -326,11 +326,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                             // End busy
                             this.VerificationContext.EndBusy();
                             this.ViewModel.IsStartAO = false;
-                            if (e.Result.Result == SequenceResultType.SequenceComplete)
+                            if (e.Result.Result == SequenceResultType.Completed)
                             {
                                 this.ViewModel.GoNextPage(AOType);
                             }
-                            else if (e.Result.Result != SequenceResultType.UserCanceled)
+                            else if (e.Result.Result != SequenceResultType.Cancel)
                             {
                                 // A failure that only read the device returns to the initial UI;
                                 // one that may have written checks the connection and may close
@@ -349,7 +349,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         };
                         transmitterSequence.ProcessParameterAdvancesetting();
                     }
-                    else if (isReleased.Result == SequenceResultType.UserCanceled)
+                    else if (isReleased.Result == SequenceResultType.Cancel)
                     {
                         this.ViewModel.IsStartAO = false;
                         this.VerificationContext.EndBusy();
@@ -405,7 +405,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 // End busy
                 this.VerificationContext.EndBusy();
                 this.ViewModel.IsStartAO = false;
-                if (e.Result == SequenceResultType.SequenceComplete)
+                if (e.Result == SequenceResultType.Completed)
                 {
                     // The span read from the device is stored first, then passed through the
                     // SpanValue setter so validation and display rows update as if the user typed
@@ -415,7 +415,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     this.RaisePropertyChanged("SpanValue");
                     this.ViewModel.RefreshButton();
                 }
-                else if (e.Result != SequenceResultType.UserCanceled)
+                else if (e.Result != SequenceResultType.Cancel)
                 {
                     // Any read failure other than cancel returns to the initial UI, whatever the
                     // read-only flag says.

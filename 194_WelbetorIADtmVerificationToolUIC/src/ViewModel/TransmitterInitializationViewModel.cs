@@ -30,7 +30,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 {
                     // Created on first access so VerificationContext is read when the group is
                     // first needed, not in the constructor.
-                    transmitterAO1 = new TransmitterGroupModel(AOTypes.TransmitterAO1, this, VerificationContext);
+                    transmitterAO1 = new TransmitterGroupModel(AOTypes.Transmitter1_Ctem, this, VerificationContext);
                 }
                 return transmitterAO1;
             }

@@ -2,6 +2,7 @@ using Welbetor.IA.Device.AdvFunc.UI;
 using Welbetor.IA.VerificationTool.UI;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.WPF.Toolkit.MVVM;
+using FunctionContext = Welbetor.IA.Device.AdvFunc.UI.FunctionContext;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 {

@@ -223,7 +223,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     this.VerificationContext,
                     (retWP, retWriteServiceModel) =>
                     {
-                        if (retWP.Result == SequenceResultType.Successful)
+                        if (retWP.Result == SequenceResultType.Success)
                         {
                             if (retWriteServiceModel)
                             {
@@ -257,16 +257,16 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                             }
                             else
                             {
-                                RaiseSequenceCompleted(SequenceResultType.Failed);
+                                RaiseSequenceCompleted(SequenceResultType.False);
                             }
                         }
-                        else if (retWP.Result == SequenceResultType.Cancelled)
+                        else if (retWP.Result == SequenceResultType.Cancel)
                         {
-                            RaiseSequenceCompleted(SequenceResultType.Cancelled);
+                            RaiseSequenceCompleted(SequenceResultType.Cancel);
                         }
                         else
                         {
-                            RaiseSequenceCompleted(SequenceResultType.Failed);
+                            RaiseSequenceCompleted(SequenceResultType.False);
                         }
                     });
             }
@@ -293,11 +293,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                             if (ret)
                             {
                                 // Raise sequence.
-                                RaiseSequenceCompleted(SequenceResultType.Successful);
+                                RaiseSequenceCompleted(SequenceResultType.Success);
                             }
                             else
                             {
-                                RaiseSequenceCompleted(SequenceResultType.Failed);
+                                RaiseSequenceCompleted(SequenceResultType.False);
                             }
                         }
                         catch
@@ -337,7 +337,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         }
                         else
                         {
-                            RaiseSequenceCompleted(SequenceResultType.Failed);
+                            RaiseSequenceCompleted(SequenceResultType.False);
                         }
                     }
                     catch
@@ -376,7 +376,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         }
                         else
                         {
-                            RaiseSequenceCompleted(SequenceResultType.Failed);
+                            RaiseSequenceCompleted(SequenceResultType.False);
                         }
                     }
                     catch
@@ -393,7 +393,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         /// <param name="retWriteServiceModel">Write execution result.</param>
         private void OnEnterServiceMode(SequenceReadWriteResult retWP, bool retWriteServiceModel)
         {
-            if (retWP.Result == SequenceResultType.Successful)
+            if (retWP.Result == SequenceResultType.Success)
             {
                 // Read service parameter
                 if (retWriteServiceModel)
@@ -402,17 +402,17 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 }
                 else
                 {
-                    RaiseSequenceCompleted(SequenceResultType.Failed);
+                    RaiseSequenceCompleted(SequenceResultType.False);
                 }
             }
-            else if (retWP.Result == SequenceResultType.Cancelled)
+            else if (retWP.Result == SequenceResultType.Cancel)
             {
                 // Raise sequence.
-                RaiseSequenceCompleted(SequenceResultType.Cancelled);
+                RaiseSequenceCompleted(SequenceResultType.Cancel);
             }
             else
             {
-                RaiseSequenceCompleted(SequenceResultType.Failed);
+                RaiseSequenceCompleted(SequenceResultType.False);
             }
         }
 
@@ -423,25 +423,25 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         /// <param name="retWrite">Write execution result.</param>
         private void OnLeaveServiceMode(SequenceReadWriteResult retWP, bool retWrite)
         {
-            if (retWP.Result == SequenceResultType.Successful)
+            if (retWP.Result == SequenceResultType.Success)
             {
                 if (retWrite)
                 {
                     // Raise sequence.
-                    RaiseSequenceCompleted(SequenceResultType.Successful);
+                    RaiseSequenceCompleted(SequenceResultType.Success);
                 }
                 else
                 {
-                    RaiseSequenceCompleted(SequenceResultType.Failed);
+                    RaiseSequenceCompleted(SequenceResultType.False);
                 }
             }
-            else if (retWP.Result == SequenceResultType.Cancelled)
+            else if (retWP.Result == SequenceResultType.Cancel)
             {
-                RaiseSequenceCompleted(SequenceResultType.Cancelled);
+                RaiseSequenceCompleted(SequenceResultType.Cancel);
             }
             else
             {
-                RaiseSequenceCompleted(SequenceResultType.Failed);
+                RaiseSequenceCompleted(SequenceResultType.False);
             }
         }
 

@@ -1456,7 +1456,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 // a null TypeInfo yields false instead of throwing, so the rest of the device
                 // block still runs.
                 target.IsAXG1A = this.VerificationResult.DeviceInfo.TypeInfo != null && this.VerificationResult.DeviceInfo.TypeInfo.DeviceType == "371C";
-                target.IsRemote = this.VerificationResult.FlowSensorType == EnumFlowSensorType.転送器側;
+                target.IsRemote = this.VerificationResult.FlowSensorType == EnumFlowSensorType.Remote;
                 target.IsNoDisp = !this.VerificationResult.IsDisplayIntalled;
                 target.AO1IsValid = this.VerificationResult.IsIOTypeAO1Valid;
                 target.AO2IsValid = this.VerificationResult.IsIOTypeAO2Valid;

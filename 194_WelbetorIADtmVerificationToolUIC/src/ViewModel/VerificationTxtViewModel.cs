@@ -261,10 +261,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             {
                 // No circuit test gives three blank rows and a blank OverallCircuit. A blank
                 // OverallCircuit always makes the overall verdict blank in CalculateOverStatus.
-                target.Circuit.Add(CreateVerificationItem(ReportTxtOutputString.Report_Label_MagneticCircuit, VerificationResults.blank)); ////Magnetic Circuit
-                target.Circuit.Add(CreateVerificationItem(ReportTxtOutputString.Report_Label_ExcitationCircuit, VerificationResults.blank));
-                target.Circuit.Add(CreateVerificationItem(ReportTxtOutputString.Report_Label_CalculationCircuit, VerificationResults.blank)); ////shoudleb calcuate item
-                overallResult.OverallCircuit = VerificationResults.blank;
+                target.Circuit.Add(CreateVerificationItem(ReportTxtOutputString.Report_Label_MagneticCircuit, VerificationResults.Blank)); ////Magnetic Circuit
+                target.Circuit.Add(CreateVerificationItem(ReportTxtOutputString.Report_Label_ExcitationCircuit, VerificationResults.Blank));
+                target.Circuit.Add(CreateVerificationItem(ReportTxtOutputString.Report_Label_CalculationCircuit, VerificationResults.Blank)); ////shoudleb calcuate item
+                overallResult.OverallCircuit = VerificationResults.Blank;
             }
 
             target.DeviceStatus.Clear();
@@ -515,7 +515,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         /// </summary>
         private void CalceOverallStatusMessege(OverallResult overallResult, ReportViewModel target)
         {
-            VerificationResults result = VerificationResults.blank;
+            VerificationResults result = VerificationResults.Blank;
             string prcession = string.Empty;
             overallResult.CalculateOverStatus(out result, out prcession);
 
@@ -534,13 +534,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             // A blank verdict leaves the message empty. Only pass and fail produce text.
             target.OverallStatusMessage = string.Empty;
 
-            if (result == VerificationResults.pass)
+            if (result == VerificationResults.Passed)
             {
                 // The accuracy string, such as "±2.0%", is passed as the format argument of the
                 // passed message.
                 target.OverallStatusMessage = string.Format(ReportTxtOutputString.Message_OverallStatus_Passed, prcession);
             }
-            else if (result == VerificationResults.fail)
+            else if (result == VerificationResults.Failed)
             {
                 target.OverallStatusMessage = ReportTxtOutputString.Message_OverallStatus_Failed;
             }
@@ -660,11 +660,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             {
                 target.MeasuredValue = ReportTxtOutputString.Label_Result_NA;
             }
-            else if (result.Result == VerificationResults.blank)
+            else if (result.Result == VerificationResults.Blank)
             {
                 target.MeasuredValue = string.Empty;
             }
-            else if (result.Result == VerificationResults.na)
+            else if (result.Result == VerificationResults.NA)
             {
                 target.MeasuredValue = ReportTxtOutputString.Label_Result_NA;
             }
@@ -686,13 +686,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             EnhancedVerificationItem target = new EnhancedVerificationItem();
             // Blank clears all three columns. N/A shows N/A for setting and measurement but the
             // unknown label for the error.
-            if (result.Result == VerificationResults.blank)
+            if (result.Result == VerificationResults.Blank)
             {
                 target.SettingValue = string.Empty;
                 target.MeasuredValue = string.Empty;
                 target.ErrorValue = string.Empty;
             }
-            else if (VerificationResults.na == result.Result)
+            else if (VerificationResults.NA == result.Result)
             {
                 target.SettingValue = ReportTxtOutputString.Label_Result_NA;
                 target.MeasuredValue = ReportTxtOutputString.Label_Result_NA;
@@ -718,13 +718,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             // Unlike the analog input, an N/A pulse output still shows its setting value, because
             // the setting is known even when nothing was measured.
             EnhancedVerificationItem target = new EnhancedVerificationItem();
-            if (result.Result == VerificationResults.blank)
+            if (result.Result == VerificationResults.Blank)
             {
                 target.SettingValue = string.Empty;
                 target.MeasuredValue = string.Empty;
                 target.ErrorValue = string.Empty;
             }
-            else if (VerificationResults.na == result.Result)
+            else if (VerificationResults.NA == result.Result)
             {
                 target.SettingValue = string.Format("{0}pps", result.SettingValue);
                 target.MeasuredValue = ReportTxtOutputString.Label_Result_NA;
@@ -749,13 +749,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         private EnhancedVerificationItem CreateAOVerificationItem(AnalogOutputItemResult result)
         {
             EnhancedVerificationItem target = new EnhancedVerificationItem();
-            if (result.Result == VerificationResults.blank)
+            if (result.Result == VerificationResults.Blank)
             {
                 target.SettingValue = string.Empty;
                 target.MeasuredValue = string.Empty;
                 target.ErrorValue = string.Empty;
             }
-            else if (VerificationResults.na == result.Result)
+            else if (VerificationResults.NA == result.Result)
             {
                 // An N/A analog output keeps its setting value, as the pulse output does.
                 target.SettingValue = string.Format("{0}mA", result.SettingValue);
@@ -781,13 +781,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         private EnhancedVerificationItem CreateTransmitterVerificationItem(float spanValue, AnalogOutputItemResult result)
         {
             EnhancedVerificationItem target = new EnhancedVerificationItem();
-            if (result.Result == VerificationResults.blank)
+            if (result.Result == VerificationResults.Blank)
             {
                 target.SettingValue = string.Empty;
                 target.MeasuredValue = string.Empty;
                 target.ErrorValue = string.Empty;
             }
-            else if (VerificationResults.na == result.Result)
+            else if (VerificationResults.NA == result.Result)
             {
                 // The setting is a percent of span, converted to m/s. Example: span 10 and setting
                 // 50 give "5.0000m/s(50%)".
@@ -890,19 +890,19 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             // the blank label.
             string result = string.Empty;
 
-            if (vfResult == VerificationResults.fail)
+            if (vfResult == VerificationResults.Failed)
             {
                 result = ReportTxtOutputString.Label_Result_Failed;
             }
-            else if (vfResult == VerificationResults.na)
+            else if (vfResult == VerificationResults.NA)
             {
                 result = ReportTxtOutputString.Label_Result_NA;
             }
-            else if (vfResult == VerificationResults.pass)
+            else if (vfResult == VerificationResults.Passed)
             {
                 result = ReportTxtOutputString.Label_Result_Passed;
             }
-            else if (vfResult == VerificationResults.unknown)
+            else if (vfResult == VerificationResults.Unknown)
             {
                 result = ReportTxtOutputString.Label_Result_Unknown;
             }
@@ -980,53 +980,53 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             public void CalculateOverStatus(
                 out VerificationResults result, out string precesion)
             {
-                result = VerificationResults.blank;
+                result = VerificationResults.Blank;
                 precesion = string.Empty;
                 var enhancedResultPassCount = 0;
                 foreach (var v in EnhancedResult)
                 {
-                    if (v == VerificationResults.pass)
+                    if (v == VerificationResults.Passed)
                     {
                         enhancedResultPassCount++;
                     }
                 }
 
-                if (OverallCircuit == VerificationResults.blank
-                    || OverallDeviceStatus == VerificationResults.blank
-                    || OverallConnectionStatus == VerificationResults.blank
-                    || OverallIndicatorBCheck == VerificationResults.blank
-                    || OverallPhysicalAppearance == VerificationResults.blank)
+                if (OverallCircuit == VerificationResults.Blank
+                    || OverallDeviceStatus == VerificationResults.Blank
+                    || OverallConnectionStatus == VerificationResults.Blank
+                    || OverallIndicatorBCheck == VerificationResults.Blank
+                    || OverallPhysicalAppearance == VerificationResults.Blank)
                 {
-                    result = VerificationResults.blank;
+                    result = VerificationResults.Blank;
                     precesion = string.Empty;
                 }
-                else if (OverallCircuit == VerificationResults.fail
-                    || OverallDeviceStatus == VerificationResults.fail
-                    || OverallConnectionStatus == VerificationResults.fail
-                    || OverallIndicatorBCheck == VerificationResults.fail
-                    || OverallPhysicalAppearance == VerificationResults.fail
-                    || OverallAnalogOutputAO == VerificationResults.fail
-                    || OverallPulseOutputPO == VerificationResults.fail
-                    || OverallAnalogInput == VerificationResults.fail
-                    || OverallTransmitterAO == VerificationResults.fail
-                    || OverallInsulationResistance == VerificationResults.fail)
+                else if (OverallCircuit == VerificationResults.Failed
+                    || OverallDeviceStatus == VerificationResults.Failed
+                    || OverallConnectionStatus == VerificationResults.Failed
+                    || OverallIndicatorBCheck == VerificationResults.Failed
+                    || OverallPhysicalAppearance == VerificationResults.Failed
+                    || OverallAnalogOutputAO == VerificationResults.Failed
+                    || OverallPulseOutputPO == VerificationResults.Failed
+                    || OverallAnalogInput == VerificationResults.Failed
+                    || OverallTransmitterAO == VerificationResults.Failed
+                    || OverallInsulationResistance == VerificationResults.Failed)
                 {
-                    result = VerificationResults.fail;
+                    result = VerificationResults.Failed;
                     precesion = string.Empty;
                 }
                 else if (IsDcCutOn || IsCapacitySensorType || IsNominalSizeOver400)
                 {
-                    result = VerificationResults.pass;
+                    result = VerificationResults.Passed;
                     precesion = "±4.0%";
                 }
                 else if (Condition == 3 || Condition == 2)
                 {
-                    result = VerificationResults.pass;
+                    result = VerificationResults.Passed;
                     precesion = GetPrecession(enhancedResultPassCount);
                 }
                 else
                 {
-                    result = VerificationResults.pass;
+                    result = VerificationResults.Passed;
                     precesion = "±4.0%";
                 }
             }
@@ -1045,7 +1045,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 {
                     pre = "±4.0%";
                 }
-                else if (enhancedResultPassCount > 0 && OverallTransmitterAO == VerificationResults.pass)
+                else if (enhancedResultPassCount > 0 && OverallTransmitterAO == VerificationResults.Passed)
                 {
                     pre = "±2.0%";
                 }
@@ -1092,7 +1092,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 organize.IsCapacitySensorType = rCase.IsCapacitySensorType;
                 organize.IsNominalSizeOver400 = rCase.IsNominalSizeOver400;
                 organize.Condition = rCase.FlowCondition;
-                VerificationResults result = VerificationResults.blank;
+                VerificationResults result = VerificationResults.Blank;
                 string prcession = string.Empty;
                 organize.CalculateOverStatus(out result, out prcession);
                 bool isValid = false;
@@ -1176,11 +1176,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 {
                     get
                     {
-                        if (Result == VerificationResults.pass)
+                        if (Result == VerificationResults.Passed)
                         {
                             return string.Format(ReportTxtOutputString.Message_OverallStatus_Passed, Prcession);
                         }
-                        else if (Result == VerificationResults.fail)
+                        else if (Result == VerificationResults.Failed)
                         {
                             return ReportTxtOutputString.Message_OverallStatus_Failed;
                         }
@@ -1240,7 +1240,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     {
                         var ch = new TestOverallStatusModel()
                         {
-                            Result = VerificationResults.blank,
+                            Result = VerificationResults.Blank,
                             Prcession = string.Empty,
                             FlowCondition = flowCondition,
                             IsDcCutOn = on1,
@@ -1302,26 +1302,26 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     if (index2 == index1)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.blank };
+                            { VerificationResults.Blank };
                         CreateBlankCasesWithCurrentResults(resultable, index1, index2, preResult, results);
                     }
                     else if (index2 < index1)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.na, 
-                              VerificationResults.pass, 
-                              VerificationResults.unknown, 
-                              VerificationResults.fail};
+                            { VerificationResults.NA, 
+                              VerificationResults.Passed, 
+                              VerificationResults.Unknown, 
+                              VerificationResults.Failed};
                         CreateBlankCasesWithCurrentResults(resultable, index1, index2, preResult, results);
                     }
                     else if (index2 > index1 && index2 <= 9)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.na, 
-                              VerificationResults.pass, 
-                              VerificationResults.unknown, 
-                              VerificationResults.blank, 
-                              VerificationResults.fail };
+                            { VerificationResults.NA, 
+                              VerificationResults.Passed, 
+                              VerificationResults.Unknown, 
+                              VerificationResults.Blank, 
+                              VerificationResults.Failed };
                         CreateBlankCasesWithCurrentResults(resultable, index1, index2, preResult, results);
                     }
                 }
@@ -1353,7 +1353,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     {
                         var ch = new TestOverallStatusModel()
                         {
-                            Result = VerificationResults.fail,
+                            Result = VerificationResults.Failed,
                             Prcession = string.Empty,
                             FlowCondition = flowCondition,
                             IsDcCutOn = on1,
@@ -1421,7 +1421,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     if (index2 == index1)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.fail };
+                            { VerificationResults.Failed };
                         CreateFailedCasesWithCurrentResults(resultable, index1, index2, preResult, results);
                     }
                     else if (index2 < index1)
@@ -1430,17 +1430,17 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         if (index2 < 5)
                         {
                             resultable = new List<VerificationResults>() 
-                            { VerificationResults.na, 
-                              VerificationResults.pass, 
-                              VerificationResults.unknown };
+                            { VerificationResults.NA, 
+                              VerificationResults.Passed, 
+                              VerificationResults.Unknown };
                         }
                         else
                         {
                             resultable = new List<VerificationResults>() 
-                            { VerificationResults.na, 
-                              VerificationResults.pass, 
-                              VerificationResults.unknown, 
-                              VerificationResults.blank };
+                            { VerificationResults.NA, 
+                              VerificationResults.Passed, 
+                              VerificationResults.Unknown, 
+                              VerificationResults.Blank };
                         }
 
                         CreateFailedCasesWithCurrentResults(resultable, index1, index2, preResult, results);
@@ -1451,19 +1451,19 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         if (index2 < 5)
                         {
                             resultable = new List<VerificationResults>() 
-                            { VerificationResults.na,
-                              VerificationResults.pass,
-                              VerificationResults.fail ,
-                              VerificationResults.unknown};
+                            { VerificationResults.NA,
+                              VerificationResults.Passed,
+                              VerificationResults.Failed ,
+                              VerificationResults.Unknown};
                         }
                         else
                         {
                             resultable = new List<VerificationResults>() 
-                            { VerificationResults.na, 
-                              VerificationResults.pass, 
-                              VerificationResults.fail , 
-                              VerificationResults.unknown,
-                              VerificationResults.blank };
+                            { VerificationResults.NA, 
+                              VerificationResults.Passed, 
+                              VerificationResults.Failed , 
+                              VerificationResults.Unknown,
+                              VerificationResults.Blank };
                         }
 
                         CreateFailedCasesWithCurrentResults(resultable, index1, index2, preResult, results);
@@ -1513,7 +1513,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     foreach (var rCase in testCases)
                     {
                         var ch = new TestOverallStatusModel();
-                        ch.Result = VerificationResults.pass;
+                        ch.Result = VerificationResults.Passed;
                         ch.Prcession = "±4.0%";
                         ch.IsDcCutOn = true;
                         ch.FlowCondition = flowCondition;
@@ -1555,7 +1555,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     {
                         var ch = new TestOverallStatusModel()
                         {
-                            Result = VerificationResults.pass,
+                            Result = VerificationResults.Passed,
                             Prcession = "±4.0%",
                             FlowCondition = flowCondition,
                             IsDcCutOn = on1,
@@ -1598,7 +1598,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     {
                         var ch = new TestOverallStatusModel()
                         {
-                            Result = VerificationResults.pass,
+                            Result = VerificationResults.Passed,
                             Prcession = "±4.0%",
                             FlowCondition = flowCondition,
                             IsDcCutOn = false,
@@ -1632,28 +1632,28 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     if (index2 == 0)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.unknown, VerificationResults.pass};
+                            { VerificationResults.Unknown, VerificationResults.Passed};
                         CreateDCNoisCutONWithCurrentResults(resultable, index2, preResult, results);
                     }
                     else if (index2 >= 1 && index2 <= 3)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.pass};
+                            { VerificationResults.Passed};
                         CreateDCNoisCutONWithCurrentResults(resultable, index2, preResult, results);
                     }
                     else if (index2 == 4)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.pass, VerificationResults.unknown};
+                            { VerificationResults.Passed, VerificationResults.Unknown};
                         CreateDCNoisCutONWithCurrentResults(resultable, index2, preResult, results);
                     }
                     else if (index2 > 4 && index2 <= 9)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.na, 
-                              VerificationResults.pass, 
-                              VerificationResults.unknown, 
-                              VerificationResults.blank};
+                            { VerificationResults.NA, 
+                              VerificationResults.Passed, 
+                              VerificationResults.Unknown, 
+                              VerificationResults.Blank};
                         CreateDCNoisCutONWithCurrentResults(resultable, index2, preResult, results);
                     }
                 }
@@ -1708,7 +1708,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     {
                         var ch = new TestOverallStatusModel()
                         {
-                            Result = VerificationResults.pass,
+                            Result = VerificationResults.Passed,
                             Prcession = "±4.0%",
                             IsNominalSizeOver400 = true,
                             FlowCondition = flowCondition
@@ -1729,20 +1729,20 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         // position (index 8). A pass there expects ±2.0%, otherwise ±4.0% stays.
                         if (flowCondition == 2 || flowCondition == 3)
                         {
-                            if (ch.OverallCircuit == VerificationResults.pass
-                                && ch.OverallDeviceStatus == VerificationResults.pass
-                                && ch.OverallConnectionStatus == VerificationResults.pass
-                                && ch.OverallIndicatorBCheck == VerificationResults.pass
-                                && ch.OverallPhysicalAppearance == VerificationResults.pass
-                                && ch.OverallAnalogOutputAO == VerificationResults.pass
-                                && ch.OverallPulseOutputPO == VerificationResults.pass
-                                && ch.OverallAnalogInput == VerificationResults.pass
-                                && ch.OverallTransmitterAO == VerificationResults.pass
-                                && ch.OverallInsulationResistance == VerificationResults.pass)
+                            if (ch.OverallCircuit == VerificationResults.Passed
+                                && ch.OverallDeviceStatus == VerificationResults.Passed
+                                && ch.OverallConnectionStatus == VerificationResults.Passed
+                                && ch.OverallIndicatorBCheck == VerificationResults.Passed
+                                && ch.OverallPhysicalAppearance == VerificationResults.Passed
+                                && ch.OverallAnalogOutputAO == VerificationResults.Passed
+                                && ch.OverallPulseOutputPO == VerificationResults.Passed
+                                && ch.OverallAnalogInput == VerificationResults.Passed
+                                && ch.OverallTransmitterAO == VerificationResults.Passed
+                                && ch.OverallInsulationResistance == VerificationResults.Passed)
                             {
                                 ch.Prcession = "±2.0%";
                             }
-                            else if (ch.OverallTransmitterAO == VerificationResults.pass)
+                            else if (ch.OverallTransmitterAO == VerificationResults.Passed)
                             {
                                 ch.Prcession = "±2.0%";
                             }
@@ -1758,21 +1758,21 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     if (index2 == 0)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.unknown, VerificationResults.pass};
+                            { VerificationResults.Unknown, VerificationResults.Passed};
                         CreateOtherWithCurrentResults(resultable, index1, index2, preResult, results);
                     }
                     ////C4 E2 E3 E4
                     else if (index2 >= 1 && index2 <= 3)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.pass};
+                            { VerificationResults.Passed};
                         CreateOtherWithCurrentResults(resultable, index1, index2, preResult, results);
                     }
                     ////C5
                     else if (index2 == 4)
                     {
                         var resultable = new List<VerificationResults>() 
-                            { VerificationResults.pass,  VerificationResults.unknown};
+                            { VerificationResults.Passed,  VerificationResults.Unknown};
                         CreateOtherWithCurrentResults(resultable, index1, index2, preResult, results);
                     }
                     else if (index2 > 4 && index2 <= 9)
@@ -1783,14 +1783,14 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         if (index2 < 4 + index1)
                         {
                             resultable = new List<VerificationResults>() 
-                                { VerificationResults.pass};
+                                { VerificationResults.Passed};
                         }
                         else
                         {
                             resultable = new List<VerificationResults>() 
-                                { VerificationResults.na, 
-                                VerificationResults.unknown, 
-                                VerificationResults.blank };
+                                { VerificationResults.NA, 
+                                VerificationResults.Unknown, 
+                                VerificationResults.Blank };
                         }
 
                         CreateOtherWithCurrentResults(resultable, index1, index2, preResult, results);

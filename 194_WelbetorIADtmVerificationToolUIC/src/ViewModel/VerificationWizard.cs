@@ -66,7 +66,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     result = new InsResistanceInitializationViewModel(wizard, id);
                     break;
                 case VerificationSteps.InsResistanceEX1C:
-                    result = new InsResistanceWizardViewModel(wizard, id, Welbetor.IA.VerificationTool.Datatypes.ResistanceTypes.EX1C);
+                    result = new InsResistanceWizardViewModel(wizard, id, Welbetor.IA.VerificationTool.Datatypes.ResistanceTypes.EXC);
                     break;
                 case VerificationSteps.InsResistanceAC:
                     result = new InsResistanceWizardViewModel(wizard, id, Welbetor.IA.VerificationTool.Datatypes.ResistanceTypes.AC);

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Welbetor.IA.VerificationTool.Datatypes.VariableManager;
-using Welbetor.IA.VerificationTool.Datatypes.VariableManager.Parameter;
 using Welbetor.IA.VerificationTool.UI.Model;
 
 namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Views

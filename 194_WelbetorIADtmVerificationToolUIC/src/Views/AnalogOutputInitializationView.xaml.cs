@@ -1,9 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Welbetor.IA.Device.AdvFunc.UI.Datatypes.ViewModelData;
-using Welbetor.IA.VerificationTool.Datatypes.VariableManager;
-using Welbetor.IA.VerificationTool.Datatypes.VariableManager.Parameter;
 using Welbetor.IA.VerificationTool.UI.Model;
 using Welbetor.IA.VerificationTool.UI.ViewModel;
 

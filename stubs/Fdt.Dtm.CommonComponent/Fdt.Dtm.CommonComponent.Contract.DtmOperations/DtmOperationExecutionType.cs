@@ -38,6 +38,8 @@ namespace Fdt.Dtm.CommonComponent.Contract.DtmOperations
         /// <summary>Runs on the starting thread before Start returns, as Synchronous.</summary>
         NonThreaded,
         /// <summary>Runs in parallel on a thread pool thread, as Asynchronous.</summary>
-        SimulateThreadPoolOperation
+        SimulateThreadPoolOperation,
+        /// <summary>Runs at once in parallel with the other operations of the group, whose state it does not keep, as Asynchronous.</summary>
+        Volatile
     }
 }

@@ -8,6 +8,9 @@ namespace Fdt.Dtm.CommonComponent.Contract.UserInterface
     {
         IDtmOperationController DtmOperation { get; }
 
+        /// <summary>The DTM's physical installation path.</summary>
+        string DtmRootPath { get; }
+
         IDtmUiMessaging DtmUiMessaging { get; }
 
         IUserInterfaceFunctionController Function { get; }

@@ -37,6 +37,12 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure
             get { return _Host.DtmOperation; }
         }
 
+        /// <summary>The folder the DTM is installed in: the folder of the function's assembly.</summary>
+        public string DtmRootPath
+        {
+            get { return System.IO.Path.GetDirectoryName(UserInterfaceFunction.GetType().Assembly.Location); }
+        }
+
         public IDtmUiMessaging DtmUiMessaging
         {
             get { return this; }

@@ -19,6 +19,8 @@ namespace Fdt.Deployment
         ControlDockLeft,
         /// <summary>A dialog window of the function, modal or not (IsModal).</summary>
         Dialog,
+        /// <summary>A device editor view of the function, shown by the frame in its editor area.</summary>
+        DeviceEditor,
         /// <summary>Earlier name of Wpf (Avalon was the code name of WPF).</summary>
         Avalon = Wpf,
         /// <summary>Another name of Windows (a Windows Forms control).</summary>
