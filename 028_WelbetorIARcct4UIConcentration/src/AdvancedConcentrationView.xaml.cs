@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.Rcct4.UI.Concentration.Properties;
 using Welbetor.IA.Rcct.Common;
-using Welbetor.IA.Rcct4.UI.Concentration.Data;
 
 namespace Welbetor.IA.Rcct4.UI.Concentration
 {

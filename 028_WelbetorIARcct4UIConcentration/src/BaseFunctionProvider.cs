@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.Interfaces;
 using Welbetor.IA.Rcct.Common.DataTypes;
-using Welbetor.IA.Rcct.Common.Exceptions;
 using Welbetor.IA.Rcct4.UI.Concentration.Properties;
 using Welbetor.IA.Rcct.Common.DataTypes.Actions;
 
@@ -34,12 +33,12 @@ namespace Welbetor.IA.Rcct4.UI.Concentration
                     // Reordering or inserting items changes which button each flag reaches.
                     customActions = new List<RcctApplicationSpecificActionItem>()
                     {
-                        new RcctApplicationSpecificActionItem(1, Resources.Back, Resources.Back, false),
-                        new RcctApplicationSpecificActionItem(2, Resources.Import, Resources.ImportFromFile, true),
-                        new RcctApplicationSpecificActionItem(3, Resources.Calculate, Resources.Calculate, true),
-                        new RcctApplicationSpecificActionItem(5, Resources.Download, Resources.DownloadToDevice, true),
-                        new RcctApplicationSpecificActionItem(6, Resources.Export, Resources.ExportToFile, true),
-                        new RcctApplicationSpecificActionItem(7, Resources.Report, Resources.Report, false),
+                        new RcctApplicationSpecificActionItem(1, Properties.Resources.Back, Properties.Resources.Back, false),
+                        new RcctApplicationSpecificActionItem(2, Properties.Resources.Import, Properties.Resources.ImportFromFile, true),
+                        new RcctApplicationSpecificActionItem(3, Properties.Resources.Calculate, Properties.Resources.Calculate, true),
+                        new RcctApplicationSpecificActionItem(5, Properties.Resources.Download, Properties.Resources.DownloadToDevice, true),
+                        new RcctApplicationSpecificActionItem(6, Properties.Resources.Export, Properties.Resources.ExportToFile, true),
+                        new RcctApplicationSpecificActionItem(7, Properties.Resources.Report, Properties.Resources.Report, false),
                     };
                 }
 

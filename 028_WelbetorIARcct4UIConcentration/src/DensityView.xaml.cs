@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Welbetor.IA.Rcct4.UI.Concentration.Data;
 using Welbetor.IA.Rcct4.UI.Concentration.Properties;
 using Welbetor.IA.Rcct.Common;
 

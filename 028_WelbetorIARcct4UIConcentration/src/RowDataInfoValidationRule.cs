@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Welbetor.IA.Rcct.Common.Validation;
 
 
 namespace Welbetor.IA.Rcct4.UI.Concentration

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct4.UI.Concentration.Standard;
-using Welbetor.IA.Rcct.ResourceLibrary;
 
 namespace Welbetor.IA.Rcct4.UI.Concentration
 {

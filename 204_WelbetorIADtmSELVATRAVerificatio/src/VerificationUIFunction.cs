@@ -13,6 +13,8 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART
     using Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel;
     using Welbetor.IA.SELVATRA.AdvFunc.Datatypes.Utility;
     using Welbetor.IA.SELVATRA.Verification.UI;
+    using Welbetor.IA.SELVATRA.Verification.UI.Utility;
+    using Fdt.Deployment;
 
     /// <summary>
     /// Verification User interface function.

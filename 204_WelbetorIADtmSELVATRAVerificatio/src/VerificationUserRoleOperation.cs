@@ -1,6 +1,7 @@
 namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART
 {
     using System.Windows;
+    using Welbetor.IA.Device.AdvFunc.Datatypes;
     using Welbetor.IA.Device.AdvFunc.UI.Extensions;
     using Welbetor.IA.Device.AdvFunc.UI.Model;
     using Welbetor.IA.SELVATRA.Verification.Datatypes.VFMessage;
@@ -56,7 +57,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART
                     bool needNotSetRole = false;
                     // Only Monitor or Maintainer roles need the PIN step to unlock writing; any
                     // other role is reported released without change.
-                    if (this.orgUserRole == (uint)VFUserRoleType.Role_Monitor || this.orgUserRole == (uint)VFUserRoleType.Role_Maintainer)
+                    if (this.orgUserRole == (uint)UserRoles.Customer || this.orgUserRole == (uint)UserRoles.Maintenance)
                     {
                         needNotSetRole = true;
                     }
@@ -203,7 +204,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART
                                    bool needNotSetRole = false;
                                    // Success means the device reports the Service role after the
                                    // PIN write; any other role counts as not released.
-                                   if (this.orgUserRole == (uint)VFUserRoleType.Role_Service)
+                                   if (this.orgUserRole == (uint)UserRoles.Service)
                                    {
                                        needNotSetRole = true;
                                    }

@@ -1,4 +1,3 @@
-using Fdt.Modeling;
 using Fdt.Deployment;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
@@ -9,7 +8,6 @@ using Fdt.Datatypes;
 using Fdt.Frame.Ui;
 using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm;
-using Fdt.Interfaces;
 
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Adaptor.FF

@@ -11,8 +11,6 @@ using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.Functions;
 using Fdt.Dtm.Ui;
 using Fdt.Frame.Ui;
-using Fdt.Interfaces;
-using Fdt.Modeling;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Adaptor.FF
 {

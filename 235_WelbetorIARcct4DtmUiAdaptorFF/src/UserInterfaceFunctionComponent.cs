@@ -4,9 +4,6 @@ using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm;
 using Fdt.Frame.Ui;
 using Fdt.Dtm.CommonComponent.Contract;
-using Fdt.Interfaces;
-using Fdt.Dtm.CommonComponent.Contract.Interfaces;
-using Fdt.Dtm.CommonComponent.Contract.StateMachine;
 using Fdt.Datatypes;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Adaptor.FF

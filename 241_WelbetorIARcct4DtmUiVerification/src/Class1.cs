@@ -10,11 +10,9 @@ using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm.CommonComponent.Contract.UserInterface;
 using Fdt.Dtm.Functions;
-using Fdt.Datatypes.UserInterface;
 using Fdt.Deployment;
 using Fdt;
 using Fdt.Dtm;
-using Fdt.Dtm.Enumerations;
 
 using Fdt.Dtm.Ui;
 using Fdt.Frame.Ui;
@@ -124,7 +122,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2
         {
             this.uiFunctionComponent = userInterfaceFunctionComponent;
 
-            IAsyncResult ar = new DtmOperation("BeginInitialize",
+            var ar = new DtmOperation("BeginInitialize",
                 (context) =>
                 {
                     this.uiFunctionComponent.DtmUiMessaging.DtmSpecificEventOccured += this.OnDtmSpecificEventOccured;

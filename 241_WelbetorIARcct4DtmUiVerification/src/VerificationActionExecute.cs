@@ -1,6 +1,5 @@
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2
 {
-    using Model;
 
     /// <summary>
     /// Request logic from view

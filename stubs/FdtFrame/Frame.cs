@@ -98,6 +98,24 @@ namespace FdtFrame
             return Host.OpenUserInterface(ui, functionId);
         }
 
+        /// <summary>
+        /// Opens the user interface of an advanced function that the device type's AFP.config names: the device model
+        /// registers the function's DTM function (YDtmFunctionsManager.RegisterFunction) under the invoke id of the
+        /// user interface, where its dispatcher finds it for advanced-function messages.
+        /// </summary>
+        public Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction OpenFunction(int functionId, out Guid invokeId)
+        {
+            invokeId = Open(functionId, new FrameUi()).InvokeId;
+            return (Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction)Call(Model.DtmFunctionsManager, "GetFunction", invokeId);
+        }
+
+        /// <summary>Hands a request to the DTM function as YDeviceModel.ProcessUiMessage does (BeginSendMessages) and returns the answer.</summary>
+        public static DtmResponseMessage SendToFunction(Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction function, DtmRequestMessage request)
+        {
+            var responses = function.EndSendMessages(function.BeginSendMessages(new FdtList<DtmRequestMessage> { request }, null, null, null));
+            return responses == null || responses.Count == 0 ? null : responses[0];
+        }
+
         public static T Send<T>(UserInterfaceFunctionComponent component, DtmRequestMessage request) where T : DtmResponseMessage
         {
             var messaging = component.DtmUiMessaging;

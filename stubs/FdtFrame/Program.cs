@@ -52,12 +52,26 @@ namespace FdtFrame
                     return Method(frame, input);
                 case "dataset":
                     return Dataset(frame);
-                case "drs":
-                    return Drs(frame, Convert.ToDouble(input[0], System.Globalization.CultureInfo.InvariantCulture), Convert.ToInt32(input[1]));
                 case "report":
                     return Report(frame, input.Length > 0 ? input[0] : System.IO.Path.GetTempPath());
                 default:
-                    throw new ArgumentException("Unknown job " + job);
+                    // The jobs of the advanced functions stand in Jobs/*.cs: a public static method named after the job.
+                    var method = typeof(Program).Assembly.GetTypes().Where(t => t.Namespace == "FdtFrame.Jobs")
+                        .Select(t => t.GetMethod(job, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.IgnoreCase))
+                        .FirstOrDefault(m => m != null);
+                    if (method == null)
+                    {
+                        throw new ArgumentException("Unknown job " + job);
+                    }
+                    try
+                    {
+                        return (string)method.Invoke(null, new object[] { frame, input });
+                    }
+                    catch (System.Reflection.TargetInvocationException ex)
+                    {
+                        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                        throw;
+                    }
             }
         }
 
@@ -186,46 +200,6 @@ namespace FdtFrame
                 text += entry.Value + ": " + (start != null ? start.FunctionDescription : end != null ? end.FunctionDescription + " " + end.ResultState : entry.Key.GetType().Name) + "\n";
             }
             frame.Stop();
-            return text;
-        }
-
-        /// <summary>
-        /// Opens the advanced function 8000 that the device type's AFP.config names (the DRS tank calculation of part
-        /// 183, loaded by YDtmFunctionsManager through part 026's provider): opening its user interface registers the
-        /// DTM function under the invoke id, and the frame hands it the request as the device model's dispatcher hands
-        /// advanced-function messages on (function.BeginSendMessages). Input: the inner diameter (m) of a spherical tank
-        /// filled with water, and the number of points.
-        /// </summary>
-        public static string Drs(Frame frame, double diameter, int points)
-        {
-            frame.Start(DatasetState.DatasetCreate);
-            var component = frame.Open(8000, new FrameUi());
-            var function = (Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", component.InvokeId);
-            var request = new Welbetor.IA.DRS.Datatypes.Messages.TankCalculationRequestMessage
-            {
-                Parameters = new Welbetor.IA.DRS.Datatypes.Data.TankParametersInfo
-                {
-                    Body = (int)Welbetor.IA.DRS.Datatypes.DataTypes.BodyShapes.Sphere,
-                    Mode = (int)Welbetor.IA.DRS.Datatypes.DataTypes.ParameterModes.Mode1,
-                    LengthUnit = (int)Welbetor.IA.DRS.Datatypes.DataTypes.LengthUnits.m,
-                    DensityUnit = (int)Welbetor.IA.DRS.Datatypes.DataTypes.DensityUnits.g_cm3,
-                    PressureUnit = (int)Welbetor.IA.DRS.Datatypes.DataTypes.PressureUnits.kPa,
-                    InnerDiameter = diameter,
-                    FullPoint = 2 * diameter,
-                    Density = 1,
-                },
-                NumOfPoints = points,
-                CultureInfo = System.Globalization.CultureInfo.InvariantCulture,
-            };
-            var responses = function.EndSendMessages(function.BeginSendMessages(new Fdt.FdtList<DtmRequestMessage> { new Welbetor.IA.Dtm.DRS.Datatypes.Messages.DRSDtmRequestMessage(component.InvokeId, request) }, null, null, null));
-            var response = (Welbetor.IA.DRS.Datatypes.Messages.TankCalculationResponseMessage)((Welbetor.IA.Dtm.DRS.Datatypes.Messages.DRSDtmResponseMessage)responses[0]).ResponseMessage;
-            var text = string.Format("function {0}: {1}\n", 8000, function.GetType().FullName);
-            text += "calculation: " + (response.IsSucceed ? "ok" : response.ErrorMessage) + "\n";
-            foreach (var result in response.Results ?? new List<Welbetor.IA.DRS.Datatypes.Data.TankCalculationResult>())
-            {
-                text += string.Format(System.Globalization.CultureInfo.InvariantCulture, "pressure {0:0.00} %, volume {1:0.00} %\n", result.Pressure, result.Volume);
-            }
-            frame.Host.Release(false);
             return text;
         }
 

@@ -7,8 +7,6 @@ using Welbetor.IA.Rcct4.UI.Concentration.Properties;
 using Welbetor.IA.Rcct4.UI.Concentration.Advanced.ViewModel;
 using System.Security.Permissions;
 using System.Windows.Input;
-using Welbetor.IA.Rcct.Common.MVVM;
-using Welbetor.IA.Rcct.ResourceLibrary.CustomControl;
 using System.Windows.Threading;
 using Welbetor.IA.Rcct.Common;
 

@@ -1,5 +1,4 @@
 using Welbetor.IA.Rcct4.UI.Concentration.Advanced.ViewModel;
-using Welbetor.IA.Rcct4.UI.Concentration.Common;
 using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.Rcct.Common;

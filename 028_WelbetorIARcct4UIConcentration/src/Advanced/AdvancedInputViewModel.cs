@@ -77,7 +77,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
 
             // The "{0}" placeholder becomes a quoted zero with three decimals, for example "0.000"
             // where the current culture uses a dot.
-            InputInstructionGuide = Resources.AdvancedInputGuide.Replace("{0}",
+            InputInstructionGuide = Properties.Resources.AdvancedInputGuide.Replace("{0}",
                                   "\"" + ConversionUtility.ToStringWithFixedDP(0f, 3) + "\"");
         }
 
@@ -301,7 +301,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     {
                         DensityUnit = DensityVM.Unit.UnitKey,
                         TemperatureUnitKey = TemperatureVM.Unit.UnitKey,
-                        IDReference = new IDReference() { ID = 3, Label = Resources.BlankHeader }
+                        IDReference = new IDReference() { ID = 3, Label = Properties.Resources.BlankHeader }
                     };
 
                     if (!mAdvancedInputDataViewModelT3.IsEventHandlerRegistered("PasteFromClipBoard"))
@@ -347,7 +347,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     {
                         DensityUnit = DensityVM.Unit.UnitKey,
                         TemperatureUnitKey = TemperatureVM.Unit.UnitKey,
-                        IDReference = new IDReference() { ID = 4, Label = Resources.BlankHeader }
+                        IDReference = new IDReference() { ID = 4, Label = Properties.Resources.BlankHeader }
                     };
 
                     if (!mAdvancedInputDataViewModelT4.IsEventHandlerRegistered("PasteFromClipBoard"))
@@ -393,7 +393,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     {
                         DensityUnit = DensityVM.Unit.UnitKey,
                         TemperatureUnitKey = TemperatureVM.Unit.UnitKey,
-                        IDReference = new IDReference() { ID = 5, Label = Resources.BlankHeader }
+                        IDReference = new IDReference() { ID = 5, Label = Properties.Resources.BlankHeader }
                     };
                     if (!mAdvancedInputDataViewModelT5.IsEventHandlerRegistered("PasteFromClipBoard"))
                     {
@@ -438,7 +438,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     {
                         DensityUnit = DensityVM.Unit.UnitKey,
                         TemperatureUnitKey = TemperatureVM.Unit.UnitKey,
-                        IDReference = new IDReference() { ID = 6, Label = Resources.BlankHeader }
+                        IDReference = new IDReference() { ID = 6, Label = Properties.Resources.BlankHeader }
                     };
                     if (!mAdvancedInputDataViewModelT6.IsEventHandlerRegistered("PasteFromClipBoard"))
                     {
@@ -483,7 +483,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     {
                         DensityUnit = DensityVM.Unit.UnitKey,
                         TemperatureUnitKey = TemperatureVM.Unit.UnitKey,
-                        IDReference = new IDReference() { ID = 7, Label = Resources.BlankHeader }
+                        IDReference = new IDReference() { ID = 7, Label = Properties.Resources.BlankHeader }
                     };
                     if (!mAdvancedInputDataViewModelT7.IsEventHandlerRegistered("PasteFromClipBoard"))
                     {
@@ -528,7 +528,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     {
                         DensityUnit = DensityVM.Unit.UnitKey,
                         TemperatureUnitKey = TemperatureVM.Unit.UnitKey,
-                        IDReference = new IDReference() { ID = 8, Label = Resources.BlankHeader }
+                        IDReference = new IDReference() { ID = 8, Label = Properties.Resources.BlankHeader }
                     };
 
                     if (!mAdvancedInputDataViewModelT8.IsEventHandlerRegistered("PasteFromClipBoard"))
@@ -903,7 +903,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
 
                 // A grid whose header equals the blank header is ignored, compared
                 // case-insensitively, so placeholder rows in unused grids never count as errors.
-                if (string.Compare(AdvancedInputDataViewModelT1.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT1.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT1.ContainsDataError)
                     {
@@ -911,7 +911,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT2.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT2.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT2.ContainsDataError)
                     {
@@ -919,7 +919,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT3.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT3.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT3.ContainsDataError)
                     {
@@ -927,7 +927,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT4.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT4.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT4.ContainsDataError)
                     {
@@ -935,7 +935,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT5.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT5.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT5.ContainsDataError)
                     {
@@ -943,7 +943,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT6.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT6.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT6.ContainsDataError)
                     {
@@ -951,7 +951,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT7.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT7.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT7.ContainsDataError)
                     {
@@ -959,7 +959,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT8.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT8.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT8.ContainsDataError)
                     {
@@ -1014,7 +1014,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                             };
 
             //Removing the blank ones
-            lstVM.RemoveAll(x => string.Compare(x.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 1);
+            lstVM.RemoveAll(x => string.Compare(x.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 1);
 
             return lstVM;
         }
@@ -1338,7 +1338,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                 // models. It gates adding a new row.
                 var hasErrors = false;
 
-                if (string.Compare(AdvancedInputDataViewModelT1.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT1.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT1.ContainsDataError)
                     {
@@ -1346,7 +1346,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT2.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT2.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT2.ContainsDataError)
                     {
@@ -1354,7 +1354,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT3.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT3.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT3.ContainsDataError)
                     {
@@ -1362,7 +1362,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT4.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT4.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT4.ContainsDataError)
                     {
@@ -1370,7 +1370,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT5.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT5.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT5.ContainsDataError)
                     {
@@ -1378,7 +1378,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT6.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT6.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT6.ContainsDataError)
                     {
@@ -1386,7 +1386,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT7.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT7.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT7.ContainsDataError)
                     {
@@ -1394,7 +1394,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                if (string.Compare(AdvancedInputDataViewModelT8.IDReference.Label, Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
+                if (string.Compare(AdvancedInputDataViewModelT8.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     if (AdvancedInputDataViewModelT8.ContainsDataError)
                     {
@@ -1601,7 +1601,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             // Grids with the blank header are skipped, so they keep their old density unit. This
             // test is an ordinal, case-sensitive Equals, unlike the case-insensitive comparison in
             // ContainsDataError.
-            if (!advancedInputCollectionT1.IDReference.Label.Equals(Resources.BlankHeader))
+            if (!advancedInputCollectionT1.IDReference.Label.Equals(Properties.Resources.BlankHeader))
             {
                 // The grid's unit is set before the values are converted, so it already matches
                 // the new values.
@@ -1619,7 +1619,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             }
 
             var advancedInputCollectionT2 = AdvancedInputDataViewModelT2.AdvancedInputCollection;
-            if (!advancedInputCollectionT2.IDReference.Label.Equals(Resources.BlankHeader))
+            if (!advancedInputCollectionT2.IDReference.Label.Equals(Properties.Resources.BlankHeader))
             {
                 AdvancedInputDataViewModelT2.DensityUnit = densityUnit.NewUnit;
                 if (isConvert)
@@ -1632,7 +1632,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             }
 
             var advancedInputCollectionT3 = AdvancedInputDataViewModelT3.AdvancedInputCollection;
-            if (!advancedInputCollectionT3.IDReference.Label.Equals(Resources.BlankHeader))
+            if (!advancedInputCollectionT3.IDReference.Label.Equals(Properties.Resources.BlankHeader))
             {
                 AdvancedInputDataViewModelT3.DensityUnit = densityUnit.NewUnit;
                 if (isConvert)
@@ -1644,7 +1644,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             }
 
             var advancedInputCollectionT4 = AdvancedInputDataViewModelT4.AdvancedInputCollection;
-            if (!advancedInputCollectionT4.IDReference.Label.Equals(Resources.BlankHeader))
+            if (!advancedInputCollectionT4.IDReference.Label.Equals(Properties.Resources.BlankHeader))
             {
                 AdvancedInputDataViewModelT4.DensityUnit = densityUnit.NewUnit;
                 if (isConvert)
@@ -1657,7 +1657,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             }
 
             var advancedInputCollectionT5 = AdvancedInputDataViewModelT5.AdvancedInputCollection;
-            if (!advancedInputCollectionT5.IDReference.Label.Equals(Resources.BlankHeader))
+            if (!advancedInputCollectionT5.IDReference.Label.Equals(Properties.Resources.BlankHeader))
             {
                 AdvancedInputDataViewModelT5.DensityUnit = densityUnit.NewUnit;
                 if (isConvert)
@@ -1669,7 +1669,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             }
 
             var advancedInputCollectionT6 = AdvancedInputDataViewModelT6.AdvancedInputCollection;
-            if (!advancedInputCollectionT6.IDReference.Label.Equals(Resources.BlankHeader))
+            if (!advancedInputCollectionT6.IDReference.Label.Equals(Properties.Resources.BlankHeader))
             {
                 AdvancedInputDataViewModelT6.DensityUnit = densityUnit.NewUnit;
                 if (isConvert)
@@ -1682,7 +1682,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             }
 
             var advancedInputCollectionT7 = AdvancedInputDataViewModelT7.AdvancedInputCollection;
-            if (!advancedInputCollectionT7.IDReference.Label.Equals(Resources.BlankHeader))
+            if (!advancedInputCollectionT7.IDReference.Label.Equals(Properties.Resources.BlankHeader))
             {
                 AdvancedInputDataViewModelT7.DensityUnit = densityUnit.NewUnit;
                 if (isConvert)
@@ -1695,7 +1695,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             }
 
             var advancedInputCollectionT8 = AdvancedInputDataViewModelT8.AdvancedInputCollection;
-            if (!advancedInputCollectionT8.IDReference.Label.Equals(Resources.BlankHeader))
+            if (!advancedInputCollectionT8.IDReference.Label.Equals(Properties.Resources.BlankHeader))
             {
                 AdvancedInputDataViewModelT8.DensityUnit = densityUnit.NewUnit;
                 if (isConvert)

@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Controls;
 using Welbetor.IA.Rcct.Common;
-using Welbetor.IA.Rcct.ResourceLibrary.Images;
 using Welbetor.IA.Rcct4.UI.Concentration.Advanced.ViewModel;
 using Welbetor.IA.Rcct4.UI.Concentration.ConcentrationModel;
 using Welbetor.IA.Rcct4.UI.Concentration.Model;
@@ -1040,7 +1039,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             // The reference temperature for every error term is 20 °C, converted once to the
             // internal unit so it can be subtracted from the internal-unit temperatures of each
             // set.
-            decimal t0 = ConversionUtility.ToInternalUnit(20, EnumUnit.Temperature_Centigrade);
+            decimal t0 = ConversionUtility.ToInternalUnit(20, EnumUnit.kUnitDegC);
             foreach (ConcentrationResultModel advResult in AdvancedResultModel)
             {
                 AdvancedErrorEstCollectionViewModel retTemp = new AdvancedErrorEstCollectionViewModel();

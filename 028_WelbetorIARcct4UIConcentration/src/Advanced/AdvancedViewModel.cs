@@ -10,7 +10,6 @@ using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.DataTypes.Download;
 using Welbetor.IA.Rcct.Common.Interfaces;
-using Welbetor.IA.Rcct.ResourceLibrary;
 using Welbetor.IA.Rcct4.Message.Request;
 using Welbetor.IA.Rcct4.Message.Response;
 using Welbetor.IA.Rcct4.UI.Concentration.ConcentrationModel;
@@ -691,7 +690,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
 
             if (error.Length > 0)
             {
-                this.ConcentrationFunction.ShowMessageBox(error.ToString(), Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                this.ConcentrationFunction.ShowMessageBox(error.ToString(), Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 mCalculateInProgress = false;
                 return;
             }
@@ -714,7 +713,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                                 // view state is left unchanged.
                                 if (rcctAdvancedCalculationResponseMessage.BLErrorMessages.Length > 0)
                                 {
-                                    ConcentrationFunction.ShowMessageBox(rcctAdvancedCalculationResponseMessage.BLErrorMessages.ToString(), MessageBoxType.Error);
+                                    ConcentrationFunction.ShowMessageBox(rcctAdvancedCalculationResponseMessage.BLErrorMessages.ToString(), MessageBoxType.OKError);
                                 }
                                 else
                                 {
@@ -747,7 +746,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                         {
                             LoggerUtility.Log(ex.Message, ex.StackTrace);
                             this.mCalculateInProgress = false;
-                            ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.Error);
+                            ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.OKError);
                             AdvancedViewState = ViewState.Input;
                             AdvancedOutputViewModel.SetResultModel(null);
                         }
@@ -1098,9 +1097,9 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
 
             if (UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == temperatureUnit.UnitKey) == null)
             {
-                temperatureUnitChangeEventArgs = new UnitChangeEventArgs(allUnits.Find(p => p.UnitKey == temperatureUnit.UnitKey).UnitKey, EnumUnit.DegreeC);
+                temperatureUnitChangeEventArgs = new UnitChangeEventArgs(allUnits.Find(p => p.UnitKey == temperatureUnit.UnitKey).UnitKey, EnumUnit.kUnitDegC);
                 isTemperatureForceConvert = true;
-                interimModel.ConcentrationSettings.TemperatureSettings.CommonSettings.Unit = UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == EnumUnit.DegreeC);
+                interimModel.ConcentrationSettings.TemperatureSettings.CommonSettings.Unit = UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == EnumUnit.kUnitDegC);
                 hasChanged = true;
             }
 
@@ -1108,9 +1107,9 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
 
             if (UnitDetail.GetDensityUnits().Find(p => p.UnitKey == densityUnit.UnitKey) == null)
             {
-                densityUnitChangeEventArgs = new UnitChangeEventArgs(allUnits.Find(p => p.UnitKey == densityUnit.UnitKey).UnitKey, EnumUnit.KilogramPerMeterCube);
+                densityUnitChangeEventArgs = new UnitChangeEventArgs(allUnits.Find(p => p.UnitKey == densityUnit.UnitKey).UnitKey, EnumUnit.kUnitKgCum);
                 isDensityForceConvert = true;
-                interimModel.ConcentrationSettings.DensitySettings.Unit = UnitDetail.GetDensityUnits().Find(p => p.UnitKey == EnumUnit.KilogramPerMeterCube);
+                interimModel.ConcentrationSettings.DensitySettings.Unit = UnitDetail.GetDensityUnits().Find(p => p.UnitKey == EnumUnit.kUnitKgCum);
                 hasChanged = true;
             }
 
@@ -1128,7 +1127,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             // One information message covers any number of replaced units.
             if (hasChanged)
             {
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.AdvancedNonSIDetected, MessageBoxType.Information);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.AdvancedNonSIDetected, MessageBoxType.OKInformation);
             }
 
             // The loaded model is assigned before any forced conversion, so
@@ -1237,31 +1236,31 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     }
                 }
 
-                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportSuccessful, Welbetor.IA.Rcct.Common.MessageBoxType.Information);
+                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportSuccessful, Welbetor.IA.Rcct.Common.MessageBoxType.OKInformation);
                 mExportInProgress = false;
             }
             catch (WriteStreamException ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 mExportInProgress = false;
             }
             catch (SerializationException ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 mExportInProgress = false;
             }
             catch (DeserializationException ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 mExportInProgress = false;
             }
             catch (Exception ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ExportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 mExportInProgress = false;
             }
         }
@@ -1362,7 +1361,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
         {
             this.mDensityUnitArgs = e;
 
-            MessageBoxResult oRvalue = this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.DensUnitChangeConfirmation, Welbetor.IA.Rcct.Common.MessageBoxType.YesNo);
+            MessageBoxResult oRvalue = this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.DensUnitChangeConfirmation, Welbetor.IA.Rcct.Common.MessageBoxType.YesNoQuestion);
 
             bool isConvert = false;
             if (oRvalue == MessageBoxResult.Yes)
@@ -1381,7 +1380,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
         {
             this.mTempUnitArgs = e;
 
-            MessageBoxResult oRvalue = this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.TempUnitChangeConfirmaton, Welbetor.IA.Rcct.Common.MessageBoxType.YesNo);
+            MessageBoxResult oRvalue = this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.TempUnitChangeConfirmaton, Welbetor.IA.Rcct.Common.MessageBoxType.YesNoQuestion);
 
 
             bool isConvert = false;
@@ -1433,7 +1432,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
 
                 if (AdvancedInputViewModel.ContainsDataError)
                 {
-                    this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ContainsDataError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                    this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ContainsDataError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                     mCalculateInProgress = false;
                     return;
                 }
@@ -1443,7 +1442,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                 // recomputes the error estimation and keeps the flag set.
                 if (isDirty && AdvancedOutputViewModel.AdvancedResultModel.Count > 0)
                 {
-                    MessageBoxResult version = ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.CalculationVersionMismatched, MessageBoxType.YesNoCancel);
+                    MessageBoxResult version = ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.CalculationVersionMismatched, MessageBoxType.YesNoCancelQuestion);
 
                     if (version == MessageBoxResult.Yes)
                     {
@@ -1469,7 +1468,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     // duplicate temperatures.
                     if (this.ContainsDuplicateTemperatureData(calcRequest))
                     {
-                        ConcentrationFunction.ShowMessageBox(Properties.Resources.DuplicateTemperatureValuesErrorMessage, MessageBoxType.Error);
+                        ConcentrationFunction.ShowMessageBox(Properties.Resources.DuplicateTemperatureValuesErrorMessage, MessageBoxType.OKError);
                         mCalculateInProgress = false;
                         return;
                     }
@@ -1497,7 +1496,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             catch (Exception ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.Error);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.OKError);
                 mCalculateInProgress = false;
                 AdvancedViewState = ViewState.Input;
             }
@@ -1537,7 +1536,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
                 mDownloadInProgress = false;
-                ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct.ResourceLibrary.Properties.Resources.MESSAGE_ERROR, MessageBoxType.Error);
+                ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct.ResourceLibrary.Properties.Resources.MESSAGE_ERROR, MessageBoxType.OKError);
             }
         }
 
@@ -1551,14 +1550,14 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
 
             if (AdvancedInputViewModel.ContainsDataError)
             {
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.Error);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.OKError);
                 mExportInProgress = false;
                 return;
             }
 
             if (isDirty)
             {
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportVersionMismatch, MessageBoxType.Error);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportVersionMismatch, MessageBoxType.OKError);
                 mExportInProgress = false;
                 return;
             }
@@ -1574,7 +1573,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             {
                 if (!(currentModel.Equals(lastLoadedModel)))
                 {
-                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasModified, MessageBoxType.Information);
+                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasModified, MessageBoxType.OKInformation);
                     mExportInProgress = false;
                     return;
                 }
@@ -1620,38 +1619,38 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                         // the model reaches the screen.
                         CheckModelVersion(model);
                         PostProcessAdvanceCalculationModel(model);
-                        ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportSuccessful, MessageBoxType.Information);
+                        ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportSuccessful, MessageBoxType.OKInformation);
                         this.AdvancedViewState = ViewState.Input;
                     }
                 }
                 else
                 {
-                    this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                    this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 }
                 mImportInProgress = false;
             }
             catch (ReadFileException ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 mImportInProgress = false;
             }
             catch (SerializationException ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 mImportInProgress = false;
             }
             catch (DeserializationException ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 mImportInProgress = false;
             }
             catch (Exception ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.Error);
+                this.ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct4.UI.Concentration.Properties.Resources.ImportHasError, Welbetor.IA.Rcct.Common.MessageBoxType.OKError);
                 mImportInProgress = false;
             }
             // The buttons are refreshed on every path, because the in-progress flags are plain
@@ -1697,7 +1696,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                 if (detectorModel == null)
                 {
                     string message = string.Format(Properties.Resources.SensorMismatched, sensorType);
-                    if (ConcentrationFunction.ShowMessageBox(message, MessageBoxType.YesNoCancel) == MessageBoxResult.Yes)
+                    if (ConcentrationFunction.ShowMessageBox(message, MessageBoxType.YesNoCancelQuestion) == MessageBoxResult.Yes)
                     {
                         this.AdvancedOutputViewModel.DetectorType = this.AdvancedOutputViewModel.DetectorTypes.First();
                         this.AdvancedOutputViewModel.SelectedCalibration = this.AdvancedOutputViewModel.DetectorType.Calibrations.First();

@@ -48,27 +48,27 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     mAdvancedData.Add(new AdvancedData() 
                     {
                         DataPair = new DataPair() { XValue = null, YValue = null },
-                        IDReference = new IDReference() { ID = 4, Label = Resources.BlankHeader }
+                        IDReference = new IDReference() { ID = 4, Label = Properties.Resources.BlankHeader }
                     });
                     mAdvancedData.Add(new AdvancedData() 
                     { 
                         DataPair = new DataPair() { XValue = null, YValue = null},
-                        IDReference = new IDReference() { ID = 5, Label = Resources.BlankHeader }
+                        IDReference = new IDReference() { ID = 5, Label = Properties.Resources.BlankHeader }
                     });
                     mAdvancedData.Add(new AdvancedData() 
                     { 
                         DataPair = new DataPair() { XValue = null, YValue = null },
-                        IDReference = new IDReference() { ID= 6, Label = Resources.BlankHeader}
+                        IDReference = new IDReference() { ID= 6, Label = Properties.Resources.BlankHeader}
                     });
                     mAdvancedData.Add(new AdvancedData() 
                     { 
                         DataPair = new DataPair() { XValue = null, YValue= null },
-                        IDReference = new IDReference() { ID = 7, Label = Resources.BlankHeader}
+                        IDReference = new IDReference() { ID = 7, Label = Properties.Resources.BlankHeader}
                     });
                     mAdvancedData.Add(new AdvancedData() 
                     { 
                         DataPair = new DataPair() { XValue = null, YValue = null },
-                        IDReference = new IDReference() { ID = 8, Label = Resources.BlankHeader}
+                        IDReference = new IDReference() { ID = 8, Label = Properties.Resources.BlankHeader}
                     });
 
                 }

@@ -195,8 +195,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Resources
             string result = string.Empty;
             switch (tempUnit)
             {
-                case EnumUnit.degC:
-                    if (coeffLevel == CoefficientLevel.First)
+                case EnumUnit.kUnitDegC:
+                    if (coeffLevel == CoefficientLevel.Linear)
                     {
                         result = "1/degC";
                     }
@@ -206,8 +206,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Resources
                     }
 
                     break;
-                case EnumUnit.degF:
-                    if (coeffLevel == CoefficientLevel.First)
+                case EnumUnit.kUnitDegF:
+                    if (coeffLevel == CoefficientLevel.Linear)
                     {
                         result = "1/degF";
                     }
@@ -217,8 +217,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Resources
                     }
 
                     break;
-                case EnumUnit.K:
-                    if (coeffLevel == CoefficientLevel.First)
+                case EnumUnit.kUnitDegK:
+                    if (coeffLevel == CoefficientLevel.Linear)
                     {
                         result = "1/K";
                     }
@@ -244,8 +244,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Resources
 
             switch (tempUnit)
             {
-                case EnumUnit.degC:
-                    if (coeffLevel == CoefficientLevel.First)
+                case EnumUnit.kUnitDegC:
+                    if (coeffLevel == CoefficientLevel.Linear)
                     {
                         result = string.Format(format, "degC");
                     }
@@ -255,8 +255,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Resources
                     }
 
                     break;
-                case EnumUnit.degF:
-                    if (coeffLevel == CoefficientLevel.First)
+                case EnumUnit.kUnitDegF:
+                    if (coeffLevel == CoefficientLevel.Linear)
                     {
                         result = string.Format(format, "degF");
                     }
@@ -266,8 +266,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Resources
                     }
 
                     break;
-                case EnumUnit.K:
-                    if (coeffLevel == CoefficientLevel.First)
+                case EnumUnit.kUnitDegK:
+                    if (coeffLevel == CoefficientLevel.Linear)
                     {
                         result = string.Format(format, "K");
                     }

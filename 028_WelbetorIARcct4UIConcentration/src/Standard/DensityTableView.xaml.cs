@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Welbetor.IA.Rcct.Common.CommonCtrl;
 
 namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
 {

@@ -38,7 +38,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             // The default unit is chosen before the first-load flags exist. The Unit setter raises
             // UnitChange here with the old and new key equal, because the settings have no unit
             // yet.
-            Unit = this.DensityUnits.Find(p => p.UnitKey == EnumUnit.KilogramPerCubicMeter);
+            Unit = this.DensityUnits.Find(p => p.UnitKey == EnumUnit.kUnitKgCum);
             mFirstTimeLoad = new Dictionary<string, bool>();
             mFirstTimeLoad.Add(ACCURACY, true);
             mFirstTimeLoad.Add(VARIANCE, true);

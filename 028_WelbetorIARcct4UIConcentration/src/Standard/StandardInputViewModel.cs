@@ -68,10 +68,10 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             TemperatureVM.TemperatureSettings.CommonSettings.MassFlowAccuracy = (float)0.1;
             // Revision is still null here, so the coefficient units come from Celsius and a null
             // revision until Revision is set.
-            DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(Welbetor.IA.Rcct.Common.EnumUnit.Celsius, CoefficientLevel.A, this.Revision);
-            DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(Welbetor.IA.Rcct.Common.EnumUnit.Celsius, CoefficientLevel.A, this.Revision);
-            DensityTableCarrierVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(Welbetor.IA.Rcct.Common.EnumUnit.Celsius, CoefficientLevel.B, this.Revision);
-            DensityTableProductVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(Welbetor.IA.Rcct.Common.EnumUnit.Celsius, CoefficientLevel.B, this.Revision);
+            DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(Welbetor.IA.Rcct.Common.EnumUnit.kUnitDegC, CoefficientLevel.Linear, this.Revision);
+            DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(Welbetor.IA.Rcct.Common.EnumUnit.kUnitDegC, CoefficientLevel.Linear, this.Revision);
+            DensityTableCarrierVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(Welbetor.IA.Rcct.Common.EnumUnit.kUnitDegC, CoefficientLevel.Squared, this.Revision);
+            DensityTableProductVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(Welbetor.IA.Rcct.Common.EnumUnit.kUnitDegC, CoefficientLevel.Squared, this.Revision);
         }
         #endregion
 
@@ -85,11 +85,11 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                 revision = value;
                 // Coefficient units depend on both the revision and each table's current
                 // temperature unit, so they are rebuilt from those units here.
-                DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(DensityTableCarrierVM.TemperatureUnit, CoefficientLevel.A, revision);
-                DensityTableCarrierVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(DensityTableCarrierVM.TemperatureUnit, CoefficientLevel.B, revision);
+                DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(DensityTableCarrierVM.TemperatureUnit, CoefficientLevel.Linear, revision);
+                DensityTableCarrierVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(DensityTableCarrierVM.TemperatureUnit, CoefficientLevel.Squared, revision);
 
-                DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(DensityTableProductVM.TemperatureUnit, CoefficientLevel.A, revision);
-                DensityTableProductVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(DensityTableProductVM.TemperatureUnit, CoefficientLevel.B, revision);
+                DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(DensityTableProductVM.TemperatureUnit, CoefficientLevel.Linear, revision);
+                DensityTableProductVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(DensityTableProductVM.TemperatureUnit, CoefficientLevel.Squared, revision);
             }
         }
 
@@ -393,18 +393,18 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                 {
                     // Coefficients A and B are converted separately with their own level, since
                     // each depends on the temperature unit in its own way.
-                    carrierDensityVM.CoefficientA = carrierDensityVM.CoefficientA.Value.ToCoeffAnotherDisplayUnit(temperatureUnit.OldUnit, temperatureUnit.NewUnit,CoefficientLevel.A);
+                    carrierDensityVM.CoefficientA = carrierDensityVM.CoefficientA.Value.ToCoeffAnotherDisplayUnit(temperatureUnit.OldUnit, temperatureUnit.NewUnit,CoefficientLevel.Linear);
                 }
                 if (carrierDensityVM.CoefficientB != null)
                 {
-                    carrierDensityVM.CoefficientB = carrierDensityVM.CoefficientB.Value.ToCoeffAnotherDisplayUnit(temperatureUnit.OldUnit, temperatureUnit.NewUnit, CoefficientLevel.B);
+                    carrierDensityVM.CoefficientB = carrierDensityVM.CoefficientB.Value.ToCoeffAnotherDisplayUnit(temperatureUnit.OldUnit, temperatureUnit.NewUnit, CoefficientLevel.Squared);
                 }
             }
             this.DensityTableCarrierVM.StandardInputModel = carrierDensityVM;
             // Coefficient unit labels follow the new temperature unit and the current revision,
             // even when isConvert is false.
-            this.DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.A, this.Revision);
-            this.DensityTableCarrierVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.B, this.Revision);
+            this.DensityTableCarrierVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.Linear, this.Revision);
+            this.DensityTableCarrierVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.Squared, this.Revision);
 
             StandardInputCollectionModel productDensityVM = this.DensityTableProductVM.StandardInputModel;
             if (isConvert)
@@ -416,16 +416,16 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             {
                 if (productDensityVM.CoefficientA != null)
                 {
-                    productDensityVM.CoefficientA = productDensityVM.CoefficientA.Value.ToCoeffAnotherDisplayUnit(temperatureUnit.OldUnit, temperatureUnit.NewUnit, CoefficientLevel.A);
+                    productDensityVM.CoefficientA = productDensityVM.CoefficientA.Value.ToCoeffAnotherDisplayUnit(temperatureUnit.OldUnit, temperatureUnit.NewUnit, CoefficientLevel.Linear);
                 }
                 if (productDensityVM.CoefficientB != null)
                 {
-                    productDensityVM.CoefficientB = productDensityVM.CoefficientB.Value.ToCoeffAnotherDisplayUnit(temperatureUnit.OldUnit, temperatureUnit.NewUnit, CoefficientLevel.B);
+                    productDensityVM.CoefficientB = productDensityVM.CoefficientB.Value.ToCoeffAnotherDisplayUnit(temperatureUnit.OldUnit, temperatureUnit.NewUnit, CoefficientLevel.Squared);
                 }
             }
             this.DensityTableProductVM.StandardInputModel = productDensityVM;
-            this.DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.A, this.Revision);
-            this.DensityTableProductVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.B, this.Revision);
+            this.DensityTableProductVM.CoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.Linear, this.Revision);
+            this.DensityTableProductVM.CoeffBUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnit.NewUnit, CoefficientLevel.Squared, this.Revision);
 
             var temperatureVM = this.TemperatureVM.TemperatureSettings;
             if (isConvert)

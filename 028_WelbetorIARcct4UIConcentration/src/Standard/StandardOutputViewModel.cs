@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Globalization;
 using System.Diagnostics.CodeAnalysis;
 using Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel;
-using Welbetor.IA.Rcct4.UI.Concentration.Standard.Collections;
 using Welbetor.IA.Rcct4.UI.Concentration.Resources;
 using Welbetor.IA.Rcct4.UI.Concentration.ConcentrationModel;
 using Welbetor.IA.Rcct.BaseMessage;
@@ -272,8 +271,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                 UnitDetail temperatureUnitDetail = this.temperatureSettings.CommonSettings.Unit;
                 // Coefficient units depend on both the temperature unit and the revision, so
                 // Revision must be set before this call.
-                this.mCoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnitDetail.UnitKey, CoefficientLevel.IntermediateA, this.Revision);
-                this.mCoeffBUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnitDetail.UnitKey, CoefficientLevel.IntermediateB, this.Revision);
+                this.mCoeffAUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnitDetail.UnitKey, CoefficientLevel.Linear, this.Revision);
+                this.mCoeffBUnit = ConcentrationHelper.GetCoefficientUnits(temperatureUnitDetail.UnitKey, CoefficientLevel.Squared, this.Revision);
                 this.DensityUnit = requestModel.ConcentrationSettings.DensitySettings.Unit.UnitDescription;
 
                 // pass SettingModel to ViewModel

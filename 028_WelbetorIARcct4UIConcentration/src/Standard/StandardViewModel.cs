@@ -5,15 +5,11 @@ using System.Linq;
 using System.Text;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.Interfaces;
-using Welbetor.IA.Rcct4.UI.Concentration.Constant;
 using Welbetor.IA.Rcct4.UI.Concentration.ConcentrationModel;
 using Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel;
 using Welbetor.IA.Rcct4.Message.Request;
-using Welbetor.IA.Rcct4.Message.Message;
 using Welbetor.IA.Rcct4.UI.Concentration.Resources;
 using Welbetor.IA.Rcct.Common;
-using Welbetor.IA.Rcct4.UI.Concentration.View;
-using Welbetor.IA.Rcct.Common.Exceptions;
 using Welbetor.IA.Rcct.BaseMessage;
 using Welbetor.IA.Rcct4.Message.Response;
 using System.Windows;
@@ -21,8 +17,6 @@ using System.Windows.Threading;
 using System.IO;
 using Welbetor.IA.Rcct4.UI.Concentration.Model;
 using Welbetor.IA.Rcct.Common.DataTypes.Download;
-using Welbetor.IA.Rcct.ResourceLibrary;
-using Welbetor.IA.Rcct.Common.Message.Response;
 namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
 {
     /// <summary>
@@ -30,6 +24,19 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
     /// </summary>
     public class StandardViewModel : ViewModelBase, IConcentrationHandler
     {
+        /// <summary>
+        /// Ids of the custom actions (see BaseFunctionProvider.CustomActions).
+        /// </summary>
+        public enum StandardAction
+        {
+            Back = 1,
+            Import = 2,
+            Calculate = 3,
+            Download = 5,
+            Export = 6,
+            Report = 7
+        }
+
         #region Field
 
         private const string CARRIER = "Carrier";
@@ -672,7 +679,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                                 {
                                     if (calcResponse.BLErrorMessages.Length > 0)
                                     {
-                                        ConcentrationFunction.ShowMessageBox(calcResponse.BLErrorMessages.ToString(), MessageBoxType.Warning);
+                                        ConcentrationFunction.ShowMessageBox(calcResponse.BLErrorMessages.ToString(), MessageBoxType.OKWarning);
                                     }
 
 
@@ -714,13 +721,13 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                                     // verdict. Both rejecting branches then clear it again.
                                     if (value <= 0)
                                     {
-                                        ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceError, MessageBoxType.Error);
+                                        ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceError, MessageBoxType.OKError);
                                         mStandardOutputViewModel.ErrorEstimationViewModel.CanCalculateErrorEstimation = false;
                                         this.StandardOutputViewModel.StandardResultModel.Clear();
                                     }
                                     else if (value < 0.0001M)
                                     {
-                                        MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceWarning, MessageBoxType.Confirmation);
+                                        MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceWarning, MessageBoxType.YesNoQuestion);
 
                                         if (displayResult == MessageBoxResult.Yes)
                                         {
@@ -736,7 +743,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                                     else if ((!mCalculateInProgress) && (this.StandardOutputViewModel.ErrorEstimationViewModel.StandardAccuracyModel.Count == 0))
                                     {
                                         mStandardOutputViewModel.ErrorEstimationViewModel.CanCalculateErrorEstimation = false;
-                                        ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.Error);
+                                        ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.OKError);
                                         this.StandardViewState = ViewState.Input;
                                         this.StandardOutputViewModel.StandardResultModel.Clear();
                                     }
@@ -748,7 +755,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                                 else if (calcResponse.BLErrorMessages.Length > 0)
                                 {
                                     mStandardOutputViewModel.ErrorEstimationViewModel.CanCalculateErrorEstimation = false;
-                                    ConcentrationFunction.ShowMessageBox(calcResponse.BLErrorMessages.ToString(), MessageBoxType.Error);
+                                    ConcentrationFunction.ShowMessageBox(calcResponse.BLErrorMessages.ToString(), MessageBoxType.OKError);
                                     this.StandardOutputViewModel.StandardResultModel.Clear();
                                 }
 
@@ -764,7 +771,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                             LoggerUtility.Log(exc.Message, exc.StackTrace);
                             mCalculateInProgress = false;
                             mStandardOutputViewModel.ErrorEstimationViewModel.CanCalculateErrorEstimation = false;
-                            ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.Error);
+                            ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.OKError);
                         }
 
                         try
@@ -946,9 +953,9 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             // the input view.
             if (temperatureUnitDetect == null)
             {
-                tempUnitChangeEventArgs = new UnitChangeEventArgs(units.Find(p => p.UnitKey == temperatureUnit.UnitKey).UnitKey, EnumUnit.DegC);
+                tempUnitChangeEventArgs = new UnitChangeEventArgs(units.Find(p => p.UnitKey == temperatureUnit.UnitKey).UnitKey, EnumUnit.kUnitDegC);
                 isTemperatureConvert = true;
-                standardRequest.ConcentrationSettings.TemperatureSettings.CommonSettings.Unit = UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == EnumUnit.DegC);
+                standardRequest.ConcentrationSettings.TemperatureSettings.CommonSettings.Unit = UnitDetail.GetTemperatureUnits().Find(p => p.UnitKey == EnumUnit.kUnitDegC);
                 adjustUnits = true;
             }
 
@@ -959,15 +966,15 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             // values converted after assignment in the same way.
             if (densityUnitDetect == null)
             {
-                densityUnitChangeEventArgs = new UnitChangeEventArgs(units.Find(p => p.UnitKey == densityUnit.UnitKey).UnitKey, EnumUnit.GperCM3);
+                densityUnitChangeEventArgs = new UnitChangeEventArgs(units.Find(p => p.UnitKey == densityUnit.UnitKey).UnitKey, EnumUnit.kUnitGCucm);
                 isDensityConvert = true;
-                standardRequest.ConcentrationSettings.DensitySettings.Unit = UnitDetail.GetDensityUnits().Find(p => p.UnitKey == EnumUnit.GperCM3);
+                standardRequest.ConcentrationSettings.DensitySettings.Unit = UnitDetail.GetDensityUnits().Find(p => p.UnitKey == EnumUnit.kUnitGCucm);
                 adjustUnits = true;
             }
 
             if (adjustUnits)
             {
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.StandardNonSIDetected, MessageBoxType.Information);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.StandardNonSIDetected, MessageBoxType.OKInformation);
             }
 
             // Null coefficients stay null, because lifted multiplication on a null nullable yields
@@ -1019,12 +1026,12 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                 // check.
                 if (value <= 0 && !isDirty && mCalculateInProgress)
                 {
-                    ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceError, MessageBoxType.Error);
+                    ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceError, MessageBoxType.OKError);
                     this.StandardViewState = ViewState.Input;
                 }
                 else if (value < 0.0001M && !isDirty && mCalculateInProgress)
                 {
-                    MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceWarning, MessageBoxType.Confirmation);
+                    MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceWarning, MessageBoxType.YesNoQuestion);
 
                     if (displayResult == MessageBoxResult.Yes)
                     {
@@ -1091,7 +1098,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                 if (detectorType == null)
                 {
                     string message = string.Format(Properties.Resources.SensorMismatched, sensorType);
-                    if (ConcentrationFunction.ShowMessageBox(message, MessageBoxType.YesNo) == MessageBoxResult.Yes)
+                    if (ConcentrationFunction.ShowMessageBox(message, MessageBoxType.YesNoQuestion) == MessageBoxResult.Yes)
                     {
                         // Accepting picks the first detector and its first calibration. First()
                         // throws if either list is empty.
@@ -1189,13 +1196,13 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                         ConcentrationHelper.WriteStreamToFile(content, dialog.FileName, ConcentrationHelper.FileFormat.Binary);
                     }
                 }
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportSuccessful, MessageBoxType.Information);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportSuccessful, MessageBoxType.OKInformation);
                 mExportInProgress = false;
             }
             catch (Exception exc)
             {
                 LoggerUtility.Log(exc.Message, exc.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.Error);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OKError);
                 mExportInProgress = false;
             }
         }
@@ -1218,7 +1225,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             // The arguments are kept in a field so that the deferred conversion below uses them
             // after this handler returns.
             mDensityUnitArgs = e;
-            MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.DensUnitChangeConfirmation, MessageBoxType.Confirmation);
+            MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.DensUnitChangeConfirmation, MessageBoxType.YesNoQuestion);
 
             bool isConvert = false;
 
@@ -1244,7 +1251,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             // The temperature path follows the same rules as the density one: the arguments are
             // kept and the conversion is deferred on the dispatcher.
             mTempUnitArgs = e;
-            MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.TempUnitChangeConfirmaton, MessageBoxType.Confirmation);
+            MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.TempUnitChangeConfirmaton, MessageBoxType.YesNoQuestion);
 
             bool isConvert = false;
 
@@ -1294,14 +1301,14 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             {
                 // A user-entered curve must have A, B and reference density set. Calling .Value on
                 // a null nullable throws InvalidOperationException.
-                productA = ConversionUtility.ToCoeffInternalUnit(productCollection.CoefficientA.Value, temperatureUnit, CoefficientLevel.Level1);
-                productB = ConversionUtility.ToCoeffInternalUnit(productCollection.CoefficientB.Value, temperatureUnit, CoefficientLevel.Level2);
+                productA = ConversionUtility.ToCoeffInternalUnit(productCollection.CoefficientA.Value, temperatureUnit, CoefficientLevel.Linear);
+                productB = ConversionUtility.ToCoeffInternalUnit(productCollection.CoefficientB.Value, temperatureUnit, CoefficientLevel.Squared);
                 productRefDensity = ConversionUtility.ToInternalUnit(productCollection.ReferenceDensity.Value, densityUnit);
             }
             else if (productResultModel != null)
             {
-                productA = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(productResultModel.CoefficientA), temperatureUnit, CoefficientLevel.Level1);
-                productB = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(productResultModel.CoefficientB), temperatureUnit, CoefficientLevel.Level2);
+                productA = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(productResultModel.CoefficientA), temperatureUnit, CoefficientLevel.Linear);
+                productB = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(productResultModel.CoefficientB), temperatureUnit, CoefficientLevel.Squared);
                 productRefDensity = ConversionUtility.ToInternalUnit(Convert.ToDecimal(productResultModel.ReferenceDensity), densityUnit);
             }
 
@@ -1311,14 +1318,14 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
 
             if (carrierCollection.IsUserInput)
             {
-                carrierA = ConversionUtility.ToCoeffInternalUnit(carrierCollection.CoefficientA.Value, temperatureUnit, CoefficientLevel.Level1);
-                carrierB = ConversionUtility.ToCoeffInternalUnit(carrierCollection.CoefficientB.Value, temperatureUnit, CoefficientLevel.Level2);
+                carrierA = ConversionUtility.ToCoeffInternalUnit(carrierCollection.CoefficientA.Value, temperatureUnit, CoefficientLevel.Linear);
+                carrierB = ConversionUtility.ToCoeffInternalUnit(carrierCollection.CoefficientB.Value, temperatureUnit, CoefficientLevel.Squared);
                 carrierRefDensity = ConversionUtility.ToInternalUnit(carrierCollection.ReferenceDensity.Value, densityUnit);
             }
             else if (carrierResultModel != null)
             {
-                carrierA = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(carrierResultModel.CoefficientA), temperatureUnit, CoefficientLevel.Level1);
-                carrierB = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(carrierResultModel.CoefficientB), temperatureUnit, CoefficientLevel.Level2);
+                carrierA = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(carrierResultModel.CoefficientA), temperatureUnit, CoefficientLevel.Linear);
+                carrierB = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(carrierResultModel.CoefficientB), temperatureUnit, CoefficientLevel.Squared);
                 carrierRefDensity = ConversionUtility.ToInternalUnit(Convert.ToDecimal(carrierResultModel.ReferenceDensity), densityUnit);
             }
 
@@ -1513,7 +1520,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
 
                     if (StandardInputViewModel.ContainsDataError)
                     {
-                        ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.Error);
+                        ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.OKError);
                         mCalculateInProgress = false;
                         return;
                     }
@@ -1522,7 +1529,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                     // locally, without a request.
                     if (isDirty && StandardOutputViewModel.StandardResultModel.Count > 0)
                     {
-                        MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationVersionMismatched, MessageBoxType.YesNo);
+                        MessageBoxResult displayResult = ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationVersionMismatched, MessageBoxType.YesNoQuestion);
 
                         if (displayResult == MessageBoxResult.Yes)
                         {
@@ -1534,11 +1541,11 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
 
                             if (value <= 0)
                             {
-                                ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceError, MessageBoxType.Error);
+                                ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceError, MessageBoxType.OKError);
                             }
                             else if (value < 0.0001M)
                             {
-                                MessageBoxResult displayResultDistanceCheck = ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceWarning, MessageBoxType.Confirmation);
+                                MessageBoxResult displayResultDistanceCheck = ConcentrationFunction.ShowMessageBox(Properties.Resources.MinimumDistanceWarning, MessageBoxType.YesNoQuestion);
 
                                 if (displayResultDistanceCheck == MessageBoxResult.Yes)
                                 {
@@ -1574,7 +1581,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                         // check returns before any request is sent.
                         if (ContainsTemperatureData(calcRequest))
                         {
-                            ConcentrationFunction.ShowMessageBox(Properties.Resources.DuplicateTemperatureValuesErrorMessage, MessageBoxType.Error);
+                            ConcentrationFunction.ShowMessageBox(Properties.Resources.DuplicateTemperatureValuesErrorMessage, MessageBoxType.OKError);
                             mCalculateInProgress = false;
                             return;
                         }
@@ -1583,7 +1590,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
 
                         if (returnMsg != null && returnMsg.Length > 0)
                         {
-                            ConcentrationFunction.ShowMessageBox(returnMsg.ToString(), MessageBoxType.Error);
+                            ConcentrationFunction.ShowMessageBox(returnMsg.ToString(), MessageBoxType.OKError);
                             mCalculateInProgress = false;
                             return;
                         }
@@ -1595,7 +1602,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             {
                 LoggerUtility.Log(exc.Message, exc.StackTrace);
                 mCalculateInProgress = false;
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.Error);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.CalculationFailed, MessageBoxType.OKError);
                 return;
             }
         }
@@ -1641,7 +1648,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             {
                 LoggerUtility.Log(exc.Message, exc.StackTrace);
                 mDownloadInProgress = false;
-                ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct.ResourceLibrary.Properties.Resources.MESSAGE_ERROR, MessageBoxType.Error);
+                ConcentrationFunction.ShowMessageBox(Welbetor.IA.Rcct.ResourceLibrary.Properties.Resources.MESSAGE_ERROR, MessageBoxType.OKError);
             }
         }
 
@@ -1655,14 +1662,14 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                 mExportInProgress = true;
                 if (StandardInputViewModel.ContainsDataError)
                 {
-                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.Error);
+                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ContainsDataError, MessageBoxType.OKError);
                     mExportInProgress = false;
                     return;
                 }
                 // Data from another calculation version must be recalculated before export.
                 if (isDirty)
                 {
-                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportVersionMismatch, MessageBoxType.Error);
+                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportVersionMismatch, MessageBoxType.OKError);
                     mExportInProgress = false;
                     return;
                 }
@@ -1675,7 +1682,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                 // nonzero B. Without one, export proceeds even if the input has changed.
                 if (loadedModel.ResponseModel.ResultModel != null && loadedModel.ResponseModel.ResultModel.Count > 0 && loadedModel.ResponseModel.ResultModel[0].CoefficientB != 0 && !currentModel.Equals(loadedModel))
                 {
-                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasModified, MessageBoxType.Information);
+                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasModified, MessageBoxType.OKInformation);
                     mExportInProgress = false;
                 }
                 else
@@ -1688,7 +1695,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             {
                 LoggerUtility.Log(exc.Message, exc.StackTrace);
                 mExportInProgress = false;
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.Error);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ExportHasError, MessageBoxType.OKError);
             }
         }
 
@@ -1721,13 +1728,13 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                     {
                         CheckModelVersion(standardModel);
                         PostProcessStandardRequestModel(standardModel);
-                        ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportSuccessful, MessageBoxType.Information);
+                        ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportSuccessful, MessageBoxType.OKInformation);
                         this.StandardViewState = ViewState.Input;
                     }
                 }
                 else
                 {
-                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.Error);
+                    ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OKError);
                 }
 
                 mImportInProgress = false;
@@ -1735,7 +1742,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             catch (Exception exc)
             {
                 LoggerUtility.Log(exc.Message, exc.StackTrace);
-                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.Error);
+                ConcentrationFunction.ShowMessageBox(Properties.Resources.ImportHasError, MessageBoxType.OKError);
                 mImportInProgress = false;
             }
 

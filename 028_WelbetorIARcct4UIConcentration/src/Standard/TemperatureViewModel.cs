@@ -92,7 +92,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
             // Setting Unit here creates the default settings through the TemperatureSettings
             // getter (reference 20, range 0 to 100). No UnitChange is raised because no handler
             // can be attached yet.
-            this.Unit = this.TemperatureUnits.Find(p => p.UnitKey == EnumUnit.DegC);
+            this.Unit = this.TemperatureUnits.Find(p => p.UnitKey == EnumUnit.kUnitDegC);
 
             // Every validated property starts flagged as a first load, so an empty form shows no
             // errors before the user has touched it.
@@ -476,7 +476,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                         {
                             // The lower limit of -273.15 degrees C is converted into the display
                             // unit. In degrees C it stays -273.15.
-                            var lowWarn = this.Unit.UnitKey == EnumUnit.DegC ? this.minRangeinDegC : ConversionUtility.ToAnotherDisplayUnit(this.minRangeinDegC, EnumUnit.DegC, this.Unit.UnitKey);
+                            var lowWarn = this.Unit.UnitKey == EnumUnit.kUnitDegC ? this.minRangeinDegC : ConversionUtility.ToAnotherDisplayUnit(this.minRangeinDegC, EnumUnit.kUnitDegC, this.Unit.UnitKey);
 
                             // Equal minimum and maximum are rejected. This check runs before the
                             // physical limit, so only one message shows.
@@ -509,7 +509,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                         else
                         {
                             // The upper limit of 400 degrees C is converted into the display unit.
-                            var highWarn = this.Unit.UnitKey == EnumUnit.DegC ? this.maxRangeinDegC : ConversionUtility.ToAnotherDisplayUnit(this.maxRangeinDegC, EnumUnit.DegC, this.Unit.UnitKey);
+                            var highWarn = this.Unit.UnitKey == EnumUnit.kUnitDegC ? this.maxRangeinDegC : ConversionUtility.ToAnotherDisplayUnit(this.maxRangeinDegC, EnumUnit.kUnitDegC, this.Unit.UnitKey);
 
                             // This mirrors the minimum check, so an inverted or empty range flags
                             // both fields.

@@ -4,7 +4,7 @@ using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using DtmOperation = Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations.DtmOperation;
 using DtmOperationExecutionType = Fdt.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType;
-using DtmOperationThreadType = Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations.DtmOperationThreadType;
+using DtmOperationThreadType = Fdt.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationThreadType;
 
 namespace Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.AdvanceFunctionAdaptor
 {

@@ -173,7 +173,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.Model
         public bool GetIsDisplayIntalled()
         {
             bool ret = false;
-            if (ReadWriteUtility.VFVariables.DisplayInstallation == EnumDisplayInstallationType.Installed)
+            if (ReadWriteUtility.VFVariables.DisplayInstallation == EnumDisplayInstallationType.DisplayInstallation_Valid)
             {
                 ret = true;
             }
@@ -186,7 +186,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.Model
         {
             bool ret = false;
 
-            if (ReadWriteUtility.VFVariables.OutAndCommType == EnumOutAndCommTypeType.Analog)
+            if (ReadWriteUtility.VFVariables.OutAndCommType == EnumOutAndCommTypeType.OutAndCommType_Hart)
             {
                 ret = true;
             }
@@ -206,9 +206,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.Model
 
             optPulseStatus = ReadWriteUtility.VFVariables.PulseStatusSelect;
 
-            if (optPulseStatus == EnumPulseStatusSelectType.Pulse ||
-                optPulseStatus == EnumPulseStatusSelectType.PulseStatus1 ||
-                optPulseStatus == EnumPulseStatusSelectType.PulseStatus2)
+            if (optPulseStatus == EnumPulseStatusSelectType.PulseStatusSelect_ScaledPulse ||
+                optPulseStatus == EnumPulseStatusSelectType.PulseStatusSelect_UnScaledPulse ||
+                optPulseStatus == EnumPulseStatusSelectType.PulseStatusSelect_Frequency)
             {
                 ret = true;
             }
@@ -225,8 +225,8 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.Model
 
             optPulseStatus = ReadWriteUtility.VFVariables.PulseStatusSelect;
 
-            if (optPulseStatus == EnumPulseStatusSelectType.Status ||
-                optPulseStatus == EnumPulseStatusSelectType.StatusAlarm)
+            if (optPulseStatus == EnumPulseStatusSelectType.PulseStatusSelect_LimitSwitch ||
+                optPulseStatus == EnumPulseStatusSelectType.PulseStatusSelect_Alarm)
             {
                 ret = true;
             }
@@ -240,7 +240,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.Model
         public bool GetIsIOTypeAIValid()
         {
             bool ret = false;
-            if (ReadWriteUtility.VFVariables.AnalogInputOpt == EnumAnalogInputOptType.Installed)
+            if (ReadWriteUtility.VFVariables.AnalogInputOpt == EnumAnalogInputOptType.AnalogInputOpt_Valid)
             {
                 ret = true;
             }
@@ -357,16 +357,16 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.Model
         /// </summary>
         private void InterruptAOVerificating(ExecuteActionCallback onWriteResult)
         {
-            EnhancedBaseSeq.WriteClearOutputTest(EnumExecuteNoExecuteType.NoExecute, onWriteResult);
+            EnhancedBaseSeq.WriteClearOutputTest(EnumExecuteNoExecuteType.ExecuteCancel, onWriteResult);
         }
 
         private void InterruptPOVerificating(ExecuteActionCallback onWriteResult)
         {
-            EnhancedBaseSeq.WriteClearOutputTest(EnumExecuteNoExecuteType.NoExecute, onWriteResult);
+            EnhancedBaseSeq.WriteClearOutputTest(EnumExecuteNoExecuteType.ExecuteCancel, onWriteResult);
         }
         private void InterruptSOVerificating(ExecuteActionCallback onWriteResult)
         {
-            EnhancedBaseSeq.WriteClearOutputTest(EnumExecuteNoExecuteType.NoExecute, onWriteResult);
+            EnhancedBaseSeq.WriteClearOutputTest(EnumExecuteNoExecuteType.ExecuteCancel, onWriteResult);
         }
 
         #endregion
@@ -378,12 +378,44 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.Model
         public bool GetCircuitVerificatingStatus()
         {
             bool isInterrupt = false;
-            if (ReadWriteUtility.VFVariables.BuiltInVFExe ==EnumBuiltInVFExeType.Execute)
+            if (ReadWriteUtility.VFVariables.BuiltInVFExe ==EnumBuiltInVFExeType.BuiltInVFExe_Execute)
             {
                 isInterrupt = true;
             }
             return isInterrupt;
 
+        }
+
+        /// <summary>
+        /// True while the cached display test is running (any value other than Not execute).
+        /// </summary>
+        public bool GetDisplayVerificatingStatus()
+        {
+            return ReadWriteUtility.VFVariables.DisplayTest != EnumDisplayTestType.DisplayTestType_Not_Execute;
+        }
+
+        /// <summary>
+        /// True while the cached output test ("Test exe") is the analog output test.
+        /// </summary>
+        public bool GetAOVerificatingStatus()
+        {
+            return ReadWriteUtility.VFVariables.ClearOutputTest == EnumExecuteNoExecuteType.ExecuteAO;
+        }
+
+        /// <summary>
+        /// True while the cached output test ("Test exe") is the pulse output test.
+        /// </summary>
+        public bool GetPOVerificatingStatus()
+        {
+            return ReadWriteUtility.VFVariables.ClearOutputTest == EnumExecuteNoExecuteType.ExecutePO;
+        }
+
+        /// <summary>
+        /// True while the cached output test ("Test exe") is the status output test.
+        /// </summary>
+        public bool GetSOVerificatingStatus()
+        {
+            return ReadWriteUtility.VFVariables.ClearOutputTest == EnumExecuteNoExecuteType.ExecuteSO;
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ServiceModel
                     {
                         // Sets the role to service only after the device confirms entry, so a
                         // failed entry leaves the role unchanged and never marked as changed.
-                        this.Parameters.UserRole.Value = UserRoles.ServiceRole;
+                        this.Parameters.UserRole.Value = UserRoles.Service;
                     }
                     onEntered(result, args);
                 });

@@ -110,7 +110,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
             this.Context.IsBusy = true;
 
             var displaySequence = new DisplaySequence(this.Context);
-            displaySequence.ReadDisplayTestCompleted = (s1, e1) =>
+            displaySequence.ReadDisplayTestCompleted += (s1, e1) =>
             {
                 if (e1.Result == false)
                 {
@@ -160,7 +160,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
             this.Context.IsBusy = true;
             var model = new AnalogOutputSequence(this.Context);
 
-            model.ReadLoopCurrentModeCompleted = (s1, e1) =>
+            model.ReadLoopCurrentModeCompleted += (s1, e1) =>
             {
                 if (e1.Result == false)
                 {
@@ -257,7 +257,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
         {
             string lastTimeString = string.Empty;
 
-            if (result == VerificationResults.NAN)
+            if (result == VerificationResults.Blank)
             {
                 lastTimeString = string.Empty;
             }
@@ -381,7 +381,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
             {
                 this.Context.EndUIBusy();
 
-                if (e1.Result == SequenceResultType.Success)
+                if (e1.Result == SequenceResultType.True)
                 {
                     if (onReaded != null)
                     {
@@ -614,7 +614,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
         public override void OnNext(IWizardPage from)
         {
             base.OnNext(from);
-            if (vfResult.DataLoadOption == EnumDataLoadOptionType.StartNew)
+            if (vfResult.DataLoadOption == EnumDataLoadOptionType.Default)
             {
                 StartNewVerification();
             }
@@ -887,8 +887,8 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
         {
             get
             {
-                if (vfResult.GetCircuitTotalResult().Result == VerificationResults.NAN &&
-                    vfResult.GetDeviceStatusResult().Result == VerificationResults.NAN)
+                if (vfResult.GetCircuitTotalResult().Result == VerificationResults.Blank &&
+                    vfResult.GetDeviceStatusResult().Result == VerificationResults.Blank)
                 {
                     this.isReportEnable = false;
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Welbetor.IA.Device.AdvFunc.Datatypes.Exception;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
 using Welbetor.IA.Device.AdvFunc.UI;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
@@ -269,18 +268,18 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
                                     }
                                     else
                                     {
-                                        RaiseSequenceCompleted(SequenceResultType.Faild);
+                                        RaiseSequenceCompleted(SequenceResultType.False);
                                     }
                                 }, 3);
                             }
                             else
                             {
-                                RaiseSequenceCompleted(SequenceResultType.Faild);
+                                RaiseSequenceCompleted(SequenceResultType.False);
                             }
                         }
                         else
                         {
-                            RaiseSequenceCompleted(SequenceResultType.Faild);
+                            RaiseSequenceCompleted(SequenceResultType.False);
                         }
                     });
             }
@@ -297,11 +296,11 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
                 {
                     if (retResult)
                     {
-                        RaiseSequenceCompleted(SequenceResultType.Sucess);
+                        RaiseSequenceCompleted(SequenceResultType.True);
                     }
                     else
                     {
-                        RaiseSequenceCompleted(SequenceResultType.Faild);
+                        RaiseSequenceCompleted(SequenceResultType.False);
                     }
                 }, 3);
             }
@@ -327,7 +326,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
                 }
                 else
                 {
-                    RaiseSequenceCompleted(SequenceResultType.Faild);
+                    RaiseSequenceCompleted(SequenceResultType.False);
                 }
             }, 3);
         }
@@ -351,7 +350,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
                 }
                 else
                 {
-                    RaiseSequenceCompleted(SequenceResultType.Faild);
+                    RaiseSequenceCompleted(SequenceResultType.False);
                 }
             }, 3);
         }
@@ -364,7 +363,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
             }
             else
             {
-                RaiseSequenceCompleted(SequenceResultType.Faild);
+                RaiseSequenceCompleted(SequenceResultType.False);
             }
         }
 
@@ -372,11 +371,11 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
         {
             if (executeResult)
             {
-                RaiseSequenceCompleted(SequenceResultType.Sucess);
+                RaiseSequenceCompleted(SequenceResultType.True);
             }
             else
             {
-                RaiseSequenceCompleted(SequenceResultType.Faild);
+                RaiseSequenceCompleted(SequenceResultType.False);
             }
         }
 

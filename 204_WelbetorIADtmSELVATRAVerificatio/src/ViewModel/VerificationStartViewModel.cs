@@ -3,7 +3,6 @@ using Welbetor.IA.WPF.Toolkit.Navigation;
 using System;
 using Welbetor.IA.SELVATRA.Verification.Datatypes.VFMessage;
 using Welbetor.IA.SELVATRA.Verification.UI.Utility;
-using Welbetor.IA.Device.AdvFunc.Datatypes.Exception;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 using Welbetor.IA.Device.AdvFunc.Datatypes;
 

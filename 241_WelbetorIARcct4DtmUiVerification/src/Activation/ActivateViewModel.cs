@@ -4,24 +4,19 @@ using System.Linq;
 using System.Windows;
 
 using Fdt.Dtm;
-using Fdt.Dtm.Common;
-using Fdt.Dtm.Serialization;
 
-using FDT = Fdt.Interfaces;
 
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
-using Welbetor.IA.Rcct.Dtm.AdvanceFunction;
 
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct.Dtm.Message;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
-using Welbetor.IA.Rcct.Dtm;
 using Welbetor.IA.Rcct.Common.Utilities;
+using Welbetor.IA.Rcct.Common.Util;
 
 #if !RELEASE
-using Welbetor.IA.Rcct.Common.Debug;
 #endif
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Activation
@@ -39,7 +34,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Activation
         {
             switch (actionId)
             {
-                case (int)ActivateViewModel.WizardActionId.Activate:
+                case (int)WizardActionId.Active:
                     ShowLicenseAgreementView();
                     break;
                 default:
@@ -109,7 +104,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Activation
 
                 wizardActions = new List<WizardActionItem>()
                 {  
-                    new WizardActionItem((int)WizardActionId.Activate,Resources.Label_Active, Resources.Label_Active,true, true,ActionItemPostion.Right),
+                    new WizardActionItem((int)WizardActionId.Active,Resources.Label_Active, Resources.Label_Active,true, true,ActionItemPostion.Right),
                 };
 
                 this.RaiseFunctionChanged();
@@ -132,7 +127,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Activation
 
                     wizardActions = new List<WizardActionItem>()
                     {  
-                        new WizardActionItem((int)WizardActionId.Activate,Resources.Label_Active, Resources.Label_Active,true, true,ActionItemPostion.Right),
+                        new WizardActionItem((int)WizardActionId.Active,Resources.Label_Active, Resources.Label_Active,true, true,ActionItemPostion.Right),
                     };
 
                     this.RaiseFunctionChanged();

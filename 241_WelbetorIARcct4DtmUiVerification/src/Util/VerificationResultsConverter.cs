@@ -2,6 +2,7 @@ using System;
 using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Util
 {

@@ -25,8 +25,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
                 new WizardActionItem((int)WizardActionId.Back, Resources.Label_Back, Resources.Label_Back,false, false, ActionItemPostion.Left),
                 new WizardActionItem((int)WizardActionId.Next, Resources.Label_Next, Resources.Label_Next, false, false, ActionItemPostion.Right),
                 new WizardActionItem((int)WizardActionId.Skip, Resources.Label_Skip, Resources.Label_Skip, false, false, ActionItemPostion.Right),
-                new WizardActionItem((int)WizardActionId.OK, Resources.Label_Done, Resources.Label_Done, false, false, ActionItemPostion.Right),
-                new WizardActionItem((int)WizardActionId.Cancel, Resources.Label_Abort, Resources.Label_Abort, false, false, ActionItemPostion.Right),
+                new WizardActionItem((int)WizardActionId.Done, Resources.Label_Done, Resources.Label_Done, false, false, ActionItemPostion.Right),
+                new WizardActionItem((int)WizardActionId.Abort, Resources.Label_Abort, Resources.Label_Abort, false, false, ActionItemPostion.Right),
             };
         }
 

@@ -5,13 +5,10 @@ using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Standard;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.BusinessLogic;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Util;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.FDT;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model.Standard;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View.Standard;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel

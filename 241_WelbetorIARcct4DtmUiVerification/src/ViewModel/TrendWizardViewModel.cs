@@ -1,5 +1,4 @@
 using Welbetor.IA.WPF.Toolkit.MVVM;
-using Welbetor.IA.WPF.Toolkit.Dialog;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View;

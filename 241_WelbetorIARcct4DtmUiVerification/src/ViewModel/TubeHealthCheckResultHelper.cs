@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Welbetor.IA.WPF.Toolkit.Dialog;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Verification;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Welbetor.IA.Rcct.Common;
 

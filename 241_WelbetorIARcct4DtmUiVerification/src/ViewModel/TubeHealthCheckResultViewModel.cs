@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Welbetor.IA.WPF.Toolkit.Dialog;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Verification;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Welbetor.IA.Rcct.Common;
 

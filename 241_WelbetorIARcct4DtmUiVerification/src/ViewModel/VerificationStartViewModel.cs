@@ -1,5 +1,4 @@
 using Fdt.Dtm;
-using Fdt.Dtm.DataTypes;
 using System;
 using System.Linq;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;

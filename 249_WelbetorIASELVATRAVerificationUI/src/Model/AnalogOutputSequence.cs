@@ -135,13 +135,13 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         private void WriteTextExe(Device.AdvFunc.UI.Model.ExecuteActionCallback onWriteResult)
         {
             // Starts the output test with the value written in the previous step.
-            WriteClearOutputTest(EnumExecuteNoExecuteType.Execute, onWriteResult);
+            WriteClearOutputTest(EnumExecuteNoExecuteType.ExecuteAO, onWriteResult);
         }
 
         private void WriteClearOutputTestExecute(ExecuteActionCallback onWriteResult)
         {
             // Clears the output test by writing NotExecute; both interrupt and finish use this.
-            WriteClearOutputTest(EnumExecuteNoExecuteType.NotExecute, onWriteResult);
+            WriteClearOutputTest(EnumExecuteNoExecuteType.ExecuteCancel, onWriteResult);
         }
 
         /// <summary>

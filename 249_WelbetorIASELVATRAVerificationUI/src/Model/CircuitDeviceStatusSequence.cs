@@ -32,7 +32,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         /// Starts as the execute value, so BuiltInVFModeValue reads BuiltInVFExe until the first
         /// successful mode read.
         /// </summary>
-        private EnumBuiltInVFExeType builtInVFModeValue = EnumBuiltInVFExeType.BuiltInVFExe;
+        private EnumBuiltInVFExeType builtInVFModeValue = EnumBuiltInVFExeType.BuiltInVFExe_Execute;
         public byte builtinVerificationTarget;
         public EventHandler<SequenceCompletedEventArgs<SequenceResultType>> ReadBuiltinVerificationTargetSequenceCompleted;
 
@@ -234,7 +234,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         private void WriteBuiltInVFInterrupt(ExecuteActionCallback onWriteResult)
         {
             ReadWriteUtility.WriteBuintInVF("Built-in verification exe"
-                , EnumBuiltInVFExeType.BuiltInVFStop, (retResult, error) =>
+                , EnumBuiltInVFExeType.BuiltInVFExe_Cancel, (retResult, error) =>
             {
                 ExecuteActionCallbackArgs arg = new ExecuteActionCallbackArgs();
                 if (error != null)
@@ -256,7 +256,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
 
         private void WriteBuiltInVFExecution(ExecuteActionCallback onWriteResult)
         {
-            ReadWriteUtility.WriteBuintInVF("Built-in verification exe", EnumBuiltInVFExeType.BuiltInVFExe, (retResult, error) =>
+            ReadWriteUtility.WriteBuintInVF("Built-in verification exe", EnumBuiltInVFExeType.BuiltInVFExe_Execute, (retResult, error) =>
             {
                 ExecuteActionCallbackArgs arg = new ExecuteActionCallbackArgs();
                 if (error != null)
@@ -410,7 +410,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         private void WriteBuiltInVFSwitch(ExecuteActionCallback onWriteResult)
         {
             ReadWriteUtility.WriteBuiltInVFSwitch("Built-in verification select"
-                , EnumBuiltInVFSwitchType.BuiltInVFSwitchIn, (retResult, error) =>
+                , EnumBuiltInVFSwitchType.BuiltInVFSwitch_LatestResult, (retResult, error) =>
                 {
                     ExecuteActionCallbackArgs arg = new ExecuteActionCallbackArgs();
                     if (error != null)
@@ -662,11 +662,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
             VerificationResults ret = VerificationResults.NA;
             switch (enmuResult)
             {
-                case EnumBuiltInVFResultType.BuiltInVFResultFail:
-                    ret = VerificationResults.Fail;
+                case EnumBuiltInVFResultType.BuiltInVFResult_Failed:
+                    ret = VerificationResults.Failed;
                     break;
-                case EnumBuiltInVFResultType.BuiltInVFResultPass:
-                    ret = VerificationResults.Pass;
+                case EnumBuiltInVFResultType.BuiltInVFResult_Passed:
+                    ret = VerificationResults.Passed;
                     break;
                 default:
                     break;

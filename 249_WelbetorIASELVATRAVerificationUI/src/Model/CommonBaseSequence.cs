@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Remoting.Contexts;
 using Welbetor.IA.Device.AdvFunc.UI;
-using Welbetor.IA.Device.AdvFunc.UI.Controllers;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.SELVATRA.Verification.UI.Utility;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;

@@ -200,37 +200,37 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         /// </summary>
         private void WriteDisplayTestAuto(ExecuteActionCallback onSet)
         {
-            WriteDisplayTest(EnumDisplayTestType.Auto, onSet);
+            WriteDisplayTest(EnumDisplayTestType.DisplayTestType_Execute, onSet);
         }
 
         private void WriteDisplayTestNotExecute(ExecuteActionCallback onSet)
         {
-            WriteDisplayTest(EnumDisplayTestType.NotExecute, onSet);
+            WriteDisplayTest(EnumDisplayTestType.DisplayTestType_Not_Execute, onSet);
         }
 
         private void WriteDisplayTestPatter1(ExecuteActionCallback onSet)
         {
-            WriteDisplayTest(EnumDisplayTestType.Pattern1, onSet);
+            WriteDisplayTest(EnumDisplayTestType.DisplayTestType_All_On, onSet);
         }
 
         private void WriteDisplayTestPatter2(ExecuteActionCallback onSet)
         {
-            WriteDisplayTest(EnumDisplayTestType.Pattern2, onSet);
+            WriteDisplayTest(EnumDisplayTestType.DisplayTestType_All_Off, onSet);
         }
 
         private void WriteDisplayTestPatter3(ExecuteActionCallback onSet)
         {
-            WriteDisplayTest(EnumDisplayTestType.Pattern3, onSet);
+            WriteDisplayTest(EnumDisplayTestType.DisplayTestType_Only_Numeric, onSet);
         }
 
         private void WriteDisplayTestPatter4(ExecuteActionCallback onSet)
         {
-            WriteDisplayTest(EnumDisplayTestType.Pattern4, onSet);
+            WriteDisplayTest(EnumDisplayTestType.DisplayTestType_Only_Unit, onSet);
         }
 
         private void WriteDisplayTestPatter5(ExecuteActionCallback onSet)
         {
-            WriteDisplayTest(EnumDisplayTestType.Pattern5, onSet);
+            WriteDisplayTest(EnumDisplayTestType.DisplayTestType_Only_Icon, onSet);
         }
 
         /// <summary>
@@ -271,7 +271,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         {
             // Writes NotExecute directly without the pre-operations and without raising the
             // sequence completed event, so the caller sees the outcome only through the callback.
-            this.WriteDisplayTest(EnumDisplayTestType.NotExecute, onWriteResult);
+            this.WriteDisplayTest(EnumDisplayTestType.DisplayTestType_Not_Execute, onWriteResult);
         }
 
         /// <summary>

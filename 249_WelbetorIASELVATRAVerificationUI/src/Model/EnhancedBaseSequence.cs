@@ -4,7 +4,6 @@ using System.Text;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
-using Welbetor.IA.Device.AdvFunc.UI.DataTypes;
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 using Welbetor.IA.SELVATRA.Verification.Resources;
@@ -60,7 +59,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                     {
                         // Only a Failed error counts as a communication error; other error kinds
                         // leave the flag false, and the first Failed entry is enough to stop.
-                        if (eachError.ErrorInfo.Error == DataAccessError.Failed)
+                        if (eachError.ErrorInfo.Error == DataAccessError.CommunicationError)
                         {
                             isErrorCommunication = true;
 
@@ -102,7 +101,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 {
                     foreach (var eachError in errorWrite)
                     {
-                        if (eachError.ErrorInfo.Error == DataAccessError.Failed)
+                        if (eachError.ErrorInfo.Error == DataAccessError.CommunicationError)
                         {
                             isErrorCommunication = true;
 
@@ -137,7 +136,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 if (null != error)
                 {
                     // Only a Failed access error is flagged as communication failure.
-                    callbackArgs.HasCommunicatinError = error.ErrorInfo.Error == DataAccessError.Failed;
+                    callbackArgs.HasCommunicatinError = error.ErrorInfo.Error == DataAccessError.CommunicationError;
                 }
                 else
                 {
@@ -163,7 +162,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
 
                 if (null != error)
                 {
-                    callbackArgs.HasCommunicatinError = error.ErrorInfo.Error == DataAccessError.Failed;
+                    callbackArgs.HasCommunicatinError = error.ErrorInfo.Error == DataAccessError.CommunicationError;
                 }
                 else
                 {

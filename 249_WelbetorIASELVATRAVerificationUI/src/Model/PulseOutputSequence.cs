@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
-using Welbetor.IA.Device.AdvFunc.UI.DataTypes;
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
 
 namespace Welbetor.IA.SELVATRA.Verification.UI.Model
@@ -103,13 +102,13 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         private void WriteTextExe(ExecuteActionCallback onWriteResult)
         {
             // Starts the pulse output test with the value written in the step before.
-            WriteClearOutputTest(EnumExecuteNoExecuteType.ExecuteHex1ValueWriting, onWriteResult);
+            WriteClearOutputTest(EnumExecuteNoExecuteType.ExecutePO, onWriteResult);
         }
        
         private void WriteClearOutputTestExecute(ExecuteActionCallback onWriteResult)
         {
             // NoExecute stops whatever output test is running.
-            WriteClearOutputTest(EnumExecuteNoExecuteType.NoExecute, onWriteResult);
+            WriteClearOutputTest(EnumExecuteNoExecuteType.ExecuteCancel, onWriteResult);
         }
         private void ReadWriteSequenceSucceed()
         {

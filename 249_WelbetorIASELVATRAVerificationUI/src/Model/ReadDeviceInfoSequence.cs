@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
-using Welbetor.IA.Device.AdvFunc.UI.DataTypes;
 using Welbetor.IA.SELVATRA.Verification.UI.Model;
 using Welbetor.IA.SELVATRA.Verification.Datatypes.VFMessage;
 using Welbetor.IA.SELVATRA.Verification.UI.Utility;

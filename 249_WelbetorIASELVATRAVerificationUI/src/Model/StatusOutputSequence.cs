@@ -99,12 +99,12 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         }
 
         /// <summary>
-        /// Both open and close end with this step, which writes EnumExecuteNoExecuteType.Clear
+        /// Both open and close end with this step, which writes EnumExecuteNoExecuteType.ExecuteCancel
         /// through WriteClearOutputTest.
         /// </summary>
         private void WriteTextExe(ExecuteActionCallback onWriteResult)
         {
-            this.WriteClearOutputTest(EnumExecuteNoExecuteType.Clear, onWriteResult);
+            this.WriteClearOutputTest(EnumExecuteNoExecuteType.ExecuteSO, onWriteResult);
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         /// </summary>
         private void WriteClearOutputTestExecute(ExecuteActionCallback onWriteResult)
         {
-            this.WriteClearOutputTest(EnumExecuteNoExecuteType.Readwrite, onWriteResult);
+            this.WriteClearOutputTest(EnumExecuteNoExecuteType.ExecuteCancel, onWriteResult);
         }
 
         /// <summary>

@@ -106,11 +106,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                     // Unlike most test entries, this one and "Pulse output test" are typed Int16,
                     // not Enum.
                     variable = new Variable("Analog output test");
-                    variable.ValueType = Datatype.Int16;
+                    variable.ValueType = Datatype.INT16;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Pulse output test");
-                    variable.ValueType = Datatype.Int16;
+                    variable.ValueType = Datatype.INT16;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Status output test");
@@ -118,93 +118,93 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Sensor MS code 1");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Sensor MS code 2");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Sensor MS code 3");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Sensor MS code 4");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Sensor MS code 5");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Sensor MS code 6");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Transmitter MS code 1");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Transmitter MS code 2");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Transmitter MS code 3");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Transmitter MS code 4");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Transmitter MS code 5");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Transmitter MS code 6");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Tag");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Long tag");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Sensor style code");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Transmitter style code");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Sensor serial no.");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Transmitter serial no.");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     // This name keeps its trailing space. A lookup by "Main assy part no." without
                     // the space will not find it.
                     variable = new Variable("Main assy part no. ");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Sensor assy part no.");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("HMI assy part no.");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Detector assy part no.");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
                     
                     variable = new Variable("Nominal size");
@@ -220,7 +220,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("K factor");
-                    variable.ValueType = Datatype.Int16;
+                    variable.ValueType = Datatype.INT16;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("K factor unit");
@@ -234,19 +234,19 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Operation time");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Software revision");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Hardware revision");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Aux input (mA)");
-                    variable.ValueType = Datatype.Int16;
+                    variable.ValueType = Datatype.INT16;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Write protect");
@@ -254,7 +254,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Enable write");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Current role");
@@ -262,20 +262,20 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("Enter_PIN");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("VF_Result");
-                    variable.ValueType = Datatype.DString;
+                    variable.ValueType = Datatype.String;
                     datasetSaveVariablesTable.Add(variable);
 
                     // This is the only Int1-typed entry in the table.
                     variable = new Variable("Loop Current Mode");
-                    variable.ValueType = Datatype.Int1;
+                    variable.ValueType = Datatype.Byte;
                     datasetSaveVariablesTable.Add(variable);
 
                     variable = new Variable("PV Fixed Current Level");
-                    variable.ValueType = Datatype.Int16;
+                    variable.ValueType = Datatype.INT16;
                     datasetSaveVariablesTable.Add(variable);
 
                     #endregion

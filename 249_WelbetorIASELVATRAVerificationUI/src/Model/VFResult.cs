@@ -27,7 +27,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         private VerificationResult displayResult = new VerificationResult()
         {
             Name = Resources.Resources.Label_Standard_Display,
-            Result = VerificationResults.UnTested,
+            Result = VerificationResults.Blank,
             LastTime = DateTime.MinValue
         };
 
@@ -35,78 +35,78 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         {
             Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.AO_Result_Name_4mA,
             SettingValue = 4,
-            Result = VerificationResults.UnTested
+            Result = VerificationResults.Blank
         };
 
         private AnalogOutputItemResult aoResult12mA_Ammeter = new AnalogOutputItemResult()
         {
             Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.AO_Result_Name_12mA,
             SettingValue = 12,
-            Result = VerificationResults.UnTested
+            Result = VerificationResults.Blank
         };
 
         private AnalogOutputItemResult aoResult20mA_Ammeter = new AnalogOutputItemResult()
         {
             Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.AO_Result_Name_20mA,
             SettingValue = 20,
-            Result = VerificationResults.UnTested
+            Result = VerificationResults.Blank
         };
 
         private AnalogOutputItemResult aoResult4mA_Voltmeter = new AnalogOutputItemResult()
         {
             Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.AO_Result_Name_4mA,
             SettingValue = 4,
-            Result = VerificationResults.UnTested
+            Result = VerificationResults.Blank
         };
 
         private AnalogOutputItemResult aoResult12mA_Voltmeter = new AnalogOutputItemResult()
         {
             Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.AO_Result_Name_12mA,
             SettingValue = 12,
-            Result = VerificationResults.UnTested
+            Result = VerificationResults.Blank
         };
 
         private AnalogOutputItemResult aoResult20mA_Voltmeter = new AnalogOutputItemResult()
         {
             Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.AO_Result_Name_20mA,
             SettingValue = 20,
-            Result = VerificationResults.UnTested
+            Result = VerificationResults.Blank
         };
 
         private AnalogOutputItemResult poResult = new AnalogOutputItemResult()
         {
             Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.PO_Result_Name_1000Hz,
             SettingValue = 1000,
-            Result = VerificationResults.UnTested
+            Result = VerificationResults.Blank
         };
 
         private StatusOutputItemResult soResultOpen = new StatusOutputItemResult()
         {
             Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.Label_Open,
             SettingValue = EnumStatusOutputSettingType.Open,
-            MeasuredValue = EnumStatusOutputMeasureType.Open,
-            PreviousValue = EnumStatusOutputMeasureType.Open,
-            Result = VerificationResults.UnTested
+            MeasuredValue = EnumStatusOutputMeasureType.NAN,
+            PreviousValue = EnumStatusOutputMeasureType.NAN,
+            Result = VerificationResults.Blank
         };
 
         private StatusOutputItemResult soResultClose = new StatusOutputItemResult()
         {
             Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.Label_Close,
             SettingValue = EnumStatusOutputSettingType.Close,
-            MeasuredValue = EnumStatusOutputMeasureType.Open,
-            PreviousValue = EnumStatusOutputMeasureType.Open,
-            Result = VerificationResults.UnTested
+            MeasuredValue = EnumStatusOutputMeasureType.NAN,
+            PreviousValue = EnumStatusOutputMeasureType.NAN,
+            Result = VerificationResults.Blank
         };
 
         private AnalogInputItemResult aiResult = new AnalogInputItemResult()
         {
             Name = string.Empty,
             MeasuredValue = 0.0,
-            Result = VerificationResults.UnTested
+            Result = VerificationResults.Blank
         };
 
-        private EnumIntegralRemoteType flowSensorType = EnumIntegralRemoteType.Unknown;
-        private EnumDataLoadOptionType dataLoadOption = EnumDataLoadOptionType.none;
+        private EnumIntegralRemoteType flowSensorType = EnumIntegralRemoteType.IntegralRemoteType_NAN;
+        private EnumDataLoadOptionType dataLoadOption = EnumDataLoadOptionType.NAN;
 
         private bool isDisplayIntalled = false;
         private bool isIOTypeAOValid = false;
@@ -176,7 +176,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
             get { return sensorCircuitResult ?? (sensorCircuitResult = new VerificationResult()
             {
                 Name = Resources.Resources.Label_Sensor_Circuit,
-                Result = VerificationResults.UnTested
+                Result = VerificationResults.Blank
             }); }
 
             set { sensorCircuitResult = value; }
@@ -189,7 +189,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 return sigCircuitResult ?? (sigCircuitResult = new VerificationResult()
                 {
                     Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.Label_Signal_Processing_Circuit,
-                    Result = VerificationResults.UnTested
+                    Result = VerificationResults.Blank
                 });
             }
 
@@ -203,7 +203,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 return calculationCircuitResult ?? (calculationCircuitResult = new VerificationResult()
                     {
                         Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.Label_Calculation_Circuit,
-                        Result = VerificationResults.UnTested
+                        Result = VerificationResults.Blank
                     });
             }
 
@@ -217,7 +217,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 return alarmCheckResult ?? (alarmCheckResult = new VerificationResult()
                     {
                         Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.Label_Alarm_Check,
-                        Result = VerificationResults.UnTested
+                        Result = VerificationResults.Blank
                     });
             }
 
@@ -231,7 +231,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 return alarmHistoryResult ?? (alarmHistoryResult = new VerificationResult()
                     {
                         Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.Label_Alarm_History,
-                        Result = VerificationResults.UnTested
+                        Result = VerificationResults.Blank
                     });
             }
 
@@ -245,7 +245,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 return detectorResult ?? (detectorResult = new VerificationResult()
                     {
                         Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.Label_Sensor,
-                        Result = VerificationResults.UnTested
+                        Result = VerificationResults.Blank
                     });
             }
 
@@ -259,7 +259,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 return transmitterResult ?? (transmitterResult = new VerificationResult()
                     {
                         Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.label_Transmitter,
-                        Result = VerificationResults.UnTested
+                        Result = VerificationResults.Blank
                     });
             }
 
@@ -290,7 +290,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 return displayResult ?? (displayResult = new VerificationResult()
                     {
                         Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.Label_Standard_Display,
-                        Result = VerificationResults.UnTested
+                        Result = VerificationResults.Blank
                     });
             }
 
@@ -352,31 +352,31 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         /// </summary>
         public static VerificationResults GetTotalResult(VerificationResults result1, VerificationResults result2, VerificationResults result3)
         {
-            VerificationResults total = VerificationResults.UnTested;
+            VerificationResults total = VerificationResults.Blank;
 
             if (result1 == result2 && result2 == result3 && result1 == result3)
             {
                 total = result1;
             }
-            else if (result1 == VerificationResults.UnTested || result2 == VerificationResults.UnTested || result3 == VerificationResults.UnTested)
+            else if (result1 == VerificationResults.Blank || result2 == VerificationResults.Blank || result3 == VerificationResults.Blank)
             {
-                total = VerificationResults.UnTested;
+                total = VerificationResults.Blank;
             }
-            else if (result1 == VerificationResults.Fail || result2 == VerificationResults.Fail || result3 == VerificationResults.Fail)
+            else if (result1 == VerificationResults.Failed || result2 == VerificationResults.Failed || result3 == VerificationResults.Failed)
             {
-                total = VerificationResults.Fail;
+                total = VerificationResults.Failed;
             }
-            else if (result1 == VerificationResults.Incomplete || result2 == VerificationResults.Incomplete || result3 == VerificationResults.Incomplete)
+            else if (result1 == VerificationResults.Unknown || result2 == VerificationResults.Unknown || result3 == VerificationResults.Unknown)
             {
-                total = VerificationResults.Incomplete;
+                total = VerificationResults.Unknown;
             }
-            else if (result1 == VerificationResults.Pass || result2 == VerificationResults.Pass || result3 == VerificationResults.Pass)
+            else if (result1 == VerificationResults.Passed || result2 == VerificationResults.Passed || result3 == VerificationResults.Passed)
             {
-                total = VerificationResults.Pass;
+                total = VerificationResults.Passed;
             }
             else
             {
-                total = VerificationResults.UnTested;
+                total = VerificationResults.Blank;
             }
 
             return total;
@@ -387,31 +387,31 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         /// </summary>
         public static VerificationResults GetTotalResult(VerificationResults result1, VerificationResults result2)
         {
-            VerificationResults total = VerificationResults.UnTested;
+            VerificationResults total = VerificationResults.Blank;
 
             if (result1 == result2)
             {
                 total = result1;
             }
-            else if (result1 == VerificationResults.UnTested || result2 == VerificationResults.UnTested)
+            else if (result1 == VerificationResults.Blank || result2 == VerificationResults.Blank)
             {
-                total = VerificationResults.UnTested;
+                total = VerificationResults.Blank;
             }
-            else if (result1 == VerificationResults.Fail || result2 == VerificationResults.Fail)
+            else if (result1 == VerificationResults.Failed || result2 == VerificationResults.Failed)
             {
-                total = VerificationResults.Fail;
+                total = VerificationResults.Failed;
             }
-            else if (result1 == VerificationResults.Incomplete || result2 == VerificationResults.Incomplete)
+            else if (result1 == VerificationResults.Unknown || result2 == VerificationResults.Unknown)
             {
-                total = VerificationResults.Incomplete;
+                total = VerificationResults.Unknown;
             }
-            else if (result1 == VerificationResults.Pass || result2 == VerificationResults.Pass)
+            else if (result1 == VerificationResults.Passed || result2 == VerificationResults.Passed)
             {
-                total = VerificationResults.Pass;
+                total = VerificationResults.Passed;
             }
             else
             {
-                total = VerificationResults.UnTested;
+                total = VerificationResults.Blank;
             }
 
             return total;
@@ -469,7 +469,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
             {
                 Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.AO_Result_Name_4mA,
                 SettingValue = 4,
-                Result = VerificationResults.UnTested,
+                Result = VerificationResults.Blank,
             };
         }
 
@@ -479,7 +479,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
             {
                 Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.AO_Result_Name_12mA,
                 SettingValue = 12,
-                Result = VerificationResults.UnTested,
+                Result = VerificationResults.Blank,
             };
         }
 
@@ -489,7 +489,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
             {
                 Name = Welbetor.IA.SELVATRA.Verification.Resources.Resources.AO_Result_Name_20mA,
                 SettingValue = 20,
-                Result = VerificationResults.UnTested
+                Result = VerificationResults.Blank
             };
         }
 
@@ -539,7 +539,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
             {
                 aoTotal = GetAnalogOutputToatalResult(this.AOResult4mA_Ammeter, this.AOResult12mA_Ammeter, this.AOResult20mA_Ammeter);
             }
-            else if (this.SelectedVASetting == EnumAnalogOutputType.Volt)
+            else if (this.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
             {
                 aoTotal = GetAnalogOutputToatalResult(this.AOResult4mA_Voltmeter, this.AOResult12mA_Voltmeter, this.AOResult20mA_Voltmeter);
             }

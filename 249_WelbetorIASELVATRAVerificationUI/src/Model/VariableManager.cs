@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Welbetor.IA.Device.AdvFunc.Datatypes;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Parameters;
+using Welbetor.IA.Device.AdvFunc.Datatypes.Utility;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
 
@@ -100,7 +101,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                     variables.Add(new Variable("Enter_PIN") { ValueType = Datatype.String });
                     // This is the only entry typed EnumHART. It has no case in
                     // GetEnmuTypeParameterValue, so asking that method for it yields 0.
-                    variables.Add(new Variable("Loop Current Mode") { ValueType = Datatype.EnumHART });
+                    variables.Add(new Variable("Loop Current Mode") { ValueType = Datatype.Enum });
                     variables.Add(new Variable("PV Fixed Current Level") { ValueType = Datatype.Null});
                     variables.Add(new Variable("VF_Result") { ValueType = Datatype.String });
                 }
@@ -305,6 +306,14 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         {
             get;
             set;
+        }
+        /// <summary>
+        /// Built-in verification target: the byte stored for "Built-in verification target", one
+        /// bit per check (1 sensor, 2 signal processing, 4 calculation, 8 alarm, 16 alarm history).
+        /// </summary>
+        public byte BuiltInVFTarget
+        {
+            get { return ParameterConverter.GetByteVairalbeValue(GetVariableValue("Built-in verification target")); }
         }
         #endregion
                    

@@ -5,6 +5,7 @@ using System.Text;
 using Welbetor.IA.Device.AdvFunc.Datatypes;
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
 using Welbetor.IA.SELVATRA.Verification.UI.Report;
+using Welbetor.IA.SELVATRA.Verification.UI.Utility;
 using Rsc = Welbetor.IA.SELVATRA.Verification.Resources.Resources;
 
 namespace Welbetor.IA.SELVATRA.Verification.UI.Model
@@ -225,7 +226,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 logger.Write(string.Format(",{0},{1},{2},{3},{4} ", "Analog output unit", (int)(verificationResult.SelectedVASetting), "Select", (int)(verificationResult.SelectedVASetting), GetAnalogOutputUnitResult(verificationResult.SelectedVASetting)));            
                 // Only mA and V produce measurement rows. Any other setting logs the result and
                 // unit rows alone, with an empty unit text.
-                if (verificationResult.SelectedVASetting == EnumAnalogOutputType.mA)
+                if (verificationResult.SelectedVASetting == EnumAnalogOutputType.Ammeter)
                 {
                     //3:Measured value 4mA
                     logger.Write(string.Format(",{0},{1},{2}", "Measured value 4mA", GetMeasuredValueStr(verificationResult.AOResult4mA_Ammeter), "Float"));
@@ -240,7 +241,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                     //8:Error 20mA
                     logger.Write(string.Format(",{0},{1},{2}", "Error 20mA", GetErrorValueStr(verificationResult.AOResult20mA_Ammeter), "Float"));
                 }
-                else if (verificationResult.SelectedVASetting == EnumAnalogOutputType.V)
+                else if (verificationResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
                 {
                     //Load resistance
                     logger.Write(string.Format(",{0},{1},{2} ", "Load resistance", verificationResult.LoadResistanceValue, "Float"));
@@ -341,7 +342,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         /// </summary>
         private string GetMeasuredValueStr(AnalogOutputItemResult rst)
         {
-            if (rst.Result == VerificationResults.NotExecuted)
+            if (rst.Result == VerificationResults.Blank)
             {
                 return "No data";
             }
@@ -368,7 +369,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         /// </summary>
         private string GetErrorValueStr(AnalogOutputItemResult rst)
         {
-            if (rst.Result == VerificationResults.NotExecuted)
+            if (rst.Result == VerificationResults.Blank)
             {
                 return "No data";
             }
@@ -441,11 +442,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         private string GetAnalogOutputUnitResult(EnumAnalogOutputType type)
         {
             string result = string.Empty;
-            if (type == EnumAnalogOutputType.mA)
+            if (type == EnumAnalogOutputType.Ammeter)
             {
                 result = "mA";
             }
-            else if (type == EnumAnalogOutputType.V)
+            else if (type == EnumAnalogOutputType.Voltmeter)
             {
                 result = "V";
             }
@@ -458,7 +459,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         private string GetDisplayResult(VerificationResults currentResult)
         {
             string retString = string.Empty;
-            if (currentResult == VerificationResults.NotExecuted)
+            if (currentResult == VerificationResults.Blank)
             {
                 retString = Rsc.Label_Result_NoData;
             }
@@ -502,14 +503,14 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         /// </summary>
         private string ConvertCircuitEnumToIndex(VerificationResults verificationResults)
         {
-            CircuitStatusResults circuitStatusResults = CircuitStatusResults.NotExecuted;
+            CircuitStatusResults circuitStatusResults = CircuitStatusResults.Unknown;
             switch (verificationResults)
             {
                 case VerificationResults.Failed:
-                    circuitStatusResults = CircuitStatusResults.Failed;
+                    circuitStatusResults = CircuitStatusResults.Failure;
                     break;
                 case VerificationResults.Passed:
-                    circuitStatusResults = CircuitStatusResults.Passed;
+                    circuitStatusResults = CircuitStatusResults.Pass;
                     break;
                 default:
                     break;
@@ -539,11 +540,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         {
             switch (verificationResults)
             {
-                case VerificationResults.NotExecuted:
+                case VerificationResults.Blank:
                     return "3";          
                 case VerificationResults.NA:
                     return "2";              
-                case VerificationResults.Running:
+                case VerificationResults.Unknown:
                     return "";               
                 case VerificationResults.Failed:
                     return "1";                
@@ -704,21 +705,21 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
             {
                 // The display only counts as not verified when one is installed. Without a
                 // display, only the physical check can set a not-verified type.
-                if (isDisplayIntalled && ((displayResult == VerificationResults.NA || displayResult == VerificationResults.NotExecuted) &&
-                    (physicalResult == VerificationResults.NA || physicalResult == VerificationResults.NotExecuted)))
+                if (isDisplayIntalled && ((displayResult == VerificationResults.NA || displayResult == VerificationResults.Blank) &&
+                    (physicalResult == VerificationResults.NA || physicalResult == VerificationResults.Blank)))
                 {
                     resultType = OverallStatusResultType.Display_Physical_Not_Verified;
                 }
-                else if (isDisplayIntalled && (displayResult == VerificationResults.NA || displayResult == VerificationResults.NotExecuted))
+                else if (isDisplayIntalled && (displayResult == VerificationResults.NA || displayResult == VerificationResults.Blank))
                 {
                     resultType = OverallStatusResultType.Display_Not_Verified;
                 }
-                else if (physicalResult == VerificationResults.NA || physicalResult == VerificationResults.NotExecuted)
+                else if (physicalResult == VerificationResults.NA || physicalResult == VerificationResults.Blank)
                 {
                     resultType = OverallStatusResultType.Physical_Not_Verified;
                 }
                 else if (enhancedResult == VerificationResults.Passed
-                    || enhancedResult == VerificationResults.NA || enhancedResult == VerificationResults.NotExecuted || enhancedResult == VerificationResults.Running)
+                    || enhancedResult == VerificationResults.NA || enhancedResult == VerificationResults.Blank || enhancedResult == VerificationResults.Unknown)
                 {
                     // AllPassed needs circuit, device status and physical all Passed. Any other
                     // state here, such as circuit NotExecuted, leaves NAN.
@@ -744,31 +745,31 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         /// </summary>
         private VerificationResults GetEnhancedResult()
         {
-            VerificationResults overallResult = VerificationResults.NotExecuted;
-            VerificationResults analogOutputTotalResult = VerificationResults.NotExecuted;
+            VerificationResults overallResult = VerificationResults.Blank;
+            VerificationResults analogOutputTotalResult = VerificationResults.Blank;
 
             // With a unit setting other than mA or V, the analog output total stays NotExecuted.
             // The combined result can then be no better than NotExecuted.
-            if (verificationResult.SelectedVASetting == EnumAnalogOutputType.mA)
+            if (verificationResult.SelectedVASetting == EnumAnalogOutputType.Ammeter)
             {
                 analogOutputTotalResult = verificationResult.GetAnalogOutputToatalResult(
             verificationResult.AOResult4mA_Ammeter, verificationResult.AOResult12mA_Ammeter, verificationResult.AOResult20mA_Ammeter
             ).Result;
             }
-            else if (verificationResult.SelectedVASetting == EnumAnalogOutputType.V)
+            else if (verificationResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
             {
                 analogOutputTotalResult = verificationResult.GetAnalogOutputToatalResult(
     verificationResult.AOResult4mA_Voltmeter, verificationResult.AOResult12mA_Voltmeter, verificationResult.AOResult20mA_Voltmeter
     ).Result;
             }
 
-            VerificationResults pulseOutputResult = VerificationResults.NotExecuted;
+            VerificationResults pulseOutputResult = VerificationResults.Blank;
             pulseOutputResult = verificationResult.POResult.Result;
 
-            VerificationResults statusOutputResult = VerificationResults.NotExecuted;
+            VerificationResults statusOutputResult = VerificationResults.Blank;
             statusOutputResult = verificationResult.GetSOTotalResult().Result;
 
-            VerificationResults analogInputResult = VerificationResults.NotExecuted;
+            VerificationResults analogInputResult = VerificationResults.Blank;
             analogInputResult = verificationResult.AIResult.Result;
 
             // These checks do not consult IsIOType*Valid flags, so a type that is absent still
@@ -787,12 +788,12 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
             {
                 overallResult = VerificationResults.NA;
             }
-            else if (analogOutputTotalResult == VerificationResults.NotExecuted
-                || pulseOutputResult == VerificationResults.NotExecuted
-                || statusOutputResult == VerificationResults.NotExecuted
-                || analogInputResult == VerificationResults.NotExecuted)
+            else if (analogOutputTotalResult == VerificationResults.Blank
+                || pulseOutputResult == VerificationResults.Blank
+                || statusOutputResult == VerificationResults.Blank
+                || analogInputResult == VerificationResults.Blank)
             {
-                overallResult = VerificationResults.NotExecuted;
+                overallResult = VerificationResults.Blank;
             }
             else if (analogOutputTotalResult == VerificationResults.Passed
                 || pulseOutputResult == VerificationResults.Passed

@@ -38,7 +38,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report
             bool isSuccess = true;
             devInfo = new DeviceBasicInformationModel();
 
-            if (VFVariables.IntegralRemoteType == EnumIntegralRemoteType.Remote)
+            if (VFVariables.IntegralRemoteType == EnumIntegralRemoteType.IntegralRemoteType_Remote)
             {
                 devInfo.IsRemote = true;
             }

@@ -6,7 +6,6 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report
     using System.Linq;
     using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
     using Welbetor.IA.SELVATRA.Verification.Datatypes;
-    using Welbetor.IA.SELVATRA.Verification.Resources;
     using Device.AdvFunc.Datatypes.Utility;
 
     #endregion
@@ -50,40 +49,40 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report
             string value = string.Empty;
             switch (nominalSizeType)
             {
-                case EnumNominalSizeType.TenMm:
+                case EnumNominalSizeType.NominalSize_10mm:
                     value = Resources.Resources.Report_Nominal_Size_10mm;
                     break;
-                case EnumNominalSizeType.FifteenMm:
+                case EnumNominalSizeType.NominalSize_15mm:
                     value = Resources.Resources.Report_Nominal_Size_15mm;
                     break;
-                case EnumNominalSizeType.TwentyFiveMm:
+                case EnumNominalSizeType.NominalSize_25mm:
                     value = Resources.Resources.Report_Nominal_Size_25mm;
                     break;
-                case EnumNominalSizeType.FortyMm:
+                case EnumNominalSizeType.NominalSize_40mm:
                     value = Resources.Resources.Report_Nominal_Size_40mm;
                     break;
-                case EnumNominalSizeType.FiftyMm:
+                case EnumNominalSizeType.NominalSize_50mm:
                     value = Resources.Resources.Report_Nominal_Size_50mm;
                     break;
-                case EnumNominalSizeType.EightyMm:
+                case EnumNominalSizeType.NominalSize_80mm:
                     value = Resources.Resources.Report_Nominal_Size_80mm;
                     break;
-                case EnumNominalSizeType.OneHundredMm:
+                case EnumNominalSizeType.NominalSize_100mm:
                     value = Resources.Resources.Report_Nominal_Size_100mm;
                     break;
-                case EnumNominalSizeType.OneHundred50Mm:
+                case EnumNominalSizeType.NominalSize_150mm:
                     value = Resources.Resources.Report_Nominal_Size_150mm;
                     break;
-                case EnumNominalSizeType.TwoHundredMm:
+                case EnumNominalSizeType.NominalSize_200mm:
                     value = Resources.Resources.Report_Nominal_Size_200mm;
                     break;
-                case EnumNominalSizeType.TwoHundred50Mm:
+                case EnumNominalSizeType.NominalSize_250mm:
                     value = Resources.Resources.Report_Nominal_Size_250mm;
                     break;
-                case EnumNominalSizeType.ThreeHundredMm:
+                case EnumNominalSizeType.NominalSize_300mm:
                     value = Resources.Resources.Report_Nominal_Size_300mm;
                     break;
-              case EnumNominalSizeType.FourHundredMm:
+              case EnumNominalSizeType.NominalSize_400mm:
                     value = Resources.Resources.Report_Nominal_Size_400mm;
                     break;
             }
@@ -115,19 +114,19 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report
             string value = string.Empty;
             switch (bodyTypeType)
             {
-                case EnumBodyTypeType.GeneralType:
+                case EnumBodyTypeType.BodyType_General_type:
                     value = Resources.Resources.Report_BodyType_General_type;
                     break;
-                case EnumBodyTypeType.OneSizeReducedBoreType:
+                case EnumBodyTypeType.BodyType_OneSizeReducedBoreType:
                     value = Resources.Resources.Report_BodyType_OneSizeReducedBoreType;
                     break;
-                case EnumBodyTypeType.TwoSizeReducedBoreType:
+                case EnumBodyTypeType.BodyType_TwoSizeReducedBoreType:
                     value = Resources.Resources.Report_BodyType_TwoSizeReducedBoreType;
                     break;
-                case EnumBodyTypeType.HighPressureType:
+                case EnumBodyTypeType.BodyType_HighPressureType:
                     value = Resources.Resources.Report_BodyType_HighPressureType;
                     break;
-                case EnumBodyTypeType.DualSensorType:
+                case EnumBodyTypeType.BodyType_DualSensorType:
                     value = Resources.Resources.Report_BodyType_DualSensorType;
                     break;
             }
@@ -159,25 +158,25 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report
             string value = string.Empty;
             switch (sensorTypeType)
             {
-                case EnumSensorTypeType.GeneralType:
+                case EnumSensorTypeType.SensorType_GeneralType:
                     value = Resources.Resources.Report_SensorType_GeneralType;
                     break;
-                case EnumSensorTypeType.GeneralTypeWithTempSensor:
+                case EnumSensorTypeType.SensorType_GeneralTypeWithTempSensor:
                     value = Resources.Resources.Report_SensorType_GeneralTypeWithTempSensor;
                     break;
-                case EnumSensorTypeType.HighTemperatureType:
+                case EnumSensorTypeType.SensorType_HighTemperatureType:
                     value = Resources.Resources.Report_SensorType_HighTemperatureType;
                     break;
-                case EnumSensorTypeType.HighTemperatureTypeWithTempSensor:
+                case EnumSensorTypeType.SensorType_HighTemperatureTypeWithTempSensor:
                     value = Resources.Resources.Report_SensorType_HighTemperatureTypeWithTempSensor;
                     break;
-                case EnumSensorTypeType.CryogenicType:
+                case EnumSensorTypeType.SensorType_CryogenicType:
                     value = Resources.Resources.Report_SensorType_CryogenicType;
                     break;
-                case EnumSensorTypeType.LongNeckType:
+                case EnumSensorTypeType.SensorType_LongNeckType:
                     value = Resources.Resources.Report_SensorType_LongNeckType;
                     break;
-                case EnumSensorTypeType.LongNeckTypeWithTempSensor:
+                case EnumSensorTypeType.SensorType_LongNeckTypeWithTempSensor:
                     value = Resources.Resources.Report_SensorType_LongNeckTypeWithTempSensor;
                     break;
             }
@@ -209,13 +208,13 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report
             string value = string.Empty;
             switch (kFactorUnit)
             {
-                case EnumKFactorUnitType.pls_l:
+                case EnumKFactorUnitType.KFactorUnit_pl:
                     value = Resources.Resources.Report_KFactor_Unit_pI;
                     break;
-                case EnumKFactorUnitType.pls_p500USGal:
+                case EnumKFactorUnitType.KFactorUnit_pUKgal:
                     value = Resources.Resources.Report_KFactor_Unit_pUKgal;
                     break;
-                case EnumKFactorUnitType.pls_USGal:
+                case EnumKFactorUnitType.KFactorUnit_pUSgal:
                     value = Resources.Resources.Report_KFactor_Unit_pUSgal;
                     break;
             }
@@ -266,10 +265,10 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report
             string value = string.Empty;
             switch (commTypeType)
             {
-                case EnumOutAndCommTypeType.Hart:
+                case EnumOutAndCommTypeType.OutAndCommType_Hart:
                     value = Resources.Resources.Report_Communication_Type_HART;
                     break;
-                case EnumOutAndCommTypeType.FoundationFieldbus:
+                case EnumOutAndCommTypeType.OutAndCommType_FF:
                     value = Resources.Resources.Report_Communication_Type_FOUNDATIONFieldbus;
                     break;
                 default:
@@ -289,7 +288,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report
         public string GetStringVariableValue(DataValue originValue, int dataLength, bool isPacedASCII = false)
         {
             var changeDataValue = DataValueConverter.ConvertToDataValue(originValue,
-                Datatype.StringType,
+                Datatype.String,
                 dataLength,
                 isPacedASCII);
             StringValue stringValue = changeDataValue as StringValue;
@@ -310,7 +309,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report
         {
             int dataLength = 16;
             var changeDataValue = DataValueConverter.ConvertToDataValue(originValue,
-                Datatype.StringType,
+                Datatype.String,
                 dataLength,
                 false);
             StringValue stringValue = changeDataValue as StringValue;

@@ -55,13 +55,13 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
         /// </summary>
         private string GetExpectedValue(AnalogOutputItemResult resultData)
         {
-            if (VFResult.SelectedVASetting == EnumAnalogOutputType.Voltage)
+            if (VFResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
             {
                 double expectedValue = resultData.SettingValue;
                 this.ResultData.ExpectValue = expectedValue;
                 return expectedValue.ToString("F3");
             }
-            if (VFResult.SelectedVASetting == EnumAnalogOutputType.Current)
+            if (VFResult.SelectedVASetting == EnumAnalogOutputType.Ammeter)
             {
                 // Current mode converts the setting into a voltage across the load. For example, a
                 // setting of 12 with the default 500 load gives 12 * 500 / 1000 = 6.000.
@@ -124,21 +124,21 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
             if (!string.IsNullOrEmpty(MeasuredValue))
             {
                 double errorValue = 0;
-                if (VFResult.SelectedVASetting == EnumAnalogOutputType.Voltage)
+                if (VFResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
                 {
                     // The deviation is a percentage of a span of 16. For example, measured 12.16
                     // against a setting of 12 gives 0.16 / 16 * 100 = 1.0 %.
                     errorValue = (this.ResultData.MeasuredValue.Value - this.ResultData.SettingValue) / 16 * 100;
-                    this.ResultData.SelectedType = EnumAnalogOutputType.Voltage;
+                    this.ResultData.SelectedType = EnumAnalogOutputType.Voltmeter;
                 }
-                else if (VFResult.SelectedVASetting == EnumAnalogOutputType.Current)
+                else if (VFResult.SelectedVASetting == EnumAnalogOutputType.Ammeter)
                 {
                     double expectedValue = ((double)this.ResultData.SettingValue * (double)LoadResistanceValue / 1000);
                     // The span is scaled by the load the same way as the expected value. With a
                     // 500 load the span is 8, so measured 6.08 against an expected 6.000 gives 1.0
                     // %.
                     errorValue = (this.ResultData.MeasuredValue.Value - expectedValue) / (16.0 * LoadResistanceValue / 1000.0) * 100;
-                    this.ResultData.SelectedType = EnumAnalogOutputType.Current;
+                    this.ResultData.SelectedType = EnumAnalogOutputType.Ammeter;
                 }
                 // The value is rounded to three decimals through text before the limit test, so a
                 // result that rounds to exactly 1.000 still counts as Normal.
@@ -146,11 +146,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
                 this.ResultData.ErrorValue = doError;
                 if (Math.Abs(doError) <= 1.0)
                 {
-                    this.ResultData.Result = VerificationResults.Normal;
+                    this.ResultData.Result = VerificationResults.Passed;
                 }
                 else
                 {
-                    this.ResultData.Result = VerificationResults.Abnormal;
+                    this.ResultData.Result = VerificationResults.Failed;
                 }
             }
             else
@@ -219,7 +219,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
 
         private string GetMeasureValue(AnalogOutputItemResult result)
         {
-            if (result.Result == VerificationResults.Editing)
+            if (result.Result == VerificationResults.Blank)
             {
                 return string.Empty;
             }
@@ -239,7 +239,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
 
         private string GetErrorValue(AnalogOutputItemResult result)
         {
-            if (result.Result == VerificationResults.Editing)
+            if (result.Result == VerificationResults.Blank)
             {
                 return string.Empty;
             }
@@ -257,7 +257,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
 
         private string GetLastTime(AnalogOutputItemResult result)
         {
-            if (result.Result == VerificationResults.Editing)
+            if (result.Result == VerificationResults.Blank)
             {
                 return string.Empty;
             }

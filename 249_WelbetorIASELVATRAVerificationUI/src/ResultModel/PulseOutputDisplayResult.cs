@@ -92,11 +92,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
                 this.ResultData.ErrorValue = doError;
                 if (Math.Abs(doError) <= 1.0)
                 {
-                    this.ResultData.Result = VerificationResults.Normal;
+                    this.ResultData.Result = VerificationResults.Passed;
                 }
                 else
                 {
-                    this.ResultData.Result = VerificationResults.Abnormal;
+                    this.ResultData.Result = VerificationResults.Failed;
                 }
                 this.ResultData.LastTime = DateTime.Now;
             }
@@ -163,7 +163,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
 
         private string GetMeasureValue(AnalogOutputItemResult result)
         {
-            if (result.Result == VerificationResults.Editing)
+            if (result.Result == VerificationResults.Blank)
             {
                 return string.Empty;
             }
@@ -183,7 +183,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
 
         private string GetErrorValue(AnalogOutputItemResult result)
         {
-            if (result.Result == VerificationResults.Editing)
+            if (result.Result == VerificationResults.Blank)
             {
                 return string.Empty;
             }
@@ -200,7 +200,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
 
         private string GetLastTime(AnalogOutputItemResult result)
         {
-            if (result.Result == VerificationResults.Editing)
+            if (result.Result == VerificationResults.Blank)
             {
                 return string.Empty;
             }

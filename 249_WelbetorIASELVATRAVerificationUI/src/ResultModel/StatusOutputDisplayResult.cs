@@ -81,15 +81,15 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
         {
             // In NO mode the reading must be High to pass; in NC mode it must be Low. Any other
             // setting leaves Result untouched, but the time is still stamped.
-            if (this.ResultData.SettingValue == EnumStatusOutputSettingType.NO)
+            if (this.ResultData.SettingValue == EnumStatusOutputSettingType.Open)
             {
                 if (this.ResultData.MeasuredValue == EnumStatusOutputMeasureType.High)
                 {
-                    this.ResultData.Result = VerificationResults.Normal;
+                    this.ResultData.Result = VerificationResults.Passed;
                 }
                 else if (this.ResultData.MeasuredValue == EnumStatusOutputMeasureType.Low)
                 {
-                    this.ResultData.Result = VerificationResults.Abnormal;
+                    this.ResultData.Result = VerificationResults.Failed;
                 }
                 else if (this.ResultData.MeasuredValue == EnumStatusOutputMeasureType.NA)
                 {
@@ -99,18 +99,18 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
                 {
                     // Any measurement other than High, Low or NA keeps the check in Editing, which
                     // blanks LastTime.
-                    this.ResultData.Result = VerificationResults.Editing;
+                    this.ResultData.Result = VerificationResults.Blank;
                 }
             }
-            else if (this.ResultData.SettingValue == EnumStatusOutputSettingType.NC)
+            else if (this.ResultData.SettingValue == EnumStatusOutputSettingType.Close)
             {
                 if (this.ResultData.MeasuredValue == EnumStatusOutputMeasureType.Low)
                 {
-                    this.ResultData.Result = VerificationResults.Normal;
+                    this.ResultData.Result = VerificationResults.Passed;
                 }
                 else if (this.ResultData.MeasuredValue == EnumStatusOutputMeasureType.High)
                 {
-                    this.ResultData.Result = VerificationResults.Abnormal;
+                    this.ResultData.Result = VerificationResults.Failed;
                 }
                 else if (this.ResultData.MeasuredValue == EnumStatusOutputMeasureType.NA)
                 {
@@ -118,7 +118,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
                 }
                 else
                 {
-                    this.ResultData.Result = VerificationResults.Editing;
+                    this.ResultData.Result = VerificationResults.Blank;
                 }
             }
             this.ResultData.LastTime = DateTime.Now;
@@ -160,7 +160,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
 
         private string GetLastTime(StatusOutputItemResult result)
         {
-            if (result.Result == VerificationResults.Editing)
+            if (result.Result == VerificationResults.Blank)
             {
                 return string.Empty;
             }

@@ -6,7 +6,6 @@ using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
 using System.Windows;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.WPF.Toolkit.MVVM;
-using Welbetor.IA.Device.AdvFunc.UI.Controllers;
 
 
 namespace Welbetor.IA.SELVATRA.Verification.UI.UserRole

@@ -104,7 +104,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
             {
                 foreach (var info in readVFParamResponse.Responses)
                 {
-                    if (info.Value.Datatype == Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype.t_enum2)
+                    if (info.Value.Datatype == Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype.Enum)
                     {
                         // For t_enum2 values the result of SetVariableValue is discarded and the
                         // entry always counts as success, so an enum that fails to store never
@@ -1761,7 +1761,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
                     {
                         // Enum values are logged through VFVariables rather than the response
                         // payload, so they show the value already stored.
-                        if (variable.ValueType == Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype.t_enum2)
+                        if (variable.ValueType == Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype.Enum)
                         {
                             VFTraceLog.Instance.Write(
                                 string.Format("  {0},  {1},   {2}", index++,

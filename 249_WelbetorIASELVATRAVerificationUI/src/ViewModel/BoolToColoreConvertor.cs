@@ -19,19 +19,19 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
             string pPackUrl = "";
             switch (status)
             {
-                case Datatypes.VerificationResults.None:
+                case Datatypes.VerificationResults.Blank:
                     pPackUrl = "pack://application:,,,/Welbetor.IA.YEW.Verification.Resources;component/Blank.png";
                     break;
-                case Datatypes.VerificationResults.NotApplicable:
+                case Datatypes.VerificationResults.NA:
                     pPackUrl = "pack://application:,,,/Welbetor.IA.YEW.Verification.Resources;component/NA.png";
                     break;
                 case Datatypes.VerificationResults.Unknown:
                     pPackUrl = "pack://application:,,,/Welbetor.IA.YEW.Verification.Resources;component/Unknown.png";
                     break;
-                case Datatypes.VerificationResults.Fail:
+                case Datatypes.VerificationResults.Failed:
                     pPackUrl = "pack://application:,,,/Welbetor.IA.YEW.Verification.Resources;component/Failed.png";
                     break;
-                case Datatypes.VerificationResults.Pass:
+                case Datatypes.VerificationResults.Passed:
                     pPackUrl = "pack://application:,,,/Welbetor.IA.YEW.Verification.Resources;component/Passed.png";
                     break;
             }

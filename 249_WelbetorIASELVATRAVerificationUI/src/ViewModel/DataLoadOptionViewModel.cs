@@ -4,7 +4,6 @@ using System.Linq;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.SELVATRA.AdvFunc.Datatypes.Utility;
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
-using Welbetor.IA.Dtm.Datatypes;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using System.Windows.Input;
 using Welbetor.IA.WPF.Toolkit.Navigation;
@@ -14,7 +13,6 @@ using Welbetor.IA.Dtm.AdvanceFunction;
 using System.Windows;
 using System.Windows.Threading;
 using Welbetor.IA.SELVATRA.Verification.UI.Utility;
-using Welbetor.IA.SELVATRA.Verification.UI.Language;
 using Welbetor.IA.SELVATRA.Verification.Resources;
 using Welbetor.IA.Device.AdvFunc.Datatypes;
 using Welbetor.IA.Device.AdvFunc.Datatypes.Message;
@@ -50,12 +48,12 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
         , "Sensor style code" , "Transmitter style code", "Nominal size", "Body type", "Sensor type", "K factor", "K factor unit", "Main assy part no. ", "Sensor assy part no."
         , "HMI assy part no.", "Tag", "Long tag", "Sensor serial no.", "Transmitter serial no.",  "Operation time", "Software revision", "Hardware revision",  "Communication type", "Release date"};
 
-        public EnumIntegralRemoteType selectedFlowSensorType = EnumIntegralRemoteType.Unknown;
-        private EnumIntegralRemoteType currentDBSensorType = EnumIntegralRemoteType.Unknown;
+        public EnumIntegralRemoteType selectedFlowSensorType = EnumIntegralRemoteType.IntegralRemoteType_NAN;
+        private EnumIntegralRemoteType currentDBSensorType = EnumIntegralRemoteType.IntegralRemoteType_NAN;
         public DataLoadOptionViewModel(Wizard wizard, int id)
             : base(wizard, id)
         {
-            this.specificActions = new List<YApplicationSpecificActionItemCustom> { new YApplicationSpecificActionItemCustom((int)CustomActionIds.Next, Resources.Label_Next, Resources.Label_Next, true, true) };
+            this.specificActions = new List<YApplicationSpecificActionItemCustom> { new YApplicationSpecificActionItemCustom((int)CustomActionIds.Next, Resources.Resources.Label_Next, Resources.Resources.Label_Next, true, true) };
         }
 
         public override string Name
@@ -74,7 +72,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
             {
                 // Loading from a dataset is asynchronous, so the result is recorded and the wizard
                 // advances only inside the load callback.
-                if (SelectedDataLoadOption == EnumDataLoadOptionType.LoadTestResultFromDataSet)
+                if (SelectedDataLoadOption == EnumDataLoadOptionType.LoadFromDB)
                     this.ExportDatasetParameterToLog();
                 else
                 {
@@ -162,8 +160,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                     case EnumDataLoadOptionType.Default:
                         selectedDataLoadOption = EnumDataLoadOptionType.Default;
                         break;
-                    case EnumDataLoadOptionType.LoadTestResultFromDataSet:
-                        selectedDataLoadOption = EnumDataLoadOptionType.LoadTestResultFromDataSet;
+                    case EnumDataLoadOptionType.LoadFromDB:
+                        selectedDataLoadOption = EnumDataLoadOptionType.LoadFromDB;
                         break;
                 }
                 return selectedDataLoadOption;
@@ -222,7 +220,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
 
         private void OnSelectLoadDB(object p)
         {
-            VerificationResult.DataLoadOption = EnumDataLoadOptionType.LoadTestResultFromDataSet;
+            VerificationResult.DataLoadOption = EnumDataLoadOptionType.LoadFromDB;
             // Sets the sensor type from currentDBSensorType, which this class never assigns, so it
             // stays Unknown unless set elsewhere.
             SelectedFlowSensorType = this.currentDBSensorType;
@@ -236,11 +234,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                 string description = string.Empty;
                 if (this.SelectedDataLoadOption == EnumDataLoadOptionType.Default)
                 {
-                    description = Resources.Label_Default;
+                    description = Resources.Resources.Label_Default;
                 }
-                else if (SelectedDataLoadOption == EnumDataLoadOptionType.LoadTestResultFromDataSet)
+                else if (SelectedDataLoadOption == EnumDataLoadOptionType.LoadFromDB)
                 {
-                    description = Resources.Label_Load_From_DB;
+                    description = Resources.Resources.Label_Load_From_DB;
                 }
 
                 return description;
@@ -279,7 +277,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
 
         private void OnSelectRemote(object p)
         {
-            VerificationResult.FlowSensorType = EnumIntegralRemoteType.Remote;
+            VerificationResult.FlowSensorType = EnumIntegralRemoteType.IntegralRemoteType_Remote;
         }
 
         public ICommand OnSelectIntegralCommand
@@ -297,7 +295,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
 
         private void OnSelectIntegral(object p)
         {
-            VerificationResult.FlowSensorType = EnumIntegralRemoteType.Integral;
+            VerificationResult.FlowSensorType = EnumIntegralRemoteType.IntegralRemoteType_Integral;
         }
 
         public ReadWriteUtility ReadWriteUtility
@@ -344,11 +342,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
             }
             else if (IsLoadDbEnabeld)
             {
-                SelectedDataLoadOption = EnumDataLoadOptionType.LoadTestResultFromDataSet;
+                SelectedDataLoadOption = EnumDataLoadOptionType.LoadFromDB;
             }
             else
             {
-                SelectedDataLoadOption = EnumDataLoadOptionType.Unknown;
+                SelectedDataLoadOption = EnumDataLoadOptionType.NAN;
             }
             RaisePropertyChanged("SelectedDataLoadOption");
         }

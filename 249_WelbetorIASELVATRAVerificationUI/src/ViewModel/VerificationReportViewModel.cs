@@ -229,7 +229,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                 target.IsAIValid = vfResult.IsIOTypeAIValid;
 
                 // AO verification result is only effective when selected VA is Voltmeter
-                if (vfResult.SelectedVASetting == EnumAnalogOutputType.VOLTMETER)
+                if (vfResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
                 {
                     target.IsAOSelectedVoltmeter = true;
                     // for load resistance value
@@ -372,14 +372,14 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
             // The AO rows come from the Ammeter or the Voltmeter results, depending on the
             // selected setting. For any other setting the AO fields are not assigned here and keep
             // their previous contents.
-            if (vfResult.SelectedVASetting == EnumAnalogOutputType.AMPMETER)
+            if (vfResult.SelectedVASetting == EnumAnalogOutputType.Ammeter)
             {
                 target.AOResult4mA = CreateAOResult(vfResult.AOResult4mA_Ammeter);
                 target.AOResult12mA = CreateAOResult(vfResult.AOResult12mA_Ammeter);
                 target.AOResult20mA = CreateAOResult(vfResult.AOResult20mA_Ammeter);
                 target.AOTotalResult = CreateStandardVerificationResult(vfResult.GetAnalogOutputToatalResult(vfResult.AOResult4mA_Ammeter, vfResult.AOResult12mA_Ammeter, vfResult.AOResult20mA_Ammeter));
             }
-            else if (vfResult.SelectedVASetting == EnumAnalogOutputType.VOLTMETER)
+            else if (vfResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
             {
                 target.AOResult4mA = CreateAOResult(vfResult.AOResult4mA_Voltmeter);
                 target.AOResult12mA = CreateAOResult(vfResult.AOResult12mA_Voltmeter);
@@ -434,7 +434,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
             var result = new EnhancedVerificationResult();
             if (itemResult.Result == VerificationResults.Passed)
             {
-                if (this.vfResult.SelectedVASetting == EnumAnalogOutputType.VOLTMETER)
+                if (this.vfResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
                 {
                     result.SettingValue = string.Format("{0:0.000}V", itemResult.ExpectValue);
                     result.MeasuredValue = string.Format("{0:0.000}V", itemResult.MeasuredValue);
@@ -450,7 +450,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
             }
             else if (itemResult.Result == VerificationResults.Failed)
             {
-                if (this.vfResult.SelectedVASetting == EnumAnalogOutputType.VOLTMETER)
+                if (this.vfResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
                 {
                     result.SettingValue = string.Format("{0:0.000}V", itemResult.ExpectValue);
                     result.MeasuredValue = string.Format("{0:0.000}V", itemResult.MeasuredValue);
@@ -464,9 +464,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                 result.DateTime = itemResult.LastTime.ToShortDateString();
                 result.Result = Resources.Resources.Label_Result_Failed;
             }
-            else if (itemResult.Result == VerificationResults.Marginal)
+            else if (itemResult.Result == VerificationResults.Unknown)
             {
-                if (this.vfResult.SelectedVASetting == EnumAnalogOutputType.VOLTMETER)
+                if (this.vfResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
                 {
                     result.SettingValue = string.Format("{0:0.000}V", itemResult.ExpectValue);
                 }
@@ -481,7 +481,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
             }
             else if (itemResult.Result == VerificationResults.NA)
             {
-                if (this.vfResult.SelectedVASetting == EnumAnalogOutputType.VOLTMETER)
+                if (this.vfResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
                 {
                     result.SettingValue = string.Format("{0:0.000}V", itemResult.ExpectValue);
                 }
@@ -529,7 +529,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                 result.DateTime = itemResult.LastTime.ToShortDateString();
                 result.Result = Resources.Resources.Label_Result_Failed;
             }
-            else if (itemResult.Result == VerificationResults.Marginal)
+            else if (itemResult.Result == VerificationResults.Unknown)
             {
                 result.SettingValue = string.Format("{0}Hz", itemResult.SettingValue);
                 result.MeasuredValue = Resources.Resources.Label_Result_Unknown;
@@ -598,11 +598,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
         private EnhancedVerificationResult CreateSOResult(StatusOutputItemResult itemResult)
         {
             var result = new EnhancedVerificationResult();
-            if (itemResult.SettingValue == EnumStatusOutputSettingType.OPEN)
+            if (itemResult.SettingValue == EnumStatusOutputSettingType.Open)
             {
                 result.SettingValue = Resources.Resources.Label_Open;
             }
-            else if (itemResult.SettingValue == EnumStatusOutputSettingType.CLOSE)
+            else if (itemResult.SettingValue == EnumStatusOutputSettingType.Close)
             {
                 result.SettingValue = Resources.Resources.Label_Close;
             }
@@ -610,15 +610,15 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
             {
                 result.SettingValue = Resources.Resources.Label_Result_Unknown;
             }
-            if (itemResult.MeasuredValue == EnumStatusOutputMeasureType.OFF)
+            if (itemResult.MeasuredValue == EnumStatusOutputMeasureType.High)
             {
                 result.MeasuredValue = Resources.Resources.Label_High;
             }
-            else if (itemResult.MeasuredValue == EnumStatusOutputMeasureType.ON)
+            else if (itemResult.MeasuredValue == EnumStatusOutputMeasureType.Low)
             {
                 result.MeasuredValue = Resources.Resources.Label_Low;
             }
-            else if (itemResult.MeasuredValue == EnumStatusOutputMeasureType.UNKNOWN)
+            else if (itemResult.MeasuredValue == EnumStatusOutputMeasureType.NAN)
             {
                 result.MeasuredValue = Resources.Resources.Label_Result_Unknown;
             }
@@ -639,7 +639,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                 result.ErrorValue = Resources.Resources.Label_Result_Failed;
                 result.Result = Resources.Resources.Label_Result_Failed;
             }
-            else if (itemResult.Result == VerificationResults.Marginal)
+            else if (itemResult.Result == VerificationResults.Unknown)
             {
                 result.ErrorValue = Resources.Resources.Label_Result_Unknown;
                 result.DateTime = Resources.Resources.Label_Result_Unknown;
@@ -682,7 +682,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                 result.DateTime = itemResult.LastTime.ToShortDateString();
                 result.Result = Resources.Resources.Label_Result_Failed;
             }
-            else if (itemResult.Result == VerificationResults.Marginal)
+            else if (itemResult.Result == VerificationResults.Unknown)
             {
                 result.SettingValue = Resources.Resources.Label_Result_Unknown;
                 result.MeasuredValue = Resources.Resources.Label_Result_Unknown;
@@ -799,7 +799,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                     result = OverallStatusResultType.Physical_Not_Verified;
                 }
                 else if ((enhancedResult == VerificationResults.Passed || enhancedResult == VerificationResults.NA ||
-                    enhancedResult == VerificationResults.Unknown || enhancedResult == VerificationResults.Marginal) &&
+                    enhancedResult == VerificationResults.Unknown || enhancedResult == VerificationResults.Unknown) &&
                     // && IsCircuitResultPassed == true
                     circuitResult == VerificationResults.Passed &&
                     // IsDeviceStatusNormal == true
@@ -807,7 +807,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                     // IsPhysicalAppearanceOK == true
                     physicalResult == VerificationResults.Passed &&
                     // IsDisplayCheckOK == true
-                    (isDispInstalled && (displayResult == VerificationResults.Passed || displayResult == VerificationResults.Marginal) || !isDispInstalled))
+                    (isDispInstalled && (displayResult == VerificationResults.Passed || displayResult == VerificationResults.Unknown) || !isDispInstalled))
                 {
                     result = OverallStatusResultType.AllPassed;
                 }
@@ -830,12 +830,12 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
 
             // AO counts only for the Ammeter or Voltmeter setting. With any other setting aoResult
             // stays Unknown, which keeps the combined result from reaching Passed.
-            if (vfResult.SelectedVASetting == EnumAnalogOutputType.AMPMETER)
+            if (vfResult.SelectedVASetting == EnumAnalogOutputType.Ammeter)
             {
                 aoResult = vfResult.GetAnalogOutputToatalResult(vfResult.AOResult4mA_Ammeter,
                     vfResult.AOResult12mA_Ammeter, vfResult.AOResult20mA_Ammeter).Result;
             }
-            else if (vfResult.SelectedVASetting == EnumAnalogOutputType.VOLTMETER)
+            else if (vfResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
             {
                 aoResult = vfResult.GetAnalogOutputToatalResult(vfResult.AOResult4mA_Voltmeter,
                     vfResult.AOResult12mA_Voltmeter, vfResult.AOResult20mA_Voltmeter).Result;

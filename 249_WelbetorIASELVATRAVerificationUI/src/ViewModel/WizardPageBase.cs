@@ -10,7 +10,6 @@ using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.WPF.Toolkit.Navigation;
-using Welbetor.IA.WPF.Toolkit.Navigation.Method;
 using Welbetor.IA.SELVATRA.Verification.UI.Utility;
 using Rs = Welbetor.IA.SELVATRA.Verification.Resources.Resources;
 using System.Windows;

@@ -165,8 +165,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced.ViewModel
                     // converted from Kelvin into the selected unit unless that unit is Kelvin.
                     decimal minV = new decimal(27315, 0, 0, true, 2);
                     decimal maxV = new decimal(400, 0, 0, false, 0);
-                    decimal minimumValue = TemperatureUnitKey == EnumUnit.Kelvin ? minV : ConversionUtility.ToAnotherDisplayUnit(minV, EnumUnit.Kelvin, TemperatureUnitKey);
-                    decimal maximumValue = TemperatureUnitKey == EnumUnit.Kelvin ? maxV : ConversionUtility.ToAnotherDisplayUnit(maxV, EnumUnit.Kelvin, TemperatureUnitKey);
+                    decimal minimumValue = TemperatureUnitKey == EnumUnit.kUnitDegK ? minV : ConversionUtility.ToAnotherDisplayUnit(minV, EnumUnit.kUnitDegK, TemperatureUnitKey);
+                    decimal maximumValue = TemperatureUnitKey == EnumUnit.kUnitDegK ? maxV : ConversionUtility.ToAnotherDisplayUnit(maxV, EnumUnit.kUnitDegK, TemperatureUnitKey);
 
                     // Both ends are inclusive, so exactly the minimum or maximum is accepted.
                     if (labelDecimal < minimumValue || labelDecimal > maximumValue)

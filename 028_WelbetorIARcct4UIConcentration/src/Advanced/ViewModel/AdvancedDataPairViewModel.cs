@@ -26,7 +26,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced.ViewModel
             // The range check runs only for an XValue that parses as a number in the current
             // culture while a density unit is selected. Any other input goes straight to the base
             // validations.
-            if (columnName.Equals("XValue") && !String.IsNullOrEmpty(XValue) && DensityUnitKey != EnumUnit.NULL 
+            if (columnName.Equals("XValue") && !String.IsNullOrEmpty(XValue) && DensityUnitKey != EnumUnit.kUnitBlank 
                 && Decimal.TryParse(XValue, NumberStyles.Float, CultureInfo.CurrentCulture, out parsedStdDensity))
             {
                 #region Range of Density
@@ -37,16 +37,16 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced.ViewModel
                 // The light limit of 0.1 is given in scaled specific gravity and is converted only
                 // when another unit is selected.
                 Decimal convertedLightLimit =
-                    (DensityUnitKey == EnumUnit.SCALED_SPECIFIC_GRAVITY)
+                    (DensityUnitKey == EnumUnit.kUnitGMl)
                     ? lightLimit
-                    : ConversionUtility.ToAnotherDisplayUnit(lightLimit, EnumUnit.SCALED_SPECIFIC_GRAVITY, DensityUnitKey);
+                    : ConversionUtility.ToAnotherDisplayUnit(lightLimit, EnumUnit.kUnitGMl, DensityUnitKey);
 
                 // The heavy limit of 5 is given in g/cm³, not the light limit's unit, so each
                 // bound converts from its own source unit.
                 Decimal convertedHeavyLimit =
-                    (DensityUnitKey == EnumUnit.GRAM_PER_CUBIC_CENTIMETRE)
+                    (DensityUnitKey == EnumUnit.kUnitGCucm)
                     ? heavyLimit
-                    : ConversionUtility.ToAnotherDisplayUnit(heavyLimit, EnumUnit.GRAM_PER_CUBIC_CENTIMETRE, DensityUnitKey);
+                    : ConversionUtility.ToAnotherDisplayUnit(heavyLimit, EnumUnit.kUnitGCucm, DensityUnitKey);
 
                 if (parsedStdDensity < convertedLightLimit || parsedStdDensity > convertedHeavyLimit)
                 {
@@ -56,7 +56,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced.ViewModel
 
                     // An out-of-range value returns here without running the base validations.
                     // Both bounds are shown to 5 decimal places.
-                    return String.Format(Resources.DensityRangeLimit,
+                    return String.Format(Properties.Resources.DensityRangeLimit,
                         ConversionUtility.ToStringWithFixedDP(Convert.ToSingle(convertedLightLimit), 5),
                         unitDescription,
                         ConversionUtility.ToStringWithFixedDP(Convert.ToSingle(convertedHeavyLimit), 5)

@@ -43,7 +43,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel
             //Limit of Yvalue (Density) in UI Display Unit.
             if (columnName.Equals("YValue")
                     && !string.IsNullOrEmpty(YValue)
-                    && DensityUnitKey != EnumUnit.NONE
+                    && DensityUnitKey != EnumUnit.kUnitBlank
                     && decimal.TryParse(YValue, NumberStyles.Float, CultureInfo.CurrentCulture, out parsedYValue))
             {
                 // Each bound starts in base units and is replaced only when the display unit
@@ -51,8 +51,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel
                 convertedDL = densityLowerBound;
                 convertedDU = densityUpperBound;
 
-                convertedDL = DensityUnitKey == EnumUnit.DENSITY ? convertedDL : ConversionUtility.ToAnotherDisplayUnit(convertedDL, EnumUnit.DENSITY, DensityUnitKey);
-                convertedDU = DensityUnitKey == EnumUnit.G_CM3 ? convertedDU : ConversionUtility.ToAnotherDisplayUnit(convertedDU, EnumUnit.G_CM3, DensityUnitKey);
+                convertedDL = DensityUnitKey == EnumUnit.kUnitGCucm ? convertedDL : ConversionUtility.ToAnotherDisplayUnit(convertedDL, EnumUnit.kUnitGCucm, DensityUnitKey);
+                convertedDU = DensityUnitKey == EnumUnit.kUnitGCucm ? convertedDU : ConversionUtility.ToAnotherDisplayUnit(convertedDU, EnumUnit.kUnitGCucm, DensityUnitKey);
 
                 // Only text that parses with the current culture is checked. Empty, unparsable or
                 // unit-less input skips this check and goes to the base validation.
@@ -62,20 +62,20 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel
                                    delegate(UnitDetail p) { return p.UnitKey == DensityUnitKey; }).UnitDescription;
                     // Both bounds are shown with 5 fixed decimals in the message, with the unit
                     // description between them.
-                    return string.Format(Resources.DensityRangeLimit, ConversionUtility.ToStringWithFixedDP(Convert.ToSingle(convertedDL), 5), unit, ConversionUtility.ToStringWithFixedDP(Convert.ToSingle(convertedDU), 5));
+                    return string.Format(Properties.Resources.DensityRangeLimit, ConversionUtility.ToStringWithFixedDP(Convert.ToSingle(convertedDL), 5), unit, ConversionUtility.ToStringWithFixedDP(Convert.ToSingle(convertedDU), 5));
                 }
             }
 
             //Limit of XValue (Temperature) in UI Display Unit.
             if (columnName.Equals("XValue")
                     && !string.IsNullOrEmpty(XValue)
-                    && TemperatureUnitKey != EnumUnit.NONE
+                    && TemperatureUnitKey != EnumUnit.kUnitBlank
                     && decimal.TryParse(XValue, NumberStyles.Float, CultureInfo.CurrentCulture, out parsedXValue))
             {
                 convertedTL = temperatureLowerBound;
                 convertedTU = temperatureUpperBound;
-                convertedTL1 = TemperatureUnitKey == EnumUnit.TEMPERATURE ? convertedTL : ConversionUtility.ToAnotherDisplayUnit(convertedTL, EnumUnit.TEMPERATURE, TemperatureUnitKey);
-                convertedTU1 = TemperatureUnitKey == EnumUnit.TEMPERATURE ? convertedTU : ConversionUtility.ToAnotherDisplayUnit(convertedTU, EnumUnit.TEMPERATURE, TemperatureUnitKey);
+                convertedTL1 = TemperatureUnitKey == EnumUnit.kUnitDegC ? convertedTL : ConversionUtility.ToAnotherDisplayUnit(convertedTL, EnumUnit.kUnitDegC, TemperatureUnitKey);
+                convertedTU1 = TemperatureUnitKey == EnumUnit.kUnitDegC ? convertedTU : ConversionUtility.ToAnotherDisplayUnit(convertedTU, EnumUnit.kUnitDegC, TemperatureUnitKey);
 
                 // Temperature uses the same pattern: -273.15 to 400 °C is converted to the display
                 // unit, for example 0 to 673.15 in kelvin.
@@ -86,7 +86,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel
 
                     // Here the bounds are formatted by string.Format as they come, with no fixed
                     // decimal count.
-                    return string.Format(Resources.TemperatureRangeLimit, convertedTL1, unit, convertedTU1);
+                    return string.Format(Properties.Resources.TemperatureRangeLimit, convertedTL1, unit, convertedTU1);
                 }
             }
 

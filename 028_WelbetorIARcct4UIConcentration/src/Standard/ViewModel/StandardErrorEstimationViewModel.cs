@@ -244,7 +244,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel {
 
             // The temperature error is measured against a fixed 20 °C, not against the reference
             // temperature from the settings.
-            decimal _ReferenceTemperature = ConversionUtility.ToInternalUnit(20, EnumUnit.C);
+            decimal _ReferenceTemperature = ConversionUtility.ToInternalUnit(20, EnumUnit.kUnitDegC);
             decimal _TemperatureDistanceMin = Math.Abs(CurrentMinTemperature - _ReferenceTemperature);
             decimal _TemperatureDistanceMax = Math.Abs(CurrentMaxTemperature - _ReferenceTemperature);
 
@@ -281,13 +281,13 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel {
             if(isProductUserInput) {
                 // User-entered coefficients are scaled by 0.001 (first order) and 0.00001 (second
                 // order) before use. Fitted coefficients from the result models are not scaled.
-                _ProductCoeffA = ConversionUtility.ToCoeffInternalUnit(requestModel.ProductCollection.CoefficientA.Value, temperatureUnitKey, CoefficientLevel.FIRST) * 0.001m;
-                _ProductCoeffB = ConversionUtility.ToCoeffInternalUnit(this.requestModel.ProductCollection.CoefficientB.Value, this.temperatureUnitKey, CoefficientLevel.SECOND) * 0.00001m;
+                _ProductCoeffA = ConversionUtility.ToCoeffInternalUnit(requestModel.ProductCollection.CoefficientA.Value, temperatureUnitKey, CoefficientLevel.Linear) * 0.001m;
+                _ProductCoeffB = ConversionUtility.ToCoeffInternalUnit(this.requestModel.ProductCollection.CoefficientB.Value, this.temperatureUnitKey, CoefficientLevel.Squared) * 0.00001m;
                 _ProductReferenceDensity = ConversionUtility.ToInternalUnit(this.requestModel.ProductCollection.ReferenceDensity.Value, this.densityUnitKey);
             } else {
                 if(_2GrpModel != null) {
-                    _ProductCoeffA = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(_2GrpModel.CoefficientA), this.temperatureUnitKey, CoefficientLevel.FIRST);
-                    _ProductCoeffB = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(_2GrpModel.CoefficientB), this.temperatureUnitKey, CoefficientLevel.SECOND);
+                    _ProductCoeffA = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(_2GrpModel.CoefficientA), this.temperatureUnitKey, CoefficientLevel.Linear);
+                    _ProductCoeffB = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(_2GrpModel.CoefficientB), this.temperatureUnitKey, CoefficientLevel.Squared);
                     _ProductReferenceDensity = ConversionUtility.ToInternalUnit(Convert.ToDecimal(_2GrpModel.ReferenceDensity), this.densityUnitKey);
                 }
             }
@@ -297,13 +297,13 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel {
             decimal? _CarrierReferenceDensity = null;
 
             if(isCarrierUserInput) {
-                _CarrierCoeffA = ConversionUtility.ToCoeffInternalUnit(requestModel.CarrierCollection.CoefficientA.Value, temperatureUnitKey, CoefficientLevel.FIRST) * 0.001m;
-                _CarrierCoeffB = ConversionUtility.ToCoeffInternalUnit(this.requestModel.CarrierCollection.CoefficientB.Value, this.temperatureUnitKey, CoefficientLevel.SECOND) * 0.00001m;
+                _CarrierCoeffA = ConversionUtility.ToCoeffInternalUnit(requestModel.CarrierCollection.CoefficientA.Value, temperatureUnitKey, CoefficientLevel.Linear) * 0.001m;
+                _CarrierCoeffB = ConversionUtility.ToCoeffInternalUnit(this.requestModel.CarrierCollection.CoefficientB.Value, this.temperatureUnitKey, CoefficientLevel.Squared) * 0.00001m;
                 _CarrierReferenceDensity = ConversionUtility.ToInternalUnit(this.requestModel.CarrierCollection.ReferenceDensity.Value, this.densityUnitKey);
             } else {
                 if(_1GrpModel != null) {
-                    _CarrierCoeffA = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(_1GrpModel.CoefficientA), this.temperatureUnitKey, CoefficientLevel.FIRST);
-                    _CarrierCoeffB = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(_1GrpModel.CoefficientB), this.temperatureUnitKey, CoefficientLevel.SECOND);
+                    _CarrierCoeffA = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(_1GrpModel.CoefficientA), this.temperatureUnitKey, CoefficientLevel.Linear);
+                    _CarrierCoeffB = ConversionUtility.ToCoeffInternalUnit(Convert.ToDecimal(_1GrpModel.CoefficientB), this.temperatureUnitKey, CoefficientLevel.Squared);
                     _CarrierReferenceDensity = ConversionUtility.ToInternalUnit(Convert.ToDecimal(_1GrpModel.ReferenceDensity), this.densityUnitKey);
                 }
             }
@@ -353,10 +353,10 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel {
 
 
             // Report values are formatted with up to five decimals and no trailing zeros.
-            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Resources.MinimumDensityCarrier, densityUnit), MinimumDensityCarrier.ToString("0.#####")));
-            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Resources.MinimumDensityCarrier, densityUnit), MaximumDensityCarrier.ToString("0.#####")));
-            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Resources.MinimumDensityProduct, densityUnit), MinimumDensityProduct.ToString("0.#####")));
-            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Resources.MaximumDensityProduct, densityUnit), MaximumDensityProduct.ToString("0.#####")));
+            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Properties.Resources.MinimumDensityCarrier, densityUnit), MinimumDensityCarrier.ToString("0.#####")));
+            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Properties.Resources.MinimumDensityCarrier, densityUnit), MaximumDensityCarrier.ToString("0.#####")));
+            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Properties.Resources.MinimumDensityProduct, densityUnit), MinimumDensityProduct.ToString("0.#####")));
+            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Properties.Resources.MaximumDensityProduct, densityUnit), MaximumDensityProduct.ToString("0.#####")));
 
             decimal MinConcentration, MaxConcentration, MinMaxConcentration;
             MinConcentration = 0;
@@ -394,8 +394,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel {
             string consDev = TotalConcentration_D_Of_Product == null ? string.Empty : TotalConcentration_D_Of_Product.Value.ToString("0.#####");
             string consDev_vol = TotalConcentration_D_Of_Product_Vol == null ? string.Empty : TotalConcentration_D_Of_Product_Vol.Value.ToString("0.#####");
 
-            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(Resources.ConcentrationDeviation, consDev));
-            standardAccuracyModel.Add(new StandardAccuracyReportModel(Resources.ConcentrationDeviationVolume, consDev_vol));
+            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(Properties.Resources.ConcentrationDeviation, consDev));
+            standardAccuracyModel.Add(new StandardAccuracyReportModel(Properties.Resources.ConcentrationDeviationVolume, consDev_vol));
         }
 
         /// <summary>

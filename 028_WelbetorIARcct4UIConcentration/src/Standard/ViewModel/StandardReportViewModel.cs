@@ -150,8 +150,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel
             TemperatureRangeValue = viewModel.TemperatureRange;
             // The heading text puts the temperature unit label in parentheses after the resource
             // text, for example "Reference temperature (°C)".
-            ReportText.ReferenceTemperature = string.Format("{0} ({1})", Resources.ReferenceTemperature, viewModel.TemperatureUnitLabel);
-            ReportText.TemperatureRange = string.Format("{0} ({1})", Resources.TemperatureRange, viewModel.TemperatureUnitLabel);
+            ReportText.ReferenceTemperature = string.Format("{0} ({1})", Properties.Resources.ReferenceTemperature, viewModel.TemperatureUnitLabel);
+            ReportText.TemperatureRange = string.Format("{0} ({1})", Properties.Resources.TemperatureRange, viewModel.TemperatureUnitLabel);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Input;
 using System.Globalization;
 using Welbetor.IA.Rcct.Common;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Setting;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report

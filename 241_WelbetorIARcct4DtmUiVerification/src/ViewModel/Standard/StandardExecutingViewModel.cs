@@ -29,11 +29,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Standard
             // argument, and it is enabled after the last check succeeds.
             this.wizardActions = new List<WizardActionItem>()
             {
-                new WizardActionItem(WizardActionId.Back, Properties.Resources.Label_Back, Properties.Resources.Label_Back, false, false, ActionItemPostion.Left),
-                new WizardActionItem(WizardActionId.Next, Properties.Resources.Label_Next, Properties.Resources.Label_Next, false, false, ActionItemPostion.Right),
-                new WizardActionItem(WizardActionId.Skip, Properties.Resources.Label_Skip, Properties.Resources.Label_Skip, false, false, ActionItemPostion.Right),
-                new WizardActionItem(WizardActionId.Done, Properties.Resources.Label_OK, Properties.Resources.Label_OK, false, true, ActionItemPostion.Right),
-                new WizardActionItem(WizardActionId.Abort, Properties.Resources.Label_Abort, Properties.Resources.Label_Abort, false, false, ActionItemPostion.Right)
+                new WizardActionItem((int)WizardActionId.Back, Properties.Resources.Label_Back, Properties.Resources.Label_Back, false, false, ActionItemPostion.Left),
+                new WizardActionItem((int)WizardActionId.Next, Properties.Resources.Label_Next, Properties.Resources.Label_Next, false, false, ActionItemPostion.Right),
+                new WizardActionItem((int)WizardActionId.Skip, Properties.Resources.Label_Skip, Properties.Resources.Label_Skip, false, false, ActionItemPostion.Right),
+                new WizardActionItem((int)WizardActionId.Done, Properties.Resources.Label_OK, Properties.Resources.Label_OK, false, true, ActionItemPostion.Right),
+                new WizardActionItem((int)WizardActionId.Abort, Properties.Resources.Label_Abort, Properties.Resources.Label_Abort, false, false, ActionItemPostion.Right)
             };
         }
 
@@ -47,7 +47,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Standard
             {
                 // Done is handled here rather than by the base class so that it moves to the next
                 // page; every other action falls through to the base behaviour.
-                case WizardActionId.Done:
+                case (int)WizardActionId.Done:
                     this.GoNext();
                     break;
 

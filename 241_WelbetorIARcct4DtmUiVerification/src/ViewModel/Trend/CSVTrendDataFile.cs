@@ -81,6 +81,126 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
 
 
         /// <summary>
+        /// Import the data: reads a file written by Export (chosen by an OpenFileDialog).
+        /// </summary>
+        /// <returns>The imported data, or <c>null</c> if cancelled or the file cannot be read.</returns>
+        public override ITrendDataProvider Import()
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = Resources.CSVFilter;
+            bool? dialogResult = dialog.ShowDialog();
+            if (!dialogResult.HasValue || !dialogResult.Value)
+            {
+                return null;
+            }
+
+            ImportedTrendData data = this.ReadFile(dialog.FileName);
+            if (data == null)
+            {
+                this.functionContext.FrameUi.ShowMessageBox(this.ErrorMessage, Resources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+            }
+            return data;
+        }
+
+        private ImportedTrendData ReadFile(string fileName)
+        {
+            CSVFile file = new CSVFile();
+            ImportedTrendData data = new ImportedTrendData();
+            bool inPoints = false;
+            try
+            {
+                if (!file.OpenFile(fileName, true))
+                {
+                    this.ErrorMessage = file.ErrorMessage;
+                    return null;
+                }
+
+                List<string> cells;
+                while (file.ReadLine(out cells))
+                {
+                    // ReadLine keeps the line end on the last cell.
+                    cells = cells.Select(c => c.Trim()).ToList();
+                    if (cells.Count == 0 || string.IsNullOrEmpty(cells[0]))
+                    {
+                        continue;
+                    }
+
+                    if (inPoints)
+                    {
+                        // Rows after the column names: time, inlet value, outlet value.
+                        if (cells.Count >= 3 && cells[0] != this.OperationTime)
+                        {
+                            double time = double.Parse(cells[0], CultureInfo.InvariantCulture);
+                            data.Inlets.Add(new StiffnessMeanValue() { Time = time, Value = double.Parse(cells[1], CultureInfo.InvariantCulture) });
+                            data.Outlets.Add(new StiffnessMeanValue() { Time = time, Value = double.Parse(cells[2], CultureInfo.InvariantCulture) });
+                        }
+                    }
+                    else if (cells[0] == this.Points)
+                    {
+                        inPoints = true;
+                    }
+                    else if (cells[0] == this.CustomerStiffnessUpperLimit && cells.Count > 1)
+                    {
+                        data.UpperLimit = ParseOptional(cells[1]);
+                    }
+                    else if (cells[0] == this.CustomerStiffnessLowerLimit && cells.Count > 1)
+                    {
+                        data.LowerLimit = ParseOptional(cells[1]);
+                    }
+                    else if (cells[0] == this.ReferenceOperationTime && cells.Count > 1)
+                    {
+                        data.ReferenceTime = ParseOptional(cells[1]);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                this.ErrorMessage = e.Message;
+                data = null;
+            }
+            finally
+            {
+                file.CloseFile();
+            }
+
+            return data;
+        }
+
+        /// <summary>
+        /// "---" stands for a value that was not set when exported.
+        /// </summary>
+        private static double? ParseOptional(string text)
+        {
+            if (text == "---")
+            {
+                return null;
+            }
+            return double.Parse(text, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Trend data read from a file.
+        /// </summary>
+        private class ImportedTrendData : ITrendDataProvider
+        {
+            public readonly List<StiffnessMeanValue> Inlets = new List<StiffnessMeanValue>();
+            public readonly List<StiffnessMeanValue> Outlets = new List<StiffnessMeanValue>();
+            public double? ReferenceTime;
+            public double? UpperLimit;
+            public double? LowerLimit;
+
+            public IList<StiffnessMeanValue> GetInletValues() { return Inlets; }
+
+            public IList<StiffnessMeanValue> GetOutletValues() { return Outlets; }
+
+            public double? GetReferenceTime() { return ReferenceTime; }
+
+            public double? GetUpperLimit() { return UpperLimit; }
+
+            public double? GetLowerLimit() { return LowerLimit; }
+        }
+
+        /// <summary>
         /// Gets the error message.
         /// </summary>
         /// <value>

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Welbetor.IA.Rcct.Common;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.UI;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;

@@ -1,9 +1,5 @@
 using Microsoft.Win32;
-using NS_CSVFILELib;
 using Welbetor.IA.Rcct.Common;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Common;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model.Devices.R3AO;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model.Devices;
 
 using Resources = Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources;
 

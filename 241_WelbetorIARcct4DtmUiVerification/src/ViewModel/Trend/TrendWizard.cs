@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Welbetor.IA.WPF.Toolkit.Navigation;
-using Fdt.Interfaces;
 using System.Drawing.Imaging;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 

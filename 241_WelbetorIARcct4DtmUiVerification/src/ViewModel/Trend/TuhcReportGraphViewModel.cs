@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.Navigation;
-using Welbetor.IA.Rcct.Dtm.Message.Verification;
 using Fdt.Dtm;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View.Trend;
@@ -17,7 +16,6 @@ using System.Threading;
 using System.Windows.Controls.DataVisualization.Charting;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.DataTypes;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
 {

@@ -3,20 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Fdt.Dtm.CommonComponent.Contract;
-using Welbetor.IA.AdvanceFunction.Contract;
 using Welbetor.IA.Dtm.AdvanceFunction;
 using Welbetor.IA.Rcct.Common;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Logic;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model.Devices;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.ConfirmFinishTest;
-using Welbetor.IA.WPF.Toolkit;
 using Welbetor.IA.WPF.Toolkit.Navigation;
+using Fdt;
 using Fdt.Dtm;
 
 using Resources = Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Common;
 using System.Windows;
 using System.Windows.Threading;
 

@@ -1,4 +1,3 @@
-using Welbetor.IA.SELVATRA.Verification.Datatypes.Constants.AnalogInput;
 namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogInput
 {
     /// <summary>

@@ -100,13 +100,13 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogInput
         {
             switch (actionId)
             {
-                case CustomActionIds.ExecuteVerification:
+                case (int)CustomActionIds.Back:
                     this.Finish();
                     break;
-                case CustomActionIds.Next:
+                case (int)CustomActionIds.Next:
                     this.GoNext();
                     break;
-                case CustomActionIds.Cancel:
+                case (int)CustomActionIds.Abort:
                     this.Cancel();
                     break;
                 default:

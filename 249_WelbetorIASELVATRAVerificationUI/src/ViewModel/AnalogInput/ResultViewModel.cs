@@ -26,16 +26,16 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogInput
         {
             switch (actionId)
             {
-                case CustomActionIds.BackToStart:
+                case (int)CustomActionIds.Back:
                     this.GoBack();
                     break;
                 // The checked result is copied into the shared result before the save action runs,
                 // so the save sees the latest check.
-                case CustomActionIds.Done:
+                case (int)CustomActionIds.Done:
                     SaveCurrentResult();
                     OnDataSaveAction();
                     break;
-                case CustomActionIds.Cancel:
+                case (int)CustomActionIds.Abort:
                     this.Cancel();
                     break;
                 default:
@@ -101,7 +101,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogInput
         void IsSettingValueEditedNoErr()
         {
             isAIValueEdited = !this.IsEqual(DisResult.ResultData.SettingValue, DisResult.ResultData.PreviousValue, 0.001);
-            this.IsAIValueEditedNoErr = !DisResult.HasError && isAIValueEdited && (DisResult.ResultData.Result != VerificationResults.None);
+            this.IsAIValueEditedNoErr = !DisResult.HasError && isAIValueEdited && (DisResult.ResultData.Result != VerificationResults.Blank);
         }
 
         private AnalogInputItemResult currentCheckedResult = new AnalogInputItemResult();
@@ -114,7 +114,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogInput
         private bool IsDoneButtonEnable()
         {
             bool isEnable = false;
-            if (currentCheckedResult.Result != VerificationResults.None
+            if (currentCheckedResult.Result != VerificationResults.Blank
                 && !isAIValueEdited)
             {
                 isEnable = true;
@@ -228,7 +228,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogInput
             {
                 functionClose = true;
             };
-            aiSequence.ReadWriteSequenceCompleted = (s1, e1) =>
+            aiSequence.ReadWriteSequenceCompleted += (s1, e1) =>
             {
                 Context.EndUIBusy();
                 if (e1.Result == SequenceResultType.True)

@@ -1,4 +1,3 @@
-using Welbetor.IA.SELVATRA.Verification.Datatypes.Constants.AnalogOutput;
 namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogOutput
 {
     /// <summary>

@@ -148,7 +148,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogOutput
             get
             {
                 // An unset local choice falls back to the choice stored in VFResult.
-                if (selectedVASetting == EnumAnalogOutputType.None)
+                if (selectedVASetting == EnumAnalogOutputType.NAN)
                 {
                     return vfResult.SelectedVASetting;
                 }

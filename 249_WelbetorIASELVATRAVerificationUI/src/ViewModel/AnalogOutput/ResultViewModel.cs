@@ -297,9 +297,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogOutput
 
             // Set only when the value was edited, has no input error and already carries a result
             // other than None.
-            IsAO4mAValueEditedNoErr = !DisResult4mA.HasError && isAO4mAValueEdited && DisResult4mA.ResultData.Result != VerificationResults.None;
-            IsAO12mAValueEditedNoErr = !DisResult12mA.HasError && isAO12mAValueEdited && DisResult12mA.ResultData.Result != VerificationResults.None;
-            IsAO20mAValueEditedNoErr = !DisResult20mA.HasError && isAO20mAValueEdited && DisResult20mA.ResultData.Result != VerificationResults.None;
+            IsAO4mAValueEditedNoErr = !DisResult4mA.HasError && isAO4mAValueEdited && DisResult4mA.ResultData.Result != VerificationResults.Blank;
+            IsAO12mAValueEditedNoErr = !DisResult12mA.HasError && isAO12mAValueEdited && DisResult12mA.ResultData.Result != VerificationResults.Blank;
+            IsAO20mAValueEditedNoErr = !DisResult20mA.HasError && isAO20mAValueEdited && DisResult20mA.ResultData.Result != VerificationResults.Blank;
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogOutput
         {
             bool isDoneButtonEnable = false;
             // Done needs at least one point that has been checked to a result other than None.
-            if (currentCheckedResult4mA.Result != VerificationResults.None || currentCheckedResult12mA.Result != VerificationResults.None || currentCheckedResult20mA.Result != VerificationResults.None)
+            if (currentCheckedResult4mA.Result != VerificationResults.Blank || currentCheckedResult12mA.Result != VerificationResults.Blank || currentCheckedResult20mA.Result != VerificationResults.Blank)
             {
                 // Any measured value edited since its last check keeps Done disabled until Check
                 // runs again.
@@ -800,15 +800,15 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogOutput
         {
             switch (actionId)
             {
-                case CustomActionIds.Back:
+                case (int)CustomActionIds.Back:
                     DoBackAction();
                     break;
 
-                case CustomActionIds.Done:
+                case (int)CustomActionIds.Done:
                     DoDoneAction();
                     break;
 
-                case CustomActionIds.Abort:
+                case (int)CustomActionIds.Abort:
                     DoAbortAction();
                     break;
 

@@ -124,7 +124,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Display
         {
             get
             {
-                if (selectedCheckResult == VerificationResults.None)
+                if (selectedCheckResult == VerificationResults.Blank)
                 {
                     selectedCheckResult = vfResult.DisplayResult.Result;
                 }
@@ -139,7 +139,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Display
                 }
                 // Done is only ever enabled here, never disabled, so choosing None after a real
                 // result leaves it enabled.
-                if(selectedCheckResult != VerificationResults.None)
+                if(selectedCheckResult != VerificationResults.Blank)
                 {
                     EnableDisableButton(CustomActionIds.Done, true);
                     RaiseFunctionChanged();
@@ -171,7 +171,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Display
         private void OnRefreshDoneButton()
         {
             bool result = false;
-            if (vfResult.DisplayResult.Result != VerificationResults.None)
+            if (vfResult.DisplayResult.Result != VerificationResults.Blank)
             {
                 result = true;
             }

@@ -12,11 +12,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Display
         List<string> pageNames;
         public IWizardPage CreatePage(int id, Wizard wizard)
         {
-            var pageId = (DisplaySteps)id;
+            var pageId = (DisplayVerificationSteps)id;
             IWizardPage page = null;
             switch (pageId)
             {
-                case DisplaySteps.Page:
+                case DisplayVerificationSteps.Display:
                     page = new DisplayViewModel(wizard, id);
                     break;
             }
@@ -46,7 +46,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Display
 
         public int FirstPage
         {
-            get { return (int)DisplaySteps.Page; }
+            get { return (int)DisplayVerificationSteps.Display; }
         }
     }
 }

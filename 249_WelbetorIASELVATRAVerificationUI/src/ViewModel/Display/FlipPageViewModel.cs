@@ -394,7 +394,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Display
                 Context.IsBusy = false;
                 // On failure or cancel the callback is dropped, so a pending save or Finish does
                 // not happen.
-                if (e1.Result == SequenceResultType.Fail || e1.Result == SequenceResultType.Cancel)
+                if (e1.Result == SequenceResultType.False || e1.Result == SequenceResultType.Cancel)
                 {
                     if (functionClose)
                     {

@@ -4,14 +4,10 @@ using System.Linq;
 using Welbetor.IA.SELVATRA.Verification.Resources;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.SELVATRA.Verification.UI.Model;
-using Welbetor.IA.SELVATRA.Verification.UI.SelfTest;
 using Welbetor.IA.SELVATRA.Verification.UI.Utility;
-using Welbetor.IA.SELVATRA.Adjustment.UI.Model;
 using Welbetor.IA.SELVATRA.Verification.UI.ResultModel;
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
-using Welbetor.IA.SELVATRA.Verification.DeviceDataAccess;
-using Welbetor.IA.SELVATRA.Adjustment.Datatypes;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -172,8 +168,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PhysicalAppearance
         {
             bool isEnabled = false;
 
-            if (this.vfResult.DetectorResult.Result != Datatypes.VerificationResults.UNEXECUTED
-                && this.vfResult.TransmitterResult.Result != Datatypes.VerificationResults.UNEXECUTED)
+            if (this.vfResult.DetectorResult.Result != Datatypes.VerificationResults.Blank
+                && this.vfResult.TransmitterResult.Result != Datatypes.VerificationResults.Blank)
             {
                 isEnabled = true;
             }
@@ -227,7 +223,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PhysicalAppearance
             {
                 // UNEXECUTED means no choice was made, so the stored result is loaded; the user
                 // can never keep UNEXECUTED as an explicit choice.
-                if (this.selectedTransmitterResult == VerificationResults.UNEXECUTED)
+                if (this.selectedTransmitterResult == VerificationResults.Blank)
                 {
                     this.selectedTransmitterResult = this.vfResult.TransmitterResult.Result;
                 }
@@ -241,7 +237,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PhysicalAppearance
                     this.RaisePropertyChanged("SelectedTransmitterResult");
                 }
                 // Done is only ever enabled here, never disabled, once both results are set.
-                if (this.SelectedDetectorResult != VerificationResults.UNEXECUTED)
+                if (this.SelectedDetectorResult != VerificationResults.Blank)
                 {
                     this.EnableDisableButton(
                         CustomActionIds.Done,
@@ -261,7 +257,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PhysicalAppearance
         {
             get
             {
-                if (this.selectedDetectorResult == VerificationResults.UNEXECUTED)
+                if (this.selectedDetectorResult == VerificationResults.Blank)
                 {
                     this.selectedDetectorResult = this.vfResult.DetectorResult.Result;
                 }
@@ -276,7 +272,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PhysicalAppearance
                 }
                 // Same rule as the transmitter setter: both results must be set before Done is
                 // enabled.
-                if (this.SelectedTransmitterResult != VerificationResults.UNEXECUTED)
+                if (this.SelectedTransmitterResult != VerificationResults.Blank)
                 {
                     this.EnableDisableButton(
                         CustomActionIds.Done,
@@ -293,12 +289,12 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PhysicalAppearance
         /// <summary>
         /// The selected transmitter result
         /// </summary>
-        public VerificationResults selectedTransmitterResult = VerificationResults.UNEXECUTED;
+        public VerificationResults selectedTransmitterResult = VerificationResults.Blank;
 
         /// <summary>
         /// The selected detector result
         /// </summary>
-        public VerificationResults selectedDetectorResult = VerificationResults.UNEXECUTED;
+        public VerificationResults selectedDetectorResult = VerificationResults.Blank;
 
         #endregion
 

@@ -1,7 +1,6 @@
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
 using Welbetor.IA.SELVATRA.Verification.UI.Model;
 using Welbetor.IA.WPF.Toolkit.Navigation;
-using Welbetor.IA.SELVATRA.Adjustment.UI.Model;
 using Welbetor.IA.SELVATRA.Verification.UI.Utility;
 using Welbetor.IA.SELVATRA.Verification.Resources;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
@@ -49,13 +48,13 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PulseOutput
             // and has no earlier step.
             switch (actionId)
             {
-                case (int)ActionIds.Back:
+                case (int)CustomActionIds.Back:
                     this.Finish();
                     break;
-                case (int)ActionIds.Next:
+                case (int)CustomActionIds.Next:
                     this.GoNext();
                     break;
-                case (int)ActionIds.Abort:
+                case (int)CustomActionIds.Abort:
                     this.Cancel();
                     break;
                 default:

@@ -1,4 +1,3 @@
-using Welbetor.IA.SELVATRA.Verification.Datatypes.Constants.PulseOutput;
 namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PulseOutput
 {
     /// <summary>

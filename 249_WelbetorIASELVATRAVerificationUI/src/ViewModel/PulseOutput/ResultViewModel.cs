@@ -1,17 +1,13 @@
 using System;
 using Welbetor.IA.WPF.Toolkit.Navigation;
-using Welbetor.IA.SELVATRA.Verification.UI.TestModel;
 using Welbetor.IA.SELVATRA.Verification.UI.Model;
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
-using Welbetor.IA.SELVATRA.Adjustment.UI.Model;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using System.Windows.Input;
 using Welbetor.IA.SELVATRA.Verification.UI.Utility;
 using System.Windows;
 using YVerificationResult = Welbetor.IA.SELVATRA.Verification.Datatypes.VerificationResults;
 using Welbetor.IA.SELVATRA.Verification.UI.ResultModel;
-using Welbetor.IA.SELVATRA.Adjustment.Datatypes;
-using Welbetor.IA.SELVATRA.Verification.DeviceDataAccess;
 
 namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PulseOutput
 {
@@ -138,7 +134,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PulseOutput
             this.isPOValueEdited = !IsEqual(this.DisResult1000Hz.ResultData.MeasuredValue, this.DisResult1000Hz.ResultData.PreviousValue, 0.001);
             // True only when input is valid, the value was edited and a result already exists.
             this.IsPOValueEditedNoErr = !this.DisResult1000Hz.HasError
-                && this.isPOValueEdited && this.DisResult1000Hz.ResultData.Result != YVerificationResult.UNEXECUTED;
+                && this.isPOValueEdited && this.DisResult1000Hz.ResultData.Result != YVerificationResult.Blank;
         }
 
         /// <summary>
@@ -150,7 +146,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PulseOutput
             bool isDoneEnable = false;
             // Done needs a checked result, and no edit made after it, since that edit has not been
             // checked yet.
-            if (this.currentCheckedResult1000Hz.Result != YVerificationResult.UNEXECUTED
+            if (this.currentCheckedResult1000Hz.Result != YVerificationResult.Blank
                 && !this.isPOValueEdited)
             {
                 isDoneEnable = true;

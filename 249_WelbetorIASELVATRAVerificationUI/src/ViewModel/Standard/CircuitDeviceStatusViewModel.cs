@@ -7,13 +7,11 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using Welbetor.IA.Device.AdvFunc.UI.Model;
-using Welbetor.IA.Device.AdvFunc.UI.ViewModel;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.SELVATRA.Verification.Datatypes;
 using Welbetor.IA.SELVATRA.Verification.Resources;
 using Welbetor.IA.SELVATRA.Verification.UI.Model;
 using Welbetor.IA.SELVATRA.Verification.UI.Utility;
-using Welbetor.IA.SELVATRA.Verification.UI.Views.Standard;
 
 namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
 {
@@ -146,19 +144,19 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
         private VerificationResult currentSensorCircuitResult = new VerificationResult()
         {
             Name = Resources.Resources.Label_Sensor_Circuit,
-            Result = VerificationResults.Yet
+            Result = VerificationResults.Blank
         };
 
         private VerificationResult currentSigCircuitResult = new VerificationResult()
         {
             Name = Resources.Resources.Label_Signal_Processing_Circuit,
-            Result = VerificationResults.Yet
+            Result = VerificationResults.Blank
         };
 
         private VerificationResult currentCalculationCircuitResult = new VerificationResult()
         {
             Name = Resources.Resources.Label_Calculation_Circuit,
-            Result = VerificationResults.Yet
+            Result = VerificationResults.Blank
         };        
 
         /// <summary>
@@ -173,7 +171,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
         private VerificationResult currentCalarmCheckResult = new VerificationResult()
         {
             Name = Resources.Resources.Label_Alarm_Check,
-            Result = VerificationResults.Yet
+            Result = VerificationResults.Blank
         };
 
         /// <summary>
@@ -182,7 +180,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
         private VerificationResult currentAlarmHistoryResult = new VerificationResult()
         {
             Name = Resources.Resources.Label_Alarm_History,
-            Result = VerificationResults.Yet
+            Result = VerificationResults.Blank
         };
         private CircuitDeviceStatusSequence standardVFSequence;
         private Nullable<bool> isDialogResultOK = true;
@@ -400,27 +398,27 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
             IsSelectedAlarmCheck = vfResult.IsSelectedAlarmCheck;
             IsSelectedAlarmHistoryCheck = vfResult.IsSelectedAlarmHistoryCheck;
 
-            if (this.vfResult.SensorCircuitResult.Result == VerificationResults.NoDetermined)
+            if (this.vfResult.SensorCircuitResult.Result == VerificationResults.Unknown)
             {
                 IsSelectedSensorCircuit = vfResult.IsSelectedSensorCircuit;
             }
 
-            if (this.vfResult.SigCircuitResult.Result == VerificationResults.NoDetermined)
+            if (this.vfResult.SigCircuitResult.Result == VerificationResults.Unknown)
             {
                 IsSelectedSignalProcessingCircuit = this.vfResult.IsSelectedSignalProcessingCircuit;
             }
 
-            if (vfResult.CalculationCircuitResult.Result == VerificationResults.NoDetermined)
+            if (vfResult.CalculationCircuitResult.Result == VerificationResults.Unknown)
             {
                 IsSelectedCalculationCircuit = vfResult.IsSelectedCalculationCircuit;
             }
 
-            if (vfResult.AlarmCheckResult.Result == VerificationResults.NoDetermined)
+            if (vfResult.AlarmCheckResult.Result == VerificationResults.Unknown)
             {
                 IsSelectedAlarmCheck = vfResult.IsSelectedAlarmCheck;
             }
 
-            if (vfResult.AlarmHistoryResult.Result == VerificationResults.NoDetermined)
+            if (vfResult.AlarmHistoryResult.Result == VerificationResults.Unknown)
             {
                 IsSelectedAlarmHistoryCheck = vfResult.IsSelectedAlarmHistoryCheck;
             }
@@ -503,7 +501,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
             {
                 if (r.Result == SequenceResultType.True)
                 {
-                    if (standardVFSequence.BuiltInVFModeValue == EnumBuiltInVFExeType.On)
+                    if (standardVFSequence.BuiltInVFModeValue == EnumBuiltInVFExeType.BuiltInVFExe_Execute)
                     {
                         // This step runs a confirmation dialog. If the dialog is rejected,
                         // ExecuteCancel releases the busy state and the test does not start.
@@ -880,9 +878,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
             var progress = this.standardVFSequence.BuiltInVFProgressValue;
             // The loop runs until the device reports End or the work is cancelled. The first pass
             // uses whatever progress value a freshly created sequence holds.
-            while (!e.Cancel && progress != EnumBuiltInVFProgressType.End)
+            while (!e.Cancel && progress != EnumBuiltInVFProgressType.BuiltInVFProgress_Succeeded)
             {
-                if (progress == EnumBuiltInVFProgressType.EndStandardComparison)
+                if (progress == EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_10_in_10)
                 {
                     this.Context.StartUIBusy();
                     this.Context.IsBusy = true;
@@ -944,7 +942,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
                     this.standardVFSequence.ReadWriteSequenceCompleted = (s1, e1) =>
                     {
                         this.Context.EndUIBusy();
-                        if (e1.Result == YEW.Verification.UI.Model.SequenceResultType.True)
+                        if (e1.Result == SELVATRA.Verification.UI.Model.SequenceResultType.True)
                         {
                             Wizard.Finish();
                         }
@@ -1040,27 +1038,27 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
         {
             if (!this.IsSelectedSensorCircuit)
             {
-                this.vfResult.SensorCircuitResult.Result = VerificationResults.NoDetermined;
+                this.vfResult.SensorCircuitResult.Result = VerificationResults.Unknown;
             }
 
             if (!this.IsSelectedSignalProcessingCircuit)
             {
-                this.vfResult.SigCircuitResult.Result = VerificationResults.NoDetermined;
+                this.vfResult.SigCircuitResult.Result = VerificationResults.Unknown;
             }
 
             if (!this.IsSelectedCalculationCircuit)
             {
-                this.vfResult.CalculationCircuitResult.Result = VerificationResults.NoDetermined;
+                this.vfResult.CalculationCircuitResult.Result = VerificationResults.Unknown;
             }
 
             if (!this.IsSelectedAlarmCheck)
             {
-                this.vfResult.AlarmCheckResult.Result = VerificationResults.NoDetermined;
+                this.vfResult.AlarmCheckResult.Result = VerificationResults.Unknown;
             }
 
             if (!this.IsSelectedAlarmHistoryCheck)
             {
-                this.vfResult.AlarmHistoryResult.Result = VerificationResults.NoDetermined;
+                this.vfResult.AlarmHistoryResult.Result = VerificationResults.Unknown;
             }
         }
 
@@ -1088,7 +1086,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
 
             switch (builtInVFProgressValue)
             {
-                case EnumBuiltInVFProgressType.Start:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_NotExecute:
                     // While the bar still holds 5, a Start reading means the run has only just
                     // begun. Any other value means the device is back at Start after a run, so the
                     // message depends on whether Stop was pressed.
@@ -1111,12 +1109,12 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
                         }
                     }
                     break;
-                case EnumBuiltInVFProgressType.End:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_Succeeded:
                     this.VerificationStatusMessage = Resources.Resources.Message_Standard_Verification_After;
                     this.ProgressPercentage = 100;                    
                     this.IsInterrupting = false;
                     break;
-                case EnumBuiltInVFProgressType.EndInterrupt:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_Canceled:
                     // Same 5% test as for Start. An interrupt reported on the very first reading
                     // is shown as still verifying, not as stopped.
                     if (this.ProgressPercentage == 5)
@@ -1130,16 +1128,16 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
                         this.IsInterrupting = true;
                     }                   
                     break;
-                case EnumBuiltInVFProgressType.StartSensorCircuit:
-                case EnumBuiltInVFProgressType.EndSensorCircuit:
-                case EnumBuiltInVFProgressType.StartSignalProcessingCircuit:
-                case EnumBuiltInVFProgressType.EndSignalProcessingCircuit:
-                case EnumBuiltInVFProgressType.StartCalculationCircuit:
-                case EnumBuiltInVFProgressType.EndCalculationCircuit:
-                case EnumBuiltInVFProgressType.StartAlarmCheck:
-                case EnumBuiltInVFProgressType.EndAlarmCheck:
-                case EnumBuiltInVFProgressType.StartAlarmHistoryCheck:
-                case EnumBuiltInVFProgressType.EndStandardComparison:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_1_in_10:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_2_in_10:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_3_in_10:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_4_in_10:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_5_in_10:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_6_in_10:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_7_in_10:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_8_in_10:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_9_in_10:
+                case EnumBuiltInVFProgressType.BuiltInVFProgress_In_Progress_10_in_10:
                     this.VerificationStatusMessage = Resources.Resources.Message_Standard_Verificating;
                     // Maps the device progress step to a percentage, so the result depends on the
                     // enum's underlying numbers. An enum value of 1 gives 10%, 2 gives 20%, and 5

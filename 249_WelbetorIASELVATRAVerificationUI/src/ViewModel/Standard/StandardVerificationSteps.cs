@@ -1,4 +1,3 @@
-using Welbetor.IA.SELVATRA.Verification.Datatypes.Constants.Standard;
 namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
 {
     /// <summary>

@@ -58,8 +58,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.StatusOutput
             isSelectedOpenItemChanged = !(DisOpenResult.ResultData.MeasuredValue == DisOpenResult.ResultData.PreviousValue);
             // True only when the close item has no input error, has changed and has a result other
             // than NonResult.
-            IsSelectedCloseItemChangedNoErr = !DisCloseResult.HasError && isSelectedCloseItemChanged && DisCloseResult.ResultData.Result != VerificationResults.NonResult;
-            IsSelectedOpenItemChangedNoErr = !DisOpenResult.HasError && isSelectedOpenItemChanged && DisOpenResult.ResultData.Result != VerificationResults.NonResult;
+            IsSelectedCloseItemChangedNoErr = !DisCloseResult.HasError && isSelectedCloseItemChanged && DisCloseResult.ResultData.Result != VerificationResults.Blank;
+            IsSelectedOpenItemChangedNoErr = !DisOpenResult.HasError && isSelectedOpenItemChanged && DisOpenResult.ResultData.Result != VerificationResults.Blank;
         }
 
         public ResultViewModel(Wizard wizard, int id) : base(wizard, id)
@@ -127,8 +127,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.StatusOutput
             bool result = false;
             // Done needs at least one result already checked and no input that has changed since
             // that check.
-            if (currentCheckedOpenResult.Result != VerificationResults.NonResult
-                || currentCheckedCloseResult.Result != VerificationResults.NonResult)
+            if (currentCheckedOpenResult.Result != VerificationResults.Blank
+                || currentCheckedCloseResult.Result != VerificationResults.Blank)
             {
                 if (!isSelectedCloseItemChanged && !isSelectedOpenItemChanged)
                 {

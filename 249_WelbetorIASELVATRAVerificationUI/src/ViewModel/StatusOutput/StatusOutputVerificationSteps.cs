@@ -1,4 +1,3 @@
-using Welbetor.IA.SELVATRA.Verification.Datatypes.Constants.StatusOutput;
 
 namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.StatusOutput
 {
