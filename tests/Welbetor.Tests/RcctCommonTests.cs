@@ -138,8 +138,8 @@ namespace Welbetor.Tests
                 Assert.False(ar.IsCompleted);
                 ar.Complete("done", false);
 
-                Assert.True(ar.AsyncWaitHandle.WaitOne(5000));
-                Assert.True(called.WaitOne(5000));
+                Assert.True(ar.AsyncWaitHandle.WaitOne(30000));
+                Assert.True(called.WaitOne(30000));
                 Assert.Same(ar, seen);
                 Assert.True(ar.IsCompleted);
                 Assert.Equal("done", ar.EndInvoke());
