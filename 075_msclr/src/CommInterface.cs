@@ -156,7 +156,8 @@ public class CommInterface
     }
 
     /// <summary>
-    /// Stores a copy of the data set in the frame's database, in place of the one stored before.
+    /// Stores a copy of the data set in the frame's database, in place of the one stored before. The database keeps
+    /// text: a field given as null comes back empty.
     /// </summary>
     public static int StoreDataSet(ManagedDataSet[] DataSetArray)
     {
@@ -198,14 +199,14 @@ public class CommInterface
     {
         return data == null ? null : new ManagedDataSet
         {
-            BlockTag = data.BlockTag,
-            ParaName = data.ParaName,
-            ElemName = data.ElemName,
-            SymbolName = data.SymbolName,
-            Label = data.Label,
-            Unit = data.Unit,
-            DefaultParam = data.DefaultParam,
-            UserInputParam = data.UserInputParam,
+            BlockTag = data.BlockTag ?? "",
+            ParaName = data.ParaName ?? "",
+            ElemName = data.ElemName ?? "",
+            SymbolName = data.SymbolName ?? "",
+            Label = data.Label ?? "",
+            Unit = data.Unit ?? "",
+            DefaultParam = data.DefaultParam ?? "",
+            UserInputParam = data.UserInputParam ?? "",
         };
     }
 }

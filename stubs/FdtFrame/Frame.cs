@@ -80,6 +80,45 @@ namespace FdtFrame
             }
         }
 
+        /// <summary>
+        /// Lets the device model's dispatcher (YDeviceModel.ProcessUiMessage) run under Mono, as the advanced functions
+        /// need it: the function adaptor's device data access (YDeviceDataAccess) hands its requests to the device model
+        /// (BeginProcessMessages), whose dispatcher names ShowMessageBoxRequestMessage, whose fields are of the WPF enums
+        /// MessageBoxButton and MessageBoxImage (PresentationFramework, which Mono lacks). Where PresentationFramework is
+        /// missing, those two enums are served from an assembly made at run time (for every frame, so that a job's
+        /// result does not hang on whether an earlier job of the same process served them).
+        /// </summary>
+        static Frame()
+        {
+            ServeMessageBoxEnums();
+        }
+
+        public static void ServeMessageBoxEnums()
+        {
+            AppDomain.CurrentDomain.AssemblyResolve -= ResolveMessageBoxEnums;
+            AppDomain.CurrentDomain.AssemblyResolve += ResolveMessageBoxEnums;
+        }
+
+        private static readonly Lazy<Assembly> MessageBoxEnums = new Lazy<Assembly>(() =>
+        {
+            var assembly = System.Reflection.Emit.AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("PresentationFramework"), System.Reflection.Emit.AssemblyBuilderAccess.Run);
+            var module = assembly.DefineDynamicModule("PresentationFramework");
+            var button = module.DefineEnum("System.Windows.MessageBoxButton", TypeAttributes.Public, typeof(int));
+            foreach (var v in new[] { Tuple.Create("OK", 0), Tuple.Create("OKCancel", 1), Tuple.Create("YesNoCancel", 3), Tuple.Create("YesNo", 4) })
+                button.DefineLiteral(v.Item1, v.Item2);
+            button.CreateType();
+            var image = module.DefineEnum("System.Windows.MessageBoxImage", TypeAttributes.Public, typeof(int));
+            foreach (var v in new[] { Tuple.Create("None", 0), Tuple.Create("Hand", 16), Tuple.Create("Question", 32), Tuple.Create("Exclamation", 48), Tuple.Create("Asterisk", 64) })
+                image.DefineLiteral(v.Item1, v.Item2);
+            image.CreateType();
+            return assembly;
+        });
+
+        private static Assembly ResolveMessageBoxEnums(object sender, ResolveEventArgs args)
+        {
+            return new AssemblyName(args.Name).Name == "PresentationFramework" ? MessageBoxEnums.Value : null;
+        }
+
         /// <summary>Allows communication and connects the device model to the device (the parent channel) at once.</summary>
         public void GoOnline()
         {

@@ -6,6 +6,7 @@
 // is served from a generic memory of responses keyed by command number and request bytes, which a test or the frame
 // stand-in loads with SetHartData; a device-specific write command that WriteReadPairs pairs with a read command
 // stores its request (two-byte parameter id followed by the value) as the answer of that read command to the same id.
+// The device-specific memory read (MemoryReadCommand, 238 on this maker's devices) answers from Memory.
 // Floats are IEEE 754, most significant byte first; tag, descriptor and message are packed ASCII.
 namespace FieldDevice
 {
@@ -113,6 +114,13 @@ namespace FieldDevice
         public Dictionary<int, int> SettingCommands { get; } = new Dictionary<int, int>();
 
         public Dictionary<int, byte[]> LastRequest { get; } = new Dictionary<int, byte[]>();
+
+        /// <summary>
+        /// The device-specific command that reads Memory (0: none): the request is a three-byte address (most
+        /// significant first) and a length; the answer echoes both and gives that many bytes of Memory from the
+        /// address (0 where nothing is stored).
+        /// </summary>
+        public int MemoryReadCommand { get; set; } = 238;
 
         /// <summary>
         /// The setting commands of the DYF pulse/status loop test (part 077): 180 pulse output value (float), 181
@@ -286,6 +294,21 @@ namespace FieldDevice
                 if (!hartData.TryGetValue(HartKey(command, request.Take(2).ToArray()), out stored))
                     return InvalidSelection;
                 r.AddRange(stored);
+                return Success;
+            }
+
+            if (command == MemoryReadCommand && command != 0 && !hartData.ContainsKey(HartKey(command, request)))
+            {
+                if (request.Length < 4)
+                    return TooFewDataBytes;
+                r.AddRange(request.Take(4));
+                uint address = (uint)(request[0] << 16 | request[1] << 8 | request[2]);
+                for (uint i = 0; i < request[3]; i++)
+                {
+                    byte b;
+                    Memory.TryGetValue(address + i, out b);
+                    r.Add(b);
+                }
                 return Success;
             }
 

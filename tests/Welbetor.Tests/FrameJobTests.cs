@@ -84,5 +84,12 @@ namespace Welbetor.Tests
             Assert.Equal("function 8000: Welbetor.IA.Dtm.DRS.BL.DRSDtmFunction\ncalculation: ok\n" +
                 "pressure 25.00 %, volume 19.46 %\npressure 50.00 %, volume 53.41 %\npressure 75.00 %, volume 85.65 %\n", text);
         }
+
+        [Fact]
+        public void RevisionSelectedInTheDialogBecomesTheRevisionOfTheDeviceModelAndTheDataset()
+        {
+            Assert.Equal("revisions: 01, 02 (default 01, now )\nselected 02: ok; device model revision 02, dataset revision 02\n",
+                FdtFrame.Program.Run("revision", "QualeNor 375D", "02"));
+        }
     }
 }

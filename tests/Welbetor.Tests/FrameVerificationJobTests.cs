@@ -1,0 +1,48 @@
+using Xunit;
+
+namespace Welbetor.Tests
+{
+    /// <summary>
+    /// The frame stand-in's jobs of the verification tool (AXG function 10001, CA function 10006) and of the SELVATRA
+    /// verification (7201) and sensor prognosis (7204) functions: each goes through AFP.config, opens the function's
+    /// user interface online and hands the DTM function its requests; the device stand-in answers the HART commands.
+    /// </summary>
+    public class FrameVerificationJobTests
+    {
+        [Fact]
+        public void VerificationToolAxgReadsTheVfParametersFromTheDeviceAndRefusesTheLicence()
+        {
+            Assert.Equal("function 10001: Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.StandardVFDtmFunction\nread: ok\n" +
+                "Calorie Span: 00-00-C0-3F (1.5)\nVerification mode: 02\nlicence: refused\n",
+                FdtFrame.Program.Run("verificationtoolaxg", "QualeNor 375D", "1.5", "2", "ABCD-1234"));
+        }
+
+        [Fact]
+        public void VerificationToolCaWritesTheVerificationModeToTheDevice()
+        {
+            Assert.Equal("function 10006: Welbetor.IA.Dtm.VerificationTool.BL.CA.HART.VerificationDtmFunction\n" +
+                "device type: 371E revision 1\n" +
+                "read: ok\nCalorie Span: 1.5\nVerification mode: 2\n" +
+                "write Verification mode: ok\n" +
+                "read: ok\nCalorie Span: 1.5\nVerification mode: 3\n" +
+                "licence: refused\n",
+                FdtFrame.Program.Run("verificationtoolca", "QualeNor 375D", "1.5", "2", "3", "ABCD-1234"));
+        }
+
+        [Fact]
+        public void SelvatraVerificationReadsWriteProtectAndRoleAndWritesThePin()
+        {
+            Assert.Equal("function 7201: Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.VerificationDtmFunction\n" +
+                "write protect: on\ncurrent role: 2\nPIN: ok (device got command 180 04-D2)\nlicence: refused\n",
+                FdtFrame.Program.Run("selvatraverification", "QualeNor 375D", "1", "2", "1234", "ABCD-1234"));
+        }
+
+        [Fact]
+        public void SelvatraMaintenanceWritesTheTlaThatItReadsBack()
+        {
+            Assert.Equal("function 7204: Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.SensorPrognosisDtmFunction\n" +
+                "TLA: 2.5\nwrite TLA: ok\nTLA: 7.25\nwrite protect: off\n",
+                FdtFrame.Program.Run("selvatramaintenance", "QualeNor 375D", "2.5", "7.25"));
+        }
+    }
+}
