@@ -78,6 +78,15 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void FunctionsOfAnOfflineInstanceOfferTheAddOnFunctionsWithTheOnlineOnesDisabled()
+        {
+            string text = FdtFrame.Program.Run("functions", "QualeNor 375D");
+            Assert.StartsWith("1\tOnline parameters\tdisabled\n2\tOffline parameters\tenabled\n8000\tDRS\tenabled\n", text);
+            Assert.Contains("\n9001\tEJX910 Service1\tdisabled\n", text);
+            Assert.Contains("\nonline only: 8001, 8002, 9001, ", text);
+        }
+
+        [Fact]
         public void DrsRunsTheAdvancedFunctionOfTheAfpConfigurationOnTheGivenTank()
         {
             string text = FdtFrame.Program.Run("drs", "QualeNor 375D", "2", "3");
