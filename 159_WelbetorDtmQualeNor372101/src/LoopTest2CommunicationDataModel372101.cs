@@ -167,7 +167,7 @@ namespace Welbetor.Dtm.QualeNor._372101
         {
             // Builds a 24-byte request: the 2 head bytes, the 2-byte mode, two 4-byte values, and
             // four 2-byte DO fields.
-            return new byte[2] { REC_IO_SIMULATE_H, REC_IO_SIMULATE_L }.Concat(testvalue).Concat(v_io_test_hart_ao_test_val_0).Concat(v_io_test_hart_ao_test_val_0).Concat(v_io_test_hart_do_test).Concat(v_io_test_hart_do_test_val).Concat(v_io_test_hart_cal_do_test).Concat(v_io_test_hart_cal_do_test_val).ToArray();
+            return new byte[2] { REC_IO_SIMULATE_H, REC_IO_SIMULATE_L }.Concat(testvalue).Concat(v_io_test_hart_ao_test_val_0).Concat(v_io_test_hart_ao_test_val_1).Concat(v_io_test_hart_do_test).Concat(v_io_test_hart_do_test_val).Concat(v_io_test_hart_cal_do_test).Concat(v_io_test_hart_cal_do_test_val).ToArray();
         }
 
         protected virtual byte[] MakeCommand140(byte[] testvalue)
