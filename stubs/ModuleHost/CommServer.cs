@@ -5,6 +5,7 @@
 // STATUS_SENDMSG_TIMEOUT.
 namespace ModuleHost
 {
+    using System.Collections.Generic;
     using FieldDevice;
     using SDKTYPELIBLib;
 
@@ -18,6 +19,11 @@ namespace ModuleHost
         }
 
         public ISDKCommClient Client { get; private set; }
+
+        /// <summary>
+        /// The HART commands sent through this server, in order.
+        /// </summary>
+        public List<int> Commands { get; } = new List<int>();
 
         /// <summary>
         /// True between a granted RequestExclusive and ReleaseExclusive.
@@ -51,6 +57,7 @@ namespace ModuleHost
         public void AsynchronousTransaction(ISDKAsyncStatus pStatus, ISDKHProtocol pProtocol)
         {
             int command = pProtocol.Command;
+            Commands.Add(command);
             byte[] request = pProtocol.RequestData as byte[];
             Completion.Post(() =>
             {

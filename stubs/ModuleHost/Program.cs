@@ -23,6 +23,9 @@ namespace ModuleHost
             { "ytapv", () => new YtaPvJob() },
             { "devicestatus", () => new DeviceStatusJob() },
             { "parlist", () => new ParListJob() },
+            { "ejaservice", () => new EjaServiceJob() },
+            { "ejxservice1", () => new EjxService1Job() },
+            { "ejxservice2", () => new EjxService2Job() },
         };
 
         /// <summary>
