@@ -26,6 +26,7 @@ namespace ModuleHost
             { "ejaservice", () => new EjaServiceJob() },
             { "ejxservice1", () => new EjxService1Job() },
             { "ejxservice2", () => new EjxService2Job() },
+            { "torsadex", () => new TorsadexJob() },
         };
 
         /// <summary>
