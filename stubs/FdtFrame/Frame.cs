@@ -148,6 +148,26 @@ namespace FdtFrame
             return (Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction)Call(Model.DtmFunctionsManager, "GetFunction", invokeId);
         }
 
+        /// <summary>
+        /// Starts a new DTM instance, goes online and opens the function's user interface, which registers its DTM
+        /// function under the invoke id. Close it with CloseFunction: communication stops only when no online function
+        /// runs.
+        /// </summary>
+        public Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction OpenOnlineFunction(int functionId, out UserInterfaceFunctionComponent ui)
+        {
+            Start(DatasetState.DatasetCreate);
+            GoOnline();
+            ui = Open(functionId, new FrameUi());
+            return (Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction)Call(Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
+        }
+
+        /// <summary>Closes the function's user interface, then stops communication and releases the DTM instance.</summary>
+        public void CloseFunction(UserInterfaceFunctionComponent ui)
+        {
+            Host.CloseUserInterface(ui);
+            Stop();
+        }
+
         /// <summary>Hands a request to the DTM function as YDeviceModel.ProcessUiMessage does (BeginSendMessages) and returns the answer.</summary>
         public static DtmResponseMessage SendToFunction(Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction function, DtmRequestMessage request)
         {

@@ -75,7 +75,7 @@ namespace FdtFrame
             }
         }
 
-        private static string Hex(byte[] bytes)
+        internal static string Hex(byte[] bytes)
         {
             return bytes == null ? "(none)" : BitConverter.ToString(bytes);
         }

@@ -45,7 +45,7 @@ namespace FdtFrame.Jobs
             }
             var names = input.Skip(1).Where(i => !i.Contains("=")).ToList();
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, Convert.ToInt32(input[0]), out ui);
+            var function = frame.OpenOnlineFunction(Convert.ToInt32(input[0]), out ui);
             var read = (ReadParameterResponseMessage)Send(function, ui.InvokeId, new ReadParameterRequestMessage { Parameters = names });
             var values = (GetParameterValueResponseMessage)Send(function, ui.InvokeId, new GetParameterValueRequestMessage { Parameters = names });
             var text = string.Format("function {0}: {1}\nread: {2}\n", input[0], function.GetType().FullName, read.IsSucceed ? "ok" : "failed");
@@ -54,7 +54,7 @@ namespace FdtFrame.Jobs
                 var bytes = value.Value as BinaryByteArrayValue;
                 text += string.Format("{0}: {1}\n", value.Name, !value.isValid ? "(none)" : bytes != null ? BitConverter.ToString(bytes.Value) : Convert.ToString(value.Value.Value, CultureInfo.InvariantCulture));
             }
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -71,11 +71,11 @@ namespace FdtFrame.Jobs
                 frame.Device.Memory[address + (uint)i] = bytes[i];
             }
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, Convert.ToInt32(input[0]), out ui);
+            var function = frame.OpenOnlineFunction(Convert.ToInt32(input[0]), out ui);
             var response = (ReadMemoryResponseMessage)Send(function, ui.InvokeId, new ReadMemoryRequestMessage { Address = address, Length = Convert.ToUInt32(input[2]) });
             var text = string.Format("function {0}: {1}\n", input[0], function.GetType().FullName);
             text += string.Format("read memory {0}, {1} bytes: {2}\n", address, input[2], response.IsSucceed ? BitConverter.ToString(response.Data) : "failed");
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -87,13 +87,13 @@ namespace FdtFrame.Jobs
         {
             frame.Device.SettingCommands[226] = 1;
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, Convert.ToInt32(input[0]), out ui);
+            var function = frame.OpenOnlineFunction(Convert.ToInt32(input[0]), out ui);
             var response = (ClearRecoverCountResponseMessage)Send(function, ui.InvokeId, new ClearRecoverCountRequestMessage());
             byte[] sent;
             frame.Device.LastRequest.TryGetValue(226, out sent);
             var text = string.Format("function {0}: {1}\n", input[0], function.GetType().FullName);
             text += string.Format("clear recover count: {0} (device got command 226 {1})\n", response.IsSucceed ? "ok" : "failed", sent == null ? "(none)" : BitConverter.ToString(sent));
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -111,7 +111,7 @@ namespace FdtFrame.Jobs
             frame.Device.UsePairs(FieldDevice.Device.SelvatraPairs);
             frame.Device.SetHartData(154, id, id.Concat(Float(Convert.ToSingle(input[0], CultureInfo.InvariantCulture))).ToArray());
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 7202, out ui);
+            var function = frame.OpenOnlineFunction(7202, out ui);
             var text = string.Format("function {0}: {1}\n", 7202, function.GetType().FullName);
             text += ReadTla(function, ui.InvokeId);
             var value = new BinaryByteArrayValue(BitConverter.GetBytes(Convert.ToSingle(input[1], CultureInfo.InvariantCulture)));
@@ -120,7 +120,7 @@ namespace FdtFrame.Jobs
             frame.Device.Hart(154, id, out sent);
             text += string.Format("write TLA: {0} (device answers command 154 with {1})\n", write.IsSucceed ? "ok" : "failed", sent == null ? "(none)" : BitConverter.ToString(sent));
             text += ReadTla(function, ui.InvokeId);
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -129,24 +129,6 @@ namespace FdtFrame.Jobs
             var read = (AdvFunc.ReadParameterResponseMessage)SendAdvFunc(function, invokeId, new AdvFunc.ReadParameterRequestMessage { Parameters = new List<string> { "TLA" } });
             var bytes = read.Responses == null ? null : read.Responses[0].Value as BinaryByteArrayValue;
             return "read TLA: " + (read.IsSucceed && bytes != null ? BitConverter.ToSingle(bytes.Value, 0).ToString(CultureInfo.InvariantCulture) : "failed") + "\n";
-        }
-
-        /// <summary>
-        /// Goes online and opens the function's user interface, which registers its DTM function under the invoke id.
-        /// The user interface stays open until Close: communication stops only when no online function runs.
-        /// </summary>
-        private static IYDtmFunction OpenOnline(Frame frame, int functionId, out UserInterfaceFunctionComponent ui)
-        {
-            frame.Start(DatasetState.DatasetCreate);
-            frame.GoOnline();
-            ui = frame.Open(functionId, new FrameUi());
-            return (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
-        }
-
-        private static void Close(Frame frame, UserInterfaceFunctionComponent ui)
-        {
-            frame.Host.CloseUserInterface(ui);
-            frame.Stop();
         }
 
         /// <summary>Sends a request as part 102's user interface wraps it (DRSServiceDtmRequestMessage).</summary>

@@ -31,7 +31,7 @@ namespace FdtFrame.Jobs
             string log = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Welbetor\AdvanceFunctions\RCCT\logs\"), "rcct.log");
             long logged = File.Exists(log) ? new FileInfo(log).Length : 0;
             UserInterfaceFunctionComponent ui;
-            var function = Open(frame, 7013, out ui);
+            var function = frame.OpenOnlineFunction(7013, out ui);
             var response = (ActivateDtmResponseMessage)Frame.SendToFunction(function, new ActivateDtmRequestMessage(ui.InvokeId, key));
             var text = string.Format("function {0}: {1}\n", 7013, function.GetType().FullName);
             text += "activate: " + (response.IsActivated ? "activated" : "refused") + "\n";
@@ -55,7 +55,7 @@ namespace FdtFrame.Jobs
         {
             Environment.SetEnvironmentVariable("PROGRAMFILES(X86)", Path.Combine(Path.GetDirectoryName(typeof(LicenseJobs).Assembly.Location), "ProgramFiles"));
             UserInterfaceFunctionComponent ui;
-            var function = Open(frame, 20005, out ui);
+            var function = frame.OpenOnlineFunction(20005, out ui);
             var text = string.Format("function {0}: {1}\n", 20005, function.GetType().FullName);
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), @"WELBETOR\DTM\DTMev\AdvancedUI\FlowNavigator\R2.01.00");
             Directory.CreateDirectory(folder);
@@ -99,18 +99,6 @@ namespace FdtFrame.Jobs
             frame.Host.CloseUserInterface(ui);
             frame.Stop();
             return text;
-        }
-
-        /// <summary>
-        /// Opens the function's user interface online (its DTM function registers under the invoke id); it is closed
-        /// before communication stops, which waits while an online function runs.
-        /// </summary>
-        private static IYDtmFunction Open(Frame frame, int functionId, out UserInterfaceFunctionComponent ui)
-        {
-            frame.Start(DatasetState.DatasetCreate);
-            frame.GoOnline();
-            ui = frame.Open(functionId, new FrameUi());
-            return (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
         }
 
         private static string ReadFrom(string file, long offset)

@@ -73,7 +73,7 @@ namespace FdtFrame.Jobs
             var names = new[] { "VK0", "VKT1", "VKT2" };
             Parameters(frame, names.Select(n => Tuple.Create(n, ValueType.FLOAT, (uint)4)).ToArray());
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 7012, out ui);
+            var function = frame.OpenOnlineFunction(7012, out ui);
             var invokeId = ui.InvokeId;
             var values = input.Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
             var response = (ReynoldsCompensationWriteResponseMessage)Frame.SendToFunction(function,
@@ -83,7 +83,7 @@ namespace FdtFrame.Jobs
             {
                 text += string.Format(CultureInfo.InvariantCulture, "device {0} = {1}\n", names[i], BitConverter.ToSingle(Device(frame, i).Reverse().ToArray(), 0));
             }
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -97,14 +97,14 @@ namespace FdtFrame.Jobs
             frame.Device.SetHartData(ReadCommand, new byte[] { 0, 1 }, new byte[] { 0, 1, 0, 0 });
             frame.Device.SetHartData(ReadCommand, new byte[] { 0, 2 }, new byte[] { 0, 2, Convert.ToByte(input[0]) });
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 7013, out ui);
+            var function = frame.OpenOnlineFunction(7013, out ui);
             var invokeId = ui.InvokeId;
             var response = (ReadCurrentResultNoResponseMessage)Frame.SendToFunction(function, new ReadCurrentResultNoRequestMessage(invokeId));
             var key = Device(frame, 0);
             var text = string.Format("function {0}: {1}\n", 7013, function.GetType().FullName);
             // The function takes the number from an FF integer value; the HART device model gives an unsigned one (UIntValue), which it reads as 0.
             text += string.Format("read: {0}, current result number {1}\ndevice PROTECTION_key_code = {2} after {3} writes\n", response.IsSuccessed ? "ok" : "failed", response.TuHCCurrentResultNumber, key[0] << 8 | key[1], frame.Device.ConfigChangeCounter);
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -140,32 +140,14 @@ namespace FdtFrame.Jobs
         {
             Parameters(frame, Tuple.Create("PROTECTION_key_code", ValueType.UNSIGNED, (uint)2));
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 7004, out ui);
+            var function = frame.OpenOnlineFunction(7004, out ui);
             var invokeId = ui.InvokeId;
             var response = (RestoreParametersResponse)Frame.SendToFunction(function,
                 new RestoreParametersRequest(invokeId, input[0], (BackupScope)Enum.Parse(typeof(BackupScope), input[1])));
             var key = Device(frame, 0);
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return string.Format("function {0}: {1}\nrestore: {2} {3}\ndevice PROTECTION_key_code = {4}\n", 7004, function.GetType().FullName,
                 response.IsSucessuful ? "ok" : "failed", (response.Details ?? "").Split('\n')[0], key[0] << 8 | key[1]);
-        }
-
-        /// <summary>
-        /// Goes online and opens the function's user interface (which registers its DTM function under the invoke id); it
-        /// stays open until Close, as communication stops only when no online function runs.
-        /// </summary>
-        private static IYDtmFunction OpenOnline(Frame frame, int functionId, out UserInterfaceFunctionComponent ui)
-        {
-            frame.Start(DatasetState.DatasetCreate);
-            frame.GoOnline();
-            ui = frame.Open(functionId, new FrameUi());
-            return (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
-        }
-
-        private static void Close(Frame frame, UserInterfaceFunctionComponent ui)
-        {
-            frame.Host.CloseUserInterface(ui);
-            frame.Stop();
         }
 
         /// <summary>

@@ -35,11 +35,11 @@ namespace FdtFrame.Jobs
                 }
             }
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 9001, out ui);
+            var function = frame.OpenOnlineFunction(9001, out ui);
             var invokeId = ui.InvokeId;
             var text = Header(function, invokeId, 9001);
-            text += Read(function, invokeId, input.Where(i => !i.Contains("=")).ToList(), v => Hex(v) + " (" + v.Aggregate(0UL, (n, b) => n << 8 | b) + ")");
-            Close(frame, ui);
+            text += Read(function, invokeId, input.Where(i => !i.Contains("=")).ToList(), v => Program.Hex(v) + " (" + v.Aggregate(0UL, (n, b) => n << 8 | b) + ")");
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -61,17 +61,17 @@ namespace FdtFrame.Jobs
             }
             frame.Device.SettingCommands[225] = 1;
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 9002, out ui);
+            var function = frame.OpenOnlineFunction(9002, out ui);
             var invokeId = ui.InvokeId;
             var text = Header(function, invokeId, 9002);
-            text += Read(function, invokeId, new List<string> { "Serial_No", "Style_No" }, v => Hex(v) + " (" + v.Aggregate(0UL, (n, b) => n << 8 | b) + ")");
+            text += Read(function, invokeId, new List<string> { "Serial_No", "Style_No" }, v => Program.Hex(v) + " (" + v.Aggregate(0UL, (n, b) => n << 8 | b) + ")");
             var memory = (ReadMemoryResponseMessage)Send(function, invokeId, new ReadMemoryRequestMessage { Address = address, Length = (uint)(input.Length - 3) });
-            text += string.Format("memory {0:X6} ({1} bytes): {2} {3}\n", address, input.Length - 3, memory.IsSucceed ? "ok" : "failed", Hex(memory.Data));
+            text += string.Format("memory {0:X6} ({1} bytes): {2} {3}\n", address, input.Length - 3, memory.IsSucceed ? "ok" : "failed", Program.Hex(memory.Data));
             var clear = (ClearRecoverCountResponseMessage)Send(function, invokeId, new ClearRecoverCountRequestMessage());
             byte[] sent;
             frame.Device.LastRequest.TryGetValue(225, out sent);
-            text += string.Format("clear recover count: {0} (device got command 225 {1})\n", clear.IsSucceed ? "ok" : "failed", Hex(sent));
-            Close(frame, ui);
+            text += string.Format("clear recover count: {0} (device got command 225 {1})\n", clear.IsSucceed ? "ok" : "failed", Program.Hex(sent));
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -88,33 +88,13 @@ namespace FdtFrame.Jobs
             }
             frame.Device.SetHartData(198, new byte[] { 18 }, table.Concat(new byte[16]).ToArray());
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 9004, out ui);
+            var function = frame.OpenOnlineFunction(9004, out ui);
             var invokeId = ui.InvokeId;
             var text = Header(function, invokeId, 9004);
             text += Read(function, invokeId, new List<string> { "Flow_Coefficient_19", "Flow_Coefficient_20" },
-                v => Hex(v) + " (" + BitConverter.ToSingle(v.Reverse().ToArray(), 0).ToString(CultureInfo.InvariantCulture) + ")");
-            Close(frame, ui);
+                v => Program.Hex(v) + " (" + BitConverter.ToSingle(v.Reverse().ToArray(), 0).ToString(CultureInfo.InvariantCulture) + ")");
+            frame.CloseFunction(ui);
             return text;
-        }
-
-        /// <summary>
-        /// Goes online and opens the function's user interface, which registers its DTM function under the invoke id
-        /// (the functions reach the device through the device model's dispatcher, hence ServeMessageBoxEnums).
-        /// </summary>
-        private static IYDtmFunction OpenOnline(Frame frame, int functionId, out UserInterfaceFunctionComponent ui)
-        {
-            Frame.ServeMessageBoxEnums();
-            frame.Start(DatasetState.DatasetCreate);
-            frame.GoOnline();
-            ui = frame.Open(functionId, new FrameUi());
-            return (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
-        }
-
-        /// <summary>Closes the user interface (communication stops only when no online function runs) and goes offline.</summary>
-        private static void Close(Frame frame, UserInterfaceFunctionComponent ui)
-        {
-            frame.Host.CloseUserInterface(ui);
-            frame.Stop();
         }
 
         private static AdvanceFunctionResponseMessage Send(IYDtmFunction function, Guid invokeId, AdvanceFunctionRequestMessage request)
@@ -141,11 +121,6 @@ namespace FdtFrame.Jobs
                 text += value.Parameter.ID + ": " + (bytes != null ? show(bytes.Value) : str != null ? str.Value : "(none)") + "\n";
             }
             return text;
-        }
-
-        private static string Hex(byte[] bytes)
-        {
-            return bytes == null ? "(none)" : BitConverter.ToString(bytes);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace FdtFrame.Jobs
             frame.Device.SetHartData(140, Id(2309), Id(2309).Concat(Float(input[0])).ToArray());
             frame.Device.SetHartData(128, Id(11500), Id(11500).Concat(new[] { Convert.ToByte(input[1]) }).ToArray());
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 10001, out ui);
+            var function = frame.OpenOnlineFunction(10001, out ui);
             Func<AdvanceFunctionRequestMessage, AdvanceFunctionResponseMessage> send =
                 request => ((AxgResponse)Frame.SendToFunction(function, new AxgRequest(ui.InvokeId, request))).Message;
             var text = string.Format("function {0}: {1}\n", 10001, function.GetType().FullName);
@@ -46,7 +46,7 @@ namespace FdtFrame.Jobs
             }
             var activate = (Vf.ActivateDtmResponseMessage)send(new Vf.ActivateDtmRequestMessage(ui.InvokeId, input.Length > 2 ? input[2] : ""));
             text += "licence: " + (activate.IsActivated ? "activated" : "refused") + "\n";
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -62,7 +62,7 @@ namespace FdtFrame.Jobs
             frame.Device.SetHartData(140, Id(2309), Id(2309).Concat(Float(input[0])).ToArray());
             frame.Device.SetHartData(128, Id(11500), Id(11500).Concat(new[] { Convert.ToByte(input[1]) }).ToArray());
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 10006, out ui);
+            var function = frame.OpenOnlineFunction(10006, out ui);
             var invokeId = ui.InvokeId;
             var text = string.Format("function {0}: {1}\n", 10006, function.GetType().FullName);
             var info = (Vf.GetDeviceTypeInfoFromBLResponseMessage)Send(function, invokeId, new Vf.GetDeviceTypeInfoFromBLRequestMessage());
@@ -76,7 +76,7 @@ namespace FdtFrame.Jobs
             text += "write Verification mode: " + (write.IsSucceed ? "ok" : "failed " + Error(write.ErrorInfo, write.Responses)) + "\n";
             text += ReadVf(function, invokeId, names);
             text += Activate(function, invokeId, input.Length > 3 ? input[3] : "");
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -102,7 +102,7 @@ namespace FdtFrame.Jobs
             frame.Device.SetHartData(140, Id(20210), Id(20210).Concat(new[] { Convert.ToByte(input[1]) }).ToArray());
             frame.Device.SettingCommands[180] = 2;
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 7201, out ui);
+            var function = frame.OpenOnlineFunction(7201, out ui);
             var invokeId = ui.InvokeId;
             var text = string.Format("function {0}: {1}\n", 7201, function.GetType().FullName);
             var protect = (AdvFunc.ReadWriteProtectResponseMessage)Send(function, invokeId, new AdvFunc.ReadWriteProtectRequestMessage());
@@ -114,7 +114,7 @@ namespace FdtFrame.Jobs
             frame.Device.LastRequest.TryGetValue(180, out sent);
             text += string.Format("PIN: {0} (device got command 180 {1})\n", pin.IsSucceed ? "ok" : "failed", sent == null ? "(none)" : BitConverter.ToString(sent));
             text += Activate(function, invokeId, input.Length > 3 ? input[3] : "");
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
         }
 
@@ -129,7 +129,7 @@ namespace FdtFrame.Jobs
             frame.Device.SetHartData(154, Id(24014), Id(24014).Concat(Float(input[0])).ToArray());
             frame.Device.SetHartData(140, Id(20100), Id(20100).Concat(new byte[] { 0 }).ToArray());
             UserInterfaceFunctionComponent ui;
-            var function = OpenOnline(frame, 7204, out ui);
+            var function = frame.OpenOnlineFunction(7204, out ui);
             var invokeId = ui.InvokeId;
             var text = string.Format("function {0}: {1}\n", 7204, function.GetType().FullName);
             var before = (Maintenance.ReadTLAResponseMessage)Send(function, invokeId, new Maintenance.ReadTLARequestMessage());
@@ -140,27 +140,8 @@ namespace FdtFrame.Jobs
             text += "TLA: " + (after.IsSucceed ? after.TLAValue.ToString(CultureInfo.InvariantCulture) : "failed") + "\n";
             var protect = (AdvFunc.ReadWriteProtectResponseMessage)Send(function, invokeId, new AdvFunc.ReadWriteProtectRequestMessage());
             text += "write protect: " + (protect.IsSucceed ? (protect.IsProtected ? "on" : "off") : "failed") + "\n";
-            Close(frame, ui);
+            frame.CloseFunction(ui);
             return text;
-        }
-
-        /// <summary>
-        /// Goes online and opens the function's user interface (which registers its DTM function under the invoke id); it
-        /// stays open until Close, as communication stops only when no online function runs.
-        /// </summary>
-        private static IYDtmFunction OpenOnline(Frame frame, int functionId, out UserInterfaceFunctionComponent ui)
-        {
-            Frame.ServeMessageBoxEnums();
-            frame.Start(DatasetState.DatasetCreate);
-            frame.GoOnline();
-            ui = frame.Open(functionId, new FrameUi());
-            return (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
-        }
-
-        private static void Close(Frame frame, UserInterfaceFunctionComponent ui)
-        {
-            frame.Host.CloseUserInterface(ui);
-            frame.Stop();
         }
 
         /// <summary>Sends a request as the advanced-function user interfaces of parts 194, 201 and 204 wrap it.</summary>
