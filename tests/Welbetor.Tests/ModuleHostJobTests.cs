@@ -25,9 +25,6 @@ namespace Welbetor.Tests
     [Collection("Module host")]
     public class ModuleHostJobTests : IDisposable
     {
-        private static readonly FieldInfo MarshalingControl =
-            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
-
         private readonly ITestOutputHelper output;
 
         public ModuleHostJobTests(ITestOutputHelper output)
@@ -44,37 +41,7 @@ namespace Welbetor.Tests
         {
             var job = new T { Manager = ModuleHost.Program.CreateManager(), Input = input };
             before?.Invoke(job);
-            bool ok = false;
-            Exception failure = null;
-            var ui = new Thread(() =>
-            {
-                var marshaling = new Control();
-                marshaling.CreateControl();
-                object saved = MarshalingControl?.GetValue(null);
-                MarshalingControl?.SetValue(null, marshaling);
-                try
-                {
-                    ok = ModuleHost.Program.Run(job);
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
-                finally
-                {
-                    MarshalingControl?.SetValue(null, saved);
-                    marshaling.Dispose();
-                }
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(TimeSpan.FromSeconds(120)), "the job did not end");
-            foreach (string line in job.Result)
-                output.WriteLine(line);
-            Assert.Null(failure);
-            Assert.True(ok, string.Join("\n", job.Result));
-            Assert.DoesNotContain(job.Result, line => line.StartsWith("exception in the module") || line.StartsWith("timed out"));
-            return job;
+            return ModuleHostRun.Run(job, output);
         }
 
         [Fact]
@@ -169,6 +136,52 @@ namespace Welbetor.Tests
             // (ModuleHost is referenced with ExcludeAssets="compile").
             var processing = (DDProcessing)typeof(SdkManager).GetProperty("DDProcessing").GetValue(job.Manager);
             Assert.Equal(new[] { "menu_write: damping = 3.75" }, processing.Writes);
+        }
+    }
+
+    /// <summary>
+    /// Runs a module host job on its own STA thread, with Windows Forms' marshaling control pointed at a control of
+    /// that thread for the run: under Mono the context posts to the control made first in the process, which a
+    /// finished thread no longer serves.
+    /// </summary>
+    internal static class ModuleHostRun
+    {
+        private static readonly FieldInfo MarshalingControl =
+            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+
+        public static T Run<T>(T job, ITestOutputHelper output) where T : ModuleJob
+        {
+            bool ok = false;
+            Exception failure = null;
+            var ui = new Thread(() =>
+            {
+                var marshaling = new Control();
+                marshaling.CreateControl();
+                object saved = MarshalingControl?.GetValue(null);
+                MarshalingControl?.SetValue(null, marshaling);
+                try
+                {
+                    ok = ModuleHost.Program.Run(job);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                finally
+                {
+                    MarshalingControl?.SetValue(null, saved);
+                    marshaling.Dispose();
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(TimeSpan.FromSeconds(120)), "the job did not end");
+            foreach (string line in job.Result)
+                output.WriteLine(line);
+            Assert.Null(failure);
+            Assert.True(ok, string.Join("\n", job.Result));
+            Assert.DoesNotContain(job.Result, line => line.StartsWith("exception in the module") || line.StartsWith("timed out"));
+            return job;
         }
     }
 

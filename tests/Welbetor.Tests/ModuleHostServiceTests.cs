@@ -24,9 +24,6 @@ namespace Welbetor.Tests
     [Collection("Module host")]
     public class ModuleHostServiceTests
     {
-        private static readonly FieldInfo MarshalingControl =
-            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
-
         private readonly ITestOutputHelper output;
 
         public ModuleHostServiceTests(ITestOutputHelper output)
@@ -105,37 +102,7 @@ namespace Welbetor.Tests
 
         private T Run<T>(T job) where T : ModuleJob
         {
-            bool ok = false;
-            Exception failure = null;
-            var ui = new Thread(() =>
-            {
-                var marshaling = new Control();
-                marshaling.CreateControl();
-                object saved = MarshalingControl?.GetValue(null);
-                MarshalingControl?.SetValue(null, marshaling);
-                try
-                {
-                    ok = ModuleHost.Program.Run(job);
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
-                finally
-                {
-                    MarshalingControl?.SetValue(null, saved);
-                    marshaling.Dispose();
-                }
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(TimeSpan.FromSeconds(120)), "the job did not end");
-            foreach (string line in job.Result)
-                output.WriteLine(line);
-            Assert.Null(failure);
-            Assert.True(ok, string.Join("\n", job.Result));
-            Assert.DoesNotContain(job.Result, line => line.StartsWith("exception in the module") || line.StartsWith("timed out"));
-            return job;
+            return ModuleHostRun.Run(job, output);
         }
 
         private BehindCheck<T> ReadBehindCheck<T>(Action<Device> answers, Func<Control, bool> done, Action<Control> read = null)
