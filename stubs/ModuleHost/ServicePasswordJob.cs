@@ -78,8 +78,9 @@ namespace ModuleHost
             if (!typed || ++polls < 5)
                 return false;
             bool opened = Field(Page, "m_comModule") != null;
+            var statusBar = Field(Page, "statusBar") as Control;
             Result.Add(Name + (opened
-                ? ": password accepted, service opened"
+                ? ": password accepted, service opened" + (statusBar == null ? "" : ", status '" + statusBar.Text + "'")
                 : ": password refused, the service stays closed"));
             Finish(true);
             return true;
