@@ -113,6 +113,37 @@ namespace DTMCalibModule
 
 		}
 		#endregion
+
+		/// <summary>
+		/// Reads the module's configuration (parameter list and write menu), gives the start page its
+		/// list and the device reader that sends the new password, and observes the parameters.
+		/// </summary>
+		public override void Initialize(string moduleID, int lFunctionId, string bstrInitialization, SDKTYPELIBLib.ISDKManager pSDKManager)
+		{
+			base.Initialize(moduleID, lFunctionId, bstrInitialization, pSDKManager);
+
+			CXMLReader reader = new CXMLReader(m_SDKManager.DDInformation.DataPath + "\\SdkModuleConf_schema.xsd");
+			reader.Open(m_SDKManager.DDInformation.DataPath + "\\" + m_bstrInitialization);
+			reader.Read();
+			m_actXParList = (SdkActXParList)reader.GetParList();
+
+			m_SDKAsyncStatus = new AsyncStatus();
+			m_comModule = new EJXHartCmm(m_SDKAsyncStatus);
+			m_comModuleSDK = m_comModule;
+			m_comModuleSDK.Initialize(m_moduleID, (int)m_lFunctionId, m_bstrInitialization, m_SDKManager);
+
+			m_deviceReader = new DeviceReader();
+			m_deviceReader.PopulateParamList(m_actXParList);
+			m_deviceReader.Initialize(m_comModuleSDK, m_comModule);
+			m_SDKAsyncStatus.asyncResult += new AsyncResultHandler(m_deviceReader.SDKAsyncStatus_asyncResult);
+
+			wpStartPage.m_deviceReader = m_deviceReader;
+			wpStartPage.Initialize(this, m_actXParList, reader.GetPardisListNext());
+
+			m_actXParList.SDKManager = m_SDKManager;
+			m_actXParList.InitParamSet(SDKTYPELIBLib.enumSDKAccessType.enumSDKAccessType_Device);
+			m_actXParList.AttachListener(wpStartPage);
+		}
 	} // main class
 
 

@@ -46,5 +46,15 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
 
             return total > 0 ? mass / total : 0;
         }
+
+        /// <summary>
+        /// Nitrogen fraction x that gives the relative density G: G M_air = known mass +
+        /// x M_N2 + (1 - known - x) M_CH4.
+        /// </summary>
+        public static double NitrogenFromRelativeDensity(double relativeDensity, double knownMole, double knownMass)
+        {
+            double methane = MolarMass[Methane];
+            return (relativeDensity * MolarMassAir - knownMass - (1.0 - knownMole) * methane) / (MolarMass[Nitrogen] - methane);
+        }
     }
 }

@@ -3,15 +3,14 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Text;
-using System.Xml;
 using Welbetor.IA.Dyf.Fcw.Calculations.Commons;
 using Welbetor.IA.Dyf.Fcw.Calculations.Commons.CommonInterface;
 using Welbetor.IA.Dyf.Fcw.Calculations.Commons.Conversion;
 using Welbetor.IA.Dyf.Fcw.Calculations.Datatypes;
 using Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter;
 using Welbetor.IA.Dyf.Fcw.Calculations.Interfaces;
+using static Welbetor.IA.Dyf.Fcw.Calculations.CalculationHelper;
 
 namespace Welbetor.IA.Dyf.Fcw.Calculations
 {
@@ -428,7 +427,7 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
             this.state.NaturalGas = naturalGasSetupInfo;
             double known = co2Mole + h2Mole + coMole;
             double knownMass = co2Mole * Aga8.MolarMass[Aga8.CarbonDioxide] + h2Mole * Aga8.MolarMass[Aga8.Hydrogen] + coMole * Aga8.MolarMass[Aga8.CarbonMonoxide];
-            double n2Mole = this.NitrogenFromRelativeDensity(naturalGasSetupInfo.UI_RgRelDens, known, knownMass);
+            double n2Mole = Aga8.NitrogenFromRelativeDensity(naturalGasSetupInfo.UI_RgRelDens, known, knownMass);
             this.FillXAga(co2Mole, h2Mole, coMole, n2Mole);
         }
 
@@ -451,7 +450,7 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
             this.state.NaturalGas = naturalGasSetupInfo;
             double known = co2Mole + h2Mole;
             double knownMass = co2Mole * Aga8.MolarMass[Aga8.CarbonDioxide] + h2Mole * Aga8.MolarMass[Aga8.Hydrogen];
-            double n2Mole = this.NitrogenFromRelativeDensity(naturalGasSetupInfo.UI_RgRelDens, known, knownMass);
+            double n2Mole = Aga8.NitrogenFromRelativeDensity(naturalGasSetupInfo.UI_RgRelDens, known, knownMass);
             this.FillXAga(co2Mole, h2Mole, 0, n2Mole);
         }
 
@@ -697,11 +696,7 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
 
         public byte[] WriteBinaryFile()
         {
-            using (MemoryStream stream = new MemoryStream())
-            {
-                new DataContractSerializer(typeof(FcwCalculationsState)).WriteObject(stream, this.state);
-                return stream.ToArray();
-            }
+            return WriteObject(this.state);
         }
 
         public string ExportCalc(string filePath)
@@ -853,16 +848,6 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
         }
 
         /// <summary>
-        /// Nitrogen fraction x that gives the relative density G: G M_air = known mass +
-        /// x M_N2 + (1 - known - x) M_CH4.
-        /// </summary>
-        private double NitrogenFromRelativeDensity(double relativeDensity, double knownMole, double knownMass)
-        {
-            double methane = Aga8.MolarMass[Aga8.Methane];
-            return (relativeDensity * Aga8.MolarMassAir - knownMass - (1.0 - knownMole) * methane) / (Aga8.MolarMass[Aga8.Nitrogen] - methane);
-        }
-
-        /// <summary>
         /// Puts the 21 fractions back into the page's component fields, in the order the page maps them to Y21.
         /// </summary>
         private static void SetComponentMoles(NaturalGasSetupAgaInformation info, List<double> y)
@@ -912,96 +897,6 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
         private static int IndexOf(List<Dippr> list, Func<Dippr, bool> match)
         {
             return list == null ? -1 : list.FindIndex(d => d != null && match(d));
-        }
-
-        private static int Count(List<double> list)
-        {
-            return list == null ? 0 : list.Count;
-        }
-
-        private static double Span(List<double> list, int count)
-        {
-            return list.Take(count).Max() - list.Take(count).Min();
-        }
-
-        /// <summary>
-        /// count values from first to last, evenly spaced; one value when they are equal.
-        /// </summary>
-        private static double[] Steps(double first, double last, int count)
-        {
-            if (first == last || count < 2)
-            {
-                return new[] { last };
-            }
-
-            return Enumerable.Range(0, count).Select(i => first + (last - first) * i / (count - 1)).ToArray();
-        }
-
-        /// <summary>
-        /// Least-squares fit y = a + b x + c x^2 (c = 0 with two points); null when the normal
-        /// equations are singular.
-        /// </summary>
-        private static double[] FitQuadratic(double[] x, double[] y)
-        {
-            int n = x.Length;
-            if (n == 2)
-            {
-                double b2 = (y[1] - y[0]) / (x[1] - x[0]);
-                return new[] { y[0] - b2 * x[0], b2, 0.0 };
-            }
-
-            double[,] m = new double[3, 4];
-            for (int i = 0; i < n; i++)
-            {
-                double[] p = { 1, x[i], x[i] * x[i] };
-                for (int r = 0; r < 3; r++)
-                {
-                    for (int c = 0; c < 3; c++)
-                    {
-                        m[r, c] += p[r] * p[c];
-                    }
-
-                    m[r, 3] += p[r] * y[i];
-                }
-            }
-
-            for (int col = 0; col < 3; col++)
-            {
-                int pivot = col;
-                for (int r = col + 1; r < 3; r++)
-                {
-                    if (Math.Abs(m[r, col]) > Math.Abs(m[pivot, col]))
-                    {
-                        pivot = r;
-                    }
-                }
-
-                if (Math.Abs(m[pivot, col]) < 1E-300)
-                {
-                    return null;
-                }
-
-                for (int c = 0; c < 4; c++)
-                {
-                    double t = m[col, c];
-                    m[col, c] = m[pivot, c];
-                    m[pivot, c] = t;
-                }
-
-                for (int r = 0; r < 3; r++)
-                {
-                    if (r != col)
-                    {
-                        double f = m[r, col] / m[col, col];
-                        for (int c = col; c < 4; c++)
-                        {
-                            m[r, c] -= f * m[col, c];
-                        }
-                    }
-                }
-            }
-
-            return new[] { m[0, 3] / m[0, 0], m[1, 3] / m[1, 1], m[2, 3] / m[2, 2] };
         }
 
         /// <summary>
@@ -1121,43 +1016,6 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
             return Convert.ToString(value.Value, CultureInfo.InvariantCulture);
         }
 
-        private static void CheckCsvPath(string filePath)
-        {
-            if (filePath == null)
-            {
-                throw new ArgumentNullException("filePath");
-            }
-
-            if (!string.Equals(Path.GetExtension(filePath), ".csv", StringComparison.OrdinalIgnoreCase))
-            {
-                throw new ArgumentException("The report file must be a .csv file.", "filePath");
-            }
-        }
-
-        private static string WriteCsv(string filePath, string text)
-        {
-            CheckCsvPath(filePath);
-            string directory = Path.GetDirectoryName(filePath);
-            if (!string.IsNullOrEmpty(directory))
-            {
-                Directory.CreateDirectory(directory);
-            }
-
-            File.WriteAllText(filePath, text, Encoding.UTF8);
-            return text;
-        }
-
-        private static string Line(CultureInfo culture, string name, object value)
-        {
-            string text = Convert.ToString(value, culture) ?? string.Empty;
-            if (text.IndexOfAny(new[] { ',', '"', '\n' }) >= 0)
-            {
-                text = "\"" + text.Replace("\"", "\"\"") + "\"";
-            }
-
-            return name + "," + text;
-        }
-
         private string BuildUiCsv(CultureInfo culture)
         {
             FluidSetupInformation fluid = this.state.FluidSetup;
@@ -1228,31 +1086,8 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
 
         private static ResultInfo ReadState(byte[] data, out FcwCalculationsState read)
         {
-            read = null;
-            if (data == null || data.Length == 0)
-            {
-                return new ResultInfo() { ReturnValue = -1, ErrorInfo = "The file is empty." };
-            }
-
-            try
-            {
-                using (MemoryStream stream = new MemoryStream(data))
-                {
-                    read = new DataContractSerializer(typeof(FcwCalculationsState)).ReadObject(stream) as FcwCalculationsState;
-                }
-            }
-            catch (SerializationException exception)
-            {
-                return new ResultInfo() { ReturnValue = -1, ErrorInfo = exception.Message };
-            }
-            catch (XmlException exception)
-            {
-                return new ResultInfo() { ReturnValue = -1, ErrorInfo = exception.Message };
-            }
-
-            return read == null
-                ? new ResultInfo() { ReturnValue = -1, ErrorInfo = "The file holds no flow configuration." }
-                : new ResultInfo() { ReturnValue = 0, ErrorInfo = string.Empty };
+            string error = ReadObject(data, out read);
+            return new ResultInfo() { ReturnValue = error == null ? 0 : -1, ErrorInfo = error ?? string.Empty };
         }
 
         #endregion

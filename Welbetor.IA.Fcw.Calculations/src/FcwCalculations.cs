@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Text;
-using System.Xml;
 using Welbetor.IA.Fcw.Calculations.Commons.Conversion;
 using Welbetor.IA.Fcw.Calculations.Datatypes;
 using Welbetor.IA.Fcw.Calculations.Datatypes.Parameter;
 using Welbetor.IA.Fcw.Calculations.Interfaces;
+using static Welbetor.IA.Dyf.Fcw.Calculations.CalculationHelper;
 
 namespace Welbetor.IA.Fcw.Calculations
 {
@@ -444,7 +442,7 @@ namespace Welbetor.IA.Fcw.Calculations
             this.state.NaturalGas = naturalGasSetupInfo;
             double known = co2Mole + h2Mole + coMole;
             double knownMass = co2Mole * Aga8.MolarMass[Aga8.CarbonDioxide] + h2Mole * Aga8.MolarMass[Aga8.Hydrogen] + coMole * Aga8.MolarMass[Aga8.CarbonMonoxide];
-            this.FillXAga(co2Mole, h2Mole, coMole, NitrogenFromRelativeDensity(naturalGasSetupInfo.UI_RgRelDens, known, knownMass));
+            this.FillXAga(co2Mole, h2Mole, coMole, Aga8.NitrogenFromRelativeDensity(naturalGasSetupInfo.UI_RgRelDens, known, knownMass));
         }
 
         /// <summary>
@@ -465,7 +463,7 @@ namespace Welbetor.IA.Fcw.Calculations
         {
             this.state.NaturalGas = naturalGasSetupInfo;
             double knownMass = co2Mole * Aga8.MolarMass[Aga8.CarbonDioxide] + h2Mole * Aga8.MolarMass[Aga8.Hydrogen];
-            this.FillXAga(co2Mole, h2Mole, 0, NitrogenFromRelativeDensity(naturalGasSetupInfo.UI_RgRelDens, co2Mole + h2Mole, knownMass));
+            this.FillXAga(co2Mole, h2Mole, 0, Aga8.NitrogenFromRelativeDensity(naturalGasSetupInfo.UI_RgRelDens, co2Mole + h2Mole, knownMass));
         }
 
         #endregion
@@ -700,19 +698,13 @@ namespace Welbetor.IA.Fcw.Calculations
             report.Append(this.BuildUiCsv(culture));
             report.Append(this.BuildXmtrCsv(culture));
             report.Append(this.BuildCalcCsv(culture));
-            string directory = Path.GetDirectoryName(filePath);
-            if (!string.IsNullOrEmpty(directory))
-            {
-                Directory.CreateDirectory(directory);
-            }
-
-            File.WriteAllText(filePath, report.ToString(), Encoding.UTF8);
+            WriteCsv(filePath, report.ToString());
             return filePath;
         }
 
         public virtual byte[] WriteBinaryFile()
         {
-            return Serialize(this.StateToSave());
+            return WriteObject(this.StateToSave());
         }
 
         public string ExportCalc()
@@ -777,42 +769,10 @@ namespace Welbetor.IA.Fcw.Calculations
             this.state = read;
         }
 
-        protected static byte[] Serialize<T>(T value)
-        {
-            using (MemoryStream stream = new MemoryStream())
-            {
-                new DataContractSerializer(typeof(T)).WriteObject(stream, value);
-                return stream.ToArray();
-            }
-        }
-
         protected static ResultInfo Deserialize<T>(byte[] data, out T read) where T : class
         {
-            read = null;
-            if (data == null || data.Length == 0)
-            {
-                return new ResultInfo() { ReturnValue = -1, ErrorInfo = "The file is empty." };
-            }
-
-            try
-            {
-                using (MemoryStream stream = new MemoryStream(data))
-                {
-                    read = new DataContractSerializer(typeof(T)).ReadObject(stream) as T;
-                }
-            }
-            catch (SerializationException exception)
-            {
-                return new ResultInfo() { ReturnValue = -1, ErrorInfo = exception.Message };
-            }
-            catch (XmlException exception)
-            {
-                return new ResultInfo() { ReturnValue = -1, ErrorInfo = exception.Message };
-            }
-
-            return read == null
-                ? new ResultInfo() { ReturnValue = -1, ErrorInfo = "The file holds no flow configuration." }
-                : new ResultInfo() { ReturnValue = 0, ErrorInfo = string.Empty };
+            string error = ReadObject(data, out read);
+            return new ResultInfo() { ReturnValue = error == null ? 0 : -1, ErrorInfo = error ?? string.Empty };
         }
 
         protected static PrimaryElementSetupInformation BasePrimaryElement(PrimaryElementSetupInformation element)
@@ -954,16 +914,6 @@ namespace Welbetor.IA.Fcw.Calculations
         }
 
         /// <summary>
-        /// Nitrogen fraction x that gives the relative density G: G M_air = known mass +
-        /// x M_N2 + (1 - known - x) M_CH4.
-        /// </summary>
-        private static double NitrogenFromRelativeDensity(double relativeDensity, double knownMole, double knownMass)
-        {
-            double methane = Aga8.MolarMass[Aga8.Methane];
-            return (relativeDensity * Aga8.MolarMassAir - knownMass - (1.0 - knownMole) * methane) / (Aga8.MolarMass[Aga8.Nitrogen] - methane);
-        }
-
-        /// <summary>
         /// Puts the 21 fractions into the page's component fields, in the order of Y21.
         /// </summary>
         private static void SetComponentMoles(NaturalGasSetupAgaInformation info, List<double> y)
@@ -1023,96 +973,6 @@ namespace Welbetor.IA.Fcw.Calculations
             return list == null ? -1 : list.FindIndex(d => d != null && match(d));
         }
 
-        private static int Count(List<double> list)
-        {
-            return list == null ? 0 : list.Count;
-        }
-
-        private static double Span(List<double> list, int count)
-        {
-            return list.Take(count).Max() - list.Take(count).Min();
-        }
-
-        /// <summary>
-        /// count values from first to last, evenly spaced; one value when they are equal.
-        /// </summary>
-        private static double[] Steps(double first, double last, int count)
-        {
-            if (first == last || count < 2)
-            {
-                return new[] { last };
-            }
-
-            return Enumerable.Range(0, count).Select(i => first + (last - first) * i / (count - 1)).ToArray();
-        }
-
-        /// <summary>
-        /// Least-squares fit y = a + b x + c x^2 (c = 0 with two points); null when the normal
-        /// equations are singular.
-        /// </summary>
-        private static double[] FitQuadratic(double[] x, double[] y)
-        {
-            int n = x.Length;
-            if (n == 2)
-            {
-                double b2 = (y[1] - y[0]) / (x[1] - x[0]);
-                return new[] { y[0] - b2 * x[0], b2, 0.0 };
-            }
-
-            double[,] m = new double[3, 4];
-            for (int i = 0; i < n; i++)
-            {
-                double[] p = { 1, x[i], x[i] * x[i] };
-                for (int r = 0; r < 3; r++)
-                {
-                    for (int c = 0; c < 3; c++)
-                    {
-                        m[r, c] += p[r] * p[c];
-                    }
-
-                    m[r, 3] += p[r] * y[i];
-                }
-            }
-
-            for (int col = 0; col < 3; col++)
-            {
-                int pivot = col;
-                for (int r = col + 1; r < 3; r++)
-                {
-                    if (Math.Abs(m[r, col]) > Math.Abs(m[pivot, col]))
-                    {
-                        pivot = r;
-                    }
-                }
-
-                if (Math.Abs(m[pivot, col]) < 1E-300)
-                {
-                    return null;
-                }
-
-                for (int c = 0; c < 4; c++)
-                {
-                    double t = m[col, c];
-                    m[col, c] = m[pivot, c];
-                    m[pivot, c] = t;
-                }
-
-                for (int r = 0; r < 3; r++)
-                {
-                    if (r != col)
-                    {
-                        double f = m[r, col] / m[col, col];
-                        for (int c = col; c < 4; c++)
-                        {
-                            m[r, c] -= f * m[col, c];
-                        }
-                    }
-                }
-            }
-
-            return new[] { m[0, 3] / m[0, 0], m[1, 3] / m[1, 1], m[2, 3] / m[2, 2] };
-        }
-
         private static ParameterDataValue EnumOf(List<FcwEnumEntry> units, int index)
         {
             FcwEnumEntry entry = units == null ? null : units.FirstOrDefault(u => u.Index == index);
@@ -1163,30 +1023,6 @@ namespace Welbetor.IA.Fcw.Calculations
             }
 
             return Convert.ToString(value.Value, CultureInfo.InvariantCulture);
-        }
-
-        private static void CheckCsvPath(string filePath)
-        {
-            if (filePath == null)
-            {
-                throw new ArgumentNullException("filePath");
-            }
-
-            if (!string.Equals(Path.GetExtension(filePath), ".csv", StringComparison.OrdinalIgnoreCase))
-            {
-                throw new ArgumentException("The report file must be a .csv file.", "filePath");
-            }
-        }
-
-        private static string Line(CultureInfo culture, string name, object value)
-        {
-            string text = Convert.ToString(value, culture) ?? string.Empty;
-            if (text.IndexOfAny(new[] { ',', '"', '\n' }) >= 0)
-            {
-                text = "\"" + text.Replace("\"", "\"\"") + "\"";
-            }
-
-            return name + "," + text;
         }
 
         private string BuildUiCsv(CultureInfo culture)

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using Welbetor.IA.Fcw.Calculations.Datatypes;
 using Welbetor.IA.Fcw.Calculations.Datatypes.Expand;
 using Welbetor.IA.Fcw.Calculations.Interfaces;
+using static Welbetor.IA.Dyf.Fcw.Calculations.CalculationHelper;
 using ExpandModeSelection = Welbetor.IA.Fcw.Calculations.Datatypes.Expand.ModeSelectionInformation;
 using ExpandPrimaryElement = Welbetor.IA.Fcw.Calculations.Datatypes.Expand.PrimaryElementSetupInformation;
 
@@ -105,7 +106,7 @@ namespace Welbetor.IA.Fcw.Calculations
         public byte[] WriteBinaryFile2()
         {
             ExpandPrimaryElement expand = this.State.PrimaryElement as ExpandPrimaryElement ?? new ExpandPrimaryElement();
-            return Serialize(new FcwExpandState()
+            return WriteObject(new FcwExpandState()
             {
                 Base = this.StateToSave(),
                 FlowCoefficient = this.flowCoefficient,

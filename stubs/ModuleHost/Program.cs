@@ -27,6 +27,8 @@ namespace ModuleHost
             { "ejxservice1", () => new EjxService1Job() },
             { "ejxservice2", () => new EjxService2Job() },
             { "torsadex", () => new TorsadexJob() },
+            { "calib", () => new CalibWriteProtectJob() },
+            { "launcher", () => new LauncherJob() },
         };
 
         /// <summary>

@@ -122,8 +122,6 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
         RangeEnum = 21,
         [EnumMember]
         Null = 22,
-        [EnumMember]
-        DIA_STRING = 23,
 
         /// <summary>
         /// HART device parameter types that the data converter leaves as read: packed BCD digits,
@@ -151,6 +149,7 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
         Enum = Enumerator,
         Index = UInt,
         Opaque = BinaryByteArray,
+        DIA_STRING = BinaryByteArray,
         Float32 = Float,
         Float64 = Double,
         Int32 = Int,

@@ -24,7 +24,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
     /// <summary>
     /// FCW Wizard View model
     /// </summary>
-    public class FcwWizardViewModel : ViewModelBase
+    public class FcwWizardViewModel : ViewModelBase, IFcwWizardViewModel
     {
         /// <summary>
         /// The collection view
@@ -218,8 +218,21 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         /// <value>The sequence manager.</value>
         internal SequenceManager SequenceManager
         {
-            get { return sequenceManager ?? (sequenceManager = new SequenceManager()); }
+            get { return sequenceManager ?? (sequenceManager = new SequenceManager(FcwSequenceUtility2.GetFlowConfigurationSequences(), FcwSequenceUtility2.GetSequenceView)); }
         }
+
+        /// <inheritdoc />
+        bool IFcwWizardViewModel.IsBusy
+        {
+            get { return IsBusy; }
+            set { IsBusy = value; }
+        }
+
+        /// <inheritdoc />
+        IFcwContext IFcwWizardViewModel.FcwContext => FcwContext;
+
+        /// <inheritdoc />
+        SequenceManager IFcwWizardViewModel.SequenceManager => SequenceManager;
 
         /// <summary>
         /// Gets or sets the current sequence.

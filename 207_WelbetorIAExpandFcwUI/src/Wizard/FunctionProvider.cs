@@ -37,7 +37,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         /// <summary>
         /// Holds the wizard view model
         /// </summary>
-        private readonly FcwWizardViewModel fcwWizardViewModel;
+        private readonly IFcwWizardViewModel fcwWizardViewModel;
 
         /// <summary>
         /// Holds the custom action list
@@ -127,7 +127,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         /// Constructor for FunctionProvider class
         /// </summary>
         /// <param name="fcwWizard">holds FcwWizardViewModel</param>
-        public FunctionProvider(FcwWizardViewModel fcwWizard)
+        public FunctionProvider(IFcwWizardViewModel fcwWizard)
         {
             this.fcwWizardViewModel = fcwWizard;
         }

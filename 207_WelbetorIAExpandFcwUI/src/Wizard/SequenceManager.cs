@@ -11,7 +11,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
     /// <summary>
     /// Sequence Manager class
     /// </summary>
-    internal class SequenceManager
+    public class SequenceManager
     {
         /// <summary>
         /// maintains a list of Sequence configurations
@@ -29,14 +29,22 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         private readonly List<SequenceModel> fcwSequences;
 
         /// <summary>
+        /// Builds the view of a page that has no cached view (the wizard's sequence utility)
+        /// </summary>
+        private readonly Func<Guid, FrameworkElement> buildSequenceView;
+
+        /// <summary>
         /// Constructor for Sequence Manager
         /// </summary>
-        public SequenceManager()
+        /// <param name="flowConfigurations">The wizard's flow configurations</param>
+        /// <param name="buildSequenceView">Builds the view of a page</param>
+        public SequenceManager(IEnumerable<FlowConfiguration> flowConfigurations, Func<Guid, FrameworkElement> buildSequenceView)
         {
+            this.buildSequenceView = buildSequenceView;
             // Must be created before GetAllFcwSequences runs, since that method returns early when
             // this list is null.
             configurationSequences = new List<FlowConfiguration>();
-            GetAllFcwSequences();
+            GetAllFcwSequences(flowConfigurations);
             // fcwSequences is readonly and assigned only here, so this check is always true in the
             // constructor; it is kept as a guard.
             if (fcwSequences == null)
@@ -156,7 +164,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
             });
             // Falls back to building the view when no cached content exists, so callers get a view
             // whenever the utility can produce one.
-            return view ?? FcwSequenceUtility2.GetSequenceView(pageId);
+            return view ?? buildSequenceView(pageId);
         }
 
         /// <summary>
@@ -249,14 +257,13 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         /// <summary>
         /// Gets all FCW sequences.
         /// </summary>
-        private void GetAllFcwSequences()
+        /// <param name="flowConfigurations">The wizard's flow configurations</param>
+        private void GetAllFcwSequences(IEnumerable<FlowConfiguration> flowConfigurations)
         {
             if (configurationSequences == null)
             {
                 return;
             }
-
-            var flowConfigurations = FcwSequenceUtility2.GetFlowConfigurationSequences();
 
             configurationSequences.AddRange(flowConfigurations);
         }

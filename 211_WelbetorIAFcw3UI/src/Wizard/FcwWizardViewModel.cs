@@ -10,14 +10,14 @@ using System.Windows.Threading;
 using Welbetor.IA.Fcw.Datatypes;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.Interfaces.Delegates;
-using SequenceModel = Welbetor.IA.ExpandFcw.UI.Wizard.SequenceModel;
+using Welbetor.IA.ExpandFcw.UI.Wizard;
 
 namespace Welbetor.IA.Fcw3.UI.Wizard
 {
     /// <summary>
     /// Sequence view model
     /// </summary>
-    public class FcwWizardViewModel : ViewModelBase
+    public class FcwWizardViewModel : ViewModelBase, IFcwWizardViewModel
     {
         /// <summary>
         /// The fcw ui function
@@ -225,8 +225,21 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
         /// </value>
         internal SequenceManager SequenceManager
         {
-            get { return this.sequenceManager ?? (this.sequenceManager = new SequenceManager()); }
+            get { return this.sequenceManager ?? (this.sequenceManager = new SequenceManager(FcwSequenceUtility.GetFlowConfigurationSequences(), FcwSequenceUtility.GetSequenceView)); }
         }
+
+        /// <inheritdoc />
+        bool IFcwWizardViewModel.IsBusy
+        {
+            get { return this.IsBusy; }
+            set { this.IsBusy = value; }
+        }
+
+        /// <inheritdoc />
+        IFcwContext IFcwWizardViewModel.FcwContext => this.FcwContext;
+
+        /// <inheritdoc />
+        SequenceManager IFcwWizardViewModel.SequenceManager => this.SequenceManager;
 
         /// <summary>
         /// Gets or sets the current sequence.

@@ -12,9 +12,10 @@ using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct.Dtm.Message;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Welbetor.IA.Rcct.Common.Util;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
 
 #if !RELEASE
 #endif

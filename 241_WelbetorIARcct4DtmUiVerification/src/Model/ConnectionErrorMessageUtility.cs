@@ -2,7 +2,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model
 {
     using System;
     using System.Windows;
-    using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+    using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
     using Welbetor.IA.WPF.Toolkit.Navigation;
 
     /// <summary>

@@ -6,6 +6,7 @@ using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
+using Properties = Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model
 {

@@ -6,7 +6,7 @@ using Microsoft.Reporting.WinForms;
 
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 
 using Welbetor.IA.Rcct.Common.Utilities;
 

@@ -3,6 +3,7 @@ using System.Windows.Input;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
 {

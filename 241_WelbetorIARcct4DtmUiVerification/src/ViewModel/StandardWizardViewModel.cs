@@ -10,6 +10,7 @@ using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View.Standard;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
 {

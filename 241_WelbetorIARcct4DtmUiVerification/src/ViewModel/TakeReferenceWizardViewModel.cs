@@ -2,6 +2,7 @@ using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.TakeReference;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
 {

@@ -1,5 +1,7 @@
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.TubeHealthCheck;
 using Welbetor.IA.WPF.Toolkit.Navigation;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.TubeHealthCheck;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
 {

@@ -5,10 +5,12 @@ using System.Text;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 using System.Windows;
 using System.Globalization;
 using Common = Welbetor.IA.Rcct.Common;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
 {

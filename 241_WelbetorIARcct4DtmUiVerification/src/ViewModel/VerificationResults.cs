@@ -1,6 +1,7 @@
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
 {
     using Welbetor.IA.WPF.Toolkit.MVVM.Attributes;
+    using Properties = Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 
     /// <summary>
     /// Define result of item

@@ -1,9 +1,10 @@
 using Fdt.Dtm;
 using System;
 using Welbetor.IA.Rcct.Common.DataTypes.Verification;
-using Welbetor.IA.Rcct.Common.Utility.Verification;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel
 {
@@ -15,8 +16,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel
         {
             wizardActions = new List<WizardActionItem>()
             {
-                new WizardActionItem((int)WizardActionId.BACK, Resources.Label_Back, Resources.Label_Back, false, false, ActionItemPostion.Left),
-                new WizardActionItem((int)WizardActionId.DONE, Resources.Label_OK, Resources.Label_OK, true, true, ActionItemPostion.Right)
+                new WizardActionItem((int)WizardActionId.Back, Resources.Label_Back, Resources.Label_Back, false, false, ActionItemPostion.Left),
+                new WizardActionItem((int)WizardActionId.Done, Resources.Label_OK, Resources.Label_OK, true, true, ActionItemPostion.Right)
             };
         }
 
@@ -54,7 +55,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel
             {
                 // OK saves through OnDataSaveAction rather than the base navigation; Back still
                 // goes to the base class.
-                case (int)WizardActionId.DONE:
+                case (int)WizardActionId.Done:
                     OnDataSaveAction();
                     break;
                 default:

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welbetor.IA.Dtm.AdvanceFunction.DataType.File;
-using Welbetor.IA.Rcct.Dtm.Message.Plugin.Interface;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.AdvanceFunction.UI.DataTypes;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel
 {

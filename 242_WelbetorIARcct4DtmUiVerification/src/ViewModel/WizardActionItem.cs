@@ -1,3 +1,4 @@
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel
 {
     /// <summary>

@@ -9,6 +9,7 @@ using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.UI.Interface;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
+using RelayCommand = Welbetor.IA.WPF.Toolkit.MVVM.Commands.RelayCommand;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Rcct.Common.DataTypes.Verification;
@@ -17,7 +18,9 @@ using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
-using Welbetor.IA.WPF.Toolkit.Common;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel
 {

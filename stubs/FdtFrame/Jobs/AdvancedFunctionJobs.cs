@@ -1,9 +1,11 @@
 // Stand-in for the FDT frame application: the jobs of the advanced-function framework (part 026's provider loaded
-// by part 103's YDtmFunctionsManager from the device type's AFP.config) and of the DRS tank calculation (part 183).
+// by part 103's YDtmFunctionsManager from the device type's AFP.config), of the DRS tank calculation (part 183) and of
+// the DRS point table (part 127's model with part 183's proxy agent: CSV file, DTM function, dataset).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Fdt.Dtm;
 using Fdt.Dtm.Functions;
 using Welbetor.IA.DRS.Datatypes.Data;
@@ -71,6 +73,62 @@ namespace FdtFrame.Jobs
             }
             frame.Host.Release(false);
             return text;
+        }
+
+        /// <summary>
+        /// The DRS point table as the tank wizard (part 127) moves it, the frame playing its file dialogs: the table is
+        /// read from a CSV file (UIParameters.LoadTankResultsFile), stored with the memo and the tank settings in the
+        /// DTM instance's dataset through the DTM function 8000 (SaveToDataset: UIParametersWrite and TankResultsWrite,
+        /// the proxy agent of part 183 standing for the UI function), read back from the dataset (LoadDataSet) and
+        /// written to a CSV file (SaveTankResultsFile). Input: the CSV file to read, the tank memo, the CSV file to write.
+        /// </summary>
+        public static string DrsTable(Frame frame, string[] input)
+        {
+            frame.Start(DatasetState.DatasetCreate);
+            SelectDefaultRevision(frame);
+            Guid invokeId;
+            var function = frame.OpenFunction(8000, out invokeId);
+            var agent = new Welbetor.IA.Dtm.DRS.BL.UIDataAccessProxyAgent(function);
+            var ui = Welbetor.IA.DRS.UI.Model.UIParameters.Instance;
+            var text = string.Format("function {0}: {1}\n", 8000, function.GetType().FullName);
+            text += "import: " + Run(done => Frame.Call(ui, "LoadTankResultsFile", input[0], done)) + ", " + ui.TankResults.Count + " points\n";
+            ui.TankMemo = input[1];
+            text += "save to dataset: " + Run(done => Frame.Call(ui, "SaveToDataset", agent, done)) + "\n";
+            ui.TankResults = new List<TankCalculationResult>();
+            ui.NumOfPoints = 1;
+            ui.TankMemo = string.Empty;
+            text += "load from dataset: " + Run(done => Frame.Call(ui, "LoadDataSet", agent, done));
+            text += string.Format(", memo \"{0}\", {1} points\n", ui.TankMemo, ui.NumOfPoints);
+            foreach (var result in ui.TankResults)
+            {
+                text += string.Format(CultureInfo.InvariantCulture, "pressure {0:0.000} %, volume {1:0.000} %\n", result.Pressure, result.Volume);
+            }
+            text += "export: " + Run(done => Frame.Call(ui, "SaveTankResultsFile", input[2], done)) + "\n";
+            frame.Host.Release(false);
+            return text;
+        }
+
+        /// <summary>Runs a step of the wizard's model and waits for its callback: "ok" or "failed" with its message.</summary>
+        private static string Run(Action<Action<bool, string>> step)
+        {
+            string outcome = "no answer";
+            var done = new ManualResetEvent(false);
+            step((ok, error) => { outcome = ok ? "ok" : "failed " + error; done.Set(); });
+            done.WaitOne(60000);
+            return outcome;
+        }
+
+        /// <summary>
+        /// The frame plays the device revision dialog (part 111) as the job "revision" does, picking the default
+        /// revision: the dataset access of a new instance asks for it before it stores anything.
+        /// </summary>
+        private static void SelectDefaultRevision(Frame frame)
+        {
+            var dialog = frame.Open(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
+            var customInfo = Frame.Send<DeviceDtm.Dtm.Messages.GetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.GetCustomInfoRequestMessage()).CustomInfo;
+            customInfo.DevRevSwitch.SelectedDevRev = customInfo.DevRevSwitch.DefaultDevRev;
+            Frame.Send<DeviceDtm.Dtm.Messages.SetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.SetCustomInfoRequestMessage(customInfo));
+            frame.Host.CloseUserInterface(dialog);
         }
     }
 }

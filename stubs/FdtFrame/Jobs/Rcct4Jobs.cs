@@ -41,7 +41,7 @@ namespace FdtFrame.Jobs
         {
             var request = new Rcct4StandardCalculationRequestMessage
             {
-                Revision = "R4",
+                Revision = "RCCT4",
                 XUnit = EnumUnit.kUnitDegC,
                 YUnit = EnumUnit.kUnitKgCum,
                 ReferenceTemperature = decimal.Parse(input[0], CultureInfo.InvariantCulture),

@@ -7,10 +7,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Reporting.WinForms;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report;
 using System.Drawing.Printing;
 using System.IO;
+using Properties = Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View.Report
 {

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Controls;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.View.Trend;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View.Trend
 {

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Globalization;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report
 {

@@ -6,6 +6,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Standard
     using Welbetor.IA.WPF.Toolkit.Navigation;
     using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
     using System.Windows;
+    using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model;
+    using Properties = Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
+    using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
  
     /// <summary>
     /// Implements a ViewModel for the Executing Step.
@@ -163,7 +166,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Standard
                 // Busy is ended before the message box so the error is shown without the busy
                 // state still active.
                 FunctionContext.EndBusy();
-                FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.VerificationReportGenerationError, Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Error);
+                FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.VerificationReportGenerationError, Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Error);
                 // A failed parse ends the chain here: none of the later checks are sent, and the
                 // wizard is finished after the message box closes.
                 Finish();
@@ -184,7 +187,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Standard
             else
             {
                 FunctionContext.EndBusy();
-                FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.VerificationReportGenerationError,Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Error);
+                FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.VerificationReportGenerationError,Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Error);
                 Finish();
             }
         }
@@ -203,7 +206,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Standard
             else
             {
                 FunctionContext.EndBusy();
-                FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.VerificationReportGenerationError, Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Error);
+                FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.VerificationReportGenerationError, Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Error);
                 Finish();
             }
         }
@@ -229,7 +232,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Standard
             else
             {
                 FunctionContext.EndBusy();
-                FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.VerificationReportGenerationError, Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Error);
+                FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.VerificationReportGenerationError, Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Error);
                 Finish();
             }
         }

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Windows;
 using Welbetor.IA.WPF.Toolkit.Navigation;
+using Properties = Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.TakeReference
 {

@@ -3,6 +3,8 @@ using Fdt.Dtm;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
 using Welbetor.IA.WPF.Toolkit.Navigation;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model;
+using Properties = Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.TakeReference
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Welbetor.IA.WPF.Toolkit.Navigation;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.TakeReference
 {

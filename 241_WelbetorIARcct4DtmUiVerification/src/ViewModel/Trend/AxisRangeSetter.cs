@@ -6,7 +6,7 @@ using System.Windows.Input;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using System.Windows.Controls.DataVisualization.Charting;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Win32;
 using Welbetor.IA.CSVFileLib;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 using System.Windows;
 using System.Globalization;
 

@@ -7,7 +7,9 @@ using System.Windows.Input;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend;
+using Properties = Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
 

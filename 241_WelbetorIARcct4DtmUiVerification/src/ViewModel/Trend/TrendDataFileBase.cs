@@ -1,7 +1,7 @@
 using Microsoft.Win32;
 using Welbetor.IA.Rcct.Common;
 
-using Resources = Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources;
+using Resources = Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
 {

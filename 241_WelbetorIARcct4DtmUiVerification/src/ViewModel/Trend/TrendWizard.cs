@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using System.Drawing.Imaging;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
 {

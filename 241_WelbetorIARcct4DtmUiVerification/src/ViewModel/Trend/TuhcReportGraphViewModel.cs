@@ -16,6 +16,8 @@ using System.Threading;
 using System.Windows.Controls.DataVisualization.Charting;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
 {
@@ -142,7 +144,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
                     return;
                 }
             }
-            this.FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.VerificationReportGenerationError, Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources.Rotamass, System.Windows.MessageBoxButton.OK, MessageBoxImage.Hand);
+            this.FunctionContext.FrameUi.ShowMessageBox(Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.VerificationReportGenerationError, Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources.Rotamass, System.Windows.MessageBoxButton.OK, MessageBoxImage.Hand);
             this.GoBack();
         }
 

@@ -4,8 +4,9 @@ using System.Globalization;
 using System.Windows;
 using Welbetor.IA.Rcct.Common.DataTypes.Verification;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 using Welbetor.IA.WPF.Toolkit.Navigation;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
 {
@@ -266,16 +267,16 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
             return verificationReportViewModel;
         }
 
-        private Model.VerificationItemNew ConvertorSensorConstantModelToVerificationItemNoTuhc(SensorConstantModel sensorConstantModel)
+        private Verification3.Model.VerificationItemNew ConvertorSensorConstantModelToVerificationItemNoTuhc(SensorConstantModel sensorConstantModel)
         {
             // Value and unit are joined with no separator, e.g. 12.5 and "mm" give "12.5mm".
             string value = string.Format("{0}{1}", sensorConstantModel.Value, sensorConstantModel.Unit);
 
-            Model.VerificationItemNew verificationItem = new Model.VerificationItemNew(sensorConstantModel.Name, value);
+            Verification3.Model.VerificationItemNew verificationItem = new Verification3.Model.VerificationItemNew(sensorConstantModel.Name, value);
             return verificationItem;
         }
 
-        private Model.VerificationItemNew ConvertorDeviceInformationModelToVerificationItem(DeviceInformationModel deviceInformationModel)
+        private Verification3.Model.VerificationItemNew ConvertorDeviceInformationModelToVerificationItem(DeviceInformationModel deviceInformationModel)
         {
             string value = deviceInformationModel.Value;
             // The exact string "R0.00.00" is shown as the no-display label instead of a revision;
@@ -284,7 +285,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
             {
                 value = Resources.Label_no_display_available;
             }
-            Model.VerificationItemNew verificationItem = new Model.VerificationItemNew(deviceInformationModel.Name, value);
+            Verification3.Model.VerificationItemNew verificationItem = new Verification3.Model.VerificationItemNew(deviceInformationModel.Name, value);
             return verificationItem;
         }
     }

@@ -10,10 +10,12 @@ using Welbetor.IA.WPF.Toolkit.Navigation;
 using Fdt;
 using Fdt.Dtm;
 
-using Resources = Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties.Resources;
-using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Properties;
+using Resources = Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties.Resources;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
 using System.Windows;
 using System.Windows.Threading;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
 {

@@ -1,4 +1,5 @@
 using System.Linq;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend
 {

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Welbetor.IA.WPF.Toolkit.Common;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Welbetor.IA.WPF.Toolkit.MVVM.Commands;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Properties;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.TubeHealthCheck
 {

@@ -8,6 +8,8 @@ using Fdt.Dtm;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.TubeHealthCheck

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Welbetor.IA.WPF.Toolkit.Navigation;
 using Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.TubeHealthCheck
 {

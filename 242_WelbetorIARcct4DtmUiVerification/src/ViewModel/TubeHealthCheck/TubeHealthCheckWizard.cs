@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Welbetor.IA.WPF.Toolkit.Navigation;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2;
+using Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.TubeHealthCheck;
 
 namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.TubeHealthCheck
 {
