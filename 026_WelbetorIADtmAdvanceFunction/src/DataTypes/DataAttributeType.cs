@@ -33,17 +33,12 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 		ParameterAttribute = 3,
 
 		/// <summary>
-		/// The value stored in the function's dataset
-		/// </summary>
-		[EnumMember]
-		DataSetValue = 4,
-
-		/// <summary>
-		/// Second names used by the device DTM's data access: the datatype information, the
-		/// value read from the device and the EDDL attributes of a parameter.
+		/// Second names used by the data accesses: the datatype information, the value read from the
+		/// device or stored in the dataset, and the EDDL attributes of a parameter.
 		/// </summary>
 		DatatypeInfo = DataInfo,
 		DeviceVariable = Value,
+		DataSetValue = Value,
 		EddlVariable = ParameterAttribute
 	}
 }

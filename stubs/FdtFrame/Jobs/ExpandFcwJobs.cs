@@ -55,6 +55,47 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
+        /// The wizard's read when it starts (GetModeSelectionInfo on HART), through 018's DTM handlers: a first wizard
+        /// sets up the mode selection and the primary element, the frame stores its wizard file as fcwdata in the
+        /// DTM's instance data (as the wizard's save does), and a second wizard reads it there. Input: as
+        /// ExpandFcwPrimary.
+        /// </summary>
+        public static string ExpandFcwRead(Frame frame, string[] input)
+        {
+            return Read(frame, ExpandFcwFunctionId, (id, request) => new ExpandFcwDtmRequestMessage(id, request), input);
+        }
+
+        /// <summary>The same read for the FCW3 wizard, through part 043's DTM handlers.</summary>
+        public static string Fcw3Read(Frame frame, string[] input)
+        {
+            return Read(frame, Fcw3FunctionId, (id, request) => new Fcw3DtmRequestMessage(id, request), input);
+        }
+
+        private static string Read(Frame frame, int functionId, Func<Guid, FcwRequestMessage, FcwDtmRequestMessage> wrap, string[] input)
+        {
+            Guid invokeId, secondId;
+            var function = Open(frame, functionId, out invokeId);
+            frame.GoOnline();
+            FcwJobs.SelectRevision(frame);
+            Send(function, wrap(invokeId, new SetModeSelectionInfoRequestMessage(new ModeSelectionInformation { Xmtr_SimpleFlowCalcMode = Convert.ToInt32(input[1]), Xmtr_SimpleFluidTypeCode = Convert.ToInt32(input[2]) })));
+            Send(function, wrap(invokeId, new SetPrimaryElementInfoRequestMessage(new PrimaryElementSetupInformation
+            {
+                UI_PEPrimaryDeviceCode = Convert.ToInt32(input[0]),
+                UI_PEName = "Orifice",
+                UI_PEMaterial = input[3],
+                UI_PipeMaterial = input[4],
+            })));
+            FcwJobs.StoreFcwData(frame, ((Welbetor.IA.Fcw.Datatypes.Messages.WriteBinaryFileResponseMessage)Send(function, wrap(invokeId, new Welbetor.IA.Fcw.Datatypes.Messages.WriteBinaryFileRequestMessage()))).Data);
+            var second = frame.OpenFunction(functionId, out secondId);
+            var mode = ((GetModeSelectionInfoResponseMessage)Send(second, wrap(secondId, new GetModeSelectionInfoRequestMessage("HART", 1033)))).ModeSelectionInfo;
+            var element = ((GetPrimaryElementSetupInfoResponseMessage)Send(second, wrap(secondId, new GetPrimaryElementSetupInfoRequestMessage()))).PrimaryElementSetupInfo;
+            var text = string.Format("second wizard read the instance data: flow calculation mode {0}, fluid type code {1}\n", mode.Xmtr_SimpleFlowCalcMode, mode.Xmtr_SimpleFluidTypeCode);
+            text += string.Format("element {0}: device code {1}, {2} in {3}\n", element.UI_PEName, element.UI_PEPrimaryDeviceCode, element.UI_PEMaterial, element.UI_PipeMaterial);
+            frame.Host.Release(false);
+            return text;
+        }
+
+        /// <summary>
         /// The flow coefficient table and the gas expansion factor pages after the primary element: the pages show the
         /// element, the element takes the options. Input: discharge coefficient option, gas expansion option, C1,
         /// C2, then Reynolds number and coefficient pairs.

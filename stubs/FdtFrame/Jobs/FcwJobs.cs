@@ -15,6 +15,7 @@ using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Datatypes.Units;
 using FluidSetupInformation = Welbetor.IA.Fcw.Calculations.Datatypes.FluidSetupInformation;
 using PhysicalPropertySetupInformation = Welbetor.IA.Fcw.Calculations.Datatypes.PhysicalPropertySetupInformation;
+using Afp = Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 
 namespace FdtFrame.Jobs
 {
@@ -113,6 +114,55 @@ namespace FdtFrame.Jobs
                 setup.Xmtr_SimpleDensityBase, setup.Xmtr_SimpleTempK1ForLqdVar, setup.Xmtr_FluidTypeCode);
             frame.Host.Release(false);
             return text;
+        }
+
+        /// <summary>
+        /// The wizard's read when it starts (GetModeSelectionInfo on HART): its DTM function reads the user, the tag,
+        /// the transmitter parameters and the wizard's saved state (fcwdata) from the DTM's instance data (the offline
+        /// data set), not from the device. A first wizard sets up the natural gas of FcwNaturalGas; the frame stores its
+        /// wizard file as fcwdata in the instance data (as the wizard's save does); a second wizard starts and shows
+        /// the gas. The frame first plays the device revision dialog that a new DTM instance opens on its first
+        /// instance data access. Input: CH4 N2 minP maxP minT maxT.
+        /// </summary>
+        public static string FcwRead(Frame frame, string[] input)
+        {
+            Guid invokeId, otherId;
+            var function = Open(frame, out invokeId);
+            SelectRevision(frame);
+            SetNaturalGas(function, invokeId, input.Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
+            var file = ((WriteBinaryFileResponseMessage)Send(function, invokeId, new WriteBinaryFileRequestMessage())).Data;
+            StoreFcwData(frame, file);
+            var other = frame.OpenFunction(FcwFunctionId, out otherId);
+            var mode = (GetModeSelectionInfoResponseMessage)Send(other, otherId, new GetModeSelectionInfoRequestMessage("HART", 1033));
+            var setup = ((GetSetupModeInfoResponseMessage)Send(other, otherId, new GetSetupModeInfoRequestMessage())).SetupModeInfo;
+            var fluid = ((GetFluidSetupInfoResponseMessage)Send(other, otherId, new GetFluidSetupInfoRequestMessage())).FluidSetupInfo;
+            var text = string.Format("second wizard ({0}, flow calculation mode {1}) read the instance data\n", setup.BusID, mode.ModeSelectionInfo.Xmtr_SimpleFlowCalcMode);
+            text += string.Format("fluid: {0} (type {1}, category {2})\n", fluid.UI_FluidName, fluid.UI_FluidType, fluid.UI_FluidCat);
+            text += GasTable(other, otherId);
+            frame.Host.Release(false);
+            return text;
+        }
+
+        /// <summary>
+        /// Stores a wizard file as the wizard's saved state (fcwdata) in the DTM's instance data, through the device
+        /// model's instance data access as the wizards' SaveDataToDataset does (binary values are kept as they are).
+        /// </summary>
+        internal static void StoreFcwData(Frame frame, byte[] file)
+        {
+            var access = (IDataAccess)new DeviceDtm.Dtm.YFunctionAdaptor(frame.Model).InstanceDataAccess;
+            access.EndWrite(access.BeginWrite(new List<Afp.WriteRequestInfo> { new Afp.WriteRequestInfo(Guid.NewGuid(), new Afp.Parameter("fcwdata", string.Empty)) { Value = new Afp.BinaryByteArrayValue(file) } }, null, null, null));
+        }
+
+        /// <summary>
+        /// Plays the device revision dialog that a new DTM instance opens (modally) on its first data access: picks
+        /// the default revision of FunctionInfo.xml (as the revision job does).
+        /// </summary>
+        internal static void SelectRevision(Frame frame)
+        {
+            var dialog = frame.Open(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
+            var customInfo = Frame.Send<DeviceDtm.Dtm.Messages.GetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.GetCustomInfoRequestMessage()).CustomInfo;
+            customInfo.DevRevSwitch.SelectedDevRev = customInfo.DevRevSwitch.DefaultDevRev;
+            Frame.Send<DeviceDtm.Dtm.Messages.SetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.SetCustomInfoRequestMessage(customInfo));
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the FDT frame application: the jobs of the EJX910 HART service functions (part 017: add-on functions
 // 9001, 9002 and 9004 of AFP.config, the ids of part 070's user interfaces), which read the service parameters from
-// the device memory (command 238) and from the device-specific commands, read memory and clear the recover count.
+// the device memory (command 238) and from the device-specific commands, read memory and clear the recover count, and
+// the error log of service 1 (part 099's screen model, decoded with part 105's error record tables).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,6 +12,7 @@ using Welbetor.IA.AdvanceFunction.UI.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.EJX910.Service.Datatypes.UIDataAccessMessages;
+using Welbetor.IA.EJX910.Service.UI.ViewModel;
 using Ejx910Request = Welbetor.IA.Dtm.EJX910.Service.Datatypes.Messages.AdvancedFunctionDtmRequestMessage;
 using Ejx910Response = Welbetor.IA.Dtm.EJX910.Service.Datatypes.Messages.AdvancedFunctionDtmResponseMessage;
 
@@ -25,15 +27,7 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Ejx910Service1(Frame frame, string[] input)
         {
-            foreach (var cell in input.Where(i => i.Contains("=")))
-            {
-                uint address = Convert.ToUInt32(cell.Split('=')[0], 16);
-                string bytes = cell.Split('=')[1].Replace("-", "");
-                for (int i = 0; i < bytes.Length / 2; i++)
-                {
-                    frame.Device.Memory[address + (uint)i] = Convert.ToByte(bytes.Substring(2 * i, 2), 16);
-                }
-            }
+            StoreMemory(frame, input);
             UserInterfaceFunctionComponent ui;
             var function = frame.OpenOnlineFunction(9001, out ui);
             var invokeId = ui.InvokeId;
@@ -95,6 +89,52 @@ namespace FdtFrame.Jobs
                 v => Program.Hex(v) + " (" + BitConverter.ToSingle(v.Reverse().ToArray(), 0).ToString(CultureInfo.InvariantCulture) + ")");
             frame.CloseFunction(ui);
             return text;
+        }
+
+        /// <summary>
+        /// Error log of service 1 (function 9001): the screen model of part 099 (Service1ViewModel) reads its error log
+        /// variables as its read does (bus id, read, values: the current error by command 230, run times, error record
+        /// point, the eight records A/B and eight intervals from the device memory by command 238), takes the answers
+        /// (ApplyReadResponses) and builds its report; the job prints the report's error record section, whose records
+        /// part 105's ErrorRecordDecoder decodes (record 1 = the slot after the record point). Input: the current error
+        /// (8 bytes hex, word A first), then device memory as address=bytes (hex, least significant first).
+        /// </summary>
+        public static string Ejx910ErrorLog(Frame frame, string[] input)
+        {
+            frame.Device.SetHartData(230, new byte[1], Enumerable.Range(0, 8).Select(i => Convert.ToByte(input[0].Substring(2 * i, 2), 16)).ToArray());
+            StoreMemory(frame, input.Skip(1));
+            var model = new Service1ViewModel();
+            var variables = model.Variables;
+            var names = variables.CurrentErrorParameters.Values.Select(v => v.Error.VariableName)
+                .Concat(new[] { "ErrRec Point", "Runtime", "Runtime@Error(latest)" }.Select(k => variables.DecodeDataVariables[k].Parameter.VariableName))
+                .Concat(variables.ErrorRecordParameters.Values.SelectMany(v => new[] { v.RecordA.VariableName, v.RecordB.VariableName }))
+                .Concat(variables.IntervalParameters.Values.Select(v => v.Parameter.VariableName)).ToList();
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(9001, out ui);
+            var responses = new List<AdvanceFunctionRequestMessage> { new GetBusIdRequestMessage(), new ReadParameterRequestMessage { Parameters = names }, new GetParameterValueRequestMessage { Parameters = names } }
+                .Select(request => Send(function, ui.InvokeId, request)).ToList();
+            frame.CloseFunction(ui);
+            if (!model.ApplyReadResponses(responses))
+            {
+                return "read: failed\n";
+            }
+            var report = model.ServiceOutput.Replace("\r\n", "\n");
+            int start = report.IndexOf("------------Error Record");
+            return report.Substring(start, report.IndexOf("\n\n", start) + 1 - start);
+        }
+
+        /// <summary>Stores the cells given as address=bytes (hex) in the device memory, from that address on.</summary>
+        private static void StoreMemory(Frame frame, IEnumerable<string> input)
+        {
+            foreach (var cell in input.Where(i => i.Contains("=")))
+            {
+                uint address = Convert.ToUInt32(cell.Split('=')[0], 16);
+                string bytes = cell.Split('=')[1].Replace("-", "");
+                for (int i = 0; i < bytes.Length / 2; i++)
+                {
+                    frame.Device.Memory[address + (uint)i] = Convert.ToByte(bytes.Substring(2 * i, 2), 16);
+                }
+            }
         }
 
         private static AdvanceFunctionResponseMessage Send(IYDtmFunction function, Guid invokeId, AdvanceFunctionRequestMessage request)

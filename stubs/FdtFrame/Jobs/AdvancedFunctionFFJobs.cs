@@ -1,0 +1,146 @@
+// Stand-in for the FDT frame application: the jobs of the FF advanced-function host (parts 165/166). An FF function
+// (one of part 225's DtmFunctionAdaptors, created by part 188's FunctionManager) is initialized with the host's
+// function adaptor (part 188's FunctionAdaptor over part 189's AdvanceFunctionAdaptor) and wraps it, as
+// BaseDtmFunctionAdaptor.Initialize does, in an FFFunctionAdaptor: that creates part 165's DeviceDataAccess and
+// InstanceDataAccess over a parameter table of part 190 and an AdvanceFunctionAdaptor of part 189, which reaches the
+// device and the frame's database through CommInterface (part 075). The frame connects CommInterface to the device
+// stand-in (its FF face: parameters by block tag, parameter and element name), as the FF host does.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Fdt.Datatypes;
+using Welbetor.IA.AdvFunc.FF.Datatypes;
+using Welbetor.IA.AdvFunc.FF.Interfaces;
+using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.Dtm.AdvanceFunction.Interface;
+using Welbetor.IA.Dtm.Rcct4.FF.ParameterInfoBuilder;
+using Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF;
+
+namespace FdtFrame.Jobs
+{
+    public static class AdvancedFunctionFFJobs
+    {
+        /// <summary>
+        /// Writes FF parameters of the Rcct4 concentration table (the table of the standard concentration function,
+        /// 7000) to the device through the FF device data access and reads them back (DeviceDataParser: float and
+        /// integers most significant byte first, a bit string with bit 0 in the most significant bit, a string up to
+        /// its first zero byte); an enumeration also gets its label from the table's datatype information.
+        /// Input: id=value pairs (float, enumeration index, string, bit string "01001000", hex bytes).
+        /// </summary>
+        public static string FfDeviceData(Frame frame, string[] input)
+        {
+            var builder = new StandardConcentrationFFParameterInfoBuilder(false);
+            var parameters = builder.GetParameterInfo();
+            foreach (var id in input.Select(Id))
+            {
+                var p = parameters[id];
+                frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
+            }
+            CommInterface.SetDevice(frame.Device);
+            var access = Adaptor(builder).DeviceDataAccess;
+            var text = "";
+            foreach (var pair in input)
+            {
+                var p = parameters[Id(pair)];
+                var write = (TransactionResponseInfo)access.EndWrite(access.BeginWrite(new[] { new WriteRequestInfo(Guid.NewGuid(), new Parameter(p.ID, "")) { Value = Value(p, pair.Substring(pair.IndexOf('=') + 1)) } }, null, null, null)).First();
+                byte[] held;
+                frame.Device.Read(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", out held);
+                text += string.Format("{0} ({1}.{2}{3}, {4}): write {5}, device holds {6}", p.ID, p.Block.Name, p.ParameterName, string.IsNullOrEmpty(p.ParameterElementName) ? "" : "." + p.ParameterElementName, p.Type, write.ErrorInfo == null ? "ok" : "refused", Program.Hex(held));
+                var read = (ReadResponseInfo)access.EndRead(access.BeginRead(new[] { new ReadRequestInfo(Guid.NewGuid(), new Parameter(p.ID, "")) }, null, null, null)).First();
+                text += ", read " + (read.ErrorInfo == null ? Show(read.DataValue) : "failed");
+                var entry = read.DataValue is EnumValue ? ((EnumValue)read.DataValue).Value : null;
+                if (entry != null)
+                {
+                    var info = (ReadResponseInfo)access.EndRead(access.BeginRead(new[] { new ReadRequestInfo(Guid.NewGuid(), new Parameter(p.ID, ""), 0, DataAttributeType.DataInfo) }, null, null, null)).First();
+                    var type = ((DatatypeInfoValue)info.DataValue).Value;
+                    var label = type == null ? null : type.Enumerator.EnumEntries.FirstOrDefault(e => e.Index == entry.Index);
+                    text += label == null ? " (no label)" : " (" + label.Label + ")";
+                }
+                text += "\n";
+            }
+            CommInterface.SetDevice(null);
+            return text;
+        }
+
+        /// <summary>
+        /// Saves values of the Rcct4 verification table (function 7007: its result and trend data are the function's
+        /// own data, the rest FF parameters) to the data set through the FF instance data access, which stores them in
+        /// the frame's database (StoreDataSet), shows the rows the database holds and loads them back from the restored
+        /// data set (RestorDataSet, data set values). Input: id=value pairs (opaque values as hex bytes).
+        /// </summary>
+        public static string FfDataSet(Frame frame, string[] input)
+        {
+            var builder = new VerficationFFParameterInfoBuilder(false);
+            var parameters = builder.GetParameterInfo();
+            var access = Adaptor(builder).InstanceDataAccess;
+            var writes = input.Select(pair => new WriteRequestInfo(Guid.NewGuid(), new Parameter(Id(pair), "")) { Value = Value(parameters[Id(pair)], pair.Substring(pair.IndexOf('=') + 1)) }).ToList();
+            var written = access.EndWrite(access.BeginWrite(writes, null, null, null)).ToList();
+            var text = string.Concat(written.Select(w => string.Format("save {0}: {1}\n", w.Parameter.ID, w.ErrorInfo == null ? "ok" : "refused")));
+            var rows = new ManagedDataSet[0];
+            CommInterface.RestoreDataSet(ref rows);
+            text += string.Concat(rows.Select(r => string.Format("data set row: block '{0}', parameter '{1}', element '{2}', symbol '{3}': {4}\n", r.BlockTag, r.ParaName, r.ElemName, r.SymbolName, r.UserInputParam)));
+            var reads = input.Select(pair => new ReadRequestInfo(Guid.NewGuid(), new Parameter(Id(pair), ""), 0, DataAttributeType.DataSetValue)).ToList();
+            var read = access.EndRead(access.BeginRead(reads, null, null, null)).Cast<ReadResponseInfo>();
+            return text + string.Concat(read.Select(r => string.Format("load {0}: {1}\n", r.Parameter.ID, r.DataValue == null ? "(no value)" : Show(r.DataValue))));
+        }
+
+        /// <summary>
+        /// The FF function adaptor that part 225's functions work with: the host's function adaptor (part 188's, over
+        /// part 189's AdvanceFunctionAdaptor) wrapped with the function's parameter table.
+        /// </summary>
+        private static IFunctionAdaptor Adaptor(IParameterInfoBuilder builder)
+        {
+            var host = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.AdvanceFunctionAdaptor.FunctionAdaptor();
+            host.Initialize(new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.AdvanceFunctionAdaptor());
+            return new FFFunctionAdaptor(host, builder);
+        }
+
+        private static string Id(string pair)
+        {
+            return pair.Substring(0, pair.IndexOf('='));
+        }
+
+        /// <summary>The value a function hands the data access for a parameter of the table's type.</summary>
+        private static DataValue Value(FFParameterInfo p, string text)
+        {
+            switch (p.Type)
+            {
+                case ParameterValueType.Float:
+                    return new FloatValue(float.Parse(text, CultureInfo.InvariantCulture));
+                case ParameterValueType.Enum:
+                    return new EnumValue(new EnumEntry(uint.Parse(text), ""));
+                case ParameterValueType.String:
+                    return new StringValue(text);
+                case ParameterValueType.BitArray:
+                    return new BinaryBitArrayValue(new BitArray(text.Select(c => c == '1').ToArray()));
+                case ParameterValueType.Int:
+                    return new IntValue(int.Parse(text));
+                case ParameterValueType.UInt8:
+                case ParameterValueType.UInt16:
+                case ParameterValueType.UInt32:
+                case ParameterValueType.Short:
+                    return new UIntValue(uint.Parse(text));
+                default:
+                    return p.DataValueType == Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype.Float ? (DataValue)new FloatValue(float.Parse(text, CultureInfo.InvariantCulture))
+                        : new BinaryByteArrayValue(text.Split('-').Select(b => Convert.ToByte(b, 16)).ToArray());
+            }
+        }
+
+        private static string Show(DataValue value)
+        {
+            if (value is FloatValue)
+                return ((FloatValue)value).Value.ToString("R", CultureInfo.InvariantCulture);
+            if (value is EnumValue)
+                return ((EnumValue)value).Value == null ? "(no entry)" : ((EnumValue)value).Value.Index.ToString();
+            if (value is StringValue)
+                return "\"" + ((StringValue)value).Value + "\"";
+            if (value is BinaryBitArrayValue)
+                return string.Concat(((BinaryBitArrayValue)value).Value.Cast<bool>().Select(b => b ? '1' : '0'));
+            if (value is BinaryByteArrayValue)
+                return Program.Hex(((BinaryByteArrayValue)value).Value);
+            return value == null ? "(none)" : Convert.ToString(value.Value, CultureInfo.InvariantCulture);
+        }
+    }
+}
