@@ -36,130 +36,111 @@ namespace Welbetor.Dds.Hart
             return masks;
         }
 
-        public static unsafe uint[] ConvertUIntList(YDDSH_LIST list)
+        /// <summary>
+        /// Copies the members every item has (IItemBaseInformation) out of a flat record.
+        /// </summary>
+        public static void SetBase(IItemBaseInformation item, uint id, YDDSH_STRING sym_name, YDDSH_STRING label, YDDSH_STRING help, uint validity)
+        {
+            item.id = id;
+            item.sym_name = ConvertString(sym_name);
+            item.label = ConvertString(label);
+            item.help = ConvertString(help);
+            item.validity = validity;
+        }
+
+        /// <summary>
+        /// Converts each TFlat entry of a list; a null pointer gives a null array.
+        /// </summary>
+        public static unsafe T[] ConvertList<TFlat, T>(YDDSH_LIST list, Func<TFlat, T> convert) where TFlat : unmanaged
         {
             if (list.list == 0)
             {
                 return null;
             }
-            uint[] ret = new uint[list.count];
+            T[] ret = new T[list.count];
             for (int i = 0; i < list.count; i++)
             {
-                ret[i] = ((uint*)list.list)[i];
+                ret[i] = convert(((TFlat*)list.list)[i]);
             }
             return ret;
         }
 
-        public static unsafe double[] ConvertDoubleList(YDDSH_LIST list)
+        public static uint[] ConvertUIntList(YDDSH_LIST list)
         {
-            if (list.list == 0)
-            {
-                return null;
-            }
-            double[] ret = new double[list.count];
-            for (int i = 0; i < list.count; i++)
-            {
-                ret[i] = ((double*)list.list)[i];
-            }
-            return ret;
+            return ConvertList(list, (uint v) => v);
         }
 
-        public static unsafe ENUM_VALUE[] ConvertEnumList(YDDSH_LIST list)
+        public static double[] ConvertDoubleList(YDDSH_LIST list)
         {
-            if (list.list == 0)
-            {
-                return new ENUM_VALUE[0];
-            }
-            ENUM_VALUE[] ret = new ENUM_VALUE[list.count];
-            for (int i = 0; i < list.count; i++)
-            {
-                YDDSH_ENUM_VALUE* p = (YDDSH_ENUM_VALUE*)list.list + i;
-                ret[i] = new ENUM_VALUE();
-                ret[i].desc = ConvertString(p->desc);
-                ret[i].help = ConvertString(p->help);
-                ret[i].value = p->value;
-            }
-            return ret;
+            return ConvertList(list, (double v) => v);
         }
 
-        public static unsafe MEMBER[] ConvertMemberList(YDDSH_LIST list)
+        public static ENUM_VALUE[] ConvertEnumList(YDDSH_LIST list)
         {
-            if (list.list == 0)
+            return ConvertList(list, (YDDSH_ENUM_VALUE p) =>
             {
-                return null;
-            }
-            MEMBER[] ret = new MEMBER[list.count];
-            for (int i = 0; i < list.count; i++)
-            {
-                YDDSH_MEMBER* p = (YDDSH_MEMBER*)list.list + i;
-                ret[i] = new MEMBER();
-                ret[i].evaled = p->evaled;
-                ret[i].name = p->name;
-                ret[i].@ref = new DESC_REF();
-                ret[i].@ref.id = p->@ref.id;
-                ret[i].@ref.type = (ItemType)p->@ref.type;
-                ret[i].desc = ConvertString(p->desc);
-                ret[i].help = ConvertString(p->help);
-            }
-            return ret;
+                ENUM_VALUE e = new ENUM_VALUE();
+                e.desc = ConvertString(p.desc);
+                e.help = ConvertString(p.help);
+                e.value = p.value;
+                return e;
+            }) ?? new ENUM_VALUE[0];
         }
 
-        public static unsafe DATA_ITEM[] ConvertDataItemList(YDDSH_LIST list)
+        public static MEMBER[] ConvertMemberList(YDDSH_LIST list)
         {
-            if (list.list == 0)
+            return ConvertList(list, (YDDSH_MEMBER p) =>
             {
-                return null;
-            }
-            DATA_ITEM[] ret = new DATA_ITEM[list.count];
-            for (int i = 0; i < list.count; i++)
-            {
-                YDDSH_DATA_ITEM* p = (YDDSH_DATA_ITEM*)list.list + i;
-                ret[i] = new DATA_ITEM();
-                ret[i].data = p->data;
-                ret[i].type = (DataItemType)p->type;
-                ret[i].flags = p->flags;
-                ret[i].width = p->width;
-            }
-            return ret;
+                MEMBER m = new MEMBER();
+                m.evaled = p.evaled;
+                m.name = p.name;
+                m.@ref = new DESC_REF();
+                m.@ref.id = p.@ref.id;
+                m.@ref.type = (ItemType)p.@ref.type;
+                m.desc = ConvertString(p.desc);
+                m.help = ConvertString(p.help);
+                return m;
+            });
         }
 
-        public static unsafe OP_REF_ITEM[] ConvertOpRefList(YDDSH_LIST list)
+        public static DATA_ITEM[] ConvertDataItemList(YDDSH_LIST list)
         {
-            if (list.list == 0)
+            return ConvertList(list, (YDDSH_DATA_ITEM p) =>
             {
-                return null;
-            }
-            OP_REF_ITEM[] ret = new OP_REF_ITEM[list.count];
-            for (int i = 0; i < list.count; i++)
-            {
-                YDDSH_OP_REF* p = (YDDSH_OP_REF*)list.list + i;
-                ret[i] = new OP_REF_ITEM();
-                ret[i].op_id = p->op_id;
-                ret[i].op_subindex = p->op_subindex;
-            }
-            return ret;
+                DATA_ITEM d = new DATA_ITEM();
+                d.data = p.data;
+                d.type = (DataItemType)p.type;
+                d.flags = p.flags;
+                d.width = p.width;
+                return d;
+            });
         }
 
-        public static unsafe EXPRESSION_ELEMENT[] ConvertExpressionList(YDDSH_LIST list)
+        public static OP_REF_ITEM[] ConvertOpRefList(YDDSH_LIST list)
         {
-            if (list.list == 0)
+            return ConvertList(list, (YDDSH_OP_REF p) =>
             {
-                return null;
-            }
-            EXPRESSION_ELEMENT[] ret = new EXPRESSION_ELEMENT[list.count];
-            for (int i = 0; i < list.count; i++)
+                OP_REF_ITEM o = new OP_REF_ITEM();
+                o.op_id = p.op_id;
+                o.op_subindex = p.op_subindex;
+                return o;
+            });
+        }
+
+        public static EXPRESSION_ELEMENT[] ConvertExpressionList(YDDSH_LIST list)
+        {
+            return ConvertList(list, (YDDSH_EXPRESSION_ELEMENT p) =>
             {
-                YDDSH_EXPRESSION_ELEMENT* p = (YDDSH_EXPRESSION_ELEMENT*)list.list + i;
-                ret[i] = new EXPRESSION_ELEMENT();
-                ret[i].type = p->type;
-                ret[i].operand = new OPERAND();
-                ret[i].operand.id = p->operand.id;
-                ret[i].operand.int32const = p->operand.int32const;
-                ret[i].operand.doubleconst = p->operand.doubleconst;
-                ret[i].operand.stringconst = ConvertString(p->operand.stringconst);
-                ret[i].operand.enumlist = ConvertEnumList(p->operand.enumlist);
-            }
-            return ret;
+                EXPRESSION_ELEMENT e = new EXPRESSION_ELEMENT();
+                e.type = p.type;
+                e.operand = new OPERAND();
+                e.operand.id = p.operand.id;
+                e.operand.int32const = p.operand.int32const;
+                e.operand.doubleconst = p.operand.doubleconst;
+                e.operand.stringconst = ConvertString(p.operand.stringconst);
+                e.operand.enumlist = ConvertEnumList(p.operand.enumlist);
+                return e;
+            });
         }
     }
 
@@ -174,11 +155,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             class_attr = (Classes)pFlat->class_attr;
             handling = (Handling)pFlat->handling;
@@ -218,29 +195,20 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             style = (MenuStyle)pFlat->style;
             style_string = Utility.ConvertString(pFlat->style_string);
-            if (pFlat->items.list == 0)
+            items = Utility.ConvertList(pFlat->items, (YDDSH_MENU_ITEM p) =>
             {
-                return;
-            }
-            items = new MENU_ITEM[pFlat->items.count];
-            for (int i = 0; i < items.Length; i++)
-            {
-                YDDSH_MENU_ITEM* p = (YDDSH_MENU_ITEM*)pFlat->items.list + i;
-                items[i] = new MENU_ITEM();
-                items[i].qual = (QualifierType)p->qual;
-                items[i].user_string = Utility.ConvertString(p->user_string);
-                items[i].id = p->id;
-                items[i].subindex = p->subindex;
-                items[i].type = (ItemType)p->type;
-            }
+                MENU_ITEM item = new MENU_ITEM();
+                item.qual = (QualifierType)p.qual;
+                item.user_string = Utility.ConvertString(p.user_string);
+                item.id = p.id;
+                item.subindex = p.subindex;
+                item.type = (ItemType)p.type;
+                return item;
+            });
         }
     }
 
@@ -252,11 +220,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             pre_edit_act = Utility.ConvertUIntList(pFlat->pre_edit_act);
             post_edit_act = Utility.ConvertUIntList(pFlat->post_edit_act);
@@ -273,11 +237,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             var = pFlat->var;
             var_units = Utility.ConvertUIntList(pFlat->var_units);
         }
@@ -291,28 +251,26 @@ namespace Welbetor.Dds.Hart
         /// </summary>
         public unsafe void SetStruct(__MIDL___MIDL_itf_yddsH_0001_0064_0067* pStruct)
         {
-            if (pStruct == null || pStruct->conditional.list == 0)
+            if (pStruct == null)
             {
                 conditional = new CONDITIONAL[0];
                 return;
             }
-            conditional = new CONDITIONAL[pStruct->conditional.count];
-            for (int i = 0; i < conditional.Length; i++)
+            conditional = Utility.ConvertList(pStruct->conditional, (YDDSH_CONDITIONAL p) =>
             {
-                YDDSH_CONDITIONAL* p = (YDDSH_CONDITIONAL*)pStruct->conditional.list + i;
-                conditional[i] = new CONDITIONAL();
-                conditional[i].type = p->type;
-                conditional[i].condition = Utility.ConvertExpressionList(p->condition);
-                conditional[i].part = new EXPRESSION_PART[p->part.list == 0 ? 0 : p->part.count];
-                for (int j = 0; j < conditional[i].part.Length; j++)
+                CONDITIONAL c = new CONDITIONAL();
+                c.type = p.type;
+                c.condition = Utility.ConvertExpressionList(p.condition);
+                c.part = Utility.ConvertList(p.part, (YDDSH_EXPRESSION_PART q) =>
                 {
-                    YDDSH_EXPRESSION_PART* q = (YDDSH_EXPRESSION_PART*)p->part.list + j;
-                    conditional[i].part[j] = new EXPRESSION_PART();
-                    conditional[i].part[j].type = q->type;
-                    conditional[i].part[j].condition = Utility.ConvertExpressionList(q->condition);
-                    conditional[i].part[j].under = q->under;
-                }
-            }
+                    EXPRESSION_PART part = new EXPRESSION_PART();
+                    part.type = q.type;
+                    part.condition = Utility.ConvertExpressionList(q.condition);
+                    part.under = q.under;
+                    return part;
+                }) ?? new EXPRESSION_PART[0];
+                return c;
+            }) ?? new CONDITIONAL[0];
         }
     }
 
@@ -324,11 +282,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             path = Utility.ConvertString(pFlat->path);
             link = new DESC_REF();
@@ -352,11 +306,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             members = Utility.ConvertMemberList(pFlat->members);
             height = pFlat->height;
@@ -375,11 +325,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             members = Utility.ConvertMemberList(pFlat->members);
             height = pFlat->height;
@@ -397,41 +343,29 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             height = pFlat->height;
             width = pFlat->width;
             orient = pFlat->orient;
             handling = (Handling)pFlat->handling;
-            if (pFlat->vectors.list == 0)
+            vectors = Utility.ConvertList(pFlat->vectors, (YDDSH_LIST v) =>
             {
-                return;
-            }
-            vectors = new H_VECTOR[pFlat->vectors.count];
-            for (int i = 0; i < vectors.Length; i++)
-            {
-                YDDSH_LIST* v = (YDDSH_LIST*)pFlat->vectors.list + i;
-                vectors[i] = new H_VECTOR();
-                vectors[i].count = v->count;
-                vectors[i].limit = v->limit;
-                vectors[i].list = new H_VECTOR_ITEM[v->list == 0 ? 0 : v->count];
-                for (int j = 0; j < vectors[i].list.Length; j++)
+                H_VECTOR vector = new H_VECTOR();
+                vector.count = v.count;
+                vector.limit = v.limit;
+                vector.list = Utility.ConvertList(v, (YDDSH_VECTOR_ITEM p) =>
                 {
-                    YDDSH_VECTOR_ITEM* p = (YDDSH_VECTOR_ITEM*)v->list + j;
                     H_VECTOR_ITEM item = new H_VECTOR_ITEM();
-                    item.type = p->type;
+                    item.type = p.type;
                     item.vector = new H_VECTOR_UNION();
-                    item.vector.type = p->vector.type;
-                    item.vector.iconst = p->vector.iconst;
-                    item.vector.fconst = p->vector.fconst;
-                    item.vector.str = Utility.ConvertString(p->vector.str);
-                    if (p->vector.@ref != 0)
+                    item.vector.type = p.vector.type;
+                    item.vector.iconst = p.vector.iconst;
+                    item.vector.fconst = p.vector.fconst;
+                    item.vector.str = Utility.ConvertString(p.vector.str);
+                    if (p.vector.@ref != 0)
                     {
-                        YDDSH_H_OP_REF_TRAIL* r = (YDDSH_H_OP_REF_TRAIL*)p->vector.@ref;
+                        YDDSH_H_OP_REF_TRAIL* r = (YDDSH_H_OP_REF_TRAIL*)p.vector.@ref;
                         item.vector.@ref = new H_OP_REF_TRAIL();
                         item.vector.@ref.op_id = r->op_id;
                         item.vector.@ref.op_subindex = r->op_subindex;
@@ -452,9 +386,10 @@ namespace Welbetor.Dds.Hart
                             item.vector.@ref.trail.element = t->element;
                         }
                     }
-                    vectors[i].list[j] = item;
-                }
-            }
+                    return item;
+                }) ?? new H_VECTOR_ITEM[0];
+                return vector;
+            });
         }
     }
 
@@ -466,11 +401,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             emphasis = pFlat->emphasis;
             y_axis = pFlat->y_axis;
@@ -479,31 +410,26 @@ namespace Welbetor.Dds.Hart
             init_actions = Utility.ConvertUIntList(pFlat->init_actions);
             refresh_actions = Utility.ConvertUIntList(pFlat->refresh_actions);
             exit_actions = Utility.ConvertUIntList(pFlat->exit_actions);
-            if (pFlat->members.list == 0)
+            members = Utility.ConvertList(pFlat->members, (YDDSH_OP_MEMBER p) =>
             {
-                return;
-            }
-            members = new OP_MEMBER[pFlat->members.count];
-            for (int i = 0; i < members.Length; i++)
-            {
-                YDDSH_OP_MEMBER* p = (YDDSH_OP_MEMBER*)pFlat->members.list + i;
-                members[i] = new OP_MEMBER();
-                members[i].evaled = p->evaled;
-                members[i].name = p->name;
-                members[i].desc = Utility.ConvertString(p->desc);
-                members[i].help = Utility.ConvertString(p->help);
-                members[i].@ref = new OP_REF_TRAIL();
-                members[i].@ref.op_id = p->@ref.op_id;
-                members[i].@ref.op_subindex = p->@ref.op_subindex;
-                members[i].@ref.op_type = (ItemType)p->@ref.op_type;
-                members[i].@ref.op_block_id = p->@ref.op_block_id;
-                members[i].@ref.op_block_instance = p->@ref.op_block_instance;
-                members[i].@ref.desc_id = p->@ref.desc_id;
-                members[i].@ref.desc_type = (ItemType)p->@ref.desc_type;
-                members[i].@ref.bit_mask = p->@ref.bit_mask;
-                members[i].@ref.trail_count = p->@ref.trail_count;
-                members[i].@ref.trail_limit = p->@ref.trail_limit;
-            }
+                OP_MEMBER m = new OP_MEMBER();
+                m.evaled = p.evaled;
+                m.name = p.name;
+                m.desc = Utility.ConvertString(p.desc);
+                m.help = Utility.ConvertString(p.help);
+                m.@ref = new OP_REF_TRAIL();
+                m.@ref.op_id = p.@ref.op_id;
+                m.@ref.op_subindex = p.@ref.op_subindex;
+                m.@ref.op_type = (ItemType)p.@ref.op_type;
+                m.@ref.op_block_id = p.@ref.op_block_id;
+                m.@ref.op_block_instance = p.@ref.op_block_instance;
+                m.@ref.desc_id = p.@ref.desc_id;
+                m.@ref.desc_type = (ItemType)p.@ref.desc_type;
+                m.@ref.bit_mask = p.@ref.bit_mask;
+                m.@ref.trail_count = p.@ref.trail_count;
+                m.@ref.trail_limit = p.@ref.trail_limit;
+                return m;
+            });
         }
     }
 
@@ -515,11 +441,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             members = Utility.ConvertMemberList(pFlat->members);
             emphasis = pFlat->emphasis;
@@ -549,11 +471,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             masks = Utility.ConvertMasks(pFlat->masks);
             min_value = pFlat->min_value;
             max_value = pFlat->max_value;
@@ -570,11 +488,7 @@ namespace Welbetor.Dds.Hart
             {
                 return;
             }
-            id = pFlat->id;
-            sym_name = Utility.ConvertString(pFlat->sym_name);
-            label = Utility.ConvertString(pFlat->label);
-            help = Utility.ConvertString(pFlat->help);
-            validity = pFlat->validity;
+            Utility.SetBase(this, pFlat->id, pFlat->sym_name, pFlat->label, pFlat->help, pFlat->validity);
             depend_items = Utility.ConvertOpRefList(pFlat->depend_items);
             update_items = Utility.ConvertOpRefList(pFlat->update_items);
         }

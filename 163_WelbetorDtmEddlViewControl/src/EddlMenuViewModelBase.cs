@@ -15,7 +15,7 @@ namespace Welbetor.Dtm.EddlViewControl
     /// <summary>
     /// Description of EddlMenuViewModelBase.
     /// </summary>
-    public class EddlMenuViewModelBase : EddlViewModelBase, IMenuTreeNode
+    public class EddlMenuViewModelBase : EddlMenuTreeNodeViewModelBase
     {
         #region Fields
 
@@ -521,74 +521,15 @@ namespace Welbetor.Dtm.EddlViewControl
         #region IMenuTreeNode
 
         /// <summary>
-        /// Parent of this node in the menu tree.
-        /// </summary>
-        public IMenuTreeNode ParentNode { get; set; }
-
-        /// <summary>
-        /// Menu item on MenuTree
-        /// </summary>
-        public IItemBaseInformation NodeItem
-        {
-            get { return BaseItem; }
-        }
-
-        /// <summary>
-        /// Name of the node.
-        /// </summary>
-        public string NodeName
-        {
-            get { return Label; }
-        }
-
-        /// <summary>
-        /// Flag of Menu.
-        /// </summary>
-        public bool ShowArrow { get; set; }
-
-        /// <summary>
-        /// Path from the top down to this node; every ancestor gets ShowArrow.
-        /// </summary>
-        public List<IItemBaseInformation> GetBreadCrumbsTreeNodes()
-        {
-            var nodes = new List<IItemBaseInformation>();
-            this.ShowArrow = false;
-            nodes.Add(this.NodeItem);
-
-            IMenuTreeNode current = this.ParentNode;
-            while (current != null)
-            {
-                current.ShowArrow = true;
-                nodes.Insert(0, current.NodeItem);
-                current = current.ParentNode;
-            }
-            return nodes;
-        }
-
-        /// <summary>
         /// The loaded child items that are menu tree nodes; null before Load.
         /// </summary>
-        public IList<IMenuTreeNode> GetChildrenNode()
+        public override IList<IMenuTreeNode> GetChildrenNode()
         {
             if (childItems == null)
             {
                 return null;
             }
             return childItems.OfType<IMenuTreeNode>().ToList();
-        }
-
-        /// <summary>
-        /// Makes this node the current item of the frame and refreshes the page.
-        /// </summary>
-        public virtual bool SelectNode(string tabMenu = "")
-        {
-            IWpfUiBaseFunction ui = this.MainFrame as IWpfUiBaseFunction;
-            if (ui != null)
-            {
-                ui.CurrentEddlItem = this;
-                (ui as IEddlBaseItem).Refresh();
-            }
-            return true;
         }
 
         #endregion

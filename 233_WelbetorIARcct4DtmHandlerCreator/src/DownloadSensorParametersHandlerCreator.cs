@@ -1,7 +1,6 @@
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Rcct4.Dtm.Parameters;
 using Welbetor.IA.Rcct4.Dtm.Handler;
-using Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters;
 
 namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
 {
@@ -36,42 +35,12 @@ namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
         }
 
         /// <summary>
-        /// A non-null lastHandler is returned unchanged; otherwise the download chain is built and
-        /// its head returned. Every handler is initialised with configParameters.
+        /// A non-null lastHandler is returned unchanged; otherwise the download chain is built
+        /// (service and factory mode) and its head returned.
         /// </summary>
         public override DtmRequestHandler GetMessageHandler(DtmRequestHandler lastHandler)
         {
-            DtmRequestHandler handler = lastHandler;
-
-            if (handler == null)
-            {
-                // Sensor type check first, then the restore of the sensor parameters, the confirmed
-                // download, and the configuration data read, each the successor of the one before.
-                var sensorType = (SensorTypeRequestHandler)CreateHandler(typeof(SensorTypeRequestHandler));
-                sensorType.NeedSerivceMode = false;
-                sensorType.NeedFactoryMode = false;
-                sensorType.Init(this.functionAdaptor, this.configParameters);
-                handler = sensorType;
-
-                var downloadSensorParameters = (DownloadSensorParametersRequestHandler)CreateHandler(typeof(DownloadSensorParametersRequestHandler));
-                downloadSensorParameters.NeedSerivceMode = true;
-                downloadSensorParameters.NeedFactoryMode = true;
-                downloadSensorParameters.Init(this.functionAdaptor, this.configParameters);
-                sensorType.SetSuccessor(downloadSensorParameters);
-
-                var confirmedDownload = (ConfirmedSensorParamDownloadRequestHandler)CreateHandler(typeof(ConfirmedSensorParamDownloadRequestHandler));
-                confirmedDownload.NeedSerivceMode = true;
-                confirmedDownload.NeedFactoryMode = true;
-                confirmedDownload.Init(this.functionAdaptor, this.configParameters);
-                downloadSensorParameters.SetSuccessor(confirmedDownload);
-
-                var configurationData = (DeviceConfigurationDataRequestHandler)CreateHandler(typeof(DeviceConfigurationDataRequestHandler));
-                configurationData.NeedSerivceMode = true;
-                configurationData.NeedFactoryMode = true;
-                configurationData.Init(this.functionAdaptor, this.configParameters);
-                confirmedDownload.SetSuccessor(configurationData);
-            }
-            return handler;
+            return lastHandler ?? DownloadParametersChain.Sensor(CreateHandler, this.functionAdaptor, this.configParameters, true);
         }
     }
 }

@@ -37,36 +37,12 @@ namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
         }
 
         /// <summary>
-        /// A non-null lastHandler is returned unchanged; otherwise the download chain is built and
-        /// its head returned. Every handler is initialised with configParameters.
+        /// A non-null lastHandler is returned unchanged; otherwise the download chain is built
+        /// (service mode only) and its head returned.
         /// </summary>
         public override DtmRequestHandler GetMessageHandler(DtmRequestHandler lastHandler)
         {
-            DtmRequestHandler handler = lastHandler;
-
-            if (handler == null)
-            {
-                // Restore of the user parameters first, then the confirmed download and the
-                // configuration data read, each the successor of the one before.
-                var downloadUserParameters = (DownloadUserParametersRequestHandler)CreateHandler(typeof(DownloadUserParametersRequestHandler));
-                downloadUserParameters.NeedSerivceMode = true;
-                downloadUserParameters.NeedFactoryMode = false;
-                downloadUserParameters.Init(this.functionAdaptor, this.configParameters);
-                handler = downloadUserParameters;
-
-                var confirmedDownload = (ConfirmedUserParamDownloadRequestHandler)CreateHandler(typeof(ConfirmedUserParamDownloadRequestHandler));
-                confirmedDownload.NeedSerivceMode = true;
-                confirmedDownload.NeedFactoryMode = false;
-                confirmedDownload.Init(this.functionAdaptor, this.configParameters);
-                downloadUserParameters.SetSuccessor(confirmedDownload);
-
-                var configurationData = (DeviceConfigurationDataRequestHandler)CreateHandler(typeof(DeviceConfigurationDataRequestHandler));
-                configurationData.NeedSerivceMode = true;
-                configurationData.NeedFactoryMode = false;
-                configurationData.Init(this.functionAdaptor, this.configParameters);
-                confirmedDownload.SetSuccessor(configurationData);
-            }
-            return handler;
+            return lastHandler ?? DownloadParametersChain.User(CreateHandler, this.functionAdaptor, this.configParameters, false);
         }
     }
 }

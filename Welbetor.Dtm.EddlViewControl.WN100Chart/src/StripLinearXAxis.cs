@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-
 namespace Welbetor.Dtm.EddlViewControl.Charting
 {
     /// <summary>
@@ -9,20 +6,8 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
     /// </summary>
     public class StripLinearXAxis : LinearRealTimeXAxis
     {
-        private double? currentMin;
-
         public StripLinearXAxis(IAxisDataType axisDataType) : base(axisDataType)
         {
-        }
-
-        public override double CurrentMinValue
-        {
-            get { return FixedMinValue ?? currentMin ?? MinValue; }
-        }
-
-        public override double CurrentMaxValue
-        {
-            get { return FixedMaxValue ?? CurrentMinValue + WindowLength; }
         }
 
         /// <summary>
@@ -33,26 +18,10 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
             currentMin = null;
         }
 
-        /// <summary>
-        /// Starts the window at the smallest value when none is set, and moves it so the largest
-        /// value is at its end when that value lies beyond it.
-        /// </summary>
-        public override void UpdateScale(IEnumerable<double> axisValues)
+        /// <summary>Moves the window so the newest value is at its end.</summary>
+        protected override double NextWindowStart(double start, double newest, double window)
         {
-            List<double> values = axisValues.ToList();
-            if (values.Count == 0)
-            {
-                return;
-            }
-            if (!currentMin.HasValue)
-            {
-                currentMin = values.Min();
-            }
-            double newest = values.Max();
-            if (newest > currentMin.Value + WindowLength)
-            {
-                currentMin = newest - WindowLength;
-            }
+            return newest - window;
         }
     }
 }

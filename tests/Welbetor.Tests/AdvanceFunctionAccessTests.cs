@@ -16,15 +16,12 @@ using Fcw = Welbetor.IA.Fcw.Calculations.Datatypes.Parameter;
 namespace Welbetor.Tests
 {
     /// <summary>
-    /// The host's data access as an advanced function sees it: a parameter memory keyed by
-    /// parameter id; a write stores the value, a read returns the value last stored and an
-    /// unknown id is answered with a read error.
+    /// A data access that answers at once: BeginRead and BeginWrite make the responses, EndRead
+    /// and EndWrite hand them back.
     /// </summary>
-    internal sealed class ParameterStore : IInstanceDataAccess, IDeviceDataAccess
+    internal abstract class SyncDataAccess : IInstanceDataAccess, IDeviceDataAccess
     {
-        public readonly Dictionary<string, DataValue> Values = new Dictionary<string, DataValue>();
-
-        private sealed class Done : IAsyncResult
+        protected sealed class Done : IAsyncResult
         {
             public List<TransactionResponseInfo> Responses;
             public object AsyncState => null;
@@ -33,7 +30,50 @@ namespace Welbetor.Tests
             public bool IsCompleted => true;
         }
 
-        public IAsyncResult BeginRead(IEnumerable<ReadRequestInfo> readRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        public abstract IAsyncResult BeginRead(IEnumerable<ReadRequestInfo> readRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState);
+
+        public abstract IAsyncResult BeginWrite(IEnumerable<WriteRequestInfo> writeRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState);
+
+        public IEnumerable<TransactionResponseInfo> EndRead(IAsyncResult asyncResult) => ((Done)asyncResult).Responses;
+
+        public IEnumerable<TransactionResponseInfo> EndWrite(IAsyncResult asyncResult) => ((Done)asyncResult).Responses;
+
+        public void CancelRead(IAsyncResult asyncResult) { }
+
+        public void CancelWrite(IAsyncResult asyncResult) { }
+
+        public event DataValueChanged OnDataValueChanged { add { } remove { } }
+    }
+
+    /// <summary>The frame side of an advanced function: only its data access is used here.</summary>
+    internal class DataAccessAdaptor<T> : IFunctionAdaptor where T : SyncDataAccess, new()
+    {
+        public readonly T Device = new T();
+        public IInstanceDataAccess InstanceDataAccess => Device;
+        public IDeviceDataAccess DeviceDataAccess => Device;
+        public Fdt.UserInfo UserInfo => null;
+        public IDtmRuntimeInformation DtmRuntimeInformation => null;
+        public virtual IDtmOnlineState DtmOnlineState => null;
+        public IFunctionDirectCommunication Communication => null;
+        public Fdt.Dtm.CommonComponent.Contract.IDtmLogger DtmLogger => null;
+        public Fdt.Dtm.CommonComponent.Contract.DtmOperations.IDtmOperationController DtmOperation => null;
+        public Fdt.Frame.Ui.IFrameUi FrameUi => null;
+        public Fdt.Frame.ITrace Trace => null;
+        public IAdvanceDataAccess AdvanceDataAccess => null;
+        public Fdt.Frame.IAuditTrail AuditTrail => null;
+        public void SetUiFunctionEvent(Fdt.Dtm.DtmEventMessage message) { }
+    }
+
+    /// <summary>
+    /// The host's data access as an advanced function sees it: a parameter memory keyed by
+    /// parameter id; a write stores the value, a read returns the value last stored and an
+    /// unknown id is answered with a read error.
+    /// </summary>
+    internal sealed class ParameterStore : SyncDataAccess
+    {
+        public readonly Dictionary<string, DataValue> Values = new Dictionary<string, DataValue>();
+
+        public override IAsyncResult BeginRead(IEnumerable<ReadRequestInfo> readRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
             var responses = new List<TransactionResponseInfo>();
             foreach (var request in readRequests)
@@ -48,7 +88,7 @@ namespace Welbetor.Tests
             return new Done { Responses = responses };
         }
 
-        public IAsyncResult BeginWrite(IEnumerable<WriteRequestInfo> writeRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        public override IAsyncResult BeginWrite(IEnumerable<WriteRequestInfo> writeRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
             var responses = new List<TransactionResponseInfo>();
             foreach (var request in writeRequests)
@@ -58,35 +98,11 @@ namespace Welbetor.Tests
             }
             return new Done { Responses = responses };
         }
-
-        public IEnumerable<TransactionResponseInfo> EndRead(IAsyncResult asyncResult) => ((Done)asyncResult).Responses;
-
-        public IEnumerable<TransactionResponseInfo> EndWrite(IAsyncResult asyncResult) => ((Done)asyncResult).Responses;
-
-        public void CancelRead(IAsyncResult asyncResult) { }
-
-        public void CancelWrite(IAsyncResult asyncResult) { }
-
-        public event DataValueChanged OnDataValueChanged { add { } remove { } }
     }
 
-    /// <summary>The frame side of an advanced function: only its data access is used here.</summary>
-    internal sealed class StoreAdaptor : IFunctionAdaptor
+    internal sealed class StoreAdaptor : DataAccessAdaptor<ParameterStore>
     {
-        public readonly ParameterStore Store = new ParameterStore();
-        public IInstanceDataAccess InstanceDataAccess => Store;
-        public IDeviceDataAccess DeviceDataAccess => Store;
-        public Fdt.UserInfo UserInfo => null;
-        public IDtmRuntimeInformation DtmRuntimeInformation => null;
-        public IDtmOnlineState DtmOnlineState => null;
-        public IFunctionDirectCommunication Communication => null;
-        public Fdt.Dtm.CommonComponent.Contract.IDtmLogger DtmLogger => null;
-        public Fdt.Dtm.CommonComponent.Contract.DtmOperations.IDtmOperationController DtmOperation => null;
-        public Fdt.Frame.Ui.IFrameUi FrameUi => null;
-        public Fdt.Frame.ITrace Trace => null;
-        public IAdvanceDataAccess AdvanceDataAccess => null;
-        public Fdt.Frame.IAuditTrail AuditTrail => null;
-        public void SetUiFunctionEvent(Fdt.Dtm.DtmEventMessage message) { }
+        public ParameterStore Store => Device;
     }
 
     /// <summary>

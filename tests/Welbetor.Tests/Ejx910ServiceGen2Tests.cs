@@ -16,23 +16,10 @@ namespace Welbetor.Tests
     /// </summary>
     public class Ejx910ServiceGen2Tests
     {
-        private sealed class OnlineAdaptor : IFunctionAdaptor, IDtmOnlineState2
+        private sealed class OnlineAdaptor : DataAccessAdaptor<HartCommandDevice>, IDtmOnlineState2
         {
-            public readonly HartCommandDevice Device = new HartCommandDevice();
             public Welbetor.IA.Dtm.AdvanceFunction.DataTypes.DtmOnlineState OnlineState { get; set; } = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.DtmOnlineState.Online;
-            public IInstanceDataAccess InstanceDataAccess => Device;
-            public IDeviceDataAccess DeviceDataAccess => Device;
-            public Fdt.UserInfo UserInfo => null;
-            public IDtmRuntimeInformation DtmRuntimeInformation => null;
-            public IDtmOnlineState DtmOnlineState => this;
-            public IFunctionDirectCommunication Communication => null;
-            public Fdt.Dtm.CommonComponent.Contract.IDtmLogger DtmLogger => null;
-            public Fdt.Dtm.CommonComponent.Contract.DtmOperations.IDtmOperationController DtmOperation => null;
-            public Fdt.Frame.Ui.IFrameUi FrameUi => null;
-            public Fdt.Frame.ITrace Trace => null;
-            public IAdvanceDataAccess AdvanceDataAccess => null;
-            public Fdt.Frame.IAuditTrail AuditTrail => null;
-            public void SetUiFunctionEvent(Fdt.Dtm.DtmEventMessage message) { }
+            public override IDtmOnlineState DtmOnlineState => this;
             public event Welbetor.IA.Dtm.AdvanceFunction.DtmOnlineStateChanged OnDtmOnlineStateChanged { add { } remove { } }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Welbetor.IA.Fcw.Calculations.Commons.Conversion;
 using Xunit;
 
@@ -69,52 +70,65 @@ namespace Welbetor.Tests
             new object[] { "Pa.s>lb/(ft.s)", 1.0, 0.67196898, 1e-7 },
         };
 
-        private static readonly Dictionary<string, Func<double, double>> Convert = new Dictionary<string, Func<double, double>>
+        // key -> class.method; part 130 and part 073 name their conversions alike
+        private static readonly Dictionary<string, string> Methods = new Dictionary<string, string>
         {
-            ["Pa>kPa"] = PressureConversion.ConvertPascalToKpa,
-            ["psi>kPa"] = PressureConversion.ConvertPsiToKpa,
-            ["bar>kPa"] = PressureConversion.ConvertBarToKpa,
-            ["kPa>bar"] = PressureConversion.ConvertKpaToBar,
-            ["kPa>psi"] = PressureConversion.ConvertKpaToPsi,
-            ["psi>Pa"] = PressureConversion.ConvertpsiToPascal,
-            ["bar>Pa"] = PressureConversion.ConvertBarToPascal,
-            ["kPa>Pa"] = PressureConversion.ConvertKpaToPascal,
-            ["hPa>kPa"] = PressureConversion.ConverthPa_To_KPa,
-            ["MPa>kPa"] = PressureConversion.ConvertMpa_To_Kpa,
-            ["atm>kPa"] = PressureConversion.ConvertAtm_To_Kpa,
-            ["torr>kPa"] = PressureConversion.ConvertTorr_To_Kpa,
-            ["mbar>kPa"] = PressureConversion.ConvertmBar_To_Kpa,
-            ["kgf/cm2>kPa"] = PressureConversion.ConvertKgfpercm2_To_Kpa,
-            ["gf/cm2>kPa"] = PressureConversion.ConvertGfpercm2_To_Kpa,
-            ["inH2O(68F)>kPa"] = PressureConversion.ConvertInH2068degF_To_Kpa,
-            ["inHg(0C)>kPa"] = PressureConversion.ConvertInHg0degC_To_Kpa,
-            ["ftH2O(68F)>kPa"] = PressureConversion.ConvertFtH2068degF_To_KPa,
-            ["mmH2O(68F)>kPa"] = PressureConversion.ConvertmmH2068degF_To_Kpa,
-            ["mmHg(0C)>kPa"] = PressureConversion.ConvertmmHg0degC_To_Kpa,
-            ["inH2O(4C)>kPa"] = PressureConversion.ConvertinH20_To_Kpa,
-            ["mmH2O(4C)>kPa"] = PressureConversion.ConvertmmH20_To_Kpa,
-            ["ftH2O(4C)>kPa"] = PressureConversion.ConvertFtH20_To_Kpa,
-            ["C>K"] = TemperatureConversion.ConvertCelciusToKelvin,
-            ["K>C"] = TemperatureConversion.ConvertKelvinToCelcius,
-            ["C>F"] = TemperatureConversion.ConvertCelciusToFahrenheit,
-            ["F>C"] = TemperatureConversion.ConvertFahrenHeitToCelcius,
-            ["F>K"] = TemperatureConversion.ConvertFahrenHeitToKelvin,
-            ["K>F"] = TemperatureConversion.ConvertKelvinToFahrenHeit,
-            ["kg/m3>lb/ft3"] = DensityConversion.ConvertKgM3ToLbFt3,
-            ["lb/ft3>kg/m3"] = DensityConversion.ConvertLbFt3ToKgM3,
-            ["kJ/m3>MJ/m3"] = FuelEfficiencyVolumeConversion.Convert_KJCuM_To_MjCuM,
-            ["BTU/in3>MJ/m3"] = FuelEfficiencyVolumeConversion.Convert_BTUCuIn_To_MJCuM,
-            ["BTU/ft3>MJ/m3"] = FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM,
-            ["kJ/dm3>MJ/m3"] = FuelEfficiencyVolumeConversion.Convert_KJCuDM_To_MJCuM,
-            ["kcal/m3>MJ/m3"] = FuelEfficiencyVolumeConversion.Convert_KCalCuM_To_MJCuM,
-            ["MJ/m3>BTU/ft3"] = FuelEfficiencyVolumeConversion.Convert_MJCuM_To_BTUCuFt,
-            ["in>mm"] = TypographyConversion.ConvertInchToMM,
-            ["mm>in"] = TypographyConversion.ConvertMMToInch,
-            ["in>m"] = TypographyConversion.ConvertInchToMetre,
-            ["mm>m"] = TypographyConversion.ConvertMMToMetre,
-            ["lb/(ft.s)>Pa.s"] = ViscosityDynamicConversion.ConvertLbFtsecToPaSec,
-            ["Pa.s>lb/(ft.s)"] = ViscosityDynamicConversion.ConvertPaSecToLbFtSec,
+            ["Pa>kPa"] = "PressureConversion.ConvertPascalToKpa",
+            ["psi>kPa"] = "PressureConversion.ConvertPsiToKpa",
+            ["bar>kPa"] = "PressureConversion.ConvertBarToKpa",
+            ["kPa>bar"] = "PressureConversion.ConvertKpaToBar",
+            ["kPa>psi"] = "PressureConversion.ConvertKpaToPsi",
+            ["psi>Pa"] = "PressureConversion.ConvertpsiToPascal",
+            ["bar>Pa"] = "PressureConversion.ConvertBarToPascal",
+            ["kPa>Pa"] = "PressureConversion.ConvertKpaToPascal",
+            ["hPa>kPa"] = "PressureConversion.ConverthPa_To_KPa",
+            ["MPa>kPa"] = "PressureConversion.ConvertMpa_To_Kpa",
+            ["atm>kPa"] = "PressureConversion.ConvertAtm_To_Kpa",
+            ["torr>kPa"] = "PressureConversion.ConvertTorr_To_Kpa",
+            ["mbar>kPa"] = "PressureConversion.ConvertmBar_To_Kpa",
+            ["kgf/cm2>kPa"] = "PressureConversion.ConvertKgfpercm2_To_Kpa",
+            ["gf/cm2>kPa"] = "PressureConversion.ConvertGfpercm2_To_Kpa",
+            ["inH2O(68F)>kPa"] = "PressureConversion.ConvertInH2068degF_To_Kpa",
+            ["inHg(0C)>kPa"] = "PressureConversion.ConvertInHg0degC_To_Kpa",
+            ["ftH2O(68F)>kPa"] = "PressureConversion.ConvertFtH2068degF_To_KPa",
+            ["mmH2O(68F)>kPa"] = "PressureConversion.ConvertmmH2068degF_To_Kpa",
+            ["mmHg(0C)>kPa"] = "PressureConversion.ConvertmmHg0degC_To_Kpa",
+            ["inH2O(4C)>kPa"] = "PressureConversion.ConvertinH20_To_Kpa",
+            ["mmH2O(4C)>kPa"] = "PressureConversion.ConvertmmH20_To_Kpa",
+            ["ftH2O(4C)>kPa"] = "PressureConversion.ConvertFtH20_To_Kpa",
+            ["C>K"] = "TemperatureConversion.ConvertCelciusToKelvin",
+            ["K>C"] = "TemperatureConversion.ConvertKelvinToCelcius",
+            ["C>F"] = "TemperatureConversion.ConvertCelciusToFahrenheit",
+            ["F>C"] = "TemperatureConversion.ConvertFahrenHeitToCelcius",
+            ["F>K"] = "TemperatureConversion.ConvertFahrenHeitToKelvin",
+            ["K>F"] = "TemperatureConversion.ConvertKelvinToFahrenHeit",
+            ["kg/m3>lb/ft3"] = "DensityConversion.ConvertKgM3ToLbFt3",
+            ["lb/ft3>kg/m3"] = "DensityConversion.ConvertLbFt3ToKgM3",
+            ["kJ/m3>MJ/m3"] = "FuelEfficiencyVolumeConversion.Convert_KJCuM_To_MjCuM",
+            ["BTU/in3>MJ/m3"] = "FuelEfficiencyVolumeConversion.Convert_BTUCuIn_To_MJCuM",
+            ["BTU/ft3>MJ/m3"] = "FuelEfficiencyVolumeConversion.Convert_BTUCuFt_To_MJCuM",
+            ["kJ/dm3>MJ/m3"] = "FuelEfficiencyVolumeConversion.Convert_KJCuDM_To_MJCuM",
+            ["kcal/m3>MJ/m3"] = "FuelEfficiencyVolumeConversion.Convert_KCalCuM_To_MJCuM",
+            ["MJ/m3>BTU/ft3"] = "FuelEfficiencyVolumeConversion.Convert_MJCuM_To_BTUCuFt",
+            ["in>mm"] = "TypographyConversion.ConvertInchToMM",
+            ["mm>in"] = "TypographyConversion.ConvertMMToInch",
+            ["in>m"] = "TypographyConversion.ConvertInchToMetre",
+            ["mm>m"] = "TypographyConversion.ConvertMMToMetre",
+            ["lb/(ft.s)>Pa.s"] = "ViscosityDynamicConversion.ConvertLbFtsecToPaSec",
+            ["Pa.s>lb/(ft.s)"] = "ViscosityDynamicConversion.ConvertPaSecToLbFtSec",
         };
+
+        /// <summary>
+        /// The conversions of Cases, taken from the classes in the namespace and assembly of
+        /// pressureConversion.
+        /// </summary>
+        internal static Dictionary<string, Func<double, double>> Conversions(Type pressureConversion)
+        {
+            return Methods.ToDictionary(m => m.Key, m => (Func<double, double>)Delegate.CreateDelegate(typeof(Func<double, double>),
+                pressureConversion.Assembly.GetType(pressureConversion.Namespace + "." + m.Value.Split('.')[0], true), m.Value.Split('.')[1]));
+        }
+
+        private static readonly Dictionary<string, Func<double, double>> Convert = Conversions(typeof(PressureConversion));
 
         internal static void AssertClose(double expected, double actual, double relTol, string what)
         {

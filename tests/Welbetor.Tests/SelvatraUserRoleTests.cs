@@ -21,21 +21,12 @@ namespace Welbetor.Tests
     /// as a read response carrying the reply bytes (response code, status, then data). The
     /// device answers from a table of replies per command; with no entry it does not answer.
     /// </summary>
-    internal sealed class HartCommandDevice : IDeviceDataAccess, IInstanceDataAccess
+    internal sealed class HartCommandDevice : SyncDataAccess
     {
         public readonly List<KeyValuePair<string, byte[]>> Sent = new List<KeyValuePair<string, byte[]>>();
         public readonly Dictionary<string, byte[]> Replies = new Dictionary<string, byte[]>();
 
-        private sealed class Done : IAsyncResult
-        {
-            public List<TransactionResponseInfo> Responses;
-            public object AsyncState => null;
-            public System.Threading.WaitHandle AsyncWaitHandle => new System.Threading.ManualResetEvent(true);
-            public bool CompletedSynchronously => true;
-            public bool IsCompleted => true;
-        }
-
-        public IAsyncResult BeginWrite(IEnumerable<WriteRequestInfo> writeRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        public override IAsyncResult BeginWrite(IEnumerable<WriteRequestInfo> writeRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
             var responses = new List<TransactionResponseInfo>();
             foreach (var request in writeRequests)
@@ -54,7 +45,7 @@ namespace Welbetor.Tests
             return new Done { Responses = responses };
         }
 
-        public IAsyncResult BeginRead(IEnumerable<ReadRequestInfo> readRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        public override IAsyncResult BeginRead(IEnumerable<ReadRequestInfo> readRequests, Fdt.ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
             var responses = new List<TransactionResponseInfo>();
             foreach (var request in readRequests)
@@ -63,34 +54,10 @@ namespace Welbetor.Tests
             }
             return new Done { Responses = responses };
         }
-
-        public IEnumerable<TransactionResponseInfo> EndRead(IAsyncResult asyncResult) => ((Done)asyncResult).Responses;
-
-        public IEnumerable<TransactionResponseInfo> EndWrite(IAsyncResult asyncResult) => ((Done)asyncResult).Responses;
-
-        public void CancelRead(IAsyncResult asyncResult) { }
-
-        public void CancelWrite(IAsyncResult asyncResult) { }
-
-        public event DataValueChanged OnDataValueChanged { add { } remove { } }
     }
 
-    internal sealed class HartDeviceAdaptor : IFunctionAdaptor
+    internal sealed class HartDeviceAdaptor : DataAccessAdaptor<HartCommandDevice>
     {
-        public readonly HartCommandDevice Device = new HartCommandDevice();
-        public IInstanceDataAccess InstanceDataAccess => Device;
-        public IDeviceDataAccess DeviceDataAccess => Device;
-        public Fdt.UserInfo UserInfo => null;
-        public IDtmRuntimeInformation DtmRuntimeInformation => null;
-        public IDtmOnlineState DtmOnlineState => null;
-        public IFunctionDirectCommunication Communication => null;
-        public Fdt.Dtm.CommonComponent.Contract.IDtmLogger DtmLogger => null;
-        public Fdt.Dtm.CommonComponent.Contract.DtmOperations.IDtmOperationController DtmOperation => null;
-        public Fdt.Frame.Ui.IFrameUi FrameUi => null;
-        public Fdt.Frame.ITrace Trace => null;
-        public IAdvanceDataAccess AdvanceDataAccess => null;
-        public Fdt.Frame.IAuditTrail AuditTrail => null;
-        public void SetUiFunctionEvent(Fdt.Dtm.DtmEventMessage message) { }
     }
 
     /// <summary>

@@ -11,17 +11,6 @@ namespace Welbetor.Dtm.QualeNor.LoopTest
     /// </summary>
     public class ChartStyleGridLines : ChartStyle
     {
-        public enum GridlinePatternEnum
-        {
-            Solid = 1,
-            Dash = 2,
-            Dot = 3,
-            DashDot = 4
-        }
-
-        public Brush GridlineColor { get; set; } = Brushes.LightGray;
-        public GridlinePatternEnum GridlinePattern { get; set; } = GridlinePatternEnum.Solid;
-
         /// <summary>
         /// Fits ChartCanvas into TextCanvas, leaving room left for the Y labels, right for half
         /// the last X label and below for the X labels, then draws frame, gridlines and labels.
@@ -92,24 +81,6 @@ namespace Welbetor.Dtm.QualeNor.LoopTest
             tb.Text = value.ToString();
             tb.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
             return tb;
-        }
-
-        private Line Gridline(double x1, double y1, double x2, double y2)
-        {
-            Line line = new Line() { X1 = x1, Y1 = y1, X2 = x2, Y2 = y2, Stroke = GridlineColor, StrokeThickness = 1 };
-            switch (GridlinePattern)
-            {
-                case GridlinePatternEnum.Dash:
-                    line.StrokeDashArray = new DoubleCollection(new double[] { 4, 3 });
-                    break;
-                case GridlinePatternEnum.Dot:
-                    line.StrokeDashArray = new DoubleCollection(new double[] { 1, 2 });
-                    break;
-                case GridlinePatternEnum.DashDot:
-                    line.StrokeDashArray = new DoubleCollection(new double[] { 4, 2, 1, 2 });
-                    break;
-            }
-            return line;
         }
     }
 }

@@ -21,12 +21,6 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 		DataInfo = 1,
 
 		/// <summary>
-		/// PresentValue
-		/// </summary>
-		[EnumMember]
-		PresentValue = 2,
-
-		/// <summary>
 		/// ParameterAttribute
 		/// </summary>
 		[EnumMember]
@@ -34,11 +28,12 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 
 		/// <summary>
 		/// Second names used by the data accesses: the datatype information, the value read from the
-		/// device or stored in the dataset, and the EDDL attributes of a parameter.
+		/// device or stored in the dataset (its present value), and the EDDL attributes of a parameter.
 		/// </summary>
 		DatatypeInfo = DataInfo,
 		DeviceVariable = Value,
 		DataSetValue = Value,
+		PresentValue = Value,
 		EddlVariable = ParameterAttribute
 	}
 }

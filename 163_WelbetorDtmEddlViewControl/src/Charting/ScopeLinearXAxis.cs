@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-
 namespace Welbetor.Dtm.EddlViewControl.Charting
 {
     /// <summary>
@@ -9,38 +6,13 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
     /// </summary>
     public class ScopeLinearXAxis : LinearRealTimeXAxis
     {
-        private double? currentMin;
-
         public ScopeLinearXAxis(IAxisDataType axisDataType) : base(axisDataType)
         {
         }
 
-        public override double CurrentMinValue
+        protected override double NextWindowStart(double start, double newest, double window)
         {
-            get { return FixedMinValue ?? currentMin ?? MinValue; }
-        }
-
-        public override double CurrentMaxValue
-        {
-            get { return FixedMaxValue ?? CurrentMinValue + WindowLength; }
-        }
-
-        public override void UpdateScale(IEnumerable<double> axisValues)
-        {
-            List<double> values = axisValues.ToList();
-            if (values.Count == 0)
-            {
-                return;
-            }
-            if (!currentMin.HasValue)
-            {
-                currentMin = values.Min();
-            }
-            double newest = values.Max();
-            if (newest > currentMin.Value + WindowLength)
-            {
-                currentMin = newest;
-            }
+            return newest;
         }
     }
 }

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace Welbetor.Dtm.EddlViewControl.Charting
 {
@@ -11,39 +9,13 @@ namespace Welbetor.Dtm.EddlViewControl.Charting
     /// </summary>
     public class SweepLinearXAxis : LinearRealTimeXAxis
     {
-        private double? currentMin;
-
         public SweepLinearXAxis(IAxisDataType axisDataType) : base(axisDataType)
         {
         }
 
-        public override double CurrentMinValue
+        protected override double NextWindowStart(double start, double newest, double window)
         {
-            get { return FixedMinValue ?? currentMin ?? MinValue; }
-        }
-
-        public override double CurrentMaxValue
-        {
-            get { return FixedMaxValue ?? CurrentMinValue + WindowLength; }
-        }
-
-        public override void UpdateScale(IEnumerable<double> axisValues)
-        {
-            List<double> values = axisValues.ToList();
-            if (values.Count == 0)
-            {
-                return;
-            }
-            if (!currentMin.HasValue)
-            {
-                currentMin = values.Min();
-            }
-            double newest = values.Max();
-            double window = WindowLength;
-            if (window > 0 && newest > currentMin.Value + window)
-            {
-                currentMin = currentMin.Value + Math.Floor((newest - currentMin.Value) / window) * window;
-            }
+            return window > 0 ? start + Math.Floor((newest - start) / window) * window : start;
         }
     }
 }

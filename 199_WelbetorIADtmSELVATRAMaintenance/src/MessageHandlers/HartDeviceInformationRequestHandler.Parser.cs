@@ -26,14 +26,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>Device information by group</returns>
         private Dictionary<string, Dictionary<string, string>> ParserDeviceInformation(List<ReadParameterResponseInfo> resps, Dictionary<string, List<string>> reqItemCollection, bool isIntegral)
         {
-            Dictionary<string, DataValue> values = new Dictionary<string, DataValue>();
-            resps.ForEach(r =>
-            {
-                if (!values.ContainsKey(r.Id))
-                {
-                    values.Add(r.Id, r.Value);
-                }
-            });
+            Dictionary<string, DataValue> values = ResponseParser.ValuesById(resps);
 
             var infos = new Dictionary<string, Dictionary<string, string>>();
             foreach (KeyValuePair<string, List<string>> kvp in reqItemCollection)

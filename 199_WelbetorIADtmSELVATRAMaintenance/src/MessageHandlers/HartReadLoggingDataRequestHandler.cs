@@ -61,7 +61,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             {
                 // Parse failure is reported as a communication error with no code, and the outputs
                 // are reset to NaN and null.
-                ret = ParseLoggingData(resps, out loggingDataCoef, out loggindDatas);
+                ret = ResponseParser.ParseDataBlocks(resps, "Logging data", out loggingDataCoef, out loggindDatas);
                 if (!ret)
                 {
                     loggingDataCoef = float.NaN;

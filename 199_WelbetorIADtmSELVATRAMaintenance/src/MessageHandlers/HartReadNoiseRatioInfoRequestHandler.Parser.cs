@@ -24,14 +24,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>true, if every value parsed</returns>
         private bool ParseNoiseRatioInfo(List<ReadParameterResponseInfo> resps, out NoiseBalanceModes noiseBalanceMode, out float noiseRatioAuto, out float noiseRaitoManual)
         {
-            Dictionary<string, DataValue> values = new Dictionary<string, DataValue>();
-            resps.ForEach(r =>
-                {
-                    if (!values.ContainsKey(r.Id))
-                    {
-                        values.Add(r.Id, r.Value);
-                    }
-                });
+            Dictionary<string, DataValue> values = ResponseParser.ValuesById(resps);
 
             noiseBalanceMode = NoiseBalanceModes.Unknown;
             noiseRatioAuto = float.NaN;

@@ -64,7 +64,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
             {
                 // A read that succeeds but does not parse becomes a communication error with no
                 // code.
-                ret = ParsePrognosisData(resps, out prognosisDataCoef, out prognosisDatas);
+                ret = ResponseParser.ParseDataBlocks(resps, "Prognosis data", out prognosisDataCoef, out prognosisDatas);
                 if (!ret)
                 {
                     prognosisDataCoef = float.NaN;

@@ -23,14 +23,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>true</returns>
         private bool ParsePrognosisInfoParamters(List<ReadParameterResponseInfo> resps, out PrognosisInfo infos)
         {
-            Dictionary<string, DataValue> values = new Dictionary<string, DataValue>();
-            resps.ForEach(r =>
-                {
-                    if (!values.ContainsKey(r.Id))
-                    {
-                        values.Add(r.Id, r.Value);
-                    }
-                });
+            Dictionary<string, DataValue> values = ResponseParser.ValuesById(resps);
 
             infos = new PrognosisInfo();
             infos.PrognosisExecution = (DataValueConverter.ConvertToDataValue(values["Prognosis execution"], Datatype.UInt, 1) as UIntValue).Value;

@@ -22,14 +22,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>true</returns>
         private bool ParsePrognosisResultParamters(List<ReadParameterResponseInfo> resps, out uint prognosisEstimateTimeValue, out uint prognosisResultValue)
         {
-            Dictionary<string, DataValue> values = new Dictionary<string, DataValue>();
-            resps.ForEach(r =>
-                {
-                    if (!values.ContainsKey(r.Id))
-                    {
-                        values.Add(r.Id, r.Value);
-                    }
-                });
+            Dictionary<string, DataValue> values = ResponseParser.ValuesById(resps);
 
             prognosisEstimateTimeValue = (DataValueConverter.ConvertToDataValue(values["Prognosis estimate time"], Datatype.UInt, 2) as UIntValue).Value;
             prognosisResultValue = (DataValueConverter.ConvertToDataValue(values["Prognosis result"], Datatype.UInt, 1) as UIntValue).Value;

@@ -24,14 +24,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>true</returns>
         private bool ParsePrognosisTimeParamters(List<ReadParameterResponseInfo> resps, out DateTime prognosisStartTimeValue, out DateTime prognosisStopTimeValue, out uint prognosisPeriodValue)
         {
-            Dictionary<string, DataValue> values = new Dictionary<string, DataValue>();
-            resps.ForEach(r =>
-                {
-                    if (!values.ContainsKey(r.Id))
-                    {
-                        values.Add(r.Id, r.Value);
-                    }
-                });
+            Dictionary<string, DataValue> values = ResponseParser.ValuesById(resps);
 
             prognosisStartTimeValue = DateTimeUtility.ConvertToDate((values["Prognosis start time"] as BinaryByteArrayValue).Value.Reverse().ToArray());
             prognosisStopTimeValue = DateTimeUtility.ConvertToDate((values["Prognosis stop time"] as BinaryByteArrayValue).Value.Reverse().ToArray());

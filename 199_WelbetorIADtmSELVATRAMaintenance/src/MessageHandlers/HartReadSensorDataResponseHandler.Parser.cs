@@ -21,14 +21,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>true</returns>
         private bool ParseSensorData(List<ReadParameterResponseInfo> resps, bool toReadFlowVelocity, bool toReadNoiseRatio, out float vortexFrequency, out float flowVelocity, out float noiseRatio, out string alarmNo, out DateTime dateAndTime, out string operationTime)
         {
-            Dictionary<string, DataValue> values = new Dictionary<string, DataValue>();
-            resps.ForEach(r =>
-                {
-                    if (!values.ContainsKey(r.Id))
-                    {
-                        values.Add(r.Id, r.Value);
-                    }
-                });
+            Dictionary<string, DataValue> values = ResponseParser.ValuesById(resps);
 
             vortexFrequency = (DataValueConverter.ConvertToDataValue(values["Latch vortex frequency"], Datatype.Float) as FloatValue).Value;
             flowVelocity = toReadFlowVelocity ? (DataValueConverter.ConvertToDataValue(values["Latch velocity"], Datatype.Float) as FloatValue).Value : float.NaN;

@@ -25,14 +25,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
         /// <returns>true, if every value parsed</returns>
         private bool ParseWaveData(List<ReadParameterResponseInfo> resps, out float latchSamplingFrequency, out List<int> tp2Wave, out List<uint> pWave)
         {
-            Dictionary<string, DataValue> values = new Dictionary<string, DataValue>();
-            resps.ForEach(r =>
-                {
-                    if (!values.ContainsKey(r.Id))
-                    {
-                        values.Add(r.Id, r.Value);
-                    }
-                });
+            Dictionary<string, DataValue> values = ResponseParser.ValuesById(resps);
 
             latchSamplingFrequency = float.NaN;
             tp2Wave = null;

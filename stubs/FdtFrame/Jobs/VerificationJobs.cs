@@ -2,6 +2,8 @@
 // AFP.config, the id of part 045's user interface; CA: part 192 over 191/193, function 10006 of part 194) and of the
 // SELVATRA advanced functions (verification: part 203 over 195/202, function 7201 of part 204; maintenance: part 199
 // over 195/198, function 7204 of part 201). Each job opens the function online and hands it requests through the frame.
+// The AXG output/input steps send the requests of part 114's sequences (which reach the DTM through 114's FunctionContext,
+// whose WPF field does not load under Mono) and judge with 114's result models.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -78,6 +80,227 @@ namespace FdtFrame.Jobs
             text += Activate(function, invokeId, input.Length > 3 ? input[3] : "");
             frame.CloseFunction(ui);
             return text;
+        }
+
+        /// <summary>
+        /// Verification tool AXG (function 10001), one analog output (AO1) step of the verification: the frame sends the
+        /// requests of 114's AnalogOutputSequence (read "Test release time", "Test mode", "AO1 test value"; write the
+        /// enforced release time 4 where the device holds another, test mode AO1 and the set current), reads the test value
+        /// back from the device and judges the current measured at the output with 114's AOVerificationDisplayResult
+        /// (error = (measured - set) / 16 mA, pass within 1 %). The wizard asks the DTM's online state first
+        /// (GetDtmOnlineStateRequestMessage). Input: the device's test release time, the set current
+        /// (mA, whole), the measured current (mA).
+        /// </summary>
+        public static string VerificationToolAxgAnalogOutput(Frame frame, string[] input)
+        {
+            frame.Device.UsePairs(FieldDevice.Device.VerificationToolPairs);
+            frame.Device.SetHartData(128, Id(13100), Id(13100).Concat(new[] { Convert.ToByte(input[0]) }).ToArray());
+            frame.Device.SetHartData(136, Id(13103), Id(13103).Concat(new byte[4]).ToArray());
+            frame.Device.SetHartData(140, Id(13204), Id(13204).Concat(Float("0")).ToArray());
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(10001, out ui);
+            var text = string.Format("function {0}: {1}\n", 10001, function.GetType().FullName);
+            text += "online: " + ((Vf.GetDtmOnlineStateResponseMessage)SendAxg(function, ui.InvokeId, new Vf.GetDtmOnlineStateRequestMessage())).DtmIsOnline + "\n";
+            var names = new[] { "Test release time", "Test mode", "AO1 test value" }.ToList();
+            Vf.ReadParameterResponseMessage read;
+            text += ReadAxg(function, ui.InvokeId, names, out read);
+            var setting = Convert.ToInt32(input[1]);
+            var write = new System.Collections.Generic.List<ParameterData>();
+            if (((BinaryByteArrayValue)read.ParameterDatas[0].Value).Value[0] != 4)
+            {
+                write.Add(new ParameterData { Parameter = new Parameter("Test release time", ""), Value = new BinaryByteArrayValue(new byte[] { 4 }) });
+            }
+            write.Add(new ParameterData { Parameter = new Parameter("Test mode", ""), Value = new BinaryByteArrayValue(new byte[] { 0, 0x01, 0, 0 }) });
+            write.Add(new ParameterData { Parameter = new Parameter("AO1 test value", ""), Value = new BinaryByteArrayValue(BitConverter.GetBytes((float)setting)) });
+            var wrote = (Vf.WriteParameterResponseMessage)SendAxg(function, ui.InvokeId, new Vf.WriteParameterRequestMessage { ParameterData = write });
+            text += "write " + string.Join(", ", write.Select(w => w.Parameter.ID)) + ": " + (wrote.IsSucceed ? "ok" : "failed") + "\n";
+            text += ReadAxg(function, ui.InvokeId, names, out read);
+            var result = new Welbetor.IA.VerificationTool.UI.ResultModel.AOVerificationDisplayResult
+            {
+                ResultData = new Welbetor.IA.VerificationTool.Datatypes.AnalogOutputItemResult { Name = "AO1 " + setting + "mA", SettingValue = setting },
+            };
+            result.MeasuredValue = input[2];
+            text += string.Format("{0}: measured {1} mA, error {2} %, {3}\n", result.Name, result.MeasuredValue, result.ErrorValue, Judged(result.Result));
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        /// <summary>
+        /// Verification tool AXG (function 10001), one pulse output (PO1) step of the verification: the frame sends the
+        /// requests of 114's PulseOutputSequence (read "Test release time", "Test mode", "Pulse status output 1 mod",
+        /// "P1 test value"; write the enforced release time 4 where the device holds another, test mode PO1, pulse mode 2
+        /// and the set rate), reads them back and judges the rate counted at the output with 114's
+        /// POVerificationDisplayResult (error = counted - set, pass within 1 pps). Input: the device's test release time,
+        /// the set rate (pps: 100 or 2), the counted rate (pps).
+        /// </summary>
+        public static string VerificationToolAxgPulseOutput(Frame frame, string[] input)
+        {
+            frame.Device.UsePairs(FieldDevice.Device.VerificationToolPairs);
+            frame.Device.SetHartData(128, Id(13100), Id(13100).Concat(new[] { Convert.ToByte(input[0]) }).ToArray());
+            frame.Device.SetHartData(136, Id(13103), Id(13103).Concat(new byte[4]).ToArray());
+            frame.Device.SetHartData(128, Id(4110), Id(4110).Concat(new byte[1]).ToArray());
+            frame.Device.SetHartData(129, Id(13205), Id(13205).Concat(new byte[2]).ToArray());
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(10001, out ui);
+            var text = string.Format("function {0}: {1}\n", 10001, function.GetType().FullName);
+            var names = new[] { "Test release time", "Test mode", "Pulse status output 1 mod", "P1 test value" }.ToList();
+            Vf.ReadParameterResponseMessage read;
+            text += ReadAxg(function, ui.InvokeId, names, out read);
+            var setting = Convert.ToInt32(input[1]);
+            var write = new System.Collections.Generic.List<ParameterData>();
+            if (((BinaryByteArrayValue)read.ParameterDatas[0].Value).Value[0] != 4)
+            {
+                write.Add(new ParameterData { Parameter = new Parameter("Test release time", ""), Value = new BinaryByteArrayValue(new byte[] { 4 }) });
+            }
+            write.Add(new ParameterData { Parameter = new Parameter("Test mode", ""), Value = new BinaryByteArrayValue(new byte[] { 0, 0x02, 0, 0 }) });
+            write.Add(new ParameterData { Parameter = new Parameter("Pulse status output 1 mod", ""), Value = new BinaryByteArrayValue(new byte[] { 0x02 }) });
+            write.Add(new ParameterData { Parameter = new Parameter("P1 test value", ""), Value = new BinaryByteArrayValue(BitConverter.GetBytes((ushort)setting)) });
+            var wrote = (Vf.WriteParameterResponseMessage)SendAxg(function, ui.InvokeId, new Vf.WriteParameterRequestMessage { ParameterData = write });
+            text += "write " + string.Join(", ", write.Select(w => w.Parameter.ID)) + ": " + (wrote.IsSucceed ? "ok" : "failed") + "\n";
+            text += ReadAxg(function, ui.InvokeId, names, out read);
+            var result = new Welbetor.IA.VerificationTool.UI.ResultModel.POVerificationDisplayResult
+            {
+                ResultData = new Welbetor.IA.VerificationTool.Datatypes.AnalogOutputItemResult { Name = "PO1 " + setting + "pps", SettingValue = setting },
+            };
+            result.MeasuredValue = input[2];
+            text += string.Format("{0}: counted {1} pps ({2} cpm), error {3}, {4}\n", result.ResultData.Name, result.MeasuredValue, result.MeasuredValueCPM, result.ResultData.ErrorValue.ToString(CultureInfo.InvariantCulture), Judged(result.Result));
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        /// <summary>
+        /// Verification tool AXG (function 10001), the analog input step of the verification: the frame sends the
+        /// requests of 114's AnalogInputSequence (read "AI function", command 128 id 6300; write 1 where the device holds
+        /// another; read "AI value", command 140 id 6320, three times and take the mean, converted with 114's
+        /// DataValueConverter) and judges it against the current fed to the input with 114's AIItemDisplayResult
+        /// (error = (read - fed) / 16 mA, pass within 1 %). Input: the device's AI function, its AI value (mA), the fed
+        /// current (mA).
+        /// </summary>
+        public static string VerificationToolAxgAnalogInput(Frame frame, string[] input)
+        {
+            frame.Device.UsePairs(FieldDevice.Device.VerificationToolPairs);
+            frame.Device.SetHartData(128, Id(6300), Id(6300).Concat(new[] { Convert.ToByte(input[0]) }).ToArray());
+            frame.Device.SetHartData(140, Id(6320), Id(6320).Concat(Float(input[1])).ToArray());
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(10001, out ui);
+            var text = string.Format("function {0}: {1}\n", 10001, function.GetType().FullName);
+            var aiFunction = (Vf.ReadParameterResponseMessage)SendAxg(function, ui.InvokeId, new Vf.ReadParameterRequestMessage { Parameters = new[] { "AI function" }.ToList() });
+            var mode = ((SignedByteValue)Welbetor.IA.VerificationTool.UI.Model.DataValueConverter.Convert(aiFunction.ParameterDatas[0].Value, Datatype.SignedByte)).Value;
+            text += "AI function: " + mode + "\n";
+            if (mode != 1)
+            {
+                var wrote = (Vf.WriteParameterResponseMessage)SendAxg(function, ui.InvokeId, new Vf.WriteParameterRequestMessage
+                {
+                    ParameterData = new[] { new ParameterData { Parameter = new Parameter("AI function", ""), Value = new BinaryByteArrayValue(new byte[] { 0x01 }) } }.ToList(),
+                });
+                text += "write AI function 1: " + (wrote.IsSucceed ? "ok" : "failed") + "\n";
+            }
+            var values = Enumerable.Range(0, 3).Select(i => ((FloatValue)Welbetor.IA.VerificationTool.UI.Model.DataValueConverter.Convert(
+                ((Vf.ReadParameterResponseMessage)SendAxg(function, ui.InvokeId, new Vf.ReadParameterRequestMessage { Parameters = new[] { "AI value" }.ToList() })).ParameterDatas[0].Value, Datatype.FloatingPoint)).Value).ToList();
+            var result = new Welbetor.IA.VerificationTool.UI.ResultModel.AIItemDisplayResult
+            {
+                ResultData = new Welbetor.IA.VerificationTool.Datatypes.AnalogInputItemResult { Name = "AI", MeasuredValue = (values[0] + values[1] + values[2]) / 3f },
+            };
+            result.InputValue = input[2];
+            text += "AI function now: " + Show(((Vf.ReadParameterResponseMessage)SendAxg(function, ui.InvokeId, new Vf.ReadParameterRequestMessage { Parameters = new[] { "AI function" }.ToList() })).ParameterDatas[0].Value) + "\n";
+            text += string.Format(CultureInfo.InvariantCulture, "AI: fed {0} mA, read {1:0.000} mA, error {2} %, {3}\n", result.InputValue, result.ResultData.MeasuredValue, result.ErrorValue, Judged(result.Result));
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        /// <summary>
+        /// Verification tool AXG (function 10001), the offline copy in the DTM instance's dataset: the test mode read from
+        /// the device (command 136, id 13103, four bytes) is saved (SaveToDatasetRequestMessage, symbol id of
+        /// DatasetSymbolIdDictionary) and loaded back (LoadFromDatasetRequestMessage), and a verification result (its
+        /// serialized bytes, VerificationResultWriteRequestMessage) is stored and read back. Input: test mode bytes
+        /// (hex, e.g. 00-01-00-00), result text.
+        /// </summary>
+        public static string VerificationToolAxgDataset(Frame frame, string[] input)
+        {
+            frame.Device.SetHartData(136, Id(13103), Id(13103).Concat(input[0].Split('-').Select(b => Convert.ToByte(b, 16))).ToArray());
+            frame.Start(DatasetState.DatasetCreate);
+            SelectDefaultRevision(frame);
+            frame.GoOnline();
+            var ui = frame.Open(10001, new FrameUi());
+            var function = (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
+            var text = string.Format("function {0}: {1}\n", 10001, function.GetType().FullName);
+            var read = (Vf.ReadParameterResponseMessage)SendAxg(function, ui.InvokeId, new Vf.ReadParameterRequestMessage { Parameters = new[] { "Test mode" }.ToList() });
+            text += "read Test mode: " + (read.IsSucceed ? Show(read.ParameterDatas[0].Value) : "failed") + "\n";
+            var save = (Vf.SaveToDatasetResponseMessage)SendAxg(function, ui.InvokeId, new Vf.SaveToDatasetRequestMessage { Parameters = read.ParameterDatas });
+            text += "save: " + (save.IsSucceed ? "ok" : "failed") + string.Concat((save.SymbolIds ?? new System.Collections.Generic.Dictionary<string, string>()).Select(p => ", " + p.Key + " -> " + p.Value)) + "\n";
+            var load = (Vf.LoadFromDatasetResponseMessage)SendAxg(function, ui.InvokeId, new Vf.LoadFromDatasetRequestMessage { Parameters = new[] { "Test mode" }.ToList() });
+            text += "load: " + (load.IsSucceed ? "ok" : "failed") + string.Concat((load.ParameterDatas ?? new System.Collections.Generic.List<Welbetor.IA.VerificationTool.Datatypes.Parameters.VerificationToolParameter>())
+                .Select(p => ", " + p.ParameterName + ": " + Show(p.Value))) + "\n";
+            var written = (Vf.VerificationResultWriteResponseMessage)SendAxg(function, ui.InvokeId, new Vf.VerificationResultWriteRequestMessage { BinaryValue = System.Text.Encoding.UTF8.GetBytes(input[1]) });
+            text += "result write: " + (written.IsSucceed ? "ok" : "failed") + "\n";
+            var result = (Vf.VerificationResultReadResponseMessage)SendAxg(function, ui.InvokeId, new Vf.VerificationResultReadRequestMessage());
+            text += "result read: " + (result.IsSucceed ? "ok" : "failed") + (result.BinaryValue == null ? "" : " \"" + System.Text.Encoding.UTF8.GetString(result.BinaryValue) + "\"") + "\n";
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        /// <summary>
+        /// Verification tool CA (function 10006): the test mode read from the device (command 136, id 13103) saved into
+        /// the DTM instance's dataset (SaveToDatasetRequestMessage, symbol id of 192's DatasetSymbolIdDictionary), and a
+        /// verification result stored there (191's VerificationResultWriteRequestHandler). Input: test mode bytes (hex),
+        /// result text.
+        /// </summary>
+        public static string VerificationToolCaDataset(Frame frame, string[] input)
+        {
+            frame.Device.SetHartData(136, Id(13103), Id(13103).Concat(input[0].Split('-').Select(b => Convert.ToByte(b, 16))).ToArray());
+            frame.Start(DatasetState.DatasetCreate);
+            SelectDefaultRevision(frame);
+            frame.GoOnline();
+            var ui = frame.Open(10006, new FrameUi());
+            var function = (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
+            var invokeId = ui.InvokeId;
+            var text = string.Format("function {0}: {1}\n", 10006, function.GetType().FullName);
+            var read = (AdvFunc.ReadParameterResponseMessage)Send(function, invokeId, new AdvFunc.ReadParameterRequestMessage { Parameters = new[] { "Test mode" }.ToList() });
+            var value = read.IsSucceed ? read.Responses[0].Value : null;
+            text += "read Test mode: " + (read.IsSucceed ? Show(value) : "failed") + "\n";
+            var save = (AdvFunc.SaveToDatasetResponseMessage)Send(function, invokeId, new AdvFunc.SaveToDatasetRequestMessage { Parameters = new System.Collections.Generic.Dictionary<string, DataValue> { { "Test mode", value } } });
+            text += "save: " + (save.IsSucceed ? "ok" : "failed") + string.Concat((save.Responses ?? new System.Collections.Generic.List<Welbetor.IA.Device.AdvFunc.Datatypes.Parameters.SaveToDatasetResponseInfo>()).Select(r => ", " + r.Id + " -> " + r.SymbolId)) + "\n";
+            var written = (Vf.VerificationResultWriteResponseMessage)Send(function, invokeId, new Vf.VerificationResultWriteRequestMessage { BinaryValue = System.Text.Encoding.UTF8.GetBytes(input[1]) });
+            text += "result write: " + (written.IsSucceed ? "ok" : "failed") + "\n";
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        /// <summary>Sends a request as the AXG user interface (part 045) wraps it.</summary>
+        private static AdvanceFunctionResponseMessage SendAxg(IYDtmFunction function, Guid invokeId, AdvanceFunctionRequestMessage request)
+        {
+            return ((AxgResponse)Frame.SendToFunction(function, new AxgRequest(invokeId, request))).Message;
+        }
+
+        private static string ReadAxg(IYDtmFunction function, Guid invokeId, System.Collections.Generic.List<string> names, out Vf.ReadParameterResponseMessage read)
+        {
+            read = (Vf.ReadParameterResponseMessage)SendAxg(function, invokeId, new Vf.ReadParameterRequestMessage { Parameters = names });
+            var text = "read: " + (read.IsSucceed ? "ok" : "failed") + "\n";
+            foreach (var parameter in read.ParameterDatas ?? new System.Collections.Generic.List<Welbetor.IA.VerificationTool.Datatypes.Parameters.VerificationToolParameter>())
+            {
+                text += parameter.ParameterName + ": " + Show(parameter.Value) + "\n";
+            }
+            return text;
+        }
+
+        /// <summary>The judgement by name (the enum gives several names to one value: Pass/Passed/Ok, Fail/Failed).</summary>
+        private static string Judged(Welbetor.IA.VerificationTool.Datatypes.VerificationResults result)
+        {
+            return result == Welbetor.IA.VerificationTool.Datatypes.VerificationResults.Passed ? "passed"
+                : result == Welbetor.IA.VerificationTool.Datatypes.VerificationResults.Failed ? "failed" : ((int)result).ToString();
+        }
+
+        /// <summary>
+        /// The frame plays the device revision dialog (part 111), picking the default revision: the dataset access of a new
+        /// instance asks for it before it stores anything (as AdvancedFunctionJobs.DrsTable does).
+        /// </summary>
+        private static void SelectDefaultRevision(Frame frame)
+        {
+            var dialog = frame.Open(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
+            var customInfo = Frame.Send<DeviceDtm.Dtm.Messages.GetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.GetCustomInfoRequestMessage()).CustomInfo;
+            customInfo.DevRevSwitch.SelectedDevRev = customInfo.DevRevSwitch.DefaultDevRev;
+            Frame.Send<DeviceDtm.Dtm.Messages.SetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.SetCustomInfoRequestMessage(customInfo));
+            frame.Host.CloseUserInterface(dialog);
         }
 
         private static string ReadVf(IYDtmFunction function, Guid invokeId, System.Collections.Generic.List<string> names)
@@ -179,7 +402,7 @@ namespace FdtFrame.Jobs
             var bytes = value as BinaryByteArrayValue;
             if (bytes != null)
             {
-                return BitConverter.ToString(bytes.Value);
+                return bytes.Value == null ? "(no bytes)" : BitConverter.ToString(bytes.Value);
             }
             var entry = value == null ? null : value.Value as Fdt.Datatypes.EnumEntry;
             if (entry != null)

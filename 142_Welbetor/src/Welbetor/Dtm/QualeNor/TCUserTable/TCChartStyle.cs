@@ -1,34 +1,17 @@
-using System.Windows;
-using System.Windows.Controls;
-
 namespace Welbetor.Dtm.QualeNor.TCUserTable
 {
     /// <summary>
-    /// Axis ranges of the TC chart and the canvases it is drawn on: ChartCanvas holds the plot
-    /// area, TextCanvas around it holds the tick labels.
+    /// Axis ranges of the TC chart, 0..100 in steps of 10 on both axes until Init fits them, and
+    /// the canvases it is drawn on.
     /// </summary>
-    public class TCChartStyle
+    public class TCChartStyle : ChartStyleBase
     {
-        public Canvas ChartCanvas { get; set; }
-        public Canvas TextCanvas { get; set; }
-
-        public double Xmin { get; set; } = 0;
-        public double Xmax { get; set; } = 100;
-        public double Ymin { get; set; } = 0;
-        public double Ymax { get; set; } = 100;
-        public double XTick { get; set; } = 10;
-        public double YTick { get; set; } = 10;
-
-        /// <summary>
-        /// Turns a point in axis values into ChartCanvas coordinates: Xmin..Xmax runs left to
-        /// right over the canvas width and Ymin..Ymax bottom to top over its height.
-        /// </summary>
-        public Point NormalizePoint(Point pt)
+        public TCChartStyle()
         {
-            Point result = new Point();
-            result.X = (pt.X - Xmin) * ChartCanvas.Width / (Xmax - Xmin);
-            result.Y = ChartCanvas.Height - (pt.Y - Ymin) * ChartCanvas.Height / (Ymax - Ymin);
-            return result;
+            Xmax = 100;
+            Ymax = 100;
+            XTick = 10;
+            YTick = 10;
         }
     }
 }

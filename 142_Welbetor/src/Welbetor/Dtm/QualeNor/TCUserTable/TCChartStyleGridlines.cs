@@ -14,22 +14,12 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
     /// </summary>
     public class TCChartStyleGridlines : TCChartStyle
     {
-        public enum GridlinePatternEnum
-        {
-            Solid = 1,
-            Dash = 2,
-            Dot = 3,
-            DashDot = 4
-        }
-
         private const double LeftOffset = 50;
         private const double BottomOffset = 25;
         private const double RightOffset = 15;
         private const double TopOffset = 10;
 
         public Grid ChartGrid { get; set; }
-        public Brush GridlineColor { get; set; } = Brushes.LightGray;
-        public GridlinePatternEnum GridlinePattern { get; set; } = GridlinePatternEnum.Solid;
         public Brush TextColor { get; set; } = Brushes.Black;
 
         /// <summary>
@@ -96,24 +86,6 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
                 ChartCanvas.Children.Add(Gridline(0, p.Y, ChartCanvas.Width, p.Y));
                 AddLabel(y, LeftOffset - 4, TopOffset + p.Y, false);
             }
-        }
-
-        private Line Gridline(double x1, double y1, double x2, double y2)
-        {
-            Line line = new Line() { X1 = x1, Y1 = y1, X2 = x2, Y2 = y2, Stroke = GridlineColor, StrokeThickness = 1 };
-            switch (GridlinePattern)
-            {
-                case GridlinePatternEnum.Dash:
-                    line.StrokeDashArray = new DoubleCollection(new double[] { 4, 3 });
-                    break;
-                case GridlinePatternEnum.Dot:
-                    line.StrokeDashArray = new DoubleCollection(new double[] { 1, 2 });
-                    break;
-                case GridlinePatternEnum.DashDot:
-                    line.StrokeDashArray = new DoubleCollection(new double[] { 4, 2, 1, 2 });
-                    break;
-            }
-            return line;
         }
 
         /// <summary>

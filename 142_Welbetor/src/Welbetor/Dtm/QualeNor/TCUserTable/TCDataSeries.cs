@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
-using System.Windows.Shapes;
 
 namespace Welbetor.Dtm.QualeNor.TCUserTable
 {
@@ -9,21 +8,11 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
     /// One line of the TC chart: its points in axis values (until TCDataCollection.AddLines turns
     /// them into canvas coordinates), its name and its look.
     /// </summary>
-    public class TCDataSeries
+    public class TCDataSeries : DataSeriesBase
     {
-        public enum LinePatternEnum
-        {
-            Solid = 1,
-            Dash = 2,
-            Dot = 3,
-            DashDot = 4,
-            None = 5
-        }
-
         public TCDataSeries(Brush lineColor, TCSymbols.SymbolTypeEnum symbolType, Brush symbolBorderColor,
             string seriesName, LinePatternEnum linePattern, double lineThickness)
         {
-            LineSeries = new Polyline();
             Symbols = new TCSymbols() { SymbolType = symbolType, BorderColor = symbolBorderColor };
             LineColor = lineColor;
             SeriesName = seriesName;
@@ -31,12 +20,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
             LineThickness = lineThickness;
         }
 
-        public Polyline LineSeries { get; set; }
         public TCSymbols Symbols { get; set; }
-        public Brush LineColor { get; set; }
-        public string SeriesName { get; set; } = "Default Name";
-        public LinePatternEnum LinePattern { get; set; }
-        public double LineThickness { get; set; }
 
         /// <summary>
         /// Adds the first count points, pairing list_x[i] with list_y[i].
@@ -46,30 +30,6 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
             for (int i = 0; i < count; i++)
             {
                 LineSeries.Points.Add(new Point(list_x[i], list_y[i]));
-            }
-        }
-
-        /// <summary>
-        /// Gives LineSeries its colour, thickness and dash pattern; None draws no line.
-        /// </summary>
-        public void AddLinePattern()
-        {
-            LineSeries.Stroke = LineColor;
-            LineSeries.StrokeThickness = LineThickness;
-            switch (LinePattern)
-            {
-                case LinePatternEnum.Dash:
-                    LineSeries.StrokeDashArray = new DoubleCollection(new double[] { 4, 3 });
-                    break;
-                case LinePatternEnum.Dot:
-                    LineSeries.StrokeDashArray = new DoubleCollection(new double[] { 1, 2 });
-                    break;
-                case LinePatternEnum.DashDot:
-                    LineSeries.StrokeDashArray = new DoubleCollection(new double[] { 4, 2, 1, 2 });
-                    break;
-                case LinePatternEnum.None:
-                    LineSeries.Stroke = Brushes.Transparent;
-                    break;
             }
         }
     }
