@@ -123,19 +123,19 @@ namespace Welbetor.IA.Fcw.Calculations
             bool ff = this.busID == "FF";
             List<Parameter> parameters = new List<Parameter>();
 
-            parameters.Add(new Parameter(NameOf(FlowCalculationMode), isRead ? null : new UIntValue((uint)this.state.ModeSelection.Xmtr_SimpleFlowCalcMode)));
-            parameters.Add(new Parameter(NameOf(FluidTypeCode), isRead ? null : new UIntValue((uint)setup.Xmtr_FluidTypeCode)));
+            parameters.Add(new Parameter(NameOf(FlowCalculationMode), isRead ? null : new IntValue(this.state.ModeSelection.Xmtr_SimpleFlowCalcMode)));
+            parameters.Add(new Parameter(NameOf(FluidTypeCode), isRead ? null : new IntValue(setup.Xmtr_FluidTypeCode)));
             parameters.Add(new Parameter(NameOf(ConfigSoftRev), isRead ? null : new StringValue(setup.Xmtr_CONFIG_SOFT_REV ?? string.Empty)));
             parameters.Add(new Parameter(NameOf(ConfigDate), isRead ? null : new StringValue(setup.Xmtr_CONFIG_DATE ?? string.Empty)));
             parameters.Add(new Parameter(NameOf(ConfigWho), isRead ? null : new StringValue(setup.Xmtr_CONFIG_WHO ?? string.Empty)));
-            parameters.Add(new Parameter(NameOf(StaticPressureUnit), isRead ? null : EnumOf(setup.StaticPressureUnits, ff ? setup.XmtrFF_FtbStaticPressUnit : setup.Xmtr_SimpleStaticPressUnit)));
-            parameters.Add(new Parameter(NameOf(TemperatureUnit), isRead ? null : EnumOf(setup.TemperatureUnits, ff ? setup.XmtrFF_FtbTempUnitCode : setup.Xmtr_SimpleTempUnit)));
+            parameters.Add(new Parameter(NameOf(StaticPressureUnit), isRead ? null : new IntValue(ff ? setup.XmtrFF_FtbStaticPressUnit : setup.Xmtr_SimpleStaticPressUnit)));
+            parameters.Add(new Parameter(NameOf(TemperatureUnit), isRead ? null : new IntValue(ff ? setup.XmtrFF_FtbTempUnitCode : setup.Xmtr_SimpleTempUnit)));
             parameters.Add(new Parameter(NameOf(FixedFlowValue), isRead ? null : new FloatValue((float)setup.Xmtr_SimpleFlowCalcFixedVar)));
             parameters.Add(new Parameter(NameOf(RefStaticPressure), isRead ? null : new FloatValue((float)setup.Xmtr_SimpleRefStaticPress)));
             parameters.Add(new Parameter(NameOf(RefTemperature), isRead ? null : new FloatValue((float)setup.Xmtr_SimpleRefTemp)));
             parameters.Add(new Parameter(NameOf(TempK1ForLiquid), isRead ? null : new FloatValue((float)setup.Xmtr_SimpleTempK1ForLqdVar)));
             parameters.Add(new Parameter(NameOf(BaseDensity), isRead ? null : new FloatValue((float)setup.Xmtr_SimpleDensityBase)));
-            parameters.Add(new Parameter(NameOf(PrimaryDeviceCode), isRead ? null : new UIntValue((uint)element.UI_PEPrimaryDeviceCode)));
+            parameters.Add(new Parameter(NameOf(PrimaryDeviceCode), isRead ? null : new IntValue(element.UI_PEPrimaryDeviceCode)));
             parameters.Add(new Parameter(NameOf(PrimaryDeviceDiameter), isRead ? null : new FloatValue((float)element.UI_PEDiameterStandard)));
             parameters.Add(new Parameter(NameOf(PrimaryDeviceRefTemperature), isRead ? null : new FloatValue((float)element.UI_PETempStandard)));
             parameters.Add(new Parameter(NameOf(PipeDiameter), isRead ? null : new FloatValue((float)element.UI_PEPipeDiameterStandard)));
@@ -971,12 +971,6 @@ namespace Welbetor.IA.Fcw.Calculations
         private static int IndexOf(List<Dippr> list, Func<Dippr, bool> match)
         {
             return list == null ? -1 : list.FindIndex(d => d != null && match(d));
-        }
-
-        private static ParameterDataValue EnumOf(List<FcwEnumEntry> units, int index)
-        {
-            FcwEnumEntry entry = units == null ? null : units.FirstOrDefault(u => u.Index == index);
-            return new EnumValue(entry ?? new FcwEnumEntry((uint)index, string.Empty));
         }
 
         private static List<FcwEnumEntry> EntriesOf(Dictionary<string, ParameterDataValue> parameters, string name)

@@ -1,7 +1,10 @@
 // Stand-in for the frame's side of the device: the field device stand-in set up as the device of the device type the
 // frame starts (its HART identity and process values), and the small HART DD of that device type that the DD engine
 // stand-in serves (YddsH.DdFiles under the path the DTM opens): the tag, the response code and device status that
-// every reply carries, the final assembly number with its read (16) and write (19) commands, and a self test method.
+// every reply carries, the final assembly number with its read (16) and write (19) commands, a self test method, and
+// the universal variables that the advanced functions read by name: device_type, transmitter_revision and device_id
+// from command 0 and tag from command 13 (HART 7 layout; the reply bytes this DD names no variable for are skipped
+// as one-byte constants).
 using System;
 using System.Linq;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
@@ -14,6 +17,7 @@ namespace FdtFrame
     public static class DemoDevice
     {
         public const uint TagId = 1003, ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019, SelfTestId = 0x6001;
+        public const uint DeviceTypeId = 0x4001, TransmitterRevisionId = 0x4002, DeviceIdId = 0x4003, IdentityCmdId = 0x5000, TagCmdId = 0x5013;
 
         /// <summary>The device of the type: its HART identity from the type configuration, a PV of 12.5 kPa.</summary>
         public static FieldDevice.Device Create(TypeConfiguration type)
@@ -58,8 +62,24 @@ namespace FdtFrame
             dd.AddItem(ResponseCodeId, "response_code", (uint)ItemType.VARIABLE, Variable(ResponseCodeId, "response_code", "Response code", ValueType.ENUMERATED, 1));
             dd.AddItem(DeviceStatusId, "device_status", (uint)ItemType.VARIABLE, Variable(DeviceStatusId, "device_status", "Device status", ValueType.BIT_ENUMERATED, 1));
             dd.AddItem(FanId, "final_assembly_number", (uint)ItemType.VARIABLE, Variable(FanId, "final_assembly_number", "Final assembly number", ValueType.UNSIGNED, 3));
-            dd.AddItem(ReadCmdId, "read_final_assembly_number", (uint)ItemType.COMMAND, Command(ReadCmdId, 16, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0]));
-            dd.AddItem(WriteCmdId, "write_final_assembly_number", (uint)ItemType.COMMAND, Command(WriteCmdId, 19, CommandType.Write, new[] { Var(FanId) }));
+            dd.AddItem(DeviceTypeId, "device_type", (uint)ItemType.VARIABLE, Variable(DeviceTypeId, "device_type", "Device type", ValueType.ENUMERATED, 2));
+            dd.AddItem(TransmitterRevisionId, "transmitter_revision", (uint)ItemType.VARIABLE, Variable(TransmitterRevisionId, "transmitter_revision", "Field device revision", ValueType.UNSIGNED, 1));
+            dd.AddItem(DeviceIdId, "device_id", (uint)ItemType.VARIABLE, Variable(DeviceIdId, "device_id", "Device ID", ValueType.UNSIGNED, 3));
+            dd.AddItem(ReadCmdId, "read_final_assembly_number", (uint)ItemType.COMMAND, Command(ReadCmdId, 16, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0], Var(FanId)));
+            dd.AddItem(WriteCmdId, "write_final_assembly_number", (uint)ItemType.COMMAND, Command(WriteCmdId, 19, CommandType.Write, new[] { Var(FanId) }, Var(FanId)));
+            // command 0: 254, device type, preambles, universal revision, device revision, software revision,
+            // hardware revision/signaling, flags, device id (the rest of the reply is not named here)
+            dd.AddItem(IdentityCmdId, "read_unique_identifier", (uint)ItemType.COMMAND, Command(IdentityCmdId, 0, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0],
+                Const(254), Var(DeviceTypeId), Const(0), Const(0), Var(TransmitterRevisionId), Const(0), Const(0), Const(0), Var(DeviceIdId)));
+            dd.AddItem(TagCmdId, "read_tag_descriptor_date", (uint)ItemType.COMMAND, Command(TagCmdId, 13, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0], Var(TagId)));
+            foreach (var id in new[] { DeviceTypeId, TransmitterRevisionId, DeviceIdId, TagId })
+            {
+                dd.CommandsOfVariable[id] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
+                {
+                    id = id,
+                    commands = YddsHMemory.List(new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = id == TagId ? 13u : 0u, type = (uint)CommandType.Read }),
+                });
+            }
             dd.CommandsOfVariable[FanId] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
             {
                 id = FanId,
@@ -99,7 +119,13 @@ namespace FdtFrame
             return new __MIDL___MIDL_itf_yddsH_0001_0064_0056 { type = (uint)CommandDataType.Reference, var_id = id };
         }
 
-        private static int Command(uint id, uint number, CommandType type, __MIDL___MIDL_itf_yddsH_0001_0064_0056[] requests)
+        private static __MIDL___MIDL_itf_yddsH_0001_0064_0056 Const(uint value)
+        {
+            return new __MIDL___MIDL_itf_yddsH_0001_0064_0056 { type = (uint)CommandDataType.Const, iconst = value };
+        }
+
+        /// <summary>A command of one transaction whose reply is the response code, the device status and the given data.</summary>
+        private static int Command(uint id, uint number, CommandType type, __MIDL___MIDL_itf_yddsH_0001_0064_0056[] requests, params __MIDL___MIDL_itf_yddsH_0001_0064_0056[] replies)
         {
             return YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0060
             {
@@ -111,7 +137,7 @@ namespace FdtFrame
                     transaction = 0,
                     indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>(),
                     requests = YddsHMemory.List(requests),
-                    replies = YddsHMemory.List(Var(ResponseCodeId), Var(DeviceStatusId), Var(FanId)),
+                    replies = YddsHMemory.List(new[] { Var(ResponseCodeId), Var(DeviceStatusId) }.Concat(replies).ToArray()),
                 }),
             });
         }

@@ -8,6 +8,8 @@ namespace Welbetor.Tests
     /// the loop test through the communication data models the loop test view model drives (372101's LoopTest2 over
     /// commands 130/140, 002's generic model over command 40) and the write protect of the device part that 002's
     /// write protect and signal characterizer view models load by name (022), with the 8-character password rule; and the DYF service panel 1 (part 101) on the FF device.
+    /// Then: TORSADEX of the EJX910 (089), its service panels 1 and 2 (105), the DYF service panel 2 (101), 371201's loop
+    /// tests of the third and fourth output (158), 371a01's (147) and the DYF FF device status (035).
     /// The FF jobs connect the device through CommInterface's one static connection, hence the collection.
     /// </summary>
     [Collection("Field device connection")]
@@ -76,6 +78,83 @@ namespace Welbetor.Tests
                 "TLA mode (TB.TEST_3) = Fix\nTP2 gain (TB.TEST_4) = 0\nRate limit (TB.TEST_5) = 10\nMaxband mode (TB.TEST_62) = \n" +
                 "Transient (TB.TEST_6) = 0\nHigh vibration (TB.TEST_7) = 0\nClogging (TB.TEST_8) = 0\nFluctuating (TB.TEST_9) = 30\n" +
                 "close: TB.TEST_1 12-34, TB.MODE_BLK.TARGET 10\n", text);
+        }
+        [Fact]
+        public void TorsadexShowsTheDiagnosisReadFromTheDeviceAndDownloadsTheChosenSensitivityBetweenStopAndDiagMode()
+        {
+            string text = FdtFrame.Program.Run("torsadex", "QualeNor 375D", "EJX910A-EFS5G", "diag_mode=01", "diag_err=0802", "diag_applicable=3F00",
+                "diag_option=2001", "alarm_sum_disabled=0080", "primary_value_range_eu_100=42C80000", "diag_lim_dpavgmin=3E800000", "sensitivity=Low");
+
+            Assert.Equal("upload 65 variables: ok\n" +
+                "download stop_diag_mode, diag_lim_fdpmax, diag_lim_fdpmin, diag_lim_fsplmax, diag_lim_fsplmin, diag_lim_fsphmax, diag_lim_fsphmin, diag_lim_blkfmax, diag_lim_blkfmin, diag_mode: ok\n" +
+                "upload: ok\ndiag mode: CALC\ndiag option: Reflect Blockage to PV/SV/TV Status, A Blocking\ndiag alarm disabled: True\n" +
+                "sensitivity: Low (diag_lim_fdpmax 3.00, diag_lim_fdpmin 0.20, diag_lim_blkfmax 0.80, diag_lim_fsphmin 0.30, diag_lim_blkfmin -0.80, diag_lim_fsplmin 0.30, diag_lim_fsphmax 5.00, diag_lim_fsplmax 5.00)\n" +
+                "dpavg: min 2.500E+001, max 0.000E+000, current 0.000E+000, reference 0.000E+000\n" +
+                "  Flg Temp High Alarm: Warn\n  Flg Temp Low Alarm: None\n  Outside Diagnosis Range: None\n  Invalid Ref fDP: None\n  Invalid Ref fSPl: None\n" +
+                "  Invalid Ref fSPh: None\n  Invalid Ref BlkF: None\n  A Blocking: None\n  B Blocking: None\n  High Side Blocking: None\n  Low Side Blocking: None\n" +
+                "  Large Fluctuation of High Side: Warn\n  Large Fluctuation of Low Side: None\n", text);
+        }
+        [Fact]
+        public void Ejx910FfService2ReadsTheInternalDataRecordsInFactoryModeReadsMemoryAndClearsTheRecoverCount()
+        {
+            string text = FdtFrame.Program.Run("ejx910ffservice2", "QualeNor 375D", "STB.TEST_KEY2=42C80000434800003F80000040000000", "@1A20=12345678", "memory=1A20", "clear");
+
+            Assert.StartsWith("open: ok\nread internal data: ok, STB.TEST_KEY1 00-00 00-67\nfactory mode left: STB.MODE_BLK.TARGET 10, STB.TEST_1 00-00\n", text);
+            Assert.Contains("Fc(Hz)              \t, 100.000\nFr(Hz)              \t, 200.000\nFts(Hz)             \t, 1.00000\nFta(Hz)             \t, 2.00000\n", text);
+            Assert.EndsWith("read memory 1A20: ok, Data(Hex) = 12345678\nclear recover count: ok, Recover Count = 1\n", text);
+        }
+        [Fact]
+        public void DyfService2OpensWithTheFactoryKeyWritesSerialNumberAndSimulationAndPutsTheKeyBack()
+        {
+            string text = FdtFrame.Program.Run("dyfservice2", "QualeNor 375D", "VORTEX_FREQUENCY=42C80000", "PRIMARY_VALUE.VALUE=41200000", "serial=S5W1234", "simulation=250");
+
+            Assert.Equal("open: ok, TB.TEST_27 46-4D, TB.MODE_BLK.TARGET 10\nupload: ok\nwrite sensor serial number: ok, TB.SENSOR_SN S5W1234\n" +
+                "write vortex frequency simulation: ok, TB.TEST_56 43-7A-00-00\nSet vortex frequency (TB.TEST_56) = 250 Hz\nSensor SN (TB.SENSOR_SN) = S5W1234\n" +
+                "Flow rate (TB.PRIMARY_VALUE) = 10\nFlow velocity (TB.FLOW_VELOCITY) = 0 m/s\nVortex frequency (TB.VORTEX_FREQUENCY) = 100 Hz\nFlow span (AI1.XD_SCALE) = 0\n" +
+                "Span velocity (TB.SPAN_VELOCITY) = 0 m/s\nSpan frequency (TB.SPAN_FREQUENCY) = 0 Hz\nclose: TB.TEST_27 12-34, TB.MODE_BLK.TARGET 10\n", text);
+        }
+        [Theory]
+        [InlineData("LoopTest3", "00-00-00-00-00-00-00-00-40-80-00-00-00-00-00-00", "00-00-00-00-00-00-00-00-41-40-00-00-00-00-00-00")]
+        [InlineData("LoopTest4", "00-00-00-00-00-00-00-00-00-00-00-00-40-80-00-00", "00-00-00-00-00-00-00-00-00-00-00-00-41-40-00-00")]
+        public void LoopTestOf371201SimulatesItsOwnOutputOfTheFourAndReadsItBack(string model, string testMode, string output)
+        {
+            string text = FdtFrame.Program.Run("qualenorlooptest", "QualeNor 375D", "371201:" + model, "12");
+
+            Assert.Equal("check test mode: command 130 00-01 -> response code 0, reply ok, test mode off\n" +
+                "test mode on: command 140 00-01-" + testMode + "-00-00-00-00 -> response code 0\n" +
+                "set output 12 mA: command 140 00-01-" + output + "-00-00-00-00 -> response code 0\n" +
+                "read back: command 130 00-01 -> response code 0, reply ok, test mode on, previous test mode off\noutput: 12 mA\n", text);
+        }
+        [Fact]
+        public void DyfStatusShowsTheDiagnosticsOfTheDyfTableWhoseBitsTheDeviceSets()
+        {
+            string text = FdtFrame.Program.Run("dyfstatus", "QualeNor 375D", "DEVICE_STATUS_2=80000000", "DEVICE_STATUS_4=01000000", "DEVICE_STATUS_1=00000040");
+
+            Assert.Equal("device: DYFRev3Device (13 variables), upload: ok\nDEVICE_STATUS_1 = 02000000\nDEVICE_STATUS_2 = 00000001\nDEVICE_STATUS_3 = 00000000\n" +
+                "DEVICE_STATUS_4 = 00000080\nDEVICE_STATUS_5 = 00000000\nHardware Failure: Error\n  Error AL-01: AMP. module failure 1 (AL-01)\n" +
+                "Transducer Status: Warn\n  Warn AL-41: Flow velocity over range (AL-41)\n  Warn : Download failure\n" +
+                "Configuration(Mandatory): None\nConfiguration(Optional): None\nOthers: None\n", text);
+        }
+        [Fact]
+        public void Ejx910FfService1UploadsInFactoryModeAndShowsTheDecodedErrorRecordsCountersAndRanges()
+        {
+            string text = FdtFrame.Program.Run("ejx910ffservice1", "QualeNor 375D", "STB.TEST_KEY3=0000008000001000", "MIB.PD_TAG=50542D313031", "@20010C4=0000C842", "@40012C=0300");
+
+            Assert.StartsWith("open: ok\nupload: ok\n", text);
+            Assert.Contains("PD Tag                             \t, PT-101\n", text);
+            Assert.Contains("Record 1 (latest):\n  Time Interval (now->1): 0sec\n  AL.01 C sensor frequency(fc) is out of range\n  AL.50 P.SPAN trim value is out of range\n", text);
+            Assert.Contains("Fc Unosc                           \t, 3\n", text);
+            Assert.Contains("DP Max Range                       \t, 100.000\n", text);
+        }
+        [Fact]
+        public void LoopTestOf371a01SetsTheTestModeBitOfItsRegisterWritesTheValueAndReadsItBack()
+        {
+            string text = FdtFrame.Program.Run("qualenorlooptest", "QualeNor 375D", "371a01", "16");
+
+            Assert.Equal("check test mode: command 136 33-2F -> response code 0, reply ok, test mode off\n" +
+                "test mode on: command 178 33-2F-00-08-00-00 -> response code 0\nset output 16 mA: command 182 33-97-41-80-00-00 -> response code 0\n" +
+                "read back: command 136 33-2F -> response code 0, reply ok, test mode on, previous test mode off\n" +
+                "read test value: command 140 33-97 -> response code 0\noutput: 16 mA\n", text);
         }
     }
 }

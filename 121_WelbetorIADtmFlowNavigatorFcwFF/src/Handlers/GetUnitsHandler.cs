@@ -145,7 +145,7 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
                 int iuserLevel = readParameters.FindIndex(p => p.VarName == "DDC__FDTUserLevel");
                 if (null != userLevel && userLevel.Value == null)
                 {
-                    readParameters[iuserName] = new Parameter("DDC__FDTUserName", new StringValue(functionAdaptor.UserInfo.Name));
+                    readParameters[iuserLevel] = new Parameter("DDC__FDTUserLevel", new Welbetor.IA.Fcw.Calculations.Datatypes.Parameter.IntValue((int)functionAdaptor.UserInfo.Level));
 
                 }
 

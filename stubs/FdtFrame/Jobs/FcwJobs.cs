@@ -1,6 +1,7 @@
 // Stand-in for the FDT frame application: the jobs of the flow configuration wizard (FCW): the advanced function
 // 20005 (part 018's FcwDtmFunction with the message handlers of part 110 and the engine Welbetor.IA.Fcw.Calculations)
-// that the device type's AFP.config names, opened and sent the requests of the wizard pages.
+// that the device type's AFP.config names, opened and sent the requests of the wizard pages; and the same wizard on
+// FOUNDATION fieldbus as FlowNavigator FF runs it (part 121's back end, fcwff).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,6 +9,7 @@ using System.IO;
 using System.Linq;
 using Fdt.Dtm;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
+using Welbetor.IA.Dtm.FlowNavigator.Fcw.FF;
 using Welbetor.IA.Dtm.Fcw.Functions.Datatypes.Messages;
 using Welbetor.IA.Fcw.Datatypes.Data;
 using Welbetor.IA.Fcw.Datatypes.FluidOperatingRangeSetup;
@@ -32,8 +34,8 @@ namespace FdtFrame.Jobs
         {
             Guid invokeId;
             var function = Open(frame, out invokeId);
-            var text = SetNaturalGas(function, invokeId, input.Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
-            text += GasTable(function, invokeId);
+            var text = SetNaturalGas(r => Send(function, invokeId, r), input.Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
+            text += GasTable(r => Send(function, invokeId, r));
             frame.Host.Release(false);
             return text;
         }
@@ -47,33 +49,33 @@ namespace FdtFrame.Jobs
         {
             Guid invokeId, otherId;
             var function = Open(frame, out invokeId);
-            SetNaturalGas(function, invokeId, input.Skip(1).Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
+            SetNaturalGas(r => Send(function, invokeId, r), input.Skip(1).Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
             File.WriteAllBytes(input[0], ((WriteBinaryFileResponseMessage)Send(function, invokeId, new WriteBinaryFileRequestMessage())).Data);
             var other = frame.OpenFunction(FcwFunctionId, out otherId);
             var opened = ((OpenBinaryFileResponseMessage)Send(other, otherId, new OpenBinaryFileRequestMessage(File.ReadAllBytes(input[0])))).FcwResultInfo;
             var fluid = ((GetFluidSetupInfoResponseMessage)Send(other, otherId, new GetFluidSetupInfoRequestMessage())).FluidSetupInfo;
             var text = string.Format("saved {0} bytes, opened: {1} {2}\n", new FileInfo(input[0]).Length, opened.Result, opened.Description);
             text += string.Format("fluid: {0} (type {1}, category {2})\n", fluid.UI_FluidName, fluid.UI_FluidType, fluid.UI_FluidCat);
-            text += GasTable(other, otherId);
+            text += GasTable(r => Send(other, otherId, r));
             frame.Host.Release(false);
             return text;
         }
 
-        private static string SetNaturalGas(IYDtmFunction function, Guid invokeId, double[] v)
+        private static string SetNaturalGas(Func<FcwRequestMessage, FcwResponseMessage> send, double[] v)
         {
-            Send(function, invokeId, new SetFluidSetupInfoRequestMessage(new FluidSetupInformation { UI_FluidType = Gas, UI_FluidCat = NaturalGas, UI_FluidName = "Natural gas" }));
+            send(new SetFluidSetupInfoRequestMessage(new FluidSetupInformation { UI_FluidType = Gas, UI_FluidCat = NaturalGas, UI_FluidName = "Natural gas" }));
             var y21 = new List<double>(new double[21]);
             y21[0] = v[0];
             y21[1] = v[1];
-            Send(function, invokeId, new SetNaturalGasSetupAgaInfoRequestMessage(y21, v[0] + v[1]));
-            var range = (SetOperatingRangeInfoResponseMessage)Send(function, invokeId, new SetOperatingRangeInfoRequestMessage(Range(NaturalGas, v[2], v[3], FluidStaticPressureUnits.KPaGauge, v[4], v[5])));
+            send(new SetNaturalGasSetupAgaInfoRequestMessage(y21, v[0] + v[1]));
+            var range = (SetOperatingRangeInfoResponseMessage)send(new SetOperatingRangeInfoRequestMessage(Range(NaturalGas, v[2], v[3], FluidStaticPressureUnits.KPaGauge, v[4], v[5])));
             return string.Format(CultureInfo.InvariantCulture, "operating range: {0} {1}\n", range.ReturnValue, range.ErrorMessage);
         }
 
         /// <summary>The molecular weight, reference density and density table the function computes for the gas.</summary>
-        private static string GasTable(IYDtmFunction function, Guid invokeId)
+        private static string GasTable(Func<FcwRequestMessage, FcwResponseMessage> send)
         {
-            var physical = ((GetFluidPhysicalPropertyInitInfoResponseMessage)Send(function, invokeId, new GetFluidPhysicalPropertyInitInfoRequestMessage())).FluidPhysicalPropertySetupInitInfo;
+            var physical = ((GetFluidPhysicalPropertyInitInfoResponseMessage)send(new GetFluidPhysicalPropertyInitInfoRequestMessage())).FluidPhysicalPropertySetupInitInfo;
             var text = string.Format(CultureInfo.InvariantCulture, "molecular weight {0:0.0000} g/mol, reference density {1:0.0000} kg/m3\n",
                 physical.MolecularWeight, physical.FluidDensityInitInfo.ReferenceDensity.Value);
             foreach (var item in physical.FluidDensityInitInfo.FluidDensityInfoCollection)
@@ -129,7 +131,7 @@ namespace FdtFrame.Jobs
             Guid invokeId, otherId;
             var function = Open(frame, out invokeId);
             SelectRevision(frame);
-            SetNaturalGas(function, invokeId, input.Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
+            SetNaturalGas(r => Send(function, invokeId, r), input.Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
             var file = ((WriteBinaryFileResponseMessage)Send(function, invokeId, new WriteBinaryFileRequestMessage())).Data;
             StoreFcwData(frame, file);
             var other = frame.OpenFunction(FcwFunctionId, out otherId);
@@ -138,9 +140,122 @@ namespace FdtFrame.Jobs
             var fluid = ((GetFluidSetupInfoResponseMessage)Send(other, otherId, new GetFluidSetupInfoRequestMessage())).FluidSetupInfo;
             var text = string.Format("second wizard ({0}, flow calculation mode {1}) read the instance data\n", setup.BusID, mode.ModeSelectionInfo.Xmtr_SimpleFlowCalcMode);
             text += string.Format("fluid: {0} (type {1}, category {2})\n", fluid.UI_FluidName, fluid.UI_FluidType, fluid.UI_FluidCat);
-            text += GasTable(other, otherId);
+            text += GasTable(r => Send(other, otherId, r));
             frame.Host.Release(false);
             return text;
+        }
+
+        /// <summary>
+        /// The FCW wizard on FOUNDATION fieldbus, as FlowNavigator FF opens it for an EJX910 (part 037's
+        /// Ejx910FcwController loads part 121's MainView, whose MainViewModel.Initialize wires the back end: 037's
+        /// AdvanceFunctionAdaptor (CommInterface: the device and the host's data set), 121's FunctionAdaptor with part
+        /// 064's flow transducer block table, 121's FcwExternalMessageHandler, part 110's FcwHandlerManager with the
+        /// engine Welbetor.IA.Fcw.Calculations, and 121's UiDataAccessProxyAgent; the view itself is WPF). The wizard
+        /// starts on bus "FF" (units, user, the device's tag, its saved parameters), the flow calculation mode is chosen, the natural gas of
+        /// FcwNaturalGas is set up, its transmitter parameters worked out (kPa, degC, 20 degC and 101.325 kPa reference)
+        /// and downloaded: 121's SaveDataHandler writes the block parameters through 086's InstanceDataAccess
+        /// into the host's data set, not to the device; a second wizard reads them back. Prints the data set, the
+        /// second wizard's set-up and report tag, and the device's block floats read through 121's DeviceDataAccess
+        /// (086, 037: CommExReadFF), which the download leaves as they were. Input: CH4 N2 minP maxP minT maxT mode tag.
+        /// </summary>
+        public static string FcwFF(Frame frame, string[] input)
+        {
+            frame.Device.Tag = input[7];
+            foreach (var name in FtbFloats)
+            {
+                frame.Device.Define("FTB", name, "", new byte[4]);
+            }
+            var wizard = OpenFF(frame);
+            var modeSelection = ((GetModeSelectionInfoResponseMessage)Send(wizard, new GetModeSelectionInfoRequestMessage("FF", 1033))).ModeSelectionInfo;
+            modeSelection.Xmtr_SimpleFlowCalcMode = Convert.ToInt32(input[6], CultureInfo.InvariantCulture);
+            Send(wizard, new SetModeSelectionInfoRequestMessage(modeSelection));
+            var text = SetNaturalGas(r => Send(wizard, r), input.Take(6).Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
+            text += GasTable(r => Send(wizard, r));
+            var density = ((GetFluidPhysicalPropertyInitInfoResponseMessage)Send(wizard, new GetFluidPhysicalPropertyInitInfoRequestMessage())).FluidPhysicalPropertySetupInitInfo.FluidDensityInitInfo;
+            var items = density.FluidDensityInfoCollection.ToList();
+            Send(wizard, new GetXmtrParamRequestMessage(new PhysicalPropertySetupInformation
+            {
+                UI_FluidType = Gas,
+                UI_FluidCat = NaturalGas,
+                Mgt_GasDensPressDiv = items.Count,
+                Mgt_GasDensTempDiv = 1,
+                UI_DensTempStandard = items.Select(item => item.Temperature.Value).ToList(),
+                UI_DensAbsPressStandard = items.Select(item => item.FluidStaticPressure.Value * 1000).ToList(),
+                UI_DensStandard = items.Select(item => item.Density.Value).ToList(),
+                UI_RefDensValueStandard = density.ReferenceDensity.Value,
+            }));
+            var page = ((GetSetupModeInfoResponseMessage)Send(wizard, new GetSetupModeInfoRequestMessage())).SetupModeInfo;
+            page.XmtrFF_FtbStaticPressUnit = KPa;
+            page.XmtrFF_FtbTempUnitCode = DegC;
+            page.Xmtr_SimpleRefStaticPress = 101.325;
+            page.Xmtr_SimpleRefTemp = 20;
+            Send(wizard, new SetSetupModeInfoRequestMessage(page));
+            Send(wizard, new SaveAndDownloadRequestMessage());
+            ManagedDataSet[] stored = null;
+            CommInterface.RestoreDataSet(ref stored);
+            text += "data set:\n" + string.Concat(stored.Select(d => d.SymbolName == ""
+                ? string.Format("fcwdata = {0} bytes\n", Convert.FromBase64String(d.UserInputParam).Length)
+                : string.Format("{0}.{1} = {2}\n", d.BlockTag, d.SymbolName, d.UserInputParam)));
+            var other = CreateFF();
+            var mode = ((GetModeSelectionInfoResponseMessage)Send(other, new GetModeSelectionInfoRequestMessage("FF", 1033))).ModeSelectionInfo;
+            var setup = ((GetSetupModeInfoResponseMessage)Send(other, new GetSetupModeInfoRequestMessage())).SetupModeInfo;
+            var fluid = ((GetFluidSetupInfoResponseMessage)Send(other, new GetFluidSetupInfoRequestMessage())).FluidSetupInfo;
+            text += string.Format(CultureInfo.InvariantCulture, "second wizard ({0}): {1}, flow calculation mode {2}, fluid type code {3}, units {4}/{5}, reference {6:0.###} kPa {7:0.###} degC, base density {8:0.####}\n",
+                setup.BusID, fluid.UI_FluidName, mode.Xmtr_SimpleFlowCalcMode, setup.Xmtr_FluidTypeCode, setup.XmtrFF_FtbStaticPressUnit, setup.XmtrFF_FtbTempUnitCode,
+                setup.Xmtr_SimpleRefStaticPress, setup.Xmtr_SimpleRefTemp, setup.Xmtr_SimpleDensityBase);
+            var report = Path.Combine(Path.GetTempPath(), "fcw-ff-" + Guid.NewGuid().ToString("N") + ".csv");
+            Send(other, new SaveReportRequestMessage(report, CultureInfo.InvariantCulture));
+            text += File.ReadLines(report).First(line => line.StartsWith("Tag", StringComparison.Ordinal)) + "\n";
+            File.Delete(report);
+            var device = (IDataAccess)CreateFunctionAdaptor(new Welbetor.IA.Dtm.FlowNavigator.FF.Functions.AdvanceFunctionAdaptor()).DeviceDataAccess;
+            var read = device.EndRead(device.BeginRead(FtbFloats.Select(n => new Afp.ReadRequestInfo(Guid.NewGuid(), new Afp.Parameter("FLOW_TRANSDUCER_BLOCK.0." + n, ""), 0, Afp.DataAttributeType.Value)).ToList(), null, null, null));
+            text += "device: " + string.Join(", ", read.Cast<Afp.ReadResponseInfo>().Select(r => r.Parameter.ID.Substring(24) + " " + Convert.ToString(r.DataValue.Value, CultureInfo.InvariantCulture))) + "\n";
+            return text;
+        }
+
+        private const int KPa = 1133, DegC = 1001;
+
+        private static readonly string[] FtbFloats = { "REF_STATIC_PRESSURE", "REF_EXT_TEMPERATURE", "BASE_DENSITY_FOR_VOLUME_FLOW" };
+
+        /// <summary>
+        /// The frame as FlowNavigator FF: connects its device and logs in its user for the wizard, with an empty data
+        /// set of its own, and the engine in the shared FlowNavigator folder beside the frame (as Open).
+        /// </summary>
+        private static UiDataAccessProxyAgent OpenFF(Frame frame)
+        {
+            Environment.SetEnvironmentVariable("PROGRAMFILES(X86)", Path.Combine(Path.GetDirectoryName(typeof(FcwJobs).Assembly.Location), "ProgramFiles"));
+            CommInterface.SetDevice(frame.Device);
+            CommInterface.SetUserInfo(new ManagedUserInfo { Name = "engineer", Level = "planningEngineer", ProjectName = "frame" });
+            CommInterface.StoreDataSet(new ManagedDataSet[0]);
+            return CreateFF();
+        }
+
+        /// <summary>A wizard's back end as 121's MainViewModel.Initialize wires it to the host's adaptor.</summary>
+        private static UiDataAccessProxyAgent CreateFF()
+        {
+            var adaptor = new Welbetor.IA.Dtm.FlowNavigator.FF.Functions.AdvanceFunctionAdaptor();
+            return new UiDataAccessProxyAgent(new Welbetor.IA.Fcw.FcwHandlerManager(new FcwExternalMessageHandler(CreateFunctionAdaptor(adaptor), adaptor)));
+        }
+
+        private static FunctionAdaptor CreateFunctionAdaptor(Welbetor.IA.FlowNavigator.FF.Interfaces.IAdvanceFunctionAdaptor adaptor)
+        {
+            var functionAdaptor = new FunctionAdaptor();
+            functionAdaptor.Initialize(adaptor);
+            return functionAdaptor;
+        }
+
+        /// <summary>Sends one request through the proxy agent, as a wizard page does, and waits for its answer.</summary>
+        private static FcwResponseMessage Send(UiDataAccessProxyAgent wizard, FcwRequestMessage request)
+        {
+            var answered = new System.Threading.ManualResetEvent(false);
+            FcwResponseMessage response = null;
+            wizard.ProcessMessage(new List<FcwRequestMessage> { request }, responses => { response = responses.Single(); answered.Set(); });
+            answered.WaitOne();
+            if (response == null)
+            {
+                throw new InvalidOperationException(request.GetType().Name + " was not answered");
+            }
+            return response;
         }
 
         /// <summary>

@@ -2,7 +2,9 @@
 // EJX910 (part 053's devices over 112's FFDevice and 063's variables) and the DYF service panel 1 (part 101 over 144),
 // both read through CommInterface of part 075; the loop test's communication data models (002's generic model,
 // command 40; 372101's LoopTest2, commands 130/140, part 159); the write protect and the signal characterizer table of
-// the device part that 002's view models load by name (022 for device type 375D revision 01). The plug-in classes
+// the device part that 002's view models load by name (022 for device type 375D revision 01); the DYF FF device status
+// (035), the EJX910 TORSADEX (089) and FF service panels 1 and 2 (105), the DYF service panel 2 (101), 371201's loop
+// test models of its second to fourth output (158) and 371a01's (147). The plug-in classes
 // (IAdvInterface: a WPF FrameworkElement in its signature) and the views and view models of 002 hold WPF types and do
 // not load under Mono: the frame does their part.
 using System;
@@ -37,9 +39,23 @@ namespace FdtFrame.Jobs
             var type = typeof(QualeNor.DeviceStatus.EJX910.EJX910Rev1Device).Assembly.GetType("QualeNor.DeviceStatus.EJX910.EJX910Rev" + input[0] + "Device");
             if (type == null)
                 return "device EJX910 revision " + input[0] + ": not supported\n";
-            var device = (FFDevice)Activator.CreateInstance(type);
+            return FfStatus(frame, (FFDevice)Activator.CreateInstance(type), input.Skip(1));
+        }
+
+        /// <summary>
+        /// The device status of a DYF FF device (part 035's plug-in over 112's FFDevice: its factory CreateDevice gives
+        /// DYFRev3Device for device type 9 revision 3, the only one it supports), as Ejx910Status. Input: status words as
+        /// the device holds them, NAME=hex bytes (FF bit strings).
+        /// </summary>
+        public static string DyfStatus(Frame frame, string[] input)
+        {
+            return FfStatus(frame, new QualeNor.DeviceStatus.DYF.DYFRev3Device(), input);
+        }
+
+        private static string FfStatus(Frame frame, FFDevice device, IEnumerable<string> input)
+        {
             device.LoadParameter();
-            var words = input.Skip(1).ToDictionary(i => i.Split('=')[0], i => i.Split('=')[1]);
+            var words = input.ToDictionary(i => i.Split('=')[0], i => i.Split('=')[1]);
             foreach (var variable in device.Variables)
             {
                 string hex;
@@ -113,10 +129,264 @@ namespace FdtFrame.Jobs
             }
         }
 
-        private static byte[] Stored(Frame frame, string parameter, string element = "")
+        /// <summary>
+        /// TORSADEX of the EJX910 (part 089) as its plug-in runs it (EJX910TORSADEX: the view's Loaded event starts
+        /// TORSADEXViewModel.UploadAllVariables): every readable variable of TORSADEXVariables read from the device on the
+        /// upload worker (OnUploadVariables, here on the frame's thread: the worker's completion handler names WPF's
+        /// CommandManager), then Refresh: the diag mode, the diag option and alarm summary check boxes (bits of FF bit
+        /// strings), the sensitivity that matches the device model's threshold table, the dpavg limits scaled by the PV
+        /// span and the alert items of diag_err/diag_applicable. With "sensitivity=High|Medium|Low|Custom" the frame picks
+        /// that item (SelectedSensitivityItem: the table's values go into the DIAG_LIM variables) and downloads the edited
+        /// variables as DownloadEditedVariables builds them (DIAG_LIM may only change while diagnostics are stopped: the
+        /// stop_diag_mode write first, diag_mode last; the frame builds that list: DownloadEditedVariables names WPF's
+        /// MessageBox, TORSADEXViewModel.cs:425, and does not compile under Mono), on the frame's thread
+        /// (OnDownnloadVariables). The plug-in class and the view are WPF. The device holds every parameter the model reads (0 unless given).
+        /// Input: the device model string (MODEL, 16 characters; characters 4-6 choose the threshold table), then
+        /// variables as name=hex bytes as the device holds them (e.g. diag_mode=01, diag_err=0010), then the sensitivity.
+        /// </summary>
+        public static string Torsadex(Frame frame, string[] input)
+        {
+            var model = new QualeNor.TORSADEX.EJX910.ViewModel.TORSADEXViewModel();
+            var given = input.Skip(1).Where(i => !i.StartsWith("sensitivity=")).ToDictionary(i => i.Split('=')[0], i => Bytes(i.Split('=')[1]));
+            given["device_model"] = System.Text.Encoding.ASCII.GetBytes(input[0].PadRight(16));
+            foreach (var variable in model.Variables.Select(v => v.Variable).Where(v => v != null).OrderBy(v => given.ContainsKey(v.Name)))
+            {
+                byte[] value;
+                frame.Device.Define(variable.BlockTag, variable.ParameterName, variable.SubParameterName ?? "", given.TryGetValue(variable.Name, out value) ? value : new byte[Math.Max(variable.BytesSize, 1)]);
+                frame.Device.SetEnumList(variable.BlockTag, variable.ParameterName, variable.SubParameterName ?? "", new FieldDevice.EnumItem[0]);
+            }
+            CommInterface.SetDevice(frame.Device);
+            try
+            {
+                var readable = model.Variables.Where(v => (v.Access & QualeNor.TORSADEX.EJX910.Model.TORSADEXAccessType.Readable) != 0 && v.Variable != null).Select(v => v.Variable).ToList();
+                var text = string.Format("upload {0} variables: {1}\n", readable.Count, Work(model, "OnUploadVariables", readable) ? "ok" : "failed");
+                // The view's bindings create the check box lists before the upload ends (RefreshDiagOption walks the field).
+                model.DiagOptionItems.Count();
+                model.Refresh();
+                var sensitivity = input.FirstOrDefault(i => i.StartsWith("sensitivity="));
+                if (sensitivity != null)
+                {
+                    model.SelectedSensitivityItem = model.SensitivityItems.First(i => i.Label == sensitivity.Substring(12));
+                    var edited = model.Variables.Where(v => (v.Access & QualeNor.TORSADEX.EJX910.Model.TORSADEXAccessType.Writable) != 0 && v.Variable != null && !v.Variable.IsConstant && v.Variable.Modified && v.Variable != model.DiagMode.Variable).ToList();
+                    var download = edited.Select(v => v.Variable).ToList();
+                    if (edited.Any(v => (v.Access & QualeNor.TORSADEX.EJX910.Model.TORSADEXAccessType.WritableOnStopDiagMode) != 0))
+                    {
+                        download.Insert(0, model.StopDiagMode.Variable);
+                        download.Add(model.DiagMode.Variable);
+                    }
+                    text += string.Format("download {0}: {1}\n", string.Join(", ", download.Select(v => v.Name)), Work(model, "OnDownnloadVariables", download) ? "ok" : "failed");
+                    text += string.Format("upload: {0}\n", Work(model, "OnUploadVariables", readable) ? "ok" : "failed");
+                    model.Refresh();
+                }
+                text += string.Format("diag mode: {0}\n", model.SelectedDiagModeItem == null ? "(none)" : model.SelectedDiagModeItem.Label);
+                text += string.Format("diag option: {0}\n", string.Join(", ", model.DiagOptionItems.Where(i => i.IsChecked).Select(i => i.Label)));
+                text += string.Format("diag alarm disabled: {0}\n", model.AlarmSummaryDisabledItem.IsChecked);
+                text += string.Format("sensitivity: {0} ({1})\n", model.SelectedSensitivityItem.Label, string.Join(", ", model.SensitivitySymbols.Select(n => n + " " + model.Variables.First(v => v.Name == n).Variable.DisplayValue)));
+                text += string.Format("dpavg: min {0}, max {1}, current {2}, reference {3}\n", model.DpavgminValue, model.DpavgmaxValue, model.DpavgCurValue, model.DpavgRefValue);
+                foreach (var alert in model.AlertItems)
+                    text += string.Format("  {0}: {1}\n", alert.Label, alert.Status);
+                return text;
+            }
+            finally
+            {
+                CommInterface.SetDevice(null);
+            }
+        }
+
+        /// <summary>Runs a view model's worker body (DoWork handler) on the frame's thread and gives its result.</summary>
+        private static bool Work(object model, string handler, object argument)
+        {
+            var args = new System.ComponentModel.DoWorkEventArgs(argument);
+            Frame.Call(model, handler, null, args);
+            return args.Result is bool && (bool)args.Result;
+        }
+
+        private static byte[] Bytes(string hex)
+        {
+            return Enumerable.Range(0, hex.Length / 2).Select(n => Convert.ToByte(hex.Substring(2 * n, 2), 16)).ToArray();
+        }
+
+        /// <summary>
+        /// The EJX910 service panel 2 (part 105) as its plug-in runs it (Service2: the view's Loaded event calls
+        /// Service2ViewModel.InitializeService and UploadAllVariables; the read buttons ReadMemory and ClearRecoverCount,
+        /// over EJX910Service2 and 144's DeviceService, through CommInterface of part 075): every operation runs on the
+        /// service's worker inside the factory mode (STB.MODE_BLK.TARGET set to 1, put back afterwards, with TEST_KEY1.1 and
+        /// TEST_1 cleared); the history records are read by writing their keys to STB.TEST_KEY1 and reading TEST_KEY2/3
+        /// (the device keeps one plain record); memory by the memory read STB.TEST_4 ("FM" first to TEST_1). Reads the
+        /// internal data (the Read button of that group) or, with "upload", all variables (slow: each operation waits
+        /// 200 ms), then prints the diagnosis text (CreateServiceInfo without its time stamp line). The plug-in class and
+        /// the view are WPF. The device holds every parameter the model reads (0 unless given). Input: parameters as
+        /// BLOCK.PARAM[.ELEMENT]=hex (from the parameter's start), memory as @address=hex (address hex), then optionally
+        /// "upload", "memory=address" (hex, 4 bytes) and "clear" (the recover count).
+        /// </summary>
+        public static string Ejx910FfService2(Frame frame, string[] input)
+        {
+            var service = new QualeNor.Service.EJX910.Model.EJX910Service2();
+            Ejx910Parameters(frame, service, input);
+            CommInterface.SetDevice(frame.Device);
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                var text = "open: " + (service.InitializeService() ? "ok" : "failed") + "\n";
+                if (input.Contains("upload"))
+                    text += "upload: " + Run(service, service.ReadAllVariables) + "\n";
+                else
+                    text += "read internal data: " + Run(service, service.ReadInternalData) + ", STB.TEST_KEY1 " + Program.Hex(Stored(frame, "TEST_KEY1", "1", "STB")) + " " + Program.Hex(Stored(frame, "TEST_KEY1", "2", "STB")) + "\n";
+                text += "factory mode left: STB.MODE_BLK.TARGET " + Program.Hex(Stored(frame, "MODE_BLK", "TARGET", "STB")) + ", STB.TEST_1 " + Program.Hex(Stored(frame, "TEST_1", "", "STB")) + "\n";
+                text += string.Join("\n", service.CreateServiceInfo().Replace("\r\n", "\n").Split('\n').Skip(1)).Trim('\n') + "\n";
+                var memory = input.FirstOrDefault(i => i.StartsWith("memory="));
+                if (memory != null)
+                {
+                    service.ReadMemoryInfo.EditingAddress = memory.Substring(7);
+                    text += string.Format("read memory {0}: {1}, {2} = {3}\n", memory.Substring(7), Run(service, service.ReadMemory), service.ReadMemoryInfo.DataLabel, service.ReadMemoryInfo.Variable.DisplayValue);
+                }
+                if (input.Contains("clear"))
+                    text += string.Format("clear recover count: {0}, {1} = {2}\n", Run(service, service.ClearRecoverCount), service.AutoRecoverCount.Label, service.AutoRecoverCount.DisplayValue);
+                return text;
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                CommInterface.SetDevice(null);
+            }
+        }
+
+        /// <summary>
+        /// The DYF service panel 2 (part 101) as its view model runs it (Service2ViewModel: InitializeService,
+        /// UploadAllVariables, the write buttons, CloseService, over DYFRev3Service2 and 144's DeviceService, through
+        /// CommInterface of part 075): opening reads the DYF key (TB.TEST_27) and writes "FM" there, inside a TB block
+        /// mode change; every operation batch runs on the service's worker inside the same mode change; the sensor serial
+        /// number is written and read back, the vortex frequency simulation written, as WriteSensorSerialNumber and
+        /// WriteVortexFrequencySimulation do for a valid value (the frame runs their batches: both methods name WPF's
+        /// MessageBox for an invalid value, DYFRev3Service2.cs:257/281, and do not compile under Mono); closing puts the
+        /// key back. The cyclic read of the check flow data (every 10 s
+        /// after the upload) is not started. The plug-in class Service2 (a WPF FrameworkElement) does not load under Mono.
+        /// The device holds every parameter the service reads (0 unless given). Input: TB/AI1 parameters as
+        /// PARAM[.ELEMENT]=hex bytes (e.g. VORTEX_FREQUENCY=42C80000), then optionally serial=text and simulation=Hz.
+        /// </summary>
+        public static string DyfService2(Frame frame, string[] input)
+        {
+            var service = new QualeNor.Service.DYF.Model.DYFRev3Service2();
+            frame.Device.Define("TB", "MODE_BLK", "TARGET", new byte[] { 0x10 });
+            frame.Device.Define("TB", "TEST_27", "", new byte[] { 0x12, 0x34 });
+            var given = input.Where(i => i.Contains("=") && !i.StartsWith("serial=") && !i.StartsWith("simulation=")).ToDictionary(i => i.Split('=')[0], i => Bytes(i.Split('=')[1]));
+            foreach (var variable in service.VariableTable.Variables.Concat(service.VariableTable.Variables.Where(v => v.Unit != null).Select(v => v.Unit)))
+            {
+                byte[] value;
+                string name = variable.ParameterName + (string.IsNullOrEmpty(variable.SubParameterName) ? "" : "." + variable.SubParameterName);
+                frame.Device.Define(variable.BlockTag, variable.ParameterName, variable.SubParameterName ?? "", given.TryGetValue(name, out value) ? value : new byte[Math.Max(variable.BytesSize, 1)]);
+                frame.Device.SetEnumList(variable.BlockTag, variable.ParameterName, variable.SubParameterName ?? "", new FieldDevice.EnumItem[0]);
+            }
+            CommInterface.SetDevice(frame.Device);
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                var text = "open: " + (service.InitializeService() ? "ok" : "failed") + ", TB.TEST_27 " + Program.Hex(Stored(frame, "TEST_27")) + ", TB.MODE_BLK.TARGET " + Program.Hex(Stored(frame, "MODE_BLK", "TARGET")) + "\n";
+                text += "upload: " + Run(service, service.ReadAllVariables) + "\n";
+                var serial = input.FirstOrDefault(i => i.StartsWith("serial="));
+                if (serial != null)
+                {
+                    service.SensorSerialNumber.DisplayValue = serial.Substring(7);
+                    text += "write sensor serial number: " + Run(service, () => service.WriteVariables(new List<QualeNor.Model.Variables.Variable> { service.SensorSerialNumber }, true)) + ", TB.SENSOR_SN " + System.Text.Encoding.ASCII.GetString(Stored(frame, "SENSOR_SN")).TrimEnd('\0', ' ') + "\n";
+                }
+                var simulation = input.FirstOrDefault(i => i.StartsWith("simulation="));
+                if (simulation != null)
+                {
+                    service.VortexFrequencySimulation.DisplayValue = simulation.Substring(11);
+                    text += "write vortex frequency simulation: " + Run(service, () => service.ExcuteOperations(new List<QualeNor.Service.Operations.IOperation> { service.VariableTable.FindWriteOperation(service.VortexFrequencySimulation), new QualeNor.Service.DYF.Model.ClearVariableModifiedOperation { Variable = service.VortexFrequencySimulation } })) + ", TB.TEST_56 " + Program.Hex(Stored(frame, "TEST_56")) + "\n";
+                }
+                foreach (var variable in new[] { service.VortexFrequencySimulation, service.SensorSerialNumber }.Concat(service.CheckFlowData))
+                    text += string.Format("{0} ({1}.{2}) = {3}{4}\n", variable.Label, variable.BlockTag, variable.ParameterName, variable.DisplayValue, string.IsNullOrEmpty(variable.ParameterInfo.FixedUnit) ? "" : " " + variable.ParameterInfo.FixedUnit);
+                service.CloseService();
+                text += "close: TB.TEST_27 " + Program.Hex(Stored(frame, "TEST_27")) + ", TB.MODE_BLK.TARGET " + Program.Hex(Stored(frame, "MODE_BLK", "TARGET")) + "\n";
+                return text;
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                CommInterface.SetDevice(null);
+            }
+        }
+
+        /// <summary>
+        /// The EJX910 service panel 1 (part 105) as its plug-in runs it (Service1: Service1ViewModel.InitializeService and
+        /// UploadAllVariables over EJX910Service1 and 144's DeviceService, through CommInterface of part 075): every
+        /// variable read on the service's worker inside the factory mode (each operation waits 200 ms, each memory read
+        /// 1 s more), then the diagnosis text the panel shows (CreateServiceInfo: device information, the error records
+        /// decoded with their time intervals, the counters, ranges and maxima; without its time stamp line). The plug-in
+        /// class and the view are WPF. Input: as Ejx910FfService2 (BLOCK.PARAM[.ELEMENT]=hex, @address=hex).
+        /// </summary>
+        public static string Ejx910FfService1(Frame frame, string[] input)
+        {
+            var service = new QualeNor.Service.EJX910.Model.EJX910Service1();
+            Ejx910Parameters(frame, service, input);
+            CommInterface.SetDevice(frame.Device);
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                var text = "open: " + (service.InitializeService() ? "ok" : "failed") + "\n";
+                text += "upload: " + Run(service, service.ReadAllVariables) + "\n";
+                return text + string.Join("\n", service.CreateServiceInfo().Replace("\r\n", "\n").Split('\n').Skip(1)).Trim('\n') + "\n";
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                CommInterface.SetDevice(null);
+            }
+        }
+
+        /// <summary>
+        /// The EJX910 device as the FF service panels read it: every variable of the service's table (0; a parameter
+        /// read as an array holds all its elements; the history records 100 bytes), block mode, the factory keys, the
+        /// memory read STB.TEST_4 (data from byte 7); then the given parameters (BLOCK.PARAM[.ELEMENT]=hex, from the
+        /// parameter's start) and memory (@address=hex).
+        /// </summary>
+        private static void Ejx910Parameters(Frame frame, QualeNor.Service.DeviceService service, string[] input)
+        {
+            // A parameter read as an array (its elements from one read of the whole parameter) holds all its elements.
+            foreach (var parameter in service.VariableTable.Variables.GroupBy(v => Tuple.Create(v.BlockTag, v.ParameterName)))
+                foreach (var variable in parameter)
+                    frame.Device.Define(variable.BlockTag, variable.ParameterName, variable.SubParameterName ?? "", new byte[variable.ParameterName.StartsWith("TEST_KEY") ? 100 : string.IsNullOrEmpty(variable.SubParameterName) ? parameter.Sum(v => v.BytesSize) : variable.BytesSize]);
+            frame.Device.Define("STB", "MODE_BLK", "TARGET", new byte[] { 0x10 });
+            frame.Device.Define("STB", "TEST_1", "", new byte[2]);
+            frame.Device.Define("STB", "TEST_KEY1", "1", new byte[2]);
+            frame.Device.Define("STB", "TEST_KEY1", "2", new byte[2]);
+            frame.Device.Define("STB", "TEST_4", "", new byte[39]);
+            frame.Device.DefineMemoryRead("STB", "TEST_4", "", 7);
+            foreach (var data in input.Where(i => i.Contains("=") && !i.StartsWith("memory=")))
+            {
+                var bytes = Bytes(data.Split('=')[1]);
+                var key = data.Split('=')[0];
+                if (key.StartsWith("@"))
+                    for (int i = 0; i < bytes.Length; i++)
+                        frame.Device.Memory[Convert.ToUInt32(key.Substring(1), 16) + (uint)i] = bytes[i];
+                else
+                {
+                    // Given bytes fill the parameter from its start (the rest as defined: 0).
+                    byte[] stored;
+                    frame.Device.Read(key.Split('.')[0], key.Split('.')[1], key.Split('.').Length > 2 ? key.Split('.')[2] : "", out stored);
+                    frame.Device.Define(key.Split('.')[0], key.Split('.')[1], key.Split('.').Length > 2 ? key.Split('.')[2] : "", bytes.Concat((stored ?? new byte[0]).Skip(bytes.Length)).ToArray());
+                }
+            }
+        }
+
+        /// <summary>Starts an operation of a 144 device service and waits for its worker, as the view model's completion handler does.</summary>
+        private static string Run(QualeNor.Service.DeviceService service, Action start)
+        {
+            var done = new System.Threading.ManualResetEvent(false);
+            Exception error = null;
+            service.RunWorkerCompleted = (sender, e) => { error = e.Error; done.Set(); };
+            start();
+            return done.WaitOne(60000) && error == null && !service.HasCommError ? "ok" : "failed" + (error == null ? "" : " (" + error.Message + ")");
+        }
+
+        private static byte[] Stored(Frame frame, string parameter, string element = "", string block = "TB")
         {
             byte[] value;
-            frame.Device.Read("TB", parameter, element, out value);
+            frame.Device.Read(block, parameter, element, out value);
             return value;
         }
 
@@ -126,9 +396,12 @@ namespace FdtFrame.Jobs
         /// (KeyWriteTestMode), set the output (KeyWriteTestValue, float most significant byte first), then read the
         /// test mode and output back. "generic": 002's model, command 40, read back by command 2 (loop current);
         /// "372101": 372101's LoopTest2 (commands 130/140; the device answers 130 with what 140 wrote), read back by
-        /// command 130. The device data models (LoopTestDataModel, LoopTest2DataModel) that create these hold a WPF
-        /// ImageSource field and do not load under Mono, so the frame creates the communication data model itself.
-        /// Input: the model, the output value (mA).
+        /// command 130; "371201:LoopTest2|LoopTest3|LoopTest4": 371201's models of the second, third and fourth output
+        /// (commands 130/140: the output's simulate value, nonzero while its test mode is on); "371a01": 371a01's LoopTest2 (test mode bit 2048 of the
+        /// register 0x332F, read by 136 and written by 178; the test value 0x3397 written by 182, read back by 140, the
+        /// model's read-test-value command). The device data models (LoopTestDataModel,
+        /// LoopTest2DataModel, ...) that create these hold a WPF ImageSource field and do not load under Mono, so the
+        /// frame creates the communication data model itself. Input: the model, the output value (mA).
         /// </summary>
         public static string QualeNorLoopTest(Frame frame, string[] input)
         {
@@ -140,6 +413,24 @@ namespace FdtFrame.Jobs
                 // Device answer to 130 (REC_IO_SIMULATE 0/10): AO test mode off, AO values 4 mA, DO fields 0.
                 frame.Device.SetHartData(130, new byte[] { 0, 10 }, new byte[] { 0, 10, 0, 0 }.Concat(Big(4f)).Concat(Big(4f)).Concat(new byte[8]).ToArray());
                 model = new Welbetor.Dtm.QualeNor._372101.LoopTest2CommunicationDataModel372101(null);
+            }
+            else if (input[0] == "371a01")
+            {
+                frame.Device.UsePairs(new Dictionary<int, int> { { 178, 136 }, { 182, 140 } });
+                // Device answers to 136 (test mode register 0x332F: 0) and 140 (test value 0x3397: 4 mA).
+                frame.Device.SetHartData(136, new byte[] { 0x33, 0x2F }, new byte[] { 0x33, 0x2F, 0, 0, 0, 0 });
+                frame.Device.SetHartData(140, new byte[] { 0x33, 0x97 }, new byte[] { 0x33, 0x97 }.Concat(Big(4f)).ToArray());
+                model = new Welbetor.Dtm.QualeNor._371a01.LoopTest2CommunicationDataModel371a01(null);
+            }
+            else if (input[0].StartsWith("371201"))
+            {
+                frame.Device.UsePairs(new Dictionary<int, int> { { 140, 130 } });
+                // Device answer to 130 (REC_IO_SIMULATE 0/1): the four AO simulate values (0: off), DO fields 0.
+                frame.Device.SetHartData(130, new byte[] { 0, 1 }, new byte[] { 0, 1 }.Concat(new byte[16]).Concat(new byte[4]).ToArray());
+                // Created by name through a compiled call: reflection would load the WPF-bound LoopTestDataModel type to check the null.
+                model = input[0] == "371201:LoopTest4" ? new Welbetor.Dtm.QualeNor._371201.LoopTest4CommunicationDataModel371201(null)
+                    : input[0] == "371201:LoopTest3" ? new Welbetor.Dtm.QualeNor._371201.LoopTest3CommunicationDataModel371201(null)
+                    : new Welbetor.Dtm.QualeNor._371201.LoopTest2CommunicationDataModel371201(null);
             }
             else
             {
@@ -163,7 +454,14 @@ namespace FdtFrame.Jobs
             if (hasRead)
             {
                 text += string.Format("read back: {0}, test mode {1}, previous test mode {2}\n", Send(frame, read, true), model.IsCurrentTestModeState() ? "on" : "off", model.IsPreviousTestModeState() ? "on" : "off");
-                text += string.Format(CultureInfo.InvariantCulture, "output: {0} mA\n", Float(last, 10));
+                ILoopTestCommunicationData testValue = null;
+                if (model.GetCommunicationData(LoopTestCommunicationDataModel.KeyReadTestValue, ref testValue))
+                {
+                    if (testValue.CreateRequestData != null)
+                        testValue.CreateRequestData(null);
+                    text += "read test value: " + Send(frame, testValue, false) + "\n";
+                }
+                text += string.Format(CultureInfo.InvariantCulture, "output: {0} mA\n", Float(last, testValue != null ? 4 : input[0] == "371201:LoopTest4" ? 16 : input[0] == "371201:LoopTest3" ? 12 : input[0] == "371201:LoopTest2" ? 8 : 10));
             }
             else
             {

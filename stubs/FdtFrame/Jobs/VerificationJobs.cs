@@ -83,6 +83,24 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
+        /// Verification tool AXG (function 10001): reads the device identity parameters "DeviceType", "DevRev" and
+        /// "DeviceID" (DD variables device_type, transmitter_revision and device_id, command 0) as the device answers
+        /// them. Input: device id (hex), device revision.
+        /// </summary>
+        public static string VerificationToolAxgDeviceId(Frame frame, string[] input)
+        {
+            frame.Device.DeviceId = Convert.ToUInt32(input[0], 16);
+            frame.Device.DeviceRevision = Convert.ToByte(input[1]);
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(10001, out ui);
+            var text = string.Format("function {0}: {1}\n", 10001, function.GetType().FullName);
+            Vf.ReadParameterResponseMessage read;
+            text += ReadAxg(function, ui.InvokeId, new[] { "DeviceType", "DevRev", "DeviceID" }.ToList(), out read);
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        /// <summary>
         /// Verification tool AXG (function 10001), one analog output (AO1) step of the verification: the frame sends the
         /// requests of 114's AnalogOutputSequence (read "Test release time", "Test mode", "AO1 test value"; write the
         /// enforced release time 4 where the device holds another, test mode AO1 and the set current), reads the test value
