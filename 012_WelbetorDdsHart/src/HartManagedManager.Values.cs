@@ -3,6 +3,7 @@ namespace Welbetor.Dds.Hart
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
+	using System.Text;
 	using YDDSHLib;
 
 	/// <summary>
@@ -11,7 +12,8 @@ namespace Welbetor.Dds.Hart
 	/// is stored and sent with its write command. Commands go out through
 	/// CallBackDefine.hartCommunication, whose reply is [response code, device status, data...]
 	/// and is taken apart by the reply list of the transaction. Values are held in machine byte
-	/// order; on the wire numbers are big-endian.
+	/// order; on the wire numbers are big-endian. A packed ASCII variable is held as its text
+	/// (size / 3 * 4 characters; the DD size is its bytes on the wire).
 	/// </summary>
 	public partial class HartManagedManager
 	{
@@ -144,7 +146,7 @@ namespace Welbetor.Dds.Hart
 				byte[] data = new byte[length];
 				Array.Copy(reply, index, data, 0, length);
 				index += length;
-				Engine.SetCacheData(variable.sym_name, ToWire(variable, data));
+				Engine.SetCacheData(variable.sym_name, (ValueType)variable.type_size.type == ValueType.PACKED_ASCII ? Unpack(data) : ToWire(variable, data));
 			}
 			return 0;
 		}
@@ -183,12 +185,50 @@ namespace Welbetor.Dds.Hart
 			}
 			byte[] value;
 			Engine.GetCacheData(variable.sym_name, out value);
-			byte[] data = new byte[variable.type_size.size];
+			bool packed = (ValueType)variable.type_size.type == ValueType.PACKED_ASCII;
+			byte[] data = new byte[packed ? variable.type_size.size / 3 * 4 : variable.type_size.size];
 			if (value != null)
 			{
 				Array.Copy(value, data, Math.Min(value.Length, data.Length));
 			}
-			return ToWire(variable, data);
+			return packed ? Pack(data) : ToWire(variable, data);
+		}
+
+		/// <summary>
+		/// HART packed ASCII: the text up to its first zero byte, upper-cased and padded with spaces,
+		/// six bits a character, four characters in three bytes.
+		/// </summary>
+		private static byte[] Pack(byte[] text)
+		{
+			string padded = Encoding.ASCII.GetString(text).Split('\0')[0].ToUpperInvariant().PadRight(text.Length);
+			byte[] data = new byte[text.Length / 4 * 3];
+			for (int i = 0; i < data.Length; i += 3)
+			{
+				int bits = 0;
+				for (int j = 0; j < 4; j++)
+				{
+					bits = bits << 6 | (padded[i / 3 * 4 + j] & 0x3F);
+				}
+				data[i] = (byte)(bits >> 16);
+				data[i + 1] = (byte)(bits >> 8);
+				data[i + 2] = (byte)bits;
+			}
+			return data;
+		}
+
+		/// <summary>
+		/// The text of HART packed ASCII bytes: a 6-bit code with bit 5 clear is '@'..'_', else ' '..'?'.
+		/// </summary>
+		private static byte[] Unpack(byte[] data)
+		{
+			byte[] text = new byte[data.Length / 3 * 4];
+			for (int i = 0; i < text.Length; i++)
+			{
+				int bits = data[i / 4 * 3] << 16 | data[i / 4 * 3 + 1] << 8 | data[i / 4 * 3 + 2];
+				int c = bits >> (18 - i % 4 * 6) & 0x3F;
+				text[i] = (byte)((c & 0x20) == 0 ? c | 0x40 : c);
+			}
+			return text;
 		}
 
 		/// <summary>
