@@ -138,6 +138,19 @@ namespace FdtFrame
         }
 
         /// <summary>
+        /// Plays the device revision dialog (part 111) that a new instance opens on its first data access, picking the
+        /// default revision of FunctionInfo.xml (as the job "revision" does).
+        /// </summary>
+        public void SelectDefaultRevision()
+        {
+            var dialog = Open(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
+            var customInfo = Send<DeviceDtm.Dtm.Messages.GetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.GetCustomInfoRequestMessage()).CustomInfo;
+            customInfo.DevRevSwitch.SelectedDevRev = customInfo.DevRevSwitch.DefaultDevRev;
+            Send<DeviceDtm.Dtm.Messages.SetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.SetCustomInfoRequestMessage(customInfo));
+            Host.CloseUserInterface(dialog);
+        }
+
+        /// <summary>
         /// Opens the user interface of an advanced function that the device type's AFP.config names: the device model
         /// registers the function's DTM function (YDtmFunctionsManager.RegisterFunction) under the invoke id of the
         /// user interface, where its dispatcher finds it for advanced-function messages.

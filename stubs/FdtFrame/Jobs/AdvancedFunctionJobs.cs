@@ -85,7 +85,7 @@ namespace FdtFrame.Jobs
         public static string DrsTable(Frame frame, string[] input)
         {
             frame.Start(DatasetState.DatasetCreate);
-            SelectDefaultRevision(frame);
+            frame.SelectDefaultRevision();
             Guid invokeId;
             var function = frame.OpenFunction(8000, out invokeId);
             var agent = new Welbetor.IA.Dtm.DRS.BL.UIDataAccessProxyAgent(function);
@@ -116,19 +116,6 @@ namespace FdtFrame.Jobs
             step((ok, error) => { outcome = ok ? "ok" : "failed " + error; done.Set(); });
             done.WaitOne(60000);
             return outcome;
-        }
-
-        /// <summary>
-        /// The frame plays the device revision dialog (part 111) as the job "revision" does, picking the default
-        /// revision: the dataset access of a new instance asks for it before it stores anything.
-        /// </summary>
-        private static void SelectDefaultRevision(Frame frame)
-        {
-            var dialog = frame.Open(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
-            var customInfo = Frame.Send<DeviceDtm.Dtm.Messages.GetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.GetCustomInfoRequestMessage()).CustomInfo;
-            customInfo.DevRevSwitch.SelectedDevRev = customInfo.DevRevSwitch.DefaultDevRev;
-            Frame.Send<DeviceDtm.Dtm.Messages.SetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.SetCustomInfoRequestMessage(customInfo));
-            frame.Host.CloseUserInterface(dialog);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace FdtFrame.Jobs
             Guid invokeId, secondId;
             var function = Open(frame, functionId, out invokeId);
             frame.GoOnline();
-            FcwJobs.SelectRevision(frame);
+            frame.SelectDefaultRevision();
             Send(function, wrap(invokeId, new SetModeSelectionInfoRequestMessage(new ModeSelectionInformation { Xmtr_SimpleFlowCalcMode = Convert.ToInt32(input[1]), Xmtr_SimpleFluidTypeCode = Convert.ToInt32(input[2]) })));
             Send(function, wrap(invokeId, new SetPrimaryElementInfoRequestMessage(new PrimaryElementSetupInformation
             {

@@ -130,7 +130,7 @@ namespace FdtFrame.Jobs
         {
             Guid invokeId, otherId;
             var function = Open(frame, out invokeId);
-            SelectRevision(frame);
+            frame.SelectDefaultRevision();
             SetNaturalGas(r => Send(function, invokeId, r), input.Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
             var file = ((WriteBinaryFileResponseMessage)Send(function, invokeId, new WriteBinaryFileRequestMessage())).Data;
             StoreFcwData(frame, file);
@@ -266,18 +266,6 @@ namespace FdtFrame.Jobs
         {
             var access = (IDataAccess)new DeviceDtm.Dtm.YFunctionAdaptor(frame.Model).InstanceDataAccess;
             access.EndWrite(access.BeginWrite(new List<Afp.WriteRequestInfo> { new Afp.WriteRequestInfo(Guid.NewGuid(), new Afp.Parameter("fcwdata", string.Empty)) { Value = new Afp.BinaryByteArrayValue(file) } }, null, null, null));
-        }
-
-        /// <summary>
-        /// Plays the device revision dialog that a new DTM instance opens (modally) on its first data access: picks
-        /// the default revision of FunctionInfo.xml (as the revision job does).
-        /// </summary>
-        internal static void SelectRevision(Frame frame)
-        {
-            var dialog = frame.Open(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
-            var customInfo = Frame.Send<DeviceDtm.Dtm.Messages.GetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.GetCustomInfoRequestMessage()).CustomInfo;
-            customInfo.DevRevSwitch.SelectedDevRev = customInfo.DevRevSwitch.DefaultDevRev;
-            Frame.Send<DeviceDtm.Dtm.Messages.SetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.SetCustomInfoRequestMessage(customInfo));
         }
 
         /// <summary>

@@ -237,7 +237,7 @@ namespace FdtFrame.Jobs
         {
             frame.Device.SetHartData(136, Id(13103), Id(13103).Concat(input[0].Split('-').Select(b => Convert.ToByte(b, 16))).ToArray());
             frame.Start(DatasetState.DatasetCreate);
-            SelectDefaultRevision(frame);
+            frame.SelectDefaultRevision();
             frame.GoOnline();
             var ui = frame.Open(10001, new FrameUi());
             var function = (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
@@ -267,7 +267,7 @@ namespace FdtFrame.Jobs
         {
             frame.Device.SetHartData(136, Id(13103), Id(13103).Concat(input[0].Split('-').Select(b => Convert.ToByte(b, 16))).ToArray());
             frame.Start(DatasetState.DatasetCreate);
-            SelectDefaultRevision(frame);
+            frame.SelectDefaultRevision();
             frame.GoOnline();
             var ui = frame.Open(10006, new FrameUi());
             var function = (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
@@ -306,19 +306,6 @@ namespace FdtFrame.Jobs
         {
             return result == Welbetor.IA.VerificationTool.Datatypes.VerificationResults.Passed ? "passed"
                 : result == Welbetor.IA.VerificationTool.Datatypes.VerificationResults.Failed ? "failed" : ((int)result).ToString();
-        }
-
-        /// <summary>
-        /// The frame plays the device revision dialog (part 111), picking the default revision: the dataset access of a new
-        /// instance asks for it before it stores anything (as AdvancedFunctionJobs.DrsTable does).
-        /// </summary>
-        private static void SelectDefaultRevision(Frame frame)
-        {
-            var dialog = frame.Open(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
-            var customInfo = Frame.Send<DeviceDtm.Dtm.Messages.GetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.GetCustomInfoRequestMessage()).CustomInfo;
-            customInfo.DevRevSwitch.SelectedDevRev = customInfo.DevRevSwitch.DefaultDevRev;
-            Frame.Send<DeviceDtm.Dtm.Messages.SetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.SetCustomInfoRequestMessage(customInfo));
-            frame.Host.CloseUserInterface(dialog);
         }
 
         private static string ReadVf(IYDtmFunction function, Guid invokeId, System.Collections.Generic.List<string> names)
