@@ -106,10 +106,7 @@ namespace FdtFrame.Jobs
                 frame.Device.Define(variable.BlockTag, variable.ParameterName, variable.SubParameterName ?? "", given.TryGetValue(variable.ParameterName, out value) ? value : new byte[Math.Max(variable.BytesSize, 1)]);
                 frame.Device.SetEnumList(variable.BlockTag, variable.ParameterName, variable.SubParameterName ?? "", new FieldDevice.EnumItem[0]);
             }
-            CommInterface.SetDevice(frame.Device);
-            var context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-            try
+            return OnFfDevice(frame, () =>
             {
                 var text = "open: " + (service.InitializeService() ? "ok" : "failed") + ", TB.TEST_1 " + Program.Hex(Stored(frame, "TEST_1")) + "\n";
                 var done = new System.Threading.ManualResetEvent(false);
@@ -121,12 +118,7 @@ namespace FdtFrame.Jobs
                 service.CloseService();
                 text += "close: TB.TEST_1 " + Program.Hex(Stored(frame, "TEST_1")) + ", TB.MODE_BLK.TARGET " + Program.Hex(Stored(frame, "MODE_BLK", "TARGET")) + "\n";
                 return text;
-            }
-            finally
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
-                CommInterface.SetDevice(null);
-            }
+            });
         }
 
         /// <summary>
@@ -223,10 +215,7 @@ namespace FdtFrame.Jobs
         {
             var service = new QualeNor.Service.EJX910.Model.EJX910Service2();
             Ejx910Parameters(frame, service, input);
-            CommInterface.SetDevice(frame.Device);
-            var context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-            try
+            return OnFfDevice(frame, () =>
             {
                 var text = "open: " + (service.InitializeService() ? "ok" : "failed") + "\n";
                 if (input.Contains("upload"))
@@ -244,12 +233,7 @@ namespace FdtFrame.Jobs
                 if (input.Contains("clear"))
                     text += string.Format("clear recover count: {0}, {1} = {2}\n", Run(service, service.ClearRecoverCount), service.AutoRecoverCount.Label, service.AutoRecoverCount.DisplayValue);
                 return text;
-            }
-            finally
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
-                CommInterface.SetDevice(null);
-            }
+            });
         }
 
         /// <summary>
@@ -278,10 +262,7 @@ namespace FdtFrame.Jobs
                 frame.Device.Define(variable.BlockTag, variable.ParameterName, variable.SubParameterName ?? "", given.TryGetValue(name, out value) ? value : new byte[Math.Max(variable.BytesSize, 1)]);
                 frame.Device.SetEnumList(variable.BlockTag, variable.ParameterName, variable.SubParameterName ?? "", new FieldDevice.EnumItem[0]);
             }
-            CommInterface.SetDevice(frame.Device);
-            var context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-            try
+            return OnFfDevice(frame, () =>
             {
                 var text = "open: " + (service.InitializeService() ? "ok" : "failed") + ", TB.TEST_27 " + Program.Hex(Stored(frame, "TEST_27")) + ", TB.MODE_BLK.TARGET " + Program.Hex(Stored(frame, "MODE_BLK", "TARGET")) + "\n";
                 text += "upload: " + Run(service, service.ReadAllVariables) + "\n";
@@ -302,12 +283,7 @@ namespace FdtFrame.Jobs
                 service.CloseService();
                 text += "close: TB.TEST_27 " + Program.Hex(Stored(frame, "TEST_27")) + ", TB.MODE_BLK.TARGET " + Program.Hex(Stored(frame, "MODE_BLK", "TARGET")) + "\n";
                 return text;
-            }
-            finally
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
-                CommInterface.SetDevice(null);
-            }
+            });
         }
 
         /// <summary>
@@ -322,20 +298,12 @@ namespace FdtFrame.Jobs
         {
             var service = new QualeNor.Service.EJX910.Model.EJX910Service1();
             Ejx910Parameters(frame, service, input);
-            CommInterface.SetDevice(frame.Device);
-            var context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-            try
+            return OnFfDevice(frame, () =>
             {
                 var text = "open: " + (service.InitializeService() ? "ok" : "failed") + "\n";
                 text += "upload: " + Run(service, service.ReadAllVariables) + "\n";
                 return text + string.Join("\n", service.CreateServiceInfo().Replace("\r\n", "\n").Split('\n').Skip(1)).Trim('\n') + "\n";
-            }
-            finally
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
-                CommInterface.SetDevice(null);
-            }
+            });
         }
 
         /// <summary>
@@ -650,6 +618,26 @@ namespace FdtFrame.Jobs
         private static string Float(byte[] bytes, int offset)
         {
             return bytes == null || bytes.Length < offset + 4 ? "(none)" : BitConverter.ToSingle(bytes.Skip(offset).Take(4).Reverse().ToArray(), 0).ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Runs a FF job body with CommInterface connected to the frame's device and no synchronization context (the
+        /// services' workers then complete on their own threads), and disconnects afterwards.
+        /// </summary>
+        private static string OnFfDevice(Frame frame, Func<string> body)
+        {
+            CommInterface.SetDevice(frame.Device);
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return body();
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                CommInterface.SetDevice(null);
+            }
         }
     }
 }
