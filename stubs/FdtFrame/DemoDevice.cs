@@ -4,8 +4,9 @@
 // every reply carries, the final assembly number with its read (16) and write (19) commands, a self test method, and
 // the universal variables that the advanced functions read by name: device_type, transmitter_revision and device_id
 // from command 0 and tag from command 13 (HART 7 layout; the reply bytes this DD names no variable for are skipped
-// as one-byte constants).
+// as one-byte constants). AddParameters gives it the numbered parameters of the advanced-function jobs (commands 150/151).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Welbetor.Dds.Hart;
@@ -17,6 +18,8 @@ namespace FdtFrame
     public static class DemoDevice
     {
         public const uint TagId = 1003, ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019, SelfTestId = 0x6001;
+        /// <summary>The command pair of the numbered parameters that AddParameters gives the DD.</summary>
+        public const int ParameterReadCommand = 150, ParameterWriteCommand = 151;
         public const uint DeviceTypeId = 0x4001, TransmitterRevisionId = 0x4002, DeviceIdId = 0x4003, IdentityCmdId = 0x5000, TagCmdId = 0x5013;
 
         /// <summary>The device of the type: its HART identity from the type configuration, a PV of 12.5 kPa.</summary>
@@ -140,6 +143,56 @@ namespace FdtFrame
                     replies = YddsHMemory.List(new[] { Var(ResponseCodeId), Var(DeviceStatusId) }.Concat(replies).ToArray()),
                 }),
             });
+        }
+
+        /// <summary>
+        /// Gives the frame's HART DD the variables (number 1, 2, ... in order), each read by command 150 and written by
+        /// command 151 with its two-byte number, and makes the device pair the two commands (its values start at 0).
+        /// Unsigned variables show without decimals as ".0f": the device model prints a written value in its display
+        /// format, an integer one through msvcrt.dll swprintf, which crashes under Mono.
+        /// </summary>
+        public static void AddParameters(Frame frame, params Tuple<string, ValueType, uint>[] variables)
+        {
+            var dd = YddsH.DdFiles[DdPath];
+            var reads = new List<__MIDL___MIDL_itf_yddsH_0001_0064_0058>();
+            var writes = new List<__MIDL___MIDL_itf_yddsH_0001_0064_0058>();
+            for (uint n = 1; n <= variables.Length; n++)
+            {
+                uint id = 0x4100 + n;
+                var v = variables[n - 1];
+                dd.AddItem(id, v.Item1, (uint)ItemType.VARIABLE, YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0013
+                {
+                    id = id, sym_name = YddsHMemory.String(v.Item1), label = YddsHMemory.String(v.Item1), help = YddsHMemory.String(v.Item1),
+                    type = (uint)v.Item2, size = v.Item3, unit = YddsHMemory.String(null), display = YddsHMemory.String(v.Item2 == ValueType.UNSIGNED ? ".0f" : ""), scale = 1,
+                    enums = YddsHMemory.List<YDDSH_ENUM_VALUE>(),
+                }));
+                var number = new[] { Packet(CommandDataType.Const, 0, n >> 8), Packet(CommandDataType.Const, 0, n & 0xFF) };
+                var replies = YddsHMemory.List(new[] { Packet(CommandDataType.Reference, ResponseCodeId, 0), Packet(CommandDataType.Reference, DeviceStatusId, 0) }
+                    .Concat(number).Concat(new[] { Packet(CommandDataType.Reference, id, 0) }).ToArray());
+                reads.Add(new __MIDL___MIDL_itf_yddsH_0001_0064_0058 { transaction = n, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>(), requests = YddsHMemory.List(number), replies = replies });
+                writes.Add(new __MIDL___MIDL_itf_yddsH_0001_0064_0058 { transaction = n, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>(), requests = YddsHMemory.List(number.Concat(new[] { Packet(CommandDataType.Reference, id, 0) }).ToArray()), replies = replies });
+                dd.CommandsOfVariable[id] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
+                {
+                    id = id,
+                    commands = YddsHMemory.List(
+                        new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = ParameterReadCommand, transaction = n, type = (uint)CommandType.Read, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>() },
+                        new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = ParameterWriteCommand, transaction = n, type = (uint)CommandType.Write, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>() }),
+                });
+                frame.Device.SetHartData(ParameterReadCommand, new[] { (byte)(n >> 8), (byte)n }, new[] { (byte)(n >> 8), (byte)n }.Concat(new byte[v.Item3]).ToArray());
+            }
+            dd.AddItem(0x5150, "read_parameter", (uint)ItemType.COMMAND, CommandOf(0x5150, ParameterReadCommand, CommandType.Read, reads));
+            dd.AddItem(0x5151, "write_parameter", (uint)ItemType.COMMAND, CommandOf(0x5151, ParameterWriteCommand, CommandType.Write, writes));
+            frame.Device.WriteReadPairs[ParameterWriteCommand] = ParameterReadCommand;
+        }
+
+        private static __MIDL___MIDL_itf_yddsH_0001_0064_0056 Packet(CommandDataType type, uint id, uint value)
+        {
+            return new __MIDL___MIDL_itf_yddsH_0001_0064_0056 { type = (uint)type, var_id = id, iconst = value };
+        }
+
+        private static int CommandOf(uint id, uint number, CommandType type, List<__MIDL___MIDL_itf_yddsH_0001_0064_0058> transactions)
+        {
+            return YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0060 { id = id, command = number, c_type = (uint)type, transactions = YddsHMemory.List(transactions.ToArray()) });
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text;
 using Fdt;
 using Fdt.Communication.Hart;
 using Fdt.Dtm.CommonComponent.Infrastructure;
@@ -20,7 +22,7 @@ namespace Welbetor.Tests
     /// </summary>
     public class HartValueTransferTests
     {
-        private const uint ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019;
+        private const uint TagId = 1003, DescriptorId = 1004, DateId = 1005, ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019;
 
         private static int Variable(uint id, string sym, ValueType type, uint size)
         {
@@ -42,7 +44,7 @@ namespace Welbetor.Tests
             return new __MIDL___MIDL_itf_yddsH_0001_0064_0056 { type = (uint)CommandDataType.Reference, var_id = id };
         }
 
-        private static int Command(uint id, uint number, CommandType type, __MIDL___MIDL_itf_yddsH_0001_0064_0056[] requests)
+        private static int Command(uint id, uint number, CommandType type, __MIDL___MIDL_itf_yddsH_0001_0064_0056[] requests, params uint[] data)
         {
             return YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0060
             {
@@ -54,7 +56,7 @@ namespace Welbetor.Tests
                     transaction = 0,
                     indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>(),
                     requests = YddsHMemory.List(requests),
-                    replies = YddsHMemory.List(Var(ResponseCodeId), Var(DeviceStatusId), Var(FanId)),
+                    replies = YddsHMemory.List(new[] { Var(ResponseCodeId), Var(DeviceStatusId) }.Concat(data.Select(Var)).ToArray()),
                 }),
             });
         }
@@ -62,14 +64,27 @@ namespace Welbetor.Tests
         private static string NewDd()
         {
             var dd = new YddsHDd();
-            dd.AddItem(1003, "tag", (uint)ItemType.VARIABLE, Variable(1003, "tag", ValueType.PACKED_ASCII, 6));
+            dd.AddItem(TagId, "tag", (uint)ItemType.VARIABLE, Variable(TagId, "tag", ValueType.PACKED_ASCII, 6));
+            dd.AddItem(DescriptorId, "descriptor", (uint)ItemType.VARIABLE, Variable(DescriptorId, "descriptor", ValueType.PACKED_ASCII, 12));
+            dd.AddItem(DateId, "date", (uint)ItemType.VARIABLE, Variable(DateId, "date", ValueType.DATE, 3));
             dd.AddItem(ResponseCodeId, "response_code", (uint)ItemType.VARIABLE, Variable(ResponseCodeId, "response_code", ValueType.ENUMERATED, 1));
             dd.AddItem(DeviceStatusId, "device_status", (uint)ItemType.VARIABLE, Variable(DeviceStatusId, "device_status", ValueType.BIT_ENUMERATED, 1));
             dd.AddItem(FanId, "final_assembly_number", (uint)ItemType.VARIABLE, Variable(FanId, "final_assembly_number", ValueType.UNSIGNED, 3));
             dd.AddItem(ReadCmdId, "read_final_assembly_number", (uint)ItemType.COMMAND,
-                Command(ReadCmdId, 16, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0]));
+                Command(ReadCmdId, 16, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0], FanId));
             dd.AddItem(WriteCmdId, "write_final_assembly_number", (uint)ItemType.COMMAND,
-                Command(WriteCmdId, 19, CommandType.Write, new[] { Var(FanId) }));
+                Command(WriteCmdId, 19, CommandType.Write, new[] { Var(FanId) }, FanId));
+            dd.AddItem(0x5013, "read_tag_descriptor_date", (uint)ItemType.COMMAND,
+                Command(0x5013, 13, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0], TagId, DescriptorId, DateId));
+            dd.AddItem(0x5018, "write_tag_descriptor_date", (uint)ItemType.COMMAND,
+                Command(0x5018, 18, CommandType.Write, new[] { Var(TagId), Var(DescriptorId), Var(DateId) }, TagId, DescriptorId, DateId));
+            dd.CommandsOfVariable[TagId] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
+            {
+                id = TagId,
+                commands = YddsHMemory.List(
+                    new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = 13, type = (uint)CommandType.Read },
+                    new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = 18, type = (uint)CommandType.Write }),
+            });
             dd.CommandsOfVariable[FanId] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
             {
                 id = FanId,
@@ -162,6 +177,31 @@ namespace Welbetor.Tests
 
             Assert.NotEqual(0, errorCode);
             Assert.Null(value);
+        }
+
+        /// <summary>
+        /// A PACKED_ASCII variable is held by the engine as its text and travels packed (the tag: 6 bytes on the wire,
+        /// 8 characters; commands 13 and 18 carry it with the descriptor and the date).
+        /// </summary>
+        [Fact]
+        public void TheTagIsReadAsTheDevicesTextAndAWrittenTagReachesTheDevicePacked()
+        {
+            var device = new FieldDevice.Device { Tag = "PT-101", Descriptor = "INLET PRESSURE" };
+            var manager = Connect(device);
+            int errorCode;
+            byte[] value;
+            manager.GetItemValue("tag", out errorCode, out value);
+            Assert.Equal(0, errorCode);
+            Assert.Equal("PT-101  ", Encoding.ASCII.GetString(value));
+
+            manager.SetItemValue(new[] { new Request("tag", Encoding.ASCII.GetBytes("ft-202")) });
+            Assert.Equal(0u, manager.ReturnCode);
+            Assert.Equal("FT-202  ", device.Tag);                       // upper case, padded to 8 characters
+            Assert.Equal("INLET PRESSURE  ", device.Descriptor);       // the held descriptor goes back packed too
+
+            manager.ClearStoredList();
+            manager.GetItemValue("tag", out errorCode, out value);
+            Assert.Equal("FT-202  ", Encoding.ASCII.GetString(value));
         }
     }
 }

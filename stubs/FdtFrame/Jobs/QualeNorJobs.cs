@@ -502,8 +502,8 @@ namespace FdtFrame.Jobs
             var variables = (Dictionary<string, string>)model.GetType().GetProperty("VariableList").GetValue(model, null);
             var status = ((Dictionary<string, string>)model.GetType().GetProperty("SpecificStatusVariable").GetValue(model, null)).Values.ToList();
             var names = variables.Values.Concat(status).ToList();
-            Variables(frame, names.Select(n => IsPoint(n) ? Tuple.Create(n, Welbetor.Dds.Hart.ValueType.FLOAT, 4u) : Tuple.Create(n, Welbetor.Dds.Hart.ValueType.UNSIGNED, 1u)).ToArray());
-            frame.Device.SetHartData(150, new byte[] { 0, (byte)names.Count }, new byte[] { 0, (byte)names.Count, Convert.ToByte(input.Last(), 16) });
+            DemoDevice.AddParameters(frame, names.Select(n => IsPoint(n) ? Tuple.Create(n, Welbetor.Dds.Hart.ValueType.FLOAT, 4u) : Tuple.Create(n, Welbetor.Dds.Hart.ValueType.UNSIGNED, 1u)).ToArray());
+            frame.Device.SetHartData(DemoDevice.ParameterReadCommand, new byte[] { 0, (byte)names.Count }, new byte[] { 0, (byte)names.Count, Convert.ToByte(input.Last(), 16) });
             Frame.Call(frame.Model, "ProcessCreateDevice", new CreateDeviceRequestMessage(DeviceDtm.Dtm.KnownFunctions.OnlineParameters.Id));
             var points = input.Take(input.Length - 1).Select(p => p.Split(':')).ToList();
             var download = new Dictionary<string, byte[]> { { variables["num_of_points"], new[] { (byte)points.Count } } };
@@ -553,49 +553,7 @@ namespace FdtFrame.Jobs
             return Activator.CreateInstance(Assembly.LoadFrom(path).GetType(name + "." + className));
         }
 
-        /// <summary>
-        /// Gives the frame's HART DD the variables (number 1, 2, ... in order), each read by command 150 and written by
-        /// command 151 with its two-byte number, and makes the device pair the two commands (its values start at 0).
-        /// Unsigned ones show as ".0f" (an integer display format goes through msvcrt.dll swprintf, not under Mono).
-        /// </summary>
-        private static void Variables(Frame frame, params Tuple<string, Welbetor.Dds.Hart.ValueType, uint>[] variables)
-        {
-            var dd = YddsH.DdFiles[DemoDevice.DdPath];
-            var reads = new List<__MIDL___MIDL_itf_yddsH_0001_0064_0058>();
-            var writes = new List<__MIDL___MIDL_itf_yddsH_0001_0064_0058>();
-            for (uint n = 1; n <= variables.Length; n++)
-            {
-                uint id = 0x4200 + n;
-                var v = variables[n - 1];
-                dd.AddItem(id, v.Item1, (uint)Welbetor.Dds.Hart.ItemType.VARIABLE, YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0013
-                {
-                    id = id, sym_name = YddsHMemory.String(v.Item1), label = YddsHMemory.String(v.Item1), help = YddsHMemory.String(v.Item1),
-                    type = (uint)v.Item2, size = v.Item3, unit = YddsHMemory.String(null), display = YddsHMemory.String(v.Item2 == Welbetor.Dds.Hart.ValueType.UNSIGNED ? ".0f" : ""), scale = 1,
-                    enums = YddsHMemory.List<YDDSH_ENUM_VALUE>(),
-                }));
-                var number = new[] { Packet(CommandDataType.Const, 0, n >> 8), Packet(CommandDataType.Const, 0, n & 0xFF) };
-                var replies = YddsHMemory.List(new[] { Packet(CommandDataType.Reference, DemoDevice.ResponseCodeId, 0), Packet(CommandDataType.Reference, DemoDevice.DeviceStatusId, 0) }
-                    .Concat(number).Concat(new[] { Packet(CommandDataType.Reference, id, 0) }).ToArray());
-                reads.Add(new __MIDL___MIDL_itf_yddsH_0001_0064_0058 { transaction = n, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>(), requests = YddsHMemory.List(number), replies = replies });
-                writes.Add(new __MIDL___MIDL_itf_yddsH_0001_0064_0058 { transaction = n, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>(), requests = YddsHMemory.List(number.Concat(new[] { Packet(CommandDataType.Reference, id, 0) }).ToArray()), replies = replies });
-                dd.CommandsOfVariable[id] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
-                {
-                    id = id,
-                    commands = YddsHMemory.List(
-                        new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = 150, transaction = n, type = (uint)CommandType.Read, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>() },
-                        new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = 151, transaction = n, type = (uint)CommandType.Write, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>() }),
-                });
-                frame.Device.SetHartData(150, new[] { (byte)(n >> 8), (byte)n }, new[] { (byte)(n >> 8), (byte)n }.Concat(new byte[v.Item3]).ToArray());
-            }
-            dd.AddItem(0x5250, "read_sc_parameter", (uint)Welbetor.Dds.Hart.ItemType.COMMAND, YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0060 { id = 0x5250, command = 150, c_type = (uint)CommandType.Read, transactions = YddsHMemory.List(reads.ToArray()) }));
-            dd.AddItem(0x5251, "write_sc_parameter", (uint)Welbetor.Dds.Hart.ItemType.COMMAND, YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0060 { id = 0x5251, command = 151, c_type = (uint)CommandType.Write, transactions = YddsHMemory.List(writes.ToArray()) }));
-            frame.Device.WriteReadPairs[151] = 150;
-        }
 
-        private static __MIDL___MIDL_itf_yddsH_0001_0064_0056 Packet(CommandDataType type, uint id, uint value)
-        {
-            return new __MIDL___MIDL_itf_yddsH_0001_0064_0056 { type = (uint)type, var_id = id, iconst = value };
-        }
 
         /// <summary>Sends the command through the device model (GetItemValueCommand, as the main window's CommunicationDevice does) and checks the reply where the model reads one.</summary>
         private static byte[] last;

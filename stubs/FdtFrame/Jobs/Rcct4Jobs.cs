@@ -31,8 +31,6 @@ namespace FdtFrame.Jobs
 {
     public static class Rcct4Jobs
     {
-        private const int ReadCommand = 150, WriteCommand = 151;
-
         /// <summary>
         /// Opens the standard concentration function 7000 and has it fit the density of a liquid over temperature.
         /// Input: the reference temperature (degC), then temperature:density pairs (degC:kg/m3).
@@ -71,7 +69,7 @@ namespace FdtFrame.Jobs
         public static string Rcct4Reynolds(Frame frame, string[] input)
         {
             var names = new[] { "VK0", "VKT1", "VKT2" };
-            Parameters(frame, names.Select(n => Tuple.Create(n, ValueType.FLOAT, (uint)4)).ToArray());
+            DemoDevice.AddParameters(frame, names.Select(n => Tuple.Create(n, ValueType.FLOAT, (uint)4)).ToArray());
             UserInterfaceFunctionComponent ui;
             var function = frame.OpenOnlineFunction(7012, out ui);
             var invokeId = ui.InvokeId;
@@ -93,9 +91,9 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4Verification(Frame frame, string[] input)
         {
-            Parameters(frame, Tuple.Create("PROTECTION_key_code", ValueType.UNSIGNED, (uint)2), Tuple.Create("TUHC_RESULT_current_result_number", ValueType.UNSIGNED, (uint)1));
-            frame.Device.SetHartData(ReadCommand, new byte[] { 0, 1 }, new byte[] { 0, 1, 0, 0 });
-            frame.Device.SetHartData(ReadCommand, new byte[] { 0, 2 }, new byte[] { 0, 2, Convert.ToByte(input[0]) });
+            DemoDevice.AddParameters(frame, Tuple.Create("PROTECTION_key_code", ValueType.UNSIGNED, (uint)2), Tuple.Create("TUHC_RESULT_current_result_number", ValueType.UNSIGNED, (uint)1));
+            frame.Device.SetHartData(DemoDevice.ParameterReadCommand, new byte[] { 0, 1 }, new byte[] { 0, 1, 0, 0 });
+            frame.Device.SetHartData(DemoDevice.ParameterReadCommand, new byte[] { 0, 2 }, new byte[] { 0, 2, Convert.ToByte(input[0]) });
             UserInterfaceFunctionComponent ui;
             var function = frame.OpenOnlineFunction(7013, out ui);
             var invokeId = ui.InvokeId;
@@ -138,7 +136,7 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4Download(Frame frame, string[] input)
         {
-            Parameters(frame, Tuple.Create("PROTECTION_key_code", ValueType.UNSIGNED, (uint)2));
+            DemoDevice.AddParameters(frame, Tuple.Create("PROTECTION_key_code", ValueType.UNSIGNED, (uint)2));
             UserInterfaceFunctionComponent ui;
             var function = frame.OpenOnlineFunction(7004, out ui);
             var invokeId = ui.InvokeId;
@@ -150,61 +148,14 @@ namespace FdtFrame.Jobs
                 response.IsSucessuful ? "ok" : "failed", (response.Details ?? "").Split('\n')[0], key[0] << 8 | key[1]);
         }
 
-        /// <summary>
-        /// Gives the frame's HART DD the variables (number 1, 2, ... in order), each read by command 150 and written by
-        /// command 151 with its two-byte number, and makes the device pair the two commands (its values start at 0).
-        /// Unsigned variables show without decimals as ".0f": the device model prints a written value in its display
-        /// format, an integer one through msvcrt.dll swprintf, which crashes under Mono.
-        /// </summary>
-        private static void Parameters(Frame frame, params Tuple<string, ValueType, uint>[] variables)
-        {
-            var dd = YddsH.DdFiles[DemoDevice.DdPath];
-            var reads = new List<__MIDL___MIDL_itf_yddsH_0001_0064_0058>();
-            var writes = new List<__MIDL___MIDL_itf_yddsH_0001_0064_0058>();
-            for (uint n = 1; n <= variables.Length; n++)
-            {
-                uint id = 0x4100 + n;
-                var v = variables[n - 1];
-                dd.AddItem(id, v.Item1, (uint)ItemType.VARIABLE, YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0013
-                {
-                    id = id, sym_name = YddsHMemory.String(v.Item1), label = YddsHMemory.String(v.Item1), help = YddsHMemory.String(v.Item1),
-                    type = (uint)v.Item2, size = v.Item3, unit = YddsHMemory.String(null), display = YddsHMemory.String(v.Item2 == ValueType.UNSIGNED ? ".0f" : ""), scale = 1,
-                    enums = YddsHMemory.List<YDDSH_ENUM_VALUE>(),
-                }));
-                var number = new[] { Packet(CommandDataType.Const, 0, n >> 8), Packet(CommandDataType.Const, 0, n & 0xFF) };
-                var replies = YddsHMemory.List(new[] { Packet(CommandDataType.Reference, DemoDevice.ResponseCodeId, 0), Packet(CommandDataType.Reference, DemoDevice.DeviceStatusId, 0) }
-                    .Concat(number).Concat(new[] { Packet(CommandDataType.Reference, id, 0) }).ToArray());
-                reads.Add(new __MIDL___MIDL_itf_yddsH_0001_0064_0058 { transaction = n, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>(), requests = YddsHMemory.List(number), replies = replies });
-                writes.Add(new __MIDL___MIDL_itf_yddsH_0001_0064_0058 { transaction = n, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>(), requests = YddsHMemory.List(number.Concat(new[] { Packet(CommandDataType.Reference, id, 0) }).ToArray()), replies = replies });
-                dd.CommandsOfVariable[id] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
-                {
-                    id = id,
-                    commands = YddsHMemory.List(
-                        new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = ReadCommand, transaction = n, type = (uint)CommandType.Read, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>() },
-                        new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = WriteCommand, transaction = n, type = (uint)CommandType.Write, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>() }),
-                });
-                frame.Device.SetHartData(ReadCommand, new[] { (byte)(n >> 8), (byte)n }, new[] { (byte)(n >> 8), (byte)n }.Concat(new byte[v.Item3]).ToArray());
-            }
-            dd.AddItem(0x5150, "read_rcct4_parameter", (uint)ItemType.COMMAND, Command(0x5150, ReadCommand, CommandType.Read, reads));
-            dd.AddItem(0x5151, "write_rcct4_parameter", (uint)ItemType.COMMAND, Command(0x5151, WriteCommand, CommandType.Write, writes));
-            frame.Device.WriteReadPairs[WriteCommand] = ReadCommand;
-        }
 
-        private static __MIDL___MIDL_itf_yddsH_0001_0064_0056 Packet(CommandDataType type, uint id, uint value)
-        {
-            return new __MIDL___MIDL_itf_yddsH_0001_0064_0056 { type = (uint)type, var_id = id, iconst = value };
-        }
 
-        private static int Command(uint id, uint number, CommandType type, List<__MIDL___MIDL_itf_yddsH_0001_0064_0058> transactions)
-        {
-            return YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0060 { id = id, command = number, c_type = (uint)type, transactions = YddsHMemory.List(transactions.ToArray()) });
-        }
 
         /// <summary>The value of the variable of the given index (from 0) as the device holds it.</summary>
         private static byte[] Device(Frame frame, int index)
         {
             byte[] data;
-            frame.Device.Hart(ReadCommand, new[] { (byte)((index + 1) >> 8), (byte)(index + 1) }, out data);
+            frame.Device.Hart(DemoDevice.ParameterReadCommand, new[] { (byte)((index + 1) >> 8), (byte)(index + 1) }, out data);
             return data.Skip(2).ToArray();
         }
     }

@@ -235,12 +235,8 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string VerificationToolAxgDataset(Frame frame, string[] input)
         {
-            frame.Device.SetHartData(136, Id(13103), Id(13103).Concat(input[0].Split('-').Select(b => Convert.ToByte(b, 16))).ToArray());
-            frame.Start(DatasetState.DatasetCreate);
-            frame.SelectDefaultRevision();
-            frame.GoOnline();
-            var ui = frame.Open(10001, new FrameUi());
-            var function = (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
+            UserInterfaceFunctionComponent ui;
+            var function = OpenOnNewInstance(frame, 10001, input[0], out ui);
             var text = string.Format("function {0}: {1}\n", 10001, function.GetType().FullName);
             var read = (Vf.ReadParameterResponseMessage)SendAxg(function, ui.InvokeId, new Vf.ReadParameterRequestMessage { Parameters = new[] { "Test mode" }.ToList() });
             text += "read Test mode: " + (read.IsSucceed ? Show(read.ParameterDatas[0].Value) : "failed") + "\n";
@@ -265,12 +261,8 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string VerificationToolCaDataset(Frame frame, string[] input)
         {
-            frame.Device.SetHartData(136, Id(13103), Id(13103).Concat(input[0].Split('-').Select(b => Convert.ToByte(b, 16))).ToArray());
-            frame.Start(DatasetState.DatasetCreate);
-            frame.SelectDefaultRevision();
-            frame.GoOnline();
-            var ui = frame.Open(10006, new FrameUi());
-            var function = (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
+            UserInterfaceFunctionComponent ui;
+            var function = OpenOnNewInstance(frame, 10006, input[0], out ui);
             var invokeId = ui.InvokeId;
             var text = string.Format("function {0}: {1}\n", 10006, function.GetType().FullName);
             var read = (AdvFunc.ReadParameterResponseMessage)Send(function, invokeId, new AdvFunc.ReadParameterRequestMessage { Parameters = new[] { "Test mode" }.ToList() });
@@ -282,6 +274,20 @@ namespace FdtFrame.Jobs
             text += "result write: " + (written.IsSucceed ? "ok" : "failed") + "\n";
             frame.CloseFunction(ui);
             return text;
+        }
+
+        /// <summary>
+        /// A new instance (the frame plays its revision dialog) online, with the given test mode bytes (hex) in the
+        /// device (command 136, id 13103), and the function's user interface opened.
+        /// </summary>
+        private static IYDtmFunction OpenOnNewInstance(Frame frame, int functionId, string testMode, out UserInterfaceFunctionComponent ui)
+        {
+            frame.Device.SetHartData(136, Id(13103), Id(13103).Concat(testMode.Split('-').Select(b => Convert.ToByte(b, 16))).ToArray());
+            frame.Start(DatasetState.DatasetCreate);
+            frame.SelectDefaultRevision();
+            frame.GoOnline();
+            ui = frame.Open(functionId, new FrameUi());
+            return (IYDtmFunction)Frame.Call(frame.Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
         }
 
         /// <summary>Sends a request as the AXG user interface (part 045) wraps it.</summary>
