@@ -60,7 +60,7 @@ namespace SylaRia
 		/// Number of parameters read in the first loop of WorkerDoWork, and the progress bar
 		/// maximum.
 		/// </summary>
-		private const int NUM_OF_EJX_DEVINFO_PARAMETERS = 48;
+		private const int NUM_OF_EJX_DEVINFO_PARAMETERS = 51;
 		/// <summary>
 		/// With a count of zero, CreateValiablePair adds nothing and the second read loop in
 		/// WorkerDoWork does no work.
@@ -151,7 +151,7 @@ namespace SylaRia
 		{
 			int progress = 0;
 			// Progress values are counts of parameters read, not percentages. They run from 0 up
-			// to 48.
+			// to 51.
 			Worker.ReportProgress(progress);
 			DeviceReader.InitFactoryMode();
 			foreach (BaseDeviceReader.CommDeviceInfo param in AllParamData)
@@ -180,7 +180,7 @@ namespace SylaRia
 
 		/// <summary>
 		/// ProgressPercentage carries the read count. After 12 reads, for example, the text shows
-		/// "Now uploading...  12/48".
+		/// "Now uploading...  12/51".
 		/// </summary>
 		private void WorkerProgressChanged(object sender, ProgressChangedEventArgs e)
 		{

@@ -3,7 +3,8 @@
 // subindex. A parameter exists once a test or the frame stand-in has defined it; a read returns the bytes last stored,
 // a write stores new bytes. Refused as a real device refuses: an unknown parameter, any write while the device is
 // write protected, a write to a read-only parameter, a write of another length than the parameter has. A parameter
-// can be the device's memory read (DefineMemoryRead): a write of an address and a length fills it with the memory.
+// can be the device's memory read (DefineMemoryRead): a write of an address and a length fills it with the memory;
+// or a record parameter (DefineRecords): it holds one value for each selection that its selector parameters make.
 namespace FieldDevice
 {
     using System.Collections.Generic;
@@ -68,7 +69,7 @@ namespace FieldDevice
             lock (sync)
             {
                 Parameter parameter;
-                named.TryGetValue(Key(blockTag, paraName, elemName), out parameter);
+                named.TryGetValue(Selected(Key(blockTag, paraName, elemName)), out parameter);
                 return Read(parameter, out value);
             }
         }
@@ -78,7 +79,7 @@ namespace FieldDevice
             lock (sync)
             {
                 Parameter parameter;
-                named.TryGetValue(Key(blockTag, paraName, elemName), out parameter);
+                named.TryGetValue(Selected(Key(blockTag, paraName, elemName)), out parameter);
                 DeviceStatus status = Write(parameter, value);
                 int dataOffset;
                 if (status == DeviceStatus.Ok && memoryReads.TryGetValue(Key(blockTag, paraName, elemName), out dataOffset))
@@ -116,6 +117,31 @@ namespace FieldDevice
                 Memory.TryGetValue(address + (uint)i, out b);
                 value[dataOffset + i] = b;
             }
+        }
+
+        private readonly Dictionary<string, string[]> recordSelectors = new Dictionary<string, string[]>();
+
+        /// <summary>
+        /// Makes a defined parameter a record parameter: the device holds one value of it for each selection, the
+        /// values of the selector's elements as last written; a read or write goes to the value selected (one not
+        /// written yet reads as the parameter was defined).
+        /// </summary>
+        public void DefineRecords(string blockTag, string paraName, string elemName, string selectorBlockTag, string selectorParaName, params string[] selectorElemNames)
+        {
+            lock (sync)
+                recordSelectors[Key(blockTag, paraName, elemName)] = selectorElemNames.Select(e => Key(selectorBlockTag, selectorParaName, e)).ToArray();
+        }
+
+        private string Selected(string key)
+        {
+            string[] selectors;
+            Parameter parameter;
+            if (!recordSelectors.TryGetValue(key, out selectors) || !named.TryGetValue(key, out parameter))
+                return key;
+            string selected = key + "\n" + string.Join("/", selectors.Select(s => named.ContainsKey(s) ? System.BitConverter.ToString(named[s].Value) : ""));
+            if (!named.ContainsKey(selected))
+                named[selected] = new Parameter { Value = parameter.Value.ToArray(), Writable = parameter.Writable };
+            return selected;
         }
 
         public DeviceStatus Read(ushort index, ushort subindex, out byte[] value)

@@ -1,7 +1,8 @@
 // Stands in for the old frame's module host: the service parameters of the EJX (FF) transmitter on its line, as the
 // service panels of parts 093 and 108 (ServiceCommonUtils.BaseDeviceReader) read them: block mode and test keys,
 // device type 12 (EJX (FF)) and revision, the memory read parameter TEST_4 (address, length and key, then the data
-// from byte 7) over a device memory, the device information and the memory words that the panels show.
+// from byte 7) over a device memory, the history records (TEST_KEY3/TEST_KEY2, one for each selection that TEST_KEY1
+// makes), the device information and the memory words that the panels show.
 namespace ModuleHost
 {
     using System;
@@ -27,10 +28,11 @@ namespace ModuleHost
             // it): 15 June 2024, 12:00.
             device.Define("STB", "MANUFAC_DATE", "", new byte[] { 0, 0, 0, 12, 15, 6, 24 });
             device.Define("RS", "SOFT_REV", "", Text("R3.02", 32));
-            // The history records (TEST_KEY1 selects record and field, TEST_KEY3/TEST_KEY2 give them): a plain
-            // parameter memory, so every record reads what was stored last.
+            // The history records: TEST_KEY3/TEST_KEY2 give the record that TEST_KEY1 (elements 1 and 2) selects.
             device.Define("STB", "TEST_KEY3", "", new byte[100]);
             device.Define("STB", "TEST_KEY2", "", new byte[100]);
+            device.DefineRecords("STB", "TEST_KEY3", "", "STB", "TEST_KEY1", "1", "2");
+            device.DefineRecords("STB", "TEST_KEY2", "", "STB", "TEST_KEY1", "1", "2");
             // Memory: the DP and SP maximum ranges (floats, low byte first as the panel reads them) and the
             // oscillation counters.
             Store(device, 0x20010C4, BitConverter.GetBytes(100f));

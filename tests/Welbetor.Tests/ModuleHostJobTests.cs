@@ -98,6 +98,21 @@ namespace Welbetor.Tests
             Assert.Contains(job.Result, line => line.StartsWith("SP Max Range ") && line.EndsWith(", 16000.0"));
         }
 
+        /// <summary>
+        /// The history records the device gives for the record each selection of TEST_KEY1 names (counts low byte
+        /// first), decoded into the report with the error record, its interval and the last memory counter of the
+        /// table.
+        /// </summary>
+        [Fact]
+        public void DiagnosisDecodesTheRecordsTheDeviceHoldsForEachSelection()
+        {
+            var job = Run<DiagnosisJob>("STB.TEST_KEY3/1481/1E=1200 STB.TEST_KEY3/1481/1F=0500 STB.TEST_KEY3/1481/1=0000008000000000 STB.TEST_KEY3/1481/B=0340 @400132=0700");
+            string report = string.Join("\n", job.Result);
+            Assert.Contains("RunTime                            \t, 18\nErrRec                             \t, 5\n", report);
+            Assert.Contains("Record 1 (latest):\n  Time interval (now->1): 1day 0hour 0min 0sec\n  AL.01 C sensor frequency(fc) is out of range\nRecord 2:", report);
+            Assert.Contains("Fr Outside                         \t, 7", report);
+        }
+
         [Fact]
         public void AxfServiceStaysClosedForAWrongPassword()
         {
