@@ -118,6 +118,17 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void ConfigFolderIsNotKnownWhenTheDeviceDoesNotAnswerTheIdentityReads()
+        {
+            var response = Assert.IsType<GetConfigInformationResponseMessage>(
+                new HartGetConfigInformationRequestHandler(accessor).ProcessDtmMessage(new GetConfigInformationRequestMessage()));
+
+            Assert.False(response.IsSucceed);
+            Assert.Null(response.Config.RelativePath);
+            Assert.Equal(AccessError.DeviceDataAccessFail, response.ErrorInfo.Error);
+        }
+
+        [Fact]
         public void TheUserRolePinIsWrittenAsANumberWithCommand180()
         {
             adaptor.Device.Replies["ExecCommand180"] = new byte[] { 0, 0, 0x04, 0xD2 };

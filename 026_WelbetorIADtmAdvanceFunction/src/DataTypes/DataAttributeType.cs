@@ -21,19 +21,15 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 		DataInfo = 1,
 
 		/// <summary>
-		/// ParameterAttribute
-		/// </summary>
-		[EnumMember]
-		ParameterAttribute = 3,
-
-		/// <summary>
-		/// Second names used by the data accesses: the datatype information, the value read from the
-		/// device or stored in the dataset (its present value), and the EDDL attributes of a parameter.
+		/// Second names used by the data accesses: the datatype information and the EDDL attributes of a
+		/// parameter, the value read from the device (as the HART parameter access reads a symbol) or
+		/// stored in the dataset (its present value).
 		/// </summary>
 		DatatypeInfo = DataInfo,
+		EddlVariable = DataInfo,
 		DeviceVariable = Value,
+		ParameterAttribute = Value,
 		DataSetValue = Value,
-		PresentValue = Value,
-		EddlVariable = ParameterAttribute
+		PresentValue = Value
 	}
 }

@@ -19,9 +19,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.CA.HART.MessageHandlers {
 				var revInfo = responseInfos.Find( r => r.Id == DeviceParameterNames.DevRev );
 				var idInfo = responseInfos.Find( r => r.Id == DeviceParameterNames.DeviceID );
 
-				var typeValue = DataValueConverter.ConvertToDataValue( typeInfo.Value, Datatype.U32, 1, false );
-				var revValue = DataValueConverter.ConvertToDataValue( revInfo.Value, Datatype.U32, 4, false );
-				var idValue = DataValueConverter.ConvertToDataValue( idInfo.Value, Datatype.U32, 4, false );
+				var typeValue = DataValueConverter.ConvertToDataValue( typeInfo.Value, Datatype.ASCIIString, 1, false );
+				var revValue = DataValueConverter.ConvertToDataValue( revInfo.Value, Datatype.ASCIIString, 4, false );
+				var idValue = DataValueConverter.ConvertToDataValue( idInfo.Value, Datatype.ASCIIString, 4, false );
 				deviceType = string.Format( "{0:X4}", ( typeValue as StringValue ).Value );
 				deviceRev = string.Format( "{0:X2}", uint.Parse( ( revValue as StringValue ).Value ) );
 				deviceID = string.Format( "{0:X6}", uint.Parse( ( idValue as StringValue ).Value ) );

@@ -65,9 +65,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.AdvFunc.BL.HART.MessageHandlers
                 var responseInfo_2 = responseInfos.Find(r => r.Id == "DevRev");
                 var responseInfo_3 = responseInfos.Find(r => r.Id == "DeviceID");
 
-                var param_1 = DataValueConverter.ConvertToDataValue(responseInfo_1.Value, Datatype.U32, 1, false);//devtype
-                var param_2 = DataValueConverter.ConvertToDataValue(responseInfo_2.Value, Datatype.U32, 4, false);//devrev
-                var param_3 = DataValueConverter.ConvertToDataValue(responseInfo_3.Value, Datatype.U32, 4, false);
+                var param_1 = DataValueConverter.ConvertToDataValue(responseInfo_1.Value, Datatype.ASCIIString, 1, false);//devtype
+                var param_2 = DataValueConverter.ConvertToDataValue(responseInfo_2.Value, Datatype.ASCIIString, 4, false);//devrev
+                var param_3 = DataValueConverter.ConvertToDataValue(responseInfo_3.Value, Datatype.ASCIIString, 4, false);
                 // The device type is formatted from the string value with no number parse. {0:X4}
                 // applies only to numbers, so a string passes through unchanged.
                 devType = string.Format("{0:X4}", (param_1 as StringValue).Value);

@@ -25,9 +25,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
                 var responseInfo_2 = responseInfos.Find(r => r.Id == "DevRev");
                 var responseInfo_3 = responseInfos.Find(r => r.Id == "DeviceID");
 
-                var param_1 = DataValueConverter.ConvertToDataValue(responseInfo_1.Value, Datatype.U32, 1, false);
-                var param_2 = DataValueConverter.ConvertToDataValue(responseInfo_2.Value, Datatype.U32, 4, false);
-                var param_3 = DataValueConverter.ConvertToDataValue(responseInfo_3.Value, Datatype.U32, 4, false);
+                var param_1 = DataValueConverter.ConvertToDataValue(responseInfo_1.Value, Datatype.ASCIIString, 1, false);
+                var param_2 = DataValueConverter.ConvertToDataValue(responseInfo_2.Value, Datatype.ASCIIString, 4, false);
+                var param_3 = DataValueConverter.ConvertToDataValue(responseInfo_3.Value, Datatype.ASCIIString, 4, false);
                 devType = string.Format("{0:X4}", (param_1 as StringValue).Value);
                 devRev = string.Format("{0:X2}", uint.Parse((param_2 as StringValue).Value));
                 devId = string.Format("{0:X6}", uint.Parse((param_3 as StringValue).Value));

@@ -101,6 +101,46 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
+        /// Verification tool CA (function 10006): the device information read from the device (192's
+        /// HartReadDeviceTypeIDRequestHandler: "DeviceType", "DevRev" and "DeviceID", DD variables device_type,
+        /// transmitter_revision and device_id of command 0). Input: device type (hex), device revision, device id (hex).
+        /// </summary>
+        public static string VerificationToolCaDeviceInfo(Frame frame, string[] input)
+        {
+            return DeviceIdentity(frame, 10006, input, false);
+        }
+
+        /// <summary>
+        /// SELVATRA verification (function 7201): the device information read from the device (203's
+        /// HartGetDeviceInfoFromDeviceRequestHandler) and the configuration folder that 195's
+        /// HartGetConfigInformationRequestHandler selects from the same identity. Input as VerificationToolCaDeviceInfo.
+        /// </summary>
+        public static string SelvatraConfigInformation(Frame frame, string[] input)
+        {
+            return DeviceIdentity(frame, 7201, input, true);
+        }
+
+        private static string DeviceIdentity(Frame frame, int functionId, string[] input, bool configFolder)
+        {
+            frame.Device.DeviceType = Convert.ToUInt16(input[0], 16);
+            frame.Device.DeviceRevision = Convert.ToByte(input[1]);
+            frame.Device.DeviceId = Convert.ToUInt32(input[2], 16);
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(functionId, out ui);
+            var text = string.Format("function {0}: {1}\n", functionId, function.GetType().FullName);
+            var read = (AdvFunc.GetDeviceInfoFromDeviceResponseMessage)Send(function, ui.InvokeId, new AdvFunc.GetDeviceInfoFromDeviceRequestMessage());
+            text += !read.IsSucceed ? "device info: failed " + Error(read.ErrorInfo, null) + "\n" : string.Format("device type {0}, revision {1}, device id {2}\n",
+                read.DeviceInfo.TypeInfo.DeviceType, read.DeviceInfo.TypeInfo.DeviceRev, read.DeviceInfo.DeviceID);
+            if (configFolder)
+            {
+                var config = (AdvFunc.GetConfigInformationResponseMessage)Send(function, ui.InvokeId, new AdvFunc.GetConfigInformationRequestMessage());
+                text += "configuration folder: " + (config.IsSucceed ? config.Config.RelativePath : "failed " + Error(config.ErrorInfo, null)) + "\n";
+            }
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        /// <summary>
         /// Verification tool AXG (function 10001), one analog output (AO1) step of the verification: the frame sends the
         /// requests of 114's AnalogOutputSequence (read "Test release time", "Test mode", "AO1 test value"; write the
         /// enforced release time 4 where the device holds another, test mode AO1 and the set current), reads the test value
