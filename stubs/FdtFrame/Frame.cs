@@ -84,9 +84,10 @@ namespace FdtFrame
         /// Lets the device model's dispatcher (YDeviceModel.ProcessUiMessage) run under Mono, as the advanced functions
         /// need it: the function adaptor's device data access (YDeviceDataAccess) hands its requests to the device model
         /// (BeginProcessMessages), whose dispatcher names ShowMessageBoxRequestMessage, whose fields are of the WPF enums
-        /// MessageBoxButton and MessageBoxImage (PresentationFramework, which Mono lacks). Where PresentationFramework is
-        /// missing, those two enums are served from an assembly made at run time (for every frame, so that a job's
-        /// result does not hang on whether an earlier job of the same process served them).
+        /// MessageBoxButton and MessageBoxImage (PresentationFramework, which Mono lacks); the user interface functions'
+        /// base (part 178's AdvFunctionBaseUI) returns MessageBoxResult. Where PresentationFramework is missing, those
+        /// three enums are served from an assembly made at run time (for every frame, so that a job's result does not
+        /// hang on whether an earlier job of the same process served them).
         /// </summary>
         static Frame()
         {
@@ -111,6 +112,10 @@ namespace FdtFrame
             foreach (var v in new[] { Tuple.Create("None", 0), Tuple.Create("Hand", 16), Tuple.Create("Question", 32), Tuple.Create("Exclamation", 48), Tuple.Create("Asterisk", 64) })
                 image.DefineLiteral(v.Item1, v.Item2);
             image.CreateType();
+            var result = module.DefineEnum("System.Windows.MessageBoxResult", TypeAttributes.Public, typeof(int));
+            foreach (var v in new[] { Tuple.Create("None", 0), Tuple.Create("OK", 1), Tuple.Create("Cancel", 2), Tuple.Create("Yes", 6), Tuple.Create("No", 7) })
+                result.DefineLiteral(v.Item1, v.Item2);
+            result.CreateType();
             return assembly;
         });
 

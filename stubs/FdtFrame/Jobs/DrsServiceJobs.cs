@@ -143,7 +143,7 @@ namespace FdtFrame.Jobs
             return ((Welbetor.IA.Dtm.Device.AdvFunc.Datatypes.AdvFuncDtmResponseMessage)Frame.SendToFunction(function, new Welbetor.IA.Dtm.Device.AdvFunc.Datatypes.AdvFuncDtmRequestMessage(invokeId, request))).Message;
         }
 
-        private static byte[] Hex(string text)
+        internal static byte[] Hex(string text)
         {
             return text.Length == 0 ? new byte[0] : text.Split('-').Select(b => Convert.ToByte(b, 16)).ToArray();
         }

@@ -124,7 +124,7 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>Stores the cells given as address=bytes (hex) in the device memory, from that address on.</summary>
-        private static void StoreMemory(Frame frame, IEnumerable<string> input)
+        internal static void StoreMemory(Frame frame, IEnumerable<string> input)
         {
             foreach (var cell in input.Where(i => i.Contains("=")))
             {
