@@ -115,8 +115,9 @@ namespace Welbetor.Tests
 
         public AdvanceFunctionAccessTests()
         {
-            // The provider finds known-type assemblies beside its configuration file.
-            string dir = Path.GetDirectoryName(typeof(Welbetor.IA.Dtm.DPharpTI.Service.KnownTypesProvider.KnownTypesProvider).Assembly.Location);
+            // The provider finds known-type assemblies beside its configuration file: the test's folder (a frame job
+            // may have loaded the provider's assembly from the device type's folder, whose name Mono maps by case).
+            string dir = Path.GetDirectoryName(typeof(AdvanceFunctionAccessTests).Assembly.Location);
             configPath = Path.Combine(dir, "AdvanceFunctions." + Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(configPath,
 @"<?xml version=""1.0"" encoding=""utf-8""?>
