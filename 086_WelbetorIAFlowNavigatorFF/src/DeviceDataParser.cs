@@ -29,6 +29,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                     
 
                 case ParameterValueType.Int:
+                case ParameterValueType.Enum:
                     return ParseIntData(byteArray, dataLen, byteCounter);
                     
 

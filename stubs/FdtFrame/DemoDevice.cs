@@ -4,7 +4,8 @@
 // every reply carries, the final assembly number with its read (16) and write (19) commands, a self test method, and
 // the universal variables that the advanced functions read by name: device_type, transmitter_revision and device_id
 // from command 0 and tag from command 13 (HART 7 layout; the reply bytes this DD names no variable for are skipped
-// as one-byte constants). AddParameters gives it the numbered parameters of the advanced-function jobs (commands 150/151).
+// as one-byte constants). AddParameters gives it the numbered parameters of the advanced-function jobs (commands
+// 150/151), SetEnums the enumeration of one.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -183,6 +184,15 @@ namespace FdtFrame
             dd.AddItem(0x5150, "read_parameter", (uint)ItemType.COMMAND, CommandOf(0x5150, ParameterReadCommand, CommandType.Read, reads));
             dd.AddItem(0x5151, "write_parameter", (uint)ItemType.COMMAND, CommandOf(0x5151, ParameterWriteCommand, CommandType.Write, writes));
             frame.Device.WriteReadPairs[ParameterWriteCommand] = ParameterReadCommand;
+        }
+
+        /// <summary>Gives a variable of the frame's HART DD its enumeration: the values (codes) and their labels.</summary>
+        public static void SetEnums(string symbol, params Tuple<uint, string>[] entries)
+        {
+            var item = YddsH.DdFiles[DdPath].Items.Values.Single(i => i.SymName == symbol);
+            var variable = System.Runtime.InteropServices.Marshal.PtrToStructure<__MIDL___MIDL_itf_yddsH_0001_0064_0013>((IntPtr)item.Flat);
+            variable.enums = YddsHMemory.List(entries.Select(e => new YDDSH_ENUM_VALUE { value = e.Item1, desc = YddsHMemory.String(e.Item2), help = YddsHMemory.String(e.Item2) }).ToArray());
+            item.Flat = YddsHMemory.Struct(variable);
         }
 
         private static __MIDL___MIDL_itf_yddsH_0001_0064_0056 Packet(CommandDataType type, uint id, uint value)

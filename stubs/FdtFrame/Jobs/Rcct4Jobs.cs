@@ -152,7 +152,7 @@ namespace FdtFrame.Jobs
 
 
         /// <summary>The value of the variable of the given index (from 0) as the device holds it.</summary>
-        private static byte[] Device(Frame frame, int index)
+        internal static byte[] Device(Frame frame, int index)
         {
             byte[] data;
             frame.Device.Hart(DemoDevice.ParameterReadCommand, new[] { (byte)((index + 1) >> 8), (byte)(index + 1) }, out data);
