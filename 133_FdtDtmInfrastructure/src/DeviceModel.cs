@@ -318,8 +318,10 @@ namespace Fdt.Dtm.Infrastructure
         /// </summary>
         public IProcessData ProcessData
         {
-            get { return null; }
+            get { return _ProcessData ?? (_ProcessData = new YProcessData(this)); }
         }
+
+        private YProcessData _ProcessData;
 
         /// <summary>
         /// Gets the Process Image.

@@ -37,11 +37,11 @@ namespace FdtFrame
             DemoDevice.LoadDd(DeviceType);
         }
 
-        /// <summary>Creates the DTM instance (the device model proxy of part 103) on the dataset, new or opened.</summary>
-        public void Start(DatasetState datasetState)
+        /// <summary>Creates the DTM instance (the device model proxy of part 103) on the dataset, new or opened, for the frame's user, if given.</summary>
+        public void Start(DatasetState datasetState, UserInfo userInfo = null)
         {
             var types = Configuration.GetDeviceTypes(null).ToDictionary(t => t.Identity.Id, t => (ITypeConfiguration)t);
-            Host = new DtmComponentHost(Guid.NewGuid(), DeviceType.Identity.Name, null, types, DeviceType.Identity.Id,
+            Host = new DtmComponentHost(Guid.NewGuid(), DeviceType.Identity.Name, userInfo, types, DeviceType.Identity.Id,
                 new DtmLogger(TextWriter.Null, false), null, new ParentCommunicationChannel(Device), Dataset)
             { AuditTrail = AuditTrail };
             Host.Initialize(new DeviceDtm.Dtm.DeviceModel(), datasetState, null, null);

@@ -10,6 +10,9 @@ namespace Welbetor.Tests
     /// DTM's instance data access (part 103), reads it back from there and writes it to a CSV file. It rests on the
     /// dataset keeping the raw bytes of binary values (DIA_STRING = BinaryByteArray) and on the offline parameter image
     /// of the device type that sends names it lacks to the add-on function values.
+    /// Online, the model writes the table to the device and reads it back (WriteToDevice, LoadTankResultsFromDevice):
+    /// the symbols DRS names (tank_memo, num_of_points, x1..x30, y1..y30) through 103's device data access and the
+    /// frame's DD.
     /// </summary>
     public class FrameDrsDeviceTests
     {
@@ -38,6 +41,17 @@ namespace Welbetor.Tests
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void DrsDeviceWritesTheTankTableToTheDeviceAndReadsItBack()
+        {
+            string text = FdtFrame.Program.Run("drsdevice", "QualeNor 375D", "north tank", "10:5.5", "50.25:40", "90:95.125");
+
+            // All 30 points go to the device, those past the table as 0, with the memo and the number of points.
+            Assert.Equal("function 8000: Welbetor.IA.Dtm.DRS.BL.DRSDtmFunction\nonline: ok\nwrite to device: ok, 62 device writes\n"
+                + "read from device: ok, memo \"north tank\", 3 points\n"
+                + "pressure 10.000 %, volume 5.500 %\npressure 50.250 %, volume 40.000 %\npressure 90.000 %, volume 95.125 %\n", text);
         }
     }
 }

@@ -9,7 +9,8 @@ namespace Welbetor.Tests
     /// commands 130/140, 002's generic model over command 40) and the write protect of the device part that 002's
     /// write protect and signal characterizer view models load by name (022), with the 8-character password rule; and the DYF service panel 1 (part 101) on the FF device.
     /// Then: TORSADEX of the EJX910 (089), its service panels 1 and 2 (105), the DYF service panel 2 (101), 371201's loop
-    /// tests of the third and fourth output (158), 371a01's (147) and the DYF FF device status (035).
+    /// tests of the third and fourth output (158), 371a01's (147) and the DYF FF device status (035); the HART device
+    /// status of the device part's status definition file (002's DeviceStatusConfigFile).
     /// The FF jobs connect the device through CommInterface's one static connection, hence the collection.
     /// </summary>
     [Collection("Field device connection")]
@@ -155,6 +156,18 @@ namespace Welbetor.Tests
                 "test mode on: command 178 33-2F-00-08-00-00 -> response code 0\nset output 16 mA: command 182 33-97-41-80-00-00 -> response code 0\n" +
                 "read back: command 136 33-2F -> response code 0, reply ok, test mode on, previous test mode off\n" +
                 "read test value: command 140 33-97 -> response code 0\noutput: 16 mA\n", text);
+        }
+
+        [Fact]
+        public void QualeNorStatusShowsTheItemsOfTheStatusBitsTheDeviceSets()
+        {
+            string text = FdtFrame.Program.Run("qualenorstatus", "QualeNor 375D", "0x50", "01");
+
+            Assert.Equal("status file of 375d revision 01: read\n"
+                + "DEVICE_STATUS: command 48, bytes 1..1 = 50\nHARDWARE_STATUS: command 48, bytes 2..2 = 01\n"
+                + "Device Status: Warn\n  Warn : Configuration Changed\n  Warn : More Status Available\n"
+                + "Hardware Failure: Error\n  Error AL.10: Sensor Failure\n"
+                + "Transducer Status: None\nDiag Status: None\nConfiguration: None\n", text);
         }
     }
 }

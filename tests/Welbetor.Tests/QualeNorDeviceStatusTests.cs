@@ -112,6 +112,27 @@ namespace Welbetor.Tests
             Assert.False(new DeviceStatusConfigFile(new DirectoryInfo(dir), "3720", "01").Initialize());
         }
 
+        [Fact]
+        public void TheDevicePartsRevisionFolderHoldsItsConfigurationWhereItExistsElseItsOwnFolder()
+        {
+            string part = Path.Combine(dir, "Welbetor.Dtm.QualeNor._375d01.dll");
+            File.WriteAllBytes(part, new byte[0]);
+
+            var resolver = new QualeNorDeviceIdentResolver(part);
+            Assert.True(resolver.Initialize());
+            Assert.Equal(("375d", "01", dir), (resolver.StrDevTypeId, resolver.StrDevRev, resolver.DeviceConfigDirInfo.FullName));
+
+            Directory.CreateDirectory(Path.Combine(dir, "01"));
+            resolver = new QualeNorDeviceIdentResolver(part);
+            Assert.True(resolver.Initialize());
+            Assert.Equal(Path.Combine(dir, "01"), resolver.DeviceConfigDirInfo.FullName);
+
+            // Neither a missing part nor a file of another name identifies a device.
+            Assert.False(new QualeNorDeviceIdentResolver(Path.Combine(dir, "Welbetor.Dtm.QualeNor._375d02.dll")).Initialize());
+            File.WriteAllBytes(Path.Combine(dir, "Welbetor.Dtm.QualeNor.dll"), new byte[0]);
+            Assert.False(new QualeNorDeviceIdentResolver(Path.Combine(dir, "Welbetor.Dtm.QualeNor.dll")).Initialize());
+        }
+
         // ---- 162 ----
 
         [Fact]

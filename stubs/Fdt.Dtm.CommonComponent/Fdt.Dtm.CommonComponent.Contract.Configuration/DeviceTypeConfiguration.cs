@@ -11,6 +11,7 @@ namespace Fdt.Dtm.CommonComponent.Contract.Configuration
         {
             Category = category;
             BusCategory = busCategory;
+            BusCategories = new FdtList<BusCategory> { busCategory };
             CommunicationCapability = communicationCapability;
             DeviceClassification = deviceClassification;
             DeviceIdentInfos = new List<KeyValuePair<BusCategory, DeviceIdentInfo>>();

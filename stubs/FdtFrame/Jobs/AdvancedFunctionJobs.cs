@@ -1,6 +1,6 @@
 // Stand-in for the FDT frame application: the jobs of the advanced-function framework (part 026's provider loaded
 // by part 103's YDtmFunctionsManager from the device type's AFP.config), of the DRS tank calculation (part 183) and of
-// the DRS point table (part 127's model with part 183's proxy agent: CSV file, DTM function, dataset).
+// the DRS point table (part 127's model with part 183's proxy agent: CSV file, DTM function, dataset, device).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -84,27 +84,71 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string DrsTable(Frame frame, string[] input)
         {
-            frame.Start(DatasetState.DatasetCreate);
-            frame.SelectDefaultRevision();
-            Guid invokeId;
-            var function = frame.OpenFunction(8000, out invokeId);
-            var agent = new Welbetor.IA.Dtm.DRS.BL.UIDataAccessProxyAgent(function);
+            string text;
+            var agent = OpenTankWizard(frame, false, out text);
             var ui = Welbetor.IA.DRS.UI.Model.UIParameters.Instance;
-            var text = string.Format("function {0}: {1}\n", 8000, function.GetType().FullName);
             text += "import: " + Run(done => Frame.Call(ui, "LoadTankResultsFile", input[0], done)) + ", " + ui.TankResults.Count + " points\n";
             ui.TankMemo = input[1];
             text += "save to dataset: " + Run(done => Frame.Call(ui, "SaveToDataset", agent, done)) + "\n";
+            text += Load(ui, "load from dataset", done => Frame.Call(ui, "LoadDataSet", agent, done));
+            text += "export: " + Run(done => Frame.Call(ui, "SaveTankResultsFile", input[2], done)) + "\n";
+            frame.Host.Release(false);
+            return text;
+        }
+
+        /// <summary>
+        /// The DRS point table written to the device and read back as the tank wizard (part 127) does it online: the
+        /// model asks the function whether the DTM is online (UpdateDtmOnlineState), writes the tank settings to the
+        /// dataset and the memo, the number of points and the points x1..x30 (pressure) and y1..y30 (volume) to the
+        /// device (WriteToDevice: TankResultsWrite with IsWriteToDevice, 183's handler over 103's device data access),
+        /// then reads them from the device (LoadTankResultsFromDevice). The frame's DD gets the symbols DRS names
+        /// (DRSParameters), read by command 150 and written by command 151 with their number: tank_memo 32 characters,
+        /// num_of_points one byte, the points four-byte floats. Input: the memo, then the points as pressure:volume (%).
+        /// </summary>
+        public static string DrsDevice(Frame frame, string[] input)
+        {
+            var points = DRSParameters.x.Zip(DRSParameters.y, (x, y) => new[] { x, y }).SelectMany(p => p).Select(p => Tuple.Create(p, Welbetor.Dds.Hart.ValueType.FLOAT, 4u));
+            DemoDevice.AddParameters(frame, new[] { Tuple.Create(DRSParameters.tank_memo, Welbetor.Dds.Hart.ValueType.ASCII, 32u),
+                Tuple.Create(DRSParameters.num_of_points, Welbetor.Dds.Hart.ValueType.UNSIGNED, 1u) }.Concat(points).ToArray());
+            string text;
+            var agent = OpenTankWizard(frame, true, out text);
+            var ui = Welbetor.IA.DRS.UI.Model.UIParameters.Instance;
+            text += "online: " + Run(done => Frame.Call(ui, "UpdateDtmOnlineState", agent, done)) + "\n";
+            ui.TankMemo = input[0];
+            ui.TankResults = input.Skip(1).Select(p => p.Split(':')).Select(p => new TankCalculationResult(double.Parse(p[1], CultureInfo.InvariantCulture), double.Parse(p[0], CultureInfo.InvariantCulture))).ToList();
+            text += "write to device: " + Run(done => Frame.Call(ui, "WriteToDevice", agent, done)) + ", " + frame.Device.ConfigChangeCounter + " device writes\n";
+            text += Load(ui, "read from device", done => Frame.Call(ui, "LoadTankResultsFromDevice", agent, done));
+            frame.Stop();
+            return text;
+        }
+
+        /// <summary>
+        /// Starts a new DTM instance (the frame playing the revision dialog), online if asked, and opens the DTM function
+        /// 8000; returns the proxy agent of part 183 that stands for the wizard's UI function.
+        /// </summary>
+        private static Welbetor.IA.Dtm.DRS.BL.UIDataAccessProxyAgent OpenTankWizard(Frame frame, bool online, out string text)
+        {
+            frame.Start(DatasetState.DatasetCreate);
+            frame.SelectDefaultRevision();
+            if (online)
+                frame.GoOnline();
+            Guid invokeId;
+            var function = frame.OpenFunction(8000, out invokeId);
+            text = string.Format("function {0}: {1}\n", 8000, function.GetType().FullName);
+            return new Welbetor.IA.Dtm.DRS.BL.UIDataAccessProxyAgent(function);
+        }
+
+        /// <summary>Empties the wizard model's table, runs its load step and prints the memo and the points it loaded.</summary>
+        private static string Load(Welbetor.IA.DRS.UI.Model.UIParameters ui, string step, Action<Action<bool, string>> load)
+        {
             ui.TankResults = new List<TankCalculationResult>();
             ui.NumOfPoints = 1;
             ui.TankMemo = string.Empty;
-            text += "load from dataset: " + Run(done => Frame.Call(ui, "LoadDataSet", agent, done));
-            text += string.Format(", memo \"{0}\", {1} points\n", ui.TankMemo, ui.NumOfPoints);
+            var text = step + ": " + Run(load) + string.Format(", memo \"{0}\", {1} points\n", ui.TankMemo, ui.NumOfPoints);
             foreach (var result in ui.TankResults)
             {
                 text += string.Format(CultureInfo.InvariantCulture, "pressure {0:0.000} %, volume {1:0.000} %\n", result.Pressure, result.Volume);
             }
-            text += "export: " + Run(done => Frame.Call(ui, "SaveTankResultsFile", input[2], done)) + "\n";
-            frame.Host.Release(false);
             return text;
         }
 

@@ -4,7 +4,8 @@
 // command 40; 372101's LoopTest2, commands 130/140, part 159); the write protect and the signal characterizer table of
 // the device part that 002's view models load by name (022 for device type 375D revision 01); the DYF FF device status
 // (035), the EJX910 TORSADEX (089) and FF service panels 1 and 2 (105), the DYF service panel 2 (101), 371201's loop
-// test models of its second to fourth output (158) and 371a01's (147). The plug-in classes
+// test models of its second to fourth output (158) and 371a01's (147); the HART device status of the device part's
+// status definition (002's DeviceStatusConfigFile). The plug-in classes
 // (IAdvInterface: a WPF FrameworkElement in its signature) and the views and view models of 002 hold WPF types and do
 // not load under Mono: the frame does their part.
 using System;
@@ -525,6 +526,46 @@ namespace FdtFrame.Jobs
             return text;
         }
 
+        /// <summary>
+        /// The HART device status as 002's DeviceStatusViewModel shows it for the device part of the device type (for
+        /// 375D revision 01 part 022, found as DevicePart finds it): the device status data model reads the status
+        /// definition with the five groups the device parts name (DeviceStatusConfigFile on the folder that
+        /// QualeNorDeviceIdentResolver gives for the part: HT000037&lt;type&gt;&lt;revision&gt;*EN.cfg, the newest), the view
+        /// model sends each command of its [HART_CMD] section once (Observe: GetItemValueCommandConcatenate) and takes each
+        /// item's value from the reply (response code, device status, data) at its symbol's offset and size, most
+        /// significant byte first (RefreshData); an item is set where its mask meets the value, a warning where the file
+        /// marks it WARN, else an error (StatusViewModelItem.ItemValue). Part 022 holds no status data model and the view
+        /// model holds WPF fields: the frame does their part. Input: the field device status and the command 48 bytes (hex).
+        /// </summary>
+        public static string QualeNorStatus(Frame frame, string[] input)
+        {
+            frame.Device.FieldDeviceStatus = Convert.ToByte(input[0], 16);
+            frame.Device.SetHartData(48, new byte[0], input.Skip(1).Select(b => Convert.ToByte(b, 16)).ToArray());
+            frame.Start(DatasetState.DatasetCreate);
+            Online(frame);
+            var resolver = new Welbetor.Dtm.QualeNor.QualeNorDeviceIdentResolver(DevicePartPath(frame));
+            resolver.Initialize();
+            var file = new Welbetor.Dtm.QualeNor.DeviceStatusConfigFile(resolver.DeviceConfigDirInfo, resolver.StrDevTypeId, resolver.StrDevRev);
+            var titles = new[] { "Device Status", "Hardware Failure", "Transducer Status", "Diag Status", "Configuration" };
+            var text = string.Format("status file of {0} revision {1}: {2}\n", resolver.StrDevTypeId, resolver.StrDevRev, file.Initialize(titles) ? "read" : "not found");
+            var commands = file.ConfigFileData.CommunicationData ?? new List<Welbetor.Dtm.QualeNor.ICommunicationData>();
+            var requests = new HashSet<byte[]>(commands.Select(c => BitConverter.GetBytes(c.Cmd)), new Welbetor.Dtm.QualeNor.ByteEqualityComparer());
+            var replies = ((GetItemValueResponseCommandConcatenateMessage)Frame.Call(frame.Model, "GetItemValueCommandConcatenate", new GetItemValueRequestCommandConcatenateMessage(Guid.Empty, requests))).ResponseData;
+            var values = commands.ToDictionary(c => c.SymName, c => replies[BitConverter.GetBytes(c.Cmd)].Skip((int)c.StartBit).Take((int)c.Size).ToArray());
+            foreach (var command in commands)
+                text += string.Format("{0}: command {1}, bytes {2}..{3} = {4}\n", command.SymName, command.Cmd, command.StartBit, command.StartBit + command.Size - 1, Program.Hex(values[command.SymName]));
+            foreach (var group in file.ConfigFileData.StatusItemsCollection ?? new Dictionary<string, List<Welbetor.Dtm.QualeNor.StatusItem>>())
+            {
+                var on = group.Value.Where(i => values.ContainsKey(i.SymName) && (values[i.SymName].Aggregate(0u, (v, b) => v << 8 | b) & i.Mask) != 0)
+                    .Select(i => new { i.Label, i.Alarm, Status = i.Category == (uint)Welbetor.Dtm.QualeNor.Category.Warn ? Welbetor.Dtm.QualeNor.Status.Warn : Welbetor.Dtm.QualeNor.Status.Error }).ToList();
+                text += string.Format("{0}: {1}\n", group.Key, on.Count == 0 ? "None" : on.Max(i => i.Status).ToString());
+                foreach (var item in on)
+                    text += string.Format("  {0} {1}: {2}\n", item.Status, item.Alarm, item.Label);
+            }
+            frame.Stop();
+            return text;
+        }
+
         private static bool IsPoint(string name)
         {
             return name.Length == 2 && (name[0] == 'x' || name[0] == 'y') || name.EndsWith("_start") || name.EndsWith("_end");
@@ -545,12 +586,17 @@ namespace FdtFrame.Jobs
         /// </summary>
         private static object DevicePart(Frame frame, string className)
         {
+            string path = DevicePartPath(frame);
+            return Activator.CreateInstance(Assembly.LoadFrom(path).GetType(Path.GetFileNameWithoutExtension(path) + "." + className));
+        }
+
+        private static string DevicePartPath(Frame frame)
+        {
             var info = (ReadDeviceInformationResponseMessage)Frame.Call(frame.Model, "ProcessReadDeviceInfo", new ReadDeviceInformationRequestMessage(Guid.Empty));
             uint deviceType = Convert.ToUInt32(info.DeviceTypeId, 16);
             var identity = (GetItemValueResponseCommandMessage)Frame.Call(frame.Model, "GetItemValueCommand", new GetItemValueRequestCommandMessage(Guid.Empty, 0, null));
             string name = "Welbetor.Dtm.QualeNor._" + deviceType.ToString("x4") + identity.ResponseData[7].ToString("x2");
-            string path = Path.Combine(Path.GetDirectoryName(typeof(Welbetor.Dtm.QualeNor.ClassFactoryQualeNorView).Assembly.Location), @"Config\HART\000037", deviceType.ToString("x4"), name + ".dll");
-            return Activator.CreateInstance(Assembly.LoadFrom(path).GetType(name + "." + className));
+            return Path.Combine(Path.GetDirectoryName(typeof(Welbetor.Dtm.QualeNor.ClassFactoryQualeNorView).Assembly.Location), @"Config\HART\000037", deviceType.ToString("x4"), name + ".dll");
         }
 
 
