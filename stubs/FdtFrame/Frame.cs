@@ -86,7 +86,9 @@ namespace FdtFrame
         /// (BeginProcessMessages), whose dispatcher names ShowMessageBoxRequestMessage, whose fields are of the WPF enums
         /// MessageBoxButton and MessageBoxImage (PresentationFramework, which Mono lacks). Where PresentationFramework is
         /// missing, those two enums are served from an assembly made at run time (for every frame, so that a job's
-        /// result does not hang on whether an earlier job of the same process served them).
+        /// result does not hang on whether an earlier job of the same process served them). The same assembly serves the
+        /// message box that the wizard pages' data table reader (068's SerializationHelper) names for a table it cannot
+        /// read: the frame's user sees the message (standard error) and answers OK.
         /// </summary>
         static Frame()
         {
@@ -111,6 +113,18 @@ namespace FdtFrame
             foreach (var v in new[] { Tuple.Create("None", 0), Tuple.Create("Hand", 16), Tuple.Create("Question", 32), Tuple.Create("Exclamation", 48), Tuple.Create("Asterisk", 64) })
                 image.DefineLiteral(v.Item1, v.Item2);
             image.CreateType();
+            var result = module.DefineEnum("System.Windows.MessageBoxResult", TypeAttributes.Public, typeof(int));
+            result.DefineLiteral("None", 0);
+            result.DefineLiteral("OK", 1);
+            var resultType = result.CreateType();
+            var box = module.DefineType("System.Windows.MessageBox", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
+            var il = box.DefineMethod("Show", MethodAttributes.Public | MethodAttributes.Static, resultType, new[] { typeof(string) }).GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(Console).GetProperty("Error").GetGetMethod());
+            il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+            il.Emit(System.Reflection.Emit.OpCodes.Callvirt, typeof(TextWriter).GetMethod("WriteLine", new[] { typeof(string) }));
+            il.Emit(System.Reflection.Emit.OpCodes.Ldc_I4_1);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            box.CreateType();
             return assembly;
         });
 

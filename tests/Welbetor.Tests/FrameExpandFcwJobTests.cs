@@ -40,5 +40,21 @@ namespace Welbetor.Tests
                 "Re 20000: C 0.601\nRe 200000: C 0.605\n",
                 FdtFrame.Program.Run("fcw3file", "QualeNor 375D", "21", "20000", "0.601", "200000", "0.605"));
         }
+
+        /// <summary>
+        /// The ExpandFcw pages of part 207 that read the wizard's data tables (part 011's resources): the fluid types and
+        /// categories, the AGA8 detail method's components (their mole fractions from the function after the fluid page
+        /// saved the method), and the primary device types, the element's type and code selected.
+        /// </summary>
+        [Fact]
+        public void ExpandFcwPagesShowTheEntriesOfTheWizardsDataTables()
+        {
+            Assert.Equal("fluid type Liquid: LiquidDippr, LiquidCustomDataTable\n" +
+                "fluid type Gas: NaturalGas, Steam, GasDippr, GasCustomDataTable\n" +
+                "AGA8 Detail Characterization Method: Methane 0.9, Nitrogen 0.1, Carbon dioxide 0, Ethane 0, Propane 0, Water 0, Hydrogen sulfide 0, Hydrogen 0, Carbon monoxide 0, Oxygen 0, i-Butane 0, n-Butane 0, i-Pentane 0, n-Pentane 0, n-Hexane 0, n-Heptane 0, n-Octane 0, n-Nonane 0, n-Decane 0, Helium 0, Argon 0\n" +
+                "primary device types: Orifice 1, Nozzle 2, Venturi 3, User Defined Mode (Orifice,Nozzle and Venturi) 4, Multiport Average Pitot 5, Cone meters 6, User Defined Mode (Multiport Average Pitot) 7, User Defined Mode (Cone Meter) 8\n" +
+                "selected: Venturi, code 3 (Venturi)\n",
+                FdtFrame.Program.Run("expandfcwpages", "QualeNor 375D", "0.9", "0.1", "2", "3", "316 Stainless Steel", "Carbon Steel"));
+        }
     }
 }

@@ -55,23 +55,23 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
-        /// The wizard's read when it starts (GetModeSelectionInfo on HART), through 018's DTM handlers: a first wizard
-        /// sets up the mode selection and the primary element, the frame stores its wizard file as fcwdata in the
-        /// DTM's instance data (as the wizard's save does), and a second wizard reads it there. Input: as
+        /// The wizard's save and its read when it starts (GetModeSelectionInfo on HART), through 018's DTM handlers: a
+        /// first wizard sets up the mode selection and the primary element and saves (SaveAndDownload, as
+        /// FcwJobs.FcwSave), the data set is read back with its types, and a second wizard reads it there. Input: as
         /// ExpandFcwPrimary.
         /// </summary>
-        public static string ExpandFcwRead(Frame frame, string[] input)
+        public static string ExpandFcwSave(Frame frame, string[] input)
         {
-            return Read(frame, ExpandFcwFunctionId, (id, request) => new ExpandFcwDtmRequestMessage(id, request), input);
+            return Save(frame, ExpandFcwFunctionId, (id, request) => new ExpandFcwDtmRequestMessage(id, request), input);
         }
 
-        /// <summary>The same read for the FCW3 wizard, through part 043's DTM handlers.</summary>
-        public static string Fcw3Read(Frame frame, string[] input)
+        /// <summary>The same save and read for the FCW3 wizard, through part 043's DTM handlers.</summary>
+        public static string Fcw3Save(Frame frame, string[] input)
         {
-            return Read(frame, Fcw3FunctionId, (id, request) => new Fcw3DtmRequestMessage(id, request), input);
+            return Save(frame, Fcw3FunctionId, (id, request) => new Fcw3DtmRequestMessage(id, request), input);
         }
 
-        private static string Read(Frame frame, int functionId, Func<Guid, FcwRequestMessage, FcwDtmRequestMessage> wrap, string[] input)
+        private static string Save(Frame frame, int functionId, Func<Guid, FcwRequestMessage, FcwDtmRequestMessage> wrap, string[] input)
         {
             Guid invokeId, secondId;
             var function = Open(frame, functionId, out invokeId);
@@ -85,14 +85,79 @@ namespace FdtFrame.Jobs
                 UI_PEMaterial = input[3],
                 UI_PipeMaterial = input[4],
             })));
-            FcwJobs.StoreFcwData(frame, ((Welbetor.IA.Fcw.Datatypes.Messages.WriteBinaryFileResponseMessage)Send(function, wrap(invokeId, new Welbetor.IA.Fcw.Datatypes.Messages.WriteBinaryFileRequestMessage()))).Data);
+            var text = FcwJobs.Saved(frame, Send(function, wrap(invokeId, new Welbetor.IA.Fcw.Datatypes.Messages.SaveAndDownloadRequestMessage())));
             var second = frame.OpenFunction(functionId, out secondId);
             var mode = ((GetModeSelectionInfoResponseMessage)Send(second, wrap(secondId, new GetModeSelectionInfoRequestMessage("HART", 1033)))).ModeSelectionInfo;
             var element = ((GetPrimaryElementSetupInfoResponseMessage)Send(second, wrap(secondId, new GetPrimaryElementSetupInfoRequestMessage()))).PrimaryElementSetupInfo;
-            var text = string.Format("second wizard read the instance data: flow calculation mode {0}, fluid type code {1}\n", mode.Xmtr_SimpleFlowCalcMode, mode.Xmtr_SimpleFluidTypeCode);
+            text += string.Format("second wizard read the instance data: flow calculation mode {0}, fluid type code {1}\n", mode.Xmtr_SimpleFlowCalcMode, mode.Xmtr_SimpleFluidTypeCode);
             text += string.Format("element {0}: device code {1}, {2} in {3}\n", element.UI_PEName, element.UI_PEPrimaryDeviceCode, element.UI_PEMaterial, element.UI_PipeMaterial);
             frame.Host.Release(false);
             return text;
+        }
+
+        /// <summary>
+        /// The pages of the ExpandFcw wizard (part 207) that read the wizard's data tables (part 011's resources
+        /// ExpandFluidTypeSetup, ExpandMoleComponentTypeInfoConfiguration and ExpandPrimaryDeviceTypeInfoConfiguration),
+        /// run on the frame's page agent against function 20007 (their views are WPF): the fluid type page opens on the
+        /// function's fluid (a custom liquid), shows the table's fluid types and categories and saves natural gas with the AGA8 detail method; after the composition
+        /// is set, the AGA8 detail page shows the components of the method's table entry with their mole percents; the
+        /// primary device page shows the table's device types and selects the element's type and code. Input: CH4 N2
+        /// (mole percent), element type, device code, element and pipe material.
+        /// </summary>
+        public static string ExpandFcwPages(Frame frame, string[] input)
+        {
+            Guid invokeId;
+            var function = Open(frame, ExpandFcwFunctionId, out invokeId);
+            var agent = new PageAgent { Send = request => Send(function, new ExpandFcwDtmRequestMessage(invokeId, request)) };
+            var context = new Welbetor.IA.Fcw3.UI.Wizard.FcwContext(null, agent, null);
+            agent.Send(new Welbetor.IA.Fcw.Datatypes.Messages.SetFluidSetupInfoRequestMessage(new Welbetor.IA.Fcw.Calculations.Datatypes.FluidSetupInformation { UI_FluidType = 1, UI_FluidCat = 3 }));
+            var fluid = new Welbetor.IA.ExpandFcw.UI.FluidTypeSetup.FluidTypeSetupViewModel();
+            fluid.Initialize(context);
+            var text = "";
+            foreach (var type in new[] { Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.FluidType.Liquid, Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.FluidType.Gas })
+            {
+                fluid.SelectFluidTypeCommand.Execute((int)type);
+                text += string.Format("fluid type {0}: {1}\n", fluid.SelectedFluidType.FluidType, string.Join(", ", fluid.FluidTypeSetupCategories.Select(c => c.Category)));
+            }
+            fluid.SelectedFluidTypeCategory = fluid.FluidTypeSetupCategories.Single(c => c.Category == Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.CategoryType.NaturalGas);
+            fluid.SelectedFluidTypeCategoryMethod = fluid.SelectedFluidTypeCategory.MethodNames.Single(m => m.Value == (int)Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.NaturalGasMethod.AGA8DetailCharacterization).Key;
+            fluid.Save();
+            var y21 = new List<double>(new double[21]);
+            y21[0] = Convert.ToDouble(input[0], CultureInfo.InvariantCulture);
+            y21[1] = Convert.ToDouble(input[1], CultureInfo.InvariantCulture);
+            agent.Send(new Welbetor.IA.Fcw.Datatypes.Messages.SetNaturalGasSetupAgaInfoRequestMessage(y21, y21.Sum()));
+            var gas = new Welbetor.IA.ExpandFcw.UI.NaturalGasSetup.AGA8DetailCharacterizationMethodViewModel(context.CultureID);
+            gas.Initialized(context, result => { });
+            text += string.Format("{0}: {1}\n", fluid.SelectedFluidTypeCategoryMethod, string.Join(", ", gas.MoleComponent1ViewModel.MoleComponent.Concat(gas.MoleComponent2ViewModel.MoleComponent)
+                .Select(m => string.Format(CultureInfo.InvariantCulture, "{0} {1}", m.ComponentName, m.MolePercent))));
+            agent.Send(new SetPrimaryElementInfoRequestMessage(new PrimaryElementSetupInformation { UI_PEType = Convert.ToInt32(input[2]), UI_PEPrimaryDeviceCode = Convert.ToInt32(input[3]), UI_PEMaterial = input[4], UI_PipeMaterial = input[5] }));
+            var page = new Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceAndPipeSetupViewModel();
+            var device = page.PrimaryDeviceSetup.PrimaryDeviceType; // the view binds the page's parts before the page's data comes
+            page.Initialize(context);
+            text += "primary device types: " + string.Join(", ", device.PrimaryDeviceTypeInfoCollection.Select(t => t.Name + " " + string.Join("/", t.PrimaryDeviceTypeCode.Select(c => c.ID)))) + "\n";
+            text += string.Format("selected: {0}, code {1} ({2})\n", device.SelectedPrimaryDeviceType.Name, device.SelectedDeviceTypeCode.ID, device.SelectedDeviceTypeCode.Description);
+            frame.Host.Release(false);
+            return text;
+        }
+
+        /// <summary>The frame's side of a wizard page's data access: each request goes to the function, the answers go back at once.</summary>
+        private sealed class PageAgent : Welbetor.IA.Fcw.Interfaces.IUiDataAccessProxyAgent
+        {
+            public Func<FcwRequestMessage, FcwResponseMessage> Send;
+
+            public string BusID
+            {
+                get { return "HART"; }
+            }
+
+            public void ProcessMessage(List<FcwRequestMessage> requests, Action<List<FcwResponseMessage>> callback = null)
+            {
+                var responses = requests.Select(Send).ToList();
+                if (callback != null)
+                {
+                    callback(responses);
+                }
+            }
         }
 
         /// <summary>

@@ -119,28 +119,23 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
-        /// The wizard's read when it starts (GetModeSelectionInfo on HART): its DTM function reads the user, the tag,
-        /// the transmitter parameters and the wizard's saved state (fcwdata) from the DTM's instance data (the offline
-        /// data set), not from the device. A first wizard sets up the natural gas of FcwNaturalGas; the frame stores its
-        /// wizard file as fcwdata in the instance data (as the wizard's save does); a second wizard starts and shows
-        /// the gas. The frame first plays the device revision dialog that a new DTM instance opens on its first
-        /// instance data access. Input: CH4 N2 minP maxP minT maxT.
+        /// The wizard's save and its read when it starts (GetModeSelectionInfo on HART). A first wizard sets up the
+        /// natural gas of FcwNaturalGas as FcwFF does and saves (SaveAndDownload: 110's handler sends the engine's offline parameters,
+        /// 018's SaveDataHandler writes them through the device model's instance data access into the offline data set,
+        /// typed by the offline parameter image; the download to the device from there is the WPF offline parameter
+        /// view's). The data set is read back with its types, and a second wizard starts from it and shows the gas. The
+        /// frame first plays the device revision dialog that a new DTM instance opens on its first instance data access.
+        /// Input: CH4 N2 minP maxP minT maxT mode.
         /// </summary>
-        public static string FcwRead(Frame frame, string[] input)
+        public static string FcwSave(Frame frame, string[] input)
         {
             Guid invokeId, otherId;
             var function = Open(frame, out invokeId);
             frame.SelectDefaultRevision();
-            SetNaturalGas(r => Send(function, invokeId, r), input.Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
-            var file = ((WriteBinaryFileResponseMessage)Send(function, invokeId, new WriteBinaryFileRequestMessage())).Data;
-            StoreFcwData(frame, file);
+            var text = SetUpGas(r => Send(function, invokeId, r), "HART", input);
+            text += Saved(frame, Send(function, invokeId, new SaveAndDownloadRequestMessage()));
             var other = frame.OpenFunction(FcwFunctionId, out otherId);
-            var mode = (GetModeSelectionInfoResponseMessage)Send(other, otherId, new GetModeSelectionInfoRequestMessage("HART", 1033));
-            var setup = ((GetSetupModeInfoResponseMessage)Send(other, otherId, new GetSetupModeInfoRequestMessage())).SetupModeInfo;
-            var fluid = ((GetFluidSetupInfoResponseMessage)Send(other, otherId, new GetFluidSetupInfoRequestMessage())).FluidSetupInfo;
-            var text = string.Format("second wizard ({0}, flow calculation mode {1}) read the instance data\n", setup.BusID, mode.ModeSelectionInfo.Xmtr_SimpleFlowCalcMode);
-            text += string.Format("fluid: {0} (type {1}, category {2})\n", fluid.UI_FluidName, fluid.UI_FluidType, fluid.UI_FluidCat);
-            text += GasTable(r => Send(other, otherId, r));
+            text += SecondWizard(r => Send(other, otherId, r), "HART");
             frame.Host.Release(false);
             return text;
         }
@@ -166,30 +161,7 @@ namespace FdtFrame.Jobs
                 frame.Device.Define("FTB", name, "", new byte[4]);
             }
             var wizard = OpenFF(frame);
-            var modeSelection = ((GetModeSelectionInfoResponseMessage)Send(wizard, new GetModeSelectionInfoRequestMessage("FF", 1033))).ModeSelectionInfo;
-            modeSelection.Xmtr_SimpleFlowCalcMode = Convert.ToInt32(input[6], CultureInfo.InvariantCulture);
-            Send(wizard, new SetModeSelectionInfoRequestMessage(modeSelection));
-            var text = SetNaturalGas(r => Send(wizard, r), input.Take(6).Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
-            text += GasTable(r => Send(wizard, r));
-            var density = ((GetFluidPhysicalPropertyInitInfoResponseMessage)Send(wizard, new GetFluidPhysicalPropertyInitInfoRequestMessage())).FluidPhysicalPropertySetupInitInfo.FluidDensityInitInfo;
-            var items = density.FluidDensityInfoCollection.ToList();
-            Send(wizard, new GetXmtrParamRequestMessage(new PhysicalPropertySetupInformation
-            {
-                UI_FluidType = Gas,
-                UI_FluidCat = NaturalGas,
-                Mgt_GasDensPressDiv = items.Count,
-                Mgt_GasDensTempDiv = 1,
-                UI_DensTempStandard = items.Select(item => item.Temperature.Value).ToList(),
-                UI_DensAbsPressStandard = items.Select(item => item.FluidStaticPressure.Value * 1000).ToList(),
-                UI_DensStandard = items.Select(item => item.Density.Value).ToList(),
-                UI_RefDensValueStandard = density.ReferenceDensity.Value,
-            }));
-            var page = ((GetSetupModeInfoResponseMessage)Send(wizard, new GetSetupModeInfoRequestMessage())).SetupModeInfo;
-            page.XmtrFF_FtbStaticPressUnit = KPa;
-            page.XmtrFF_FtbTempUnitCode = DegC;
-            page.Xmtr_SimpleRefStaticPress = 101.325;
-            page.Xmtr_SimpleRefTemp = 20;
-            Send(wizard, new SetSetupModeInfoRequestMessage(page));
+            var text = SetUpGas(r => Send(wizard, r), "FF", input);
             Send(wizard, new SaveAndDownloadRequestMessage());
             ManagedDataSet[] stored = null;
             CommInterface.RestoreDataSet(ref stored);
@@ -197,12 +169,7 @@ namespace FdtFrame.Jobs
                 ? string.Format("fcwdata = {0} bytes\n", Convert.FromBase64String(d.UserInputParam).Length)
                 : string.Format("{0}.{1} = {2}\n", d.BlockTag, d.SymbolName, d.UserInputParam)));
             var other = CreateFF();
-            var mode = ((GetModeSelectionInfoResponseMessage)Send(other, new GetModeSelectionInfoRequestMessage("FF", 1033))).ModeSelectionInfo;
-            var setup = ((GetSetupModeInfoResponseMessage)Send(other, new GetSetupModeInfoRequestMessage())).SetupModeInfo;
-            var fluid = ((GetFluidSetupInfoResponseMessage)Send(other, new GetFluidSetupInfoRequestMessage())).FluidSetupInfo;
-            text += string.Format(CultureInfo.InvariantCulture, "second wizard ({0}): {1}, flow calculation mode {2}, fluid type code {3}, units {4}/{5}, reference {6:0.###} kPa {7:0.###} degC, base density {8:0.####}\n",
-                setup.BusID, fluid.UI_FluidName, mode.Xmtr_SimpleFlowCalcMode, setup.Xmtr_FluidTypeCode, setup.XmtrFF_FtbStaticPressUnit, setup.XmtrFF_FtbTempUnitCode,
-                setup.Xmtr_SimpleRefStaticPress, setup.Xmtr_SimpleRefTemp, setup.Xmtr_SimpleDensityBase);
+            text += SecondWizard(r => Send(other, r), "FF");
             var report = Path.Combine(Path.GetTempPath(), "fcw-ff-" + Guid.NewGuid().ToString("N") + ".csv");
             Send(other, new SaveReportRequestMessage(report, CultureInfo.InvariantCulture));
             text += File.ReadLines(report).First(line => line.StartsWith("Tag", StringComparison.Ordinal)) + "\n";
@@ -213,7 +180,61 @@ namespace FdtFrame.Jobs
             return text;
         }
 
-        private const int KPa = 1133, DegC = 1001;
+        /// <summary>kPa and degC: the FF unit codes, and the HART ones.</summary>
+        private const int KPa = 1133, DegC = 1001, HartKPa = 12, HartDegC = 32;
+
+        /// <summary>
+        /// The wizard pages up to the download on the given bus: the flow calculation mode, the natural gas of
+        /// FcwNaturalGas and its density table, the transmitter parameters worked out from it, and the setup page's units
+        /// (kPa, degC) and reference (20 degC, 101.325 kPa). Input: CH4 N2 minP maxP minT maxT mode.
+        /// </summary>
+        private static string SetUpGas(Func<FcwRequestMessage, FcwResponseMessage> send, string bus, string[] input)
+        {
+            var modeSelection = ((GetModeSelectionInfoResponseMessage)send(new GetModeSelectionInfoRequestMessage(bus, 1033))).ModeSelectionInfo;
+            modeSelection.Xmtr_SimpleFlowCalcMode = Convert.ToInt32(input[6], CultureInfo.InvariantCulture);
+            send(new SetModeSelectionInfoRequestMessage(modeSelection));
+            var text = SetNaturalGas(send, input.Take(6).Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray());
+            text += GasTable(send);
+            var density = ((GetFluidPhysicalPropertyInitInfoResponseMessage)send(new GetFluidPhysicalPropertyInitInfoRequestMessage())).FluidPhysicalPropertySetupInitInfo.FluidDensityInitInfo;
+            var items = density.FluidDensityInfoCollection.ToList();
+            send(new GetXmtrParamRequestMessage(new PhysicalPropertySetupInformation
+            {
+                UI_FluidType = Gas,
+                UI_FluidCat = NaturalGas,
+                Mgt_GasDensPressDiv = items.Count,
+                Mgt_GasDensTempDiv = 1,
+                UI_DensTempStandard = items.Select(item => item.Temperature.Value).ToList(),
+                UI_DensAbsPressStandard = items.Select(item => item.FluidStaticPressure.Value * 1000).ToList(),
+                UI_DensStandard = items.Select(item => item.Density.Value).ToList(),
+                UI_RefDensValueStandard = density.ReferenceDensity.Value,
+            }));
+            var page = ((GetSetupModeInfoResponseMessage)send(new GetSetupModeInfoRequestMessage())).SetupModeInfo;
+            if (bus == "FF")
+            {
+                page.XmtrFF_FtbStaticPressUnit = KPa;
+                page.XmtrFF_FtbTempUnitCode = DegC;
+            }
+            else
+            {
+                page.Xmtr_SimpleStaticPressUnit = HartKPa;
+                page.Xmtr_SimpleTempUnit = HartDegC;
+            }
+            page.Xmtr_SimpleRefStaticPress = 101.325;
+            page.Xmtr_SimpleRefTemp = 20;
+            send(new SetSetupModeInfoRequestMessage(page));
+            return text;
+        }
+
+        /// <summary>A second wizard starts on the bus and shows the set-up it read back.</summary>
+        private static string SecondWizard(Func<FcwRequestMessage, FcwResponseMessage> send, string bus)
+        {
+            var mode = ((GetModeSelectionInfoResponseMessage)send(new GetModeSelectionInfoRequestMessage(bus, 1033))).ModeSelectionInfo;
+            var setup = ((GetSetupModeInfoResponseMessage)send(new GetSetupModeInfoRequestMessage())).SetupModeInfo;
+            var fluid = ((GetFluidSetupInfoResponseMessage)send(new GetFluidSetupInfoRequestMessage())).FluidSetupInfo;
+            return string.Format(CultureInfo.InvariantCulture, "second wizard ({0}): {1}, flow calculation mode {2}, fluid type code {3}, units {4}/{5}, reference {6:0.###} kPa {7:0.###} degC, base density {8:0.####}\n",
+                setup.BusID, fluid.UI_FluidName, mode.Xmtr_SimpleFlowCalcMode, setup.Xmtr_FluidTypeCode, bus == "FF" ? setup.XmtrFF_FtbStaticPressUnit : setup.Xmtr_SimpleStaticPressUnit,
+                bus == "FF" ? setup.XmtrFF_FtbTempUnitCode : setup.Xmtr_SimpleTempUnit, setup.Xmtr_SimpleRefStaticPress, setup.Xmtr_SimpleRefTemp, setup.Xmtr_SimpleDensityBase);
+        }
 
         private static readonly string[] FtbFloats = { "REF_STATIC_PRESSURE", "REF_EXT_TEMPERATURE", "BASE_DENSITY_FOR_VOLUME_FLOW" };
 
@@ -259,13 +280,16 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
-        /// Stores a wizard file as the wizard's saved state (fcwdata) in the DTM's instance data, through the device
-        /// model's instance data access as the wizards' SaveDataToDataset does (binary values are kept as they are).
+        /// The answer of a wizard's save and the offline data set it wrote: the engine's offline parameters read back
+        /// through the device model's instance data access, each with the type its value comes back in.
         /// </summary>
-        internal static void StoreFcwData(Frame frame, byte[] file)
+        internal static string Saved(Frame frame, FcwResponseMessage saved)
         {
             var access = (IDataAccess)new DeviceDtm.Dtm.YFunctionAdaptor(frame.Model).InstanceDataAccess;
-            access.EndWrite(access.BeginWrite(new List<Afp.WriteRequestInfo> { new Afp.WriteRequestInfo(Guid.NewGuid(), new Afp.Parameter("fcwdata", string.Empty)) { Value = new Afp.BinaryByteArrayValue(file) } }, null, null, null));
+            var names = new Welbetor.IA.Fcw.Calculations.FcwCalculations().GetOfflineParameters(true).Select(p => p.VarName);
+            var read = access.EndRead(access.BeginRead(names.Select(n => new Afp.ReadRequestInfo(Guid.NewGuid(), new Afp.Parameter(n, ""), 0, Afp.DataAttributeType.Value)).ToList(), null, null, null));
+            return "save: " + saved.GetType().Name + "\n" + string.Concat(read.Cast<Afp.ReadResponseInfo>().Select(r => string.Format(CultureInfo.InvariantCulture, "{0} = {1} ({2})\n",
+                r.Parameter.ID, r.DataValue.Value is byte[] ? ((byte[])r.DataValue.Value).Length + " bytes" : r.DataValue.Value is Fdt.Datatypes.EnumEntry ? ((Fdt.Datatypes.EnumEntry)r.DataValue.Value).Index : r.DataValue.Value, r.DataValue.Datatype)));
         }
 
         /// <summary>
