@@ -7,8 +7,9 @@ namespace Welbetor.Tests
     /// parameters to the DTM function, whose SaveDataHandler of part 018 or 043 writes them through the device model's
     /// instance data access, part 103's YInstanceDataAccess, into the offline data set) and their read when they start
     /// (GetModeSelectionInfo on HART). The 17 parameters are written in the types of the device type's offline parameter
-    /// image (dragonX_2.xml: enumerations, text, floats) and come back in them; the wizard file (fcwdata), which the image
-    /// does not know, is kept as bytes. A second wizard reads the set-up back: the parameters over the file's state.
+    /// image (dragonX_2.xml: enumerations, text, floats) and come back in them, a text cut to the image's size (the
+    /// configuring user: 32 characters); the wizard file (fcwdata), which the image does not know, is kept as bytes. A
+    /// second wizard reads the set-up back: the parameters over the file's state.
     /// </summary>
     public class FrameFcwDeviceTests
     {
@@ -28,7 +29,7 @@ namespace Welbetor.Tests
                 "fluid_type_code = 2 (Enum)\n" +
                 "config_soft_rev =  (ASCIIString)\n" +
                 "config_date =  (ASCIIString)\n" +
-                "config_who =  (ASCIIString)\n" +
+                "config_who = flow configuration by the plant  (ASCIIString)\n" +
                 "static_pressure_units = 12 (Enum)\n" +
                 "et_units = 32 (Enum)\n" +
                 "fixed_flow_value = -999999 (Float32)\n" +
@@ -41,9 +42,9 @@ namespace Welbetor.Tests
                 "primary_device_ref_temperature = 0 (Float32)\n" +
                 "pipe_diameter = 0 (Float32)\n" +
                 "pipe_ref_temperature = 0 (Float32)\n" +
-                "fcwdata = 10550 bytes (Binary)\n" +
+                "fcwdata = 10596 bytes (Binary)\n" +
                 "second wizard (HART): Natural gas, flow calculation mode 2, fluid type code 2, units 12/32, reference 101.325 kPa 20 degC, base density 0.7167\n",
-                FdtFrame.Program.Run("fcwsave", "QualeNor 375D", "0.9", "0.1", "100", "500", "20", "80", "2"));
+                FdtFrame.Program.Run("fcwsave", "QualeNor 375D", "0.9", "0.1", "100", "500", "20", "80", "2", "flow configuration by the plant engineer"));
         }
 
         [Theory]

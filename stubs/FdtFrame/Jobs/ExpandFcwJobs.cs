@@ -13,6 +13,7 @@ using Welbetor.IA.Dtm.Fcw.Functions.Datatypes.Messages;
 using Welbetor.IA.Dtm.ExpandFcw.Functions.Datatypes.Messages;
 using Welbetor.IA.Dtm.Fcw3.Functions.Datatypes;
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
+using Welbetor.IA.Fcw.Datatypes.FluidTypeSetup;
 using Welbetor.IA.Fcw.Calculations.Datatypes.Expand;
 using FcwRequestMessage = Welbetor.IA.Fcw.Datatypes.Messages.FcwRequestMessage;
 using FcwResponseMessage = Welbetor.IA.Fcw.Datatypes.Messages.FcwResponseMessage;
@@ -99,10 +100,11 @@ namespace FdtFrame.Jobs
         /// The pages of the ExpandFcw wizard (part 207) that read the wizard's data tables (part 011's resources
         /// ExpandFluidTypeSetup, ExpandMoleComponentTypeInfoConfiguration and ExpandPrimaryDeviceTypeInfoConfiguration),
         /// run on the frame's page agent against function 20007 (their views are WPF): the fluid type page opens on the
-        /// function's fluid (a custom liquid), shows the table's fluid types and categories and saves natural gas with the AGA8 detail method; after the composition
-        /// is set, the AGA8 detail page shows the components of the method's table entry with their mole percents; the
-        /// primary device page shows the table's device types and selects the element's type and code. Input: CH4 N2
-        /// (mole percent), element type, device code, element and pipe material.
+        /// function's fluid (a custom liquid), shows the table's fluid types and categories and saves natural gas with
+        /// the AGA8 detail method; after the composition is set, the AGA8 detail page shows the components of that
+        /// method's table entry with the function's mole fractions; the primary device page shows the table's device
+        /// types and selects the element's type and code. Input: CH4 N2 (mole fractions), element type, device code,
+        /// element and pipe material.
         /// </summary>
         public static string ExpandFcwPages(Frame frame, string[] input)
         {
@@ -110,17 +112,17 @@ namespace FdtFrame.Jobs
             var function = Open(frame, ExpandFcwFunctionId, out invokeId);
             var agent = new PageAgent { Send = request => Send(function, new ExpandFcwDtmRequestMessage(invokeId, request)) };
             var context = new Welbetor.IA.Fcw3.UI.Wizard.FcwContext(null, agent, null);
-            agent.Send(new Welbetor.IA.Fcw.Datatypes.Messages.SetFluidSetupInfoRequestMessage(new Welbetor.IA.Fcw.Calculations.Datatypes.FluidSetupInformation { UI_FluidType = 1, UI_FluidCat = 3 }));
+            agent.Send(new Welbetor.IA.Fcw.Datatypes.Messages.SetFluidSetupInfoRequestMessage(new Welbetor.IA.Fcw.Calculations.Datatypes.FluidSetupInformation { UI_FluidType = (int)FluidType.Liquid, UI_FluidCat = (int)CategoryType.LiquidCustomDataTable }));
             var fluid = new Welbetor.IA.ExpandFcw.UI.FluidTypeSetup.FluidTypeSetupViewModel();
             fluid.Initialize(context);
             var text = "";
-            foreach (var type in new[] { Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.FluidType.Liquid, Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.FluidType.Gas })
+            foreach (var type in new[] { FluidType.Liquid, FluidType.Gas })
             {
                 fluid.SelectFluidTypeCommand.Execute((int)type);
                 text += string.Format("fluid type {0}: {1}\n", fluid.SelectedFluidType.FluidType, string.Join(", ", fluid.FluidTypeSetupCategories.Select(c => c.Category)));
             }
-            fluid.SelectedFluidTypeCategory = fluid.FluidTypeSetupCategories.Single(c => c.Category == Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.CategoryType.NaturalGas);
-            fluid.SelectedFluidTypeCategoryMethod = fluid.SelectedFluidTypeCategory.MethodNames.Single(m => m.Value == (int)Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.NaturalGasMethod.AGA8DetailCharacterization).Key;
+            fluid.SelectedFluidTypeCategory = fluid.FluidTypeSetupCategories.Single(c => c.Category == CategoryType.NaturalGas);
+            fluid.SelectedFluidTypeCategoryMethod = fluid.SelectedFluidTypeCategory.MethodNames.Single(m => m.Value == (int)NaturalGasMethod.AGA8DetailCharacterization).Key;
             fluid.Save();
             var y21 = new List<double>(new double[21]);
             y21[0] = Convert.ToDouble(input[0], CultureInfo.InvariantCulture);

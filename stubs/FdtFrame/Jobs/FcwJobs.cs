@@ -125,7 +125,7 @@ namespace FdtFrame.Jobs
         /// typed by the offline parameter image; the download to the device from there is the WPF offline parameter
         /// view's). The data set is read back with its types, and a second wizard starts from it and shows the gas. The
         /// frame first plays the device revision dialog that a new DTM instance opens on its first instance data access.
-        /// Input: CH4 N2 minP maxP minT maxT mode.
+        /// Input: CH4 N2 minP maxP minT maxT mode, the configuring user (config_who, text of the image's size).
         /// </summary>
         public static string FcwSave(Frame frame, string[] input)
         {
@@ -133,6 +133,9 @@ namespace FdtFrame.Jobs
             var function = Open(frame, out invokeId);
             frame.SelectDefaultRevision();
             var text = SetUpGas(r => Send(function, invokeId, r), "HART", input);
+            var page = ((GetSetupModeInfoResponseMessage)Send(function, invokeId, new GetSetupModeInfoRequestMessage())).SetupModeInfo;
+            page.Xmtr_CONFIG_WHO = input[7];
+            Send(function, invokeId, new SetSetupModeInfoRequestMessage(page));
             text += Saved(frame, Send(function, invokeId, new SaveAndDownloadRequestMessage()));
             var other = frame.OpenFunction(FcwFunctionId, out otherId);
             text += SecondWizard(r => Send(other, otherId, r), "HART");
