@@ -87,7 +87,9 @@ namespace FdtFrame
         /// MessageBoxButton and MessageBoxImage (PresentationFramework, which Mono lacks); the user interface functions'
         /// base (part 178's AdvFunctionBaseUI) returns MessageBoxResult. Where PresentationFramework is missing, those
         /// three enums are served from an assembly made at run time (for every frame, so that a job's result does not
-        /// hang on whether an earlier job of the same process served them).
+        /// hang on whether an earlier job of the same process served them). The same assembly serves the message box
+        /// that the wizard pages' data table reader (068's SerializationHelper) names for a table it cannot read: the
+        /// frame's user sees the message (standard error) and answers OK.
         /// </summary>
         static Frame()
         {
@@ -115,7 +117,15 @@ namespace FdtFrame
             var result = module.DefineEnum("System.Windows.MessageBoxResult", TypeAttributes.Public, typeof(int));
             foreach (var v in new[] { Tuple.Create("None", 0), Tuple.Create("OK", 1), Tuple.Create("Cancel", 2), Tuple.Create("Yes", 6), Tuple.Create("No", 7) })
                 result.DefineLiteral(v.Item1, v.Item2);
-            result.CreateType();
+            var resultType = result.CreateType();
+            var box = module.DefineType("System.Windows.MessageBox", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
+            var il = box.DefineMethod("Show", MethodAttributes.Public | MethodAttributes.Static, resultType, new[] { typeof(string) }).GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(Console).GetProperty("Error").GetGetMethod());
+            il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+            il.Emit(System.Reflection.Emit.OpCodes.Callvirt, typeof(TextWriter).GetMethod("WriteLine", new[] { typeof(string) }));
+            il.Emit(System.Reflection.Emit.OpCodes.Ldc_I4_1);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            box.CreateType();
             return assembly;
         });
 
