@@ -22,7 +22,7 @@ namespace Welbetor.Tests
                 "231:01=01-00-00-40-00-00-00-00-00-80-05", "231:02=02-00-00-00-00-00-00-00-00-80-3C");
             Assert.StartsWith("function 7101: Welbetor.IA.Dtm.EJX.Service.BL.HART.ServiceDtmFunction\nbus id: Hart\n" +
                 "read Runtime: 00-01-86-A0\nread Runtime_LatestError: 00-01-78-90\nread Write_Protect: 00\n" +
-                "read tag: DD item, Enum with 0 enum entries\n", text);
+                "read tag: PT-101  \n", text);
             Assert.EndsWith("------------Service------------\nRun time: 1day 3hour 46min 40sec\nWrite protect: False\n" +
                 "------------Error Record------------\nCurrent error\n" +
                 " AL.50 P.SPAN trim value is out of range\n AL.01 C sensor frequency(fc) is out of range\n" +

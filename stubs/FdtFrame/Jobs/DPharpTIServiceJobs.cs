@@ -24,7 +24,7 @@ namespace FdtFrame.Jobs
     public static class DPharpTIServiceJobs
     {
         /// <summary>
-        /// EJX HART service (7101): reads the display sheet (run times, write protection, the tag's DD item by symbol,
+        /// EJX HART service (7101): reads the display sheet (run times, write protection, the tag by symbol,
         /// the current error and records by command 231, the run times from device memory by command 238) and prints
         /// the output and device information as the result page shows them. Input: the device's data as
         /// address=bytes (device memory from the hex address) or command:request=answer (hex bytes), and "protect"
@@ -131,9 +131,8 @@ namespace FdtFrame.Jobs
         private static string Show(DataValue value)
         {
             var bytes = value as BinaryByteArrayValue;
-            var info = value as DatatypeInfoValue;
-            return value == null ? "failed" : bytes != null ? Program.Hex(bytes.Value)
-                : info != null ? "DD item, " + info.Value.Datatype + " with " + info.Value.Enumerator.EnumEntries.Count + " enum entries" : value.ToString();
+            var text = value as StringValue;
+            return value == null ? "failed" : bytes != null ? Program.Hex(bytes.Value) : text != null ? text.Value : value.ToString();
         }
 
         /// <summary>Sends a request as part 182's user interface wraps it (ServiceDtmRequestMessage) and unwraps the answer.</summary>
