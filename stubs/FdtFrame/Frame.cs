@@ -27,6 +27,8 @@ namespace FdtFrame
         public readonly IDtmDataset Dataset;
         public readonly FrameAuditTrail AuditTrail = new FrameAuditTrail();
         public DtmComponentHost Host { get; private set; }
+        /// <summary>The frame's user-interface services that a new DTM instance gets (none unless a job sets them).</summary>
+        public Fdt.Frame.Ui.IFrameUi Ui { get; set; }
         public TypeConfiguration DeviceType { get; private set; }
 
         public Frame(string deviceTypeName, FieldDevice.Device device = null, IDtmDataset dataset = null)
@@ -42,7 +44,7 @@ namespace FdtFrame
         {
             var types = Configuration.GetDeviceTypes(null).ToDictionary(t => t.Identity.Id, t => (ITypeConfiguration)t);
             Host = new DtmComponentHost(Guid.NewGuid(), DeviceType.Identity.Name, null, types, DeviceType.Identity.Id,
-                new DtmLogger(TextWriter.Null, false), null, new ParentCommunicationChannel(Device), Dataset)
+                new DtmLogger(TextWriter.Null, false), Ui, new ParentCommunicationChannel(Device), Dataset)
             { AuditTrail = AuditTrail };
             Host.Initialize(new DeviceDtm.Dtm.DeviceModel(), datasetState, null, null);
         }
@@ -84,8 +86,9 @@ namespace FdtFrame
         /// Lets the device model's dispatcher (YDeviceModel.ProcessUiMessage) run under Mono, as the advanced functions
         /// need it: the function adaptor's device data access (YDeviceDataAccess) hands its requests to the device model
         /// (BeginProcessMessages), whose dispatcher names ShowMessageBoxRequestMessage, whose fields are of the WPF enums
-        /// MessageBoxButton and MessageBoxImage (PresentationFramework, which Mono lacks). Where PresentationFramework is
-        /// missing, those two enums are served from an assembly made at run time (for every frame, so that a job's
+        /// MessageBoxButton and MessageBoxImage (PresentationFramework, which Mono lacks), and the frame's user-interface
+        /// services (FrameDialogs) answer MessageBoxResult. Where PresentationFramework is missing, those three enums are
+        /// served from an assembly made at run time (for every frame, so that a job's
         /// result does not hang on whether an earlier job of the same process served them).
         /// </summary>
         static Frame()
@@ -111,6 +114,10 @@ namespace FdtFrame
             foreach (var v in new[] { Tuple.Create("None", 0), Tuple.Create("Hand", 16), Tuple.Create("Question", 32), Tuple.Create("Exclamation", 48), Tuple.Create("Asterisk", 64) })
                 image.DefineLiteral(v.Item1, v.Item2);
             image.CreateType();
+            var result = module.DefineEnum("System.Windows.MessageBoxResult", TypeAttributes.Public, typeof(int));
+            foreach (var v in new[] { Tuple.Create("None", 0), Tuple.Create("OK", 1), Tuple.Create("Cancel", 2), Tuple.Create("Yes", 6), Tuple.Create("No", 7) })
+                result.DefineLiteral(v.Item1, v.Item2);
+            result.CreateType();
             return assembly;
         });
 
@@ -157,8 +164,17 @@ namespace FdtFrame
         /// </summary>
         public Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction OpenFunction(int functionId, out Guid invokeId)
         {
-            invokeId = Open(functionId, new FrameUi()).InvokeId;
-            return (Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction)Call(Model.DtmFunctionsManager, "GetFunction", invokeId);
+            UserInterfaceFunctionComponent ui;
+            var function = OpenFunction(functionId, out ui);
+            invokeId = ui.InvokeId;
+            return function;
+        }
+
+        /// <summary>Opens the function's user interface as OpenFunction(int, out Guid) does and gives it, to be closed with Host.CloseUserInterface.</summary>
+        public Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction OpenFunction(int functionId, out UserInterfaceFunctionComponent ui)
+        {
+            ui = Open(functionId, new FrameUi());
+            return (Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction)Call(Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
         }
 
         /// <summary>
@@ -170,8 +186,7 @@ namespace FdtFrame
         {
             Start(DatasetState.DatasetCreate);
             GoOnline();
-            ui = Open(functionId, new FrameUi());
-            return (Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction)Call(Model.DtmFunctionsManager, "GetFunction", ui.InvokeId);
+            return OpenFunction(functionId, out ui);
         }
 
         /// <summary>Closes the function's user interface, then stops communication and releases the DTM instance.</summary>

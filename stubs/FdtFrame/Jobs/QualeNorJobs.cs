@@ -193,7 +193,7 @@ namespace FdtFrame.Jobs
             return args.Result is bool && (bool)args.Result;
         }
 
-        private static byte[] Bytes(string hex)
+        internal static byte[] Bytes(string hex)
         {
             return Enumerable.Range(0, hex.Length / 2).Select(n => Convert.ToByte(hex.Substring(2 * n, 2), 16)).ToArray();
         }

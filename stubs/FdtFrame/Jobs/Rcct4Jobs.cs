@@ -1,8 +1,10 @@
 // Stand-in for the FDT frame application: the jobs of the Rcct4 advanced functions of the device type's AFP.config:
-// concentration (part 220, calculation of parts 054/123), Reynolds compensation (223), verification (224), backup
-// (219) and download (221), each opened as a user interface and handed its requests (YDeviceModel.ProcessUiMessage).
+// concentration (part 220, calculation of parts 054/123, coefficients written by the handlers of 228), Reynolds
+// compensation (223), verification (224), backup (219), download (221) and event management (222), each opened as a
+// user interface and handed its requests (YDeviceModel.ProcessUiMessage).
 // The device parameters that a function reads or writes by name are given to the frame's HART DD and to the field
-// device stand-in as one read and one write command by a two-byte parameter number (a write/read pair).
+// device stand-in as one read and one write command by a two-byte parameter number (a write/read pair); where the
+// function reads them from its parameter table (part 234), the job gives the table's variables.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,12 +18,18 @@ using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Welbetor.IA.Rcct.Dtm.Message;
+using Welbetor.IA.Rcct.Common.DataTypes.Download;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
+using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
+using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
+using Welbetor.IA.Rcct.Dtm.Message.EventManagement.Request;
+using Welbetor.IA.Rcct.Dtm.Message.EventManagement.Response;
 using Welbetor.IA.Rcct.Dtm.Message.ReynoldsCompensation.Request;
 using Welbetor.IA.Rcct.Dtm.Message.ReynoldsCompensation.Response;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
+using Welbetor.IA.Rcct4.Dtm.Parameters;
 using Welbetor.IA.Rcct4.Message.Request;
 using Welbetor.IA.Rcct4.Message.Response;
 using YDDSHLib;
@@ -150,6 +158,194 @@ namespace FdtFrame.Jobs
 
 
 
+        /// <summary>
+        /// Downloads user (function 7004) or sensor parameters (7005) from a backup file to the device online: the backup
+        /// function 7008 saves the given values to the file, typed as the parameter table (ConfigParameters.xml) gives
+        /// them; the download function checks the file against the device (sensor type; user parameters: I/O type
+        /// and SI option, items 50 and 650 of the file) and writes the file's values in the table's download order in service and factory
+        /// mode; the backup function reads the table's parameters back from the device. The frame's DD and device hold
+        /// the variables of the table. Input: the file, UserParameters or SensorParameters, then name=value pairs.
+        /// </summary>
+        public static string Rcct4DownloadParameters(Frame frame, string[] input)
+        {
+            var table = ParametersConfigUtility.GetParams<RcctConfigParametersConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig.ConfigParameters.xml");
+            var entries = table.UserParameters.Concat(table.SensorParameters).ToList();
+            var variables = entries.GroupBy(p => p.DDVariableName).Select(g => Variable(g.Key, g.First().ConfigDatatype));
+            DemoDevice.AddParameters(frame, new[] { Tuple.Create("PROTECTION_key_code", ValueType.UNSIGNED, (uint)2) }.Concat(variables).ToArray());
+            var sensor = input[1] == BackupScope.SensorParameters.ToString();
+            var values = input.Skip(2).Select(v => v.Split('=')).Select(v => entries.Where(p => p.DDVariableName == v[0]).Select(p => new RcctConfigParametersInfo(p.ItemId, p.DDVariableName, p.ParameterItemName, p.ConfigDatatype, p.DownloadOrder)
+            {
+                Value = p.ConfigDatatype == Datatype.Float ? float.Parse(v[1], CultureInfo.InvariantCulture) : p.ConfigDatatype == Datatype.Enumerator ? new EnumEntryStub { Index = uint.Parse(v[1]), Label = v[1] } : (object)v[1],
+            }).First()).ToList();
+            var data = new BackupParametersData(sensor ? new List<RcctConfigParametersInfo>() : values, sensor ? values : new List<RcctConfigParametersInfo>(), new DateTime(2026, 1, 1));
+            UserInterfaceFunctionComponent ui;
+            var backup = frame.OpenOnlineFunction(7008, out ui);
+            var saved = (BackupToFileResponse)Frame.SendToFunction(backup, new BackupToFileRequest(ui.InvokeId, input[0], data));
+            UserInterfaceFunctionComponent download;
+            var function = frame.OpenFunction(sensor ? 7005 : 7004, out download);
+            var check = (RestoreParametersResponse)Frame.SendToFunction(function, new RestoreParametersRequest(download.InvokeId, input[0], sensor ? BackupScope.SensorParameters : BackupScope.UserParameters));
+            var response = (ConfirmedDownloadResponse)Frame.SendToFunction(function, new ConfirmedDownloadRequest(download.InvokeId) { BackupFileLocation = input[0] });
+            frame.Host.CloseUserInterface(download);
+            var read = (BackupParametersResponse)Frame.SendToFunction(backup, new BackupParametersRequest(ui.InvokeId, BackupScope.Both));
+            var text = string.Format("function {0}: {1}\nsave: {2}\ncheck: {3}, sensor type mismatch {4}, I/O type mismatch {5}, units compatible {6}\ndownload: {7}\n",
+                sensor ? 7005 : 7004, function.GetType().FullName, saved.IsSucessuful ? "ok" : "failed", check.IsSucessuful ? "ok" : "failed " + check.Details,
+                check.IsSensorTypeMismatch, check.IsIOTypeMismatch, check.IsUnitsCompatible, response.IsSucessuful ? "ok" : "failed " + response.Details);
+            text += string.Format("read back: {0}\n", read.IsSucessuful ? "ok" : "failed");
+            foreach (var p in read.IsSucessuful ? (sensor ? read.BackupData.SensorParameters : read.BackupData.UserParameters).Where(p => p.DownloadOrder.HasValue).OrderBy(p => p.DownloadOrder) : Enumerable.Empty<RcctConfigParametersInfo>())
+            {
+                text += string.Format(CultureInfo.InvariantCulture, "order {0} {1} = {2}\n", p.DownloadOrder, p.DDVariableName, p.Value is EnumEntryStub ? ((EnumEntryStub)p.Value).Index : p.Value);
+            }
+            var key = Device(frame, 0);
+            frame.CloseFunction(ui);
+            return text + string.Format("device PROTECTION_key_code = {0}\n", key[0] << 8 | key[1]);
+        }
+
+        /// <summary>
+        /// Opens the standard concentration function 7000 online: fits the density of the carrier and of the product over
+        /// temperature, writes the coefficients to a set of the device and reads them back. Input: the set number, its
+        /// name, the reference temperature (degC), the carrier's temperature:density pairs, "/", the product's.
+        /// </summary>
+        public static string Rcct4ConcentrationWrite(Frame frame, string[] input)
+        {
+            var variables = ConcentrationVariables(frame, "RCCT4StdParameters.xml");
+            var request = new Rcct4StandardCalculationRequestMessage
+            {
+                Revision = "RCCT4", XUnit = EnumUnit.kUnitDegC, YUnit = EnumUnit.kUnitKgCum,
+                ReferenceTemperature = decimal.Parse(input[2], CultureInfo.InvariantCulture),
+            };
+            var fluids = string.Join(" ", input.Skip(3)).Split('/');
+            for (int i = 0; i < fluids.Length; i++)
+            {
+                request.IDReferences.Add(new IDReference { ID = i, Label = i == 0 ? "Carrier" : "Product" });
+                request.CalculationData.Add(new Calculation(RcctJobs.Pairs(fluids[i].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))) { ID = i });
+            }
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(7000, out ui);
+            var result = (Rcct4StandardCalculationResponseMessage)((ConcentrationDtmResponseMessage)Frame.SendToFunction(function, new ConcentrationDtmRequestMessage(ui.InvokeId, request))).RcctBaseResponseMessage;
+            var coefficients = result.Results.Select(r => new StandardCoefficientInfo(r.CoefA, r.CoefB, r.ReferenceDensity)).ToList();
+            var write = (WriteStandardCoefficientsDtmResponseMessage)Frame.SendToFunction(function, new WriteStandardCoefficientsDtmRequestMessage(ui.InvokeId,
+                new SetInfoArgs(int.Parse(input[0]), input[1]), (float)request.ReferenceTemperature, new StandardCoefficientArgs(coefficients[0], coefficients[coefficients.Count - 1])));
+            return ConcentrationReadBack(frame, function, ui, int.Parse(input[0]), variables, write.HasError, write.ErrorInformation);
+        }
+
+        /// <summary>
+        /// Opens the advanced concentration function 7001 online: fits the concentration over the density at each
+        /// temperature, writes the coefficients to a set of the device and reads them back. Input: the set number, its
+        /// name, then for each temperature, separated by "/": the temperature (degC), the reference density (kg/m3) and
+        /// density:concentration pairs (kg/m3:%).
+        /// </summary>
+        public static string Rcct4AdvancedConcentrationWrite(Frame frame, string[] input)
+        {
+            var variables = ConcentrationVariables(frame, "RCCT4AdvParameters.xml");
+            var request = new Rcct4AdvancedCalculationRequestMessage { Revision = "RCCT4", XUnit = EnumUnit.kUnitDegC, YUnit = EnumUnit.kUnitKgCum };
+            var temperatures = string.Join(" ", input.Skip(2)).Split('/').Select(t => t.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).ToList();
+            for (int i = 0; i < temperatures.Count; i++)
+            {
+                request.IDReferences.Add(new IDReference { ID = i, Label = temperatures[i][0] });
+                request.CalculationData.Add(new Calculation(RcctJobs.Pairs(temperatures[i].Skip(2))) { ID = i, ReferenceDensity = decimal.Parse(temperatures[i][1], CultureInfo.InvariantCulture) });
+            }
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(7001, out ui);
+            var result = (Rcct4AdvancedCalculationResponseMessage)((ConcentrationDtmResponseMessage)Frame.SendToFunction(function, new ConcentrationDtmRequestMessage(ui.InvokeId, request))).RcctBaseResponseMessage;
+            var coefficients = result.Results.Select(r => new AdvancedCoefficientArgs(request.IDReferences.First(d => d.ID == r.ID), r.CoefA, r.CoefB, r.CoefC, r.CoefD)).ToList();
+            var write = (WriteAdvancedCoefficientsDtmResponseMessage)Frame.SendToFunction(function, new WriteAdvancedCoefficientsDtmRequestMessage(ui.InvokeId,
+                new Rcct4AdvancedDownloadRequestMessage(new SetInfoArgs(int.Parse(input[0]), input[1]), coefficients, EnumUnit.kUnitDegC, EnumUnit.kUnitKgCum, EnumUnit.kUnitConcWtPerc)));
+            return ConcentrationReadBack(frame, function, ui, int.Parse(input[0]), variables, write.HasError, write.ErrorInformation);
+        }
+
+        /// <summary>
+        /// Gives the frame's DD and device the variables of the concentration function's parameter table and of the
+        /// common table (as the function loads them) and returns them in their order.
+        /// </summary>
+        private static List<Tuple<string, ValueType, uint>> ConcentrationVariables(Frame frame, string table)
+        {
+            var variables = new[] { table, "RCCT4CommonParameters.xml" }.SelectMany(t => ParametersConfigUtility.GetParams<RcctParameterConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig." + t).Parameters)
+                .Select(p => Variable(p.Parameter.ID, p.DataType)).ToList();
+            DemoDevice.AddParameters(frame, variables.ToArray());
+            return variables;
+        }
+
+        /// <summary>
+        /// Prints the write's result, then reads back: the function's check of the set's coefficients, the set names it
+        /// reads, and the set's values as the device holds them (those written: the variables of the set that are not 0).
+        /// </summary>
+        private static string ConcentrationReadBack(Frame frame, IYDtmFunction function, UserInterfaceFunctionComponent ui, int set, List<Tuple<string, ValueType, uint>> variables, bool hasError, ErrorInformation error)
+        {
+            var text = string.Format("function {0}: {1}\nwrite: {2}\n", function is Welbetor.IA.Rcct4.Dtm.Function.Concentration.StandardDtmFunction ? 7000 : 7001, function.GetType().FullName,
+                hasError ? "failed " + (error == null ? "" : error.Message.Split('\n')[0]) : "ok");
+            var check = (ReadCoefficientDtmResponseMessage)Frame.SendToFunction(function, new ReadCoefficientDtmRequestMessage(ui.InvokeId, set));
+            var sets = (ReadSetInfoDtmResponseMessage)Frame.SendToFunction(function, new ReadSetInfoDtmRequestMessage(ui.InvokeId));
+            text += string.Format("read: set {0} has coefficients: {1}; set names: {2}\n", set, check == null ? "no answer" : check.HasCoefficient.ToString(),
+                sets == null ? "no answer" : string.Join(", ", sets.SetInfo.Select(s => s.SetNumber + " " + s.SetName)));
+            for (int i = 0; i < variables.Count; i++)
+            {
+                var value = Device(frame, i);
+                if (variables[i].Item1.EndsWith("_set" + set) && value.Any(b => b != 0))
+                {
+                    text += string.Format(CultureInfo.InvariantCulture, "device {0} = {1}\n", variables[i].Item1, variables[i].Item2 == ValueType.FLOAT ? (object)BitConverter.ToSingle(value.Reverse().ToArray(), 0)
+                        : variables[i].Item2 == ValueType.ASCII ? System.Text.Encoding.ASCII.GetString(value).TrimEnd('\0', ' ') : value[0]);
+                }
+            }
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        /// <summary>
+        /// Opens the event management function 7006 online and has it read the events of a type from the device (status
+        /// bit, NE107 status, device behaviour, acknowledge behaviour, event setting), write the changed settings and
+        /// read the events again. The frame's DD and device hold the variables of the function's event table.
+        /// Input: the event type (SystemAlarm, ProcessAlarm, SettingsAlarm, Warning, Information), device values
+        /// (variable=hex bytes), then changes (alarm id.DeviceBehavior|AckBehavior|EventSetting=value).
+        /// </summary>
+        public static string Rcct4EventManagement(Frame frame, string[] input)
+        {
+            var table = ParametersConfigUtility.GetParams<RcctEventParametersConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig.EventsMngtParameters.xml").Parameters.ToList();
+            var names = table.SelectMany(e => new[] { e.EventStatusDDVariable, e.NamurStatusDDVariable, e.DeviceBehavior.DDVariable, e.AckBehavior.DDVariable, e.EventSetting.DDVariable }).Distinct().ToList();
+            DemoDevice.AddParameters(frame, names.Select(n => table.Any(e => e.EventStatusDDVariable == n) ? Tuple.Create(n, ValueType.BIT_ENUMERATED, (uint)1) : Tuple.Create(n, ValueType.ENUMERATED, (uint)1)).ToArray());
+            var changes = input.Skip(1).Where(p => p.Split('=')[0].Contains('.')).ToList();
+            foreach (var p in input.Skip(1).Except(changes))
+            {
+                var number = new[] { (byte)((names.IndexOf(p.Split('=')[0]) + 1) >> 8), (byte)(names.IndexOf(p.Split('=')[0]) + 1) };
+                frame.Device.SetHartData(DemoDevice.ParameterReadCommand, number, number.Concat(QualeNorJobs.Bytes(p.Split('=')[1])).ToArray());
+            }
+            frame.Ui = new FrameDialogs();
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(7006, out ui);
+            var eventType = (EventType)Enum.Parse(typeof(EventType), input[0]);
+            var read = (EventParameterListResponse)Frame.SendToFunction(function, new EventParameterListRequest(ui.InvokeId, eventType));
+            var text = string.Format("function {0}: {1}\n", 7006, function.GetType().FullName) + Events("read", read.HasError, read.ParameterList);
+            if (changes.Count > 0)
+            {
+                foreach (var c in changes)
+                {
+                    var setting = (EventSettingData)typeof(RCCTEventParametersInfo).GetProperty(c.Split('=')[0].Split('.')[1])
+                        .GetValue(read.ParameterList.First(e => e.AlarmID == int.Parse(c.Split('.')[0])));
+                    setting.Value = int.Parse(c.Split('=')[1]);
+                }
+                var write = (EventParametersWriteResponse)Frame.SendToFunction(function, new EventParametersWriteRequest(ui.InvokeId) { Parameters = read.ParameterList });
+                text += "write: " + (write.HasError ? "failed " + (write.ErrorDetails ?? "").Split('\n')[0].Trim() : "ok") + "\n";
+                read = (EventParameterListResponse)Frame.SendToFunction(function, new EventParameterListRequest(ui.InvokeId, eventType));
+                text += Events("read back", read.HasError, read.ParameterList);
+            }
+            text += "progress: " + string.Join(", ", ((FrameDialogs)frame.Ui).Progress) + "\n";
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        private static string Events(string step, bool hasError, List<RCCTEventParametersInfo> events)
+        {
+            return string.Format("{0}: {1}\n", step, hasError ? "failed" : "ok") + string.Concat((events ?? new List<RCCTEventParametersInfo>()).Select(e => string.Format(
+                "{0} {1}: status {2}, NE107 {3}, device behaviour {4}, acknowledge {5}, setting {6}\n", e.AlarmID, e.AlarmLabel, e.Status ? "on" : "off",
+                e.NE107Status, e.DeviceBehavior.Value, e.AckBehavior.Value, e.EventSetting.Value)));
+        }
+
+
+        /// <summary>The DD variable the frame's device holds for a parameter of the given type: a float, a one-byte enumeration or unsigned, else text.</summary>
+        private static Tuple<string, ValueType, uint> Variable(string name, Datatype type)
+        {
+            return type == Datatype.Float ? Tuple.Create(name, ValueType.FLOAT, (uint)4) : type == Datatype.Enumerator ? Tuple.Create(name, ValueType.ENUMERATED, (uint)1)
+                : type == Datatype.UInt ? Tuple.Create(name, ValueType.UNSIGNED, (uint)1) : Tuple.Create(name, ValueType.ASCII, (uint)16);
+        }
 
         /// <summary>The value of the variable of the given index (from 0) as the device holds it.</summary>
         private static byte[] Device(Frame frame, int index)

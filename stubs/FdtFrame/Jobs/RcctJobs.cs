@@ -1,6 +1,6 @@
 // Stand-in for the FDT frame application: the jobs of the concentration measurement setup of the RCCT3 and Rcct4
 // devices (part 220's DTM functions, the calculation handlers of part 054, the calculation logic that part 214's RCCT
-// configuration names for the revision) and of the Rcct4 event management (part 222, handlers of part 230).
+// configuration names for the revision).
 // The Rcct4 functions are opened from the device type's AFP.config (7000 standard, 7001 advanced). The RCCT3 functions
 // (RCCT3StandardDtmFunction, RCCT3AdvancedDtmFunction) stand in the AFP.config of the RCCT3 device under the same ids:
 // the frame creates them as DefaultAdvanceFunctionProvider.GetDtmFunction does, on the device model's function adaptor.
@@ -113,7 +113,7 @@ namespace FdtFrame.Jobs
             return response.RcctBaseResponseMessage;
         }
 
-        private static System.Collections.Generic.List<DataPair> Pairs(System.Collections.Generic.IEnumerable<string> input)
+        internal static System.Collections.Generic.List<DataPair> Pairs(System.Collections.Generic.IEnumerable<string> input)
         {
             return input.Select(p => p.Split(':')).Select(p => new DataPair(decimal.Parse(p[0], CultureInfo.InvariantCulture), decimal.Parse(p[1], CultureInfo.InvariantCulture))).ToList();
         }
