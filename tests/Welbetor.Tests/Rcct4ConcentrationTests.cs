@@ -5,6 +5,7 @@ using Welbetor.IA.Rcct.Common.Interfaces;
 using Welbetor.IA.Rcct4.BL.Concentration;
 using Welbetor.IA.Rcct4.Message.Request;
 using Welbetor.IA.Rcct4.Message.Response;
+using Welbetor.IA.Rcct4.UI.Concentration.ConcentrationModel;
 using Xunit;
 
 namespace Welbetor.Tests
@@ -35,6 +36,17 @@ namespace Welbetor.Tests
             Assert.Equal(1000.0, result.ReferenceDensity, 2);
             Assert.Equal(-0.0005, result.CoefA, 6);
             Assert.Equal(0.00001, result.CoefB, 7);
+        }
+
+        // The error estimation of the concentration screens (part 028) offers the detectors of the revision: the RCCT3
+        // table for RCCT3, the Rcct4 one for any other revision.
+        [Fact]
+        public void DetectorsOfTheRevisionComeFromItsDetectorTable()
+        {
+            Assert.Equal(new[] { "RCCS32: K1" }, Rcct4DetectorConfigModel.Instance.GetDetectors(Welbetor.IA.Rcct.Common.DataTypes.Constants.RCCT3)
+                .Select(d => d.DetectorName + ": " + string.Join(" ", d.Calibrations.Select(c => c.CalibrationName))));
+            Assert.Equal(new[] { "RCCS34 False: K1 K6", "RCCS34 PH True: K1" }, Rcct4DetectorConfigModel.Instance.GetDetectors("R4")
+                .Select(d => d.DetectorName + " " + d.IsPHSeries + ": " + string.Join(" ", d.Calibrations.Select(c => c.CalibrationName))));
         }
     }
 }
