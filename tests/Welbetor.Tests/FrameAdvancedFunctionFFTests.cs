@@ -40,5 +40,24 @@ namespace Welbetor.Tests
             Assert.Contains("data set row: block 'FCB', parameter '', element '', symbol 'SK20': 0.125\n",
                 FdtFrame.Program.Run("ffdataset", "QualeNor 375D", "SENSOR_CONSTANT_sk20=0.125"));
         }
+
+        [Fact]
+        public void Rcct4FfBackupReadsTheParameterTableFromTheDeviceInServiceModeIntoTheFile()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".bak");
+            try
+            {
+                Assert.Equal("backup: ok\nsave: ok\nfile: sensor type \"RCCS34A1B2C3D4E5\"\nuser 50 IO_configuration (Enum) = 1\n" +
+                    "user 650 SERVICE_si_option_val (Enum) = 0\nuser 12001 VK0 (Float32) = 1.5\nuser 9031 DENSITY_unit (Enum) = 1100\n" +
+                    "user 9020 CONC_OUT_name_of_set1 (ASCIIString) = Sugar in water 1\nsensor 50 SENSOR_TYPE (ASCIIString) = RCCS34A1B2C3D4E5\n" +
+                    "sensor 7002013 KD (Float32) = 1.25\nsensor 7002007 SK20 (Float32) = 0\ndevice MTB.DEVICE_KEY = 00-00\n",
+                    FdtFrame.Program.Run("rcct4ffbackup", "QualeNor 375D", file, "VK0=1.5", "KD=1.25", "DENSITY_unit=1100", "IO_configuration=1",
+                        "CONC_OUT_name_of_set1=Sugar in water 1", "SENSOR_TYPE=RCCS34A1B2C3D4E5"));
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }

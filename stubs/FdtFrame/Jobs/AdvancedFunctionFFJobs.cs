@@ -16,6 +16,11 @@ using Welbetor.IA.AdvFunc.FF.Interfaces;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Dtm.Rcct4.FF.ParameterInfoBuilder;
+using Welbetor.IA.Rcct.Common;
+using Welbetor.IA.Rcct.Common.DataTypes;
+using Welbetor.IA.Rcct.Common.Utilities;
+using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
+using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
 using Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF;
 
 namespace FdtFrame.Jobs
@@ -87,14 +92,59 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
+        /// Backup on FF: the backup function as an FF device's AFP.config names it (part 225's
+        /// BackupParametersDtmFunctionAdaptor: part 219's function over the FF host and part 190's configuration table)
+        /// reads the user and sensor parameters of ConfigParameters_FF.xml from the device in service and factory mode,
+        /// saves them to the file and the frame reads the file. Input: the file, then device values (id=value, written
+        /// through the table's FF device data access first).
+        /// </summary>
+        public static string Rcct4FfBackup(Frame frame, string[] input)
+        {
+            var builder = new BackupParameterFFParameterInfoBuilder(false);
+            foreach (var p in builder.GetParameterInfo().Values)
+            {
+                frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
+            }
+            CommInterface.SetDevice(frame.Device);
+            var access = Adaptor(builder).DeviceDataAccess;
+            access.EndWrite(access.BeginWrite(input.Skip(1).Select(pair => new WriteRequestInfo(Guid.NewGuid(), new Parameter(Id(pair), ""))
+                { Value = Value(builder.GetParameterInfo()[Id(pair)], pair.Substring(pair.IndexOf('=') + 1)) }).ToList(), null, null, null));
+            var function = new BackupParametersDtmFunctionAdaptor();
+            function.Initialize(Host());
+            var backup = (BackupParametersResponse)Frame.SendToFunction(function, new BackupParametersRequest(Guid.NewGuid(), BackupScope.Both));
+            var text = "backup: " + (backup.IsSucessuful ? "ok" : "failed") + "\n";
+            if (backup.IsSucessuful)
+            {
+                var saved = (BackupToFileResponse)Frame.SendToFunction(function, new BackupToFileRequest(Guid.NewGuid(), input[0], backup.BackupData));
+                var file = SerializationHelper.DeserializeBackupData<BackupParametersData>(input[0]);
+                text += string.Format("save: {0}\nfile: sensor type \"{1}\"\n", saved.IsSucessuful ? "ok" : "failed", file.SensorTypeMsCode);
+                foreach (var p in file.UserParameters.Select(p => Tuple.Create("user", p)).Concat(file.SensorParameters.Select(p => Tuple.Create("sensor", p))))
+                {
+                    text += string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} ({3}) = {4}\n", p.Item1, p.Item2.ItemId, p.Item2.DDVariableName, p.Item2.ConfigDatatype,
+                        p.Item2.Value is EnumEntryStub ? ((EnumEntryStub)p.Item2.Value).Index : p.Item2.Value);
+                }
+            }
+            byte[] key;
+            frame.Device.Read("MTB", "DEVICE_KEY", "", out key);
+            CommInterface.SetDevice(null);
+            return text + "device MTB.DEVICE_KEY = " + Program.Hex(key) + "\n";
+        }
+
+        /// <summary>
         /// The FF function adaptor that part 225's functions work with: the host's function adaptor (part 188's, over
         /// part 189's AdvanceFunctionAdaptor) wrapped with the function's parameter table.
         /// </summary>
         private static IFunctionAdaptor Adaptor(IParameterInfoBuilder builder)
         {
+            return new FFFunctionAdaptor(Host(), builder);
+        }
+
+        /// <summary>The host's function adaptor (part 188's, over part 189's AdvanceFunctionAdaptor).</summary>
+        private static IFunctionAdaptor Host()
+        {
             var host = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.AdvanceFunctionAdaptor.FunctionAdaptor();
             host.Initialize(new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.AdvanceFunctionAdaptor());
-            return new FFFunctionAdaptor(host, builder);
+            return host;
         }
 
         private static string Id(string pair)

@@ -8,14 +8,29 @@ namespace Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF.ParameterTables
     public partial class ConfigParametersDicFF : BaseParameterDictionary
     {
         /// <summary>
-        /// Nothing in this part of the class assigns this field, so the list comes from another
-        /// part of the partial class or stays null.
+        /// The FF parameters of the sensor and user parameter table (ConfigParameters_FF.xml) and the key code of the
+        /// service and factory modes, created on first read.
         /// </summary>
         List<FFParameterDefineInfo> _parematerDicCells;
         internal List<FFParameterDefineInfo> ParematerDicCells
         {
             get
             {
+                if (_parematerDicCells == null)
+                {
+                    _parematerDicCells = new List<FFParameterDefineInfo>()
+                    {
+                        new FFParameterDefineInfo(string.Empty, "PROTECTION_key_code", "MTB", "DEVICE_KEY", string.Empty, "Short", "UInt", "2"),
+                        new FFParameterDefineInfo(string.Empty, "SENSOR_TYPE", "FCB", "SENSOR_TYPE", string.Empty, "String", "String", "16"),
+                        new FFParameterDefineInfo(string.Empty, "KD", "FCB", "KD", string.Empty, "Float", "Float", "4"),
+                        new FFParameterDefineInfo(string.Empty, "SK20", "FCB", "SK20", string.Empty, "Float", "Float", "4"),
+                        new FFParameterDefineInfo(string.Empty, "IO_configuration", "MTB", "IO_CONFIGURATION", string.Empty, "Enum", "Byte", "1"),
+                        new FFParameterDefineInfo(string.Empty, "SERVICE_si_option_val", "MTB", "SI_CONTROL_CODES", string.Empty, "Enum", "Byte", "1"),
+                        new FFParameterDefineInfo(string.Empty, "VK0", "FCB", "VK0", string.Empty, "Float", "Float", "4"),
+                        new FFParameterDefineInfo(string.Empty, "DENSITY_unit", "MTB", "DENSITY_VALUE_UNITS", string.Empty, "Enum", "UInt", "2"),
+                        new FFParameterDefineInfo(string.Empty, "CONC_OUT_name_of_set1", "CTB", "CONC_NAME", string.Empty, "String", "String", "16"),
+                    };
+                }
                 return _parematerDicCells;
             }
         }
