@@ -16,9 +16,9 @@ using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
+using Welbetor.IA.Rcct.Common.DataTypes.Download;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Welbetor.IA.Rcct.Dtm.Message;
-using Welbetor.IA.Rcct.Common.DataTypes.Download;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
@@ -161,10 +161,11 @@ namespace FdtFrame.Jobs
         /// <summary>
         /// Downloads user (function 7004) or sensor parameters (7005) from a backup file to the device online: the backup
         /// function 7008 saves the given values to the file, typed as the parameter table (ConfigParameters.xml) gives
-        /// them; the download function checks the file against the device (sensor type; user parameters: I/O type
-        /// and SI option, items 50 and 650 of the file) and writes the file's values in the table's download order in service and factory
-        /// mode; the backup function reads the table's parameters back from the device. The frame's DD and device hold
-        /// the variables of the table. Input: the file, UserParameters or SensorParameters, then name=value pairs.
+        /// them; the download function checks the file against the device (sensor type; user parameters: I/O type and
+        /// SI option, items 50 and 650 of the file) and writes the file's values in the table's download order in
+        /// service and factory mode; the backup function reads the table's parameters back from the device. The
+        /// frame's DD and device hold the variables of the table. Input: the file, UserParameters or SensorParameters,
+        /// then name=value pairs.
         /// </summary>
         public static string Rcct4DownloadParameters(Frame frame, string[] input)
         {
