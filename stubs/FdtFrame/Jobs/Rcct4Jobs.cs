@@ -169,7 +169,22 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4DownloadParameters(Frame frame, string[] input)
         {
-            var table = ParametersConfigUtility.GetParams<RcctConfigParametersConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig.ConfigParameters.xml");
+            return DownloadParameters(frame, input, 7004, "ConfigParameters.xml");
+        }
+
+        /// <summary>
+        /// As rcct4downloadparameters, with the second download functions (7009 user, 7010 sensor parameters) and their
+        /// table ConfigParameters2.xml: the download enters service mode only, factory mode for a factory parameter's group.
+        /// </summary>
+        public static string Rcct4DownloadParameters2(Frame frame, string[] input)
+        {
+            return DownloadParameters(frame, input, 7009, "ConfigParameters2.xml");
+        }
+
+        /// <summary>The download of rcct4downloadparameters by the user parameter function given (the sensor one follows it) and its table.</summary>
+        private static string DownloadParameters(Frame frame, string[] input, int userFunctionId, string tableName)
+        {
+            var table = ParametersConfigUtility.GetParams<RcctConfigParametersConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig." + tableName);
             var entries = table.UserParameters.Concat(table.SensorParameters).ToList();
             var variables = entries.GroupBy(p => p.DDVariableName).Select(g => Variable(g.Key, g.First().ConfigDatatype));
             DemoDevice.AddParameters(frame, new[] { Tuple.Create("PROTECTION_key_code", ValueType.UNSIGNED, (uint)2) }.Concat(variables).ToArray());
@@ -183,13 +198,13 @@ namespace FdtFrame.Jobs
             var backup = frame.OpenOnlineFunction(7008, out ui);
             var saved = (BackupToFileResponse)Frame.SendToFunction(backup, new BackupToFileRequest(ui.InvokeId, input[0], data));
             UserInterfaceFunctionComponent download;
-            var function = frame.OpenFunction(sensor ? 7005 : 7004, out download);
+            var function = frame.OpenFunction(sensor ? userFunctionId + 1 : userFunctionId, out download);
             var check = (RestoreParametersResponse)Frame.SendToFunction(function, new RestoreParametersRequest(download.InvokeId, input[0], sensor ? BackupScope.SensorParameters : BackupScope.UserParameters));
             var response = (ConfirmedDownloadResponse)Frame.SendToFunction(function, new ConfirmedDownloadRequest(download.InvokeId) { BackupFileLocation = input[0] });
             frame.Host.CloseUserInterface(download);
             var read = (BackupParametersResponse)Frame.SendToFunction(backup, new BackupParametersRequest(ui.InvokeId, BackupScope.Both));
             var text = string.Format("function {0}: {1}\nsave: {2}\ncheck: {3}, sensor type mismatch {4}, I/O type mismatch {5}, units compatible {6}\ndownload: {7}\n",
-                sensor ? 7005 : 7004, function.GetType().FullName, saved.IsSucessuful ? "ok" : "failed", check.IsSucessuful ? "ok" : "failed " + check.Details,
+                sensor ? userFunctionId + 1 : userFunctionId, function.GetType().FullName, saved.IsSucessuful ? "ok" : "failed", check.IsSucessuful ? "ok" : "failed " + check.Details,
                 check.IsSensorTypeMismatch, check.IsIOTypeMismatch, check.IsUnitsCompatible, response.IsSucessuful ? "ok" : "failed " + response.Details);
             text += string.Format("read back: {0}\n", read.IsSucessuful ? "ok" : "failed");
             foreach (var p in read.IsSucessuful ? (sensor ? read.BackupData.SensorParameters : read.BackupData.UserParameters).Where(p => p.DownloadOrder.HasValue).OrderBy(p => p.DownloadOrder) : Enumerable.Empty<RcctConfigParametersInfo>())
@@ -198,7 +213,7 @@ namespace FdtFrame.Jobs
             }
             var key = Device(frame, 0);
             frame.CloseFunction(ui);
-            return text + string.Format("device PROTECTION_key_code = {0}\n", key[0] << 8 | key[1]);
+            return text + string.Format("device PROTECTION_key_code = {0} after {1} writes\n", key[0] << 8 | key[1], frame.Device.ConfigChangeCounter);
         }
 
         /// <summary>
@@ -300,7 +315,18 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4EventManagement(Frame frame, string[] input)
         {
-            var table = ParametersConfigUtility.GetParams<RcctEventParametersConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig.EventsMngtParameters.xml").Parameters.ToList();
+            return EventManagement(frame, input, 7006, "EventsMngtParameters.xml");
+        }
+
+        /// <summary>As rcct4eventmanagement, with the second event management function 7011 and its table EventsMngtParameters2.xml.</summary>
+        public static string Rcct4EventManagement2(Frame frame, string[] input)
+        {
+            return EventManagement(frame, input, 7011, "EventsMngtParameters2.xml");
+        }
+
+        private static string EventManagement(Frame frame, string[] input, int functionId, string tableName)
+        {
+            var table = ParametersConfigUtility.GetParams<RcctEventParametersConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig." + tableName).Parameters.ToList();
             var names = table.SelectMany(e => new[] { e.EventStatusDDVariable, e.NamurStatusDDVariable, e.DeviceBehavior.DDVariable, e.AckBehavior.DDVariable, e.EventSetting.DDVariable }).Distinct().ToList();
             DemoDevice.AddParameters(frame, names.Select(n => table.Any(e => e.EventStatusDDVariable == n) ? Tuple.Create(n, ValueType.BIT_ENUMERATED, (uint)1) : Tuple.Create(n, ValueType.ENUMERATED, (uint)1)).ToArray());
             var changes = input.Skip(1).Where(p => p.Split('=')[0].Contains('.')).ToList();
@@ -311,10 +337,10 @@ namespace FdtFrame.Jobs
             }
             frame.Ui = new FrameDialogs();
             UserInterfaceFunctionComponent ui;
-            var function = frame.OpenOnlineFunction(7006, out ui);
+            var function = frame.OpenOnlineFunction(functionId, out ui);
             var eventType = (EventType)Enum.Parse(typeof(EventType), input[0]);
             var read = (EventParameterListResponse)Frame.SendToFunction(function, new EventParameterListRequest(ui.InvokeId, eventType));
-            var text = string.Format("function {0}: {1}\n", 7006, function.GetType().FullName) + Events("read", read.HasError, read.ParameterList);
+            var text = string.Format("function {0}: {1}\n", functionId, function.GetType().FullName) + Events("read", read.HasError, read.ParameterList);
             if (changes.Count > 0)
             {
                 foreach (var c in changes)
