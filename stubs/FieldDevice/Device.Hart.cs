@@ -6,6 +6,7 @@
 // is served from a generic memory of responses keyed by command number and request bytes, which a test or the frame
 // stand-in loads with SetHartData; a device-specific write command that WriteReadPairs pairs with a read command
 // stores its request (two-byte parameter id followed by the value) as the answer of that read command to the same id.
+// Parameters of such a pair can be records (DefineHartRecords): one value for each value of a selector parameter.
 // The device-specific memory read (MemoryReadCommand, 238 on this maker's devices) answers from Memory.
 // Floats are IEEE 754, most significant byte first; tag, descriptor and message are packed ASCII.
 namespace FieldDevice
@@ -152,6 +153,32 @@ namespace FieldDevice
             return command + ":" + BitConverter.ToString(request ?? new byte[0]);
         }
 
+        private readonly Dictionary<string, string> hartRecordSelectors = new Dictionary<string, string>();
+
+        /// <summary>
+        /// Makes parameters of a write/read pair records, as DefineRecords does for FF parameters: the device holds one
+        /// value of each for every value of the selector parameter as last written; a read or write goes to the value
+        /// selected (one not written yet reads as the parameter was loaded). The parameters are given by their two-byte ids.
+        /// </summary>
+        public void DefineHartRecords(int readCommand, byte[] selector, params byte[][] parameters)
+        {
+            lock (sync)
+                foreach (var parameter in parameters)
+                    hartRecordSelectors[HartKey(readCommand, parameter)] = HartKey(readCommand, selector);
+        }
+
+        private string SelectedHart(string key)
+        {
+            string selector;
+            byte[] value;
+            if (!hartRecordSelectors.TryGetValue(key, out selector) || !hartData.TryGetValue(key, out value))
+                return key;
+            string selected = key + "\n" + (hartData.ContainsKey(selector) ? BitConverter.ToString(hartData[selector]) : "");
+            if (!hartData.ContainsKey(selected))
+                hartData[selected] = value.ToArray();
+            return selected;
+        }
+
         public int Hart(int command, byte[] request, out byte[] data)
         {
             request = request ?? new byte[0];
@@ -276,7 +303,7 @@ namespace FieldDevice
                     return InWriteProtectMode;
                 if (request.Length <= 2)
                     return TooFewDataBytes;
-                string key = HartKey(read, request.Take(2).ToArray());
+                string key = SelectedHart(HartKey(read, request.Take(2).ToArray()));
                 if (!hartData.TryGetValue(key, out stored))
                     return InvalidSelection;
                 if (request.Length < stored.Length)
@@ -291,7 +318,7 @@ namespace FieldDevice
             {
                 if (request.Length < 2)
                     return TooFewDataBytes;
-                if (!hartData.TryGetValue(HartKey(command, request.Take(2).ToArray()), out stored))
+                if (!hartData.TryGetValue(SelectedHart(HartKey(command, request.Take(2).ToArray())), out stored))
                     return InvalidSelection;
                 r.AddRange(stored);
                 return Success;

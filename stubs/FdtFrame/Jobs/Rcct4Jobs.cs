@@ -223,7 +223,7 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4ConcentrationWrite(Frame frame, string[] input)
         {
-            var variables = ConcentrationVariables(frame, "RCCT4StdParameters.xml");
+            var variables = ConcentrationVariables(frame, "RCCT4StdParameters.xml", "RCCT4CommonParameters.xml");
             var request = new Rcct4StandardCalculationRequestMessage
             {
                 Revision = "RCCT4", XUnit = EnumUnit.kUnitDegC, YUnit = EnumUnit.kUnitKgCum,
@@ -252,30 +252,72 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4AdvancedConcentrationWrite(Frame frame, string[] input)
         {
-            var variables = ConcentrationVariables(frame, "RCCT4AdvParameters.xml");
-            var request = new Rcct4AdvancedCalculationRequestMessage { Revision = "RCCT4", XUnit = EnumUnit.kUnitDegC, YUnit = EnumUnit.kUnitKgCum };
+            var variables = ConcentrationVariables(frame, "RCCT4AdvParameters.xml", "RCCT4CommonParameters.xml");
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(7001, out ui);
+            var write = AdvancedWrite(function, ui.InvokeId, "RCCT4", input);
+            return ConcentrationReadBack(frame, function, ui, int.Parse(input[0]), variables, write.HasError, write.ErrorInformation);
+        }
+
+        /// <summary>
+        /// As rcct4advancedconcentrationwrite, with the RCCT3 advanced function (part 220; the RCCT3 device's AFP.config
+        /// names it for 7001) on the device model's function adaptor: for each temperature it selects the temperature's
+        /// index (13009 of RCCT3AdvParameters.xml), then writes its values (13010 to 13014), which the device holds for
+        /// each index. Prints the function's check (13011, of the temperature selected last) and the values of each
+        /// index as the device holds them. Input as for rcct4advancedconcentrationwrite (the RCCT3 writes no set).
+        /// </summary>
+        public static string Rcct3AdvancedConcentrationWrite(Frame frame, string[] input)
+        {
+            var variables = ConcentrationVariables(frame, "RCCT3AdvParameters.xml", "RCCT3CommonParameters.xml");
+            var numbers = Enumerable.Range(1, 6).Select(n => new[] { (byte)(n >> 8), (byte)n }).ToArray();
+            frame.Device.DefineHartRecords(DemoDevice.ParameterReadCommand, numbers[0], numbers.Skip(1).ToArray());
+            frame.Start(DatasetState.DatasetCreate);
+            frame.GoOnline();
+            var function = new Welbetor.IA.Rcct4.Dtm.Function.Concentration.RCCT3AdvancedDtmFunction();
+            function.Initialize(((DeviceDtm.Dtm.YDtmFunctionsManager)frame.Model.DtmFunctionsManager).GetYFunctionAdaptor);
+            var invokeId = Guid.NewGuid();
+            var write = AdvancedWrite(function, invokeId, "RCCT3", input);
+            var check = (ReadCoefficientDtmResponseMessage)Frame.SendToFunction(function, new ReadCoefficientDtmRequestMessage(invokeId, int.Parse(input[0])));
+            var text = string.Format("function: {0}\nwrite: {1}\nread: has coefficients: {2}\n", function.GetType().FullName,
+                write.HasError ? "failed " + (write.ErrorInformation == null ? "" : write.ErrorInformation.Message.Split('\n')[0]) : "ok", check == null ? "no answer" : check.HasCoefficient.ToString());
+            byte[] data;
+            for (byte index = 0; index < string.Join(" ", input.Skip(2)).Split('/').Length; index++)
+            {
+                frame.Device.Hart(DemoDevice.ParameterWriteCommand, numbers[0].Concat(new[] { index }).ToArray(), out data);
+                text += string.Format("device {0} = {1}: ", variables[0].Item1, index) + string.Join(", ", Enumerable.Range(1, 5).Select(i => string.Format(CultureInfo.InvariantCulture, "{0} = {1}",
+                    variables[i].Item1, BitConverter.ToSingle(Device(frame, i).Reverse().ToArray(), 0)))) + "\n";
+            }
+            frame.Stop();
+            return text;
+        }
+
+        /// <summary>
+        /// Has the advanced concentration function fit the concentration over the density at each temperature and write
+        /// the coefficients to the set. Input as for rcct4advancedconcentrationwrite.
+        /// </summary>
+        private static WriteAdvancedCoefficientsDtmResponseMessage AdvancedWrite(IYDtmFunction function, Guid invokeId, string revision, string[] input)
+        {
+            var request = new Rcct4AdvancedCalculationRequestMessage { Revision = revision, XUnit = EnumUnit.kUnitDegC, YUnit = EnumUnit.kUnitKgCum };
             var temperatures = string.Join(" ", input.Skip(2)).Split('/').Select(t => t.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).ToList();
             for (int i = 0; i < temperatures.Count; i++)
             {
-                request.IDReferences.Add(new IDReference { ID = i, Label = temperatures[i][0] });
-                request.CalculationData.Add(new Calculation(RcctJobs.Pairs(temperatures[i].Skip(2))) { ID = i, ReferenceDensity = decimal.Parse(temperatures[i][1], CultureInfo.InvariantCulture) });
+                // The temperatures are numbered from 1, as the concentration UI (part 028) numbers its columns.
+                request.IDReferences.Add(new IDReference { ID = i + 1, Label = temperatures[i][0] });
+                request.CalculationData.Add(new Calculation(RcctJobs.Pairs(temperatures[i].Skip(2))) { ID = i + 1, ReferenceDensity = decimal.Parse(temperatures[i][1], CultureInfo.InvariantCulture) });
             }
-            UserInterfaceFunctionComponent ui;
-            var function = frame.OpenOnlineFunction(7001, out ui);
-            var result = (Rcct4AdvancedCalculationResponseMessage)((ConcentrationDtmResponseMessage)Frame.SendToFunction(function, new ConcentrationDtmRequestMessage(ui.InvokeId, request))).RcctBaseResponseMessage;
+            var result = (Rcct4AdvancedCalculationResponseMessage)((ConcentrationDtmResponseMessage)Frame.SendToFunction(function, new ConcentrationDtmRequestMessage(invokeId, request))).RcctBaseResponseMessage;
             var coefficients = result.Results.Select(r => new AdvancedCoefficientArgs(request.IDReferences.First(d => d.ID == r.ID), r.CoefA, r.CoefB, r.CoefC, r.CoefD)).ToList();
-            var write = (WriteAdvancedCoefficientsDtmResponseMessage)Frame.SendToFunction(function, new WriteAdvancedCoefficientsDtmRequestMessage(ui.InvokeId,
+            return (WriteAdvancedCoefficientsDtmResponseMessage)Frame.SendToFunction(function, new WriteAdvancedCoefficientsDtmRequestMessage(invokeId,
                 new Rcct4AdvancedDownloadRequestMessage(new SetInfoArgs(int.Parse(input[0]), input[1]), coefficients, EnumUnit.kUnitDegC, EnumUnit.kUnitKgCum, EnumUnit.kUnitConcWtPerc)));
-            return ConcentrationReadBack(frame, function, ui, int.Parse(input[0]), variables, write.HasError, write.ErrorInformation);
         }
 
         /// <summary>
         /// Gives the frame's DD and device the variables of the concentration function's parameter table and of the
         /// common table (as the function loads them) and returns them in their order.
         /// </summary>
-        private static List<Tuple<string, ValueType, uint>> ConcentrationVariables(Frame frame, string table)
+        private static List<Tuple<string, ValueType, uint>> ConcentrationVariables(Frame frame, params string[] tables)
         {
-            var variables = new[] { table, "RCCT4CommonParameters.xml" }.SelectMany(t => ParametersConfigUtility.GetParams<RcctParameterConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig." + t).Parameters)
+            var variables = tables.SelectMany(t => ParametersConfigUtility.GetParams<RcctParameterConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig." + t).Parameters)
                 .Select(p => Variable(p.Parameter.ID, p.DataType)).ToList();
             DemoDevice.AddParameters(frame, variables.ToArray());
             return variables;
