@@ -224,9 +224,38 @@ namespace FdtFrame.Jobs
         public static string Rcct4ConcentrationWrite(Frame frame, string[] input)
         {
             var variables = ConcentrationVariables(frame, "RCCT4StdParameters.xml", "RCCT4CommonParameters.xml");
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(7000, out ui);
+            var write = StandardWrite(function, ui.InvokeId, "RCCT4", input);
+            return ConcentrationReadBack(frame, function, ui, int.Parse(input[0]), variables, write.HasError, write.ErrorInformation);
+        }
+
+        /// <summary>
+        /// As rcct4concentrationwrite, with the RCCT3 standard function (part 220; the RCCT3 device's AFP.config names it
+        /// for 7000) on the device model's function adaptor: it writes the reference temperature and the coefficients
+        /// to 2000 to 2006 of RCCT3StdParameters.xml. Prints the function's check (2002, EDFKO) and the values as the
+        /// device holds them. Input as for rcct4concentrationwrite (the RCCT3 writes no set).
+        /// </summary>
+        public static string Rcct3ConcentrationWrite(Frame frame, string[] input)
+        {
+            var variables = ConcentrationVariables(frame, "RCCT3StdParameters.xml", "RCCT3CommonParameters.xml");
+            var invokeId = Guid.NewGuid();
+            var function = OpenRcct3Function(frame, new Welbetor.IA.Rcct4.Dtm.Function.Concentration.RCCT3StandardDtmFunction());
+            var write = StandardWrite(function, invokeId, "RCCT3", input);
+            var text = Rcct3ReadBack(function, invokeId, int.Parse(input[0]), write.HasError, write.ErrorInformation) + "device " + DeviceFloats(frame, variables, 0, 7) + "\n";
+            frame.Stop();
+            return text;
+        }
+
+        /// <summary>
+        /// Has the standard concentration function fit the density of the carrier and of the product over temperature
+        /// and write the coefficients to the set. Input as for rcct4concentrationwrite.
+        /// </summary>
+        private static WriteStandardCoefficientsDtmResponseMessage StandardWrite(IYDtmFunction function, Guid invokeId, string revision, string[] input)
+        {
             var request = new Rcct4StandardCalculationRequestMessage
             {
-                Revision = "RCCT4", XUnit = EnumUnit.kUnitDegC, YUnit = EnumUnit.kUnitKgCum,
+                Revision = revision, XUnit = EnumUnit.kUnitDegC, YUnit = EnumUnit.kUnitKgCum,
                 ReferenceTemperature = decimal.Parse(input[2], CultureInfo.InvariantCulture),
             };
             var fluids = string.Join(" ", input.Skip(3)).Split('/');
@@ -235,13 +264,10 @@ namespace FdtFrame.Jobs
                 request.IDReferences.Add(new IDReference { ID = i, Label = i == 0 ? "Carrier" : "Product" });
                 request.CalculationData.Add(new Calculation(RcctJobs.Pairs(fluids[i].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))) { ID = i });
             }
-            UserInterfaceFunctionComponent ui;
-            var function = frame.OpenOnlineFunction(7000, out ui);
-            var result = (Rcct4StandardCalculationResponseMessage)((ConcentrationDtmResponseMessage)Frame.SendToFunction(function, new ConcentrationDtmRequestMessage(ui.InvokeId, request))).RcctBaseResponseMessage;
+            var result = (Rcct4StandardCalculationResponseMessage)((ConcentrationDtmResponseMessage)Frame.SendToFunction(function, new ConcentrationDtmRequestMessage(invokeId, request))).RcctBaseResponseMessage;
             var coefficients = result.Results.Select(r => new StandardCoefficientInfo(r.CoefA, r.CoefB, r.ReferenceDensity)).ToList();
-            var write = (WriteStandardCoefficientsDtmResponseMessage)Frame.SendToFunction(function, new WriteStandardCoefficientsDtmRequestMessage(ui.InvokeId,
+            return (WriteStandardCoefficientsDtmResponseMessage)Frame.SendToFunction(function, new WriteStandardCoefficientsDtmRequestMessage(invokeId,
                 new SetInfoArgs(int.Parse(input[0]), input[1]), (float)request.ReferenceTemperature, new StandardCoefficientArgs(coefficients[0], coefficients[coefficients.Count - 1])));
-            return ConcentrationReadBack(frame, function, ui, int.Parse(input[0]), variables, write.HasError, write.ErrorInformation);
         }
 
         /// <summary>
@@ -271,24 +297,42 @@ namespace FdtFrame.Jobs
             var variables = ConcentrationVariables(frame, "RCCT3AdvParameters.xml", "RCCT3CommonParameters.xml");
             var numbers = Enumerable.Range(1, 6).Select(n => new[] { (byte)(n >> 8), (byte)n }).ToArray();
             frame.Device.DefineHartRecords(DemoDevice.ParameterReadCommand, numbers[0], numbers.Skip(1).ToArray());
-            frame.Start(DatasetState.DatasetCreate);
-            frame.GoOnline();
-            var function = new Welbetor.IA.Rcct4.Dtm.Function.Concentration.RCCT3AdvancedDtmFunction();
-            function.Initialize(((DeviceDtm.Dtm.YDtmFunctionsManager)frame.Model.DtmFunctionsManager).GetYFunctionAdaptor);
             var invokeId = Guid.NewGuid();
+            var function = OpenRcct3Function(frame, new Welbetor.IA.Rcct4.Dtm.Function.Concentration.RCCT3AdvancedDtmFunction());
             var write = AdvancedWrite(function, invokeId, "RCCT3", input);
-            var check = (ReadCoefficientDtmResponseMessage)Frame.SendToFunction(function, new ReadCoefficientDtmRequestMessage(invokeId, int.Parse(input[0])));
-            var text = string.Format("function: {0}\nwrite: {1}\nread: has coefficients: {2}\n", function.GetType().FullName,
-                write.HasError ? "failed " + (write.ErrorInformation == null ? "" : write.ErrorInformation.Message.Split('\n')[0]) : "ok", check == null ? "no answer" : check.HasCoefficient.ToString());
+            var text = Rcct3ReadBack(function, invokeId, int.Parse(input[0]), write.HasError, write.ErrorInformation);
             byte[] data;
             for (byte index = 0; index < string.Join(" ", input.Skip(2)).Split('/').Length; index++)
             {
                 frame.Device.Hart(DemoDevice.ParameterWriteCommand, numbers[0].Concat(new[] { index }).ToArray(), out data);
-                text += string.Format("device {0} = {1}: ", variables[0].Item1, index) + string.Join(", ", Enumerable.Range(1, 5).Select(i => string.Format(CultureInfo.InvariantCulture, "{0} = {1}",
-                    variables[i].Item1, BitConverter.ToSingle(Device(frame, i).Reverse().ToArray(), 0)))) + "\n";
+                text += string.Format("device {0} = {1}: ", variables[0].Item1, index) + DeviceFloats(frame, variables, 1, 5) + "\n";
             }
             frame.Stop();
             return text;
+        }
+
+        /// <summary>Goes online and initializes the RCCT3 function on the device model's function adaptor.</summary>
+        private static IYDtmFunction OpenRcct3Function(Frame frame, IYDtmFunction function)
+        {
+            frame.Start(DatasetState.DatasetCreate);
+            frame.GoOnline();
+            function.Initialize(((DeviceDtm.Dtm.YDtmFunctionsManager)frame.Model.DtmFunctionsManager).GetYFunctionAdaptor);
+            return function;
+        }
+
+        /// <summary>Prints the write's result and the RCCT3 function's check of the coefficients.</summary>
+        private static string Rcct3ReadBack(IYDtmFunction function, Guid invokeId, int set, bool hasError, ErrorInformation error)
+        {
+            var check = (ReadCoefficientDtmResponseMessage)Frame.SendToFunction(function, new ReadCoefficientDtmRequestMessage(invokeId, set));
+            return string.Format("function: {0}\nwrite: {1}\nread: has coefficients: {2}\n", function.GetType().FullName,
+                hasError ? "failed " + (error == null ? "" : error.Message.Split('\n')[0]) : "ok", check == null ? "no answer" : check.HasCoefficient.ToString());
+        }
+
+        /// <summary>The float variables of the given indexes (from 0) as the device holds them: "name = value, ...".</summary>
+        private static string DeviceFloats(Frame frame, List<Tuple<string, ValueType, uint>> variables, int start, int count)
+        {
+            return string.Join(", ", Enumerable.Range(start, count).Select(i => string.Format(CultureInfo.InvariantCulture, "{0} = {1}",
+                variables[i].Item1, BitConverter.ToSingle(Device(frame, i).Reverse().ToArray(), 0))));
         }
 
         /// <summary>
