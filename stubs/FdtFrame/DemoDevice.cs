@@ -179,11 +179,31 @@ namespace FdtFrame
                         new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = ParameterReadCommand, transaction = n, type = (uint)CommandType.Read, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>() },
                         new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = ParameterWriteCommand, transaction = n, type = (uint)CommandType.Write, indexes = YddsHMemory.List<__MIDL___MIDL_itf_yddsH_0001_0064_0051>() }),
                 });
-                frame.Device.SetHartData(ParameterReadCommand, new[] { (byte)(n >> 8), (byte)n }, new[] { (byte)(n >> 8), (byte)n }.Concat(new byte[v.Item3]).ToArray());
+                SetParameter(frame, (int)n - 1, new byte[v.Item3]);
             }
             dd.AddItem(0x5150, "read_parameter", (uint)ItemType.COMMAND, CommandOf(0x5150, ParameterReadCommand, CommandType.Read, reads));
             dd.AddItem(0x5151, "write_parameter", (uint)ItemType.COMMAND, CommandOf(0x5151, ParameterWriteCommand, CommandType.Write, writes));
             frame.Device.WriteReadPairs[ParameterWriteCommand] = ParameterReadCommand;
+        }
+
+        /// <summary>The two-byte number of the parameter of the given index (from 0) that AddParameters gave, as commands 150/151 send it.</summary>
+        internal static byte[] Number(int index)
+        {
+            return new[] { (byte)((index + 1) >> 8), (byte)(index + 1) };
+        }
+
+        /// <summary>Sets the value the device holds for the parameter of the given index (from 0) that AddParameters gave.</summary>
+        public static void SetParameter(Frame frame, int index, byte[] value)
+        {
+            frame.Device.SetHartData(ParameterReadCommand, Number(index), Number(index).Concat(value).ToArray());
+        }
+
+        /// <summary>The value of the parameter of the given index (from 0) that AddParameters gave, as the device holds it.</summary>
+        public static byte[] Parameter(Frame frame, int index)
+        {
+            byte[] data;
+            frame.Device.Hart(ParameterReadCommand, Number(index), out data);
+            return data.Skip(2).ToArray();
         }
 
         /// <summary>Gives a variable of the frame's HART DD its enumeration: the values (codes) and their labels.</summary>

@@ -73,16 +73,16 @@ namespace FdtFrame.Jobs
             DemoDevice.SetEnums("density_unit", Tuple.Create(92u, "kg/m3"));
             foreach (var pair in input.Skip(6).Select(p => p.Split('=')))
             {
-                int n = Array.FindIndex(HartVariables, v => v.Item1 == pair[0]) + 1;
-                var value = HartVariables[n - 1].Item2 == ValueType.FLOAT ? BitConverter.GetBytes(float.Parse(pair[1], CultureInfo.InvariantCulture)).Reverse() : new[] { byte.Parse(pair[1], CultureInfo.InvariantCulture) };
-                frame.Device.SetHartData(DemoDevice.ParameterReadCommand, new[] { (byte)(n >> 8), (byte)n }, new[] { (byte)(n >> 8), (byte)n }.Concat(value).ToArray());
+                int n = Array.FindIndex(HartVariables, v => v.Item1 == pair[0]);
+                var value = HartVariables[n].Item2 == ValueType.FLOAT ? BitConverter.GetBytes(float.Parse(pair[1], CultureInfo.InvariantCulture)).Reverse() : new[] { byte.Parse(pair[1], CultureInfo.InvariantCulture) };
+                DemoDevice.SetParameter(frame, n, value.ToArray());
             }
             UserInterfaceFunctionComponent ui;
             var function = frame.OpenOnlineFunction(OfcFunctionId, out ui);
             var text = string.Format("function {0}: {1}\n", OfcFunctionId, function.GetType().FullName);
             text += Execute(request => ((OfcDtmResponseMessage)Frame.SendToFunction(function, new OfcDtmRequestMessage(ui.InvokeId, request))).OfcResponseMessage, input);
             frame.CloseFunction(ui);
-            return text + "device: " + string.Join(", ", new[] { 0, 3, 5, 7 }.Select(i => HartVariables[i].Item1 + " " + Program.Hex(Rcct4Jobs.Device(frame, i)))) + "\n";
+            return text + "device: " + string.Join(", ", new[] { 0, 3, 5, 7 }.Select(i => HartVariables[i].Item1 + " " + Program.Hex(DemoDevice.Parameter(frame, i)))) + "\n";
         }
 
         /// <summary>

@@ -504,7 +504,7 @@ namespace FdtFrame.Jobs
             var status = ((Dictionary<string, string>)model.GetType().GetProperty("SpecificStatusVariable").GetValue(model, null)).Values.ToList();
             var names = variables.Values.Concat(status).ToList();
             DemoDevice.AddParameters(frame, names.Select(n => IsPoint(n) ? Tuple.Create(n, Welbetor.Dds.Hart.ValueType.FLOAT, 4u) : Tuple.Create(n, Welbetor.Dds.Hart.ValueType.UNSIGNED, 1u)).ToArray());
-            frame.Device.SetHartData(DemoDevice.ParameterReadCommand, new byte[] { 0, (byte)names.Count }, new byte[] { 0, (byte)names.Count, Convert.ToByte(input.Last(), 16) });
+            DemoDevice.SetParameter(frame, names.Count - 1, new[] { Convert.ToByte(input.Last(), 16) });
             Frame.Call(frame.Model, "ProcessCreateDevice", new CreateDeviceRequestMessage(DeviceDtm.Dtm.KnownFunctions.OnlineParameters.Id));
             var points = input.Take(input.Length - 1).Select(p => p.Split(':')).ToList();
             var download = new Dictionary<string, byte[]> { { variables["num_of_points"], new[] { (byte)points.Count } } };

@@ -87,7 +87,7 @@ namespace FdtFrame.Jobs
             var text = string.Format("function {0}: {1}\nwrite: {2}\n", 7012, function.GetType().FullName, response.IsSuccessed ? "ok" : "failed");
             for (int i = 0; i < names.Length; i++)
             {
-                text += string.Format(CultureInfo.InvariantCulture, "device {0} = {1}\n", names[i], BitConverter.ToSingle(Device(frame, i).Reverse().ToArray(), 0));
+                text += string.Format(CultureInfo.InvariantCulture, "device {0} = {1}\n", names[i], BitConverter.ToSingle(DemoDevice.Parameter(frame, i).Reverse().ToArray(), 0));
             }
             frame.CloseFunction(ui);
             return text;
@@ -100,13 +100,13 @@ namespace FdtFrame.Jobs
         public static string Rcct4Verification(Frame frame, string[] input)
         {
             DemoDevice.AddParameters(frame, Tuple.Create("PROTECTION_key_code", ValueType.UNSIGNED, (uint)2), Tuple.Create("TUHC_RESULT_current_result_number", ValueType.UNSIGNED, (uint)1));
-            frame.Device.SetHartData(DemoDevice.ParameterReadCommand, new byte[] { 0, 1 }, new byte[] { 0, 1, 0, 0 });
-            frame.Device.SetHartData(DemoDevice.ParameterReadCommand, new byte[] { 0, 2 }, new byte[] { 0, 2, Convert.ToByte(input[0]) });
+            DemoDevice.SetParameter(frame, 0, new byte[] { 0, 0 });
+            DemoDevice.SetParameter(frame, 1, new[] { Convert.ToByte(input[0]) });
             UserInterfaceFunctionComponent ui;
             var function = frame.OpenOnlineFunction(7013, out ui);
             var invokeId = ui.InvokeId;
             var response = (ReadCurrentResultNoResponseMessage)Frame.SendToFunction(function, new ReadCurrentResultNoRequestMessage(invokeId));
-            var key = Device(frame, 0);
+            var key = DemoDevice.Parameter(frame, 0);
             var text = string.Format("function {0}: {1}\n", 7013, function.GetType().FullName);
             // The function takes the number from an FF integer value; the HART device model gives an unsigned one (UIntValue), which it reads as 0.
             text += string.Format("read: {0}, current result number {1}\ndevice PROTECTION_key_code = {2} after {3} writes\n", response.IsSuccessed ? "ok" : "failed", response.TuHCCurrentResultNumber, key[0] << 8 | key[1], frame.Device.ConfigChangeCounter);
@@ -150,7 +150,7 @@ namespace FdtFrame.Jobs
             var invokeId = ui.InvokeId;
             var response = (RestoreParametersResponse)Frame.SendToFunction(function,
                 new RestoreParametersRequest(invokeId, input[0], (BackupScope)Enum.Parse(typeof(BackupScope), input[1])));
-            var key = Device(frame, 0);
+            var key = DemoDevice.Parameter(frame, 0);
             frame.CloseFunction(ui);
             return string.Format("function {0}: {1}\nrestore: {2} {3}\ndevice PROTECTION_key_code = {4}\n", 7004, function.GetType().FullName,
                 response.IsSucessuful ? "ok" : "failed", (response.Details ?? "").Split('\n')[0], key[0] << 8 | key[1]);
@@ -211,7 +211,7 @@ namespace FdtFrame.Jobs
             {
                 text += string.Format(CultureInfo.InvariantCulture, "order {0} {1} = {2}\n", p.DownloadOrder, p.DDVariableName, p.Value is EnumEntryStub ? ((EnumEntryStub)p.Value).Index : p.Value);
             }
-            var key = Device(frame, 0);
+            var key = DemoDevice.Parameter(frame, 0);
             frame.CloseFunction(ui);
             return text + string.Format("device PROTECTION_key_code = {0} after {1} writes\n", key[0] << 8 | key[1], frame.Device.ConfigChangeCounter);
         }
@@ -295,7 +295,7 @@ namespace FdtFrame.Jobs
         public static string Rcct3AdvancedConcentrationWrite(Frame frame, string[] input)
         {
             var variables = ConcentrationVariables(frame, "RCCT3AdvParameters.xml", "RCCT3CommonParameters.xml");
-            var numbers = Enumerable.Range(1, 6).Select(n => new[] { (byte)(n >> 8), (byte)n }).ToArray();
+            var numbers = Enumerable.Range(0, 6).Select(DemoDevice.Number).ToArray();
             frame.Device.DefineHartRecords(DemoDevice.ParameterReadCommand, numbers[0], numbers.Skip(1).ToArray());
             var invokeId = Guid.NewGuid();
             var function = OpenRcct3Function(frame, new Welbetor.IA.Rcct4.Dtm.Function.Concentration.RCCT3AdvancedDtmFunction());
@@ -332,7 +332,7 @@ namespace FdtFrame.Jobs
         private static string DeviceFloats(Frame frame, List<Tuple<string, ValueType, uint>> variables, int start, int count)
         {
             return string.Join(", ", Enumerable.Range(start, count).Select(i => string.Format(CultureInfo.InvariantCulture, "{0} = {1}",
-                variables[i].Item1, BitConverter.ToSingle(Device(frame, i).Reverse().ToArray(), 0))));
+                variables[i].Item1, BitConverter.ToSingle(DemoDevice.Parameter(frame, i).Reverse().ToArray(), 0))));
         }
 
         /// <summary>
@@ -381,7 +381,7 @@ namespace FdtFrame.Jobs
                 sets == null ? "no answer" : string.Join(", ", sets.SetInfo.Select(s => s.SetNumber + " " + s.SetName)));
             for (int i = 0; i < variables.Count; i++)
             {
-                var value = Device(frame, i);
+                var value = DemoDevice.Parameter(frame, i);
                 if (variables[i].Item1.EndsWith("_set" + set) && value.Any(b => b != 0))
                 {
                     text += string.Format(CultureInfo.InvariantCulture, "device {0} = {1}\n", variables[i].Item1, variables[i].Item2 == ValueType.FLOAT ? (object)BitConverter.ToSingle(value.Reverse().ToArray(), 0)
@@ -418,8 +418,7 @@ namespace FdtFrame.Jobs
             var changes = input.Skip(1).Where(p => p.Split('=')[0].Contains('.')).ToList();
             foreach (var p in input.Skip(1).Except(changes))
             {
-                var number = new[] { (byte)((names.IndexOf(p.Split('=')[0]) + 1) >> 8), (byte)(names.IndexOf(p.Split('=')[0]) + 1) };
-                frame.Device.SetHartData(DemoDevice.ParameterReadCommand, number, number.Concat(QualeNorJobs.Bytes(p.Split('=')[1])).ToArray());
+                DemoDevice.SetParameter(frame, names.IndexOf(p.Split('=')[0]), QualeNorJobs.Bytes(p.Split('=')[1]));
             }
             frame.Ui = new FrameDialogs();
             UserInterfaceFunctionComponent ui;
@@ -458,14 +457,6 @@ namespace FdtFrame.Jobs
         {
             return type == Datatype.Float ? Tuple.Create(name, ValueType.FLOAT, (uint)4) : type == Datatype.Enumerator ? Tuple.Create(name, ValueType.ENUMERATED, (uint)1)
                 : type == Datatype.UInt ? Tuple.Create(name, ValueType.UNSIGNED, (uint)1) : Tuple.Create(name, ValueType.ASCII, (uint)16);
-        }
-
-        /// <summary>The value of the variable of the given index (from 0) as the device holds it.</summary>
-        internal static byte[] Device(Frame frame, int index)
-        {
-            byte[] data;
-            frame.Device.Hart(DemoDevice.ParameterReadCommand, new[] { (byte)((index + 1) >> 8), (byte)(index + 1) }, out data);
-            return data.Skip(2).ToArray();
         }
     }
 }
