@@ -75,9 +75,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     }
                     break;
                 case Datatype.Integer:
-                    // The unboxing cast throws InvalidCastException unless the value is boxed as
-                    // uint.
-                    uint intVal = (uint)dv.Value;
+                    // The unboxing cast takes the int that an IntValue holds.
+                    int intVal = (int)dv.Value;
                     value = intVal.ToString();
                     break;
                 // These types, and any not listed, return an empty string.

@@ -149,8 +149,8 @@ namespace FdtFrame
         /// <summary>
         /// Gives the frame's HART DD the variables (number 1, 2, ... in order), each read by command 150 and written by
         /// command 151 with its two-byte number, and makes the device pair the two commands (its values start at 0).
-        /// Unsigned variables show without decimals as ".0f": the device model prints a written value in its display
-        /// format, an integer one through msvcrt.dll swprintf, which crashes under Mono.
+        /// Unsigned and integer variables show without decimals as ".0f": the device model prints a written value in its
+        /// display format, an integer one through msvcrt.dll swprintf, which crashes under Mono.
         /// </summary>
         public static void AddParameters(Frame frame, params Tuple<string, ValueType, uint>[] variables)
         {
@@ -164,7 +164,7 @@ namespace FdtFrame
                 dd.AddItem(id, v.Item1, (uint)ItemType.VARIABLE, YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0013
                 {
                     id = id, sym_name = YddsHMemory.String(v.Item1), label = YddsHMemory.String(v.Item1), help = YddsHMemory.String(v.Item1),
-                    type = (uint)v.Item2, size = v.Item3, unit = YddsHMemory.String(null), display = YddsHMemory.String(v.Item2 == ValueType.UNSIGNED ? ".0f" : ""), scale = 1,
+                    type = (uint)v.Item2, size = v.Item3, unit = YddsHMemory.String(null), display = YddsHMemory.String(v.Item2 == ValueType.UNSIGNED || v.Item2 == ValueType.INTEGER ? ".0f" : ""), scale = 1,
                     enums = YddsHMemory.List<YDDSH_ENUM_VALUE>(),
                 }));
                 var number = new[] { Packet(CommandDataType.Const, 0, n >> 8), Packet(CommandDataType.Const, 0, n & 0xFF) };

@@ -20,15 +20,6 @@ using Xunit;
 
 namespace Welbetor.Tests
 {
-    /// <summary>A device value of Datatype.Integer, which DataConvertor reads as a boxed uint.</summary>
-    internal sealed class DeviceIntegerValue : DataValue<uint>
-    {
-        public DeviceIntegerValue(uint value) : base(Datatype.Integer)
-        {
-            Value = value;
-        }
-    }
-
     /// <summary>
     /// Rcct4 parts 224 (VerificationDtmFunction3), 233 (handler creators), 234 (embedded parameter
     /// configuration) and 230 (event status handler), run against the parameter memory of StoreAdaptor.
@@ -51,7 +42,7 @@ namespace Welbetor.Tests
         {
             var adaptor = new StoreAdaptor();
             // TUHC_RESULT_current_result_number is parameter 7002071 of VerificationParameters3.xml.
-            adaptor.Store.Values["TUHC_RESULT_current_result_number"] = new DeviceIntegerValue(7u);
+            adaptor.Store.Values["TUHC_RESULT_current_result_number"] = new IntValue(7);
             var function = new VerificationDtmFunction3();
             function.Initialize(adaptor);
 
