@@ -225,7 +225,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                             || param.Block == null)
                             && 0 == string.Compare(d.ParameterName, param.ItemName ?? "")
                             && 0 == string.Compare(d.SymbolName, param.SymbolName)
-                            && (0 == string.Compare(d.ElementName, param.ElementName ?? "0") || ("0" == d.ElementName)))
+                            && (0 == string.Compare(d.ElementName, param.ElementName ?? "") || ("0" == d.ElementName)))
                         {
                             return true;
                         }

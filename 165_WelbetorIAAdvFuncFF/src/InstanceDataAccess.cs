@@ -209,10 +209,10 @@ namespace Welbetor.IA.AdvFunc.FF
                 // SymbolName must equal the parameter ID (null ID compares as empty). Otherwise
                 // the block tag must equal the block name when the parameter has a block (any tag
                 // matches when it has none), and ParameterName, SymbolName and ElementName must
-                // all match. A null ElementName is compared as "0", and a stored ElementName of
+                // all match. A null ElementName is compared as empty, and a stored ElementName of
                 // "0" matches any element. The first match in restore order wins, so duplicates
                 // after it are never read.
-                Interfaces.ParameterInfo dsItem = dataSet.Where(d => d != null && param != null && ((string.Compare(d.SymbolName, param.ID ?? "") == 0 && param.Type == ParameterValueType.Custom) || (((param.Block != null && string.Compare(d.BlockTag, param.Block.Name.ToString()) == 0) || param.Block == null) && string.Compare(d.ParameterName, param.ItemName ?? "") == 0 && string.Compare(d.SymbolName, param.SymbolName) == 0 && (string.Compare(d.ElementName, param.ElementName ?? "0") == 0 || d.ElementName == "0")))).FirstOrDefault();
+                Interfaces.ParameterInfo dsItem = dataSet.Where(d => d != null && param != null && ((string.Compare(d.SymbolName, param.ID ?? "") == 0 && param.Type == ParameterValueType.Custom) || (((param.Block != null && string.Compare(d.BlockTag, param.Block.Name.ToString()) == 0) || param.Block == null) && string.Compare(d.ParameterName, param.ItemName ?? "") == 0 && string.Compare(d.SymbolName, param.SymbolName) == 0 && (string.Compare(d.ElementName, param.ElementName ?? "") == 0 || d.ElementName == "0")))).FirstOrDefault();
 
                 // When no stored entry matches, or its text does not parse for the parameter's
                 // type, DataValue is null and the response still carries no error.
@@ -499,9 +499,7 @@ namespace Welbetor.IA.AdvFunc.FF
                 // blockless parameter matches any tag.
                 parameterInfo.BlockTag = param.Block == null ? string.Empty : param.Block.Name.ToString();
                 parameterInfo.SymbolName = param.SymbolName;
-                // A null element name is stored as empty. The read match maps a null ElementName
-                // to "0" instead, so such an entry only matches a blockless parameter through the
-                // "0" rule if the stored text is "0".
+                // A null element name is stored as empty, as the read match compares it.
                 parameterInfo.ElementName = param.ElementName ?? string.Empty;
                 parameterInfo.ParameterName = param.ItemName;
                 parameterInfo.Value = DataValueToString(request.Value);

@@ -35,10 +35,13 @@ namespace Welbetor.Tests
         }
 
         [Fact]
-        public void FfDataSetStoresAnFfParameterUnderItsBlockAndSymbolAsGeneralNumberText()
+        public void FfDataSetStoresFfParametersUnderTheirBlockAndSymbolAndLoadsThemBack()
         {
-            Assert.Contains("data set row: block 'FCB', parameter '', element '', symbol 'SK20': 0.125\n",
-                FdtFrame.Program.Run("ffdataset", "QualeNor 375D", "SENSOR_CONSTANT_sk20=0.125"));
+            Assert.Equal("save SENSOR_CONSTANT_sk20: ok\nsave tag: ok\n" +
+                "data set row: block 'FCB', parameter '', element '', symbol 'SK20': 0.125\n" +
+                "data set row: block 'MTB', parameter '', element '', symbol 'TAG': FT-101\n" +
+                "load SENSOR_CONSTANT_sk20: 0.125\nload tag: \"FT-101\"\n",
+                FdtFrame.Program.Run("ffdataset", "QualeNor 375D", "SENSOR_CONSTANT_sk20=0.125", "tag=FT-101"));
         }
 
         [Fact]
