@@ -100,15 +100,8 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4FfBackup(Frame frame, string[] input)
         {
-            var builder = new BackupParameterFFParameterInfoBuilder(false);
-            foreach (var p in builder.GetParameterInfo().Values)
-            {
-                frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
-            }
-            CommInterface.SetDevice(frame.Device);
-            var access = Adaptor(builder).DeviceDataAccess;
-            access.EndWrite(access.BeginWrite(input.Skip(1).Select(pair => new WriteRequestInfo(Guid.NewGuid(), new Parameter(Id(pair), ""))
-                { Value = Value(builder.GetParameterInfo()[Id(pair)], pair.Substring(pair.IndexOf('=') + 1)) }).ToList(), null, null, null));
+            var builder = Connect(frame);
+            WriteDevice(builder, input.Skip(1));
             var function = new BackupParametersDtmFunctionAdaptor();
             function.Initialize(Host());
             var backup = (BackupParametersResponse)Frame.SendToFunction(function, new BackupParametersRequest(Guid.NewGuid(), BackupScope.Both));
@@ -128,6 +121,70 @@ namespace FdtFrame.Jobs
             frame.Device.Read("MTB", "DEVICE_KEY", "", out key);
             CommInterface.SetDevice(null);
             return text + "device MTB.DEVICE_KEY = " + Program.Hex(key) + "\n";
+        }
+
+        /// <summary>
+        /// Download of user (function 7009, 0x1B61) or sensor parameters (7010, 0x1B62) on FF: the functions of part
+        /// 188's FunctionManager (part 225's adaptors over part 221's FF functions and ConfigParameters_FF.xml). The
+        /// device values given first are written and backed up to the file as rcct4ffbackup does, then the values after
+        /// "/" change the device; the download function checks the file against the device and, where the check passes
+        /// as the download screen judges it (I/O type, units, sensor type), writes the file's values in the table's
+        /// download order in service mode; the backup function reads them back. Input: the file, UserParameters or
+        /// SensorParameters, id=value pairs, "/", id=value pairs.
+        /// </summary>
+        public static string Rcct4FfDownloadParameters(Frame frame, string[] input)
+        {
+            var builder = Connect(frame);
+            var change = Array.IndexOf(input, "/");
+            WriteDevice(builder, input.Skip(2).Take(change - 2));
+            var backup = new BackupParametersDtmFunctionAdaptor();
+            backup.Initialize(Host());
+            var data = (BackupParametersResponse)Frame.SendToFunction(backup, new BackupParametersRequest(Guid.NewGuid(), BackupScope.Both));
+            var saved = (BackupToFileResponse)Frame.SendToFunction(backup, new BackupToFileRequest(Guid.NewGuid(), input[0], data.BackupData));
+            WriteDevice(builder, input.Skip(change + 1));
+            var sensor = input[1] == BackupScope.SensorParameters.ToString();
+            var id = sensor ? 0x1B62 : 0x1B61;
+            var function = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.FunctionManager().FunctionItems.Single(f => f.FunctionId == id).CreateBLFunction();
+            function.Initialize(Host());
+            var check = (RestoreParametersResponse)Frame.SendToFunction(function, new RestoreParametersRequest(Guid.NewGuid(), input[0], sensor ? BackupScope.SensorParameters : BackupScope.UserParameters));
+            var refused = !check.IsSucessuful ? "check failed" : !sensor && check.IsIOTypeMismatch ? "I/O type mismatch" : !sensor && !check.IsUnitsCompatible ? "units incompatible"
+                : check.IsSensorTypeMismatch ? "sensor type mismatch" : null;
+            var response = refused == null ? (ConfirmedDownloadResponse)Frame.SendToFunction(function, new ConfirmedDownloadRequest(Guid.NewGuid()) { BackupFileLocation = input[0] }) : null;
+            var read = (BackupParametersResponse)Frame.SendToFunction(backup, new BackupParametersRequest(Guid.NewGuid(), BackupScope.Both));
+            var text = string.Format("function {0}: {1}\nsave: {2}\ncheck: {3}, sensor type mismatch {4}, I/O type mismatch {5}, units compatible {6}\ndownload: {7}\nread back: {8}\n",
+                id, function.GetType().FullName, saved.IsSucessuful ? "ok" : "failed", check.IsSucessuful ? "ok" : "failed " + check.Details, check.IsSensorTypeMismatch, check.IsIOTypeMismatch,
+                check.IsUnitsCompatible, refused != null ? "refused, " + refused : response.IsSucessuful ? "ok" : "failed " + response.Details, read.IsSucessuful ? "ok" : "failed");
+            foreach (var p in read.IsSucessuful ? (sensor ? read.BackupData.SensorParameters : read.BackupData.UserParameters).Where(p => p.DownloadOrder.HasValue).OrderBy(p => p.DownloadOrder) : Enumerable.Empty<RcctConfigParametersInfo>())
+            {
+                text += string.Format(CultureInfo.InvariantCulture, "order {0} {1} = {2}\n", p.DownloadOrder, p.DDVariableName, p.Value is EnumEntryStub ? ((EnumEntryStub)p.Value).Index : p.Value);
+            }
+            byte[] key;
+            frame.Device.Read("MTB", "DEVICE_KEY", "", out key);
+            CommInterface.SetDevice(null);
+            return text + "device MTB.DEVICE_KEY = " + Program.Hex(key) + "\n";
+        }
+
+        /// <summary>
+        /// Gives the device stand-in the parameters of the backup table (ConfigParameters_FF.xml, zero) and connects
+        /// CommInterface to it; returns the table.
+        /// </summary>
+        private static IParameterInfoBuilder Connect(Frame frame)
+        {
+            var builder = new BackupParameterFFParameterInfoBuilder(false);
+            foreach (var p in builder.GetParameterInfo().Values)
+            {
+                frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
+            }
+            CommInterface.SetDevice(frame.Device);
+            return builder;
+        }
+
+        /// <summary>Writes the values (id=value) through the table's FF device data access.</summary>
+        private static void WriteDevice(IParameterInfoBuilder builder, IEnumerable<string> pairs)
+        {
+            var access = Adaptor(builder).DeviceDataAccess;
+            access.EndWrite(access.BeginWrite(pairs.Select(pair => new WriteRequestInfo(Guid.NewGuid(), new Parameter(Id(pair), ""))
+                { Value = Value(builder.GetParameterInfo()[Id(pair)], pair.Substring(pair.IndexOf('=') + 1)) }).ToList(), null, null, null));
         }
 
         /// <summary>
