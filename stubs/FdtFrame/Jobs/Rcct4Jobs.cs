@@ -231,6 +231,34 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
+        /// Opens the standard concentration function 7000 online and has it read the units of a set as its download
+        /// does before the write (density, temperature and the set's concentration unit: 9031, 9032 and 9032 + set of
+        /// RCCT4CommonParameters.xml), then write the density and temperature units given (9037, 9038), as the download
+        /// does where they differ. Input: the set number, the density and temperature units to write (EnumUnit
+        /// names), then the unit codes the device holds (variable=code).
+        /// </summary>
+        public static string Rcct4ConcentrationUnits(Frame frame, string[] input)
+        {
+            var variables = ConcentrationVariables(frame, "RCCT4StdParameters.xml", "RCCT4CommonParameters.xml");
+            foreach (var p in input.Skip(3).Select(p => p.Split('=')))
+            {
+                DemoDevice.SetParameter(frame, variables.FindIndex(v => v.Item1 == p[0]), new[] { byte.Parse(p[1]) });
+            }
+            UserInterfaceFunctionComponent ui;
+            var function = frame.OpenOnlineFunction(7000, out ui);
+            var deviceTypeId = VersionUtility.GetDtmInformation(ui.GetDtmTypeInfo().ProductName).DeviceTypeId;
+            var read = (ReadDeviceUnitDtmResponseMessage)Frame.SendToFunction(function, new ReadDeviceUnitDtmRequestMessage(ui.InvokeId, int.Parse(input[0]), deviceTypeId));
+            var write = (WriteDensTempUnitDtmResponseMessage)Frame.SendToFunction(function, new WriteDensTempUnitDtmRequestMessage(ui.InvokeId,
+                (EnumUnit)Enum.Parse(typeof(EnumUnit), input[1]), (EnumUnit)Enum.Parse(typeof(EnumUnit), input[2])));
+            var text = string.Format("function {0}: {1}\nread units of set {2}: {3}\nwrite units: {4}\n", 7000, function.GetType().FullName, input[0],
+                read == null ? "no answer" : string.Format("density {0}, temperature {1}, concentration {2}", read.DensityUnit, read.TemperatureUnit, read.ConcentrationUnit),
+                write.HasError ? "failed " + write.ErrorInformation.Message : "ok");
+            text += string.Join(", ", new[] { "DENSITY_unit", "TemprtureUnit" }.Select(n => "device " + n + " = " + DemoDevice.Parameter(frame, variables.FindIndex(v => v.Item1 == n))[0])) + "\n";
+            frame.CloseFunction(ui);
+            return text;
+        }
+
+        /// <summary>
         /// As rcct4concentrationwrite, with the RCCT3 standard function (part 220; the RCCT3 device's AFP.config names it
         /// for 7000) on the device model's function adaptor: it writes the reference temperature and the coefficients
         /// to 2000 to 2006 of RCCT3StdParameters.xml. Prints the function's check (2002, EDFKO) and the values as the
