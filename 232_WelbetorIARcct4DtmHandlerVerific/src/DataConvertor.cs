@@ -74,6 +74,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                         value = string.IsNullOrEmpty(strValue) ? string.Empty : strValue;
                     }
                     break;
+                case Datatype.UInt:
                 case Datatype.Integer:
                     // The unboxing cast throws InvalidCastException unless the value is boxed as
                     // uint.

@@ -108,7 +108,6 @@ namespace FdtFrame.Jobs
             var response = (ReadCurrentResultNoResponseMessage)Frame.SendToFunction(function, new ReadCurrentResultNoRequestMessage(invokeId));
             var key = DemoDevice.Parameter(frame, 0);
             var text = string.Format("function {0}: {1}\n", 7013, function.GetType().FullName);
-            // The function takes the number from an FF integer value; the HART device model gives an unsigned one (UIntValue), which it reads as 0.
             text += string.Format("read: {0}, current result number {1}\ndevice PROTECTION_key_code = {2} after {3} writes\n", response.IsSuccessed ? "ok" : "failed", response.TuHCCurrentResultNumber, key[0] << 8 | key[1], frame.Device.ConfigChangeCounter);
             frame.CloseFunction(ui);
             return text;
