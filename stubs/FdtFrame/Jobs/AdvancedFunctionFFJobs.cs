@@ -21,6 +21,8 @@ using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
+using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
+using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF;
 
 namespace FdtFrame.Jobs
@@ -128,6 +130,32 @@ namespace FdtFrame.Jobs
             frame.Device.Read("MTB", "DEVICE_KEY", "", out key);
             CommInterface.SetDevice(null);
             return text + "device MTB.DEVICE_KEY = " + Program.Hex(key) + "\n";
+        }
+
+        /// <summary>
+        /// Verification on FF: the verification function as an FF device's AFP.config names it (part 225's
+        /// VerificationDtmFunctionAdaptor: part 224's function over the FF host and part 190's verification table)
+        /// refuses activation with the key (part 232's licence check); behind it, it reads the Tu/HC current result
+        /// number (ADTB.AD_TEST_96) in service mode (MTB.DEVICE_KEY 21325, then 0). Input: the current result number
+        /// the device holds, then the licence key.
+        /// </summary>
+        public static string Rcct4FfVerification(Frame frame, string[] input)
+        {
+            var parameters = new VerficationFFParameterInfoBuilder(false).GetParameterInfo();
+            var key = parameters["PROTECTION_key_code"];
+            var result = parameters["TUHC_HISTORY_current_result"];
+            frame.Device.Define(key.Block.Name, key.ParameterName, "", new byte[key.DataLength]);
+            frame.Device.Define(result.Block.Name, result.ParameterName, "", new[] { Convert.ToByte(input[0]) });
+            CommInterface.SetDevice(frame.Device);
+            var function = new VerificationDtmFunctionAdaptor();
+            function.Initialize(Host());
+            var activate = (ActivateDtmResponseMessage)Frame.SendToFunction(function, new ActivateDtmRequestMessage(Guid.NewGuid(), input.Length > 1 ? input[1] : ""));
+            var read = (ReadCurrentResultNoResponseMessage)Frame.SendToFunction(function, new ReadCurrentResultNoRequestMessage(Guid.NewGuid()));
+            byte[] held;
+            frame.Device.Read(key.Block.Name, key.ParameterName, "", out held);
+            CommInterface.SetDevice(null);
+            return string.Format("activate: {0}\nread: {1}, current result number {2}\ndevice MTB.DEVICE_KEY = {3}\n",
+                activate.IsActivated ? "activated" : "refused", read.IsSuccessed ? "ok" : "failed", read.TuHCCurrentResultNumber, Program.Hex(held));
         }
 
         /// <summary>
