@@ -147,9 +147,9 @@ namespace Welbetor.IA.AdvFunc.FF
                     return ProcessDateTimeByteArray(((DateTimeValue)value).Value, length);
                 case Dtm.AdvanceFunction.DataTypes.Datatype.String:
                     byte[] charValue = Encoding.ASCII.GetBytes(((StringValue)value).Value);
-                    // An empty string is sent as dataLen zero bytes, so the device field is
-                    // cleared instead of left unchanged.
-                    if (charValue.Length == 0) charValue = new byte[length];
+                    // A string shorter than dataLen is filled up with zero bytes to dataLen, the
+                    // parameter's length (an empty one clears the device field).
+                    if (charValue.Length < length) Array.Resize(ref charValue, length);
                     return charValue;
                 case Dtm.AdvanceFunction.DataTypes.Datatype.BinaryByteArray:
                     return ((BinaryByteArrayValue)value).Value;

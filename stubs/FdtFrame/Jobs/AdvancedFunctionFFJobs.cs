@@ -21,6 +21,8 @@ using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
+using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
+using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
 using Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF;
 
 namespace FdtFrame.Jobs
@@ -131,6 +133,42 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
+        /// Advanced concentration on FF: the function an FF device's AFP.config names for 7001 (part 225's
+        /// AdvancedDtmFunctionAdaptor: part 220's function over the FF host and part 190's advanced concentration table)
+        /// fits the concentration over the density at each temperature and writes the coefficients and the name to a
+        /// set of the device; then the function's check of the set and the set's name as the function reads them, and
+        /// the set's parameters that the device holds not 0 (a set outside 1 to 4 is refused: the device holds 0 in
+        /// every parameter of the table). Input as for rcct4advancedconcentrationwrite.
+        /// </summary>
+        public static string Rcct4FfAdvancedConcentrationWrite(Frame frame, string[] input)
+        {
+            var parameters = new AdvancedConcentrationFFParameterInfoBuilder(false).GetParameterInfo().Values;
+            foreach (var p in parameters)
+            {
+                frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
+            }
+            CommInterface.SetDevice(frame.Device);
+            var function = new AdvancedDtmFunctionAdaptor();
+            function.Initialize(Host());
+            var invokeId = Guid.NewGuid();
+            var set = int.Parse(input[0]);
+            var write = Rcct4Jobs.AdvancedWrite(function, invokeId, "RCCT4", input);
+            var check = (ReadCoefficientDtmResponseMessage)Frame.SendToFunction(function, new ReadCoefficientDtmRequestMessage(invokeId, set));
+            var name = ((ReadSetInfoDtmResponseMessage)Frame.SendToFunction(function, new ReadSetInfoDtmRequestMessage(invokeId))).SetInfo.FirstOrDefault(s => s.SetNumber == set);
+            var text = string.Format("write: {0}\nread: set {1} has coefficients: {2}, name {3}\n", write.HasError ? "failed" : "ok", set,
+                check == null ? "no answer" : check.HasCoefficient.ToString(), name == null ? "(none)" : "\"" + name.SetName + "\"");
+            Func<FFParameterInfo, byte[]> held = p => { byte[] value; frame.Device.Read(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", out value); return value; };
+            foreach (var p in parameters.Where(p => p.ID.EndsWith("_set" + set) && held(p).Any(b => b != 0)))
+            {
+                text += string.Format(CultureInfo.InvariantCulture, "device {0}.{1} ({2}) = {3}\n", p.Block.Name, p.ParameterName, p.ID, p.Type == ParameterValueType.Float ? (object)BitConverter.ToSingle(held(p).Reverse().ToArray(), 0)
+                    : p.Type == ParameterValueType.String ? "\"" + System.Text.Encoding.ASCII.GetString(held(p)).TrimEnd('\0') + "\"" : held(p)[0]);
+            }
+            text += parameters.All(p => held(p).All(b => b == 0)) ? "device: every parameter of the table holds 0\n" : "";
+            CommInterface.SetDevice(null);
+            return text;
+        }
+
+        /// <summary>
         /// The FF function adaptor that part 225's functions work with: the host's function adaptor (part 188's, over
         /// part 189's AdvanceFunctionAdaptor) wrapped with the function's parameter table.
         /// </summary>
@@ -139,11 +177,14 @@ namespace FdtFrame.Jobs
             return new FFFunctionAdaptor(Host(), builder);
         }
 
-        /// <summary>The host's function adaptor (part 188's, over part 189's AdvanceFunctionAdaptor).</summary>
+        /// <summary>
+        /// The host's function adaptor (part 188's, over part 189's AdvanceFunctionAdaptor with the online state that
+        /// part 189's FunctionController.SetFunctionAdaptor gives it: CommInterface's connection).
+        /// </summary>
         private static IFunctionAdaptor Host()
         {
             var host = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.AdvanceFunctionAdaptor.FunctionAdaptor();
-            host.Initialize(new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.AdvanceFunctionAdaptor());
+            host.Initialize(new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.AdvanceFunctionAdaptor { OnlinState = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.Controllers.OnlineStateAdaptor(null) });
             return host;
         }
 

@@ -339,7 +339,7 @@ namespace FdtFrame.Jobs
         /// Has the advanced concentration function fit the concentration over the density at each temperature and write
         /// the coefficients to the set. Input as for rcct4advancedconcentrationwrite.
         /// </summary>
-        private static WriteAdvancedCoefficientsDtmResponseMessage AdvancedWrite(IYDtmFunction function, Guid invokeId, string revision, string[] input)
+        internal static WriteAdvancedCoefficientsDtmResponseMessage AdvancedWrite(IYDtmFunction function, Guid invokeId, string revision, string[] input)
         {
             var request = new Rcct4AdvancedCalculationRequestMessage { Revision = revision, XUnit = EnumUnit.kUnitDegC, YUnit = EnumUnit.kUnitKgCum };
             var temperatures = string.Join(" ", input.Skip(2)).Split('/').Select(t => t.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).ToList();
