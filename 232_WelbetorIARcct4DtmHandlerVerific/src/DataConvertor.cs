@@ -74,10 +74,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                         value = string.IsNullOrEmpty(strValue) ? string.Empty : strValue;
                     }
                     break;
+                case Datatype.UInt:
                 case Datatype.Integer:
-                    // The unboxing cast takes the int that an IntValue holds.
-                    int intVal = (int)dv.Value;
-                    value = intVal.ToString();
+                    // An IntValue holds an int, a UIntValue a uint.
+                    value = dv.Value.ToString();
                     break;
                 // These types, and any not listed, return an empty string.
                 case Datatype.Enumerated:

@@ -21,6 +21,10 @@ using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
+using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
+using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
+using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
+using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Welbetor.IA.Rcct4.Dtm.Functions.Adaptor.FF;
 
 namespace FdtFrame.Jobs
@@ -100,15 +104,8 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4FfBackup(Frame frame, string[] input)
         {
-            var builder = new BackupParameterFFParameterInfoBuilder(false);
-            foreach (var p in builder.GetParameterInfo().Values)
-            {
-                frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
-            }
-            CommInterface.SetDevice(frame.Device);
-            var access = Adaptor(builder).DeviceDataAccess;
-            access.EndWrite(access.BeginWrite(input.Skip(1).Select(pair => new WriteRequestInfo(Guid.NewGuid(), new Parameter(Id(pair), ""))
-                { Value = Value(builder.GetParameterInfo()[Id(pair)], pair.Substring(pair.IndexOf('=') + 1)) }).ToList(), null, null, null));
+            var builder = Connect(frame);
+            WriteDevice(builder, input.Skip(1));
             var function = new BackupParametersDtmFunctionAdaptor();
             function.Initialize(Host());
             var backup = (BackupParametersResponse)Frame.SendToFunction(function, new BackupParametersRequest(Guid.NewGuid(), BackupScope.Both));
@@ -131,6 +128,132 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
+        /// Download of user (function 7009, 0x1B61) or sensor parameters (7010, 0x1B62) on FF: the functions of part
+        /// 188's FunctionManager (part 225's adaptors over part 221's FF functions and ConfigParameters_FF.xml). The
+        /// device values given first are written and backed up to the file as rcct4ffbackup does, then the values after
+        /// "/" change the device; the download function checks the file against the device and, where the check passes
+        /// as the download screen judges it (I/O type, units, sensor type), writes the file's values in the table's
+        /// download order in service mode; the backup function reads them back. Input: the file, UserParameters or
+        /// SensorParameters, id=value pairs, "/", id=value pairs.
+        /// </summary>
+        public static string Rcct4FfDownloadParameters(Frame frame, string[] input)
+        {
+            var builder = Connect(frame);
+            var change = Array.IndexOf(input, "/");
+            WriteDevice(builder, input.Skip(2).Take(change - 2));
+            var backup = new BackupParametersDtmFunctionAdaptor();
+            backup.Initialize(Host());
+            var data = (BackupParametersResponse)Frame.SendToFunction(backup, new BackupParametersRequest(Guid.NewGuid(), BackupScope.Both));
+            var saved = (BackupToFileResponse)Frame.SendToFunction(backup, new BackupToFileRequest(Guid.NewGuid(), input[0], data.BackupData));
+            WriteDevice(builder, input.Skip(change + 1));
+            var sensor = input[1] == BackupScope.SensorParameters.ToString();
+            var id = sensor ? 0x1B62 : 0x1B61;
+            var function = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.FunctionManager().FunctionItems.Single(f => f.FunctionId == id).CreateBLFunction();
+            function.Initialize(Host());
+            var check = (RestoreParametersResponse)Frame.SendToFunction(function, new RestoreParametersRequest(Guid.NewGuid(), input[0], sensor ? BackupScope.SensorParameters : BackupScope.UserParameters));
+            var refused = !check.IsSucessuful ? "check failed" : !sensor && check.IsIOTypeMismatch ? "I/O type mismatch" : !sensor && !check.IsUnitsCompatible ? "units incompatible"
+                : check.IsSensorTypeMismatch ? "sensor type mismatch" : null;
+            var response = refused == null ? (ConfirmedDownloadResponse)Frame.SendToFunction(function, new ConfirmedDownloadRequest(Guid.NewGuid()) { BackupFileLocation = input[0] }) : null;
+            var read = (BackupParametersResponse)Frame.SendToFunction(backup, new BackupParametersRequest(Guid.NewGuid(), BackupScope.Both));
+            var text = string.Format("function {0}: {1}\nsave: {2}\ncheck: {3}, sensor type mismatch {4}, I/O type mismatch {5}, units compatible {6}\ndownload: {7}\nread back: {8}\n",
+                id, function.GetType().FullName, saved.IsSucessuful ? "ok" : "failed", check.IsSucessuful ? "ok" : "failed " + check.Details, check.IsSensorTypeMismatch, check.IsIOTypeMismatch,
+                check.IsUnitsCompatible, refused != null ? "refused, " + refused : response.IsSucessuful ? "ok" : "failed " + response.Details, read.IsSucessuful ? "ok" : "failed");
+            foreach (var p in read.IsSucessuful ? (sensor ? read.BackupData.SensorParameters : read.BackupData.UserParameters).Where(p => p.DownloadOrder.HasValue).OrderBy(p => p.DownloadOrder) : Enumerable.Empty<RcctConfigParametersInfo>())
+            {
+                text += string.Format(CultureInfo.InvariantCulture, "order {0} {1} = {2}\n", p.DownloadOrder, p.DDVariableName, p.Value is EnumEntryStub ? ((EnumEntryStub)p.Value).Index : p.Value);
+            }
+            byte[] key;
+            frame.Device.Read("MTB", "DEVICE_KEY", "", out key);
+            CommInterface.SetDevice(null);
+            return text + "device MTB.DEVICE_KEY = " + Program.Hex(key) + "\n";
+        }
+
+        /// <summary>
+        /// Verification on FF: the verification function as an FF device's AFP.config names it (part 225's
+        /// VerificationDtmFunctionAdaptor: part 224's function over the FF host and part 190's verification table)
+        /// refuses activation with the key (part 232's licence check); behind it, it reads the Tu/HC current result
+        /// number (ADTB.AD_TEST_96) in service mode (MTB.DEVICE_KEY 21325, then 0). Input: the current result number
+        /// the device holds, then the licence key.
+        /// </summary>
+        public static string Rcct4FfVerification(Frame frame, string[] input)
+        {
+            var parameters = new VerficationFFParameterInfoBuilder(false).GetParameterInfo();
+            var key = parameters["PROTECTION_key_code"];
+            var result = parameters["TUHC_HISTORY_current_result"];
+            frame.Device.Define(key.Block.Name, key.ParameterName, "", new byte[key.DataLength]);
+            frame.Device.Define(result.Block.Name, result.ParameterName, "", new[] { Convert.ToByte(input[0]) });
+            CommInterface.SetDevice(frame.Device);
+            var function = new VerificationDtmFunctionAdaptor();
+            function.Initialize(Host());
+            var activate = (ActivateDtmResponseMessage)Frame.SendToFunction(function, new ActivateDtmRequestMessage(Guid.NewGuid(), input.Length > 1 ? input[1] : ""));
+            var read = (ReadCurrentResultNoResponseMessage)Frame.SendToFunction(function, new ReadCurrentResultNoRequestMessage(Guid.NewGuid()));
+            byte[] held;
+            frame.Device.Read(key.Block.Name, key.ParameterName, "", out held);
+            CommInterface.SetDevice(null);
+            return string.Format("activate: {0}\nread: {1}, current result number {2}\ndevice MTB.DEVICE_KEY = {3}\n",
+                activate.IsActivated ? "activated" : "refused", read.IsSuccessed ? "ok" : "failed", read.TuHCCurrentResultNumber, Program.Hex(held));
+        }
+
+        /// <summary>
+        /// Advanced concentration on FF: the function an FF device's AFP.config names for 7001 (part 225's
+        /// AdvancedDtmFunctionAdaptor: part 220's function over the FF host and part 190's advanced concentration table)
+        /// fits the concentration over the density at each temperature and writes the coefficients and the name to a
+        /// set of the device; then the function's check of the set and the set's name as the function reads them, and
+        /// the set's parameters that the device holds not 0 (a set outside 1 to 4 is refused: the device holds 0 in
+        /// every parameter of the table). Input as for rcct4advancedconcentrationwrite.
+        /// </summary>
+        public static string Rcct4FfAdvancedConcentrationWrite(Frame frame, string[] input)
+        {
+            var parameters = new AdvancedConcentrationFFParameterInfoBuilder(false).GetParameterInfo().Values;
+            foreach (var p in parameters)
+            {
+                frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
+            }
+            CommInterface.SetDevice(frame.Device);
+            var function = new AdvancedDtmFunctionAdaptor();
+            function.Initialize(Host());
+            var invokeId = Guid.NewGuid();
+            var set = int.Parse(input[0]);
+            var write = Rcct4Jobs.AdvancedWrite(function, invokeId, "RCCT4", input);
+            var check = (ReadCoefficientDtmResponseMessage)Frame.SendToFunction(function, new ReadCoefficientDtmRequestMessage(invokeId, set));
+            var name = ((ReadSetInfoDtmResponseMessage)Frame.SendToFunction(function, new ReadSetInfoDtmRequestMessage(invokeId))).SetInfo.FirstOrDefault(s => s.SetNumber == set);
+            var text = string.Format("write: {0}\nread: set {1} has coefficients: {2}, name {3}\n", write.HasError ? "failed" : "ok", set,
+                check == null ? "no answer" : check.HasCoefficient.ToString(), name == null ? "(none)" : "\"" + name.SetName + "\"");
+            Func<FFParameterInfo, byte[]> held = p => { byte[] value; frame.Device.Read(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", out value); return value; };
+            foreach (var p in parameters.Where(p => p.ID.EndsWith("_set" + set) && held(p).Any(b => b != 0)))
+            {
+                text += string.Format(CultureInfo.InvariantCulture, "device {0}.{1} ({2}) = {3}\n", p.Block.Name, p.ParameterName, p.ID, p.Type == ParameterValueType.Float ? (object)BitConverter.ToSingle(held(p).Reverse().ToArray(), 0)
+                    : p.Type == ParameterValueType.String ? "\"" + System.Text.Encoding.ASCII.GetString(held(p)).TrimEnd('\0') + "\"" : held(p)[0]);
+            }
+            text += parameters.All(p => held(p).All(b => b == 0)) ? "device: every parameter of the table holds 0\n" : "";
+            CommInterface.SetDevice(null);
+            return text;
+        }
+
+        /// <summary>
+        /// Gives the device stand-in the parameters of the backup table (ConfigParameters_FF.xml, zero) and connects
+        /// CommInterface to it; returns the table.
+        /// </summary>
+        private static IParameterInfoBuilder Connect(Frame frame)
+        {
+            var builder = new BackupParameterFFParameterInfoBuilder(false);
+            foreach (var p in builder.GetParameterInfo().Values)
+            {
+                frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
+            }
+            CommInterface.SetDevice(frame.Device);
+            return builder;
+        }
+
+        /// <summary>Writes the values (id=value) through the table's FF device data access.</summary>
+        private static void WriteDevice(IParameterInfoBuilder builder, IEnumerable<string> pairs)
+        {
+            var access = Adaptor(builder).DeviceDataAccess;
+            access.EndWrite(access.BeginWrite(pairs.Select(pair => new WriteRequestInfo(Guid.NewGuid(), new Parameter(Id(pair), ""))
+                { Value = Value(builder.GetParameterInfo()[Id(pair)], pair.Substring(pair.IndexOf('=') + 1)) }).ToList(), null, null, null));
+        }
+
+        /// <summary>
         /// The FF function adaptor that part 225's functions work with: the host's function adaptor (part 188's, over
         /// part 189's AdvanceFunctionAdaptor) wrapped with the function's parameter table.
         /// </summary>
@@ -139,11 +262,14 @@ namespace FdtFrame.Jobs
             return new FFFunctionAdaptor(Host(), builder);
         }
 
-        /// <summary>The host's function adaptor (part 188's, over part 189's AdvanceFunctionAdaptor).</summary>
+        /// <summary>
+        /// The host's function adaptor (part 188's, over part 189's AdvanceFunctionAdaptor with the online state that
+        /// part 189's FunctionController.SetFunctionAdaptor gives it: CommInterface's connection).
+        /// </summary>
         private static IFunctionAdaptor Host()
         {
             var host = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.AdvanceFunctionAdaptor.FunctionAdaptor();
-            host.Initialize(new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.AdvanceFunctionAdaptor());
+            host.Initialize(new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.AdvanceFunctionAdaptor { OnlinState = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.Controllers.OnlineStateAdaptor(null) });
             return host;
         }
 
