@@ -104,7 +104,7 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4FfBackup(Frame frame, string[] input)
         {
-            var builder = Connect(frame);
+            var builder = Connect(frame, new BackupParameterFFParameterInfoBuilder(false));
             WriteDevice(builder, input.Skip(1));
             var function = new BackupParametersDtmFunctionAdaptor();
             function.Initialize(Host());
@@ -138,7 +138,7 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4FfDownloadParameters(Frame frame, string[] input)
         {
-            var builder = Connect(frame);
+            var builder = Connect(frame, new BackupParameterFFParameterInfoBuilder(false));
             var change = Array.IndexOf(input, "/");
             WriteDevice(builder, input.Skip(2).Take(change - 2));
             var backup = new BackupParametersDtmFunctionAdaptor();
@@ -204,12 +204,7 @@ namespace FdtFrame.Jobs
         /// </summary>
         public static string Rcct4FfAdvancedConcentrationWrite(Frame frame, string[] input)
         {
-            var parameters = new AdvancedConcentrationFFParameterInfoBuilder(false).GetParameterInfo().Values;
-            foreach (var p in parameters)
-            {
-                frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
-            }
-            CommInterface.SetDevice(frame.Device);
+            var parameters = Connect(frame, new AdvancedConcentrationFFParameterInfoBuilder(false)).GetParameterInfo().Values;
             var function = new AdvancedDtmFunctionAdaptor();
             function.Initialize(Host());
             var invokeId = Guid.NewGuid();
@@ -231,12 +226,11 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
-        /// Gives the device stand-in the parameters of the backup table (ConfigParameters_FF.xml, zero) and connects
-        /// CommInterface to it; returns the table.
+        /// Gives the device stand-in the parameters of the table (zero) and connects CommInterface to it; returns the
+        /// table.
         /// </summary>
-        private static IParameterInfoBuilder Connect(Frame frame)
+        private static IParameterInfoBuilder Connect(Frame frame, IParameterInfoBuilder builder)
         {
-            var builder = new BackupParameterFFParameterInfoBuilder(false);
             foreach (var p in builder.GetParameterInfo().Values)
             {
                 frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
