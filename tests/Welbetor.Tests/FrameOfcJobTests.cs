@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Welbetor.Tests
@@ -12,6 +13,9 @@ namespace Welbetor.Tests
     /// </summary>
     public class FrameOfcJobTests
     {
+        /// <summary>The time stamp of a flow coefficient log line.</summary>
+        private const string Time = @"\d{4}-\d\d-\d\d \d\d:\d\d:\d\d";
+
         [Fact]
         public void OfcOverHartWritesTheSimulationReadsTheOutputsAndCancels()
         {
@@ -20,11 +24,14 @@ namespace Welbetor.Tests
                 "open simulation: 7 of 7 written\n" +
                 "outputs: differential pressure 25 kPa, static pressure 0.15 MPa (abs), external temperature 104 degF, flow rate 1250.5 m3/h, density 10.2 kg/m3\n" +
                 "discharge coefficient 0.605, gas expansion factor 0.998, Reynolds number 250000, viscosity 1.08E-05 Pa sec = 7.2573E-06 lb/ft sec\n" +
+                "log: \"<time>\", \"Tag name\",\"DeviceName\",\"Flow (m3/h)\",1250.5,\"DP (kPa)\",25,\"SP (MPa)\",0.150000005960464,\"ET (degF)\",104," +
+                "\"Discharge coefficient \",0.605000019073486,\"Expansion factor \",0.998000025749207,\"Reynold number \",250000," +
+                "\"Density data (kg/m3)\",10.1999998092651,\"Viscosity data (cP)\",1.08000003820052E-05,\"OK\"\n" +
                 "cancel simulation: 7 of 7 written\n" +
                 "device: ofc_simulation_mode 00, differential_pressure 41-C8-00-00, static_pressure 3E-19-99-9A, external_temperature 42-D0-00-00\n",
-                FdtFrame.Program.Run("ofc", "QualeNor 375D", "25", "kPa", "0.15", "MPa", "104", "degF", "differential_pressure_unit=12", "static_pressure_unit=237",
+                Regex.Replace(FdtFrame.Program.Run("ofc", "QualeNor 375D", "25", "kPa", "0.15", "MPa", "104", "degF", "differential_pressure_unit=12", "static_pressure_unit=237",
                     "external_temperature_unit=32", "static_pressure_type=1", "flow_rate=1250.5", "flow_rate_unit=19", "density_unit=92", "density=10.2",
-                    "discharge_coefficient=0.605", "gas_expansion_factor=0.998", "reynolds_number=250000", "viscosity=0.0000108"));
+                    "discharge_coefficient=0.605", "gas_expansion_factor=0.998", "reynolds_number=250000", "viscosity=0.0000108"), Time, "<time>"));
         }
 
         /// <summary>A value the screen cannot read as a number, or none, is refused: nothing goes to the simulation.</summary>
@@ -51,11 +58,14 @@ namespace Welbetor.Tests
                 "open simulation: 9 of 9 written\n" +
                 "outputs: differential pressure 25 kPa, static pressure 1.5 MPa, external temperature 40 degC, flow rate 1250.5 m³/h, density 10.2 kg/m³\n" +
                 "discharge coefficient 0.605, gas expansion factor 0.998, Reynolds number 250000, viscosity 1.08E-05 Pa sec = 7.2573E-06 lb/ft sec\n" +
+                "log: \"<time>\", \"Tag name\",\"DeviceName\",\"Flow (m³/h)\",1250.5,\"DP (kPa)\",25,\"SP (MPa)\",1.5,\"ET (degC)\",40," +
+                "\"Discharge coefficient \",0.605000019073486,\"Expansion factor \",0.998000025749207,\"Reynold number \",250000," +
+                "\"Density data (kg/m³)\",10.1999998092651,\"Viscosity data (cP)\",1.08000003820052E-05,\"OK\"\n" +
                 "cancel simulation: 3 of 3 written\n" +
                 "device: FTB.MODE_BLK.TARGET 10, STB.SIMULATE_MODE 00, STB.SIMULATE_DPRESS 41-C8-00-00\n",
-                FdtFrame.Program.Run("ofcff", "QualeNor 375D", "25", "kPa", "1.5", "MPa", "40", "degC", "DIFF_PRESSURE_UNIT=1133", "STATIC_PRESSURE_UNIT=1132",
+                Regex.Replace(FdtFrame.Program.Run("ofcff", "QualeNor 375D", "25", "kPa", "1.5", "MPa", "40", "degC", "DIFF_PRESSURE_UNIT=1133", "STATIC_PRESSURE_UNIT=1132",
                     "EXT_TEMPERATURE_UNIT=1001", "FLOW_VALUE=1250.5", "FLOW_VALUE_UNIT=1349", "DENSITY_UNIT_CODE=1097", "CORRECTION_VALUE_1=10.2",
-                    "CORRECTION_VALUE_2=0.605", "CORRECTION_VALUE_3=0.998", "CORRECTION_VALUE_4=250000", "CORRECTION_VALUE_5=0.0000108"));
+                    "CORRECTION_VALUE_2=0.605", "CORRECTION_VALUE_3=0.998", "CORRECTION_VALUE_4=250000", "CORRECTION_VALUE_5=0.0000108"), Time, "<time>"));
         }
     }
 }

@@ -8,6 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Fdt.Dtm.CommonComponent.Infrastructure;
@@ -120,8 +121,9 @@ namespace FdtFrame.Jobs
         /// The flow coefficient screen as FlowCoefficientViewModel runs it: on start the protocol, the unit lists and
         /// current units, absolute or gauge static pressure and the sensor units; on Execute (input type SensorData, answered
         /// Yes) the typed values checked, sent with their units to the simulation, the simulated outputs read and shown
-        /// (viscosity also in lb/ft sec, the screen's conversion) and the static pressure label completed; on Close the
-        /// simulation cancelled. Input: value and unit of differential pressure, static pressure, external temperature.
+        /// (viscosity also in lb/ft sec, the screen's conversion), the flow coefficient log written and the static pressure
+        /// label completed; on Close the simulation cancelled. Input: value and unit of differential pressure, static
+        /// pressure, external temperature.
         /// </summary>
         private static string Execute(Func<OfcRequestMessage, OfcResponseMessage> send, string[] input)
         {
@@ -186,7 +188,7 @@ namespace FdtFrame.Jobs
                 }
                 model.ConvertToStandardValue();
                 var outputs = (GetSimulatedOutputResponseMessage)send(new GetSimulatedOutputRequestMessage());
-                text += outputs == null ? "outputs: communication error\n" : Outputs(model, outputs.OutputInfo, ((GetStaticPressureResponseMessage)send(new GetStaticPressureRequestMessage())).Append, absolute != null && absolute.Value != 0);
+                text += outputs == null ? "outputs: communication error\n" + Log(null) : Outputs(model, outputs.OutputInfo, ((GetStaticPressureResponseMessage)send(new GetStaticPressureRequestMessage())).Append, absolute != null && absolute.Value != 0);
             }
 
             var cancel = (CancelSimulationResponseMessage)send(new CancelSimulationRequestMessage
@@ -201,20 +203,49 @@ namespace FdtFrame.Jobs
             return text + string.Format("cancel simulation: {0} of {1} written\n", cancel.ResponseInfos.Count(r => r != null && r.ErrorInfo == null), cancel.ResponseInfos.Count);
         }
 
-        /// <summary>The outputs as the screen shows them: unit labels from the unit lists, the viscosity converted.</summary>
+        /// <summary>
+        /// The outputs as the screen shows them: unit labels from the unit lists, the viscosity converted; and the flow
+        /// coefficient log line that the screen writes with them.
+        /// </summary>
         private static string Outputs(InputViewModel model, OutputInformation info, bool append, bool absolute)
         {
-            var output = new OutputViewModel { ViscosityStandard = info.Viscosity };
-            output.ViscosityUnit = ViscosityUnits.PoundPerFeetSecond;
             Func<GasModel, uint, string> label = (field, code) => field.GetUnit(code) == null ? string.Empty : field.GetUnit(code).Label;
-            var staticUnit = label(model.StaticPressure, info.StaticPressureUnit) + (append ? " " + EnumUtil.ToEnumString(absolute ? PressureType.Abs : PressureType.Gauge) : string.Empty);
+            var output = new OutputViewModel
+            {
+                DifferentialPressure = info.DifferentialPressure, DifferentialPressureUnit = label(model.DifferentialPressure, info.DifferentialPressureUnit),
+                StaticPressure = info.StaticPressure, StaticPressureUnit = label(model.StaticPressure, info.StaticPressureUnit),
+                ExternalTemperature = info.ExternalTemperature, ExternalTemperatureUnit = label(model.ExternalTemperature, info.ExternalTemperatureUnit),
+                FlowRate = info.FlowRate, FlowRateUnit = label(model.FlowRate, info.FlowRateUnit), Density = info.Density, DensityUnit = label(model.Density, info.DensityUnit),
+                DischargeCofficient = info.DischargeCofficient, GasExpansionFactor = info.GasExpansionFactor, ReynoldsNumber = info.ReynoldsNumber,
+                Viscosity = info.Viscosity, ViscosityStandard = info.Viscosity,
+            };
+            output.ViscosityUnitChanged();
+            var logged = Log(output);
+            output.ViscosityUnit = ViscosityUnits.PoundPerFeetSecond;
+            var staticUnit = output.StaticPressureUnit + (append ? " " + EnumUtil.ToEnumString(absolute ? PressureType.Abs : PressureType.Gauge) : string.Empty);
             return string.Format(CultureInfo.InvariantCulture,
                 "outputs: differential pressure {0:G7} {1}, static pressure {2:G7} {3}, external temperature {4:G7} {5}, flow rate {6:G7} {7}, density {8:G7} {9}\n" +
                 "discharge coefficient {10:G7}, gas expansion factor {11:G7}, Reynolds number {12:G7}, viscosity {13:G7} {14} = {15:G5} {16}\n",
-                info.DifferentialPressure, label(model.DifferentialPressure, info.DifferentialPressureUnit), info.StaticPressure, staticUnit,
-                info.ExternalTemperature, label(model.ExternalTemperature, info.ExternalTemperatureUnit), info.FlowRate, label(model.FlowRate, info.FlowRateUnit),
-                info.Density, label(model.Density, info.DensityUnit), info.DischargeCofficient, info.GasExpansionFactor, info.ReynoldsNumber,
-                info.Viscosity, EnumUtil.ToEnumString(ViscosityUnits.PascalSecond), output.Viscosity, EnumUtil.ToEnumString(ViscosityUnits.PoundPerFeetSecond));
+                info.DifferentialPressure, output.DifferentialPressureUnit, info.StaticPressure, staticUnit,
+                info.ExternalTemperature, output.ExternalTemperatureUnit, info.FlowRate, output.FlowRateUnit,
+                info.Density, output.DensityUnit, info.DischargeCofficient, info.GasExpansionFactor, info.ReynoldsNumber,
+                info.Viscosity, EnumUtil.ToEnumString(ViscosityUnits.PascalSecond), output.Viscosity, EnumUtil.ToEnumString(ViscosityUnits.PoundPerFeetSecond)) + logged;
+        }
+
+        /// <summary>
+        /// Writes the flow coefficient log as the screen does once the outputs came (part 128's ModLog under the OFC
+        /// resources' device name, the viscosity logged as mPa s or else cP; without outputs every value empty) and gives
+        /// the line written (FlowCoeff.log under the common application data).
+        /// </summary>
+        private static string Log(OutputViewModel output)
+        {
+            string log = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Welbetor\DTMs\FlowNavigator\Logs"), "FlowCoeff.log");
+            int result = output == null
+                ? ModLog.WriteFlowCoefficientLog(Resources.DeviceName, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty)
+                : ModLog.WriteFlowCoefficientLog(Resources.DeviceName, output.FlowRate, output.FlowRateUnit, output.DifferentialPressure, output.DifferentialPressureUnit, output.StaticPressure, output.StaticPressureUnit,
+                    output.ExternalTemperature, output.ExternalTemperatureUnit, output.DischargeCofficient, output.GasExpansionFactor, output.ReynoldsNumber, output.Density, output.DensityUnit, output.Viscosity,
+                    EnumUtil.ToEnumString(output.ViscosityData.DataValue.Unit == ViscosityUnits.mPa ? ViscosityUnits.mPa : ViscosityUnits.cP));
+            return "log: " + (result == 0 ? File.ReadLines(log).Last() : "not written") + "\n";
         }
 
         /// <summary>Sends one request through 143's proxy agent, as the screen does, and waits for its answer (none: null).</summary>
