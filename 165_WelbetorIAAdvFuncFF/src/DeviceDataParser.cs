@@ -433,7 +433,8 @@ namespace Welbetor.IA.AdvFunc.FF
                 return null;
             }
 
-            byte[] newData = data.Take(8).ToArray();
+            // A date is seven bytes; the eighth, which the masks below leave out, is filled with 0.
+            byte[] newData = data.Take(7).Concat(new byte[1]).ToArray();
             // Date value
             UInt64 hexNumber = BitConverter.ToUInt64(newData, 0);
             UInt64 year = (hexNumber & 0xFF000000000000) >> 48;

@@ -32,6 +32,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                 // Bits are packed into a little-endian Int32, so a mask of bits 0 and 2 becomes
                 // "5".
                 case Datatype.Boolean:
+                case Datatype.BitEnumerated:
                     BitArray bitValue = dv.Value as BitArray;
                     if (bitValue.Count > 0)
                     {
@@ -55,6 +56,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     value = date.Date.ToString();
                     break;
                 case Datatype.EnumValue:
+                case Datatype.Enumerated:
                     EnumValue enumValue = dv as EnumValue;
                     if ((enumValue != null) && (enumValue.Value != null))
                     {
@@ -68,6 +70,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     value = !Single.IsNaN(fValue) ? fValue.ToString() : string.Empty;
                     break;
                 case Datatype.Ia_EnumString:
+                case Datatype.String:
                     string strValue = (dv.Value).ToString().Trim();
                     if (null != strValue)
                     {
@@ -80,12 +83,6 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     value = dv.Value.ToString();
                     break;
                 // These types, and any not listed, return an empty string.
-                case Datatype.Enumerated:
-                    break;
-                case Datatype.BitEnumerated:
-                    break;
-                case Datatype.String:
-                    break;
                 case Datatype.Time:
                     break;
                 case Datatype.TimeValue:

@@ -17,6 +17,12 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         /// <returns>The date plus the time of day.</returns>
         public static DateTime Parse(ReadResponseInfo date, ReadResponseInfo time)
         {
+            // The device data accesses give a date variable as a DateTimeValue and a time variable (1/32000 s) as a
+            // UIntValue; raw bytes are decoded.
+            if (date.DataValue is DateTimeValue && time.DataValue is UIntValue)
+            {
+                return ((DateTimeValue)date.DataValue).Value.Date + DateTimeUtility.ConvertToTime(((UIntValue)time.DataValue).Value);
+            }
             return ParserDateTime(((BinaryByteArrayValue)DecodeByteArray(date.DataValue)).Value, ((BinaryByteArrayValue)DecodeByteArray(time.DataValue)).Value);
         }
 

@@ -169,32 +169,6 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
-        /// Verification on FF: the verification function as an FF device's AFP.config names it (part 225's
-        /// VerificationDtmFunctionAdaptor: part 224's function over the FF host and part 190's verification table)
-        /// refuses activation with the key (part 232's licence check); behind it, it reads the Tu/HC current result
-        /// number (ADTB.AD_TEST_96) in service mode (MTB.DEVICE_KEY 21325, then 0). Input: the current result number
-        /// the device holds, then the licence key.
-        /// </summary>
-        public static string Rcct4FfVerification(Frame frame, string[] input)
-        {
-            var parameters = new VerficationFFParameterInfoBuilder(false).GetParameterInfo();
-            var key = parameters["PROTECTION_key_code"];
-            var result = parameters["TUHC_HISTORY_current_result"];
-            frame.Device.Define(key.Block.Name, key.ParameterName, "", new byte[key.DataLength]);
-            frame.Device.Define(result.Block.Name, result.ParameterName, "", new[] { Convert.ToByte(input[0]) });
-            CommInterface.SetDevice(frame.Device);
-            var function = new VerificationDtmFunctionAdaptor();
-            function.Initialize(Host());
-            var activate = (ActivateDtmResponseMessage)Frame.SendToFunction(function, new ActivateDtmRequestMessage(Guid.NewGuid(), input.Length > 1 ? input[1] : ""));
-            var read = (ReadCurrentResultNoResponseMessage)Frame.SendToFunction(function, new ReadCurrentResultNoRequestMessage(Guid.NewGuid()));
-            byte[] held;
-            frame.Device.Read(key.Block.Name, key.ParameterName, "", out held);
-            CommInterface.SetDevice(null);
-            return string.Format("activate: {0}\nread: {1}, current result number {2}\ndevice MTB.DEVICE_KEY = {3}\n",
-                activate.IsActivated ? "activated" : "refused", read.IsSuccessed ? "ok" : "failed", read.TuHCCurrentResultNumber, Program.Hex(held));
-        }
-
-        /// <summary>
         /// Advanced concentration on FF: the function an FF device's AFP.config names for 7001 (part 225's
         /// AdvancedDtmFunctionAdaptor: part 220's function over the FF host and part 190's advanced concentration table)
         /// fits the concentration over the density at each temperature and writes the coefficients and the name to a
@@ -226,13 +200,19 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
-        /// Gives the device stand-in the parameters of the table (zero) and connects CommInterface to it; returns the
-        /// table.
+        /// Gives the device stand-in the parameters of the table (zero; not the function's own data, which has no
+        /// block) and connects CommInterface to it; returns the table.
         /// </summary>
-        private static IParameterInfoBuilder Connect(Frame frame, IParameterInfoBuilder builder)
+        internal static IParameterInfoBuilder Connect(Frame frame, IParameterInfoBuilder builder)
         {
-            foreach (var p in builder.GetParameterInfo().Values)
+            foreach (var p in builder.GetParameterInfo().Values.Where(p => p.Block != null))
             {
+                if (p.IsReadByIndex)
+                {
+                    // Block and parameter hold the numbers whose sum is the object index (part 189's adaptor).
+                    frame.Device.Define((ushort)(ushort.Parse(p.Block.Name) + ushort.Parse(p.ParameterName)), 0, new byte[p.DataLength]);
+                    continue;
+                }
                 frame.Device.Define(p.Block.Name, p.ParameterName, p.ParameterElementName ?? "", new byte[p.DataLength]);
             }
             CommInterface.SetDevice(frame.Device);
@@ -240,7 +220,7 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>Writes the values (id=value) through the table's FF device data access.</summary>
-        private static void WriteDevice(IParameterInfoBuilder builder, IEnumerable<string> pairs)
+        internal static void WriteDevice(IParameterInfoBuilder builder, IEnumerable<string> pairs)
         {
             var access = Adaptor(builder).DeviceDataAccess;
             access.EndWrite(access.BeginWrite(pairs.Select(pair => new WriteRequestInfo(Guid.NewGuid(), new Parameter(Id(pair), ""))
@@ -260,7 +240,7 @@ namespace FdtFrame.Jobs
         /// The host's function adaptor (part 188's, over part 189's AdvanceFunctionAdaptor with the online state that
         /// part 189's FunctionController.SetFunctionAdaptor gives it: CommInterface's connection).
         /// </summary>
-        private static IFunctionAdaptor Host()
+        internal static IFunctionAdaptor Host()
         {
             var host = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.AdvanceFunctionAdaptor.FunctionAdaptor();
             host.Initialize(new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.AdvanceFunctionAdaptor { OnlinState = new Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions.Controllers.OnlineStateAdaptor(null) });

@@ -94,44 +94,6 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
-        /// Opens the verification function 7013 online and sends it requests that its user interface sends once the
-        /// licence is activated (the function hands them to its handlers without a licence check): the Tu/HC current
-        /// result number read in service mode (PROTECTION_key_code 21325, then 0), the Tu/HC alarm, the retry number read
-        /// and cleared (0 written, as the health check does), then the diagnosis (key 21325, 17997, its reads, 0). The
-        /// frame's DD and device hold the parameters of VerificationParameters3.xml that these read. Input: the current
-        /// result number, the alarm and the retry number the device holds (0 where not given).
-        /// </summary>
-        public static string Rcct4Verification(Frame frame, string[] input)
-        {
-            var ids = new[] { 7002071, 7002254, 7002261, 7002039 }.Concat(Enumerable.Range(7002001, 37)).ToList();
-            var table = ParametersConfigUtility.GetParams<RcctParameterConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig.VerificationParameters3.xml").Parameters;
-            var variables = ids.Select(id => table.Single(p => ((RcctParameter)p.Parameter).RcctParameterId == id)).Select(p => Variable(p.Parameter.ID, p.DataType));
-            DemoDevice.AddParameters(frame, new[] { Tuple.Create("PROTECTION_key_code", ValueType.UNSIGNED, (uint)2) }.Concat(variables).ToArray());
-            for (int i = 0; i < input.Length; i++)
-            {
-                DemoDevice.SetParameter(frame, i + 1, new[] { Convert.ToByte(input[i]) });
-            }
-            UserInterfaceFunctionComponent ui;
-            var function = frame.OpenOnlineFunction(7013, out ui);
-            var invokeId = ui.InvokeId;
-            var response = (ReadCurrentResultNoResponseMessage)Frame.SendToFunction(function, new ReadCurrentResultNoRequestMessage(invokeId));
-            var key = DemoDevice.Parameter(frame, 0);
-            var text = string.Format("function {0}: {1}\n", 7013, function.GetType().FullName);
-            text += string.Format("read: {0}, current result number {1}\ndevice PROTECTION_key_code = {2} after {3} writes\n", response.IsSuccessed ? "ok" : "failed", response.TuHCCurrentResultNumber, key[0] << 8 | key[1], frame.Device.ConfigChangeCounter);
-            var alarm = (CheckTuHCAlarmResponseMessage)Frame.SendToFunction(function, new CheckTuHCAlarmRequestMessage(invokeId));
-            var retry = (ReadTuHCRetryNumberResponseMessage)Frame.SendToFunction(function, new ReadTuHCRetryNumberRequestMessage(invokeId));
-            var clear = (WriteTuHCRetryNumberResponseMessage)Frame.SendToFunction(function, new WriteTuHCRetryNumberRequestMessage(invokeId, 0));
-            text += string.Format("alarm: {0}, {1}\nretry number: {2}, {3}; cleared: {4}, device TUHC_SETTING_retry_num = {5}\n", alarm.IsSuccessed ? "ok" : "failed", alarm.TuHCAlarm,
-                retry.IsSuccessed ? "ok" : "failed", retry.TuHCRetryNumber, clear.IsSuccessed ? "ok" : "failed", DemoDevice.Parameter(frame, 3)[0]);
-            var diagnosis = (StartDiagnosisDtmResponseMessage)Frame.SendToFunction(function, new StartDiagnosisDtmRequestMessage(invokeId));
-            key = DemoDevice.Parameter(frame, 0);
-            text += string.Format("diagnosis: {0}, device PROTECTION_key_code = {1}\n", diagnosis.ErrorInformation != null ? "failed " + diagnosis.ErrorInformation.Message : string.Format(
-                "ok, standard verification {0}, overall {1}", diagnosis.Model.StandardVerificationModel.OverallResult, diagnosis.Model.OverallStatus), key[0] << 8 | key[1]);
-            frame.CloseFunction(ui);
-            return text;
-        }
-
-        /// <summary>
         /// Opens the backup function 7008 (sensor and user parameters) and has it save a backup of user parameters to a
         /// file, then reads the file. Input: the file, the sensor serial number, then name=value pairs.
         /// </summary>
