@@ -16,7 +16,7 @@ using ValueType = Welbetor.Dds.Hart.ValueType;
 
 namespace FdtFrame
 {
-    public static class DemoDevice
+    public static partial class DemoDevice
     {
         public const uint TagId = 1003, ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019, SelfTestId = 0x6001;
         /// <summary>The command pair of the numbered parameters that AddParameters gives the DD.</summary>
@@ -43,6 +43,7 @@ namespace FdtFrame
             device.PV.Value = 12.5f;
             device.SV.Unit = 32;   // degC
             device.SV.Value = 21.0f;
+            UseOfflineImage(device, type);
             return device;
         }
 
@@ -98,6 +99,7 @@ namespace FdtFrame
                 label = YddsHMemory.String("Self test"),
                 help = YddsHMemory.String("Self test"),
             }));
+            AddOfflineImage(dd, type);
             YddsH.DdFiles[DdPath] = dd;
         }
 

@@ -233,7 +233,7 @@ namespace FdtFrame
             return text;
         }
 
-        private static byte[] Bytes(Welbetor.Dds.Hart.IVariable variable, string value)
+        internal static byte[] Bytes(Welbetor.Dds.Hart.IVariable variable, string value)
         {
             var converter = new AFPDataConverter();
             int size = (int)variable.type_size.size;
