@@ -51,9 +51,7 @@ namespace FdtFrame
         private static void AddOfflineImage(YddsHDd dd, TypeConfiguration type)
         {
             var image = OfflineImage(type);
-            if (image == null)
-                return;
-            foreach (var v in image.VariableList)
+            foreach (var v in image == null ? new XmlVariable[0] : image.VariableList)
             {
                 dd.AddItem(v.id, v.sym_name, (uint)ItemType.VARIABLE, YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0013
                 {
@@ -71,7 +69,7 @@ namespace FdtFrame
                     }).ToArray()),
                 });
             }
-            foreach (var c in image.CommandList)
+            foreach (var c in image == null ? new XmlCommand[0] : image.CommandList)
             {
                 dd.AddItem(c.id, c.sym_name, (uint)ItemType.COMMAND, CommandOf(c.id, c.command, c.c_type, c.transactions.Select(t => new __MIDL___MIDL_itf_yddsH_0001_0064_0058
                 {
@@ -80,6 +78,7 @@ namespace FdtFrame
                     replies = YddsHMemory.List(t.replies.Select(p => Packet(p.type, p.var_id, p.iconst)).ToArray()),
                 }).ToList()));
             }
+            AddMenus(dd, image);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace FdtFrame
 {
     public static partial class DemoDevice
     {
-        public const uint TagId = 1003, ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019, SelfTestId = 0x6001;
+        public const uint TagId = 0x4004, ResponseCodeId = 0x4010, DeviceStatusId = 0x4011, FanId = 0x4020, ReadCmdId = 0x5016, WriteCmdId = 0x5019, SelfTestId = 0x6001;
         /// <summary>The command pair of the numbered parameters that AddParameters gives the DD.</summary>
         public const int ParameterReadCommand = 150, ParameterWriteCommand = 151;
         public const uint DeviceTypeId = 0x4001, TransmitterRevisionId = 0x4002, DeviceIdId = 0x4003, IdentityCmdId = 0x5000, TagCmdId = 0x5013;

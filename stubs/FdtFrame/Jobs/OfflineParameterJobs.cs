@@ -92,6 +92,47 @@ namespace FdtFrame.Jobs
             return text;
         }
 
+        /// <summary>
+        /// The trees that the parameter views start from, read through the device model as the views send it
+        /// (ReadEddlItemInformation): the online view (function 1) reads the root menu 1000 and builds it of the
+        /// enhanced menus 1020, 1018, 1019 and 1026, whose variables are read from the device (GetItemValue); the
+        /// offline view (function 2) reads its block root 1003 from the offline image, whose rows show the data set
+        /// values (GetDatasetValue; input name=value sets them as the view's edit does). (Part 163's view models hold WPF types and are not created under Mono.)
+        /// </summary>
+        public static string ParameterViews(Frame frame, string[] input)
+        {
+            frame.Start(DatasetState.DatasetCreate);
+            frame.SelectDefaultRevision();
+            frame.GoOnline();
+            var online = frame.Open(KnownFunctions.OnlineParameters.Id, new FrameUi());
+            Frame.Send<CreateDeviceResponseMessage>(online, new CreateDeviceRequestMessage(KnownFunctions.OnlineParameters.Id));
+            var text = "online: " + Read(online, KnownFunctions.OnlineParameters.Id, DemoDevice.RootMenuId).label + "\n";
+            foreach (var id in new[] { 1020u, 1018u, 1019u, 1026u })
+            {
+                var menu = (IMenu)Read(online, KnownFunctions.OnlineParameters.Id, id);
+                var variables = menu.items.Select(i => (IVariable)Read(online, KnownFunctions.OnlineParameters.Id, i.id)).ToList();
+                var values = Frame.Send<GetItemValueResponseMessage>(online, new GetItemValueRequestMessage(KnownFunctions.OnlineParameters.Id, variables.Select(v => v.sym_name).ToList(), false)).Results;
+                text += "  " + menu.label + "\n" + string.Concat(variables.Select(v => "    " + v.label + " = " + Show(v, values[v.sym_name]) + "\n"));
+            }
+            frame.Host.CloseUserInterface(online);
+            var offline = frame.Open(KnownFunctions.OfflineParameters.Id, new FrameUi());
+            Frame.Send<CreateDeviceResponseMessage>(offline, new CreateDeviceRequestMessage(KnownFunctions.OfflineParameters.Id));
+            var block = (IMenu)Item(offline, DemoDevice.OfflineRootMenuId, "");
+            var rows = block.items.Select(i => (IVariable)Item(offline, i.id, "")).ToList();
+            foreach (var pair in input.Select(a => a.Split(new[] { '=' }, 2)))
+                Frame.Send<SetDatasetValueResponseMessage>(offline, new SetDatasetValueRequestMessage(pair[0], Program.Bytes((IVariable)Item(offline, 0, pair[0]), pair[1])));
+            var dataset = Frame.Send<GetDatasetValueResponseMessage>(offline, new GetDatasetValueRequestMessage(OfflineRefFunctionId, rows.Select(v => v.sym_name).ToList(), DatasetType.Offline));
+            text += "offline: " + block.label + "\n" + string.Concat(rows.Select(v => "    " + v.label + " = " + (dataset.OfflineResults.ContainsKey(v.sym_name) ? Show(v, dataset.OfflineResults[v.sym_name]) : "(not in the data set)") + "\n"));
+            frame.Host.CloseUserInterface(offline);
+            frame.Stop();
+            return text;
+        }
+
+        private static IItemBaseInformation Read(UserInterfaceFunctionComponent view, int functionId, uint id)
+        {
+            return Frame.Send<ReadEddlItemInformationResponseMessage>(view, new ReadEddlItemInformationRequestMessage(functionId, id, "")).BaseItem;
+        }
+
         /// <summary>An item of the view's function, as the view reads it (ReadEddlItemInformation: by id, or by symbol with id 0).</summary>
         private static IItemBaseInformation Item(UserInterfaceFunctionComponent view, uint id, string symbol)
         {
