@@ -256,6 +256,10 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
             fluid.DYF_FirstTempCoef = fluidSetupInfo.DYF_FirstTempCoef;
             fluid.DYF_SecondTempCoef = fluidSetupInfo.DYF_SecondTempCoef;
 
+            // DIPPR lists not given keep the ones set before.
+            fluid.GasDipprList = fluidSetupInfo.GasDipprList ?? fluid.GasDipprList;
+            fluid.LiquidDipprList = fluidSetupInfo.LiquidDipprList ?? fluid.LiquidDipprList;
+
             // A unit of 0 means none was selected: the unit set before stays.
             if (fluidSetupInfo.DYF_BaseTemperatureUnit != 0)
             {
@@ -471,6 +475,7 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
             range.Gbl_OperatingRangeSetupCategory = fluid.Gbl_OperatingRangeSetupCategory;
             range.Gbl_OperatingRangeSetupLiquid = fluid.Gbl_OperatingRangeSetupLiquid;
             range.Gbl_OperatingRangeSetupLiquidCategory = fluid.Gbl_OperatingRangeSetupLiquidCategory;
+            range.DipprInfo = range.DipprInfo ?? new Dippr();
             return range;
         }
 
@@ -521,7 +526,7 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
             }
 
             Dippr dippr = operatingRangeInfo.DipprInfo;
-            if (dippr != null &&
+            if (dippr != null && dippr.DipprTmax > 0 &&
                 (operatingRangeInfo.UI_RangeT1Standard < dippr.DipprTmin || operatingRangeInfo.UI_RangeT2Standard > dippr.DipprTmax))
             {
                 this.SetError(CommonConstants.FCW_ERR_CODE_890, CommonConstants.FCW_ERR_SUB_CODE_5,
@@ -726,6 +731,7 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
             ResultInfo result = ReadState(data, out read);
             if (result.ReturnValue == 0)
             {
+                read.OperatingRange.DipprInfo = read.OperatingRange.DipprInfo ?? new Dippr();
                 this.state = read;
             }
 

@@ -71,7 +71,7 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations
             state.PrimaryElement = new PrimaryElementSetupInformation();
             state.NaturalGas = new NaturalGasSetupInformation();
             state.NaturalGasAga = new NaturalGasSetupAgaInformation() { Y21 = new List<double>(new double[Aga8.ComponentCount]), NewAgaSetup = true };
-            state.OperatingRange = new OperatingRangeInformation() { DipprInfo = null };
+            state.OperatingRange = new OperatingRangeInformation() { DipprInfo = new Dippr() };
             state.PhysicalProperty = new PhysicalPropertySetupInformation()
             {
                 UI_ViscTemp = new List<double>(),

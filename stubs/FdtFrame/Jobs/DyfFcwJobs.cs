@@ -118,7 +118,7 @@ namespace FdtFrame.Jobs
             return value.SelectedUnit == null ? "-" : value.SelectedUnit.Index.ToString(CultureInfo.InvariantCulture);
         }
 
-        private static DyfFluidTypeSetupInfo CustomGas(string name, double density)
+        internal static DyfFluidTypeSetupInfo CustomGas(string name, double density)
         {
             return new DyfFluidTypeSetupInfo
             {
@@ -137,7 +137,7 @@ namespace FdtFrame.Jobs
         /// its own, and engine Welbetor.IA.Dyf.Fcw.Calculations.dll in the shared FlowNavigator folder under Program
         /// Files (x86), which the frame's machine has beside the frame (ProgramFiles).
         /// </summary>
-        private static UiDataAccessProxyAgent Open(Frame frame)
+        internal static UiDataAccessProxyAgent Open(Frame frame)
         {
             Environment.SetEnvironmentVariable("PROGRAMFILES(X86)", Path.Combine(Path.GetDirectoryName(typeof(DyfFcwJobs).Assembly.Location), "ProgramFiles"));
             CommInterface.SetDevice(frame.Device);
@@ -155,7 +155,7 @@ namespace FdtFrame.Jobs
             return new UiDataAccessProxyAgent(new FcwHandlerManager(new FcwExternalMessageHandler(functionAdaptor, adaptor)));
         }
 
-        private static FcwResponseMessage Send(UiDataAccessProxyAgent wizard, FcwRequestMessage request)
+        internal static FcwResponseMessage Send(UiDataAccessProxyAgent wizard, FcwRequestMessage request)
         {
             var response = wizard.EndProcessMessage(wizard.BeginProcessMessage(new[] { request }, null, null)).Single();
             if (response == null)
