@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using Welbetor.IA.Fcw.Calculations.Datatypes;
+using Welbetor.IA.Fcw.Datatypes.Actions;
+using Welbetor.IA.Fcw.Datatypes.FluidTypeSetup;
+using Welbetor.IA.Fcw.Datatypes.Messages;
+using Welbetor.IA.Fcw.Datatypes.NaturalGasSetup;
+using Welbetor.IA.Fcw.Interfaces;
+using Welbetor.IA.Fcw.UI.NaturalGasSetup;
+using Xunit;
+
+namespace Welbetor.Tests
+{
+    /// <summary>
+    /// The page lists of the flow configuration wizards through the frame stand-in: the wizard's page sequence resource
+    /// (part 011's FcwConfiguration and FcwConfiguration3, part 106's FcwConfiguration) read by its sequence utility, the
+    /// pages of each mode in the order its sequence manager adds them, each page's view model created from the
+    /// assembly the sequence names in the FlowNavigator folder (pages holding a WPF element are only found here); and
+    /// the DYF operating range page's request on the DYF engine.
+    /// </summary>
+    public class FrameWizardPageTests
+    {
+        [Fact]
+        public void FcwWizardOffersItsAutoAndBasicPagesWithTheirViewModels()
+        {
+            Assert.Equal(
+                "Auto:\n" +
+                "  Flow Configuration Mode: view Welbetor.IA.Fcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.Fcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
+                "  Fluid Type: view Welbetor.IA.Fcw.UI.ViewClassic.FluidTypeSetupView, view model Welbetor.IA.Fcw.UI.FluidTypeSetup.FluidTypeSetupViewModel created\n" +
+                "  Natural Gas: view Welbetor.IA.Fcw.UI.ViewClassic.NaturalGasSetupView, view model Welbetor.IA.Fcw.UI.NaturalGasSetup.NaturalGasViewModel created\n" +
+                "  Fluid Operating Range: view Welbetor.IA.Fcw.UI.ViewClassic.FluidOperatingRangeView, view model Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup.OperatingRangeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Fluid Physical Property: view Welbetor.IA.Fcw.UI.ViewClassic.FluidPhysicalPropertyView, view model Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup.FluidPhysicalPropertyViewModel created\n" +
+                "  Primary Device and Pipe: view Welbetor.IA.Fcw.UI.ViewClassic.PrimaryDeviceAndPipeSetupView, view model Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceAndPipeSetupViewModel created\n" +
+                "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n" +
+                "Basic:\n" +
+                "  Flow Configuration Mode: view Welbetor.IA.Fcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.Fcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
+                "  Basic Mode: view Welbetor.IA.Fcw.UI.ViewClassic.BasicModeSetupView, view model Welbetor.IA.Fcw.UI.BasicModeSetup.BasicModeSetupViewModel created\n" +
+                "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n",
+                FdtFrame.Program.Run("wizardpages", "QualeNor 375D", "fcw"));
+        }
+
+        [Fact]
+        public void Fcw3WizardOffersTheExpandFcwPagesOfBothModes()
+        {
+            Assert.Equal(
+                "Auto:\n" +
+                "  Flow Configuration Mode: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
+                "  Fluid Type: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FluidTypeSetupView, view model Welbetor.IA.ExpandFcw.UI.FluidTypeSetup.FluidTypeSetupViewModel created\n" +
+                "  Natural Gas: view Welbetor.IA.ExpandFcw.UI.ViewClassic.NaturalGasSetupView, view model Welbetor.IA.ExpandFcw.UI.NaturalGasSetup.NaturalGasViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Fluid Operating Range: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FluidOperatingRangeView, view model Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup.OperatingRangeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Fluid Physical Property: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FluidPhysicalPropertyView, view model Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup.FluidPhysicalPropertyViewModel created\n" +
+                "  Primary Device and Pipe: view Welbetor.IA.ExpandFcw.UI.ViewClassic.PrimaryDeviceAndPipeSetupView, view model Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceAndPipeSetupViewModel created\n" +
+                "  Flow Coefficient and Discharge Coefficient: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FlowCoefficientDischargeCoefficientView, view model Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup.FlowCoefficientDischargeCoefficientVM created\n" +
+                "  Gas Expansion Factor: view Welbetor.IA.ExpandFcw.UI.ViewClassic.GasExpansionFactorSetupView, view model Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup.GasExpansionFactorSetupVM created\n" +
+                "  Apply Flow Configuration: view Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationView, view model Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n" +
+                "Basic:\n" +
+                "  Flow Configuration Mode: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
+                "  Basic Mode: view Welbetor.IA.ExpandFcw.UI.BasicModeSetup.BasicModeSetupView, view model Welbetor.IA.ExpandFcw.UI.BasicModeSetup.BasicModeSetupViewModel created\n" +
+                "  Apply Flow Configuration: view Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationView, view model Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n",
+                FdtFrame.Program.Run("wizardpages", "QualeNor 375D", "fcw3"));
+        }
+
+        [Fact]
+        public void DyfWizardOffersItsAutoPagesWithTheirViewModels()
+        {
+            Assert.Equal(
+                "Auto:\n" +
+                "  Flow Configuration Mode: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.Dyf.Fcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
+                "  Fluid Type: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.FluidTypeSetupView, view model Welbetor.IA.Dyf.Fcw.UI.FluidTypeSetup.FluidTypeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Natural Gas: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.NaturalGasSetupView, view model Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup.NaturalGasViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Fluid Operating Range: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.FluidOperatingRangeView, view model Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup.OperatingRangeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Fluid Physical Property: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.FluidPhysicalPropertyView, view model Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup.FluidPhysicalPropertyViewModel created\n" +
+                "  Apply Flow Configuration: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Dyf.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n",
+                FdtFrame.Program.Run("wizardpages", "QualeNor 375D", "dyf"));
+        }
+
+        /// <summary>
+        /// A custom gas has no DIPPR data: its limits are the empty entry the engine holds. The page refuses a range
+        /// whose maximum is below its minimum with the error text of part 106 (texts are the key names).
+        /// </summary>
+        [Fact]
+        public void DyfOperatingRangeAnswersWithTheRangeAndDipprLimitsAndTheReversedRangeIsRefused()
+        {
+            Assert.Equal(
+                "Biogas: pressure 100 to 500 KPaGauge, temperature 20 to 80 Celcius, atmospheric 101.325 Kpa, reference 101.325 Kpa and 0 Celcius\n" +
+                "DIPPR data: id 0, name \"\", temperature 0 to 0 K, pressure 0 to 0\n" +
+                "maximum temperature typed below the minimum: MinTempGreaterThanMaxTempError\n",
+                FdtFrame.Program.Run("dyfoperatingrange", "QualeNor 375D", "1.2", "100", "500", "20", "80"));
+        }
+
+        private sealed class Wizard : IFcwContext, IUiDataAccessProxyAgent
+        {
+            public Func<FcwRequestMessage, FcwResponseMessage> Answer;
+
+            public int CultureID => 1033;
+            public IUiDataAccessProxyAgent UiDataAccessProxyAgent => this;
+            public IFcwUiFunction FcwUiFunction => null;
+            public string BusID => "bus";
+
+            public void SetCustomActions(IEnumerable<FcwApplicationSpecificActionItem> customActions)
+            {
+            }
+
+            public void SetStandardActions(IEnumerable<FcwStandardActionItem> standardActions)
+            {
+            }
+
+            public void ProcessMessage(List<FcwRequestMessage> requests, Action<List<FcwResponseMessage>> callback = null)
+            {
+                callback?.Invoke(new List<FcwResponseMessage> { Answer(requests[0]) });
+            }
+        }
+
+        private static WizardResultCode? StartNaturalGasPage(CategoryType category, string method)
+        {
+            var wizard = new Wizard
+            {
+                Answer = r => r is GetFluidSetupInfoRequestMessage
+                    ? (FcwResponseMessage)new GetFluidSetupInfoResponseMessage(new FluidSetupInformation { UI_FluidCat = (int)category })
+                    : new GetNaturalGasSetupInfoResponseMessage(new NaturalGasSetupInfo { Gbl_PhysicalPropertyName = method }),
+            };
+            WizardResultCode? code = null;
+            var page = new NaturalGasViewModel();
+            page.OnInitializedCompleted += (s, e) => code = e.resultCode;
+            page.Initialize(wizard);
+            return code;
+        }
+
+        /// <summary>The FCW natural gas page goes past other fluids and fails on a method it has no page for.</summary>
+        [Fact]
+        public void FcwNaturalGasPageIsSkippedForAnotherFluidAndFailsForAnUnknownMethod()
+        {
+            Assert.Equal(WizardResultCode.Skip, StartNaturalGasPage(CategoryType.Steam, "AGA8 Detail Characterization Method"));
+            Assert.Equal(WizardResultCode.Failed, StartNaturalGasPage(CategoryType.NaturalGas, "Saturated steam"));
+        }
+    }
+}
