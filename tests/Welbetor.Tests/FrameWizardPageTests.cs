@@ -75,17 +75,21 @@ namespace Welbetor.Tests
         }
 
         /// <summary>
-        /// A custom gas has no DIPPR data: its limits are the empty entry the engine holds. The page refuses a range
-        /// whose maximum is below its minimum with the error text of part 106 (texts are the key names).
+        /// The wizard file holds a gas's DIPPR data; the gas set up in the Gas (DIPPR) category and selected by its name
+        /// brings its limits to the operating range page, and a range above its maximum temperature (80 degC = 353.15 K
+        /// over 320 K) gives the engine's warning. The page refuses a range whose maximum is below its minimum with the
+        /// error text of part 106 (texts are the key names).
         /// </summary>
         [Fact]
         public void DyfOperatingRangeAnswersWithTheRangeAndDipprLimitsAndTheReversedRangeIsRefused()
         {
             Assert.Equal(
-                "Biogas: pressure 100 to 500 KPaGauge, temperature 20 to 80 Celcius, atmospheric 101.325 Kpa, reference 101.325 Kpa and 0 Celcius\n" +
-                "DIPPR data: id 0, name \"\", temperature 0 to 0 K, pressure 0 to 0\n" +
+                "wizard file: Succeed\n" +
+                "operating range: 0 The temperature range reaches outside the range of the physical property data (250 K to 320 K).\n" +
+                "Methane: pressure 100 to 500 KPaGauge, temperature 20 to 80 Celcius, atmospheric 101.325 Kpa, reference 101.325 Kpa and 0 Celcius\n" +
+                "DIPPR data: id 1, name \"Methane\", temperature 250 to 320 K, pressure 11700 to 5000000\n" +
                 "maximum temperature typed below the minimum: MinTempGreaterThanMaxTempError\n",
-                FdtFrame.Program.Run("dyfoperatingrange", "QualeNor 375D", "1.2", "100", "500", "20", "80"));
+                FdtFrame.Program.Run("dyfoperatingrange", "QualeNor 375D", "Methane", "250", "320", "11700", "5000000", "0.717", "100", "500", "20", "80"));
         }
 
         private sealed class Wizard : IFcwContext, IUiDataAccessProxyAgent

@@ -83,35 +83,46 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
-        /// The DYF operating range page: a custom gas set up (base density, kg/m3 at 0 degC, 101.325 kPa), its operating
-        /// range set (kPa gauge, degC), and the page's request for the range, which answers with the range and the
-        /// limits of the fluid's DIPPR data; then the page's check of a range typed the wrong way round (maximum below
-        /// minimum). Input: base density, minP, maxP, minT, maxT.
+        /// The DYF operating range page for a gas of DIPPR data: the user's wizard file, which holds the gas's DIPPR data
+        /// (name, temperature limits in K, pressure limits), opened as the wizard's import opens it; the gas (base density,
+        /// kg/m3 at 0 degC, 101.325 kPa) set up in the Gas (DIPPR) category and selected by its name; its operating range
+        /// set (kPa gauge, degC), with the engine's warning where it reaches outside the DIPPR limits; and the page's
+        /// request for the range, which answers with the range and the DIPPR limits of the gas; then the page's check of
+        /// a range typed the wrong way round (maximum below minimum).
+        /// Input: name, Tmin, Tmax, Pmin, Pmax, base density, minP, maxP, minT, maxT.
         /// </summary>
         public static string DyfOperatingRange(Frame frame, string[] input)
         {
-            var v = input.Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray();
+            var v = input.Skip(1).Select(s => Convert.ToDouble(s, CultureInfo.InvariantCulture)).ToArray();
             var wizard = DyfFcwJobs.Open(frame);
             DyfFcwJobs.Send(wizard, new GetModeSelectionInfoRequestMessage("FF", 1033));
-            DyfFcwJobs.Send(wizard, new SetFluidSetupInfoRequestMessage(DyfFcwJobs.CustomGas("Biogas", v[0])));
-            DyfFcwJobs.Send(wizard, new SetOperatingRangeInfoRequestMessage(new FluidOperatingRangeInfo
+            var file = Welbetor.IA.Dyf.Fcw.Calculations.FcwCalculationsState.CreateDefault();
+            file.FluidSetup.GasDipprList.Add(new Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Dippr { DipprID = 1, DipprName = input[0], DipprTmin = v[0], DipprTmax = v[1], DipprPmin = v[2], DipprPmax = v[3] });
+            var opened = ((OpenBinaryFileResponseMessage)DyfFcwJobs.Send(wizard, new OpenBinaryFileRequestMessage(Welbetor.IA.Dyf.Fcw.Calculations.CalculationHelper.WriteObject(file)))).FcwResultInfo;
+            var gas = DyfFcwJobs.CustomGas(input[0], v[4]);
+            gas.CategoryType = CategoryType.GasDippr;
+            gas.NameInfo = new NameInfo(1, input[0]);
+            DyfFcwJobs.Send(wizard, new SetFluidSetupInfoRequestMessage(gas));
+            DyfFcwJobs.Send(wizard, new SetFluidNameMethodCodeRequestMessage(input[0]));
+            var set = (SetOperatingRangeInfoResponseMessage)DyfFcwJobs.Send(wizard, new SetOperatingRangeInfoRequestMessage(new FluidOperatingRangeInfo
             {
-                FluidCat = (int)CategoryType.GasCustomDataTable,
-                MinimumPressure = v[1],
-                Pressure = new FluidStaticPressureDataValue(v[2], FluidStaticPressureUnits.KPaGauge),
+                FluidCat = (int)CategoryType.GasDippr,
+                MinimumPressure = v[5],
+                Pressure = new FluidStaticPressureDataValue(v[6], FluidStaticPressureUnits.KPaGauge),
                 AtmosphericPressure = new AtmosphericPressureDataValue { Value = 101.325, Unit = AtmosphericPressureUnits.Kpa },
-                MinimumTemperature = v[3],
-                Temperature = new TemperatureDataValue(v[4], TemperatureUnits.DegreeCelsius),
+                MinimumTemperature = v[7],
+                Temperature = new TemperatureDataValue(v[8], TemperatureUnits.DegreeCelsius),
                 ReferencePressure = new AtmosphericPressureDataValue { Value = 101.325, Unit = AtmosphericPressureUnits.Kpa },
                 ReferenceTemperature = new TemperatureDataValue(0, TemperatureUnits.DegreeCelsius),
             }));
             var range = ((GetOperatingRangeSetupInfoResponseMessage)DyfFcwJobs.Send(wizard, new GetOperatingRangeSetupInfoRequestMessage())).OperatingRangeInfo;
-            var text = string.Format(CultureInfo.InvariantCulture, "{0}: pressure {1} to {2} {3}, temperature {4} to {5} {6}, atmospheric {7} {8}, reference {9} {10} and {11} {12}\n",
+            var text = string.Format("wizard file: {0}\noperating range: {1} {2}\n", opened.Result, set.ReturnValue, set.ErrorMessage);
+            text += string.Format(CultureInfo.InvariantCulture, "{0}: pressure {1} to {2} {3}, temperature {4} to {5} {6}, atmospheric {7} {8}, reference {9} {10} and {11} {12}\n",
                 range.FluidName, range.MinimumPressure, range.Pressure.Value, range.Pressure.Unit, range.MinimumTemperature, range.Temperature.Value, range.Temperature.Unit,
                 range.AtmosphericPressure.Value, range.AtmosphericPressure.Unit, range.ReferencePressure.Value, range.ReferencePressure.Unit, range.ReferenceTemperature.Value, range.ReferenceTemperature.Unit);
             text += string.Format(CultureInfo.InvariantCulture, "DIPPR data: id {0}, name \"{1}\", temperature {2} to {3} K, pressure {4} to {5}\n",
                 range.DipprInfo.DipprID, range.DipprInfo.DipprName, range.DipprInfo.DipprTmin, range.DipprInfo.DipprTmax, range.DipprInfo.DipprPmin, range.DipprInfo.DipprPmax);
-            text += "maximum temperature typed below the minimum: " + Welbetor.IA.Dyf.Fcw.UI.Validator.CheckTemperature(v[4], v[3]) + "\n";
+            text += "maximum temperature typed below the minimum: " + Welbetor.IA.Dyf.Fcw.UI.Validator.CheckTemperature(v[8], v[7]) + "\n";
             return text;
         }
     }
