@@ -128,7 +128,7 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
             {
                 // Each request is wrapped with the current function's invoke id so the device
                 // logic can attribute it to this UI function.
-                requestMessage.Add(new ExpandFcwDtmRequestMessage(this.uiFunctionComponent.Function.InvokeId, request));
+                requestMessage.Add(this.CreateRequestMessage(this.uiFunctionComponent.Function.InvokeId, request));
             }
 
             // The caller's callback travels as the async state rather than being captured, and is
@@ -280,7 +280,7 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
             // A calculation library that lacks this class is treated as too old; the view model
             // then gets a non-empty message naming the minimum release, and an empty message
             // otherwise.
-            if ( AssemblyUtil.CalculationsClassNotExistInCalculationDll("Welbetor.IA.Fcw.Calculations.FcwCalculations2") )
+            if ( AssemblyUtil.CalculationsClassNotExistInCalculationDll(this.CalculationsTypeName) )
             {
                 calculationMismatchMessage = string.Format(
                         CultureInfo.CurrentCulture,
@@ -444,10 +444,26 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
         }
 
         /// <summary>
+        /// The DTM request that carries a wizard request to this function's DTM function.
+        /// </summary>
+        protected virtual ExpandFcwDtmRequestMessage CreateRequestMessage(Guid invokeId, FcwRequestMessage request)
+        {
+            return new ExpandFcwDtmRequestMessage(invokeId, request);
+        }
+
+        /// <summary>
+        /// The calculations class that the wizard needs in the calculation library.
+        /// </summary>
+        protected virtual string CalculationsTypeName
+        {
+            get { return "Welbetor.IA.Fcw.Calculations.FcwCalculations2"; }
+        }
+
+        /// <summary>
         /// Gets the user control agent.
         /// </summary>
         /// <returns>IUiUserControlAgent Interface.</returns>
-        private IUiUserControlAgent GetUiUserControlAgent()
+        protected virtual IUiUserControlAgent GetUiUserControlAgent()
         {
             // This object is passed twice, once in each of its two roles toward the created UI
             // instance.

@@ -58,14 +58,14 @@ namespace Welbetor.IA.Dyf.Fcw.UI
 
         private UserControl GetWizard()
         {
-            string assemblyFile = Path.Combine(PathUtil.GetCommonFilesPath(), "Welbetor.IA.Dyf.Fcw.UI.ViewClassic.dll");
+            string assemblyFile = Path.Combine(PathUtil.GetCommonFilesPath(), "Welbetor.IA.Fcw.UI.ViewClassic.dll");
             // LoadFrom throws if the file is absent or cannot be loaded.
             Assembly assembly = Assembly.LoadFrom(assemblyFile);
 
             // GetType returns null if the type name is not found, and the as cast gives null for a
             // type that is not a UserControl; either way CreateControl then fails when it sets
             // DataContext.
-            return Activator.CreateInstance(assembly.GetType("Welbetor.IA.Dyf.Fcw.UI.ViewClassic.Wizard.FcwWizard")) as UserControl;
+            return Activator.CreateInstance(assembly.GetType("Welbetor.IA.Fcw.UI.ViewClassic.Wizard.FcwWizard")) as UserControl;
         }
     }
 }

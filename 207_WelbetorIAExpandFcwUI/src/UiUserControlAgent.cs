@@ -62,7 +62,7 @@ namespace Welbetor.IA.ExpandFcw.UI
 
 		private static UserControl GetWizard()
 		{
-			string filePath = Path.Combine(PathUtil.GetCommonFilesPath(), "Welbetor.IA.ExpandFcw.UI.ViewClassic.dll");
+			string filePath = Path.Combine(PathUtil.GetCommonFilesPath(), "Welbetor.IA.Fcw.UI.ViewClassic.dll");
 
 			// 引数や戻り値が変更されたときのエラーを避けるためILファイルのリフレクションでpublic関数を使用する.
 			if (File.Exists(filePath))
@@ -74,7 +74,7 @@ namespace Welbetor.IA.ExpandFcw.UI
 					Assembly asm = Assembly.LoadFrom(filePath);
 					// A missing type makes GetType return null, so CreateInstance throws
 					// ArgumentNullException, caught below; the wizard is then null.
-					Type wizardType = asm.GetType("Welbetor.IA.ExpandFcw.UI.ViewClassic.Wizard.FcwWizard");
+					Type wizardType = asm.GetType("Welbetor.IA.Fcw.UI.ViewClassic.Wizard.FcwWizard");
 					return Activator.CreateInstance(wizardType) as UserControl;
 				}
 				catch (ArgumentNullException) { }

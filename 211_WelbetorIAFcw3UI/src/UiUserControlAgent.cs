@@ -90,7 +90,7 @@ namespace Welbetor.IA.Fcw3.UI
         {
             // The wizard view lives in a separate library in the common files folder, so this
             // plug-in still loads when that library is not installed.
-            var dllPath = System.IO.Path.Combine(Welbetor.IA.Fcw3.Common.PathUtil.GetCommonFilesPath(), "Welbetor.IA.Fcw3.UI.ViewClassic.dll");
+            var dllPath = System.IO.Path.Combine(Welbetor.IA.Fcw3.Common.PathUtil.GetCommonFilesPath(), "Welbetor.IA.Fcw.UI.ViewClassic.dll");
             if (!System.IO.File.Exists(dllPath))
             {
                 // Classic UI are not exist.
@@ -103,7 +103,7 @@ namespace Welbetor.IA.Fcw3.UI
                 // ArgumentNullException, which is caught below; a type that is not a UserControl
                 // gives null through the "as" cast.
                 return System.Activator.CreateInstance(System.Reflection.Assembly.LoadFrom(dllPath)
-                    .GetType("Welbetor.IA.Fcw3.UI.ViewClassic.Wizard.FcwWizard")) as UserControl;
+                    .GetType("Welbetor.IA.Fcw.UI.ViewClassic.Wizard.FcwWizard")) as UserControl;
             }
             catch (ArgumentNullException)
             {
