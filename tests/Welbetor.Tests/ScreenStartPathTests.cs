@@ -29,9 +29,24 @@ namespace Welbetor.Tests
         }
 
         [Fact]
-        public void FlowConfigurationWizardsLoadTheClassicWizardAndTheirPageViews()
+        public void FlowConfigurationWizardsLoadTheirAgentsTheClassicWizardAndTheirPageViews()
         {
-            // 061's, 207's, 211's and 098's UiUserControlAgent.GetWizard
+            // the user control agents that the wizards' functions load (FCW 20005, ExpandFcw 20007, FCW3 20008, DYF on
+            // FlowNavigator FF), created with the data access agent and the function
+            var agents = new[]
+            {
+                new[] { Welbetor.IA.Fcw.Common.Utility.PathUtil.FCW_UI, Welbetor.IA.Fcw.Common.Utility.PathUtil.FCW_UI_AGENT },
+                new[] { Welbetor.IA.Fcw.Common.Utility.PathUtil2.EXPAND_FCW_UI, Welbetor.IA.Fcw.Common.Utility.PathUtil2.EXPAND_FCW_UI_AGENT },
+                new[] { Welbetor.IA.Fcw3.Common.PathUtil.FCW3_UI, Welbetor.IA.Fcw3.Common.PathUtil.FCW3_UI_AGENT },
+                new[] { Welbetor.IA.Dyf.Fcw.Common.Utility.PathUtil.FCW_UI, Welbetor.IA.Dyf.Fcw.Common.Utility.PathUtil.FCW_UI_AGENT },
+            };
+            foreach (var agent in agents)
+            {
+                var type = Load(agent[0]).GetType(agent[1]);
+                Assert.True(type != null, agent[1] + " in " + agent[0]);
+                Assert.Contains(type.GetConstructors(), c => c.GetParameters().Select(p => p.ParameterType.Name).SequenceEqual(new[] { "IUiDataAccessProxyAgent", "IFcwUiFunction" }));
+            }
+            // the agents' GetWizard
             View("Welbetor.IA.Fcw.UI.ViewClassic.dll", "Welbetor.IA.Fcw.UI.ViewClassic.Wizard.FcwWizard", "Sequences", "CurrentSequence.Content");
             // the ExpandFcw wizard's page list (each page view is created by its assembly and class name)
             foreach (var view in FcwSequenceUtility2.GetFlowConfigurationSequences().SelectMany(c => c.Sequences).Select(s => s.ContentInfo.ViewInfo))
@@ -41,16 +56,13 @@ namespace Welbetor.Tests
         }
 
         [Fact]
-        public void TheFcw3WizardHasItsUserInterfaceFunctionAndAgent()
+        public void TheFcw3WizardHasItsUserInterfaceFunction()
         {
             var functions = Types(Load("Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.dll"))
                 .Where(t => t.GetCustomAttributesData().Any(a => a.AttributeType.Name == "DtmUserInterfaceFunctionAttribute" && Convert.ToInt32(a.ConstructorArguments[0].Value) == 20008)).ToList();
             Assert.Single(functions);
             Assert.Contains(functions[0].GetInterfaces(), i => i.FullName == "Fdt.Dtm.CommonComponent.Contract.UserInterface.IUserInterfaceFunction");
-            // 209's AssemblyUtil.GetUiInstance: the agent, created with the data access agent and the function
-            var agent = Load(Welbetor.IA.Fcw3.Common.PathUtil.FCW3_UI).GetType(Welbetor.IA.Fcw3.Common.PathUtil.FCW3_UI_AGENT);
-            Assert.NotNull(agent);
-            Assert.Contains(agent.GetConstructors(), c => c.GetParameters().Select(p => p.ParameterType.Name).SequenceEqual(new[] { "IUiDataAccessProxyAgent", "IFcwUiFunction" }));
+            Assert.NotNull(functions[0].GetConstructor(Type.EmptyTypes));
         }
 
         [Fact]
