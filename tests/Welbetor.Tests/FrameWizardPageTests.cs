@@ -44,19 +44,19 @@ namespace Welbetor.Tests
         {
             Assert.Equal(
                 "Auto:\n" +
-                "  Flow Configuration Mode: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
-                "  Fluid Type: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FluidTypeSetupView, view model Welbetor.IA.ExpandFcw.UI.FluidTypeSetup.FluidTypeSetupViewModel created\n" +
-                "  Natural Gas: view Welbetor.IA.ExpandFcw.UI.ViewClassic.NaturalGasSetupView, view model Welbetor.IA.ExpandFcw.UI.NaturalGasSetup.NaturalGasViewModel (holds a WPF element: created where WPF runs)\n" +
-                "  Fluid Operating Range: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FluidOperatingRangeView, view model Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup.OperatingRangeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
-                "  Fluid Physical Property: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FluidPhysicalPropertyView, view model Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup.FluidPhysicalPropertyViewModel created\n" +
-                "  Primary Device and Pipe: view Welbetor.IA.ExpandFcw.UI.ViewClassic.PrimaryDeviceAndPipeSetupView, view model Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceAndPipeSetupViewModel created\n" +
-                "  Flow Coefficient and Discharge Coefficient: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FlowCoefficientDischargeCoefficientView, view model Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup.FlowCoefficientDischargeCoefficientVM created\n" +
-                "  Gas Expansion Factor: view Welbetor.IA.ExpandFcw.UI.ViewClassic.GasExpansionFactorSetupView, view model Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup.GasExpansionFactorSetupVM created\n" +
-                "  Apply Flow Configuration: view Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationView, view model Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n" +
+                "  Flow Configuration Mode: view Welbetor.IA.Fcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
+                "  Fluid Type: view Welbetor.IA.Fcw.UI.ViewClassic.FluidTypeSetupView, view model Welbetor.IA.ExpandFcw.UI.FluidTypeSetup.FluidTypeSetupViewModel created\n" +
+                "  Natural Gas: view Welbetor.IA.Fcw.UI.ViewClassic.NaturalGasSetupView, view model Welbetor.IA.ExpandFcw.UI.NaturalGasSetup.NaturalGasViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Fluid Operating Range: view Welbetor.IA.Fcw.UI.ViewClassic.FluidOperatingRangeView, view model Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup.OperatingRangeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Fluid Physical Property: view Welbetor.IA.Fcw.UI.ViewClassic.FluidPhysicalPropertyView, view model Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup.FluidPhysicalPropertyViewModel created\n" +
+                "  Primary Device and Pipe: view Welbetor.IA.Fcw.UI.ViewClassic.PrimaryDeviceAndPipeSetupView, view model Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceAndPipeSetupViewModel created\n" +
+                "  Flow Coefficient and Discharge Coefficient: view Welbetor.IA.Fcw.UI.ViewClassic.FlowCoefficientDischargeCoefficientView, view model Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup.FlowCoefficientDischargeCoefficientVM created\n" +
+                "  Gas Expansion Factor: view Welbetor.IA.Fcw.UI.ViewClassic.GasExpansionFactorSetupView, view model Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup.GasExpansionFactorSetupVM created\n" +
+                "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n" +
                 "Basic:\n" +
-                "  Flow Configuration Mode: view Welbetor.IA.ExpandFcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
-                "  Basic Mode: view Welbetor.IA.ExpandFcw.UI.BasicModeSetup.BasicModeSetupView, view model Welbetor.IA.ExpandFcw.UI.BasicModeSetup.BasicModeSetupViewModel created\n" +
-                "  Apply Flow Configuration: view Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationView, view model Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n",
+                "  Flow Configuration Mode: view Welbetor.IA.Fcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
+                "  Basic Mode: view Welbetor.IA.Fcw.UI.ViewClassic.BasicModeSetupView, view model Welbetor.IA.ExpandFcw.UI.BasicModeSetup.BasicModeSetupViewModel created\n" +
+                "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.ExpandFcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n",
                 FdtFrame.Program.Run("wizardpages", "QualeNor 375D", "fcw3"));
         }
 
@@ -65,12 +65,12 @@ namespace Welbetor.Tests
         {
             Assert.Equal(
                 "Auto:\n" +
-                "  Flow Configuration Mode: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.Dyf.Fcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
-                "  Fluid Type: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.FluidTypeSetupView, view model Welbetor.IA.Dyf.Fcw.UI.FluidTypeSetup.FluidTypeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
-                "  Natural Gas: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.NaturalGasSetupView, view model Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup.NaturalGasViewModel (holds a WPF element: created where WPF runs)\n" +
-                "  Fluid Operating Range: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.FluidOperatingRangeView, view model Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup.OperatingRangeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
-                "  Fluid Physical Property: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.FluidPhysicalPropertyView, view model Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup.FluidPhysicalPropertyViewModel created\n" +
-                "  Apply Flow Configuration: view Welbetor.IA.Dyf.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Dyf.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n",
+                "  Flow Configuration Mode: view Welbetor.IA.Fcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.Dyf.Fcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
+                "  Fluid Type: view Welbetor.IA.Fcw.UI.ViewClassic.FluidTypeSetupView, view model Welbetor.IA.Dyf.Fcw.UI.FluidTypeSetup.FluidTypeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Natural Gas: view Welbetor.IA.Fcw.UI.ViewClassic.NaturalGasSetupView, view model Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup.NaturalGasViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Fluid Operating Range: view Welbetor.IA.Fcw.UI.ViewClassic.FluidOperatingRangeView, view model Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup.OperatingRangeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
+                "  Fluid Physical Property: view Welbetor.IA.Fcw.UI.ViewClassic.FluidPhysicalPropertyView, view model Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup.FluidPhysicalPropertyViewModel created\n" +
+                "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Dyf.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n",
                 FdtFrame.Program.Run("wizardpages", "QualeNor 375D", "dyf"));
         }
 
