@@ -150,7 +150,26 @@ namespace FdtFrame
             Host.Release(false);
         }
 
+        /// <summary>
+        /// Opens a function of the DTM's function menu: the frame offers only the functions of the FunctionInfo that the
+        /// device model published (IDtmFunctions.SetFunctions), groups included, and refuses any other.
+        /// </summary>
         public UserInterfaceFunctionComponent Open(int functionId, FrameUi ui)
+        {
+            if (!Offers(Host.FunctionInfo == null ? null : Host.FunctionInfo.FunctionItems, functionId))
+            {
+                throw new InvalidOperationException(string.Format("{0} offers no function {1}", DeviceType.Identity.Name, functionId));
+            }
+            return Host.OpenUserInterface(ui, functionId);
+        }
+
+        private static bool Offers(IEnumerable<FunctionItem> items, int functionId)
+        {
+            return (items ?? Enumerable.Empty<FunctionItem>()).Any(i => (i as ExecutableFunction)?.FunctionId == functionId || i is FunctionGroup && Offers(((FunctionGroup)i).FunctionItems, functionId));
+        }
+
+        /// <summary>Opens the user interface that the DTM asks the frame for (FrameUi.BeginOpenDtmUiModal), outside its function menu.</summary>
+        public UserInterfaceFunctionComponent OpenDialog(int functionId, FrameUi ui)
         {
             return Host.OpenUserInterface(ui, functionId);
         }
@@ -161,7 +180,7 @@ namespace FdtFrame
         /// </summary>
         public void SelectDefaultRevision()
         {
-            var dialog = Open(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
+            var dialog = OpenDialog(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
             var customInfo = Send<DeviceDtm.Dtm.Messages.GetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.GetCustomInfoRequestMessage()).CustomInfo;
             customInfo.DevRevSwitch.SelectedDevRev = customInfo.DevRevSwitch.DefaultDevRev;
             Send<DeviceDtm.Dtm.Messages.SetCustomInfoResponseMessage>(dialog, new DeviceDtm.Dtm.Messages.SetCustomInfoRequestMessage(customInfo));

@@ -13,7 +13,7 @@ namespace Welbetor.Tests
     /// types it supports; the list comes from Config/HART/SupportedDevicesUS.xml next to the
     /// assembly. The code joins that path with backslashes, which Mono resolves only with
     /// MONO_IOMAP=all (.ci/run exports it).
-    /// Expected values are those of the shipped file: QualeNor 375D, vendorId 0x0037,
+    /// Expected values are those of the shipped file's first type: QualeNor 375D, vendorId 0x0037,
     /// deviceId 0x375D, revision 01, Pressure.
     /// </summary>
     public class DtmConfigurationTests
@@ -26,7 +26,8 @@ namespace Welbetor.Tests
             var configuration = new DtmConfiguration();
             var types = configuration.GetDeviceTypes(null).ToList();
 
-            var type = Assert.IsType<DeviceTypeConfiguration>(Assert.Single(types));
+            Assert.Equal(2, types.Count);
+            var type = Assert.IsType<DeviceTypeConfiguration>(types[0]);
             Assert.Equal(Qn375D, type.Identity.Id);
             Assert.Equal("QualeNor 375D", type.Identity.Name);
             Assert.Equal("WELBETOR", type.Identity.Vendor);

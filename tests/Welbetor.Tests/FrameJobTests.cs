@@ -16,9 +16,10 @@ namespace Welbetor.Tests
     public class FrameJobTests
     {
         [Fact]
-        public void TypesListsTheDeviceTypeOfTheSupportedDevicesFile()
+        public void TypesListsTheDeviceTypesOfTheSupportedDevicesFile()
         {
-            Assert.Equal("QualeNor 375D\tWELBETOR\tab642011-0acf-4502-9761-96b5ed44d7b5\trevision 01\t3deb902b-b824-41ac-a700-3fc391cdf5cb\n",
+            Assert.Equal("QualeNor 375D\tWELBETOR\tab642011-0acf-4502-9761-96b5ed44d7b5\trevision 01\t3deb902b-b824-41ac-a700-3fc391cdf5cb\n" +
+                "QualeNor 3713\tWELBETOR\t1f768cd6-5d63-4023-acd7-132c2313209e\trevision 01\ta3462f17-7b18-4c36-8cb3-4b3b2003d17c\n",
                 FdtFrame.Program.Run("types"));
         }
 

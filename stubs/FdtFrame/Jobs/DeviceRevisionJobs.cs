@@ -13,7 +13,7 @@ namespace FdtFrame.Jobs
         public static string Revision(Frame frame, string[] input)
         {
             frame.Start(DatasetState.DatasetCreate);
-            var dialog = frame.Open(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
+            var dialog = frame.OpenDialog(DeviceDtm.Dtm.KnownFunctions.WpfDeviceRevisionSelectionFunction.Id, new FrameUi());
             var customInfo = Frame.Send<GetCustomInfoResponseMessage>(dialog, new GetCustomInfoRequestMessage()).CustomInfo;
             var text = string.Format("revisions: {0} (default {1}, now {2})\n", string.Join(", ", customInfo.DevRevSwitch.SelectDevRevList),
                 customInfo.DevRevSwitch.DefaultDevRev, frame.Model.DeviceRevision);
