@@ -134,7 +134,8 @@ namespace FdtFrame
 
         private static Assembly ResolveMessageBoxEnums(object sender, ResolveEventArgs args)
         {
-            return new AssemblyName(args.Name).Name == "PresentationFramework" ? MessageBoxEnums.Value : null;
+            string name = new AssemblyName(args.Name).Name;
+            return name == "PresentationFramework" ? MessageBoxEnums.Value : name == "PresentationCore" ? FrameWpfCore.Assembly.Value : null;
         }
 
         /// <summary>Allows communication and connects the device model to the device (the parent channel) at once.</summary>

@@ -2,6 +2,7 @@
 // gives the response code and the response data bytes (without the device status byte), as a HART slave answers.
 // The universal commands 0, 1, 2, 3, 6, 11, 12, 13, 15, 16, 17, 18, 19, 20 and 22 and the common-practice command 40
 // (enter/exit fixed current mode, refused while write protected) are served from the memory below.
+// Device-specific clearing commands (ClearCommands, Device.Clear.cs) reset the answer of a read command.
 // Device-specific setting commands (SettingCommands) are accepted and answered with their request. Any other command
 // is served from a generic memory of responses keyed by command number and request bytes, which a test or the frame
 // stand-in loads with SetHartData; a device-specific write command that WriteReadPairs pairs with a read command
@@ -286,6 +287,9 @@ namespace FieldDevice
             byte[] stored;
             int read;
             int settingLength;
+            int cleared;
+            if (Clear(command, out cleared))
+                return cleared;
             if (SettingCommands.TryGetValue(command, out settingLength))
             {
                 if (request.Length < settingLength)

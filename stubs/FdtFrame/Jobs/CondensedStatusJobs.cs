@@ -31,6 +31,11 @@ namespace FdtFrame.Jobs
             var given = input.Select(i => i.Split('=')).ToDictionary(i => i[0], i => i[1].Split(':'));
             frame.Start(DatasetState.DatasetCreate);
             frame.GoOnline();
+            // The user opens the function once the DTM has checked the device (its device type check, run on its own
+            // worker, reads the device revision by command 0).
+            var until = DateTime.Now.AddSeconds(30);
+            while (!frame.Model.DeviceRevisionResolved && DateTime.Now < until)
+                System.Threading.Thread.Sleep(10);
             var ui = frame.Open(DeviceDtm.Dtm.KnownFunctions.CondensedStatusConfigurationFunction.Id, new FrameUi());
             var config = Frame.Send<GetCondensedStatusConfigDataResponseMessage>(ui, new GetCondensedStatusConfigDataRequestMessage());
             var text = string.Format("condensed status entries: {0}\n", config.CondensedStatusData.Count);
