@@ -130,6 +130,7 @@ namespace Welbetor.Dtm.EddlViewControl
             switch ((Welbetor.Dds.Hart.ValueType)_variableItem.type_size.type)
             {
                 case Welbetor.Dds.Hart.ValueType.ASCII:  
+                case Welbetor.Dds.Hart.ValueType.PACKED_ASCII:
                 case Welbetor.Dds.Hart.ValueType.PASSWORD:
                     contentControl = EddlStrVariableView.CreateInstance(mainFrame, _variableItem, qual);
                     break;

@@ -103,6 +103,7 @@ namespace Welbetor.Dtm.EddlViewControl
             switch ((Welbetor.Dds.Hart.ValueType)_variableItem.type_size.type)
             {
                 case Welbetor.Dds.Hart.ValueType.ASCII:  
+                case Welbetor.Dds.Hart.ValueType.PACKED_ASCII:
                 case Welbetor.Dds.Hart.ValueType.PASSWORD:
                     eddlBaseItem = EddlStrVariableViewModel.CreateInstance(_variableItem);
                     break;

@@ -17,7 +17,7 @@ namespace FdtFrame
         private static readonly System.Tuple<uint, string, string[]>[] EnhancedMenus =
         {
             System.Tuple.Create(1020u, "Device identity", new[] { "device_type", "transmitter_revision", "device_id", "tag" }),
-            System.Tuple.Create(1018u, "Device setup", new[] { "final_assembly_number" }),
+            System.Tuple.Create(1018u, "Device setup", new[] { "final_assembly_number", "transducer_serial_number" }),
             System.Tuple.Create(1019u, "Flow configuration", new string[0]),
             System.Tuple.Create(1026u, "Write protection", new[] { "write_protect" }),
         };

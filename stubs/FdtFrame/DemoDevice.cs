@@ -4,8 +4,8 @@
 // every reply carries, the final assembly number with its read (16) and write (19) commands, a self test method, and
 // the universal variables that the advanced functions read by name: device_type, transmitter_revision and device_id
 // from command 0 and tag from command 13 (HART 7 layout; the reply bytes this DD names no variable for are skipped
-// as one-byte constants). AddParameters gives it the numbered parameters of the advanced-function jobs (commands
-// 150/151), SetEnums the enumeration of one.
+// as one-byte constants), and transducer_serial_number of command 14, which the device refuses. AddParameters gives
+// it the numbered parameters of the advanced-function jobs (commands 150/151), SetEnums the enumeration of one.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +22,8 @@ namespace FdtFrame
         /// <summary>The command pair of the numbered parameters that AddParameters gives the DD.</summary>
         public const int ParameterReadCommand = 150, ParameterWriteCommand = 151;
         public const uint DeviceTypeId = 0x4001, TransmitterRevisionId = 0x4002, DeviceIdId = 0x4003, IdentityCmdId = 0x5000, TagCmdId = 0x5013;
+        /// <summary>The transducer serial number, read with command 14, which the field device does not implement (it answers 64).</summary>
+        public const uint TransducerSerialId = 0x4005, TransducerCmdId = 0x5014;
 
         /// <summary>The device of the type: its HART identity from the type configuration, a PV of 12.5 kPa.</summary>
         public static FieldDevice.Device Create(TypeConfiguration type)
@@ -70,6 +72,8 @@ namespace FdtFrame
             dd.AddItem(DeviceTypeId, "device_type", (uint)ItemType.VARIABLE, Variable(DeviceTypeId, "device_type", "Device type", ValueType.ENUMERATED, 2));
             dd.AddItem(TransmitterRevisionId, "transmitter_revision", (uint)ItemType.VARIABLE, Variable(TransmitterRevisionId, "transmitter_revision", "Field device revision", ValueType.UNSIGNED, 1));
             dd.AddItem(DeviceIdId, "device_id", (uint)ItemType.VARIABLE, Variable(DeviceIdId, "device_id", "Device ID", ValueType.UNSIGNED, 3));
+            dd.AddItem(TransducerSerialId, "transducer_serial_number", (uint)ItemType.VARIABLE, Variable(TransducerSerialId, "transducer_serial_number", "Transducer serial number", ValueType.UNSIGNED, 3));
+            dd.AddItem(TransducerCmdId, "read_transducer_information", (uint)ItemType.COMMAND, Command(TransducerCmdId, 14, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0], Var(TransducerSerialId)));
             dd.AddItem(ReadCmdId, "read_final_assembly_number", (uint)ItemType.COMMAND, Command(ReadCmdId, 16, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0], Var(FanId)));
             dd.AddItem(WriteCmdId, "write_final_assembly_number", (uint)ItemType.COMMAND, Command(WriteCmdId, 19, CommandType.Write, new[] { Var(FanId) }, Var(FanId)));
             // command 0: 254, device type, preambles, universal revision, device revision, software revision,
@@ -77,12 +81,12 @@ namespace FdtFrame
             dd.AddItem(IdentityCmdId, "read_unique_identifier", (uint)ItemType.COMMAND, Command(IdentityCmdId, 0, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0],
                 Const(254), Var(DeviceTypeId), Const(0), Const(0), Var(TransmitterRevisionId), Const(0), Const(0), Const(0), Var(DeviceIdId)));
             dd.AddItem(TagCmdId, "read_tag_descriptor_date", (uint)ItemType.COMMAND, Command(TagCmdId, 13, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0], Var(TagId)));
-            foreach (var id in new[] { DeviceTypeId, TransmitterRevisionId, DeviceIdId, TagId })
+            foreach (var id in new[] { DeviceTypeId, TransmitterRevisionId, DeviceIdId, TagId, TransducerSerialId })
             {
                 dd.CommandsOfVariable[id] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
                 {
                     id = id,
-                    commands = YddsHMemory.List(new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = id == TagId ? 13u : 0u, type = (uint)CommandType.Read }),
+                    commands = YddsHMemory.List(new __MIDL___MIDL_itf_yddsH_0001_0064_0053 { command = id == TagId ? 13u : id == TransducerSerialId ? 14u : 0u, type = (uint)CommandType.Read }),
                 });
             }
             dd.CommandsOfVariable[FanId] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055
@@ -111,6 +115,8 @@ namespace FdtFrame
                 sym_name = YddsHMemory.String(sym),
                 label = YddsHMemory.String(label),
                 help = YddsHMemory.String(label),
+                validity = 1,
+                handling = (uint)Handling.Read,
                 type = (uint)type,
                 size = size,
                 unit = YddsHMemory.String(null),

@@ -42,9 +42,10 @@ namespace Welbetor.Tests
 namespace Welbetor.Tests
 {
     /// <summary>
-    /// The trees the device DTM's parameter views start from (job parameterviews): the frame's DD holds the root menu
-    /// 1000 and the enhanced menus of the online view, with values read from the device, and the offline image the
-    /// block root 1003, with data set values.
+    /// The trees the device DTM's parameter views start from (job parameterviews), built as part 163's view models
+    /// build them: the frame's DD holds the root menu 1000 and the enhanced menus of the online view, with values read
+    /// from the device (a refused read shows its response code), and the offline image the block root 1003, with data
+    /// set values.
     /// </summary>
     public class FrameParameterViewTests
     {
@@ -52,10 +53,11 @@ namespace Welbetor.Tests
         public void ParameterViewsShowTheOnlineMenusWithDeviceValuesAndTheOfflineBlockWithDataSetValues()
         {
             var text = FdtFrame.Program.Run("parameterviews", "QualeNor 375D", "fixed_flow_value=1250.5");
-            Assert.StartsWith("online: Root\n  Device identity\n    Device type = 14173\n    Field device revision = 1\n    Device ID = 291\n    Tag = PT-101\n" +
-                "  Device setup\n    Final assembly number = 258\n  Flow configuration\n    flow_calculation_mode = 0\n", text);
-            Assert.Contains("  Write protection\n    write_protect = 0\noffline: Offline parameters\n    flow_calculation_mode = (not in the data set)\n", text);
-            Assert.Contains("    fixed_flow_value = 1250.5\n", text.Substring(text.IndexOf("offline:")));
+            Assert.StartsWith("online:\n  MenuRootLabel (dashboard)\n    Device identity\n        Device type = 14173\n        Field device revision = 1\n" +
+                "        Device ID = 291\n        Tag = PT-101\n    Device setup\n        Final assembly number = 258\n" +
+                "        Transducer serial number = (response code 64)\n    Flow configuration\n        flow_calculation_mode = 0\n", text);
+            Assert.Contains("    Write protection\n        write_protect = 0\noffline: Offline parameters\n    flow_calculation_mode = , edit \n", text);
+            Assert.Contains("    fixed_flow_value = , edit 1250.5\n", text.Substring(text.IndexOf("offline:")));
         }
     }
 }

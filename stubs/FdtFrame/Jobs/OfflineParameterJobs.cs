@@ -4,12 +4,14 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using DeviceDtm.Dtm;
 using DeviceDtm.Dtm.Messages;
 using Fdt.Dtm;
 using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.CommonComponent.Infrastructure;
 using Welbetor.Dds.Hart;
+using ValueType = Welbetor.Dds.Hart.ValueType;
 
 namespace FdtFrame.Jobs
 {
@@ -93,11 +95,19 @@ namespace FdtFrame.Jobs
         }
 
         /// <summary>
-        /// The trees that the parameter views start from, read through the device model as the views send it
-        /// (ReadEddlItemInformation): the online view (function 1) reads the root menu 1000 and builds it of the
-        /// enhanced menus 1020, 1018, 1019 and 1026, whose variables are read from the device (GetItemValue); the
-        /// offline view (function 2) reads its block root 1003 from the offline image, whose rows show the data set
-        /// values (GetDatasetValue; input name=value sets them as the view's edit does). (Part 163's view models hold WPF types and are not created under Mono.)
+        /// The trees that the parameter views start from, built as their view models build them. Part 163's view models
+        /// do not load under Mono (EddlViewModelBase holds its view in a ContentControl field, and IEddlBaseItem.Create
+        /// takes one), so the frame does their part, following their code, with the requests the views send
+        /// (ReadEddlItemInformation by id, as YWpfFunction sends it). Online (function 1, OnlineParameterMainViewControl):
+        /// the root menu 1000, labelled MenuRootLabel and given the enhanced menus 1020, 1018, 1019 and 1026 as items;
+        /// MenuTreeViewModel's nodes (a menu, dialog or window lists its valid menus other than groups and pages), each
+        /// node's menu area as MenuTreeViewModel.Load builds it (1000 is the dashboard) with ClassFactoryEddlView's view
+        /// model for each valid item, whose variables the view's Upload reads one by one after ClearStoredList
+        /// (MenuAreaViewModel, GetItemValue); a variable the device refuses shows its response code. Offline (function 2,
+        /// OfflineParameterMainViewControl):
+        /// EddlOfflineBlockViewModel.Load of root 1003 (ReadEddlItemInformationOffline of the image 3002 and the
+        /// function, custom information; hidden rows stay, collapsed), then its rows' data set value and edit value
+        /// (GetDatasetValue; input name=value sets edit values as the view's edit does).
         /// </summary>
         public static string ParameterViews(Frame frame, string[] input)
         {
@@ -106,26 +116,161 @@ namespace FdtFrame.Jobs
             frame.GoOnline();
             var online = frame.Open(KnownFunctions.OnlineParameters.Id, new FrameUi());
             Frame.Send<CreateDeviceResponseMessage>(online, new CreateDeviceRequestMessage(KnownFunctions.OnlineParameters.Id));
-            var text = "online: " + Read(online, KnownFunctions.OnlineParameters.Id, DemoDevice.RootMenuId).label + "\n";
-            foreach (var id in new[] { 1020u, 1018u, 1019u, 1026u })
-            {
-                var menu = (IMenu)Read(online, KnownFunctions.OnlineParameters.Id, id);
-                var variables = menu.items.Select(i => (IVariable)Read(online, KnownFunctions.OnlineParameters.Id, i.id)).ToList();
-                var values = Frame.Send<GetItemValueResponseMessage>(online, new GetItemValueRequestMessage(KnownFunctions.OnlineParameters.Id, variables.Select(v => v.sym_name).ToList(), false)).Results;
-                text += "  " + menu.label + "\n" + string.Concat(variables.Select(v => "    " + v.label + " = " + Show(v, values[v.sym_name]) + "\n"));
-            }
+            var root = (IMenu)Read(online, KnownFunctions.OnlineParameters.Id, DemoDevice.RootMenuId);
+            root.label = DeviceDtm.Gui.Properties.Resources.MenuRootLabel;
+            root.items = new[] { 1020u, 1018u, 1019u, 1026u }.Select(id => new MENU_ITEM { id = id, type = ItemType.MENU, user_string = "" }).ToArray();
+            var text = "online:\n" + Node(online, root, "  ");
             frame.Host.CloseUserInterface(online);
+
             var offline = frame.Open(KnownFunctions.OfflineParameters.Id, new FrameUi());
             Frame.Send<CreateDeviceResponseMessage>(offline, new CreateDeviceRequestMessage(KnownFunctions.OfflineParameters.Id));
-            var block = (IMenu)Item(offline, DemoDevice.OfflineRootMenuId, "");
-            var rows = block.items.Select(i => (IVariable)Item(offline, i.id, "")).ToList();
             foreach (var pair in input.Select(a => a.Split(new[] { '=' }, 2)))
                 Frame.Send<SetDatasetValueResponseMessage>(offline, new SetDatasetValueRequestMessage(pair[0], Program.Bytes((IVariable)Item(offline, 0, pair[0]), pair[1])));
-            var dataset = Frame.Send<GetDatasetValueResponseMessage>(offline, new GetDatasetValueRequestMessage(OfflineRefFunctionId, rows.Select(v => v.sym_name).ToList(), DatasetType.Offline));
-            text += "offline: " + block.label + "\n" + string.Concat(rows.Select(v => "    " + v.label + " = " + (dataset.OfflineResults.ContainsKey(v.sym_name) ? Show(v, dataset.OfflineResults[v.sym_name]) : "(not in the data set)") + "\n"));
+            var block = (IMenu)Item(offline, DemoDevice.OfflineRootMenuId, "");
+            var ids = block.items.Where(i => i.qual != QualifierType.ROWBREAK_ITEM && i.qual != QualifierType.COLUMNBREAK_ITEM && i.qual != QualifierType.SEPARATOR_ITEM && i.qual != QualifierType.STRING_ITEM).Select(i => i.id).ToArray();
+            var items = Frame.Send<ReadEddlItemInformationOfflineResponseMessage>(offline, new ReadEddlItemInformationOfflineRequestMessage(new[] { OfflineRefFunctionId, KnownFunctions.OfflineParameters.Id }, ids));
+            var custom = Frame.Send<GetCustomInfoResponseMessage>(offline, new GetCustomInfoRequestMessage()).CustomInfo;
+            var rows = block.items.Select(m => items.BaseItem1.FirstOrDefault(r => r.id == m.id)).OfType<IVariable>()
+                .Where(v => items.BaseItem2.Any(e => e.id == v.id && e is IVariable) && (ValueType)v.type_size.type != ValueType.TIME_VALUE).ToList();
+            var dataset = Frame.Send<GetDatasetValueResponseMessage>(offline, new GetDatasetValueRequestMessage(KnownFunctions.OfflineParameters.Id, rows.Select(v => v.sym_name).ToList(), DatasetType.Offline));
+            text += "offline: " + block.label + "\n";
+            foreach (var v in rows)
+            {
+                byte[] value, edit;
+                dataset.Results.TryGetValue(v.sym_name, out value);
+                dataset.OfflineResults.TryGetValue(v.sym_name, out edit);
+                var hidden = custom.CustomItems.Any(c => c.sym_name == v.sym_name && !c.Visible) ? " (hidden)" : "";
+                text += "    " + v.label + " = " + Display(v, value) + ", edit " + Display((IVariable)items.BaseItem2.First(e => e.id == v.id), edit) + hidden + "\n";
+            }
             frame.Host.CloseUserInterface(offline);
             frame.Stop();
             return text;
+        }
+
+        /// <summary>A node of MenuTreeViewModel with its menu area, and the nodes under it.</summary>
+        private static string Node(UserInterfaceFunctionComponent view, IMenu menu, string indent)
+        {
+            var text = indent + menu.label + (menu.id == DemoDevice.RootMenuId ? " (dashboard)" : "") + "\n";
+            var areaItems = menu.id == DemoDevice.RootMenuId ? new IItemBaseInformation[0]
+                : menu.items.Select(i => Read(view, KnownFunctions.OnlineParameters.Id, i.id)).Where(i => i != null && i.validity != 0).ToArray();
+            if (menu.id != DemoDevice.RootMenuId)
+                Frame.Send<ClearStoredListResponseMessage>(view, new ClearStoredListRequestMessage(KnownFunctions.OnlineParameters.Id));
+            foreach (var item in areaItems)
+            {
+                var variable = item as IVariable;
+                if (variable == null || (variable.handling & Handling.READ) == 0)
+                {
+                    text += indent + "    " + item.label + "\n";
+                    continue;
+                }
+                var answer = Frame.Send<GetItemValueResponseMessage>(view, new GetItemValueRequestMessage(KnownFunctions.OnlineParameters.Id, new List<string> { variable.sym_name }, false));
+                byte[] value;
+                byte code;
+                answer.Results.TryGetValue(variable.sym_name, out value);
+                answer.ResponseCodes.TryGetValue(variable.sym_name, out code);
+                text += indent + "    " + variable.label + " = " + (code != 0 ? "(response code " + code + ")" : Display(variable, value)) + "\n";
+            }
+            if (menu.style != MenuStyle.MENU && menu.style != MenuStyle.DIALOG && menu.style != MenuStyle.WINDOW)
+                return text;
+            foreach (var child in menu.items.Where(i => i.type == ItemType.MENU).Select(i => Read(view, KnownFunctions.OnlineParameters.Id, i.id) as IMenu))
+            {
+                if (child != null && child.style != MenuStyle.GROUP && child.style != MenuStyle.PAGE && child.validity != 0)
+                    text += Node(view, child, indent + "  ");
+            }
+            return text;
+        }
+
+        /// <summary>
+        /// The value a variable's view model shows (its Upload), by the view model that the view factory gives its type:
+        /// text (ASCII, packed ASCII, password) up to the first zero byte, trimmed; a number (float, double, integer,
+        /// unsigned) in the display format (printf, as the view model formats it through msvcrt.dll) times the scale;
+        /// an enumeration as its value. No value shows empty. The other kinds' view models (bit enumeration, date, time
+        /// value), which the frame's menus do not hold, are not followed.
+        /// </summary>
+        private static string Display(IVariable v, byte[] bytes)
+        {
+            if (bytes == null)
+                return "";
+            var size = (int)v.type_size.size;
+            var aligned = new byte[((size - 1) / 4 + 1) * 4];
+            Array.Copy(bytes, aligned, Math.Min(size, bytes.Length));
+            switch ((ValueType)v.type_size.type)
+            {
+                case ValueType.ASCII:
+                case ValueType.PACKED_ASCII:
+                case ValueType.PASSWORD:
+                    return new string(bytes.TakeWhile(b => b != 0).Select(b => (char)b).ToArray()).Trim();
+                case ValueType.FLOAT:
+                    return Printf("%" + (string.IsNullOrEmpty(v.display) ? "g" : v.display), BitConverter.ToSingle(bytes, 0) * v.misc.scale);
+                case ValueType.DOUBLE:
+                    return Printf("%" + (string.IsNullOrEmpty(v.display) ? "g" : v.display), BitConverter.ToDouble(bytes, 0) * v.misc.scale);
+                case ValueType.INTEGER:
+                    return Printf(Format(v.display, "d"), Convert.ToInt32(BitConverter.ToInt32(aligned, 0) * v.misc.scale));
+                case ValueType.UNSIGNED:
+                    return Printf(Format(v.display, "u"), Convert.ToUInt32(BitConverter.ToUInt32(aligned, 0) * v.misc.scale));
+                case ValueType.ENUMERATED:
+                    return BitConverter.ToUInt32(aligned, 0).ToString(CultureInfo.InvariantCulture);
+                default:
+                    return "";
+            }
+        }
+
+        /// <summary>The integer display format as the view model builds it (BuildFormat): the given one if it formats one integer, else the default.</summary>
+        private static string Format(string display, string defaultSpec)
+        {
+            return "%" + (display != null && Regex.IsMatch(display, @"^[-+ #0]*[0-9]{0,2}(\.[0-9]{0,2})?[hl]?[diouxX]$") ? display : defaultSpec);
+        }
+
+        /// <summary>One printf conversion (flags, width, precision, length; d i u o x X f F e E g G) of a number.</summary>
+        private static string Printf(string format, double value)
+        {
+            var m = Regex.Match(format, @"^%([-+ #0]*)([0-9]*)(?:\.([0-9]*))?[hlL]?([diouxXfFeEgG])$");
+            if (!m.Success)
+                return format;
+            var flags = m.Groups[1].Value;
+            var precision = m.Groups[3].Success ? (m.Groups[3].Value == "" ? 0 : int.Parse(m.Groups[3].Value)) : 6;
+            var conversion = m.Groups[4].Value[0];
+            string text;
+            switch (char.ToLowerInvariant(conversion))
+            {
+                case 'f':
+                    text = value.ToString("F" + precision, CultureInfo.InvariantCulture);
+                    break;
+                case 'e':
+                    text = Exponent(value.ToString((conversion == 'e' ? "e" : "E") + precision, CultureInfo.InvariantCulture));
+                    break;
+                case 'g':
+                    var p = precision == 0 ? 1 : precision;
+                    var exponent = value == 0 ? 0 : (int)Math.Floor(Math.Log10(Math.Abs(value)));
+                    text = exponent < -4 || exponent >= p
+                        ? Exponent(value.ToString((conversion == 'g' ? "e" : "E") + (p - 1), CultureInfo.InvariantCulture))
+                        : value.ToString("F" + Math.Max(0, p - 1 - exponent), CultureInfo.InvariantCulture);
+                    if (!flags.Contains("#") && text.Contains("."))
+                    {
+                        var mantissa = Regex.Match(text, "^[^eE]*").Value;
+                        text = mantissa.TrimEnd('0').TrimEnd('.') + text.Substring(mantissa.Length);
+                    }
+                    break;
+                case 'x':
+                    text = ((long)value).ToString(conversion == 'x' ? "x" : "X");
+                    break;
+                case 'o':
+                    text = Convert.ToString((long)value, 8);
+                    break;
+                default:
+                    text = ((long)value).ToString(CultureInfo.InvariantCulture);
+                    break;
+            }
+            if (flags.Contains("+") && value >= 0)
+                text = "+" + text;
+            var width = m.Groups[2].Value == "" ? 0 : int.Parse(m.Groups[2].Value);
+            return flags.Contains("-") ? text.PadRight(width) : flags.Contains("0") && !text.StartsWith("-") ? text.PadLeft(width, '0') : text.PadLeft(width);
+        }
+
+        /// <summary>A .NET exponent (e+006) as printf writes it (e+06).</summary>
+        private static string Exponent(string text)
+        {
+            return Regex.Replace(text, @"([eE][+-])0*([0-9]{2,})$", "$1$2");
         }
 
         private static IItemBaseInformation Read(UserInterfaceFunctionComponent view, int functionId, uint id)
