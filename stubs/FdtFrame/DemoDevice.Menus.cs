@@ -28,7 +28,7 @@ namespace FdtFrame
             dd.AddItem(RootMenuId, "root_menu", (uint)ItemType.MENU, Menu(RootMenuId, "root_menu", "Root", MenuStyle.MENU, ItemType.MENU, EnhancedMenus.Select(m => m.Item1).ToArray()));
             foreach (var menu in EnhancedMenus)
             {
-                var ids = menu.Item3.Select(s => dd.Items.First(i => i.Value.SymName == s).Key).Concat(menu.Item1 == 1019u ? flow : new uint[0]).ToArray();
+                var ids = menu.Item3.SelectMany(s => dd.Items.Where(i => i.Value.SymName == s).Select(i => i.Key).Take(1)).Concat(menu.Item1 == 1019u ? flow : new uint[0]).ToArray();
                 dd.AddItem(menu.Item1, "menu_" + menu.Item1, (uint)ItemType.MENU, Menu(menu.Item1, "menu_" + menu.Item1, menu.Item2, MenuStyle.WINDOW, ItemType.VARIABLE, ids));
             }
             dd.AddItem(OfflineRootMenuId, "offline_root_menu", (uint)ItemType.MENU, Menu(OfflineRootMenuId, "offline_root_menu", "Offline parameters", MenuStyle.BLOCK, ItemType.VARIABLE, flow));
