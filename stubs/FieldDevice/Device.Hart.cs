@@ -195,6 +195,9 @@ namespace FieldDevice
 
         private int Hart(int command, byte[] request, List<byte> r)
         {
+            int serviceCode;
+            if (ServiceCommand(command, request, r, out serviceCode))
+                return serviceCode;
             switch (command)
             {
                 case 0:

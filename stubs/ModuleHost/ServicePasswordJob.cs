@@ -3,7 +3,8 @@
 // (Initialize2 -> ValidateUser) and only after an accepted password reads the device (InitNormalFlow). The host
 // types the password given as input into the dialog and presses OK; a refused password shows the module's message,
 // which the host closes, and the dialog again, which the host cancels. The result is whether the module opened
-// its service (made its communication).
+// its service (made its communication). An input "variant:password" runs the module's variant (the job names its
+// initialization file after it) behind the same check.
 namespace ModuleHost
 {
     using System;
@@ -31,6 +32,15 @@ namespace ModuleHost
         /// The module's initialization file (its DD information names the transmitter model).
         /// </summary>
         protected abstract string Initialization { get; }
+
+        /// <summary>
+        /// The variant that the input names before a colon ("rev3:password"), in lower case; null for a plain
+        /// password.
+        /// </summary>
+        protected string Variant
+        {
+            get { return Input != null && Input.Contains(":") ? Input.Substring(0, Input.IndexOf(':')).ToLowerInvariant() : null; }
+        }
 
         protected abstract baseServiceModuleMain CreateModule();
 
@@ -64,7 +74,7 @@ namespace ModuleHost
                 }
                 if (!typed)
                 {
-                    ((TextBox)Field(dialog, "txtPassWord")).Text = Input ?? "";
+                    ((TextBox)Field(dialog, "txtPassWord")).Text = Variant == null ? Input ?? "" : Input.Substring(Variant.Length + 1);
                     typed = true;
                     Call(dialog, "OnClick_OK", dialog, EventArgs.Empty);
                 }

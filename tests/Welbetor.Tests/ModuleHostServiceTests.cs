@@ -56,7 +56,7 @@ namespace Welbetor.Tests
 
             public override Control CreatePage()
             {
-                page = new T { Manager = Manager }.CreatePage();
+                page = new T { Manager = Manager, Input = Input }.CreatePage();
                 return page;
             }
 
@@ -105,10 +105,10 @@ namespace Welbetor.Tests
             return ModuleHostRun.Run(job, output);
         }
 
-        private BehindCheck<T> ReadBehindCheck<T>(Action<Device> answers, Func<Control, bool> done, Action<Control> read = null)
-            where T : ServicePasswordJob, new()
+        private BehindCheck<T> ReadBehindCheck<T>(Action<Device> answers, Func<Control, bool> done, Action<Control> read = null,
+            string variant = null) where T : ServicePasswordJob, new()
         {
-            var job = new BehindCheck<T> { Manager = ModuleHost.Program.CreateManager(), Done = done, Read = read };
+            var job = new BehindCheck<T> { Manager = ModuleHost.Program.CreateManager(), Done = done, Read = read, Input = variant };
             answers(job.Manager.Device);
             Run(job);
             output.WriteLine("commands: " + string.Join(", ", Commands(job)));
@@ -177,28 +177,34 @@ namespace Welbetor.Tests
             Assert.Empty(Commands(job));
         }
 
+        /// <summary>
+        /// The EJA's answers to the reads of both readers: frequencies (175), 140, the memory cells (137) and the
+        /// analog output limits (170).
+        /// </summary>
+        private static void EjaAnswers(Device device)
+        {
+            device.SetHartData(175, null, Floats(1234.5f, 2345.5f, 3456.5f, 4567.5f));
+            device.SetHartData(140, new byte[] { 0 }, new byte[0]);
+            // Memory reads (137): 2-byte address and length; the reply echoes them, then the data. The error
+            // records at 730 and 734, the minimum/maximum records in the EJA's float format.
+            var memory = new Dictionary<int, byte[]>
+            {
+                { 730, new byte[4] }, { 734, new byte[4] },
+                { 702, EjaFloat(100, 0, false) }, { 706, EjaFloat(11, -1, true) },
+                { 710, EjaFloat(16000, 0, false) }, { 722, EjaFloat(321, -2, false) },
+                { 726, EjaFloat(41, -1, true) }, { 714, EjaFloat(243, -2, false) },
+                { 718, EjaFloat(41, -2, true) },
+            };
+            foreach (var cell in memory)
+                device.SetHartData(137, new byte[] { (byte)(cell.Key >> 8), (byte)cell.Key, 4 },
+                    new byte[] { (byte)(cell.Key >> 8), (byte)cell.Key, 4 }.Concat(cell.Value).ToArray());
+            device.SetHartData(170, null, Floats(3.6f, 21.6f));
+        }
+
         [Fact]
         public void EjaServiceReadsFrequenciesRecordsAndLimitsIntoItsPanel()
         {
-            var job = ReadBehindCheck<EjaServiceJob>(device =>
-            {
-                device.SetHartData(175, null, Floats(1234.5f, 2345.5f, 3456.5f, 4567.5f));
-                device.SetHartData(140, new byte[] { 0 }, new byte[0]);
-                // Memory reads (137): 2-byte address and length; the reply echoes them, then the data. The error
-                // records at 730 and 734, the minimum/maximum records in the EJA's float format.
-                var memory = new Dictionary<int, byte[]>
-                {
-                    { 730, new byte[4] }, { 734, new byte[4] },
-                    { 702, EjaFloat(100, 0, false) }, { 706, EjaFloat(11, -1, true) },
-                    { 710, EjaFloat(16000, 0, false) }, { 722, EjaFloat(321, -2, false) },
-                    { 726, EjaFloat(41, -1, true) }, { 714, EjaFloat(243, -2, false) },
-                    { 718, EjaFloat(41, -2, true) },
-                };
-                foreach (var cell in memory)
-                    device.SetHartData(137, new byte[] { (byte)(cell.Key >> 8), (byte)cell.Key, 4 },
-                        new byte[] { (byte)(cell.Key >> 8), (byte)cell.Key, 4 }.Concat(cell.Value).ToArray());
-                device.SetHartData(170, null, Floats(3.6f, 21.6f));
-            }, page => StatusBar(page) == "Done.");
+            var job = ReadBehindCheck<EjaServiceJob>(EjaAnswers, page => StatusBar(page) == "Done.");
             Assert.Equal(new[] { 175, 140, 137, 137, 137, 137, 137, 137, 137, 137, 137, 0, 170 }, Commands(job));
             for (int i = 1; i <= 13; i++)
                 output.WriteLine("textBox" + i + " = " + job.Texts["textBox" + i]);
@@ -257,6 +263,90 @@ namespace Welbetor.Tests
             Assert.Contains("Fc (Hz)        \t, 1234.50\r\n", text);
             Assert.Contains("Fts (Hz)       \t, 3456.50\r\n", text);
             Assert.Contains("Fta (Hz)       \t, 4567.50\r\n", text);
+        }
+
+        [Fact]
+        public void EjaServiceRev3ReadsTheRecoverCountAndClearsIt()
+        {
+            string read = null;
+            var job = ReadBehindCheck<EjaServiceJob>(device =>
+            {
+                EjaAnswers(device);
+                device.SetHartData(185, null, new byte[] { 5 });
+            }, page =>
+            {
+                if (read == null && StatusBar(page) == "Done.")
+                {
+                    read = Find(page, "txtRecoverCount").Text;
+                    ModuleJob.Call(Find(page, "ctlEJAService"), "btnClear_Click", null, EventArgs.Empty);
+                    return false;
+                }
+                return read != null && StatusBar(page) == "Done." && Find(page, "txtRecoverCount").Text == "0";
+            }, variant: "rev3:");
+            Assert.Equal(new[] { 175, 140, 137, 137, 137, 137, 137, 137, 137, 137, 137, 185, 0, 170, 186, 185 }, Commands(job));
+            Assert.Equal("5", read);
+            Assert.Equal("100.000", job.Texts["textBox7"]);
+            Assert.Equal("0", job.Texts["txtRecoverCount"]);
+        }
+
+        [Fact]
+        public void EjxService1Ejx910WritesTheEjx910Report()
+        {
+            var job = ReadBehindCheck<EjxService1Job>(device =>
+            {
+                device.SetHartData(177, null, Bytes(24, 1));
+                device.SetHartData(178, null, Bytes(25, 1));
+                device.SetHartData(230, null, Bytes(14, 1));
+                // Memory, low byte first: the run time and the flow rate maximum (a float).
+                var cells = new Dictionary<uint, byte[]>
+                {
+                    { 0x200260, new byte[] { 0x78, 0x56, 0x34, 0x12 } },
+                    { 0x200257, BitConverter.GetBytes(12.5f) },
+                };
+                foreach (var cell in cells)
+                    for (uint i = 0; i < 4; i++)
+                        device.Memory[cell.Key + i] = cell.Value[i];
+            }, page => Find(page, "rTxtMessage").Text.StartsWith("EJX910(HART) - Diagnosis Information"), variant: "ejx910:");
+            Assert.Equal(new[] { 13, 177, 178, 230 }.Concat(Enumerable.Repeat(238, 57)), Commands(job));
+            output.WriteLine(job.Texts["rTxtMessage"]);
+            string[] report = job.Texts["rTxtMessage"].Split('\n').Select(line => line.TrimEnd('\r')).ToArray();
+            Assert.Contains(report, line => line.StartsWith("01, Tag ") && line.EndsWith(", PT-101  "));
+            Assert.Contains(report, line => line.StartsWith("08, RunTime ") && line.EndsWith(", 12345678"));
+            Assert.Contains(report, line => line.StartsWith("FlowRate Max ") && line.EndsWith(", 12.5000"));
+        }
+
+        [Fact]
+        public void EjxService2Ejx910UploadsTheFlowData()
+        {
+            string text = null;
+            var job = ReadBehindCheck<EjxService2Job>(device =>
+            {
+                device.SetHartData(177, null, Bytes(24, 1));
+                device.SetHartData(178, null, Bytes(25, 1));
+                device.SetHartData(207, null, Bytes(12, 1));
+                foreach (byte selector in new byte[] { 0, 1, 3, 4 })
+                    device.SetHartData(220, new[] { selector }, new[] { selector }.Concat(Floats(1234.5f, 2345.5f, 4567.5f, 3456.5f, 0.25f, 0.5f)).ToArray());
+                foreach (byte selector in new byte[] { 2, 5 })
+                    device.SetHartData(220, new[] { selector }, new[] { selector }.Concat(Floats(1.5f, 2.5f)).ToArray());
+                for (byte selector = 0; selector <= 5; selector++)
+                    device.SetHartData(222, new[] { selector }, new[] { selector }.Concat(Bytes(12, 0x41)).ToArray());
+                device.SetHartData(205, null, new byte[] { 0, 0, 0, 3 });
+                foreach (byte selector in new byte[] { 0, 2, 4, 6, 7, 8 })
+                    device.SetHartData(198, new[] { selector }, new[] { selector }.Concat(Floats(0.75f, 1, 2, 3, 4, 5)).ToArray());
+                device.SetHartData(200, null, new byte[] { 1, 0, 2, 3 }.Concat(Floats(0.125f, 0.375f)).ToArray());
+                device.SetHartData(202, null, new byte[] { 0 }.Concat(Floats(1, 2)).Concat(new byte[] { 4 }).Concat(Floats(3, 4)).ToArray());
+                device.SetHartData(204, null, new byte[] { 0 }.Concat(Floats(1, 2, 3, 4, 5)).ToArray());
+                device.SetHartData(214, null, new byte[] { 0 }.Concat(Floats(998.25f)).ToArray());
+                device.SetHartData(216, null, new byte[] { 0 }.Concat(Floats(1, 2)).ToArray());
+            }, page => StatusBar(page) == "Done.",
+               page => text = (string)ModuleJob.Call(Find(page, "ctlService2Panel1"), "CreateTextData"), "ejx910:");
+            Assert.Equal(new[] { 177, 178, 207, 220, 222, 222, 222, 222, 222, 222, 220, 220, 220, 205, 198, 198, 198, 198,
+                198, 198, 200, 202, 204, 214, 216, 220, 220 }, Commands(job));
+            output.WriteLine(text);
+            Assert.StartsWith("EJX910(HART) - Diagnosis Information", text);
+            Assert.Contains("Recover Count  \t, 3\r\n", text);
+            Assert.Contains("Vol Flow Base Dens\t, 998.250\r\n", text);
+            Assert.Contains("DISCHARGE COEF K0\t, 0.750000\r\n", text);
         }
     }
 }
