@@ -290,6 +290,46 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void EjaServiceWritesTheRangeLimitThatItReadsBackAndClearsTheTrimData()
+        {
+            Device device = null;
+            int stage = 0;
+            string readBack = null;
+            var job = ReadBehindCheck<EjaServiceJob>(d =>
+            {
+                device = d;
+                EjaAnswers(d);
+            }, page =>
+            {
+                var panel = Find(page, "ctlEJAService");
+                if (stage == 0 && StatusBar(page) == "Done.")
+                {
+                    // The user types the upper limit; the read after the write shows the new frequency too.
+                    var box = (TextBox)Find(page, "textBox6");
+                    box.Text = "95.5";
+                    box.Modified = true;
+                    ModuleJob.Call(panel, "OnText_Changed", box, EventArgs.Empty);
+                    device.SetHartData(175, null, Floats(1111f, 2345.5f, 3456.5f, 4567.5f));
+                    ModuleJob.Call(panel, "btnWrite_Click", null, EventArgs.Empty);
+                    stage = 1;
+                }
+                else if (stage == 1 && StatusBar(page) == "Done." && Find(page, "textBox1").Text == "1111.00")
+                {
+                    readBack = Find(page, "textBox6").Text;
+                    ModuleJob.Call(panel, "btnTrimData_Click", null, EventArgs.Empty);
+                    stage = 2;
+                }
+                return stage == 2 && StatusBar(page) == "Done." && device.LastRequest.ContainsKey(133);
+            });
+            var read = new[] { 175, 140, 137, 137, 137, 137, 137, 137, 137, 137, 137, 0, 170 };
+            Assert.Equal(read.Concat(new[] { 171 }).Concat(read).Concat(new[] { 133 }), Commands(job));
+            Assert.Equal("95.5000", readBack);
+            byte[] limits;
+            Assert.Equal(Device.Success, device.Hart(170, null, out limits));
+            Assert.Equal(Floats(3.6f, 95.5f), limits);
+        }
+
+        [Fact]
         public void EjxService1Ejx910WritesTheEjx910Report()
         {
             var job = ReadBehindCheck<EjxService1Job>(device =>
