@@ -20,7 +20,7 @@ namespace ModuleHost
         {
             // The transmitter's writes: the range limits that 170 reads, the recover count clear, the trim data clear.
             Manager.Device.BlockWrites[171] = 170;
-            Manager.Device.ClearCommands[186] = 185;
+            Manager.Device.ClearCommands[186] = (185, 0);
             Manager.Device.SettingCommands[133] = 0;
             return base.CreatePage();
         }

@@ -356,9 +356,10 @@ namespace Welbetor.Tests
         }
 
         [Fact]
-        public void EjxService2Ejx910UploadsTheFlowData()
+        public void EjxService2Ejx910UploadsTheFlowDataAndResetsTheRecoverCount()
         {
             string text = null;
+            bool reset = false;
             var job = ReadBehindCheck<EjxService2Job>(device =>
             {
                 device.SetHartData(177, null, Bytes(24, 1));
@@ -370,7 +371,7 @@ namespace Welbetor.Tests
                     device.SetHartData(220, new[] { selector }, new[] { selector }.Concat(Floats(1.5f, 2.5f)).ToArray());
                 for (byte selector = 0; selector <= 5; selector++)
                     device.SetHartData(222, new[] { selector }, new[] { selector }.Concat(Bytes(12, 0x41)).ToArray());
-                device.SetHartData(205, null, new byte[] { 0, 0, 0, 3 });
+                device.SetHartData(205, null, new byte[] { 9, 8, 7, 3 });
                 foreach (byte selector in new byte[] { 0, 2, 4, 6, 7, 8 })
                     device.SetHartData(198, new[] { selector }, new[] { selector }.Concat(Floats(0.75f, 1, 2, 3, 4, 5)).ToArray());
                 device.SetHartData(200, null, new byte[] { 1, 0, 2, 3 }.Concat(Floats(0.125f, 0.375f)).ToArray());
@@ -378,10 +379,22 @@ namespace Welbetor.Tests
                 device.SetHartData(204, null, new byte[] { 0 }.Concat(Floats(1, 2, 3, 4, 5)).ToArray());
                 device.SetHartData(214, null, new byte[] { 0 }.Concat(Floats(998.25f)).ToArray());
                 device.SetHartData(216, null, new byte[] { 0 }.Concat(Floats(1, 2)).ToArray());
-            }, page => StatusBar(page) == "Done.",
-               page => text = (string)ModuleJob.Call(Find(page, "ctlService2Panel1"), "CreateTextData"), "ejx910:");
+            }, page =>
+            {
+                if (StatusBar(page) != "Done.")
+                    return false;
+                var panel = Find(page, "ctlService2Panel1");
+                if (!reset)
+                {
+                    text = (string)ModuleJob.Call(panel, "CreateTextData");
+                    ModuleJob.Call(panel, "btnClear_Click", null, EventArgs.Empty);
+                    reset = true;
+                    return false;
+                }
+                return ((string)ModuleJob.Call(panel, "CreateTextData")).Contains("Recover Count  \t, 0\r\n");
+            }, variant: "ejx910:");
             Assert.Equal(new[] { 177, 178, 207, 220, 222, 222, 222, 222, 222, 222, 220, 220, 220, 205, 198, 198, 198, 198,
-                198, 198, 200, 202, 204, 214, 216, 220, 220 }, Commands(job));
+                198, 198, 200, 202, 204, 214, 216, 220, 220, 225, 205 }, Commands(job));
             output.WriteLine(text);
             Assert.StartsWith("EJX910(HART) - Diagnosis Information", text);
             Assert.Contains("Recover Count  \t, 3\r\n", text);
