@@ -1,7 +1,9 @@
 // Stands in for the old frame's module host: the job of the device status module (part 095, modDeviceStatus). The
 // module shows the bits of the device's status variables as a tree of errors and warnings (DeviceStatus) and the
 // variables in a parameter list; it observes them in the host's data set. The host sets the status variable
-// device_status_1 to the input (hex, default 00); the result is the tree the page shows, active bits marked.
+// device_status_1 to the input (hex, default 00) and, when the input names it (`21 alarm_display=1`), the alarm
+// display switch alarm_display, on which the module reloads the tree's captions; the result is the tree the page
+// shows, active bits marked.
 namespace ModuleHost
 {
     using System;
@@ -18,8 +20,12 @@ namespace ModuleHost
 
         public override Control CreatePage()
         {
-            byte status = byte.Parse(Input ?? "00", NumberStyles.HexNumber);
+            string[] words = (Input ?? "00").Split(' ');
+            byte status = byte.Parse(words[0], NumberStyles.HexNumber);
             Manager.SetValue("device_status_1", status);
+            foreach (string word in words)
+                if (word.StartsWith("alarm_display=", StringComparison.Ordinal))
+                    Manager.SetValue("alarm_display", byte.Parse(word.Substring(14), CultureInfo.InvariantCulture));
             Manager.SetAttribute("device_status_1", enumSDKStdAttributeObserver.ID_STD_ATTRIB_VALIDITY, 1);
             Manager.SetAttribute("device_status_1", enumSDKStdAttributeObserver.ID_STD_ATTRIB_MEASTYP, 3);
             page = new modDeviceStatus();
@@ -35,7 +41,7 @@ namespace ModuleHost
                     return false;
                 var status = Field(page, "deviceStatus1");
                 var tree = (TreeView)Field(status, "treStatus");
-                Result.Add("device status: device_status_1 = 0x" + (Input ?? "00").ToUpperInvariant()
+                Result.Add("device status: device_status_1 = 0x" + (Input ?? "00").Split(' ')[0].ToUpperInvariant()
                     + (((Control)Field(status, "lblNoError")).Visible ? ", no error shown" : ""));
                 foreach (TreeNode node in tree.Nodes)
                     Print(node, "  ");

@@ -1,4 +1,4 @@
-// Stands in for the old frame's module host: the program. `ModuleHost.exe <module> [input]` makes the host (SDK
+// Stands in for the old frame's module host: the program. `ModuleHost.exe <module> [input...]` makes the host (SDK
 // manager over the field device stand-in, data path Data\ beside the program), puts the module's page in a Form,
 // runs the module's job and prints its result; the exit code is 0 when the job succeeded.
 namespace ModuleHost
@@ -93,7 +93,7 @@ namespace ModuleHost
             }
             var job = make();
             job.Manager = CreateManager();
-            job.Input = args.Length > 1 ? args[1] : null;
+            job.Input = args.Length > 1 ? string.Join(" ", args, 1, args.Length - 1) : null;
             bool ok = Run(job);
             foreach (string line in job.Result)
                 Console.WriteLine(line);

@@ -142,6 +142,14 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void DeviceStatusTakesTheNe107CaptionsWhenTheAlarmDisplayIsOne()
+        {
+            var job = Run<DeviceStatusJob>("21 alarm_display=1");
+            Assert.Equal(new[] { "F: status 1 bit 0 (failure)  <- active error", "S: status 1 bit 5 (out of specification)  <- active warning" },
+                job.Result.Where(line => line.Contains("<- active")).Select(line => line.Trim()).ToArray());
+        }
+
+        [Fact]
         public void ParameterListWritesThroughTheWriteMenuAndShowsTheNewValue()
         {
             var job = Run<ParListJob>("3.75");
