@@ -2,7 +2,8 @@
 // service panels of parts 093 and 108 (ServiceCommonUtils.BaseDeviceReader) read them: block mode and test keys,
 // device type 12 (EJX (FF)) and revision, the memory read parameter TEST_4 (address, length and key, then the data
 // from byte 7) over a device memory, the history records (TEST_KEY3/TEST_KEY2, one for each selection that TEST_KEY1
-// makes), the device information and the memory words that the panels show.
+// makes), the device information (with the special order id and the software description that 093's general read
+// names) and the memory words that the panels show.
 namespace ModuleHost
 {
     using System;
@@ -28,6 +29,8 @@ namespace ModuleHost
             // it): 15 June 2024, 12:00.
             device.Define("STB", "MANUFAC_DATE", "", new byte[] { 0, 0, 0, 12, 15, 6, 24 });
             device.Define("RS", "SOFT_REV", "", Text("R3.02", 32));
+            device.Define("STB", "SPECIAL_ORDER_ID", "", Text("SO-0001", 32));
+            device.Define("RS", "SOFT_DESC", "", Text("Standard", 32));
             // The history records: TEST_KEY3/TEST_KEY2 give the record that TEST_KEY1 (elements 1 and 2) selects.
             device.Define("STB", "TEST_KEY3", "", new byte[100]);
             device.Define("STB", "TEST_KEY2", "", new byte[100]);

@@ -89,6 +89,16 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void ServicePanelGeneralReadGivesTheOrderIdAndSoftwareDescription()
+        {
+            var job = Run<MemoryReadJob>("general");
+            Assert.True(job.Succeeded, string.Join("\n", job.Result));
+            Assert.Contains("Extra No.      \t, SO-0001", job.Result);
+            Assert.Contains("Soft Description\t, Standard", job.Result);
+            Assert.Equal("Recover Count  \t, 0", job.Result.Last());
+        }
+
+        [Fact]
         public void DiagnosisUploadReportsTheDeviceInformationAndMaximumRanges()
         {
             var job = Run<DiagnosisJob>(null);
