@@ -62,11 +62,11 @@ namespace DTMLoopTestModule
 
             const TStatusType ST_NORMAL = (TStatusType)1040;
 
-            ParInfo par = new ParInfo("DYF_sensor_status", ST_NORMAL, "", TValueType.vtLong, "Sensor Status", STATUS_DISP);
+            ParInfo par = new ParInfo("DYF_sensor_status", ST_NORMAL, "", TValueType.VALUE1_BYTE, "Sensor Status", STATUS_DISP);
             m_parList.AddParameter(par);
-            par = new ParInfo("DYF_function", ST_NORMAL, "", TValueType.vtLong, "Function", STATUS_DISP);
+            par = new ParInfo("DYF_function", ST_NORMAL, "", TValueType.VALUE1_BYTE, "Function", STATUS_DISP);
             m_parList.AddParameter(par);
-            par = new ParInfo("DYF_a_out_select", ST_NORMAL, "", TValueType.vtLong, "Analog Out Select", STATUS_DISP);
+            par = new ParInfo("DYF_a_out_select", ST_NORMAL, "", TValueType.VALUE1_BYTE, "Analog Out Select", STATUS_DISP);
             m_parList.AddParameter(par);
             par = new ParInfo("DYF_temp_output_curr", ST_NORMAL, "", TValueType.vtFloat, "Temp Output current", STATUS_ENUM);
             m_parList.AddParameter(par);

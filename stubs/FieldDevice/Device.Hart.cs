@@ -1,7 +1,10 @@
 // Stands in for the field device: its HART face. Hart() takes a command number and the request data bytes and
 // gives the response code and the response data bytes (without the device status byte), as a HART slave answers.
 // The universal commands 0, 1, 2, 3, 6, 11, 12, 13, 15, 16, 17, 18, 19, 20 and 22 and the common-practice command 40
-// (enter/exit fixed current mode, refused while write protected) are served from the memory below.
+// (enter/exit fixed current mode, refused while write protected) and 50, 60 and 66 (dynamic variable assignments,
+// analog channels: channel 1 is the loop current, channel n follows dynamic variable n over the range, each can be
+// fixed, a NaN level frees it) are served from the memory below. A device family's own commands (FamilyCommands)
+// are answered from the device's state by the handler that the family's setup gives.
 // Device-specific clearing commands (ClearCommands, Device.Clear.cs) reset the answer of a read command.
 // Device-specific setting commands (SettingCommands) are accepted and answered with their request. Any other command
 // is served from a generic memory of responses keyed by command number and request bytes, which a test or the frame
@@ -116,6 +119,22 @@ namespace FieldDevice
         public Dictionary<int, int> SettingCommands { get; } = new Dictionary<int, int>();
 
         public Dictionary<int, byte[]> LastRequest { get; } = new Dictionary<int, byte[]>();
+
+        /// <summary>
+        /// Device-specific commands of the device's family, by number: the handler takes the request and gives the
+        /// answer, from the device's state.
+        /// </summary>
+        public Dictionary<int, Func<byte[], byte[]>> FamilyCommands { get; } = new Dictionary<int, Func<byte[], byte[]>>();
+
+        /// <summary>
+        /// The device variable numbers of PV, SV, TV and QV (command 50).
+        /// </summary>
+        public byte[] DynamicVariableAssignments { get; set; } = { 0, 1, 2, 3 };
+
+        /// <summary>
+        /// Analog channels above 1 fixed by command 66, by channel number, in mA (channel 1 is FixedCurrent).
+        /// </summary>
+        public Dictionary<byte, float> FixedChannels { get; } = new Dictionary<byte, float>();
 
         /// <summary>
         /// The device-specific command that reads Memory (0: none): the request is a three-byte address (most
@@ -279,12 +298,48 @@ namespace FieldDevice
                     FixedCurrent = BitConverter.ToSingle(request.Take(4).Reverse().ToArray(), 0);
                     Put(r, FixedCurrent);
                     return Success;
+                case 50:
+                    r.AddRange(DynamicVariableAssignments);
+                    return Success;
+                case 60:
+                    if (request.Length < 1)
+                        return TooFewDataBytes;
+                    if (request[0] < 1 || request[0] > 4)
+                        return InvalidSelection;
+                    r.Add(request[0]);
+                    r.Add(39);
+                    Put(r, ChannelLevel(request[0]));
+                    Put(r, PercentOfRange(new[] { PV, SV, TV, QV }[request[0] - 1]));
+                    return Success;
+                case 66:
+                    if (request.Length < 6)
+                        return TooFewDataBytes;
+                    if (WriteProtected)
+                        return InWriteProtectMode;
+                    if (request[0] < 1 || request[0] > 4)
+                        return InvalidSelection;
+                    float level = BitConverter.ToSingle(request.Skip(2).Take(4).Reverse().ToArray(), 0);
+                    if (request[0] == 1)
+                        FixedCurrent = float.IsNaN(level) ? 0 : level;
+                    else if (float.IsNaN(level))
+                        FixedChannels.Remove(request[0]);
+                    else
+                        FixedChannels[request[0]] = level;
+                    r.AddRange(request.Take(6));
+                    return Success;
                 case 20:
                     var longTag = Encoding.GetEncoding(28591).GetBytes(LongTag);
                     r.AddRange(longTag.Concat(new byte[32]).Take(32));
                     return Success;
                 case 22:
                     return Store(request, 32, r, () => LongTag = Encoding.GetEncoding(28591).GetString(request, 0, 32).TrimEnd('\0'));
+            }
+
+            Func<byte[], byte[]> family;
+            if (FamilyCommands.TryGetValue(command, out family))
+            {
+                r.AddRange(family(request));
+                return Success;
             }
 
             byte[] stored;
@@ -400,16 +455,33 @@ namespace FieldDevice
             r.Add(DeviceProfile);
         }
 
-        private float PercentOfRange()
+        public float PercentOfRange()
         {
-            return (PV.Value - LowerRange) / (UpperRange - LowerRange) * 100f;
+            return PercentOfRange(PV);
+        }
+
+        private float PercentOfRange(HartVariable variable)
+        {
+            return (variable.Value - LowerRange) / (UpperRange - LowerRange) * 100f;
+        }
+
+        /// <summary>
+        /// Analog channel n in mA: channel 1 is the loop current, another its fixed level or 4-20 mA over the range
+        /// of dynamic variable n.
+        /// </summary>
+        public float ChannelLevel(byte channel)
+        {
+            float level;
+            if (channel == 1)
+                return LoopCurrent();
+            return FixedChannels.TryGetValue(channel, out level) ? level : 4f + 16f * PercentOfRange(new[] { PV, SV, TV, QV }[channel - 1]) / 100f;
         }
 
         /// <summary>
         /// 4-20 mA over the range; parked at 4 mA when loop current signaling is off (multidrop); the fixed current
         /// while command 40 holds one.
         /// </summary>
-        private float LoopCurrent()
+        public float LoopCurrent()
         {
             if (FixedCurrent != 0)
                 return FixedCurrent;

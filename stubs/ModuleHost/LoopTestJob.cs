@@ -2,11 +2,16 @@
 // presses the page's loop test button; in the loop test dialog it enters the test output in mA (input), presses
 // Start (the module fixes the loop current with command 40 and reads the analog output back with command 2), then
 // Stop (command 40 with 0) and closes the dialog. The result is the output read back while fixed and after the stop;
-// a value outside the module's range is refused by the dialog, a write-protected device ends the test.
+// a value outside the module's range is refused by the dialog, a write-protected device ends the test. A variant
+// before the value (`dyf:12`, `dyftemp:12`, `yta:12`, `axfa11:12`, `axfa14:12`, `axr:12`, `rcct3:12`,
+// `rcct3:ao2:12`) opens the variant's initialization file (LoopTest_<label>.xml), whose device type label picks the
+// module's reader, on the field device of that label (LoopTestDevice); `ao2` picks the RCCT3's second output in the
+// dialog's output selector first.
 namespace ModuleHost
 {
     using System;
     using System.Globalization;
+    using System.Linq;
     using System.Windows.Forms;
     using BelneDor;
     using DTMLoopTestModule;
@@ -18,17 +23,30 @@ namespace ModuleHost
         private int step;
         private int reads;
         private string lastRead;
+        private bool secondOutput;
+        private bool temperatureOutput;
 
         public override Control CreatePage()
         {
-            // "protect:<mA>" runs the test on a write-protected device.
-            if (Input != null && Input.StartsWith("protect:"))
+            // "protect:<mA>" runs the test on a write-protected device, "<variant>:<mA>" on the variant's device.
+            string file = "LoopTest.xml";
+            string[] words = (Input ?? "12").Split(':');
+            foreach (string word in words.Take(words.Length - 1))
             {
-                Manager.Device.WriteProtected = true;
-                Input = Input.Substring(8);
+                if (word == "protect")
+                    Manager.Device.WriteProtected = true;
+                else if (word == "ao2")
+                    secondOutput = true;
+                else if (LoopTestDevice.Labels.ContainsKey(word))
+                {
+                    temperatureOutput = word == "dyftemp";
+                    LoopTestDevice.Setup(Manager.Device, word);
+                    file = "LoopTest_" + LoopTestDevice.Labels[word] + ".xml";
+                }
             }
+            Input = words.Last();
             page = new modLoopTest();
-            page.Initialize("LoopTest", 0, "LoopTest.xml", Manager);
+            page.Initialize("LoopTest", 0, file, Manager);
             page.OnConnectionStatusChange("HART", SDKTYPELIBLib.enumSDKConnectionState.connectionEstablished);
             return page;
         }
@@ -57,8 +75,19 @@ namespace ModuleHost
 
         private string AnalogOutput()
         {
-            var output = Item("analog_output_value");
+            // The DYF in temperature output reads its output current as DYF_temp_output_curr, its temperature as
+            // DYF_temp_value.
+            var output = Item(temperatureOutput ? "DYF_temp_output_curr" : "analog_output_value");
             return output.Value == null ? null : string.Format(CultureInfo.InvariantCulture, "{0:0.000} mA", output.Value);
+        }
+
+        /// <summary>
+        /// The level that the device holds fixed on the tested output (0 when none).
+        /// </summary>
+        private float DeviceLevel()
+        {
+            float level;
+            return !secondOutput ? Manager.Device.FixedCurrent : Manager.Device.FixedChannels.TryGetValue(2, out level) ? level : 0;
         }
 
         private bool Drive()
@@ -72,8 +101,24 @@ namespace ModuleHost
                 case 0:
                     if (read == null)
                         return false;
-                    Result.Add("loop test: device " + Item("device_type").Label + ", analog output " + read + ", PV "
-                        + Item("pressure_value").Value + " " + Item("pressure_units").EnumRange.GetCaptionByValue(Item("pressure_units").Value2Int64()));
+                    var selector = (ComboBox)Field(dialog.testOutputValue, "cmbAOSelect");
+                    if (secondOutput && selector.SelectedIndex != 1)
+                    {
+                        if (!selector.Visible || !selector.Enabled)
+                        {
+                            Finish(false, "loop test: the output selector is not open");
+                            dialog.Close();
+                            return true;
+                        }
+                        selector.SelectedIndex = 1;
+                        return false;
+                    }
+                    if (secondOutput && ++reads < 5)
+                        return false;
+                    var value = Item(temperatureOutput ? "DYF_temp_value" : "pressure_value");
+                    Result.Add("loop test: device " + Item("device_type").Label + (selector.Visible ? ", output " + selector.Text : "")
+                        + ", analog output " + read + ", " + value.Label + " "
+                        + value.Value + " " + Item("pressure_units").EnumRange.GetCaptionByValue(Item("pressure_units").Value2Int64()));
                     dialog.testOutputValue.bExecuteLoopTest = false;
                     dialog.testOutputValue.nummAToPer.Text = Input ?? "12";
                     Call(dialog, "buttonStart_Click", dialog, EventArgs.Empty);
@@ -97,7 +142,7 @@ namespace ModuleHost
                     if (step == 1 && (string)((Control)Field(dialog, "buttonStart")).Tag != "strStop")
                     {
                         Result.Add("loop test: ended by the device, status '" + dialog.statusBarLoopTest.Text + "', device loop current "
-                            + Manager.Device.FixedCurrent.ToString("0.000", CultureInfo.InvariantCulture) + " mA (not fixed), analog output read back " + read);
+                            + DeviceLevel().ToString("0.000", CultureInfo.InvariantCulture) + " mA (not fixed), analog output read back " + read);
                         step = 4;
                         dialog.Close();
                         return true;
@@ -105,7 +150,7 @@ namespace ModuleHost
                     if (step == 1)
                     {
                         Result.Add("loop test: fixed output " + string.Format(CultureInfo.InvariantCulture, "{0:0.000}", Item("test_output_value").Value)
-                            + " mA, device loop current " + Manager.Device.FixedCurrent.ToString("0.000", CultureInfo.InvariantCulture)
+                            + " mA, device loop current " + DeviceLevel().ToString("0.000", CultureInfo.InvariantCulture)
                             + " mA, analog output read back " + read);
                         Call(dialog, "buttonStart_Click", dialog, EventArgs.Empty);
                         step = 2;

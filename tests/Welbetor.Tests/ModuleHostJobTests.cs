@@ -54,6 +54,17 @@ namespace Welbetor.Tests
         }
 
         [Theory]
+        [InlineData("rcct3:ao2:12", "loop test: device RCCT3, output AO2, analog output 8.000 mA, Secondary Variable (SV) 25 degC", "loop test: stopped, analog output read back 8.000 mA")]
+        [InlineData("dyftemp:12", "loop test: device DYF, analog output 8.000 mA, Temperature(Temp) 25 degC", "loop test: stopped, analog output read back 8.000 mA")]
+        public void LoopTestOfADeviceVariantFixesItsOutputThroughItsReader(string input, string first, string stopped)
+        {
+            var job = Run<LoopTestJob>(input);
+            Assert.Equal(first, job.Result.First());
+            Assert.Contains("loop test: fixed output 12.000 mA, device loop current 12.000 mA, analog output read back 12.000 mA", job.Result);
+            Assert.StartsWith(stopped, job.Result.Last());
+        }
+
+        [Theory]
         [InlineData("25", "loop test: test output 25 mA refused by the dialog (valid 3.199992 to 21.6 mA)")]
         [InlineData("protect:12", "loop test: ended by the device, status 'In write protect mode'")]
         public void LoopTestOutputOutsideTheRangeOrOnAWriteProtectedDeviceIsNotFixed(string input, string expected)
