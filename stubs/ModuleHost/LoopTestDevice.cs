@@ -4,7 +4,8 @@
 // loop current that command 40 fixes, the PV over the range): DYF 131 (sensor status, function, analog output
 // select), 128 (percent of range, unit, flow), in temperature output 144 (output current, percent of range) and
 // 129 (unit, temperature); AXFA11/AXFA14 150 and AXR 128 (percent of range, unit, PV, output current); RCCT3 131
-// (Exi output select). YTA and RCCT3 read the universal and common-practice commands (15, 2, 1; 50, 60, 66, 3).
+// (Exi output select); AXF 190, the service code of its service module (part 032). YTA and RCCT3 read the
+// universal and common-practice commands (15, 2, 1; 50, 60, 66, 3).
 namespace ModuleHost
 {
     using System;
@@ -53,6 +54,10 @@ namespace ModuleHost
                     device.FamilyCommands[variant == "axr" ? 128 : 150] = q => new byte[] { 0 }.Concat(Float(device.PercentOfRange()))
                         .Concat(new[] { device.PV.Unit }).Concat(Float(device.PV.Value)).Concat(new byte[] { 0 })
                         .Concat(Float(device.LoopCurrent())).Concat(new byte[] { 0 }).ToArray();
+                    // The AXF service module's service code (190) puts the converter in its service mode; the
+                    // answer is the mode, 1.
+                    if (variant != "axr")
+                        device.FamilyCommands[190] = q => new byte[] { 1 };
                     break;
                 case "rcct3":
                     device.PV.Unit = 57;

@@ -202,6 +202,17 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void AxfServiceLoadsItsServicePageAndShowsTheParametersItRead()
+        {
+            var job = ReadBehindCheck<AxfServiceJob>(device => { }, page => StatusBar(page) == "Done.");
+            Assert.Equal(new[] { 190 }, Commands(job));
+            Assert.Equal("Flow", job.Texts["lbl_flow_group"]);
+            Assert.Equal("Flow rate", job.Texts["lblflow_rate"]);
+            Assert.Equal("12.50", job.Texts["txtflow_rate"]);
+            Assert.Equal("m3/h", job.Texts["txtflow_units"]);
+        }
+
+        [Fact]
         public void EjaServiceReadsFrequenciesRecordsAndLimitsIntoItsPanel()
         {
             var job = ReadBehindCheck<EjaServiceJob>(EjaAnswers, page => StatusBar(page) == "Done.");
