@@ -5,7 +5,6 @@
 // analog channels: channel 1 is the loop current, channel n follows dynamic variable n over the range, each can be
 // fixed, a NaN level frees it) are served from the memory below. A device family's own commands (FamilyCommands)
 // are answered from the device's state by the handler that the family's setup gives.
-// Device-specific clearing commands (ClearCommands, Device.Clear.cs) reset the answer of a read command.
 // Device-specific setting commands (SettingCommands) are accepted and answered with their request. Any other command
 // is served from a generic memory of responses keyed by command number and request bytes, which a test or the frame
 // stand-in loads with SetHartData; a device-specific write command that WriteReadPairs pairs with a read command
@@ -345,9 +344,6 @@ namespace FieldDevice
             byte[] stored;
             int read;
             int settingLength;
-            int cleared;
-            if (Clear(command, out cleared))
-                return cleared;
             if (SettingCommands.TryGetValue(command, out settingLength))
             {
                 if (request.Length < settingLength)

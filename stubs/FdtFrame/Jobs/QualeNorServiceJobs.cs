@@ -54,7 +54,7 @@ namespace FdtFrame.Jobs
             if (!viewModel.LoadAsm(input[0]))
                 return Close(frame, "model " + input[0] + ": not supported\n");
             Answer(frame, viewModel.CommDataList, input.Skip(3));
-            frame.Device.ClearCommands[226] = 225;
+            frame.Device.ClearCommands[226] = (225, 0);
             var recover = viewModel.ParamInfoList.GetItemByID("recover_count");
             var text = "read all: " + Run(viewModel, window, viewModel.InitReadParameters) + ", recover count " + recover.DisplayValue + "\n";
             text += "recover count clear: " + Run(viewModel, window, viewModel.RecoverCountClear) + ", recover count " + recover.DisplayValue + "\n";
