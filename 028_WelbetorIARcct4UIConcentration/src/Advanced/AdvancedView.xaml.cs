@@ -10,6 +10,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
         public AdvancedView()
         {
             InitializeComponent();
+            DataContext = new AdvancedViewModel();
         }
     }
 

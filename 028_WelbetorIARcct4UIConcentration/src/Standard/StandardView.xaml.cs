@@ -10,6 +10,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
         public StandardView()
         {
             InitializeComponent();
+            DataContext = new StandardViewModel();
         }
     }
 }
