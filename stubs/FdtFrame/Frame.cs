@@ -92,7 +92,8 @@ namespace FdtFrame
         /// at run time (for every frame, so that a job's result does not hang on whether an earlier job of the same
         /// process served them). The same assembly serves the message box that the wizard pages' data table reader
         /// (068's SerializationHelper) names for a table it cannot read: the frame's user sees the message (standard
-        /// error) and answers OK.
+        /// error) and answers OK. It also serves Application.Current, whose dispatcher the concentration screens' view
+        /// models (part 028) hand the answers to (RunDispatcher).
         /// </summary>
         static Frame()
         {
@@ -129,12 +130,58 @@ namespace FdtFrame
             il.Emit(System.Reflection.Emit.OpCodes.Ldc_I4_1);
             il.Emit(System.Reflection.Emit.OpCodes.Ret);
             box.CreateType();
+            // Application.Current, created on first use on the frame's thread: its Dispatcher (WindowsBase) is that thread's,
+            // which Frame.RunDispatcher works off.
+            var app = module.DefineType("System.Windows.Application", TypeAttributes.Public, typeof(System.Windows.Threading.DispatcherObject));
+            var current = app.DefineField("current", app, FieldAttributes.Private | FieldAttributes.Static);
+            var ctor = app.DefineDefaultConstructor(MethodAttributes.Public);
+            var get = app.DefineMethod("get_Current", MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.SpecialName, app, Type.EmptyTypes);
+            il = get.GetILGenerator();
+            var created = il.DefineLabel();
+            il.Emit(System.Reflection.Emit.OpCodes.Ldsfld, current);
+            il.Emit(System.Reflection.Emit.OpCodes.Brtrue_S, created);
+            il.Emit(System.Reflection.Emit.OpCodes.Newobj, ctor);
+            il.Emit(System.Reflection.Emit.OpCodes.Stsfld, current);
+            il.MarkLabel(created);
+            il.Emit(System.Reflection.Emit.OpCodes.Ldsfld, current);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            app.DefineProperty("Current", PropertyAttributes.None, app, Type.EmptyTypes).SetGetMethod(get);
+            app.CreateType();
             return assembly;
         });
 
         private static Assembly ResolveMessageBoxEnums(object sender, ResolveEventArgs args)
         {
             return new AssemblyName(args.Name).Name == "PresentationFramework" ? MessageBoxEnums.Value : null;
+        }
+
+        /// <summary>
+        /// Works off the operations that a view model queued on the dispatcher of Application.Current (the frame's
+        /// thread), as WPF's message loop does. Mono's Dispatcher.Invoke queues its operation and runs a nested frame that
+        /// nothing ends (then throws NotImplementedException): the frame ends the frames once the queue is worked off.
+        /// The answers come from the device model's operations on the thread pool: the frame works until the screen shows
+        /// what the job waits for (at most 30 s).
+        /// </summary>
+        public static void RunDispatcher(Func<bool> done)
+        {
+            var end = DateTime.UtcNow.AddSeconds(30);
+            do
+            {
+                System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new Action(System.Windows.Threading.Dispatcher.ExitAllFrames));
+                System.Windows.Threading.Dispatcher.PushFrame(new System.Windows.Threading.DispatcherFrame());
+            }
+            while (!done() && DateTime.UtcNow < end);
+        }
+
+        /// <summary>
+        /// Nor does Mono's dispatcher wake when another thread ends a frame (part 214's ThreadUtility.DoEvents ends its
+        /// frame from the thread pool once a message box is answered), as WPF's does: until disposed, the frame wakes the
+        /// dispatcher of the calling thread every 10 ms.
+        /// </summary>
+        public static IDisposable WakeDispatcher()
+        {
+            var dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+            return new System.Threading.Timer(state => dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() => { })), null, 10, 10);
         }
 
         /// <summary>Allows communication and connects the device model to the device (the parent channel) at once.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the FDT frame: its user-interface services to a DTM (Fdt.Frame.Ui.IFrameUi) as far as a console frame
 // gives them. It shows the progress displays a DTM opens by keeping each one's message and last percentage (Progress);
-// it has no message box and opens no DTM user interface of its own (the jobs open them through Frame.Open).
+// it shows message boxes only where the job gives the user's answer (Answer), and opens no DTM user interface of its
+// own (the jobs open them through Frame.Open).
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -46,11 +47,25 @@ namespace FdtFrame
             public void Dispose() { }
         }
 
-        public MessageBoxResult ShowMessageBox(string messageBoxText) => throw NoDialog();
-        public MessageBoxResult ShowMessageBox(string messageBoxText, string caption) => throw NoDialog();
-        public MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button) => throw NoDialog();
-        public MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon) => throw NoDialog();
-        public MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult) => throw NoDialog();
+        /// <summary>The frame user's answer to every message box; where it is not given, the frame shows none.</summary>
+        public MessageBoxResult? Answer;
+
+        /// <summary>The message boxes shown (where Answer is given), in order.</summary>
+        public readonly List<string> Messages = new List<string>();
+
+        public MessageBoxResult ShowMessageBox(string messageBoxText)
+        {
+            lock (Messages)
+            {
+                Messages.Add(messageBoxText);
+            }
+            return Answer ?? throw NoDialog();
+        }
+
+        public MessageBoxResult ShowMessageBox(string messageBoxText, string caption) => ShowMessageBox(messageBoxText);
+        public MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button) => ShowMessageBox(messageBoxText);
+        public MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon) => ShowMessageBox(messageBoxText);
+        public MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult) => ShowMessageBox(messageBoxText);
         public IAsyncResult BeginOpenDtmUi(UiFunction function, AsyncCallback callback, object asyncState) => throw NoDialog();
         public void EndOpenDtmUi(IAsyncResult asyncResult) => throw NoDialog();
         public IAsyncResult BeginOpenDtmUiModal(UiFunction function, AsyncCallback callback, object asyncState) => throw NoDialog();

@@ -404,7 +404,7 @@ namespace FdtFrame.Jobs
         /// Gives the frame's DD and device the variables of the concentration function's parameter table and of the
         /// common table (as the function loads them) and returns them in their order.
         /// </summary>
-        private static List<Tuple<string, ValueType, uint>> ConcentrationVariables(Frame frame, params string[] tables)
+        internal static List<Tuple<string, ValueType, uint>> ConcentrationVariables(Frame frame, params string[] tables)
         {
             var variables = tables.SelectMany(t => ParametersConfigUtility.GetParams<RcctParameterConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig." + t).Parameters)
                 .Select(p => Variable(p.Parameter.ID, p.DataType)).ToList();
@@ -418,8 +418,14 @@ namespace FdtFrame.Jobs
         /// </summary>
         private static string ConcentrationReadBack(Frame frame, IYDtmFunction function, UserInterfaceFunctionComponent ui, int set, List<Tuple<string, ValueType, uint>> variables, bool hasError, ErrorInformation error)
         {
-            var text = string.Format("function {0}: {1}\nwrite: {2}\n", function is Welbetor.IA.Rcct4.Dtm.Function.Concentration.StandardDtmFunction ? 7000 : 7001, function.GetType().FullName,
-                hasError ? "failed " + (error == null ? "" : error.Message.Split('\n')[0]) : "ok");
+            return string.Format("function {0}: {1}\nwrite: {2}\n", function is Welbetor.IA.Rcct4.Dtm.Function.Concentration.StandardDtmFunction ? 7000 : 7001, function.GetType().FullName,
+                hasError ? "failed " + (error == null ? "" : error.Message.Split('\n')[0]) : "ok") + ConcentrationRead(frame, function, ui, set, variables);
+        }
+
+        /// <summary>The read back of ConcentrationReadBack; closes the function.</summary>
+        internal static string ConcentrationRead(Frame frame, IYDtmFunction function, UserInterfaceFunctionComponent ui, int set, List<Tuple<string, ValueType, uint>> variables)
+        {
+            var text = "";
             var check = (ReadCoefficientDtmResponseMessage)Frame.SendToFunction(function, new ReadCoefficientDtmRequestMessage(ui.InvokeId, set));
             var sets = (ReadSetInfoDtmResponseMessage)Frame.SendToFunction(function, new ReadSetInfoDtmRequestMessage(ui.InvokeId));
             text += string.Format("read: set {0} has coefficients: {1}; set names: {2}\n", set, check == null ? "no answer" : check.HasCoefficient.ToString(),

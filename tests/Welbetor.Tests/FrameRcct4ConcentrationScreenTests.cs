@@ -1,0 +1,35 @@
+using Xunit;
+
+namespace Welbetor.Tests
+{
+    /// <summary>
+    /// The concentration screens of the Rcct4 functions 7000 and 7001 run by the frame stand-in (stubs/FdtFrame,
+    /// Jobs/Rcct4ConcentrationScreenJobs.cs): the calculation view's entry of part 214's RCCT.xml, the view model of part
+    /// 028 that the view holds, driven over part 237's view model and user interface handlers.
+    /// </summary>
+    [Collection("Rcct4 frame jobs")]
+    public class FrameRcct4ConcentrationScreenTests
+    {
+        [Fact]
+        public void StandardScreenFitsDownloadsToTheChosenSetAndWritesTheUnitsTheDeviceLacks()
+        {
+            var output = FdtFrame.Program.Run("rcct4concentrationscreen", "QualeNor 375D", "1", "Sugar", "20", "10:1005", "20:1000", "30:995.1", "40:990.4", "50:986",
+                "/", "10:1105", "20:1100", "30:1094", "40:1089", "50:1083", "MeasurementSelect=1");
+            Assert.Contains("view RCCT4: Welbetor.IA.Rcct4.UI.Concentration.Standard.StandardView (Welbetor.IA.Rcct4.UI.Concentration.dll), minimum data 3\n" +
+                "screen: Welbetor.IA.Rcct4.UI.Concentration.Standard.StandardViewModel for RCCT4, connected False\n" +
+                "fit: Output; carrier A -4.96020E-004, B 1.00004E-006, reference density 9.99960E+002; product A -4.87114E-004, B -6.49486E-007, reference density 1.09977E+003\n" +
+                "sets: 1 Sugar, 2 , 3 , 4 ; chosen: 1\nmessage: BothUnitConflict\nmessage: DownloadSuccessful\ndevice DENSITY_unit = 92, device TemprtureUnit = 32\n" +
+                "read: set 1 has coefficients: True; set names: 1 Sugar, 2 , 3 , 4 \n", output);
+            Assert.Contains("device CONC_CALC_STD_ref_dens_product_set1 = 1099.77\n", output);
+        }
+
+        [Fact]
+        public void AdvancedScreenRefusesATemperatureWithFewerPairsThanTheEntryNames()
+        {
+            var output = FdtFrame.Program.Run("rcct4advancedconcentrationscreen", "QualeNor 375D", "2", "Brine", "20", "1000:0", "/", "40", "995:0", "1045:12", "MeasurementSelect=2");
+            Assert.Contains("minimum data 2\nscreen: Welbetor.IA.Rcct4.UI.Concentration.Advanced.AdvancedViewModel for RCCT4, connected False\n" +
+                "fit: Input\nsets: ; chosen: none\ndownload: not offered\nmessage: AtleastMinForTemp\n", output);
+            Assert.Contains("read: set 2 has coefficients: False", output);
+        }
+    }
+}
