@@ -1,7 +1,7 @@
 // Stand-in for the frame's side of the device (continued): the menus of the frame's HART DD that the device DTM's
 // parameter views start from (part 111): the root menu 1000 and the enhanced menus 1020, 1018, 1019 and 1026 of the
 // online view (function 1), and the offline root 1003 (function 2) with the offline image's variables. Labels and
-// the grouping of the variables are chosen.
+// the grouping of the variables are chosen (the device's date is in the offline block only).
 using System.Linq;
 using Welbetor.Dds.Hart;
 using Welbetor.DragonX.Hart;
@@ -24,14 +24,15 @@ namespace FdtFrame
 
         private static void AddMenus(YddsHDd dd, DeviceImage image)
         {
-            var flow = image == null ? new uint[0] : image.VariableList.Where(v => v.sym_name != "write_protect").Select(v => v.id).ToArray();
+            var block = image == null ? new uint[0] : image.VariableList.Where(v => v.sym_name != "write_protect").Select(v => v.id).ToArray();
+            var flow = block.Where(id => id != DateId).ToArray();
             dd.AddItem(RootMenuId, "root_menu", (uint)ItemType.MENU, Menu(RootMenuId, "root_menu", "Root", MenuStyle.MENU, ItemType.MENU, EnhancedMenus.Select(m => m.Item1).ToArray()));
             foreach (var menu in EnhancedMenus)
             {
                 var ids = menu.Item3.SelectMany(s => dd.Items.Where(i => i.Value.SymName == s).Select(i => i.Key).Take(1)).Concat(menu.Item1 == 1019u ? flow : new uint[0]).ToArray();
                 dd.AddItem(menu.Item1, "menu_" + menu.Item1, (uint)ItemType.MENU, Menu(menu.Item1, "menu_" + menu.Item1, menu.Item2, MenuStyle.WINDOW, ItemType.VARIABLE, ids));
             }
-            dd.AddItem(OfflineRootMenuId, "offline_root_menu", (uint)ItemType.MENU, Menu(OfflineRootMenuId, "offline_root_menu", "Offline parameters", MenuStyle.BLOCK, ItemType.VARIABLE, flow));
+            dd.AddItem(OfflineRootMenuId, "offline_root_menu", (uint)ItemType.MENU, Menu(OfflineRootMenuId, "offline_root_menu", "Offline parameters", MenuStyle.BLOCK, ItemType.VARIABLE, block));
         }
 
         private static int Menu(uint id, string sym, string label, MenuStyle style, ItemType itemType, uint[] items)

@@ -4,8 +4,9 @@
 // every reply carries, the final assembly number with its read (16) and write (19) commands, a self test method, and
 // the universal variables that the advanced functions read by name: device_type, transmitter_revision and device_id
 // from command 0 and tag from command 13 (HART 7 layout; the reply bytes this DD names no variable for are skipped
-// as one-byte constants), and transducer_serial_number of command 14, which the device refuses. AddParameters gives
-// it the numbered parameters of the advanced-function jobs (commands 150/151), SetEnums the enumeration of one.
+// as one-byte constants; its date is the offline image's variable date), and transducer_serial_number of command 14,
+// which the device refuses. AddParameters gives it the numbered parameters of the advanced-function jobs (commands
+// 150/151), SetEnums the enumeration of one.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,6 +25,8 @@ namespace FdtFrame
         public const uint DeviceTypeId = 0x4001, TransmitterRevisionId = 0x4002, DeviceIdId = 0x4003, IdentityCmdId = 0x5000, TagCmdId = 0x5013;
         /// <summary>The transducer serial number, read with command 14, which the field device does not implement (it answers 64).</summary>
         public const uint TransducerSerialId = 0x4005, TransducerCmdId = 0x5014;
+        /// <summary>The date of command 13 (day, month, year - 1900), a variable of the offline image.</summary>
+        public const uint DateId = 20019;
 
         /// <summary>The device of the type: its HART identity from the type configuration, a PV of 12.5 kPa.</summary>
         public static FieldDevice.Device Create(TypeConfiguration type)
@@ -80,7 +83,8 @@ namespace FdtFrame
             // hardware revision/signaling, flags, device id (the rest of the reply is not named here)
             dd.AddItem(IdentityCmdId, "read_unique_identifier", (uint)ItemType.COMMAND, Command(IdentityCmdId, 0, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0],
                 Const(254), Var(DeviceTypeId), Const(0), Const(0), Var(TransmitterRevisionId), Const(0), Const(0), Const(0), Var(DeviceIdId)));
-            dd.AddItem(TagCmdId, "read_tag_descriptor_date", (uint)ItemType.COMMAND, Command(TagCmdId, 13, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0], Var(TagId)));
+            dd.AddItem(TagCmdId, "read_tag_descriptor_date", (uint)ItemType.COMMAND, Command(TagCmdId, 13, CommandType.Read, new __MIDL___MIDL_itf_yddsH_0001_0064_0056[0],
+                new[] { Var(TagId) }.Concat(Enumerable.Repeat(Const(0), 12)).Concat(new[] { Var(DateId) }).ToArray()));
             foreach (var id in new[] { DeviceTypeId, TransmitterRevisionId, DeviceIdId, TagId, TransducerSerialId })
             {
                 dd.CommandsOfVariable[id] = YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0064_0055

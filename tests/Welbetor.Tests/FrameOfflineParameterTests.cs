@@ -45,19 +45,24 @@ namespace Welbetor.Tests
     /// The trees the device DTM's parameter views start from (job parameterviews), built as part 163's view models
     /// build them: the frame's DD holds the root menu 1000 and the enhanced menus of the online view, with values read
     /// from the device (a refused read shows its response code), and the offline image the block root 1003, with data
-    /// set values.
+    /// set values, each row with the view model that ClassFactoryEddlOfflineView's view for its type creates (an
+    /// enumeration, a text, a number and a date row).
     /// </summary>
     public class FrameParameterViewTests
     {
         [Fact]
         public void ParameterViewsShowTheOnlineMenusWithDeviceValuesAndTheOfflineBlockWithDataSetValues()
         {
-            var text = FdtFrame.Program.Run("parameterviews", "QualeNor 375D", "fixed_flow_value=1250.5");
+            var text = FdtFrame.Program.Run("parameterviews", "QualeNor 375D", "fixed_flow_value=1250.5", "flow_calculation_mode=2", "config_who=engineer", "date=2023-12-24");
             Assert.StartsWith("online:\n  MenuRootLabel (dashboard)\n    Device identity\n        Device type = 14173\n        Field device revision = 1\n" +
                 "        Device ID = 291\n        Tag = PT-101\n    Device setup\n        Final assembly number = 258\n" +
                 "        Transducer serial number = (response code 64)\n    Flow configuration\n        flow_calculation_mode = 0\n", text);
-            Assert.Contains("    Write protection\n        write_protect = 0\noffline: Offline parameters\n    flow_calculation_mode = , edit \n", text);
-            Assert.Contains("    fixed_flow_value = , edit 1250.5\n", text.Substring(text.IndexOf("offline:")));
+            Assert.Contains("    Write protection\n        write_protect = 0\noffline: Offline parameters\n" +
+                "    flow_calculation_mode (EddlOfflineEnumVariableViewModel) = , edit 2\n", text);
+            var offline = text.Substring(text.IndexOf("offline:"));
+            Assert.Contains("    config_who (EddlOfflineStrVariableViewModel) = , edit engineer\n", offline);
+            Assert.Contains("    fixed_flow_value (EddlOfflineNumericVariableViewModel) = , edit 1250.5\n", offline);
+            Assert.Contains("    date (EddlOfflineDateVariableViewModel) = , edit 12/24/2023\n", offline);
         }
     }
 }

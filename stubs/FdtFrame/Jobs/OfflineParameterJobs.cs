@@ -106,8 +106,10 @@ namespace FdtFrame.Jobs
         /// (MenuAreaViewModel, GetItemValue); a variable the device refuses shows its response code. Offline (function 2,
         /// OfflineParameterMainViewControl):
         /// EddlOfflineBlockViewModel.Load of root 1003 (ReadEddlItemInformationOffline of the image 3002 and the
-        /// function, custom information; hidden rows stay, collapsed), then its rows' data set value and edit value
-        /// (GetDatasetValue; input name=value sets edit values as the view's edit does).
+        /// function, custom information; hidden rows stay, collapsed), a row for each variable that
+        /// ClassFactoryEddlOfflineView gives a view, with the view model of that view, then its rows' data set value and
+        /// edit value (GetDatasetValue; input name=value sets edit values as the view's edit does: a date through
+        /// DateUtility, as EddlOfflineDateVariableViewModel converts it).
         /// </summary>
         public static string ParameterViews(Frame frame, string[] input)
         {
@@ -125,13 +127,18 @@ namespace FdtFrame.Jobs
             var offline = frame.Open(KnownFunctions.OfflineParameters.Id, new FrameUi());
             Frame.Send<CreateDeviceResponseMessage>(offline, new CreateDeviceRequestMessage(KnownFunctions.OfflineParameters.Id));
             foreach (var pair in input.Select(a => a.Split(new[] { '=' }, 2)))
-                Frame.Send<SetDatasetValueResponseMessage>(offline, new SetDatasetValueRequestMessage(pair[0], Program.Bytes((IVariable)Item(offline, 0, pair[0]), pair[1])));
+            {
+                var variable = (IVariable)Item(offline, 0, pair[0]);
+                var data = (ValueType)variable.type_size.type == ValueType.DATE ? Welbetor.Dtm.EddlViewControl.DateUtility.ConvertDateStrToByte(pair[1], (int)variable.type_size.size)
+                    : Program.Bytes(variable, pair[1]);
+                Frame.Send<SetDatasetValueResponseMessage>(offline, new SetDatasetValueRequestMessage(pair[0], data));
+            }
             var block = (IMenu)Item(offline, DemoDevice.OfflineRootMenuId, "");
             var ids = block.items.Where(i => i.qual != QualifierType.ROWBREAK_ITEM && i.qual != QualifierType.COLUMNBREAK_ITEM && i.qual != QualifierType.SEPARATOR_ITEM && i.qual != QualifierType.STRING_ITEM).Select(i => i.id).ToArray();
             var items = Frame.Send<ReadEddlItemInformationOfflineResponseMessage>(offline, new ReadEddlItemInformationOfflineRequestMessage(new[] { OfflineRefFunctionId, KnownFunctions.OfflineParameters.Id }, ids));
             var custom = Frame.Send<GetCustomInfoResponseMessage>(offline, new GetCustomInfoRequestMessage()).CustomInfo;
             var rows = block.items.Select(m => items.BaseItem1.FirstOrDefault(r => r.id == m.id)).OfType<IVariable>()
-                .Where(v => items.BaseItem2.Any(e => e.id == v.id && e is IVariable) && (ValueType)v.type_size.type != ValueType.TIME_VALUE).ToList();
+                .Where(v => items.BaseItem2.Any(e => e.id == v.id && e is IVariable) && OfflineViewModel(v) != null).ToList();
             var dataset = Frame.Send<GetDatasetValueResponseMessage>(offline, new GetDatasetValueRequestMessage(KnownFunctions.OfflineParameters.Id, rows.Select(v => v.sym_name).ToList(), DatasetType.Offline));
             text += "offline: " + block.label + "\n";
             foreach (var v in rows)
@@ -140,11 +147,40 @@ namespace FdtFrame.Jobs
                 dataset.Results.TryGetValue(v.sym_name, out value);
                 dataset.OfflineResults.TryGetValue(v.sym_name, out edit);
                 var hidden = custom.CustomItems.Any(c => c.sym_name == v.sym_name && !c.Visible) ? " (hidden)" : "";
-                text += "    " + v.label + " = " + Display(v, value) + ", edit " + Display((IVariable)items.BaseItem2.First(e => e.id == v.id), edit) + hidden + "\n";
+                text += "    " + v.label + " (" + OfflineViewModel(v) + ") = " + Display(v, value) + ", edit " + Display((IVariable)items.BaseItem2.First(e => e.id == v.id), edit) + hidden + "\n";
             }
             frame.Host.CloseUserInterface(offline);
             frame.Stop();
             return text;
+        }
+
+        /// <summary>
+        /// The view model of the view that ClassFactoryEddlOfflineView.CreateVariableInstance creates for the variable's
+        /// type (the view's CreateInstance creates it); null for a time value, which gets no view.
+        /// </summary>
+        private static string OfflineViewModel(IVariable v)
+        {
+            switch ((ValueType)v.type_size.type)
+            {
+                case ValueType.ASCII:
+                case ValueType.PASSWORD:
+                    return "EddlOfflineStrVariableViewModel";
+                case ValueType.FLOAT:
+                case ValueType.DOUBLE:
+                case ValueType.INTEGER:
+                case ValueType.UNSIGNED:
+                    return "EddlOfflineNumericVariableViewModel";
+                case ValueType.ENUMERATED:
+                    return "EddlOfflineEnumVariableViewModel";
+                case ValueType.BIT_ENUMERATED:
+                    return "EddlOfflineBitEnumVariableViewModel";
+                case ValueType.DATE:
+                    return "EddlOfflineDateVariableViewModel";
+                case ValueType.TIME_VALUE:
+                    return null;
+                default:
+                    return "EddlOfflineVariableViewModelBase";
+            }
         }
 
         /// <summary>A node of MenuTreeViewModel with its menu area, and the nodes under it.</summary>
@@ -184,8 +220,9 @@ namespace FdtFrame.Jobs
         /// The value a variable's view model shows (its Upload), by the view model that the view factory gives its type:
         /// text (ASCII, packed ASCII, password) up to the first zero byte, trimmed; a number (float, double, integer,
         /// unsigned) in the display format (printf, as the view model formats it through msvcrt.dll) times the scale;
-        /// an enumeration as its value. No value shows empty. The other kinds' view models (bit enumeration, date, time
-        /// value), which the frame's menus do not hold, are not followed.
+        /// an enumeration as its value; a date (day, month, year - 1900) in the culture's short date format, empty for a
+        /// zero day or month or a date that does not exist. No value shows empty. The other kinds' view models (bit
+        /// enumeration, time value), which the frame's menus do not hold, are not followed.
         /// </summary>
         private static string Display(IVariable v, byte[] bytes)
         {
@@ -210,6 +247,17 @@ namespace FdtFrame.Jobs
                     return Printf(Format(v.display, "u"), Convert.ToUInt32(BitConverter.ToUInt32(aligned, 0) * v.misc.scale));
                 case ValueType.ENUMERATED:
                     return BitConverter.ToUInt32(aligned, 0).ToString(CultureInfo.InvariantCulture);
+                case ValueType.DATE:
+                    if (bytes[0] == 0 || bytes[1] == 0)
+                        return "";
+                    try
+                    {
+                        return new DateTime(bytes[2] + 1900, bytes[1], bytes[0]).ToShortDateString();
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        return "";
+                    }
                 default:
                     return "";
             }
