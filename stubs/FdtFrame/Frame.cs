@@ -174,6 +174,57 @@ namespace FdtFrame
             while (!done() && DateTime.UtcNow < end);
         }
 
+        private static readonly Lazy<HarmonyLib.Harmony> DispatcherInvoke = new Lazy<HarmonyLib.Harmony>(() =>
+        {
+            var harmony = new HarmonyLib.Harmony("FdtFrame.Dispatcher");
+            harmony.Patch(typeof(System.Windows.Threading.Dispatcher).GetMethod("Invoke", new[] { typeof(System.Windows.Threading.DispatcherPriority), typeof(Delegate) }),
+                new HarmonyLib.HarmonyMethod(typeof(Frame).GetMethod("Invoke", BindingFlags.NonPublic | BindingFlags.Static)));
+            return harmony;
+        });
+
+        /// <summary>
+        /// Makes the calling thread the screen's UI thread: Application.Current is created anew where an earlier job
+        /// created it on another thread, so that its dispatcher is the one RunDispatcher works off. Mono's
+        /// Dispatcher.Invoke(priority, method) never returns (see RunDispatcher): after its nested frame it throws, and
+        /// from another thread its frame runs on that thread's own dispatcher, which nothing ends. The frame gives it
+        /// WPF's behaviour: on the dispatcher's thread the method runs at once; from another thread (the device model's
+        /// answers on the thread pool) it is queued on the dispatcher and the caller waits until the dispatcher's thread
+        /// (RunDispatcher) has run it; the method's result is returned, its exception thrown to the caller.
+        /// </summary>
+        public static void ServeDispatcher()
+        {
+            var application = typeof(System.Windows.Application);
+            if (!((System.Windows.Threading.DispatcherObject)application.GetProperty("Current").GetValue(null)).CheckAccess())
+            {
+                application.GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(application));
+            }
+            DispatcherInvoke.Value.GetType();
+        }
+
+        private static bool Invoke(System.Windows.Threading.Dispatcher __instance, System.Windows.Threading.DispatcherPriority priority, Delegate method, ref object __result)
+        {
+            object result = null;
+            Exception fault = null;
+            using (var done = new System.Threading.ManualResetEventSlim())
+            {
+                Action run = () =>
+                {
+                    try { result = method.DynamicInvoke(); }
+                    catch (Exception e) { fault = e is TargetInvocationException ? e.InnerException : e; }
+                    done.Set();
+                };
+                if (__instance.CheckAccess())
+                    run();
+                else
+                    __instance.BeginInvoke(priority, run);
+                done.Wait();
+            }
+            if (fault != null)
+                ExceptionDispatchInfo.Capture(fault).Throw();
+            __result = result;
+            return false;
+        }
+
         /// <summary>
         /// Nor does Mono's dispatcher wake when another thread ends a frame (part 214's ThreadUtility.DoEvents ends its
         /// frame from the thread pool once a message box is answered), as WPF's does: until disposed, the frame wakes the

@@ -24,9 +24,19 @@ namespace Welbetor.Tests
         }
 
         [Fact]
-        public void AdvancedScreenRefusesATemperatureWithFewerPairsThanTheEntryNames()
+        public void AdvancedScreenFitsClearsTheSetsOldCoefficientsBeforeTheDownloadAndRefusesTooFewPairs()
         {
-            var output = FdtFrame.Program.Run("rcct4advancedconcentrationscreen", "QualeNor 375D", "2", "Brine", "20", "1000:0", "/", "40", "995:0", "1045:12", "MeasurementSelect=2");
+            var output = FdtFrame.Program.Run("rcct4advancedconcentrationscreen", "QualeNor 375D", "2", "Brine", "20", "1000:0", "1050:12", "1100:22", "1150:30",
+                "/", "40", "995:0", "1045:12", "1095:22", "1145:30", "MeasurementSelect=2", "CONC_CALC_ADV_no_of_temp_set2=4", "CONC_CALC_ADV_param_a1_set2=1.5",
+                "CONC_CALC_ADV_param_temp4_set2=80", "CONC_CALC_ADV_param_a4_set2=2.5");
+            Assert.Contains("fit: Output; 20 degC A -400.0000, B 1060.0000, C 0.0000, D -660.0000; 40 degC A -400.0000, B 1056.0000, C 0.0000, D -654.7100\n" +
+                "sets: 1 , 2 Brine, 3 , 4 ; chosen: 2\nmessage: CoefficientAlreadyExists\nmessage: BothUnitConflict\nmessage: DownloadSuccessful\n" +
+                "device DENSITY_unit = 92, device TemprtureUnit = 32\nread: set 2 has coefficients: True; set names: 1 , 2 Brine, 3 , 4 \n" +
+                "device CONC_CALC_ADV_no_of_temp_set2 = 2\ndevice CONC_CALC_ADV_param_temp1_set2 = 20\ndevice CONC_CALC_ADV_param_a1_set2 = -400\n", output);
+            Assert.Contains("device CONC_CALC_ADV_param_d2_set2 = -654.71\ndevice CONC_OUT_name_of_set2 = Brine\n", output);
+            Assert.DoesNotContain("temp4", output);
+
+            output = FdtFrame.Program.Run("rcct4advancedconcentrationscreen", "QualeNor 375D", "2", "Brine", "20", "1000:0", "/", "40", "995:0", "1045:12", "MeasurementSelect=2");
             Assert.Contains("minimum data 2\nscreen: Welbetor.IA.Rcct4.UI.Concentration.Advanced.AdvancedViewModel for RCCT4, connected False\n" +
                 "fit: Input\nsets: ; chosen: none\ndownload: not offered\nmessage: AtleastMinForTemp\n", output);
             Assert.Contains("read: set 2 has coefficients: False", output);

@@ -105,10 +105,16 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
             continuation(this, this);
         }
 
-        /// <summary>Blocks until the operation has completed and rethrows its failure.</summary>
+        /// <summary>
+        /// Blocks until the operation has completed and rethrows its failure. A completed operation may be ended again
+        /// after End disposed it (part 237's advanced download ends its unit write in the body and in the callback).
+        /// </summary>
         public void Wait()
         {
-            _Done.WaitOne();
+            if (!IsCompleted)
+            {
+                _Done.WaitOne();
+            }
             var exception = Exception;
             if (exception != null)
             {

@@ -3,7 +3,8 @@
 // configuration (part 214's RCCT.xml, as ConcentrationCalculationFactory reads it), the view model that view holds (part
 // 028) with the entry's minimum data count, and part 237's view model that hands its requests to the function. The frame
 // then drives the view model as the screen's user does (data entered, Calculate, a set chosen, Download) and works off
-// the dispatcher of Application.Current (Frame.RunDispatcher); its message boxes are answered Yes (FrameDialogs).
+// the dispatcher of Application.Current (Frame.RunDispatcher, ServeDispatcher); its message boxes are answered
+// Yes (FrameDialogs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -64,7 +65,8 @@ namespace FdtFrame.Jobs
         /// (kg/m3:%), Calculate, the set chosen and named, Download (as the standard screen's, the set's old
         /// coefficients cleared before the write), then the function's read back. Input: the set, its name, then for
         /// each temperature, separated by "/": the temperature (degC) and its pairs; then the device's values
-        /// (variable=code, e.g. MeasurementSelect=2). The concentration unit chosen is wt%.
+        /// (variable=code, e.g. MeasurementSelect=2, or a float variable's value, e.g. the set's old coefficients
+        /// CONC_CALC_ADV_param_a1_set2=1.5). The concentration unit chosen is wt%.
         /// </summary>
         public static string Rcct4AdvancedConcentrationScreen(Frame frame, string[] input)
         {
@@ -99,11 +101,13 @@ namespace FdtFrame.Jobs
             var variables = Rcct4Jobs.ConcentrationVariables(frame, table, "RCCT4CommonParameters.xml");
             foreach (var p in input.Where(p => p.Contains("=")).Select(p => p.Split('=')))
             {
-                DemoDevice.SetParameter(frame, variables.FindIndex(v => v.Item1 == p[0]), new[] { byte.Parse(p[1]) });
+                int index = variables.FindIndex(v => v.Item1 == p[0]);
+                DemoDevice.SetParameter(frame, index, variables[index].Item2 == Welbetor.Dds.Hart.ValueType.FLOAT
+                    ? BitConverter.GetBytes(float.Parse(p[1], CultureInfo.InvariantCulture)).Reverse().ToArray() : new[] { byte.Parse(p[1]) });
             }
             dialogs = new FrameDialogs { Answer = MessageBoxResult.Yes };
             frame.Ui = dialogs;
-            typeof(Application).GetProperty("Current").GetValue(null);
+            Frame.ServeDispatcher();
             UserInterfaceFunctionComponent ui;
             var function = frame.OpenOnlineFunction(functionId, out ui);
             var text = string.Format("function {0}: {1}\n", functionId, function.GetType().FullName);
