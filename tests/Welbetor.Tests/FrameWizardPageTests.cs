@@ -35,7 +35,10 @@ namespace Welbetor.Tests
                 "Basic:\n" +
                 "  Flow Configuration Mode: view Welbetor.IA.Fcw.UI.ViewClassic.FlowConfigurationModeView, view model Welbetor.IA.Fcw.UI.FlowConfigurationMode.FlowConfigurationModeViewModel created\n" +
                 "  Basic Mode: view Welbetor.IA.Fcw.UI.ViewClassic.BasicModeSetupView, view model Welbetor.IA.Fcw.UI.BasicModeSetup.BasicModeSetupViewModel created\n" +
-                "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n",
+                "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n" +
+                "fluid type Liquid: 1, 3\n" +
+                "fluid type Gas: 4 (-5 ISO12213 physical properties, -4 ISO12213 molar-composition analysis, -3 AGA8 Gross Characterization Method 2, -2 AGA8 Gross Characterization Method 1, -1 AGA8 Detail Characterization Method), 5 (-102 Saturated steam, -101 Superheated and Saturated Steam), 6, 7\n" +
+                Aga8Components,
                 FdtFrame.Program.Run("wizardpages", "QualeNor 375D", "fcw"));
         }
 
@@ -70,9 +73,17 @@ namespace Welbetor.Tests
                 "  Natural Gas: view Welbetor.IA.Fcw.UI.ViewClassic.NaturalGasSetupView, view model Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup.NaturalGasViewModel (holds a WPF element: created where WPF runs)\n" +
                 "  Fluid Operating Range: view Welbetor.IA.Fcw.UI.ViewClassic.FluidOperatingRangeView, view model Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup.OperatingRangeSetupViewModel (holds a WPF element: created where WPF runs)\n" +
                 "  Fluid Physical Property: view Welbetor.IA.Fcw.UI.ViewClassic.FluidPhysicalPropertyView, view model Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup.FluidPhysicalPropertyViewModel created\n" +
-                "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Dyf.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n",
+                "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Dyf.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n" +
+                "fluid type Liquid: 1, 3\n" +
+                "fluid type Gas: 4 (-1 AGA8 Detail Characterization Method, -2 AGA8 Gross Characterization Method 1, -3 AGA8 Gross Characterization Method 2, -4 ISO12213 molar-composition analysis, -5 ISO12213 physical properties), 5 (-101 Superheated and Saturated Steam, -102 Saturated steam), 6, 7\n" +
+                Aga8Components,
                 FdtFrame.Program.Run("wizardpages", "QualeNor 375D", "dyf"));
         }
+
+        /// <summary>The AGA8 detail page's table of the FCW and DYF wizards: the engines' 21 components for each method that page takes.</summary>
+        private const string Aga8Components =
+            "AGA8 -4 ISO12213 molar-composition analysis: 1 Methane, 2 Nitrogen, 3 Carbon dioxide, 4 Ethane, 5 Propane, 6 Water, 7 Hydrogen sulfide, 8 Hydrogen, 9 Carbon monoxide, 10 Oxygen, 11 i-Butane, 12 n-Butane, 13 i-Pentane, 14 n-Pentane, 15 n-Hexane, 16 n-Heptane, 17 n-Octane, 18 n-Nonane, 19 n-Decane, 20 Helium, 21 Argon\n" +
+            "AGA8 -1 AGA8 Detail Characterization Method: 1 Methane, 2 Nitrogen, 3 Carbon dioxide, 4 Ethane, 5 Propane, 6 Water, 7 Hydrogen sulfide, 8 Hydrogen, 9 Carbon monoxide, 10 Oxygen, 11 i-Butane, 12 n-Butane, 13 i-Pentane, 14 n-Pentane, 15 n-Hexane, 16 n-Heptane, 17 n-Octane, 18 n-Nonane, 19 n-Decane, 20 Helium, 21 Argon\n";
 
         /// <summary>
         /// The wizard file holds a gas's DIPPR data; the gas set up in the Gas (DIPPR) category and selected by its name

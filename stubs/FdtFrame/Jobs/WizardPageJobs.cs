@@ -34,7 +34,7 @@ namespace FdtFrame.Jobs
                     // 061's SequenceManager: Auto, then Basic.
                     var fcw = Welbetor.IA.Fcw.UI.Common.FcwSequenceUtility.GetFlowConfigurationSequences();
                     return Pages(Welbetor.IA.Fcw.Common.Utility.PathUtil.GetCommonFilesPath(), new[] { "Auto", "Basic" }.Select(mode => Tuple.Create(mode,
-                        fcw.Where(c => c.Mode.ToString() == mode).Select(c => c.Sequences.Select(s => new[] { s.Name, s.ContentInfo.ViewInfo.ClassName, s.ContentInfo.ViewModelInfo.Assembly, s.ContentInfo.ViewModelInfo.ClassName })).FirstOrDefault())));
+                        fcw.Where(c => c.Mode.ToString() == mode).Select(c => c.Sequences.Select(s => new[] { s.Name, s.ContentInfo.ViewInfo.ClassName, s.ContentInfo.ViewModelInfo.Assembly, s.ContentInfo.ViewModelInfo.ClassName })).FirstOrDefault()))) + FcwTables();
                 case "fcw3":
                     // 207's SequenceManager over 211's sequence utility: Auto, then Basic.
                     var fcw3 = Welbetor.IA.Fcw3.UI.Wizard.FcwSequenceUtility.GetFlowConfigurationSequences();
@@ -44,9 +44,50 @@ namespace FdtFrame.Jobs
                     // 098's SequenceManager: Auto only.
                     var dyf = Welbetor.IA.Dyf.Fcw.UI.Common.FcwSequenceUtility.GetFlowConfigurationSequences();
                     return Pages(Welbetor.IA.Dyf.Fcw.Common.Utility.PathUtil.GetCommonFilesPath(), new[] { "Auto" }.Select(mode => Tuple.Create(mode,
-                        dyf.Where(c => c.Mode.ToString() == mode).Select(c => c.Sequences.Select(s => new[] { s.Name, s.ContentInfo.ViewInfo.ClassName, s.ContentInfo.ViewModelInfo.Assembly, s.ContentInfo.ViewModelInfo.ClassName })).FirstOrDefault())));
+                        dyf.Where(c => c.Mode.ToString() == mode).Select(c => c.Sequences.Select(s => new[] { s.Name, s.ContentInfo.ViewInfo.ClassName, s.ContentInfo.ViewModelInfo.Assembly, s.ContentInfo.ViewModelInfo.ClassName })).FirstOrDefault()))) + DyfTables();
             }
             return "no wizard " + input[0] + " (fcw, fcw3 or dyf)\n";
+        }
+
+        /// <summary>
+        /// The FCW fluid type page's table (part 011's FluidTypeSetup, as 061's fluid type, operating range and physical
+        /// property pages read it) and the AGA8 detail page's (011's MoleComponentTypeInfoConfiguration).
+        /// </summary>
+        private static string FcwTables()
+        {
+            var fluids = Welbetor.IA.Fcw.UI.Common.Utility.SerializationHelper.DeserializeDataContract<Welbetor.IA.Fcw.UI.FluidTypeSetup.FluidTypeSetupModel>(
+                Welbetor.IA.Fcw.Common.Utility.ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Resources), "FluidTypeSetup", 1033) as string);
+            var moles = Welbetor.IA.Fcw.UI.Common.Utility.SerializationHelper.DeserializeDataContract<Welbetor.IA.Fcw.UI.NaturalGasSetup.MoleComponentTypeInfoConfiguration>(
+                Welbetor.IA.Fcw.Common.Utility.ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Resources), "MoleComponentTypeInfoConfiguration", 1033) as string);
+            return Tables(fluids.FluidTypeSetup.Select(f => Tuple.Create(f.FluidType.ToString(), f.Categories.Select(c => Tuple.Create((int)c.Category, c.MethodNames.Select(m => Tuple.Create(m.Value, m.Key)))))),
+                moles.MoleComponentTypeInfos.Select(m => Tuple.Create(m.MethodId, m.MethodName, m.MoleItemInfos.Select(i => i.ComponentNumber + " " + i.ComponentName))));
+        }
+
+        /// <summary>
+        /// The DYF fluid type page's table (part 106's FluidTypeSetup, as 098's fluid type page reads it when it is
+        /// created) and the AGA8 detail page's (106's MoleComponentTypeInfoConfiguration).
+        /// </summary>
+        private static string DyfTables()
+        {
+            var fluids = Welbetor.IA.Dyf.Fcw.UI.Common.Utility.SerializationHelper.DeserializeDataContract<Welbetor.IA.Dyf.Fcw.UI.FluidTypeSetup.FluidTypeSetupModel>(Welbetor.IA.Dyf.Fcw.Resource.Properties.Resources.FluidTypeSetup);
+            var moles = Welbetor.IA.Dyf.Fcw.UI.Common.Utility.SerializationHelper.DeserializeDataContract<Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup.MoleComponentTypeInfoConfiguration>(Welbetor.IA.Dyf.Fcw.Resource.Properties.Resources.MoleComponentTypeInfoConfiguration);
+            return Tables(fluids.FluidTypeSetupConfiguration.Select(f => Tuple.Create(f.FluidType.ToString(), f.Categories.Select(c => Tuple.Create((int)c.CategoryType, c.Names.Select(n => Tuple.Create(n.ID, n.Name)))))),
+                moles.MoleComponentTypeInfos.Select(m => Tuple.Create(m.MethodId, m.MethodName, m.MoleItemInfos.Select(i => i.ComponentNumber + " " + i.ComponentName))));
+        }
+
+        /// <summary>Each fluid type with its categories (code) and their names (code and name), then each AGA8 method with its components.</summary>
+        private static string Tables(IEnumerable<Tuple<string, IEnumerable<Tuple<int, IEnumerable<Tuple<int, string>>>>>> fluids, IEnumerable<Tuple<int, string, IEnumerable<string>>> methods)
+        {
+            var text = "";
+            foreach (var fluid in fluids)
+            {
+                text += "fluid type " + fluid.Item1 + ": " + string.Join(", ", fluid.Item2.Select(c => c.Item1 + (c.Item2.Any() ? " (" + string.Join(", ", c.Item2.Select(n => n.Item1 + " " + n.Item2)) + ")" : ""))) + "\n";
+            }
+            foreach (var method in methods)
+            {
+                text += string.Format("AGA8 {0} {1}: {2}\n", method.Item1, method.Item2, string.Join(", ", method.Item3));
+            }
+            return text;
         }
 
         /// <summary>Each page of each mode: its name and view, and its view model created as the sequence utility creates it.</summary>
