@@ -38,7 +38,11 @@ namespace Welbetor.Tests
                 "  Apply Flow Configuration: view Welbetor.IA.Fcw.UI.ViewClassic.ApplyFlowConfigurationView, view model Welbetor.IA.Fcw.UI.ApplyFlowConfiguration.ApplyFlowConfigurationViewModel created\n" +
                 "fluid type Liquid: 1, 3\n" +
                 "fluid type Gas: 4 (-5 ISO12213 physical properties, -4 ISO12213 molar-composition analysis, -3 AGA8 Gross Characterization Method 2, -2 AGA8 Gross Characterization Method 1, -1 AGA8 Detail Characterization Method), 5 (-102 Saturated steam, -101 Superheated and Saturated Steam), 6, 7\n" +
-                Aga8Components,
+                Aga8Components +
+                "primary device type Orifice: 2/0 2 Orifice Corner Taps [ISO5167-1 1991]; 3/0 3 Orifice Corner Taps [ISO5167-2 2003]; 4/0 4 Orifice Corner Taps [ASME MFC-3M 1989]; 5/0 5 Orifice Flange Taps [ISO5167-1 1991]; 6/0 6 Orifice Flange Taps [ISO5167-2 2003]; 7/0 7 Orifice Flange Taps [ASME MFC-3M 1989]; 8/0 8 Orifice Flange Taps [AGA No.3 1992]; 9/0 9 Orifice D and D/2 Taps [ISO5167-1 1991]; 10/0 10 Orifice D and D/2 Taps [ISO5167-2 2003]; 11/0 11 Orifice D and D/2 Taps [ASME MFC-3M 1989]\n" +
+                "primary device type Nozzle: 12/0 12 ISA1932 nozzle [ISO5167-1 1991/ ISO5167-3 2003]; 13/0 13 Long radius nozzle [ISO5167-1 1991/ ISO5167-3 2003]; 14/1 14a ASME FLOW NOZZLES [ASME MFC-3M 1989] (14a); 14/2 14b ASME FLOW NOZZLES [ASME MFC-3M 1989] (14b); 14/3 14c ASME FLOW NOZZLES [ASME MFC-3M 1989] (14c); 15/0 15 Venturi nozzle [ISO5167-1 1991/ ISO5167-3 2003]\n" +
+                "primary device type Venturi: 16/0 16 Classical Venturi tube 'as cast' convergent section [ISO5167-1 1991/ ISO5167-4 2003]; 17/0 17 ASME Venturi Tubes With a rough Cast or Fabricated Convergent [ASME MFC-3M 1989]; 18/0 18 Classical Venturi tube with a machined convergent section    [ISO5167-1 1991/ ISO5167-4 2003]; 19/0 19 ASME Venturi Tubes With a machined convergent section [ASME MFC-3M 1989]; 20/0 20 Classical Venturi tube with a rough-welded sheet-iron convergent section [ISO5167-1 1991/ ISO5167-4 2003]\n" +
+                "primary device type Fix: 1/0 1 User Defined Mode for Orifice, Nozzle and Venturi (Fixed Mode)\n",
                 FdtFrame.Program.Run("wizardpages", "QualeNor 375D", "fcw"));
         }
 

@@ -51,7 +51,8 @@ namespace FdtFrame.Jobs
 
         /// <summary>
         /// The FCW fluid type page's table (part 011's FluidTypeSetup, as 061's fluid type, operating range and physical
-        /// property pages read it) and the AGA8 detail page's (011's MoleComponentTypeInfoConfiguration).
+        /// property pages read it), the AGA8 detail page's (011's MoleComponentTypeInfoConfiguration) and the primary device
+        /// page's types and codes (011's PrimaryDeviceTypeInfoConfiguration, as 061's PrimaryDeviceTypeInfoViewModel reads it).
         /// </summary>
         private static string FcwTables()
         {
@@ -59,8 +60,10 @@ namespace FdtFrame.Jobs
                 Welbetor.IA.Fcw.Common.Utility.ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Resources), "FluidTypeSetup", 1033) as string);
             var moles = Welbetor.IA.Fcw.UI.Common.Utility.SerializationHelper.DeserializeDataContract<Welbetor.IA.Fcw.UI.NaturalGasSetup.MoleComponentTypeInfoConfiguration>(
                 Welbetor.IA.Fcw.Common.Utility.ResourceUtil.GetResource(typeof(Welbetor.IA.Fcw.Resource.Properties.Resources), "MoleComponentTypeInfoConfiguration", 1033) as string);
+            var devices = new Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup.PrimaryDeviceTypeInfoViewModel().PrimaryDeviceTypeInfoCollection;
             return Tables(fluids.FluidTypeSetup.Select(f => Tuple.Create(f.FluidType.ToString(), f.Categories.Select(c => Tuple.Create((int)c.Category, c.MethodNames.Select(m => Tuple.Create(m.Value, m.Key)))))),
-                moles.MoleComponentTypeInfos.Select(m => Tuple.Create(m.MethodId, m.MethodName, m.MoleItemInfos.Select(i => i.ComponentNumber + " " + i.ComponentName))));
+                moles.MoleComponentTypeInfos.Select(m => Tuple.Create(m.MethodId, m.MethodName, m.MoleItemInfos.Select(i => i.ComponentNumber + " " + i.ComponentName))))
+                + string.Concat(devices.Select(t => "primary device type " + t.Name + ": " + string.Join("; ", t.PrimaryDeviceTypeCode.Select(c => c.ID + "/" + c.SubCode + " " + c.SubCodeName + " " + c.Description)) + "\n"));
         }
 
         /// <summary>
