@@ -53,11 +53,11 @@ namespace FdtFrame.Jobs
             Frame.Send<GetCustomInfoResponseMessage>(view, new GetCustomInfoRequestMessage());
             Frame.Send<CreateDeviceResponseMessage>(view, new CreateDeviceRequestMessage(KnownFunctions.OfflineParameters.Id));
             Frame.Send<CreateDeviceResponseMessage>(view, new CreateDeviceRequestMessage(KnownFunctions.OnlineParameters.Id));
-            var root = (IMenu)Item(view, 1003, "");
-            var block = root.items.Select(i => (IVariable)Item(view, i.id, "")).ToList();
+            var root = (IMenu)Read(view, KnownFunctions.OfflineParameters.Id, 1003, "");
+            var block = root.items.Select(i => (IVariable)Read(view, KnownFunctions.OfflineParameters.Id, i.id, "")).ToList();
             foreach (var pair in input.Select(a => a.Split(new[] { '=' }, 2)))
             {
-                var data = Program.Bytes((IVariable)Item(view, 0, pair[0]), pair[1]);
+                var data = Program.Bytes((IVariable)Read(view, KnownFunctions.OfflineParameters.Id, 0, pair[0]), pair[1]);
                 Frame.Send<PreSetItemValueResponseMessage>(view, new PreSetItemValueRequestMessage(KnownFunctions.OfflineParameters.Id, pair[0], data));
                 Frame.Send<SetDatasetValueResponseMessage>(view, new SetDatasetValueRequestMessage(pair[0], data));
             }
@@ -128,12 +128,12 @@ namespace FdtFrame.Jobs
             Frame.Send<CreateDeviceResponseMessage>(offline, new CreateDeviceRequestMessage(KnownFunctions.OfflineParameters.Id));
             foreach (var pair in input.Select(a => a.Split(new[] { '=' }, 2)))
             {
-                var variable = (IVariable)Item(offline, 0, pair[0]);
+                var variable = (IVariable)Read(offline, KnownFunctions.OfflineParameters.Id, 0, pair[0]);
                 var data = (ValueType)variable.type_size.type == ValueType.DATE ? Welbetor.Dtm.EddlViewControl.DateUtility.ConvertDateStrToByte(pair[1], (int)variable.type_size.size)
                     : Program.Bytes(variable, pair[1]);
                 Frame.Send<SetDatasetValueResponseMessage>(offline, new SetDatasetValueRequestMessage(pair[0], data));
             }
-            var block = (IMenu)Item(offline, DemoDevice.OfflineRootMenuId, "");
+            var block = (IMenu)Read(offline, KnownFunctions.OfflineParameters.Id, DemoDevice.OfflineRootMenuId, "");
             var ids = block.items.Where(i => i.qual != QualifierType.ROWBREAK_ITEM && i.qual != QualifierType.COLUMNBREAK_ITEM && i.qual != QualifierType.SEPARATOR_ITEM && i.qual != QualifierType.STRING_ITEM).Select(i => i.id).ToArray();
             var items = Frame.Send<ReadEddlItemInformationOfflineResponseMessage>(offline, new ReadEddlItemInformationOfflineRequestMessage(new[] { OfflineRefFunctionId, KnownFunctions.OfflineParameters.Id }, ids));
             var custom = Frame.Send<GetCustomInfoResponseMessage>(offline, new GetCustomInfoRequestMessage()).CustomInfo;
@@ -321,15 +321,10 @@ namespace FdtFrame.Jobs
             return Regex.Replace(text, @"([eE][+-])0*([0-9]{2,})$", "$1$2");
         }
 
-        private static IItemBaseInformation Read(UserInterfaceFunctionComponent view, int functionId, uint id)
+        /// <summary>An item of a function, as the views read it (ReadEddlItemInformation: by id, or by symbol with id 0).</summary>
+        private static IItemBaseInformation Read(UserInterfaceFunctionComponent view, int functionId, uint id, string symbol = "")
         {
-            return Frame.Send<ReadEddlItemInformationResponseMessage>(view, new ReadEddlItemInformationRequestMessage(functionId, id, "")).BaseItem;
-        }
-
-        /// <summary>An item of the view's function, as the view reads it (ReadEddlItemInformation: by id, or by symbol with id 0).</summary>
-        private static IItemBaseInformation Item(UserInterfaceFunctionComponent view, uint id, string symbol)
-        {
-            return Frame.Send<ReadEddlItemInformationResponseMessage>(view, new ReadEddlItemInformationRequestMessage(KnownFunctions.OfflineParameters.Id, id, symbol)).BaseItem;
+            return Frame.Send<ReadEddlItemInformationResponseMessage>(view, new ReadEddlItemInformationRequestMessage(functionId, id, symbol)).BaseItem;
         }
 
         /// <summary>A value as the advanced functions of part 103 take it (AFPDataConverter).</summary>

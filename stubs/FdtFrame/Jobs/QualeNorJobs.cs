@@ -100,7 +100,7 @@ namespace FdtFrame.Jobs
             var service = new QualeNor.Service.DYF.Model.DYFRev3Service1();
             frame.Device.Define("TB", "MODE_BLK", "TARGET", new byte[] { 0x10 });
             frame.Device.Define("TB", "TEST_1", "", new byte[] { 0x12, 0x34 });
-            var given = input.ToDictionary(i => i.Split('=')[0], i => Enumerable.Range(0, i.Split('=')[1].Length / 2).Select(n => Convert.ToByte(i.Split('=')[1].Substring(2 * n, 2), 16)).ToArray());
+            var given = input.ToDictionary(i => i.Split('=')[0], i => Bytes(i.Split('=')[1]));
             foreach (var variable in service.SignalProcessingControl)
             {
                 byte[] value;

@@ -170,7 +170,7 @@ namespace FdtFrame.Jobs
         /// </summary>
         private static void Answer(Frame frame, System.Collections.Generic.List<ICommunicationData> commands, System.Collections.Generic.IEnumerable<string> input)
         {
-            var given = input.Select(i => i.Split('=')).ToDictionary(i => i[0], i => Enumerable.Range(0, i[1].Length / 2).Select(n => Convert.ToByte(i[1].Substring(2 * n, 2), 16)).ToArray());
+            var given = input.Select(i => i.Split('=')).ToDictionary(i => i[0], i => QualeNorJobs.Bytes(i[1]));
             foreach (var command in commands.Where(c => c.Cmd != frame.Device.MemoryReadCommand))
             {
                 byte[] answer;
