@@ -214,9 +214,6 @@ namespace FieldDevice
 
         private int Hart(int command, byte[] request, List<byte> r)
         {
-            int serviceCode;
-            if (ServiceCommand(command, request, r, out serviceCode))
-                return serviceCode;
             switch (command)
             {
                 case 0:
@@ -334,6 +331,9 @@ namespace FieldDevice
                     return Store(request, 32, r, () => LongTag = Encoding.GetEncoding(28591).GetString(request, 0, 32).TrimEnd('\0'));
             }
 
+            int serviceCode;
+            if (ServiceCommand(command, request, r, out serviceCode))
+                return serviceCode;
             Func<byte[], byte[]> family;
             if (FamilyCommands.TryGetValue(command, out family))
             {
