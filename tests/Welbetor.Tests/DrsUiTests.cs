@@ -208,6 +208,7 @@ namespace Welbetor.Tests
                 page.InnerDiameter = "0";
                 Assert.False(page.CheckParameters(out var error));
                 Assert.False(string.IsNullOrEmpty(error));
+                Assert.Equal("InnerDiameter value cannot be less or equal to 0.000", page["InnerDiameter"]);
                 Assert.Equal(1.5, ui.Parameters.InnerDiameter);
 
                 page.InnerDiameter = "abc";

@@ -54,7 +54,7 @@ namespace Welbetor.Tests
         public void ParameterViewsShowTheOnlineMenusWithDeviceValuesAndTheOfflineBlockWithDataSetValues()
         {
             var text = FdtFrame.Program.Run("parameterviews", "QualeNor 375D", "fixed_flow_value=1250.5", "flow_calculation_mode=2", "config_who=engineer", "date=2023-12-24");
-            Assert.StartsWith("online:\n  MenuRootLabel (dashboard)\n    Device identity\n        Device type = 14173\n        Field device revision = 1\n" +
+            Assert.StartsWith("online:\n  EJX HART7 (dashboard)\n    Device identity\n        Device type = 14173\n        Field device revision = 1\n" +
                 "        Device ID = 291\n        Tag = PT-101\n    Device setup\n        Final assembly number = 258\n" +
                 "        Transducer serial number = (response code 64)\n    Flow configuration\n        flow_calculation_mode = 0\n", text);
             Assert.Contains("    Write protection\n        write_protect = 0\noffline: Offline parameters\n" +

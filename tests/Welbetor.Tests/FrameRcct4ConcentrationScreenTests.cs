@@ -18,7 +18,7 @@ namespace Welbetor.Tests
             Assert.Contains("view RCCT4: Welbetor.IA.Rcct4.UI.Concentration.Standard.StandardView (Welbetor.IA.Rcct4.UI.Concentration.dll), minimum data 3\n" +
                 "screen: Welbetor.IA.Rcct4.UI.Concentration.Standard.StandardViewModel for RCCT4, connected False\n" +
                 "fit: Output; carrier A -4.96020E-004, B 1.00004E-006, reference density 9.99960E+002; product A -4.87114E-004, B -6.49486E-007, reference density 1.09977E+003\n" +
-                "sets: 1 Sugar, 2 , 3 , 4 ; chosen: 1\nmessage: BothUnitConflict\nmessage: DownloadSuccessful\ndevice DENSITY_unit = 92, device TemprtureUnit = 32\n" +
+                "sets: 1 Sugar, 2 , 3 , 4 ; chosen: 1\nmessage: Conflict in either both Specific gravity and Density display unit of your DTM and different of device.\nmessage: Download of parameters successful\ndevice DENSITY_unit = 92, device TemprtureUnit = 32\n" +
                 "read: set 1 has coefficients: True; set names: 1 Sugar, 2 , 3 , 4 \n", output);
             Assert.Contains("device CONC_CALC_STD_ref_dens_product_set1 = 1099.77\n", output);
         }
@@ -30,7 +30,7 @@ namespace Welbetor.Tests
                 "/", "40", "995:0", "1045:12", "1095:22", "1145:30", "MeasurementSelect=2", "CONC_CALC_ADV_no_of_temp_set2=4", "CONC_CALC_ADV_param_a1_set2=1.5",
                 "CONC_CALC_ADV_param_temp4_set2=80", "CONC_CALC_ADV_param_a4_set2=2.5");
             Assert.Contains("fit: Output; 20 degC A -400.0000, B 1060.0000, C 0.0000, D -660.0000; 40 degC A -400.0000, B 1056.0000, C 0.0000, D -654.7100\n" +
-                "sets: 1 , 2 Brine, 3 , 4 ; chosen: 2\nmessage: CoefficientAlreadyExists\nmessage: BothUnitConflict\nmessage: DownloadSuccessful\n" +
+                "sets: 1 , 2 Brine, 3 , 4 ; chosen: 2\nmessage: A coefficient of this type  already exists.\nmessage: Conflict in either both Specific gravity and Density display unit of your DTM and different of device.\nmessage: Download of parameters successful\n" +
                 "device DENSITY_unit = 92, device TemprtureUnit = 32\nread: set 2 has coefficients: True; set names: 1 , 2 Brine, 3 , 4 \n" +
                 "device CONC_CALC_ADV_no_of_temp_set2 = 2\ndevice CONC_CALC_ADV_param_temp1_set2 = 20\ndevice CONC_CALC_ADV_param_a1_set2 = -400\n", output);
             Assert.Contains("device CONC_CALC_ADV_param_d2_set2 = -654.71\ndevice CONC_OUT_name_of_set2 = Brine\n", output);

@@ -58,7 +58,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                     {
                         // Limits are shown in the same format as the input, so the message matches
                         // what the user typed.
-                        tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputRangDoubleValue, min.ToString(format), max.ToString(format)));
+                        tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputRangDoubleValue, name, s, min.ToString(format), max.ToString(format)));
                         isSuccess = false;
                     }
                 }
@@ -73,7 +73,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                         }
                         else
                         {
-                            tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputGreaterOrEqualDoubleValue, min.ToString(format)));
+                            tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputGreaterOrEqualDoubleValue, name, min.ToString(format)));
                             isSuccess = false;
                         }
                     }
@@ -86,7 +86,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                         }
                         else
                         {
-                            tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputGreaterDoubleValue, min.ToString(format)));
+                            tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputGreaterDoubleValue, name, min.ToString(format)));
                             isSuccess = false;
                         }
                     }
@@ -102,7 +102,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                         }
                         else
                         {
-                            tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputLessOrEqualDoubleValue, max.ToString(format)));
+                            tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputLessOrEqualDoubleValue, name, max.ToString(format)));
                             isSuccess = false;
                         }
                     }
@@ -115,7 +115,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                         }
                         else
                         {
-                            tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputLessDoubleValue, max.ToString(format)));
+                            tank.AddDataError(name, string.Format(Strings.ErrorMsg_InputLessDoubleValue, name, max.ToString(format)));
                             isSuccess = false;
                         }
                     }
