@@ -18,8 +18,8 @@ namespace Welbetor.IA.Dyf.Fcw.MessageHandlers.ModeSelectionSetupHandler
     public class GetModeSelectionInfoHandler : RequestHandler
     {
         /// <summary>
-        /// Set only after the first get request, so unit lookup and the engine's initial load run
-        /// once per handler instance.
+        /// Set only after a get request whose initial load returned data, so unit lookup and the
+        /// engine's initial load run again until one succeeds.
         /// </summary>
         private bool isInitialized;
         /// <summary>
@@ -65,17 +65,22 @@ namespace Welbetor.IA.Dyf.Fcw.MessageHandlers.ModeSelectionSetupHandler
                 // built with the host's units and culture.
                 this.InitializeUnits(getModeSelectionInfoRequestMessage.BusID, getModeSelectionInfoRequestMessage.CultureID);
                 modeSelectionInfo = this.InitializeFcwCalculations();
-                // This flag is set even when the host returns no data. In that case
-                // modeSelectionInfo stays null for this request and later requests do not retry.
-                this.isInitialized = true;
+                // This flag is set only when the host returns data, so a failed load is tried
+                // again on the next request.
+                this.isInitialized = modeSelectionInfo != null;
             }
             else
             {
                 modeSelectionInfo = this.FcwCalculations.GetModeSelectionInfo();
             }
 
-            // A null modeSelectionInfo, from a failed first load, reaches the converter, which
-            // dereferences it without a check.
+            // A null modeSelectionInfo, from a failed first load, has nothing to convert, so no
+            // response is returned.
+            if (modeSelectionInfo == null)
+            {
+                return null;
+            }
+
             return this.ConvertModeSelectionInformation(modeSelectionInfo);
         }
         /// <summary>
