@@ -113,7 +113,7 @@ namespace Welbetor.IA.Dyf.Fcw.MessageHandlers.PhysicalPropertySetupHandler
                 FluidSetupCategory = fluidCategoryType,
                 MethodName = physicalPropertySetupInfo.Gbl_PhysicalPropertyName,
                 TotalDensity = GetTotalDensity(fluidType, physicalPropertySetupInfo.Mgt_GasDensPressDiv, physicalPropertySetupInfo.Mgt_GasDensTempDiv, physicalPropertySetupInfo.Mgt_LqdDensTempDiv),
-                ReferenceDensity = new DensityDataValue(physicalPropertySetupInfo.UI_RefDensValueStandard, (DensityUnits)physicalPropertySetupInfo.UI_RefDensUnit),
+                ReferenceDensity = new DensityDataValue(physicalPropertySetupInfo.UI_RefDensValueStandard, DensityUnits.KgM3),
             };
 
             fluidDensityInitInfo.SetFluidDensityInfoCollection(GetStandardFluidDensityInfoCollection(physicalPropertySetupInfo, fluidDensityInitInfo.TotalDensity));
