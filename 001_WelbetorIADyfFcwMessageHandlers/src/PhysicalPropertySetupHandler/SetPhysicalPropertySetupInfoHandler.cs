@@ -157,7 +157,7 @@ namespace Welbetor.IA.Dyf.Fcw.MessageHandlers.PhysicalPropertySetupHandler
 
         private double ConvertToStandardDensity(double densityUIValue,DensityUnits densityUnits)
         {
-            // g/cc and any unlisted unit fall through to 0. Only lb/ft3 is converted to kg/m3.
+            // Any unlisted unit falls through to 0. lb/ft3 and g/cc are converted to kg/m3.
             switch (densityUnits)
             {
                 case DensityUnits.lbFt3:
@@ -165,6 +165,7 @@ namespace Welbetor.IA.Dyf.Fcw.MessageHandlers.PhysicalPropertySetupHandler
                 case DensityUnits.KgM3:
                     return densityUIValue;
                 case DensityUnits.gCc:
+                    return densityUIValue * 1000;
                 default:
                     return 0;
             }
@@ -180,7 +181,7 @@ namespace Welbetor.IA.Dyf.Fcw.MessageHandlers.PhysicalPropertySetupHandler
 
             // The reference density is converted to kg/m3 only from lb/ft3. Every other unit is
             // stored unchanged as the base value, unlike ConvertToStandardDensity, which returns 0
-            // for such units.
+            // for unlisted units.
             if (updatedSetupInfo.FluidDensityInitInfo.ReferenceDensity.Unit == DensityUnits.lbFt3)
             {
                 setupInfo.UI_RefDensValueStandard = DensityConversion.ConvertLbFt3ToKgM3(updatedSetupInfo.FluidDensityInitInfo.ReferenceDensity.Value);
