@@ -8,15 +8,25 @@ namespace Welbetor.Dtm.QualeNor
 {
     public partial class DeviceStatusView : UserControl, IQualeNorView, IDisposable
     {
-        public bool UseDragonX { get; set; }
+        private bool useDragonX;
+        public bool UseDragonX
+        {
+            get { return useDragonX; }
+            set
+            {
+                useDragonX = value;
+                var current = viewModel;
+                if (current != null) current.UseDragonX = value;
+            }
+        }
         DeviceStatusViewModel viewModel;
         public DeviceStatusView(ref IWpfEddlCommunicateFunction mainWindow)
         {
             InitializeComponent();
             viewModel = new DeviceStatusViewModel();
             viewModel.MainWindow = mainWindow;
-            // UseDragonX is copied once here. A later assignment, including one from an object
-            // initializer, does not reach the view model.
+            // UseDragonX is copied here. A later assignment, including one from an object
+            // initializer, is forwarded to the view model by the property setter.
             viewModel.UseDragonX = UseDragonX;
 
             this.DataContext = viewModel;
