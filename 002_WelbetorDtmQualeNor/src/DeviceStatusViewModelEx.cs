@@ -40,9 +40,9 @@ namespace Welbetor.Dtm.QualeNor
                          varlist = dva.AssignedVariableList;
                          List<IItemBaseInformation> varItems;
                          mainWindow.ReadEddlItemInformation(varlist.Values.Distinct().ToArray(), out varItems, null);
-                         // The background refresh replaces the view models without calling the
+                         // The background refresh replaces the view models and calls the
                          // update actions.
-                         UploadVariableData(varItems, false);
+                         UploadVariableData(varItems, true);
                      });
                  }, UseDragonX);
             }, UseDragonX);
