@@ -159,9 +159,12 @@ namespace Welbetor.Dtm.QualeNor
                 if (InputDataStatus == inputDataStates.Modified)
                 {
                     // DisplayValue holds the decimal number set by CheckValidation. A failed
-                    // conversion returns null, and Reverse on null throws.
+                    // conversion returns null, and the item is then left out.
                     byte[] _tmpByteData = StringConverterToByteData(DisplayValue, (int)Type_size.size);
-                    _downloadItem.Add(SymName, _tmpByteData.Reverse().ToArray());
+                    if (_tmpByteData != null)
+                    {
+                        _downloadItem.Add(SymName, _tmpByteData.Reverse().ToArray());
+                    }
                 }
                 return _downloadItem;
             }
