@@ -96,20 +96,34 @@ namespace Welbetor.Dtm.QualeNor.LoopTest3713
             {
                 // Each of the three one-byte enums is decoded to a decimal string and parsed as an
                 // int. The parse throws if the text is not numeric.
-                var varKey = preReadVar["variable_code"];
-                var bytes = response[varKey];
-                var decoded = ConvertBytesToEnum(1, "", ref bytes);
-                varCode = int.Parse(decoded);
+                try
+                {
+                    var varKey = preReadVar["variable_code"];
+                    var bytes = response[varKey];
+                    var decoded = ConvertBytesToEnum(1, "", ref bytes);
+                    varCode = int.Parse(decoded);
 
-                var optionNE43Key = preReadVar["option_ne43"];
-                var bytesOptionNE43 = response[optionNE43Key];
-                var decodedOptionNE43 = ConvertBytesToEnum(1, "", ref bytesOptionNE43);
-                optionNE43Code = int.Parse(decodedOptionNE43);
+                    var optionNE43Key = preReadVar["option_ne43"];
+                    var bytesOptionNE43 = response[optionNE43Key];
+                    var decodedOptionNE43 = ConvertBytesToEnum(1, "", ref bytesOptionNE43);
+                    optionNE43Code = int.Parse(decodedOptionNE43);
 
-                var aoSelectKey = preReadVar["analog_output_select"];
-                var bytesAoSelect = response[aoSelectKey];
-                var decodedAoSelect = ConvertBytesToEnum(1, "", ref bytesAoSelect);
-                aoSelectCode = int.Parse(decodedAoSelect);
+                    var aoSelectKey = preReadVar["analog_output_select"];
+                    var bytesAoSelect = response[aoSelectKey];
+                    var decodedAoSelect = ConvertBytesToEnum(1, "", ref bytesAoSelect);
+                    aoSelectCode = int.Parse(decodedAoSelect);
+                }
+                catch (Exception)
+                {
+                    // The read failed or returned incomplete data: keep the normal title and
+                    // still notify the caller.
+                    TitleLabel = TitleNomal;
+                    if (callbackAction != null)
+                    {
+                        callbackAction();
+                    }
+                    return;
+                }
 
                 // Only option code 1 selects the NE43 title. Every other value uses the normal
                 // title.
