@@ -25,6 +25,7 @@ namespace Welbetor.Dtm.QualeNor.LoopTestGeneric
     {
         protected LoopTestCommunicationDataModel _communicationDataModel;
         private int _functionId;
+        private readonly object _autoTestLock = new object();
 
         public LoopTestViewModel(int functionId)
         {
@@ -257,13 +258,16 @@ namespace Welbetor.Dtm.QualeNor.LoopTestGeneric
         {   
             ExecuteVisiblity = Visibility.Collapsed;
             //for autotest, dispose timer
-            if (autoTestTimer != null)
+            lock (_autoTestLock)
             {
-                // Resetting to 0 makes the next automatic test start climbing from the bottom of
-                // the range.
-                rangeLimit = 0; // set 0 for beginning of the autotest
-                autoTestTimer.Dispose();
-                autoTestTimer = null;
+                if (autoTestTimer != null)
+                {
+                    // Resetting to 0 makes the next automatic test start climbing from the bottom of
+                    // the range.
+                    rangeLimit = 0; // set 0 for beginning of the autotest
+                    autoTestTimer.Dispose();
+                    autoTestTimer = null;
+                }
             }
             //Reset manual test value.
             TestOutPutValuemA = TestOutPutInit;
@@ -330,6 +334,12 @@ namespace Welbetor.Dtm.QualeNor.LoopTestGeneric
         /// <param name="state"></param>
         protected override void AutoTestCallback(object state)
         {
+            lock (_autoTestLock)
+            {
+            if (!ReferenceEquals(state, autoTestTimer))
+            {
+                return;
+            }
 
             try
             {
@@ -377,6 +387,7 @@ namespace Welbetor.Dtm.QualeNor.LoopTestGeneric
                     autoTestTimer.Dispose();
                     autoTestTimer = null;
                 }
+            }
             }
         }
 
