@@ -431,7 +431,7 @@ namespace Welbetor.Dtm.QualeNor
             bool isAuto = ManualTestRadioButton.IsChecked.HasValue ? ManualTestRadioButton.IsChecked.GetValueOrDefault() : true;
             this.viewModel.LoopTestStart(isAuto, (responseResult)=>{
                 // On true, inputs are locked and Stop is offered. On false, inputs are unlocked,
-                // and Start, Stop and the Executing label are all hidden.
+                // Start is shown again, and Stop and the Executing label are hidden.
                 if (responseResult)
                 {
                     ChangeIsEnableStatus(false);
@@ -445,7 +445,7 @@ namespace Welbetor.Dtm.QualeNor
                     ChangeIsEnableStatus(true);
 
                     // visibility
-                    this.loopTestStart.Visibility = Visibility.Collapsed;
+                    this.loopTestStart.Visibility = Visibility.Visible;
                     this.loopTestStop.Visibility = Visibility.Collapsed;
                     this.Executing.Visibility = Visibility.Collapsed;
                 }
