@@ -14,7 +14,7 @@ namespace Welbetor.Dtm.QualeNor
       {
          int srcOffset = 0;
          // Padding keeps output at least six bytes; null input throws.
-         byte[] tempArray = Encoding.ASCII.GetBytes(toBePacked.PadRight(8, ' '));
+         byte[] tempArray = Encoding.ASCII.GetBytes(toBePacked.PadRight(Math.Max(8, (toBePacked.Length + 3) / 4 * 4), ' '));
 
          List<byte> return_list = new List<byte>();
 
