@@ -25,10 +25,14 @@ namespace Welbetor.Dtm.QualeNor
         /// </summary>
         public void RequestAssignedDeviceVariablesAsync(Action callbackAction = null, bool useDragonX = false)
         {
-            // The response callback ignores response codes, device statuses and the communication
-            // error.
+            // The response callback ignores response codes and device statuses; on a communication
+            // error nothing is assigned.
             _mainWindow.GetItemValue(RequestDeviceVariableCodeList.Values.ToList(), (response, responseCodes, deviceStatuses, commError) =>
             {
+                if (commError != null && commError.IsCommunicationError)
+                {
+                    return;
+                }
                 // Values are assigned before units, and the caller's callback runs only after both
                 // are done.
                 this.AssignVariables(response);
