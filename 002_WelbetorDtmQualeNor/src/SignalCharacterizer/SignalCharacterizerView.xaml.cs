@@ -51,8 +51,20 @@ namespace Welbetor.Dtm.QualeNor.SignalCharacterizer
                 // loading overlay can show while device data loads. Anything that touches controls
                 // must go through the Dispatcher.
                 Task.Factory.StartNew(() => {
-                    viewModel.LoadAsm(_model, _devType, _devRev);
-                    viewModel.LoadData();
+                    try
+                    {
+                        viewModel.LoadAsm(_model, _devType, _devRev);
+                        viewModel.LoadData();
+                    }
+                    catch (Exception loadEx)
+                    {
+                        this.Dispatcher.Invoke(new Action(() =>
+                        {
+                            LoadingBrush.Visibility = Visibility.Collapsed;
+                            MessageBox.Show(loadEx.Message);
+                        }));
+                        return;
+                    }
                     this.Dispatcher.Invoke(new Action(() =>
                     {
                         try
@@ -212,7 +224,8 @@ namespace Welbetor.Dtm.QualeNor.SignalCharacterizer
             // A null view model makes every event handler return early after disposal.
             viewModel = null;
 
-            this.DataContext = null;
+            if (this.CheckAccess())
+                this.DataContext = null;
             // This stops the finalizer from calling Dispose a second time.
             GC.SuppressFinalize(this);
         }
