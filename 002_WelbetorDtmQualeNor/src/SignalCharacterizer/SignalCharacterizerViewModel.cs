@@ -254,6 +254,10 @@ namespace Welbetor.Dtm.QualeNor.SignalCharacterizer
             {
                 mainWindow.SetItemValue(prepitem, new Action(() => { GetVariableData(); }));
             }
+            else
+            {
+                LoadingBrushVisibility = Visibility.Collapsed;
+            }
             return true;
         }
 
@@ -332,7 +336,14 @@ namespace Welbetor.Dtm.QualeNor.SignalCharacterizer
                     // this reschedules the same timer. The next poll comes 20 s after a reply
                     // arrives, so polls never overlap. If no reply ever arrives, polling stops.
                     Timer timer = state as Timer;
-                    timer.Change(20000, Timeout.Infinite);
+                    try
+                    {
+                        timer.Change(20000, Timeout.Infinite);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        // The view was closed while the request was pending; polling ends here.
+                    }
                 }, mainWindow.FunctionId != OnlineParameterFunctionId);
             }
             catch
