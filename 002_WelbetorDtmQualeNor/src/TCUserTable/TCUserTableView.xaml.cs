@@ -195,7 +195,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
                         // If the current cell lies right of the X column, the first value goes to
                         // Y. Otherwise the first value goes to X and the second to Y. Y is written
                         // only when it also parses.
-                        if (columnX.DisplayIndex < cell.Column.DisplayIndex)
+                        if (cell.Column != null && columnX.DisplayIndex < cell.Column.DisplayIndex)
                         {
                             // X-Y
                             viewModel.PointParameterList[i].PointY.DisplayValue = x;
