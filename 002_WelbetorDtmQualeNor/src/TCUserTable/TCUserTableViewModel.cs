@@ -215,10 +215,14 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
                 catch (Exception e)
                 {
                 }
+                finally
+                {
+                    isCallback = true;
+                }
 
             });
-            // The flag is set only after the host call returns without throwing; if it throws, the
-            // exception is swallowed and this loop keeps waiting.
+            // The flag is set once the host call has finished; if it throws, the exception is
+            // swallowed, the wait still ends and false is returned.
             while (!isCallback)
             {
                 Thread.Sleep(1);
@@ -271,23 +275,29 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
              Dictionary<string, byte[]> responseData = null;
             _mainWindow.GetItemValue(symNames, (response, responseCodes, deviceStatuses, commError) =>
             {
-                isCallback = true;
-                foreach (var code in responseCodes)
+                try
                 {
-                    var result = _variable.CommunicationErrorCheck(code.Value);
-                    if (!result)
+                    foreach (var code in responseCodes)
+                    {
+                        var result = _variable.CommunicationErrorCheck(code.Value);
+                        if (!result)
+                        {
+                            return;
+                        }
+                    }
+                    if (response == null)
                     {
                         return;
                     }
+                    responseData = response;
                 }
-                if (response == null)
+                finally
                 {
-                    return;
+                    isCallback = true;
                 }
-                responseData = response;
             }, true);
             // Blocks by polling until the GetItemValue callback has run; the callback sets the
-            // flag before its checks, so a failed response code or a null response still ends the
+            // flag after its checks, so a failed response code or a null response still ends the
             // wait and returns null.
             while (!isCallback)
             {
