@@ -157,8 +157,8 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
         public int SelectedUnitIndex_Y
         {
             get { return _selectedUnitIndex_Y; }
-            // Unlike the X setter, this one only pushes the unit into each row and refreshes the
-            // headers and titles. It does not call UpdateView or UpdateState.
+            // Like the X setter, each existing PointY takes the new display unit before the chart
+            // redraws, so the plotted values use the new unit.
             set
             {
                 _selectedUnitIndex_Y = value;
@@ -175,6 +175,8 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
                 OnPropertyChanged("ColumnHeaderY");
                 OnPropertyChanged("ChartTitleX");
                 OnPropertyChanged("ChartTitleY");
+                UpdateView();
+                UpdateState();
             }
         }
 
