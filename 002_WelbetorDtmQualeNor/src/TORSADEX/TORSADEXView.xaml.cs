@@ -57,7 +57,7 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
             this.viewModel = new TORSADEXViewModel();
             // Lambdas cannot capture a ref parameter, so it is copied to a local first.
             IWpfEddlCommunicateFunction _mainWindow = mainWindow;
-            // Device loading runs off the UI thread. Any exception is swallowed, so a failed load
+            // Device loading runs off the UI thread. Any exception is traced, and a failed load
             // leaves the view with no DataContext.
             Task.Factory.StartNew(() => {
                 try
@@ -79,7 +79,10 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
                         catch (Exception) { }
                     }));
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                }
             });
         }
 
@@ -184,7 +187,11 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
             // Once null, every handler returns early, and a second Dispose skips the view model.
             this.viewModel = null;
 
-            this.DataContext = null;
+            // DataContext can only be cleared on the UI thread; the finalizer thread skips it.
+            if (this.CheckAccess())
+            {
+                this.DataContext = null;
+            }
             
             // Stops the finalizer from running Dispose again after an explicit call.
             GC.SuppressFinalize( this );
