@@ -511,6 +511,9 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
         public void InitData()
         {
             LoadingBrushVisibility = Visibility.Visible;
+            // A download calls this again while the timer runs; it is paused until
+            // RefreshDataCompleted, so no tick reads the data while LoadData runs.
+            periodicUpdateTimer.Stop();
             BackgroundWorker bwGetItemValue = new BackgroundWorker();
             bwGetItemValue.DoWork += bwGetItemValue_DoWork;
             bwGetItemValue.RunWorkerAsync(commType.allValue);
@@ -578,6 +581,8 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
             // Returns when nothing qualifies; in that case the timer keeps ticking but no request
             // is sent.
             if (symNames.Count() == 0) return;
+            // Paused until RefreshDataCompleted, so no tick reads the data while LoadData runs.
+            periodicUpdateTimer.Stop();
             mainWindow.GetItemValue(symNames, (responses, responseCodes, deviceStatuses, commError) =>
             {
                 BackgroundWorker bwRefreshData = new BackgroundWorker();
