@@ -21,15 +21,19 @@ namespace Welbetor.Dtm.QualeNor.WriteProtect
         {
             EnableWrt10MinWindowViewModel vm = this.DataContext as EnableWrt10MinWindowViewModel;
 
-            // The view model's result becomes the dialog result, which closes a dialog shown with
-            // ShowDialog. Any false result shows the eight-character warning.
-            var val = this.DialogResult = vm.EnableWrt10min();
+            // A non-false result becomes the dialog result, which closes a dialog shown with
+            // ShowDialog. Any false result shows the eight-character warning and keeps the dialog open.
+            var val = vm.EnableWrt10min();
             if (val == false)
             {
                 MessageBox.Show(this, "Password requires exactly 8 characters.",
                     "Warning",
                     MessageBoxButton.OK,
                     MessageBoxImage.Exclamation);
+            }
+            else
+            {
+                this.DialogResult = val;
             }
         }
 
