@@ -48,18 +48,18 @@ namespace Welbetor.Dtm.QualeNor.WriteProtect
 
         /// <summary>
         /// Both entries must be exactly 8 characters and identical. Checks run in order, each
-        /// failure shows its own warning and returns false. Both fields start null, so both must be
-        /// set before calling.
+        /// failure shows its own warning and returns false. Both fields start null; an unset field
+        /// is treated as having the wrong length.
         /// </summary>
         public bool ?EnterPassword()
         {
-            if (EnterPassword1.Length != 8)
+            if (EnterPassword1 == null || EnterPassword1.Length != 8)
             {
                 MessageBox.Show("Password requires exactly 8 characters.", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                 return false;
             }
 
-            if (EnterPassword2.Length != 8)
+            if (EnterPassword2 == null || EnterPassword2.Length != 8)
             {
                 MessageBox.Show("Password requires exactly 8 characters.", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                 return false;
