@@ -63,20 +63,21 @@ namespace Welbetor.Dtm.QualeNor
 
         /// <summary>
         /// Turns a printf format with e, E, f, F, g or G into a .NET format and applies it. It
-        /// returns "" when the format has none of these letters or .NET formatting throws, and
+        /// returns "" when the format's conversion letter is none of these or .NET formatting throws, and
         /// callers then fall back to the native call.
         /// </summary>
         public static string GetCsFormatString<type>(string printf_format, type t) where type : struct
         {
             char ch = ' '; 
-            // The letter checks run in order, so a later letter wins when several appear.
-            if(printf_format.Contains('e')){ ch = 'e';} 
-            if(printf_format.Contains('E')){ ch = 'E';} 
+            char conv = ConversionChar(printf_format);
+            // The letter checks compare against the conversion letter of the first specification.
+            if(conv == 'e'){ ch = 'e';} 
+            if(conv == 'E'){ ch = 'E';} 
             // A bare "%f" becomes six decimals, as printf does; e.g. 1.5 gives "1.500000".
-            if(printf_format.Contains('f')){ if(printf_format == "%f"){printf_format = "%.6f";} ch = 'f';} 
-            if(printf_format.Contains('F')){ ch = 'F';} 
-            if(printf_format.Contains('g')){ ch = 'g';} 
-            if(printf_format.Contains('G')){ ch = 'G';} 
+            if(conv == 'f'){ if(printf_format == "%f"){printf_format = "%.6f";} ch = 'f';} 
+            if(conv == 'F'){ ch = 'F';} 
+            if(conv == 'g'){ ch = 'g';} 
+            if(conv == 'G'){ ch = 'G';} 
             if(ch == ' '){ return "";}
 
             string class_sentence; 
@@ -87,14 +88,15 @@ namespace Welbetor.Dtm.QualeNor
 
             try{
             class_sentence = "{0:" + ch;
-            // For g and G every digit before the letter is kept, including width digits; e.g.
-            // "%8.3g" gives "{0:g83}".
+            // For g and G the digits after the period are kept, or the width digits when there
+            // is no period; e.g. "%8.3g" gives "{0:g3}".
             if(ch == 'g' || ch == 'G')
             {
                 foreach(char ch1 in printf_format)
                 {
                     ch2 = ch1;
                     if(ch2 == ch){break;}
+                    if(ch2 == '.'){class_sentence = "{0:" + ch;}
                     if(Char.IsNumber(ch2)){class_sentence = class_sentence + ch2;}
                 }
             }
@@ -108,7 +110,7 @@ namespace Welbetor.Dtm.QualeNor
                     ch3 = ch1;
                     if(ch3 == ch){break;}
                     if(ch3 == '.'){after_period = true;}
-                    else{if(after_period){class_sentence = class_sentence + ch3;}}
+                    else{if(after_period && Char.IsNumber(ch3)){class_sentence = class_sentence + ch3;}}
                 }
             }
             class_sentence = class_sentence + "}";
@@ -119,6 +121,18 @@ namespace Welbetor.Dtm.QualeNor
             }catch(Exception){result = "";}
 
             return result;
+        }
+
+        private static char ConversionChar(string f)
+        {
+            int i = f.IndexOf('%');
+            if (i < 0) { return ' '; }
+            for (i++; i < f.Length; i++)
+            {
+                char c = f[i];
+                if (Char.IsLetter(c) && "hlLIwjzt".IndexOf(c) < 0) { return c; }
+            }
+            return ' ';
         }
 
         public static string setlocale(int cate, string locale) {
