@@ -14,7 +14,7 @@ namespace DeviceDtm.Dtm.Configuration
     public class DtmConfigurationList
     {
         /// <summary>
-        /// Stays null if loading fails before it is assigned, so later lookups would then throw.
+        /// Left empty if loading fails before it is assigned, so later lookups find no match.
         /// </summary>
         public List<DtmConfigurationItem> list { private set; get; }
 
@@ -96,6 +96,10 @@ namespace DeviceDtm.Dtm.Configuration
             }
             catch (Exception)
             {
+                if (list == null)
+                {
+                    list = new List<DtmConfigurationItem>();
+                }
             }
         }
 
