@@ -158,9 +158,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Simulator
 
         /// <summary>
         /// Each section is parsed in its own try, so a missing or bad DeviceInfo, Parameters or
-        /// DatasetParameters section skips only that section. Loaded entries are appended to the
-        /// current lists without clearing them, so loading twice gives duplicate ids. Find then
-        /// returns the first of them.
+        /// DatasetParameters section skips only that section. Loaded entries replace the current
+        /// lists.
         /// </summary>
         private bool LoadSimulatorParameterFromDefinedFile(string path)
         {
@@ -193,6 +192,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Simulator
                 {
                     // get parameters
                     XElement elementParameters = xmlDoc.Root.Element(XName.Get("Parameters"));
+                    if (elementParameters != null)
+                    {
+                        parameters.Clear();
+                    }
                     foreach (XElement e in elementParameters.Elements(XName.Get("Parameter")))
                     {
                         SimulatorParameter p = SimulatorParameter.LoadFromElement(e);
@@ -216,6 +219,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Simulator
                     bool isValid = bool.Parse(elementDatasetParameters.Attribute(XName.Get("IsValid")).Value);
                     if (isValid)
                     {
+                        datasetParameters.Clear();
                         foreach (XElement e in elementDatasetParameters.Elements(XName.Get("Parameter")))
                         {
                             SimulatorParameter p = SimulatorParameter.LoadFromElement(e);
