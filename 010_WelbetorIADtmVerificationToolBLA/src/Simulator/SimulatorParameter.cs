@@ -463,8 +463,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Simulator
 
         private static string ConvertByteArrayToACII(byte[] byteArray, int len)
         {
-            // Throws if len exceeds the array length.
-            return Encoding.ASCII.GetString(byteArray, 0, len);
+            // Reads at most len bytes, fewer if the array is shorter.
+            return Encoding.ASCII.GetString(byteArray, 0, Math.Min(len, byteArray.Length));
         }
 
         /// <summary>
