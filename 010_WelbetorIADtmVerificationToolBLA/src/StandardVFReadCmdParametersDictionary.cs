@@ -138,7 +138,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART
 
                 //Device information
                 readCmdParameters.Add("CmdRead_138_10200", new List<ParameterParser>() { new ParameterParser("Basic model code", new HartASCIIArrayReadResponseParser(2, 16, false)) });
-                readCmdParameters.Add("CmdRead_128_15100", new List<ParameterParser>() { new ParameterParser("Write protect", new HartReadResponseParser(2, 16, true)) });
+                readCmdParameters.Add("CmdRead_128_15100", new List<ParameterParser>() { new ParameterParser("Write protect", new HartReadResponseParser(2, 1, true)) });
                 readCmdParameters.Add("CmdRead_138_10201", new List<ParameterParser>() { new ParameterParser("Suffix Config 1", new HartASCIIArrayReadResponseParser(2, 16, false)) });
                 readCmdParameters.Add("CmdRead_138_10202", new List<ParameterParser>() { new ParameterParser("Suffix Config 2", new HartASCIIArrayReadResponseParser(2, 16, false)) });
                 readCmdParameters.Add("CmdRead_138_10203", new List<ParameterParser>() { new ParameterParser("Option 1", new HartASCIIArrayReadResponseParser(2, 16, false)) });
