@@ -68,7 +68,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities
         public static bool SerializeBackupData<T>(string filename, T backupParameters)
         {
             bool result = true;
-            FileStream fs = new FileStream(filename, FileMode.Append);
+            FileStream fs = new FileStream(filename, FileMode.Create);
             try
             {
                 BinaryFormatter b = new BinaryFormatter();
