@@ -181,8 +181,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART
                 if (!string.IsNullOrEmpty(cmdName))
                 {
                     var readResult = this.ParameterAccess.Read(cmdName);
-                    // A read that returns no value is skipped without changing the result, so
-                    // success only reflects commands that did return data.
+                    // A read that returns no value fails the whole batch.
                     if (readResult != null && readResult.Value != null)
                     {
                         // The command name comes from ReadCmdParameters keys, so this indexer
@@ -196,6 +195,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART
                             result = false;
                             break;
                         }
+                    }
+                    else
+                    {
+                        result = false;
+                        break;
                     }
                 }
             }
