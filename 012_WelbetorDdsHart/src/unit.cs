@@ -156,9 +156,9 @@ namespace Welbetor.Dds.Hart
         {
             get
             {
-                // This returns VARIABLE and not UNIT, so code that sorts items by type will put a
-                // Unit together with the variables.
-                return ItemType.VARIABLE;
+                // This returns UNIT, so code that sorts items by type keeps a Unit apart from the
+                // variables.
+                return ItemType.UNIT;
             }
         }
 
