@@ -25,7 +25,7 @@ namespace Welbetor.IA.Fcw.Common.Utility
             }
 
             Assembly assembly = null;
-            string assemblyNameRequest = args.Name.Substring(0, args.Name.IndexOf(','));
+            string assemblyNameRequest = args.Name.IndexOf(',') < 0 ? args.Name : args.Name.Substring(0, args.Name.IndexOf(','));
 
             if (args.Name.StartsWith(assemblyNameRequest, StringComparison.OrdinalIgnoreCase))
             {
