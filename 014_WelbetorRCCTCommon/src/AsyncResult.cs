@@ -202,8 +202,8 @@ namespace Welbetor.RCCT.Common
         /// <param name="completedSynchronously"></param>
         public void HandleException(Exception e, Boolean completedSynchronously)
         {
-            // On failure mResult keeps its default value; callers have to check Exception, because
-            // Result and EndInvoke return default(T) without throwing.
+            // On failure mResult keeps its default value; Result returns default(T) without
+            // throwing, while EndInvoke rethrows the stored exception.
             lock (mSyncRoot)
             {
                 mIsCompleted = true;
@@ -248,9 +248,21 @@ namespace Welbetor.RCCT.Common
         /// <returns></returns>
         public T EndInvoke()
         {
-            // Reads the field without the lock and without waiting, so a call before completion
-            // returns default(T).
-            return mResult;
+            // Blocks until completion, then returns the result or rethrows the stored exception.
+            if (!IsCompleted)
+            {
+                mWaitHandle.WaitOne();
+            }
+
+            lock (mSyncRoot)
+            {
+                if (mException != null)
+                {
+                    throw mException;
+                }
+
+                return mResult;
+            }
         }
 
         /// <summary>
