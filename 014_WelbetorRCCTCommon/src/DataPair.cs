@@ -95,6 +95,16 @@ namespace Welbetor.RCCT.Common
         }
 
         /// <summary>
+        /// Compares the values of X and Y with those of another object.
+        /// </summary>
+        /// <param name="obj">The object which the current instance is compared to.</param>
+        /// <returns>true if the object is a DataPair with the same X and Y values, false otherwise.</returns>
+        public override bool Equals(object obj)
+        {
+            return this.Equals(obj as DataPair);
+        }
+
+        /// <summary>
         /// Calculates the hash code value using the both of X and Y values.
         /// </summary>
         /// <returns>The hash code which is XOR operation of the hash code of the X value and one of the Y value.</returns>
