@@ -109,7 +109,7 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.DtmMessageHandlers
                     if (FunctionAdaptor.UserInfo != null)
                     {
                         // Both the entry and its index are looked up by name. The replacement is
-                        // written into the slot found by the index.
+                        // written into the slot found by the index, or appended when there is none.
                         var fdtUserNameParam = parameters.Find(p => p != null && p.VarName == "DDC__FDTUserName");
                         var fdtUserNameParamIndex = parameters.FindIndex(p => p != null && p.VarName == "DDC__FDTUserName");
 
@@ -117,9 +117,17 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.DtmMessageHandlers
                         // A value that was read is kept.
                         if (fdtUserNameParam == null || fdtUserNameParam.Value == null)
                         {
-                            parameters[fdtUserNameParamIndex] =
+                            var userNameParam =
                                 new Calculations.Datatypes.Parameter.Parameter("DDC__FDTUserName",
                                 new Calculations.Datatypes.Parameter.StringValue(FunctionAdaptor.UserInfo.Name));
+                            if (fdtUserNameParamIndex >= 0)
+                            {
+                                parameters[fdtUserNameParamIndex] = userNameParam;
+                            }
+                            else
+                            {
+                                parameters.Add(userNameParam);
+                            }
                         }
 
                         var fdtUserLevelParam = parameters.Find(p => p != null && p.VarName == "DDC__FDTUserLevel");
@@ -131,9 +139,17 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.DtmMessageHandlers
                             // data takes precedence.
                             int level = (int)FunctionAdaptor.UserInfo.Level;
 
-                            parameters[fdtUserLevelParamIndex] =
+                            var userLevelParam =
                                 new Calculations.Datatypes.Parameter.Parameter("DDC__FDTUserLevel",
                                 new Calculations.Datatypes.Parameter.IntValue(level));
+                            if (fdtUserLevelParamIndex >= 0)
+                            {
+                                parameters[fdtUserLevelParamIndex] = userLevelParam;
+                            }
+                            else
+                            {
+                                parameters.Add(userLevelParam);
+                            }
                         }
                     }
 
