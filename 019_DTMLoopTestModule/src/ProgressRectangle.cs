@@ -111,7 +111,10 @@ namespace DTMLoopTestModule
         //need to use ChangeDpiX(x), ChangeDpiY(y).
         private void DrawString(Graphics g, string s, Font f, Brush b, float x, float y)
 		{
-            g.DrawString(s, ChangeFontSize(f), b, ChangeDpiX(x), ChangeDpiY(y));
+            using (Font tmpFont = ChangeFontSize(f))
+            {
+                g.DrawString(s, tmpFont, b, ChangeDpiX(x), ChangeDpiY(y));
+            }
 		}
 
 		#endregion 
