@@ -12,9 +12,9 @@ namespace Welbetor.IA.DRS.Service.UI
     public class FunctionContext
     {
         /// <summary>
-        /// Starts unsignalled, so a wait before EndProgress blocks until EndProgress is called.
+        /// Starts signalled, so a wait with no progress begun returns at once.
         /// </summary>
-        private ManualResetEvent waitHandle = new ManualResetEvent(false);
+        private ManualResetEvent waitHandle = new ManualResetEvent(true);
 
         internal FunctionContext()
         {
