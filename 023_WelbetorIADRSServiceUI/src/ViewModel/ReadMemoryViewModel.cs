@@ -77,7 +77,7 @@ namespace Welbetor.IA.DRS.Service.UI.ViewModel
         {
             get
             {
-                return this.memLength.ToString();
+                return this.memLength;
             }
             set
             {
