@@ -473,6 +473,10 @@ namespace Welbetor.IA.DRS.Service.UI.ViewModel
                             isSucceed = false;
                             break;
                         }
+                        if (isSucceed == false)
+                        {
+                            break;
+                        }
                     }
                 }
             }
