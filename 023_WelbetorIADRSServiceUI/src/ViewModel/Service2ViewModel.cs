@@ -648,10 +648,9 @@ namespace Welbetor.IA.DRS.Service.UI.ViewModel
                     if ((e.Cancelled != true) && (onReaded != null))
                     {
                         // Invoked asynchronously on a thread-pool thread, so callbacks must
-                        // marshal any UI work themselves. If DoWork threw, e.Result throws, the
-                        // exception is swallowed and onReaded is never called, but EndProgress
-                        // still runs.
-                        onReaded.BeginInvoke((bool)e.Result, null, null);
+                        // marshal any UI work themselves. If DoWork threw, onReaded receives
+                        // false, and EndProgress still runs.
+                        onReaded.BeginInvoke((e.Error == null) && (bool)e.Result, null, null);
                     }
                 }
                 catch
