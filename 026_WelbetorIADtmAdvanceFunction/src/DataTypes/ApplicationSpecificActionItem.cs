@@ -99,6 +99,11 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 			{
 				return this.action;
 			}
+
+			private set
+			{
+				this.action = value;
+			}
 		}
 
 		/// <summary>
