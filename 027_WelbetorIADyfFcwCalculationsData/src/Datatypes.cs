@@ -639,6 +639,9 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter
     [KnownType(typeof(DoubleValue))]
     [KnownType(typeof(IntValue))]
     [KnownType(typeof(FcwDataTypeInfoValue))]
+    [KnownType(typeof(StringValue))]
+    [KnownType(typeof(FloatValue))]
+    [KnownType(typeof(EnumValue))]
     public abstract class ParameterDataValue
     {
         /// <summary>
