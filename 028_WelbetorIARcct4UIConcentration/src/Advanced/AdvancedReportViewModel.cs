@@ -394,7 +394,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             // nothing.
             int reqEmptyLength = total - actCount;
 
-            for (int i = 0; i < actCount; i++)
+            for (int i = 0; i < actCount && i < total; i++)
             {
                 // A DBNull cell becomes an empty string here, the same as a padded cell.
                 strItems[i] = items[i].ToString();
