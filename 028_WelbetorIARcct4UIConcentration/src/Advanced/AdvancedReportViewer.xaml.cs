@@ -157,8 +157,15 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             this.mReportBindingSources["DataRanges"].DataSource = this.advancedReportViewModel.DataRanges;
             this.mReportBindingSources["AdvCoefs"].DataSource = this.advancedReportViewModel.AdvCoefficients;
 
-            // A temperature with no rows leaves its two binding sources untouched, so they stay
-            // unset on the first load.
+            for (int i = 0; i < NO_OF_TEMPERATURES; i++)
+            {
+                string formattedKeyName = (i + 1).ToString(CultureInfo.InvariantCulture);
+                this.mReportBindingSources["Temperature" + formattedKeyName].DataSource = null;
+                this.mReportBindingSources["TemperatureLabel" + formattedKeyName].DataSource = null;
+            }
+
+            // A temperature with no rows keeps its two binding sources unset, as on the first
+            // load.
             if (advancedReportViewModel.AdvancedErrorEstCollectionViewModel1.AdvancedErrorEstViewModel.Count > 0)
             {
                 this.CreateDataSourceForErrorEstimation(advancedReportViewModel.AdvancedErrorEstCollectionViewModel1, 1);
