@@ -868,47 +868,55 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
             var input = this.mAdvancedInputViewModel.AdvancedRequestModel;
 
             List<AdvancedCoefficientArgs> c = new List<AdvancedCoefficientArgs>();
+            int index = 0;
             if (string.Compare(AdvancedInputViewModel.AdvancedInputDataViewModelT1.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
             {
-                // Coefficients are read by column position: result entry n must belong to column
-                // Tn+1. A non-blank column needs a result at its own index, whether or not earlier
-                // columns were blank.
-                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT1.IDReference, list[0].CoefficientA, list[0].CoefficientB, list[0].CoefficientC, list[0].CoefficientD));
+                // Coefficients are read in result order: the result list holds only the non-blank
+                // columns, so each non-blank column takes the next result entry.
+                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT1.IDReference, list[index].CoefficientA, list[index].CoefficientB, list[index].CoefficientC, list[index].CoefficientD));
+                index++;
             }
 
             if (string.Compare(AdvancedInputViewModel.AdvancedInputDataViewModelT2.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
             {
-                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT2.IDReference, list[1].CoefficientA, list[1].CoefficientB, list[1].CoefficientC, list[1].CoefficientD));
+                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT2.IDReference, list[index].CoefficientA, list[index].CoefficientB, list[index].CoefficientC, list[index].CoefficientD));
+                index++;
             }
 
             if (string.Compare(AdvancedInputViewModel.AdvancedInputDataViewModelT3.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
             {
-                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT3.IDReference, list[2].CoefficientA, list[2].CoefficientB, list[2].CoefficientC, list[2].CoefficientD));
+                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT3.IDReference, list[index].CoefficientA, list[index].CoefficientB, list[index].CoefficientC, list[index].CoefficientD));
+                index++;
             }
 
             if (string.Compare(AdvancedInputViewModel.AdvancedInputDataViewModelT4.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
             {
-                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT4.IDReference, list[3].CoefficientA, list[3].CoefficientB, list[3].CoefficientC, list[3].CoefficientD));
+                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT4.IDReference, list[index].CoefficientA, list[index].CoefficientB, list[index].CoefficientC, list[index].CoefficientD));
+                index++;
             }
 
             if (string.Compare(AdvancedInputViewModel.AdvancedInputDataViewModelT5.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
             {
-                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT5.IDReference, list[4].CoefficientA, list[4].CoefficientB, list[4].CoefficientC, list[4].CoefficientD));
+                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT5.IDReference, list[index].CoefficientA, list[index].CoefficientB, list[index].CoefficientC, list[index].CoefficientD));
+                index++;
             }
 
             if (string.Compare(AdvancedInputViewModel.AdvancedInputDataViewModelT6.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
             {
-                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT6.IDReference, list[5].CoefficientA, list[5].CoefficientB, list[5].CoefficientC, list[5].CoefficientD));
+                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT6.IDReference, list[index].CoefficientA, list[index].CoefficientB, list[index].CoefficientC, list[index].CoefficientD));
+                index++;
             }
 
             if (string.Compare(AdvancedInputViewModel.AdvancedInputDataViewModelT7.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
             {
-                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT7.IDReference, list[6].CoefficientA, list[6].CoefficientB, list[6].CoefficientC, list[6].CoefficientD));
+                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT7.IDReference, list[index].CoefficientA, list[index].CoefficientB, list[index].CoefficientC, list[index].CoefficientD));
+                index++;
             }
 
             if (string.Compare(AdvancedInputViewModel.AdvancedInputDataViewModelT8.IDReference.Label, Properties.Resources.BlankHeader, StringComparison.InvariantCultureIgnoreCase) != 0)
             {
-                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT8.IDReference, list[7].CoefficientA, list[7].CoefficientB, list[7].CoefficientC, list[7].CoefficientD));
+                c.Add(new AdvancedCoefficientArgs(AdvancedInputViewModel.AdvancedInputDataViewModelT8.IDReference, list[index].CoefficientA, list[index].CoefficientB, list[index].CoefficientC, list[index].CoefficientD));
+                index++;
             }
             ConcentrationModel.SetInfoViewModel setInfoVM = AdvancedOutputViewModel.SelectedSetInfoVM;
             // Revisions other than RCCT4 send set 0 with an empty name. RCCT4 needs a selected
@@ -1456,6 +1464,15 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                         this.AdvancedOutputViewModel.CalculateErrorEstimation();
                         return;
                     }
+                    else
+                    {
+                        this.mCalculateInProgress = false;
+                        return;
+                    }
+                }
+                else if (isDirty)
+                {
+                    this.isDirty = false;
                 }
 
                 if (!isDirty)
@@ -1669,7 +1686,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                 // Version.CompareTo treats missing components as lower. For example, "1.2" against
                 // "1.2.0" differs, so it marks the file dirty, while "1.2.0" against "1.2.0" is
                 // clean.
-                int compareValue = fileCalcVersion.CompareTo(calcVersion);
+                int compareValue = fileCalcVersion == null ? 1 : fileCalcVersion.CompareTo(calcVersion);
                 // isDirty stays set until the user confirms recalculation in Calculate. Until
                 // then, Export refuses and Calculate asks about the version mismatch.
                 this.isDirty = compareValue != 0 ? true : false;
