@@ -51,14 +51,21 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
         }
 
         /// <summary>
-        /// Every change adds a new KeyDown handler and removes none, so each earlier handler stays
-        /// attached and runs its own captured command.
+        /// Every change detaches the shared KeyDown handler and attaches it again while a command
+        /// is set; the handler runs the command currently attached to the control.
         /// </summary>
         private static void OnEnterKeyCommandChanged(DependencyObject target, DependencyPropertyChangedEventArgs e)
         {
             ICommand command = (ICommand)e.NewValue;
             FrameworkElement frameworkElement = (FrameworkElement)target;
-            (target as Control).KeyDown += delegate(object s, KeyEventArgs args)
+            (target as Control).KeyDown -= EnterKeyDownHandler;
+            if (command != null)
+            {
+                (target as Control).KeyDown += EnterKeyDownHandler;
+            }
+        }
+
+        private static readonly KeyEventHandler EnterKeyDownHandler = delegate(object s, KeyEventArgs args)
             {
                 // Key.Return and Key.Enter are the same key value.
                 if (args.Key == Key.Return)
@@ -75,10 +82,13 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                         // command runs with null.
                         commandParameterValue = control.GetValue(CommandParameterProperty);
                     }
-                    command.Execute(commandParameterValue);
+                    ICommand command = GetEnterKeyCommand(control);
+                    if (command != null)
+                    {
+                        command.Execute(commandParameterValue);
+                    }
                 }
                 
             };
-        }
     }
 }
