@@ -161,10 +161,10 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced.ViewModel
                 // decimal skips the range check and goes straight to the duplicate check.
                 if (decimal.TryParse(Label, System.Globalization.NumberStyles.Float, CultureInfo.CurrentCulture, out labelDecimal))
                 {
-                    // The bounds are -273.15 (27315 at scale 2, negative) and 400. They are
+                    // The bounds are 0 K and 673.15 K (67315 at scale 2). They are
                     // converted from Kelvin into the selected unit unless that unit is Kelvin.
-                    decimal minV = new decimal(27315, 0, 0, true, 2);
-                    decimal maxV = new decimal(400, 0, 0, false, 0);
+                    decimal minV = new decimal(0, 0, 0, false, 2);
+                    decimal maxV = new decimal(67315, 0, 0, false, 2);
                     decimal minimumValue = TemperatureUnitKey == EnumUnit.kUnitDegK ? minV : ConversionUtility.ToAnotherDisplayUnit(minV, EnumUnit.kUnitDegK, TemperatureUnitKey);
                     decimal maximumValue = TemperatureUnitKey == EnumUnit.kUnitDegK ? maxV : ConversionUtility.ToAnotherDisplayUnit(maxV, EnumUnit.kUnitDegK, TemperatureUnitKey);
 
