@@ -64,7 +64,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Resources
             // The reader runs with Normalization off, so attribute whitespace stays as written and
             // out-of-range character references are not rejected. A null XmlResolver keeps
             // external references from being fetched.
-            using (var stream = new MemoryStream(Encoding.Default.GetBytes(convertedString)))
+            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(convertedString)))
             using (var reader = new XmlTextReader(stream) { Normalization = false, XmlResolver = null })
             {
                 try
