@@ -138,14 +138,19 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                     // to true then clears that table, so a user-input model shows only its
                     // reference density and coefficients.
                     ChangeInputCollection(ConvertDataCollectionToViewModel(mStandardInputModel.DataCollection));
-                    // A missing model value keeps whatever text the field already holds instead of
-                    // blanking it.
+                    // A missing model value blanks the field.
                     if (mStandardInputModel.ReferenceDensity.HasValue)
                         ReferenceDensity = mStandardInputModel.ReferenceDensity.Value.ToDecimalString();
+                    else
+                        ReferenceDensity = string.Empty;
                     if (mStandardInputModel.CoefficientA.HasValue)
                         CoefficientA = mStandardInputModel.CoefficientA.Value.ToDecimalString();
+                    else
+                        CoefficientA = string.Empty;
                     if (mStandardInputModel.CoefficientB.HasValue)
                         CoefficientB = mStandardInputModel.CoefficientB.Value.ToDecimalString();
+                    else
+                        CoefficientB = string.Empty;
 
                     // This runs last because the setter toggles the modes. In data mode it clears
                     // the three text fields, and if the table is empty it adds one blank row.
@@ -835,7 +840,9 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                         dataPair = new StandardDataPairViewModel()
                         {
                             XValue = string.Empty,
-                            YValue = string.Empty
+                            YValue = string.Empty,
+                            TemperatureUnitKey = this.TemperatureUnit,
+                            DensityUnitKey = this.DensityUnit
                         };
                         InputCollection.Add(dataPair);
                     }
