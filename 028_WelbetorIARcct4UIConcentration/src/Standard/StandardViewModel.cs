@@ -1565,6 +1565,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
 
                             // After a No answer nothing is sent to the calculation, even when the
                             // distance check fails.
+                            mCalculateInProgress = false;
                             return;
                         }
                     }
