@@ -62,6 +62,7 @@ namespace Welbetor.IA.AdvanceFunction.UI.DataTypes
             // A DataMember on a getter-only property needs a setter to serialize; the field above
             // already carries the value.
             get { return descriptor; }
+            private set { descriptor = value; }
         }
 
         /// <summary>
