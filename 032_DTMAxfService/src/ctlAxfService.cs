@@ -225,9 +225,9 @@ namespace DTMAxfService
                                     comboBox.Items.Add(enumRange.GetCaptionByIndex(j));
                                 }
 
-                                // Selects the first enum entry; with an empty range setting index
-                                // 0 throws.
-                                comboBox.SelectedIndex = 0;
+                                // Selects the first enum entry; an empty range selects nothing.
+                                if (comboBox.Items.Count > 0)
+                                    comboBox.SelectedIndex = 0;
                             }
                         }
 
