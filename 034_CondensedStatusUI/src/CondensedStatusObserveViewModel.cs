@@ -293,8 +293,6 @@ namespace CondensedStatus.UI
             DiagList = new ObservableCollection<CondensedStatusComposite>();
             DiagData = new DiagComponent();
 
-            this.Initialize();
-
             this.alarmUpdateTimer = new DispatcherTimer();
             // Alarms refresh every 10 s, process variables every 20 s and the mapping table every
             // 30 s.
@@ -308,6 +306,8 @@ namespace CondensedStatus.UI
             this.processVariableUpdateTimer = new DispatcherTimer();
             this.processVariableUpdateTimer.Interval = TimeSpan.FromMilliseconds(20000);
             this.processVariableUpdateTimer.Tick += new EventHandler(this.processVariableUpdateTimer_Tick);
+
+            this.Initialize();
         }
 
         private void Initialize()
@@ -344,7 +344,7 @@ namespace CondensedStatus.UI
                 {
                     // One child item can match through several ParentInfo entries and is then
                     // added once per match.
-                    var parent = DiagList.SelectMany(child => child.ParentInfo, (child, info) => new { child, info }).Where(e => item.StatusByte == e.info.ParentByte && item.StatusBit == e.info.ParentBit).Select(e => e.child);
+                    var parent = DiagList.Where(child => child.ParentInfo != null).SelectMany(child => child.ParentInfo, (child, info) => new { child, info }).Where(e => item.StatusByte == e.info.ParentByte && item.StatusBit == e.info.ParentBit).Select(e => e.child);
 
                     DiagComponent fchild = new DiagComponent(item);
 
@@ -385,6 +385,13 @@ namespace CondensedStatus.UI
                     RefreshAlarm();
                     
 
+                }
+                catch (System.Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                }
+                finally
+                {
                     if (!alarmUpdateTimer.IsEnabled)
                     {
                         alarmUpdateTimer.Start();
@@ -399,12 +406,7 @@ namespace CondensedStatus.UI
                     {
                         processVariableUpdateTimer.Start();
                     }
-                }
-                catch (System.Exception)
-                {
-                }
-                finally
-                {
+
                     LoadingVisibility = false;
                 }
             });
@@ -430,13 +432,20 @@ namespace CondensedStatus.UI
                 return;
 
             // The timer is stopped before the background refresh and restarted only after it, so
-            // two alarm refreshes from this timer never overlap; if RefreshAlarm throws, the timer
-            // stays stopped.
+            // two alarm refreshes from this timer never overlap; the timer is restarted even if
+            // RefreshAlarm throws.
             alarmUpdateTimer.Stop();
 
             Task.Factory.StartNew(() =>
             {
-                RefreshAlarm();
+                try
+                {
+                    RefreshAlarm();
+                }
+                catch (System.Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                }
 
                 alarmUpdateTimer.Start();
             });
@@ -614,26 +623,28 @@ namespace CondensedStatus.UI
         /// </summary>
         public void ShowMessage(string message)
         {
-            // The flag is written on a pool thread and polled here without a lock or volatile
-            // read.
+            // The flag is written on a pool thread and polled here behind a memory barrier.
             bool isCallback = false;
             Task.Factory.StartNew(() =>
             {
                 try
                 {
                     CondensedStatusModel.ShowMessage(message);
-                    isCallback = true;
                 }
                 catch (System.Exception)
                 {
                 }
+                finally
+                {
+                    isCallback = true;
+                }
             });
 
-            // The caller blocks until the message call returns; if ShowMessage throws, isCallback
-            // never becomes true and this loop never ends.
+            // The caller blocks until the message call returns or throws.
             while (!isCallback)
             {
                 System.Threading.Thread.Sleep(1);
+                System.Threading.Thread.MemoryBarrier();
             }
         }
 
