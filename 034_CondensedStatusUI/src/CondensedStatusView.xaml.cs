@@ -63,6 +63,7 @@ namespace CondensedStatus.UI
                 }
                 catch (Exception ex)
                 {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
                 }
                 finally
                 {
