@@ -352,9 +352,8 @@ namespace CondensedStatus.UI
 
         internal void DataDrop(DataGrid dataGridData, CondensedStatusComposite dragData)
         {
-            // The match is made on nested children, so the dragged status is remapped wherever it
-            // appears as a child. The top-level row itself is then updated through the model
-            // refresh.
+            // The match is made on nested children and on the top-level rows, so the dragged
+            // status is remapped wherever it appears.
             var items =
             from item in StatusList
             from compornent in item
@@ -568,6 +567,14 @@ namespace CondensedStatus.UI
 
         public void Dispose()
         {
+            if (alarmUpdateTimer != null)
+            {
+                alarmUpdateTimer.Stop();
+            }
+            if (simulateUpdateTimer != null)
+            {
+                simulateUpdateTimer.Stop();
+            }
             CondensedStatusModel model = this.CondensedStatusModel;
             // If simulation is still on when the screen is disposed, it is switched off on the
             // device. This is a direct write with no confirmation.
@@ -587,15 +594,18 @@ namespace CondensedStatus.UI
                 {
                     CondensedStatusModel model = this.CondensedStatusModel;
                     model.ShowMessage(message);
-                    isCallback = true;
                 }
                 catch (Exception)
                 {
                 }
+                finally
+                {
+                    isCallback = true;
+                }
             });
 
             // The caller is blocked until the dialog task sets the flag. If model.ShowMessage
-            // throws, the flag is never set, so this loop never ends. A call from the UI thread
+            // throws, the flag is still set, so this loop ends. A call from the UI thread
             // also stalls the UI while the dialog is open.
             while (!isCallback)
             {
@@ -614,15 +624,18 @@ namespace CondensedStatus.UI
                 {
                     CondensedStatusModel model = this.CondensedStatusModel;
                     result = model.ShowMessageOKCancel(message, caption);
-                    isCallback = true;
                 }
                 catch (Exception)
                 {
                 }
+                finally
+                {
+                    isCallback = true;
+                }
             });
 
             // This uses the same blocking wait as ShowMessage. The result is read only after the
-            // flag is set, and if the dialog call throws, the loop does not return.
+            // flag is set, and if the dialog call throws, the result stays false.
             while (!isCallback)
             {
                 System.Threading.Thread.Sleep(1);
@@ -908,6 +921,10 @@ namespace CondensedStatus.UI
                         }
                     }
                     catch (IOException ex)
+                    {
+                        viewModel.ShowMessage(ex.Message);
+                    }
+                    catch (UnauthorizedAccessException ex)
                     {
                         viewModel.ShowMessage(ex.Message);
                     }
