@@ -154,14 +154,14 @@ namespace Welbetor.IA.Dtm.FlowNavigator.FF.Functions
                 {
                     // call actual YUCommInterface function
                     CommInterface.StoreDataSet(managedDataSet.ToArray());
+                    ret = true;
                 }
                 catch (Exception)
                 {
                 }
             }
 
-            // ret is never set after it starts as false, so this returns false whether or not the
-            // store succeeded.
+            // ret becomes true only when the store call completes without throwing.
             return ret;
         }
 
