@@ -40,12 +40,11 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 				return errorResult;
 			};
 
-			// Derivatives are x and x^2 without the rho0 factor, so the Jacobian is scaled by
-			// 1/rho0 relative to fp.
+			// Derivatives are rho0 * x and rho0 * x^2, matching the scale of fp.
 			Func<double, double[]> fpder = delegate(double X)
 			{
-				var xs = X;
-				var xs2 = X * X;
+				var xs = referenceDensity * X;
+				var xs2 = referenceDensity * X * X;
 
 				return new[] { xs, xs2 };
 			};
@@ -89,7 +88,7 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 
 			Func<double, double[]> fpder = delegate(double X)
 			{
-				var xs2 = X * X;
+				var xs2 = referenceDensity * X * X;
 
 				return new[] { xs2 };
 			};
