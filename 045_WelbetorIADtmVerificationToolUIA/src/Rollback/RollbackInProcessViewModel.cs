@@ -160,7 +160,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Rollback
                 // The close hook is removed so a later close does not cancel a worker that has
                 // already finished.
                 this.FunctionContext.FunctionCloseEvent = null;
-                if (e.Cancelled)
+                if (e.Cancelled || e.Error != null)
                 {
                     this.rollbackSucceed = false;
                     this.view.DialogResult = false;
