@@ -133,9 +133,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Rollback
         /// </summary>
         public void ShowRollbackParemeterView()
         {
-            // The read may finish on a callback thread, so the handler assigned below only runs if
-            // it is in place when RaiseRollbackCompleted fires.
-            this.GetRollbackParemeter();
+            // The read may finish on a callback thread, so the handler below is assigned before
+            // the read starts and is in place when RaiseRollbackCompleted fires.
             // Success opens the comparison dialog; Warning and Error both end the busy state and
             // close the tool, so nothing is restored after a failed read.
             this.RollbackCompleted = delegate(object s, SequenceCompletedEventArgs<SequenceResultType> e)
@@ -180,6 +179,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Rollback
                     }
                 }
             };
+            this.GetRollbackParemeter();
         }
 
         /// <summary>
@@ -259,8 +259,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Rollback
             rollbackParameters = ParameterRollBackManager.Instance.ReadBinaryFile();
             bool isServiceParameter = false;
             List<string> parameters = new List<string>();
-            // When ReadBinaryFile returns null, no result is raised at all, so RollbackCompleted
-            // never fires and the busy state is not ended here.
+            // When ReadBinaryFile returns null, the busy state is ended, as when there is no
+            // rollback file.
             if (rollbackParameters != null)
             {
                 foreach (var rollbackParameter in rollbackParameters)
@@ -352,6 +352,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Rollback
                     FunctionContext.Instance.EndBusy();
                     this.RaiseRollbackCompleted(this.IsSequenceOK);
                 }
+            }
+            else
+            {
+                FunctionContext.Instance.EndBusy();
             }
         }
 
@@ -481,10 +485,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Rollback
                 }
                 else
                 {
-                    // A failed read here raises IsSequenceOK rather than Error, so the Success
-                    // branch still opens the dialog with whatever RollbackString holds.
-                    this.RaiseRollbackCompleted(this.IsSequenceOK);
-                    FunctionContext.Instance.EndBusy();
+                    // A failed read leaves service mode and raises Error, so no comparison
+                    // dialog is opened.
+                    ServiceModeOperationUtility.LeaveServiceMode((retWP, retWrite) =>
+                    {
+                        this.RaiseRollbackCompleted(SequenceResultType.Error);
+                        FunctionContext.Instance.EndBusy();
+                    });
                 }
             }, 3);
         }
