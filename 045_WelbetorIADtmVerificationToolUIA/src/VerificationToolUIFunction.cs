@@ -369,8 +369,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART
                     }
                     catch (Exception)
                     {
-                        // If the send fails, the callback is never invoked, so a caller waiting
-                        // for a reply gets none.
+                        // If the send fails, the caller's callback receives an empty list.
+                        var failedCallback = result.AsyncState as Action<List<AdvanceFunctionResponseMessage>>;
+                        if (failedCallback != null)
+                        {
+                            failedCallback(new List<AdvanceFunctionResponseMessage>());
+                        }
+
                         return;
                     }
 
