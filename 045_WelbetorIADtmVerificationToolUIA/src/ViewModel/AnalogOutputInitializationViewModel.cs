@@ -346,7 +346,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
             get
             {
                 bool model = GetDeviceIOTypeValid();
-                if (!model || ViewModel.IsStartAO)
+                if ((!model || ViewModel.IsStartAO) && !this.CheckedNA)
                 {
                     // The setter raises CheckedNA itself, so the next raise repeats it.
                     this.CheckedNA = true;
