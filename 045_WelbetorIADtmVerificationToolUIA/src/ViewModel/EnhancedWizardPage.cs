@@ -85,8 +85,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
             // during the start is not missed. Assigning it replaces any earlier handler.
             this.RollBackManager.RollbackCompleted = (s, e) =>
             {
-                // Back stays disabled from the end of the rollback until the save callback enables
-                // it again.
+                // Back stays disabled from the end of the rollback until the save callback, or a
+                // cancelled or failed rollback, enables it again.
                 this.EnableDisableButton(CustomActionIds.Back, false);
                 this.RaiseFunctionChanged();
 
@@ -99,11 +99,15 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
                 else if (e.Result == SequenceResultType.UserCancelling)
                 {
                     this.FunctionContext.EndBusy();
+                    this.EnableDisableButton(CustomActionIds.Back, true);
+                    this.RaiseFunctionChanged();
                 }
                 else
                 {
                     this.FunctionContext.EndBusy();
                     ConnectionErrorMessageUtility.CheckAndCloseVerificationTool();
+                    this.EnableDisableButton(CustomActionIds.Back, true);
+                    this.RaiseFunctionChanged();
                 }
             };
 
