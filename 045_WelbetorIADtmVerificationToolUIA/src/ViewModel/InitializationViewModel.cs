@@ -639,6 +639,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
                         resultAccess.SaveToDataset((result, message) =>
                         {
                             FunctionContext.EndBusy();
+                            if (!result)
+                            {
+                                VerificationResult.IsDataTamperProof = false;
+                                SelectedDataTamperProof = DataTamperProof.OFF;
+                                RaisePropertyChanged("IsNoDataTamperProof");
+                                ConnectionErrorMessageUtility.CloseVerificationTool();
+                            }
                         });
                     }
                     // Click Cancel
