@@ -227,15 +227,15 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
             }
             else
             {
-                // If no measurement was ever taken, unchecking later restores a Pass result with
-                // no measured value and no time.
+                // If no measurement was ever taken, unchecking later restores an Unexecuted
+                // result with no measured value and no time.
                 if (latestVerificationResult == null)
                 {
                     latestVerificationResult = new InsResistanceItemResult()
                     {
                         IsNA = false,
-                        IsOpenLoop = false,                        
-                        Result = VerificationResults.Pass
+                        IsOpenLoop = false,
+                        Result = VerificationResults.Unexecuted
                     };
                 }
             }
