@@ -216,6 +216,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
                     float inputSpanValue = 0f;
                     if (float.TryParse(value, out inputSpanValue))
                     {
+                        this.RemoveDataError("SpanValue");
                         double difference = Math.Abs(doubleSpanValue - inputSpanValue);
                         difference = Math.Round(difference, 4);
                         // Differences below half of the F2 display step are ignored. For example,
