@@ -276,7 +276,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
                                 {
                                     // An exception while leaving is swallowed, and then no
                                     // completion is raised at all.
-                                    ServiceModeOperationUtility.LeaveServiceMode(OnLeaveServiceMode);
+                                    if (ret)
+                                        ServiceModeOperationUtility.LeaveServiceMode(OnLeaveServiceMode);
+                                    else
+                                        ServiceModeOperationUtility.LeaveServiceMode((r, w) => RaiseSequenceCompleted(SequenceResultType.Error));
                                 }
                                 catch
                                 {
@@ -367,8 +370,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
             }, 3);
         }
         /// <summary>
-        /// Runs only while in service mode. On a failed read it reports Error without leaving
-        /// service mode.
+        /// Runs only while in service mode. On a failed read it leaves service mode and reports
+        /// Error.
         /// </summary>
         public void ReadServiceParameter()
         {
@@ -393,7 +396,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
                     }
                     else
                     {
-                        RaiseSequenceCompleted(SequenceResultType.Error);
+                        ServiceModeOperationUtility.LeaveServiceMode((r, w) => RaiseSequenceCompleted(SequenceResultType.Error));
                     }
                 }
                 catch
