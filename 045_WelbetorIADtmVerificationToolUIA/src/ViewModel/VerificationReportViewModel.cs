@@ -231,8 +231,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         /// Fills the existing ReportViewModel in place and returns that same instance; it does not
         /// build a new one. Both parts run inside catch-all blocks. An exception there stops
         /// filling at that point and leaves the rest of the report with its previous or default
-        /// values, without reporting an error. For example, FillVerificationResult throws if an
-        /// analog output list has fewer than three results.
+        /// values, without reporting an error. Missing analog output or transmitter entries are
+        /// read as Untested rather than stopping the fill.
         /// </summary>
         public ReportViewModel ConvertReportModel()
         {
@@ -423,11 +423,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
 
             var result_ao1 = src.AnalogOutput1VerificationResult;
             var result_ao2 = src.AnalogOutput2VerificationResult;
-            // Assumes each analog output result list holds at least three entries. With fewer,
-            // ElementAt throws and the catch in ConvertReportModel stops the report fill from this
-            // point on.
-            var ao1_r = ResultUtility.GerAO1OrAO2Result(result_ao1.Results.ElementAt(0).Result, result_ao1.Results.ElementAt(1).Result, result_ao1.Results.ElementAt(2).Result);
-            var ao2_r = ResultUtility.GerAO1OrAO2Result(result_ao2.Results.ElementAt(0).Result, result_ao2.Results.ElementAt(1).Result, result_ao2.Results.ElementAt(2).Result);
+            // Each analog output is judged on its first three entries. A missing entry is read as
+            // Untested.
+            var ao1_r = ResultUtility.GerAO1OrAO2Result(GetItemResultAt(result_ao1.Results, 0), GetItemResultAt(result_ao1.Results, 1), GetItemResultAt(result_ao1.Results, 2));
+            var ao2_r = ResultUtility.GerAO1OrAO2Result(GetItemResultAt(result_ao2.Results, 0), GetItemResultAt(result_ao2.Results, 1), GetItemResultAt(result_ao2.Results, 2));
             OverallStatus.OverallAnalogOutputAO1 = ao1_r;
             OverallStatus.OverallAnalogOutputAO2 = ao2_r;
             OverallStatus.OverallAnalogOutputAO = ResultUtility.GetAOTotalResult(ao1_r, ao2_r);
@@ -468,9 +467,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
                     CreateTransmitterVerificationItem(src.Transmitter1VerificationResult.SpanValue, r)));
 
             var transmitter_ao1 = src.Transmitter1VerificationResult.Results;
-            // Requires at least five transmitter results; see the note on the analog output lists.
+            // Uses the first five transmitter results; see the note on the analog output lists.
             // The transmitter overall value is taken from AO1 alone.
-            var current_ao1 = ResultUtility.GetTransmitter1Or2Result(transmitter_ao1.ElementAt(0).Result, transmitter_ao1.ElementAt(1).Result, transmitter_ao1.ElementAt(2).Result, transmitter_ao1.ElementAt(3).Result, transmitter_ao1.ElementAt(4).Result);
+            var current_ao1 = ResultUtility.GetTransmitter1Or2Result(GetItemResultAt(transmitter_ao1, 0), GetItemResultAt(transmitter_ao1, 1), GetItemResultAt(transmitter_ao1, 2), GetItemResultAt(transmitter_ao1, 3), GetItemResultAt(transmitter_ao1, 4));
             OverallStatus.OverallTransmitterAO1 = current_ao1;
             OverallStatus.OverallTransmitterAO = OverallStatus.OverallTransmitterAO1;
 
@@ -656,6 +655,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         private DateTime GetLatestTime(DateTime t1, DateTime t2)
         {
             return t1 > t2 ? t1 : t2;
+        }
+
+        private static VerificationResults GetItemResultAt(IEnumerable<AnalogOutputItemResult> results, int index)
+        {
+            return results.Count() > index ? results.ElementAt(index).Result : VerificationResults.Untested;
         }
 
         /// <summary>
