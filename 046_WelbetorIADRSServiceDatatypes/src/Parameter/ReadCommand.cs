@@ -155,8 +155,11 @@ namespace Welbetor.IA.DRS.Service.Datatypes.Parameter
             {
                 var resData = value as BinaryByteArrayValue;
 
-                // This command does not check the error byte; any reply long enough is sliced.
-                return new BinaryByteArrayValue(resData.Value.Skip(ByteOffset).Take(ByteSize).ToArray());
+                // The reply is sliced only when the error byte is 0 (no error).
+                if (resData.Value.ToArray()[0] == 0)
+                {
+                    return new BinaryByteArrayValue(resData.Value.Skip(ByteOffset).Take(ByteSize).ToArray());
+                }
             }
             catch (Exception e)
             {
