@@ -262,9 +262,9 @@ namespace ModuleBaseActiveX
 					return readValue;
 				}
 
-				// For parameters that are neither hex-formatted nor ASCII, the typed text is not
-				// returned; the stored value is returned instead.
-				return pInfo.Value;
+				// For parameters that are neither hex-formatted nor ASCII, the typed text is
+				// returned; IsValidInput and WriteParamByID convert it to the parameter's type.
+				return readValue;
 			}
 
 			return null;
