@@ -115,14 +115,13 @@ namespace Welbetor.DragonX.Hart
 		#endregion
 		#region IChart
 		/// <summary>
-		/// Unlike the other members this is an auto-property, not read from xmlChart, so it keeps
-		/// whatever was last assigned and ignores xmlChart.chart_type.
+		/// Like the other members this is read from xmlChart.chart_type.
 		/// </summary>
 		[DataMember]
 		public ChartType chart_type
 		{
-			get;
-			set;
+			get { return xmlChart.chart_type; }
+			set { }
 		}
 		[DataMember]
 		public MASKS masks
