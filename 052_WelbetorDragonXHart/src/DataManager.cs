@@ -56,9 +56,9 @@ namespace Welbetor.DragonX.Hart
                 isNew = false;
             }
 
-            // A new DataSource is created on every write, so a variable already linked to the old
-            // one keeps the stale block.
-            DataSet[sym_name] = new DataSource();
+            // A DataSource is created only for a new symbol; a later write replaces its bytes in
+            // place, so a variable already linked to it sees the new block.
+            if (isNew) DataSet[sym_name] = new DataSource();
             DataSet[sym_name].dataSource = new byte[Data.Length];
             // The bytes are copied, so later changes to the caller's array do not reach the stored
             // block.
