@@ -63,7 +63,7 @@ namespace Welbetor.DragonX.Hart
             private set;
         }
 
-        private static readonly Char searchData = 'l';
+        private static readonly Char searchData = '|';
 
         public String Label
         {
@@ -74,7 +74,7 @@ namespace Welbetor.DragonX.Hart
         private String[] Contents;
 
         /// <summary>
-        /// Returns the first content that does not start with 'l', or the text after a "|en|"
+        /// Returns the first content that does not start with '|', or the text after a "|en|"
         /// prefix; an empty content ends the search with "".
         /// </summary>
         public String Content
