@@ -234,16 +234,25 @@ namespace Welbetor.DragonX.Hart
             IConditional ic;
             // Expression kind 2 fills the label, 3 the help and 1 the validity.
             hmManager.GetExpression(this.id, 2u, out ic);
-            this.label.condition = new Conditional();
-            this.label.condition.Set(ic);
+            if (ic.conditional.Count() > 0)
+            {
+                this.label.condition = new Conditional();
+                this.label.condition.Set(ic);
+            }
 
             hmManager.GetExpression(this.id, 3u, out ic);
-            this.help.condition = new Conditional();
-            this.help.condition.Set(ic);
+            if (ic.conditional.Count() > 0)
+            {
+                this.help.condition = new Conditional();
+                this.help.condition.Set(ic);
+            }
 
             hmManager.GetExpression(this.id, 1u, out ic);
-            this.validity.condition = new Conditional();
-            this.validity.condition.Set(ic);
+            if (ic.conditional.Count() > 0)
+            {
+                this.validity.condition = new Conditional();
+                this.validity.condition.Set(ic);
+            }
         }
     }
 
