@@ -191,7 +191,7 @@ namespace Welbetor.DragonX.Hart
                         }
                         MaskList.Add(mask);
                     }
-                    PacketIndex += this.CombineMask(MaskList.ToArray(), Packet, PacketIndex);
+                    PacketIndex = this.CombineMask(MaskList.ToArray(), Packet, PacketIndex);
                     // The run reached the end of the list, so nothing is left to process.
                     if (j >= RequestList.Length)
                     {
@@ -436,14 +436,16 @@ namespace Welbetor.DragonX.Hart
                 }
                 byte[] SubData = new byte[8];
                 Buffer.BlockCopy(Packet, (int)tmpIndex, SubData, 0, (int)WordLength);
-                // MASK now holds the raw packet word, read in host byte order from tmpIndex.
-                MASK = BitConverter.ToUInt64(SubData, 0);
                 IValueAccessable value = packet.Variable as IValueAccessable;
                 IVariable variable = packet.Variable as IVariable;
                 var src = value.GetDataSource();
 
                 if (Length == 0)
                     Length = (uint)this.maskLength((Int32)packet.Mask);
+                // The wire word is big-endian over the Length bytes of the group.
+                MASK = 0;
+                for (uint k = 0; k < Length; ++k)
+                    MASK = (MASK << 8) | Packet[tmpIndex + k];
                 ulong SubMaskData = MASK & packet.Mask;
                 // Moves the field down to bit 0. For example, word 0x35 with mask 0xF0 gives 0x3.
                 SubMaskData >>= this.Count0Bit(packet.Mask);
