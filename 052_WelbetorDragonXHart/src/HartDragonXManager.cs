@@ -371,7 +371,7 @@ namespace Welbetor.DragonX.Hart
 
             nPackets = this.GetPackets(item, type);
 
-            if( nPackets != null )
+            if( nPackets != null && nPackets.Length > 0 )
             {
                 return nPackets[0];
             }
