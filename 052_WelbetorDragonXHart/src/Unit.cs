@@ -70,7 +70,12 @@ namespace Welbetor.DragonX.Hart
         {
             get
             {
-                // help is not null-checked here, unlike Menu.help, so a unit without help throws.
+                // help is null-checked here, like Menu.help, so a unit without help returns an empty string.
+                if (this.xmlUnit.help == null)
+                {
+                    return "";
+                }
+
                 if (this.xmlUnit.help.condition == null)
                 {
                     return this.xmlUnit.help.value;
