@@ -44,8 +44,8 @@ namespace Welbetor.DragonX.Hart
             }
 
             // This loop reads VariableList before the null check below, so a null VariableList
-            // throws here instead of being replaced by an empty array.
-            foreach (var one in deviceImage.VariableList)
+            // is treated as empty here and replaced by an empty array below.
+            foreach (var one in deviceImage.VariableList ?? new XmlVariable[0])
             {
                 // Only names not yet present get a zeroed buffer sized by type_size.size, so
                 // existing values are not overwritten on reopen.
