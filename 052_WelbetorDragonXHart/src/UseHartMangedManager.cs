@@ -84,7 +84,7 @@ namespace Welbetor.DragonX.Hart
             // Item 1003 is used as a probe; Open reports success only when it resolves to an item
             // with that same id.
             hmManager.GetItemBaseInformation(1003, out checker);
-            return checker.id == 1003;
+            return checker != null && checker.id == 1003;
         }
 
         public IItemBaseInformation[] GetItemBaseInformation(object[] idList, Func<XmlItemBaseInformation, object, bool> exp)
