@@ -483,7 +483,7 @@ namespace Welbetor.DragonX.Hart
             {
                 // A value set locally (status Set) is returned as it is, so a pending edit is
                 // never overwritten by a device read.
-                if (dataSource.dataStatus == DataStatus.Set)
+                if (dataSource != null && dataSource.dataStatus == DataStatus.Set)
                 {
                     return value;
                 }
@@ -544,6 +544,7 @@ namespace Welbetor.DragonX.Hart
             {
                 return this.xmlVariable.use_command;
             } 
+            set { }
         }
 
         public bool GetUnit(out string unit)
