@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -39,9 +40,12 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
             if (target == null || redirections == null)
                 return;
 
-            // Each Loaded event adds another set of CommandBindings.
+            // Each Loaded event replaces the CommandBindings added by the previous one; Unloaded removes them.
+            var added = new List<KeyValuePair<CommandBindingCollection, CommandBinding>>();
+            target.Unloaded += (s0, e0) => RemoveBindings(added);
             target.Loaded += (s0, e0) =>
             {
+                RemoveBindings(added);
                 foreach (var redir in redirections)
                 {
                     // TargetCommand is read once here and is not updated by later changes.
@@ -61,12 +65,25 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
                         // An element that is not hosted in a Window keeps the binding on itself,
                         // so it only handles commands routed through that element.
                         if (window != null)
+                        {
                             window.CommandBindings.Add(cb);
+                            added.Add(new KeyValuePair<CommandBindingCollection, CommandBinding>(window.CommandBindings, cb));
+                        }
                         else
+                        {
                             target.CommandBindings.Add(cb);
+                            added.Add(new KeyValuePair<CommandBindingCollection, CommandBinding>(target.CommandBindings, cb));
+                        }
                     }
                 }
             };
+        }
+
+        private static void RemoveBindings(List<KeyValuePair<CommandBindingCollection, CommandBinding>> added)
+        {
+            foreach (var pair in added)
+                pair.Key.Remove(pair.Value);
+            added.Clear();
         }
 
         // Command
