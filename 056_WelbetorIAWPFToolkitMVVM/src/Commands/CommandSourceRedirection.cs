@@ -44,13 +44,20 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
                 var commandSource = target as ICommandSource;
                 if (commandSource != null)
                 {
-                    // The element's command is captured once at load. CommandParameter is read
+                    // The element's command is read from the element on every call. CommandParameter is read
                     // from the element again on every call.
-                    var command = commandSource.Command;
-
                     var cb = new CommandBinding(redirection.Command,
-                        (s1, e1) => command.Execute(commandSource.CommandParameter),
-                        (s1, e1) => e1.CanExecute = command.CanExecute(commandSource.CommandParameter));
+                        (s1, e1) =>
+                        {
+                            var command = commandSource.Command;
+                            if (command != null)
+                                command.Execute(commandSource.CommandParameter);
+                        },
+                        (s1, e1) =>
+                        {
+                            var command = commandSource.Command;
+                            e1.CanExecute = command != null && command.CanExecute(commandSource.CommandParameter);
+                        });
 
                     // We must add it to the window, otherwise commands like New New Window (Ctrl+N) will not work.
                     var window = Window.GetWindow(target);
