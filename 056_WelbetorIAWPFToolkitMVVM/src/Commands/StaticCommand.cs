@@ -35,9 +35,16 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
             var newCommand = e.NewValue as ICommand;
 
             if (oldCommand != null)
-                oldCommand.CanExecuteChanged -= staticCmd.CanExecuteChanged;
+                oldCommand.CanExecuteChanged -= staticCmd.OnInnerCanExecuteChanged;
             if (newCommand != null)
-                newCommand.CanExecuteChanged += staticCmd.CanExecuteChanged;
+                newCommand.CanExecuteChanged += staticCmd.OnInnerCanExecuteChanged;
+        }
+
+        private void OnInnerCanExecuteChanged(object sender, EventArgs e)
+        {
+            var handler = CanExecuteChanged;
+            if (handler != null)
+                handler(this, e);
         }
 
         public ICommand Command
