@@ -15,7 +15,7 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Converters
             if (enumToConvert != null)
                 return enumToConvert.GetLocalizedDescription();
             else
-                return value.ToString();
+                return value == null ? null : value.ToString();
         }
 
         /// <summary>
