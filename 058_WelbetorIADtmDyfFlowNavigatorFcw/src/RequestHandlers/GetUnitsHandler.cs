@@ -115,7 +115,7 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers
             {
                 Parameter param = responseParams.Find(p => { return p.VarName == "FLOW_TRANSDUCER_BLOCK.0.CONFIG_WHO"; });
                 int index = responseParams.FindIndex(p => { return p.VarName == "FLOW_TRANSDUCER_BLOCK.0.CONFIG_WHO"; });
-                if (param.Value == null)
+                if (param != null && param.Value == null)
                 {
                     responseParams[index] = new Parameter("FLOW_TRANSDUCER_BLOCK.0.CONFIG_WHO",
                         new StringValue(this.functionAdaptor.UserInfo.Name ));
