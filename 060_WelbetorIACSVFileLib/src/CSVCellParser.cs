@@ -56,10 +56,14 @@ namespace Welbetor.IA.CSVFileLib
     {
         public ICSVCellParser Parse(char c, StringBuilder cellContent)
         {
-            // Only LF ends a plain cell besides comma; a CR before it stays in the content.
+            // Only LF ends a plain cell besides comma; a CR is left out of the content.
             if (c == CSVSymbol.Comma || c == '\n')
             {
                 return null;
+            }
+            if (c == '\r')
+            {
+                return this;
             }
             cellContent.Append(c);
             return this;

@@ -127,8 +127,8 @@ namespace Welbetor.IA.CSVFileLib
                 cellCollection = new List<string>();
                 CSVLine cl = new CSVLine(line);
                 string cell = "";
-                // The LF kept at the end of the line stops the last plain cell, so CR stays at its
-                // end, e.g. "a,b\r\n" gives "a" and "b\r".
+                // The LF kept at the end of the line stops the last plain cell, and its CR is left
+                // out, e.g. "a,b\r\n" gives "a" and "b".
                 while (cl.ParseCell(ref cell))
                 {
                     cellCollection.Add(cell);

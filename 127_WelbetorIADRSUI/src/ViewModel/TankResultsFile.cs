@@ -240,8 +240,8 @@ namespace Welbetor.IA.DRS.UI.ViewModel
             while (file.ReadLine(out record))
             {
                 if (record == null || record.Count == 0) continue;
-                // A lone "\r" is treated as a blank line from CRLF endings.
-                if (record.Count == 1 && record[0] == "\r") continue;
+                // A lone empty cell is a blank line.
+                if (record.Count == 1 && record[0] == "") continue;
                 if (record.Count == 1)
                 {
                     ErrorMessage = Resources.Strings.ErrorMsg_CSVFile_InvalidPoint;

@@ -118,7 +118,6 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
                 List<string> cells;
                 while (file.ReadLine(out cells))
                 {
-                    // ReadLine keeps the line end on the last cell.
                     cells = cells.Select(c => c.Trim()).ToList();
                     if (cells.Count == 0 || string.IsNullOrEmpty(cells[0]))
                     {
