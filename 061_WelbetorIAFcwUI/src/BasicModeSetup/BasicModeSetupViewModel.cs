@@ -125,9 +125,8 @@ namespace Welbetor.IA.Fcw.UI.BasicModeSetup
         {
             get
             {
-                // Reads the backing field, not TemperatureData, so this throws if called before
-                // the lazy getter or InitViewModel has created the object.
-                return temperatureData.SelectedUnit;
+                // Reads through TemperatureData, so the object is created on first use.
+                return TemperatureData.SelectedUnit;
             }
 
             set
@@ -186,9 +185,8 @@ namespace Welbetor.IA.Fcw.UI.BasicModeSetup
         {
             get
             {
-                // Like TemperatureUnit, this goes straight to the field and needs
-                // StaticPressureData to have been created first.
-                return staticPressureData.SelectedUnit;
+                // Like TemperatureUnit, this reads through StaticPressureData.
+                return StaticPressureData.SelectedUnit;
             }
 
             set
@@ -501,11 +499,15 @@ namespace Welbetor.IA.Fcw.UI.BasicModeSetup
                     requestMessages,
                     (responses) =>
                     {
-                        // Completion is signalled only for a non-empty response. A null or empty
-                        // reply never calls OnSaveCompleted_Handler, so the wizard gets no result.
+                        // A non-empty response signals success; a null or empty reply is
+                        // reported as an error.
                         if (responses != null && responses.Count > 0)
                         {
                             this.OnSaveCompleted_Handler(new Result());
+                        }
+                        else
+                        {
+                            this.OnSaveCompleted_Handler(new Result() { HasError = true });
                         }
                     });
             }
