@@ -108,13 +108,9 @@ namespace Welbetor.IA.Fcw.UI.FlowConfigurationMode
             // the comparison made when loading.
             int mode = Convert.ToInt32(this.selectedMode, CultureInfo.CurrentCulture);
 
-            // Both fields receive the same mode value; a new object is built rather than editing
-            // the loaded one.
-            this.modeSelectionInfo = new ModeSelectionInformation()
-            {
-                UI_NeverUsedRecord = mode,
-                Xmtr_SimpleFlowCalcMode = mode,
-            };
+            // Only the flow calculation mode is changed; the other loaded settings are kept.
+            this.modeSelectionInfo = this.modeSelectionInfo ?? new ModeSelectionInformation();
+            this.modeSelectionInfo.Xmtr_SimpleFlowCalcMode = mode;
 
             List<FcwRequestMessage> requests = new List<FcwRequestMessage>();
             requests.Add(new SetModeSelectionInfoRequestMessage(this.modeSelectionInfo));
@@ -151,6 +147,8 @@ namespace Welbetor.IA.Fcw.UI.FlowConfigurationMode
                     this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
                     return;
                 }
+
+                this.modeSelectionInfo = response.ModeSelectionInfo;
 
                 // Only an exact match with Basic selects Basic; any other stored value, including
                 // unknown ones, falls back to Auto.
