@@ -1169,25 +1169,52 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
         public FluidOperatingRangeInfo StoreValues()
         {
             this.operatingRangeInfo.MinimumPressure = Convert.ToDouble(this.minimumPressure);
-            // This assumes Initialize was called with an info whose Pressure, AtmosphericPressure,
-            // Temperature, ReferencePressure and ReferenceTemperature are all set.
-            this.operatingRangeInfo.Pressure.Value = Convert.ToDouble(this.maximumPressure);
-            // These are the backing fields, not the lazy properties, so this needs PressureData to
-            // have been read or set before this call.
-            this.operatingRangeInfo.Pressure.Unit = this.pressureData.DataValue.Unit;
+            // Pressure, AtmosphericPressure, Temperature, ReferencePressure and ReferenceTemperature
+            // are written only when they are set.
+            if (this.operatingRangeInfo.Pressure != null)
+            {
+                this.operatingRangeInfo.Pressure.Value = Convert.ToDouble(this.maximumPressure);
+                // These are the backing fields, not the lazy properties, so this needs PressureData to
+                // have been read or set before this call.
+                this.operatingRangeInfo.Pressure.Unit = this.pressureData.DataValue.Unit;
+            }
 
-            this.operatingRangeInfo.AtmosphericPressure.Value = Convert.ToDouble(this.atmosphericPressureDataValue);
-            this.operatingRangeInfo.AtmosphericPressure.Unit = this.atmosphericPressureData.DataValue.Unit;
+            if (this.operatingRangeInfo.AtmosphericPressure != null)
+            {
+                this.operatingRangeInfo.AtmosphericPressure.Value = Convert.ToDouble(this.atmosphericPressureDataValue);
+                this.operatingRangeInfo.AtmosphericPressure.Unit = this.atmosphericPressureData.DataValue.Unit;
+            }
 
-            this.operatingRangeInfo.MinimumTemperature = Convert.ToDouble(this.minimumTemperature);
-            this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature);
-            this.operatingRangeInfo.Temperature.Unit = this.temperatureData.DataValue.Unit;
+            if (!string.IsNullOrEmpty(this.minimumTemperature))
+            {
+                this.operatingRangeInfo.MinimumTemperature = Convert.ToDouble(this.minimumTemperature);
+            }
 
-            this.operatingRangeInfo.ReferencePressure.Value = Convert.ToDouble(this.referencePressureDataValue);
-            this.operatingRangeInfo.ReferencePressure.Unit = this.referencePressureData.DataValue.Unit;
+            if (this.operatingRangeInfo.Temperature != null)
+            {
+                if (!string.IsNullOrEmpty(this.maximumTemperature))
+                {
+                    this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature);
+                }
 
-            this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue);
-            this.operatingRangeInfo.ReferenceTemperature.Unit = this.referenceTemperatureData.DataValue.Unit;
+                this.operatingRangeInfo.Temperature.Unit = this.temperatureData.DataValue.Unit;
+            }
+
+            if (this.operatingRangeInfo.ReferencePressure != null)
+            {
+                this.operatingRangeInfo.ReferencePressure.Value = Convert.ToDouble(this.referencePressureDataValue);
+                this.operatingRangeInfo.ReferencePressure.Unit = this.referencePressureData.DataValue.Unit;
+            }
+
+            if (this.operatingRangeInfo.ReferenceTemperature != null)
+            {
+                if (!string.IsNullOrEmpty(this.referenceTemperatureDataValue))
+                {
+                    this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue);
+                }
+
+                this.operatingRangeInfo.ReferenceTemperature.Unit = this.referenceTemperatureData.DataValue.Unit;
+            }
 
             // The same instance passed to Initialize is updated in place and returned.
             return this.operatingRangeInfo;
