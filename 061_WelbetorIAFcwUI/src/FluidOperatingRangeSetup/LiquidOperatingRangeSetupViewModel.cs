@@ -449,10 +449,17 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
         public FluidOperatingRangeInfo StoreValues()
         {
             this.operatingRangeInfo.MinimumTemperature = Convert.ToDouble(this.minimumTemperature);
-            this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature);
-            this.operatingRangeInfo.Temperature.Unit = this.temperatureData.DataValue.Unit;
-            this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue);
-            this.operatingRangeInfo.ReferenceTemperature.Unit = this.referenceTemperatureData.DataValue.Unit;
+            if (this.operatingRangeInfo.Temperature != null)
+            {
+                this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature);
+                this.operatingRangeInfo.Temperature.Unit = this.TemperatureData.DataValue.Unit;
+            }
+
+            if (this.operatingRangeInfo.ReferenceTemperature != null)
+            {
+                this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue);
+                this.operatingRangeInfo.ReferenceTemperature.Unit = this.ReferenceTemperatureData.DataValue.Unit;
+            }
             return this.operatingRangeInfo;
         }
 
