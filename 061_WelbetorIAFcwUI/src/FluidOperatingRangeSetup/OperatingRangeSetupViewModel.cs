@@ -310,7 +310,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                 {
                     var categoryModelCollection = item.Categories;
                     // Takes the first matching category across all fluid types; categoryInfo stays
-                    // null when no type has this FluidCat, and GetMethods below would then throw.
+                    // null when no type has this FluidCat, and initialization then reports an internal error.
                     var category = categoryModelCollection
                         .Where(c => c.Category == (CategoryType)this.operatingRangeInfo.FluidCat)
                         .FirstOrDefault();
@@ -320,6 +320,12 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                         this.categoryInfo = category;
                         break;
                     }
+                }
+
+                if (this.categoryInfo == null)
+                {
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
+                    return;
                 }
 
                 // Get fluid name/method.
@@ -432,9 +438,8 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                             int returnValue = responseMessage.ReturnValue;
                             string errorMessage = responseMessage.ErrorMessage;
 
-                            // A nonzero return value shows a calculation error and returns without
-                            // calling OnSaveCompleted_Handler, so the wizard gets no save result
-                            // in that case.
+                            // A nonzero return value shows a calculation error and reports a
+                            // failed save to the wizard.
                             if (returnValue != 0)
                             {
                                 // Service side error in the Set function.
@@ -444,6 +449,13 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                                     MessageBoxButton.OK,
                                     MessageBoxImage.Warning,
                                     MessageBoxResult.OK);
+
+                                this.OnSaveCompleted_Handler(
+                                    new Result
+                                    {
+                                        HasError = true,
+                                        Message = "Unexpected error.",
+                                    });
 
                                 return;
                             }
