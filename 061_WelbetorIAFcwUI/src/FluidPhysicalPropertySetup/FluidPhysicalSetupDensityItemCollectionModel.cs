@@ -158,15 +158,18 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
         #region Members
         /// <summary>
         /// While true, list changes come from a unit conversion and must not overwrite the base
-        /// snapshot. It starts true so that changes during construction are ignored. It only
-        /// becomes false after the first conversion completes.
+        /// snapshot. It starts false so that user edits made before any conversion also reach
+        /// the base snapshot.
         /// </summary>
-        private bool isComboBoxSelectionChanged = true;
+        private bool isComboBoxSelectionChanged = false;
 
         public void ExecuteDensityConversion()
         {
             //Preserve the standard values                              
-            this.standardDensityItems = CopyUtil.DeepClone<IList<FluidPhysicalSetupDensityItemModel>>(this.items);
+            for (var i = 0; i < this.items.Count; i++)
+            {
+                this.standardDensityItems[i].DensityTemp = this.items[i].DensityTemp;
+            }
 
             switch (this.densityUnit)
             {
@@ -184,12 +187,13 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
         /// </summary>
         private void OnTemperatureUnitChanged()
         {
-            // The check only looks at row 0, so an empty list throws ArgumentOutOfRangeException
-            // here. The conversion is skipped when row 0 already shows the chosen unit.
+            // The check only looks at row 0, so an empty list returns at once here. The
+            // conversion is skipped when row 0 already shows the chosen unit.
             if (this.items == null ||
-                this[0] == null ||
-               this[0].Temperature == null ||
-                this[0].Temperature.Unit == this.temperatureUnit)
+                this.items.Count == 0 ||
+                this.items[0] == null ||
+               this.items[0].Temperature == null ||
+                this.items[0].Temperature.Unit == this.temperatureUnit)
             {
                 return;
             }
@@ -268,12 +272,13 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
         /// </summary>
         private void UpdateDensityValues()
         {
-            // The check uses row 0 only, so an empty list throws here. The conversion is skipped
-            // when row 0's density is already in the chosen unit.
+            // The check uses row 0 only, so an empty list returns at once here. The conversion is
+            // skipped when row 0's density is already in the chosen unit.
             if (this.items == null ||
-                this[0] == null ||
-                this[0].Density == null ||
-                this[0].Density.Unit == this.densityUnit)
+                this.items.Count == 0 ||
+                this.items[0] == null ||
+                this.items[0].Density == null ||
+                this.items[0].Density.Unit == this.densityUnit)
             {
                 return;
             }
