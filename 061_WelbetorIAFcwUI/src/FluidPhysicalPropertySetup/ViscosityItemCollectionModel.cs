@@ -31,10 +31,10 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
         private BindingList<ViscosityItemModel> viscosityItems;
         private bool isFirstInitialize = true;
         /// <summary>
-        /// Starts true, so edits made before the first unit change do not refresh the snapshot;
+        /// Starts false, so edits made before the first unit change also refresh the snapshot;
         /// each unit change clears it afterwards.
         /// </summary>
-        private bool isComboBoxSelectionChanged = true;
+        private bool isComboBoxSelectionChanged = false;
 
         public ViscosityItemModel this[int index]
         {
