@@ -12,7 +12,9 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
     public class FluidTypeSetupInfo
     {
         #region Fields
+        [DataMember]
         private FluidType fluidType;
+        [DataMember]
         private CategoryType fluidTypeCategory;
         #endregion
 
