@@ -123,11 +123,10 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
 		{
 			get
 			{
-				moleComponent1ViewModel = new MoleComponentViewModel();
+				moleComponent1ViewModel = moleComponent1ViewModel ?? new MoleComponentViewModel();
 				// The first grid shows components 0 to 10, which is 11 rows. So moles must hold at
-				// least 11 entries before this getter is read. Each read builds a new view model
-				// and replaces the field, and Reset and Standardize then update that latest
-				// instance.
+				// least 11 entries before this getter is read. The view model is built once and
+				// reused, so Reset and Standardize update the instance bound to the grid.
 				moleComponent1ViewModel.MoleComponent = new ObservableCollection<MoleViewModel>(moles.GetRange(0, 11));
 				return moleComponent1ViewModel;
 			}
@@ -141,7 +140,7 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
 		{
 			get
 			{
-				moleComponent2ViewModel = new MoleComponentViewModel();
+				moleComponent2ViewModel = moleComponent2ViewModel ?? new MoleComponentViewModel();
 				// The second grid shows components 11 to 20, which is 10 rows. So moles must hold
 				// at least 21 entries in total.
 				moleComponent2ViewModel.MoleComponent = new ObservableCollection<MoleViewModel>(moles.GetRange(11, 10));
@@ -487,11 +486,13 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
 					this.methodName = response.Gbl_Aga8DetailMethodName;
 					if (string.IsNullOrEmpty(methodName))
 					{
-					    return;    
+					    hasError = true;
 					}
-
-					this.GetMoleComponentInformation();
-					hasError = false;
+					else
+					{
+						this.GetMoleComponentInformation();
+						hasError = false;
+					}
 				}
 			}
 
