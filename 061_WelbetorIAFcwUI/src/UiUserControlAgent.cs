@@ -74,7 +74,11 @@ namespace Welbetor.IA.Fcw.UI
             this.wizard = this.GetWizard();
             // The view model is assigned as DataContext so the classic view's bindings resolve
             // against it.
-            this.wizard.DataContext = this.wizardVM;
+            if (this.wizard != null)
+            {
+                this.wizard.DataContext = this.wizardVM;
+            }
+
             return this.wizard;
         }
 
