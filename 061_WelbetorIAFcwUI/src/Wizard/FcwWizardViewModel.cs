@@ -221,10 +221,9 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                 // ChangeSequence result moves.
                 gotoNext = (prevIndex > nextIndex) ? false : true;
                 ActivateSequence(next);
-                // functionProvider is only created through the FunctionProvider or FcwContext
-                // getters, and FcwContext passes the field as it is. It can therefore still be
+                // The FunctionProvider getter creates functionProvider on first use, so it is not
                 // null here.
-                functionProvider.ProcessActions();
+                FunctionProvider.ProcessActions();
             }
         }
 
@@ -376,8 +375,8 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                         {
                             collectionView.MoveCurrentToPrevious();
                         }
-                        // Goes through the property setter, so ValidateSequence runs as well.
-                        CurrentSequence = collectionView.CurrentItem as SequenceModel;
+                        // Set through the field, so the new step is activated only once below.
+                        currentSequence = collectionView.CurrentItem as SequenceModel;
                         hasSequenceChange = false;
                         isLast = false;
                         ActivateSequence();
@@ -503,8 +502,13 @@ namespace Welbetor.IA.Fcw.UI.Wizard
         /// </summary>
         public void Next()
         {
-            // wizardContext is dereferenced here, before the null check inside the callback. That
-            // check only catches a context cleared while the call is queued.
+            // With no active context there is nothing to save, so the busy flag is cleared. The
+            // check inside the callback only catches a context cleared while the call is queued.
+            if (wizardContext == null)
+            {
+                IsBusy = false;
+                return;
+            }
             wizardContext.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
             {
                 if (wizardContext == null)
