@@ -554,14 +554,14 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                                                this.fcwWizardViewModel.FcwContext.UiDataAccessProxyAgent.ProcessMessage(
                                                request, (responses) =>
                                                {
-                                                   if (responses != null)
+                                                   if (responses != null && responses.Count > 0)
                                                    {
                                                        // Only the first response is examined. A response of
-                                                       // another type returns without clearing the busy
-                                                       // flag.
+                                                       // another type clears the busy flag and returns.
                                                        var response = responses[0] as OpenBinaryFileResponseMessage;
                                                        if (response == null)
                                                        {
+                                                           this.fcwWizardViewModel.IsBusy = false;
                                                            return;
                                                        }
 
@@ -904,6 +904,8 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                           // writes nothing and shows no message.
                           if (responses != null)
                           {
+                              try
+                              {
                               foreach (var response in responses)
                               {
                                   if (response is WriteBinaryFileResponseMessage)
@@ -951,6 +953,25 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                                                  MessageBoxImage.Error,
                                                  MessageBoxResult.OK);
                                   }
+                              }
+                              }
+                              catch (IOException ex)
+                              {
+                                  this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
+                                             ex.Message,
+                                             ResourceStrings.FCWizard,
+                                             MessageBoxButton.OK,
+                                             MessageBoxImage.Error,
+                                             MessageBoxResult.OK);
+                              }
+                              catch (UnauthorizedAccessException ex)
+                              {
+                                  this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
+                                             ex.Message,
+                                             ResourceStrings.FCWizard,
+                                             MessageBoxButton.OK,
+                                             MessageBoxImage.Error,
+                                             MessageBoxResult.OK);
                               }
                           }
                           else
