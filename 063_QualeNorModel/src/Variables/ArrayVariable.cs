@@ -19,21 +19,23 @@ namespace QualeNor.Model.Variables
 
         /// <summary>
         /// Splits the response in order by each element's BytesSize; a response shorter than the
-        /// total throws from Array.Copy. Element parse results are ignored.
+        /// total throws from Array.Copy. Returns false if any element fails to parse.
         /// </summary>
         public override bool OnReadResponse(byte[] response)
         {
             int idx = 0;
+            bool ok = true;
             int count = ArrayVariables.Count();
             for (int i = 0; i < count; i++)
             {
                 Variable v = ArrayVariables[i];
                 byte[] arrBytes = new byte[v.BytesSize];
                 Array.Copy(response, idx, arrBytes, 0, v.BytesSize);
-                v.OnReadResponse(arrBytes);
+                if (!v.OnReadResponse(arrBytes))
+                    ok = false;
                 idx += v.BytesSize;
             }
-            return true;
+            return ok;
         }
 
         protected override bool ConvertToLocalValue(byte[] byteArray)
