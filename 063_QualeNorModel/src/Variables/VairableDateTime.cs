@@ -43,13 +43,13 @@ namespace QualeNor.Model.Variables
         }
 
         /// <summary>
-        /// Sends the value in host byte order, little-endian on typical hardware, reversed only
-        /// when BytesReverse is set. Reading always treats the bytes as big-endian.
+        /// Sends the value as big-endian, whatever the host byte order. Reading always treats
+        /// the bytes as big-endian.
         /// </summary>
         public override byte[] CreateWriteRequest()
         {
             byte[] buffer = BitConverter.GetBytes(localValue);
-            if (this.BytesReverse)
+            if (BitConverter.IsLittleEndian)
             {
                 Array.Reverse(buffer);
             }
@@ -76,7 +76,11 @@ namespace QualeNor.Model.Variables
                 DateTime dt = DateTime.Parse(value);
                 TimeSpan dif = dt - OriginTime;
                 // A text time before the origin gives a negative product, and casting that to
-                // UInt64 does not give a valid count.
+                // UInt64 does not give a valid count, so it is rejected.
+                if (dif.TotalMilliseconds < 0)
+                {
+                    return false;
+                }
                 localValue = (UInt64)(dif.TotalMilliseconds * 32);
                 return true;
             }
