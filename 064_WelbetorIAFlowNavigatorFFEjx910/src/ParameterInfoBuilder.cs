@@ -1312,6 +1312,7 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                     ElementName = "1",
                     DataValueType = Datatype.Float,
                     Type = ParameterValueType.Float,
+                    DataLength = 4
                 });
 
             correctionValueId = "CORRECTION_VALUE_2";
@@ -1389,6 +1390,7 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                     SymbolName = "correction_value_element",
                     ItemName = "correction_value",
                     ElementName = "6",
+                    DataValueType = Datatype.Float,
                     Type = ParameterValueType.Float,
                     DataLength = 4
                 });
