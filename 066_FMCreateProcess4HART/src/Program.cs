@@ -13,6 +13,8 @@ namespace FMCreateProcess4HART
             // Case-sensitive match; if the exe is not under Bootstrap with this name, the path
             // stays unchanged.
             fullpath = fullpath.Replace("Bootstrap\\FMCreateProcess4HART.exe", "FMAddRegistryKey4HART.exe");
+            if (string.Equals(fullpath, assembly.Location, StringComparison.OrdinalIgnoreCase))
+                return;
 
             System.Diagnostics.ProcessStartInfo ps = new System.Diagnostics.ProcessStartInfo();
             ps.FileName = fullpath;

@@ -6,7 +6,7 @@
 // that prints the path it was started by. It starts the launcher with mono by the Windows form of its path
 // ("<folder>/Bootstrap\FMCreateProcess4HART.exe": mono opens Bootstrap/FMCreateProcess4HART.exe and keeps the path as
 // given as the assembly's location) and prints what the started program printed to the same output. Started by a path
-// with a slash before its name the launcher finds no "Bootstrap\" and starts itself again, without end; the host
+// with a slash before its name the launcher finds no "Bootstrap\" and ends without starting anything; the host
 // never starts it so.
 namespace ModuleHost
 {
