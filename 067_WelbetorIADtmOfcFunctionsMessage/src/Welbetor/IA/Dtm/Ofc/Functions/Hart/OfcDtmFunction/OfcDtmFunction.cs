@@ -59,9 +59,9 @@ namespace Welbetor.IA.Dtm.Ofc.Functions.Hart.OfcDtmFunction
             // back to a null response.
             if (requestMessages != null && requestMessages.Count > 0)
             {
-                // The delegate is kept in a field because EndSendMessages calls EndInvoke on it. A
-                // second BeginSendMessages before the first ends replaces the field, so the
-                // earlier result would be ended against the newer delegate.
+                // The delegate is kept in a field. EndSendMessages ends each result on the
+                // delegate that started it, so a second BeginSendMessages before the first ends
+                // does not affect the earlier result.
                 this.funcResult = () =>
                 {
                     var response = new FdtList<Fdt.Dtm.DtmResponseMessage>();
@@ -109,7 +109,8 @@ namespace Welbetor.IA.Dtm.Ofc.Functions.Hart.OfcDtmFunction
             {
                 // EndInvoke blocks until the batch finishes and rethrows any exception raised
                 // while processing a message.
-                response = this.funcResult.EndInvoke(asyncResult);
+                var startedFunc = (Func<FdtList<Fdt.Dtm.DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate;
+                response = startedFunc.EndInvoke(asyncResult);
             }
 
             return response;
