@@ -55,10 +55,15 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
             }
 
             // Given a combined flags value or an undefined number, ToString gives text that names
-            // no field, so GetField returns null and the next line throws.
+            // no field, so GetField returns null and that text is returned as it is.
             string text = currentEnum.ToString();
 
             var fieldInfo = currentEnum.GetType().GetField(currentEnum.ToString());
+            if (fieldInfo == null)
+            {
+                return text;
+            }
+
             // Without a YDisplayAttribute, the enum member name is used as the text.
             var attribute = fieldInfo.GetCustomAttributes(typeof(YDisplayAttribute), false).FirstOrDefault() as YDisplayAttribute;
 
