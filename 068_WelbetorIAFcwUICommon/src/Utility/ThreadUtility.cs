@@ -19,10 +19,15 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
             var frame = new DispatcherFrame();
             new System.Action(()=>
             {
-                // An exception thrown by waitMethod skips the next line, so the frame never ends
-                // and PushFrame never returns.
-                if (waitMethod != null) waitMethod.DynamicInvoke();
-                frame.Continue = false;
+                // The frame ends even when waitMethod throws, so PushFrame always returns.
+                try
+                {
+                    if (waitMethod != null) waitMethod.DynamicInvoke();
+                }
+                finally
+                {
+                    frame.Continue = false;
+                }
             }).BeginInvoke(null,null);
             
             // Blocks the caller until the background delegate sets Continue to false.
