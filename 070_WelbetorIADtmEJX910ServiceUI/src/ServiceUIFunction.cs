@@ -214,14 +214,20 @@ namespace Welbetor.IA.Dtm.EJX910.Service.UI
                 this.uiFunctionComponent.DtmUiMessaging.BeginSendMessages(requestMessages, null, (result) =>
                     {
                         FdtList<DtmResponseMessage> dtmResponse = null;
-                        // A failed EndSendMessages leaves the response null, and in that case, as
-                        // with an empty reply, the callback is never called.
+                        // A failed EndSendMessages answers the callback with null; with an empty
+                        // reply the callback is never called.
                         try
                         {
                             dtmResponse = this.uiFunctionComponent.DtmUiMessaging.EndSendMessages(result);
                         }
                         catch (Exception)
                         {
+                            if (callback != null)
+                            {
+                                callback(null);
+                            }
+
+                            return;
                         }
 
                         if (dtmResponse != null && dtmResponse.Count > 0)
