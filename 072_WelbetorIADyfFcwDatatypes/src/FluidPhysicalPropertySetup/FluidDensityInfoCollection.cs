@@ -29,8 +29,7 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.FluidPhysicalPropertySetup
         public FluidDensityInfoCollection(DensityUnits densityUnit, TemperatureUnits temperatureUnits, FluidStaticPressureUnits fluidStaticPressureUnits)
         {
             // These units are fixed at construction, since the setters are private. Every added
-            // item must match the temperature and pressure units, but the density unit is never
-            // compared.
+            // item must match the density, temperature and pressure units.
             this.DensityUnit = densityUnit;
             this.TemperatureUnit = temperatureUnits;
             this.FluidStaticPressureUnit = fluidStaticPressureUnits;
@@ -229,8 +228,8 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.FluidPhysicalPropertySetup
                 throw new ArgumentNullException("item");
             }
 
-            // Only the density is checked for null; its unit is not compared with DensityUnit.
-            if (item.Density == null)
+            // A null density or a density whose unit differs from DensityUnit is rejected.
+            if (item.Density == null || item.Density.Unit != this.DensityUnit)
             {
                 throw new ArgumentException("StandardDensity");
             }
