@@ -64,6 +64,7 @@ namespace msclr.interop
             {
                 FreeString();
             }
+            _ip = IntPtr.Zero;
         }
 
         public void Dispose()
