@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 
 namespace Welbetor.IA.Fcw.Calculations.Datatypes
@@ -9,7 +11,7 @@ namespace Welbetor.IA.Fcw.Calculations.Datatypes
         /// KnownType lets the abstract ParameterDataValue member carry a concrete subclass across
         /// the wire.
         /// </summary>
-        [KnownType(typeof(ParameterDataValue))]
+        [KnownType("GetKnownTypes")]
 		[DataContractAttribute]
         public class Parameter
         {
@@ -26,6 +28,12 @@ namespace Welbetor.IA.Fcw.Calculations.Datatypes
 			/// </summary>
 			[DataMemberAttribute(IsRequired = true)] 
 			public ParameterDataValue Value { get; private set; }
+
+			private static IEnumerable<Type> GetKnownTypes()
+			{
+				return typeof(ParameterDataValue).Assembly.GetTypes()
+					.Where(t => t.IsSubclassOf(typeof(ParameterDataValue)) && !t.IsAbstract);
+			}
 
             /// <summary>
             /// Basic constructor.
