@@ -8,7 +8,7 @@ namespace Welbetor.IA.FlowNavigator.FF
 {
     internal class DeviceDataParser
     {
-        /// <param name="dataLen">If the parameter type is Int, this value is used to get the first n number of bytes from byteArray. Otherwise not used.</param>
+        /// <param name="dataLen">If the parameter type is Int, this value is used to get n number of bytes from byteArray, starting at byteCounter. Otherwise not used.</param>
         internal static DataValue Parse(byte[] byteArray, FFParameterInfo pInfo, Int16 dataLen, Int16 byteCounter = 0)
         {
             DataValue dValue = null;
@@ -119,15 +119,15 @@ namespace Welbetor.IA.FlowNavigator.FF
             }
 
             string dataBytes = string.Empty;
-            // Reads from index 0 of data, not from counter, and throws IndexOutOfRangeException if
-            // dataLen exceeds data.Length.
+            // Reads from index counter of data, and throws IndexOutOfRangeException if
+            // counter + dataLen exceeds data.Length.
             for (Int32 i = 0; i < dataLen; i++)
             {
-                dataBytes += string.Format("{0:x2}", data[i]);
+                dataBytes += string.Format("{0:x2}", data[counter + i]);
             }            
             IntValue intVal = new IntValue();
             {                
-                // The hex string holds the first dataLen bytes in order, so data is read
+                // The hex string holds the dataLen bytes from counter in order, so data is read
                 // big-endian: {0x01, 0x02} gives "0102", which is 258. Convert.ToInt32 accepts at
                 // most eight hex digits, so dataLen must be between 1 and 4.
                 intVal.Value = Convert.ToInt32(dataBytes, 16);
