@@ -187,6 +187,12 @@ namespace QualeNor.TORSADEX.EJX910.ViewModel
 
             foreach (Variable v in readableVariablesTable)
             {
+                if (((BackgroundWorker)sender).CancellationPending)
+                {
+                    result = false;
+                    break;
+                }
+
                 try
                 {
                     string name = string.Format("Read : {0}.{1}.{2}", v.BlockTag, v.ParameterName, v.SubParameterName);

@@ -186,11 +186,12 @@ namespace FdtFrame.Jobs
             }
         }
 
-        /// <summary>Runs a view model's worker body (DoWork handler) on the frame's thread and gives its result.</summary>
+        /// <summary>Runs a view model's worker body (DoWork handler) on the frame's thread, its sender a worker as
+        /// BackgroundWorker passes itself (the body reads CancellationPending), and gives its result.</summary>
         private static bool Work(object model, string handler, object argument)
         {
             var args = new System.ComponentModel.DoWorkEventArgs(argument);
-            Frame.Call(model, handler, null, args);
+            Frame.Call(model, handler, new System.ComponentModel.BackgroundWorker { WorkerSupportsCancellation = true }, args);
             return args.Result is bool && (bool)args.Result;
         }
 
