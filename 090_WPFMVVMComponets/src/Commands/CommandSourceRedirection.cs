@@ -40,13 +40,11 @@ namespace WPF.MVVM.Componets.Commands
                 var commandSource = target as ICommandSource;
                 if( commandSource != null)
                 {
-                    // The source's command is captured when Loaded fires; later changes to it are
-                    // not followed.
-                    ICommand command = commandSource.Command;
-
+                    // The source's command is read each time the binding is queried, so it may
+                    // still be unset when Loaded fires.
                     CommandBinding binding = new CommandBinding(redirection.Command,
-                        (s1, e1) => command.Execute(commandSource.CommandParameter),
-                        (s1, e1) => { e1.CanExecute = command.CanExecute(commandSource.CommandParameter); });
+                        (s1, e1) => { ICommand command = commandSource.Command; if (command != null) command.Execute(commandSource.CommandParameter); },
+                        (s1, e1) => { ICommand command = commandSource.Command; e1.CanExecute = command != null && command.CanExecute(commandSource.CommandParameter); });
 
                     // Bound at window level so the redirected command works from anywhere in the
                     // window, falling back to the element itself.
