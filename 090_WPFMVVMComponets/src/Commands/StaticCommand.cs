@@ -18,7 +18,7 @@ namespace WPF.MVVM.Componets.Commands
         #region Private Methods
 
         /// <summary>
-        /// Re-subscribes this wrapper's own CanExecuteChanged delegate to the inner command, so it
+        /// Re-subscribes this wrapper's forwarding handler to the inner command, so it
         /// must be swapped when Command changes.
         /// </summary>
         private static void OnCommandChanged(
@@ -27,12 +27,19 @@ namespace WPF.MVVM.Componets.Commands
             StaticCommand sc = d as StaticCommand;
             ICommand oldCommand = e.OldValue as ICommand;
             ICommand newCommand = e.NewValue as ICommand;
-            // The handler value is read at this moment; handlers added to this instance later are
-            // never forwarded to the inner command.
+            // The forwarding handler reads this instance's handlers when raised, so handlers added
+            // later are notified as well.
             if (oldCommand != null)
-                oldCommand.CanExecuteChanged -= sc.CanExecuteChanged;
+                oldCommand.CanExecuteChanged -= sc.OnInnerCanExecuteChanged;
             if (newCommand != null)
-                newCommand.CanExecuteChanged += sc.CanExecuteChanged;
+                newCommand.CanExecuteChanged += sc.OnInnerCanExecuteChanged;
+        }
+
+        private void OnInnerCanExecuteChanged(object sender, EventArgs e)
+        {
+            EventHandler handler = CanExecuteChanged;
+            if (handler != null)
+                handler(this, e);
         }
 
         #region Attached Property Get/Set
