@@ -45,11 +45,10 @@ namespace WPF.MVVM.Componets.Controls
                 }
                 else //如果是关闭的效果
                 {
-                    if (g_image.Source != null)
+                    if (g_image.Source is BitmapSource)
                     {
-                        // The source is reloaded from its string form as a URI, so it must be a
-                        // URI-backed image.
-                        BitmapImage tempimage = new BitmapImage(new Uri(g_image.Source.ToString()));
+                        // The current bitmap source is used directly, whether URI-backed or in memory.
+                        BitmapSource tempimage = (BitmapSource)g_image.Source;
                         g_image.Source = new FormatConvertedBitmap(tempimage, System.Windows.Media.PixelFormats.Gray32Float, null, 0);
                         // The original image as opacity mask keeps transparent pixels transparent,
                         // since the grey format drops the alpha.
