@@ -58,8 +58,11 @@ namespace WPF.MVVM.Componets.DragDrop
 
                 AdornerLayer layer = AdornerLayer.GetAdornerLayer(this.adornerScope);
                 // GetAdornerLayer returns null when no adorner layer exists above the scope, and
-                // this Add then throws.
-                layer.Add(this.dragAdorner);
+                // no preview is shown then.
+                if (layer != null)
+                {
+                    layer.Add(this.dragAdorner);
+                }
 
                 Trace.WriteLine("StartAdorner()");
             }
@@ -70,7 +73,10 @@ namespace WPF.MVVM.Componets.DragDrop
             if (this.adornerScope != null)
             {
                 AdornerLayer layer = AdornerLayer.GetAdornerLayer(this.adornerScope);
-                layer.Remove(this.dragAdorner);
+                if (layer != null)
+                {
+                    layer.Remove(this.dragAdorner);
+                }
                 this.adornerScope.GiveFeedback -= feedbackEventHandler;
 
                 Trace.WriteLine("StopAdorner()");
