@@ -133,6 +133,12 @@ namespace WPF.MVVM.Componets.DragDrop
         private void OnPreviewMouseMove(object sender, MouseEventArgs e)
         {
             // No movement threshold is applied; the first move after a press starts the drag.
+            // A press released without a move leaves no drag pending.
+            if (e.LeftButton != MouseButtonState.Pressed && e.RightButton != MouseButtonState.Pressed)
+            {
+                DragDropManager.DragObject = null;
+                return;
+            }
             DragDropManager.DoDragDrop();
         }
 
