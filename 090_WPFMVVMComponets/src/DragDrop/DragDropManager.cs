@@ -87,9 +87,9 @@ namespace WPF.MVVM.Componets.DragDrop
 
                 // end
                 adornerManager.StopAdorner();
-                // When the drop succeeded, OnDrop has already cleared the state; only a cancelled
-                // or refused drop is reset here.
-                if (result == DragDropEffects.None)
+                // When the drop landed on a target here, OnDrop has already cleared the state; a
+                // cancelled or refused drop, or one accepted outside this manager, is reset here.
+                if (result == DragDropEffects.None || IsDraging)
                 {
                     IsDraging = false;
                     DragObject = null;
