@@ -278,10 +278,13 @@ namespace WPF.MVVM.Componets.XmlSerialization
             {
                 // Here inherit is true, while ParseAttribute passes false. For property
                 // attributes, reflection ignores the inherit flag, so both behave the same. A null
-                // property value throws on ToString.
+                // property value leaves the attribute out.
                 XmlAttributeAttribute att = info.GetCustomAttributes(typeof(XmlAttributeAttribute), true).FirstOrDefault() as XmlAttributeAttribute;
                 if (att != null)
-                    element.SetAttributeValue(att.Name, info.GetValue(this,null).ToString());
+                {
+                    object value = info.GetValue(this, null);
+                    element.SetAttributeValue(att.Name, value == null ? null : value.ToString());
+                }
             }
         }
     }
