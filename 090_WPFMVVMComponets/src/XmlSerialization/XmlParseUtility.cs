@@ -150,14 +150,14 @@ namespace WPF.MVVM.Componets.XmlSerialization
         }
 
         /// <summary>
-        /// The convertor runs twice: once on the raw text, then again on that result or on
-        /// defValue, so it must accept its own output.
+        /// The convertor runs once on the raw text; a missing attribute yields defValue
+        /// unconverted.
         /// </summary>
         public static T ParseAttribute<T>(this XElement element, string attributeName, T defValue, Func<object, T> convertor, bool isRequired)
         {
             Object obj = ParseAttribute(element, attributeName, p => convertor(p), defValue, isRequired);
 
-            return convertor(obj);
+            return (T)obj;
         }
         #endregion Parse Attribute
 
