@@ -48,9 +48,8 @@ namespace WPF.MVVM.Componets.XmlSerialization
         /// <param name="node">XNode。</param>
         public override void Parse(XNode node)
         {
-            // ToString on a text node gives its escaped XML form, not the decoded value. For
-            // example a&lt;b stays with the entity in it.
-            XmlValue = node.ToString();
+            // A text node's Value gives its decoded text; other nodes keep their XML form.
+            XmlValue = node is XText ? ((XText)node).Value : node.ToString();
         }
         /// <summary>
         /// 序列化该对象。
@@ -58,8 +57,7 @@ namespace WPF.MVVM.Componets.XmlSerialization
         /// <returns>返回一个XNode的衍生类。</returns>
         public override XNode Serialize()
         {
-            // XText escapes again when written, so a value read by Parse above gets escaped twice
-            // on output.
+            // XText escapes the value when written.
             return new XText(XmlValue);
         }
     }
