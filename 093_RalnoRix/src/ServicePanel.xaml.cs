@@ -117,14 +117,24 @@ namespace RalnoRix
             // Each read is bracketed by entering and leaving factory mode; the same order is kept
             // in every button handler.
             DeviceReader.InitFactoryMode();
-            DeviceReader.ReadParameters(AllParamData);
-            DeviceReader.ResetFactoryMode();
+            try
+            {
+                DeviceReader.ReadParameters(AllParamData);
+            }
+            finally
+            {
+                DeviceReader.ResetFactoryMode();
+            }
         }
 
         private void WorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Buttons stay disabled from InitReadParameters until the background read completes,
             // so no second device access overlaps it.
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+            }
             BtnEnableDisable(true);
         }
 
@@ -176,6 +186,14 @@ namespace RalnoRix
             }
             catch (Exception ex)
             {
+                try
+                {
+                    DeviceReader.ResetFactoryMode();
+                }
+                catch (Exception)
+                {
+                }
+                MessageBox.Show(ex.Message);
             }
 
             BtnEnableDisable(true);
