@@ -346,9 +346,9 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
                 {
                     SimulateInfo = new SimulateInformation()
                     {
-                        DifferentialPressure= Convert.ToSingle(input.DifferentialPressure.StandardInputValue, System.Globalization.CultureInfo.CurrentCulture),
-                        StaticPressure = Convert.ToSingle(input.StaticPressure.StandardInputValue, System.Globalization.CultureInfo.CurrentCulture),
-                        ExternalTemperature = Convert.ToSingle(input.ExternalTemperature.StandardInputValue, System.Globalization.CultureInfo.CurrentCulture)
+                        DifferentialPressure= string.IsNullOrEmpty(input.DifferentialPressure.StandardInputValue) ? 0.0f : Convert.ToSingle(input.DifferentialPressure.StandardInputValue, System.Globalization.CultureInfo.CurrentCulture),
+                        StaticPressure = string.IsNullOrEmpty(input.StaticPressure.StandardInputValue) ? 0.0f : Convert.ToSingle(input.StaticPressure.StandardInputValue, System.Globalization.CultureInfo.CurrentCulture),
+                        ExternalTemperature = string.IsNullOrEmpty(input.ExternalTemperature.StandardInputValue) ? 0.0f : Convert.ToSingle(input.ExternalTemperature.StandardInputValue, System.Globalization.CultureInfo.CurrentCulture)
                     }
                 }
             };
@@ -690,10 +690,10 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
         private void OnAppendStaticPressureCompleted(List<OfcResponseMessage> responses)
         {
             // Only the first reply is read.
-            GetStaticPressureResponseMessage staticPressureResponseMessage = responses[0] as GetStaticPressureResponseMessage;
+            GetStaticPressureResponseMessage staticPressureResponseMessage = (responses != null && responses.Count > 0) ? responses[0] as GetStaticPressureResponseMessage : null;
             // The suffix is added only when the device asks for it. For example, a label L becomes
             // L, a space, and the Absolute or Gauge text.
-            if (staticPressureResponseMessage.Append)
+            if (staticPressureResponseMessage != null && staticPressureResponseMessage.Append)
             {
                 if (absolutePressure)
                 {
