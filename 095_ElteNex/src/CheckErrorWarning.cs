@@ -48,11 +48,11 @@ namespace ElteNex
 		{
 			add
 			{
-				this.m_CheckerrorwarningHandler +=new CheckErrorWarningEventHandler(value);
+				this.m_CheckerrorwarningHandler += value;
 			}
 			remove
 			{
-				this.m_CheckerrorwarningHandler -=new CheckErrorWarningEventHandler(value);
+				this.m_CheckerrorwarningHandler -= value;
 			}
 		}
 
