@@ -21,6 +21,7 @@ namespace ElteNex
         private ISDKManager  m_SDKManager;
         private SdkActXParList m_ParCollection;
         private ArrayList m_LabelList;
+        private ArrayList m_TempLabelList;
         private ArrayList m_ActXItemList;
         private ModuleControls.SCTreeView treStatus;
         private System.Windows.Forms.TreeNode[] m_tnCopy;
@@ -613,9 +614,9 @@ namespace ElteNex
             }
 
             // This branch reloads only the captions. It reads the DeviceStatus definition file
-            // named by the value; for value 1 it tries the NE107 variant first. It then renames
-            // the visible nodes by position. The two trees must have the same shape, and the first
-            // file found is used.
+            // named by the value; for value 1 it tries the NE107 variant first. It then rebuilds
+            // the visible nodes from the renamed master tree. The two trees must have the same
+            // shape, and the first file found is used.
             if (nameID == "alarm_display")
             {
                 ArrayList fileList = new ArrayList();
@@ -656,21 +657,7 @@ namespace ElteNex
                     uiCurrentArea = xmlReader_treeview.GetPardisListNext();
                 }
 
-                IEnumerator enum_orig = treStatus.Nodes.GetEnumerator();
-                IEnumerator enum_new = new_treeview.Nodes.GetEnumerator();
-
-                enum_orig.MoveNext();
-                enum_new.MoveNext();
-
-                // The visible and new trees are walked in step. The new tree needs at least as
-                // many nodes at each level, or Current fails.
-                int childNumber = treStatus.Nodes.Count;
-                for (int selector = 0; selector < childNumber; selector++)
-                {
-                    this.RenameSubTree((TreeNode)enum_orig.Current, (TreeNode)enum_new.Current);
-                    enum_orig.MoveNext();
-                    enum_new.MoveNext();
-                }
+                this.RedrawTreeView();
             }
 
             if (foundActXIndex < 0)
@@ -769,6 +756,8 @@ namespace ElteNex
             }
             else
             {
+                // Label nodes take the new caption too.
+                child.Text = subchild.Text;
                 IEnumerator enum_child = child.Nodes.GetEnumerator();
                 IEnumerator enum_subchild = subchild.Nodes.GetEnumerator();
 
@@ -805,6 +794,7 @@ namespace ElteNex
 
                     uiTreeView.Nodes.CopyTo(new_m_tnCopy);
 
+                    m_TempLabelList = argLblList;
                     InitSubTreeTemp(new_m_tnCopy[0], m_ParCollection_tmp);
 
                     // This renames the master tree from the newly built tree by position, so the
@@ -860,7 +850,7 @@ namespace ElteNex
 
                 if (ActXTag.Category == TStatusCategory.tscSdkLabel)
                 {
-                    foreach (LabelInfo lb in m_LabelList)
+                    foreach (LabelInfo lb in (m_TempLabelList != null ? m_TempLabelList : m_LabelList))
                     {
                         if (lb.ID == ActXTag.ParNameID)
                         {
