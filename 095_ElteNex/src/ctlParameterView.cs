@@ -407,11 +407,18 @@ namespace ElteNex {
             nEntry = (ActXItemEntry)m_ActXItemList[0];
             int nLablTop = nEntry.LabelResID.Location.Y;
             int nValueTop = nEntry.ValResID.Location.Y;
+            Control grpParent = nEntry.LabelResID.Parent;
 
             groupBox1.SuspendLayout();
             for (int i = 0; i < m_ActXItemList.Count; i++) {
                 nEntry = (ActXItemEntry)m_ActXItemList[i];
                 pInfo = ((ParList)m_ParCollection).GetItemByID(nEntry.NameID);
+                // Each group box repacks from the position of its own first entry.
+                if (nEntry.LabelResID.Parent != grpParent) {
+                    grpParent = nEntry.LabelResID.Parent;
+                    nLablTop = nEntry.LabelResID.Location.Y;
+                    nValueTop = nEntry.ValResID.Location.Y;
+                }
                 // Only valid parameters take a slot; invalid ones keep their old position but are
                 // hidden by UpdateParamDisplay.
                 if ((bool)pInfo.Validity == true) {
