@@ -138,13 +138,13 @@ namespace Welbetor.IA.Dtm.ExpandFcw.Functions.Ui.FcwUiFunction
                     FdtList<DtmResponseMessage> responseList = null;
                     try
                     {
-                        // Any failure while ending the send is swallowed; responseList then stays
-                        // null and the callback is never invoked, so callers must not rely on
-                        // always being called back.
+                        // Any failure while ending the send leaves responseList null, and the
+                        // callback is then invoked with null on the view's dispatcher.
                         responseList = this.uiFunctionComponent.DtmUiMessaging.EndSendMessages(asyncResult);
                     }
                     catch (Exception)
                     {
+                        this.fcwContainerViewModel.ContentControlView.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => (asyncResult.AsyncState as Action<List<FcwResponseMessage>>)?.Invoke(null)));
                     }
 
                     if (responseList != null)
