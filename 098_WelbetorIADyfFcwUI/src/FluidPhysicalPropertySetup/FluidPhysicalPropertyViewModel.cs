@@ -147,10 +147,17 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 				(asyncResult) =>
 				{
 					IEnumerable<FcwResponseMessage> response = null;
-					// EndProcessMessage is not wrapped in try/catch here, unlike in InitViewModel,
-					// so a failed save call throws on the callback thread.
-					response = Context.UiDataAccessProxyAgent.EndProcessMessage(asyncResult);
-					ProcessSetPhysicalPropertySetupInfoResponse(response);
+					// EndProcessMessage is wrapped in try/catch here, as in InitViewModel, so a
+					// failed save call shows an error instead of throwing on the callback thread.
+					try
+					{
+						response = Context.UiDataAccessProxyAgent.EndProcessMessage(asyncResult);
+						ProcessSetPhysicalPropertySetupInfoResponse(response);
+					}
+					catch (Exception ex)
+					{
+						this.Context.FcwUiFunction.ShowMessageBox(ex.Message, Resources.FluidPhysicalPropertySetup, MessageBoxType.OKError, MessageBoxResult.OK);
+					}
 
 				}, null);
 		}
@@ -167,7 +174,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 
 		/// <summary>
 		/// Requests the init info asynchronously. An exception from EndProcessMessage or the
-		/// handler is swallowed, so OnInitializeCompleted_Handler is never called on that path.
+		/// handler reports Failed through OnInitializeCompleted_Handler.
 		/// </summary>
 		protected override void InitViewModel()
 		{
@@ -186,6 +193,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 				   }
 				   catch (Exception)
 				   {
+					   OnInitializeCompleted_Handler(WizardResultCode.Failed);
 				   }
 			   }, null);
 		}
