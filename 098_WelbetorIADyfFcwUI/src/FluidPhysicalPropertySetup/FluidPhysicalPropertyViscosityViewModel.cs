@@ -181,6 +181,8 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
 		{
 			this.viscosityItemCollection = itemCollection;
 			this.OnPropertyChanged("ViscosityItemCollection");
+			this.OnPropertyChanged("ViscosityDisplayUnit");
+			this.OnPropertyChanged("TemperatureDisplayUnit");
 		}
 
 		#endregion
