@@ -171,6 +171,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
             this.DensityUnit = initInfo.DensityUnit;
             this.FluidStaticPressureUnit = initInfo.FluidStaticPressureUnit;
             this.TemperatureUnit = initInfo.TemperatureUnit;
+            isComboBoxSelectionChanged = false;
         }
 
         /// <summary>
@@ -184,9 +185,12 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
             {
                 return;
             }
-            // Snapshot is retaken from the current rows, so the source values are those in the
+            // Snapshot densities are retaken from the current rows, so the source values are those in the
             // unit just left.
-            standardDensityItems = CopyUtil.DeepClone<IList<FluidPhysicalSetupDensityItemModel>>(items);
+            for (int i = 0; i < items.Count; i++)
+            {
+                standardDensityItems[i].DensityTemp = items[i].DensityTemp;
+            }
 
             // Any other density unit leaves the values as they are.
             switch (densityUnit)
