@@ -27,10 +27,10 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
         private TemperatureUnits temperatureUnit;
         private BindingList<ViscosityItemModel> viscosityItems;
         /// <summary>
-        /// Starts true so that edits raised while the constructor wires up the list do not
-        /// overwrite the snapshot; it only drops to false after the first unit change completes.
+        /// Starts false so that user edits update the snapshot straight away; it is only true
+        /// while a unit change rewrites the rows.
         /// </summary>
-        private bool isComboBoxSelectionChanged = true;
+        private bool isComboBoxSelectionChanged = false;
         #endregion
 
         #region Indexers
@@ -148,9 +148,9 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
         private void OnTemperatureUnitChanged()
         {
             //if selected temperature unit is same as the unit of the first row, assume all other rows are in that unit
-            ViscosityItemModel firstItem = standardViscosityItems.FirstOrDefault();
-            // The check is made against the snapshot's first row, not the displayed row, so it
-            // compares with the unit the snapshot was last taken in.
+            ViscosityItemModel firstItem = viscosityItems.FirstOrDefault();
+            // The check is made against the displayed first row, so it compares with the unit
+            // currently shown.
             if (firstItem == null || firstItem.Temperature.Unit == temperatureUnit)
             {
                 return;
@@ -211,9 +211,9 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
         {
             for (int m = 0; m < standardViscosityItems.Count; m++)
             {
-                // Kelvin is restored from StandardTemperature and not from Temperature.Value, so
-                // no conversion is applied.
-                this[m].Temperature.Value = standardViscosityItems[m].StandardTemperature;
+                // Kelvin is restored from the snapshot's value, which the conversions above read
+                // as Kelvin, so no conversion is applied.
+                this[m].Temperature.Value = standardViscosityItems[m].Temperature.Value;
                 this[m].Temperature.Unit = TemperatureUnits.Kelvin;
             }
         }
