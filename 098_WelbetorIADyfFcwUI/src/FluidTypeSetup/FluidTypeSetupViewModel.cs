@@ -548,13 +548,20 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidTypeSetup
 
             // The callback runs on whatever thread completes the async call, which need not be the
             // UI thread. That is why GetFluidTypeInfo sets the selected category via the
-            // Dispatcher. An exception from EndProcessMessage is not caught here, unlike in
-            // ProcessData.
+            // Dispatcher. An exception from EndProcessMessage is caught, as in ProcessData,
+            // and reports Failed.
             this.Context.UiDataAccessProxyAgent.BeginProcessMessage(request, asyncResult =>
             {
                 IEnumerable<FcwResponseMessage> responses = null;
-
-                responses = this.Context.UiDataAccessProxyAgent.EndProcessMessage(asyncResult);
+                try
+                {
+                    responses = this.Context.UiDataAccessProxyAgent.EndProcessMessage(asyncResult);
+                }
+                catch (Exception)
+                {
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
+                    return;
+                }
 
                 this.Initialize(responses);
             }, null);
