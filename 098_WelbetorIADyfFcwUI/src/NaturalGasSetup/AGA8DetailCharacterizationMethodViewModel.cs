@@ -64,10 +64,13 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
         {
             get
             {
-                // Each read builds a new grid model and overwrites the field. Reset, Standardize
-                // and OnDataGridChanged work on whichever instance was read last. Grid 1 takes
+                // The grid model is created on first read and reused, so Reset, Standardize
+                // and OnDataGridChanged work on the bound instance. Grid 1 takes
                 // moles 0-10. GetRange throws if fewer than 11 moles exist.
-                moleComponent1ViewModel = new MoleComponentViewModel();
+                if (moleComponent1ViewModel == null)
+                {
+                    moleComponent1ViewModel = new MoleComponentViewModel();
+                }
                 moleComponent1ViewModel.MoleComponent = new ObservableCollection<MoleViewModel>(this.moles.GetRange(0, 11));
                 return moleComponent1ViewModel;
             }           
@@ -81,7 +84,10 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
             get
             {
                 // Grid 2 takes moles 11-20, so at least 21 moles are required.
-                moleComponent2ViewModel = new MoleComponentViewModel();
+                if (moleComponent2ViewModel == null)
+                {
+                    moleComponent2ViewModel = new MoleComponentViewModel();
+                }
                 moleComponent2ViewModel.MoleComponent = new ObservableCollection<MoleViewModel>(this.moles.GetRange(11,10));
                 return moleComponent2ViewModel;
             }
@@ -223,7 +229,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
         private bool ValidateMoles()
         {
             bool ret = true;
-            // Reading this property replaces moleComponent1ViewModel with a new instance.
+            // Reading this property refreshes the component collection of moleComponent1ViewModel.
             foreach (MoleViewModel mc in this.MoleComponent1ViewModel.MoleComponent)
             {
                 if (mc != null)
@@ -486,7 +492,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 this.TotalMoles = Convert.ToDecimal(this.moles.Sum(x => x.MolePercent).ToString("##0.#######", CultureInfo.CurrentCulture), CultureInfo.CurrentCulture);
 
 
-                // These notifications make the bindings re-read the properties, which builds grid
+                // These notifications make the bindings re-read the properties, which fills the grid
                 // models from the new moles.
                 this.OnPropertyChanged("MoleComponent1ViewModel");
                 this.OnPropertyChanged("MoleComponent2ViewModel");
