@@ -236,8 +236,16 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 (asyncResult) =>
                 {
                     IEnumerable<FcwResponseMessage> response = null;
-                    // Exceptions here are not caught, unlike the other callbacks in this class.
-                    response = this.Context.UiDataAccessProxyAgent.EndProcessMessage(asyncResult);
+                    // A failure here is reported as an initialization failure.
+                    try
+                    {
+                        response = this.Context.UiDataAccessProxyAgent.EndProcessMessage(asyncResult);
+                    }
+                    catch (Exception)
+                    {
+                        this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
+                        return;
+                    }
                     this.InitializeFluidSetupInfo(response);
                 },
                 null);
