@@ -400,9 +400,15 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                     fcwRequestMessages,
                     asyncResult =>
                     {
-                        this.fcwWizardViewModel.FcwContext.UiDataAccessProxyAgent.EndProcessMessage(asyncResult);
-                        isApplyInProgress = false;
-                        waitHandle.Set();
+                        try
+                        {
+                            this.fcwWizardViewModel.FcwContext.UiDataAccessProxyAgent.EndProcessMessage(asyncResult);
+                        }
+                        finally
+                        {
+                            isApplyInProgress = false;
+                            waitHandle.Set();
+                        }
                     },
                     null);
 
@@ -507,6 +513,16 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                             // The first response is expected to be an
                             // OpenBinaryFileResponseMessage. Later responses are not examined.
                             var openBinaryFileResponseMessage = fcwResponseMessages.FirstOrDefault() as OpenBinaryFileResponseMessage;
+                            if (openBinaryFileResponseMessage == null)
+                            {
+                                this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
+                                  Errors.FileOpenErrorMessage150,
+                                  Resources.FCWizard,
+                                  MessageBoxType.OKError,
+                                  MessageBoxResult.OK);
+                                return;
+                            }
+
                             var fcwResultInfo = openBinaryFileResponseMessage.FcwResultInfo;
 
                             //// Error 
@@ -741,7 +757,26 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                             {
                                 // Nothing is written when Data is null, and the user gets no
                                 // message in that case.
-                                File.WriteAllBytes(dlg.FileName, writeBinaryFileResponseMessage.Data);
+                                try
+                                {
+                                    File.WriteAllBytes(dlg.FileName, writeBinaryFileResponseMessage.Data);
+                                }
+                                catch (IOException exception)
+                                {
+                                    this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
+                                     exception.Message,
+                                     Resources.FCWizard,
+                                     MessageBoxType.OKError,
+                                     MessageBoxResult.OK);
+                                }
+                                catch (UnauthorizedAccessException exception)
+                                {
+                                    this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(
+                                     exception.Message,
+                                     Resources.FCWizard,
+                                     MessageBoxType.OKError,
+                                     MessageBoxResult.OK);
+                                }
                             }
                             
                             if (isExportFlowParamCalc && writeBinaryFileResponseMessage.FlowParamCalcData != null)
