@@ -29,9 +29,10 @@ namespace QualeNor.Service.DYF.Model
         {
             byte[] modeRead = new byte[1];
             Int16[] length = { 1 };
-            bool ret = CommInterface.CommExReadFF("TB", "MODE_BLK", "TARGET", ref modeRead, ref length) >= 0;
+            bool ret;
             lock (lockObject)
             {
+                ret = CommInterface.CommExReadFF("TB", "MODE_BLK", "TARGET", ref modeRead, ref length) >= 0;
                 // Counted even when the read failed, so Reset still balances the counter after the
                 // exception.
                 InitCounter++;
@@ -59,7 +60,7 @@ namespace QualeNor.Service.DYF.Model
 
         /// <summary>
         /// Only the last Reset, when the counter reaches 0, writes back the saved mode. The write
-        /// runs outside the lock.
+        /// runs inside the lock.
         /// </summary>
         public bool ResetTBBlockMode()
         {
@@ -77,14 +78,14 @@ namespace QualeNor.Service.DYF.Model
                     }
                     ModeChanged = false;
                 }
-            }
 
-            if (needWrite)
-            {
-                bool ret = CommInterface.CommExWriteFF("TB", "MODE_BLK", "TARGET", writeMode, 1) >= 0;
-                if (!ret)
+                if (needWrite)
                 {
-                    throw new DeviceException(Resource.Strings.Error_FailedToResetTBBlockModeTartget);
+                    bool ret = CommInterface.CommExWriteFF("TB", "MODE_BLK", "TARGET", writeMode, 1) >= 0;
+                    if (!ret)
+                    {
+                        throw new DeviceException(Resource.Strings.Error_FailedToResetTBBlockModeTartget);
+                    }
                 }
             }
             return true;
