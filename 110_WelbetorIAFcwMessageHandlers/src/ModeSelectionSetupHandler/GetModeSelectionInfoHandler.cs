@@ -63,10 +63,10 @@ namespace Welbetor.IA.Fcw.MessageHandlers.ModeSelectionSetupHandler
                 // these two calls matters.
                 if (InitializeUnitsValid(getModeSelectionInfoRequestMessage.BusID, getModeSelectionInfoRequestMessage.CultureID))
                 {
-                    // The flag is set even if this returns null because the dataset reply was
-                    // missing, so the dataset load is never tried again.
+                    // The flag is set only when the dataset reply came back, so a missing reply
+                    // is tried again on the next request.
                     Welbetor.IA.Fcw.Calculations.Datatypes.ModeSelectionInformation modeSelectionInformationCalculationsDatatype = InitializeFcwCalculations();
-                    isInitialized = true;
+                    isInitialized = modeSelectionInformationCalculationsDatatype != null;
                     getModeSelectionInfoResponseMessage = new GetModeSelectionInfoResponseMessage(modeSelectionInformationCalculationsDatatype);    
                 }
             }
