@@ -39,10 +39,10 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.ModeSelectionSetupHandler
                     // not attempted.
                     if (this.InitializeUnitsValid(message.BusID, message.CultureID))
                     {
-                        // A null dataset response still sets the flag, so the calculations are not
-                        // initialized later and the response carries null.
+                        // A null dataset response leaves the flag unset, so the next request tries
+                        // again; this response carries null.
                         ModeSelectionInformation fcwCalculationsInfo = this.InitializeFcwCalculations();
-                        this.isInitialized = true;
+                        this.isInitialized = fcwCalculationsInfo != null;
                         responseMessage = new GetModeSelectionInfoResponseMessage(fcwCalculationsInfo);
                     }
                 }
