@@ -147,7 +147,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
             fluidDensityInitInfo.TotalDensity = GetTotalDensity(fluidType, 
                 physicalPropertySetupInfo.Mgt_GasDensPressDiv, physicalPropertySetupInfo.Mgt_GasDensTempDiv, physicalPropertySetupInfo.Mgt_LqdDensTempDiv);
 
-            fluidDensityInitInfo.ReferenceDensity = new DensityDataValue(physicalPropertySetupInfo.UI_RefDensValueStandard,(DensityUnits) physicalPropertySetupInfo.UI_RefDensUnit);
+            fluidDensityInitInfo.ReferenceDensity = new DensityDataValue(physicalPropertySetupInfo.UI_RefDensValueStandard, DensityUnits.KilogramsPerCubicMeter);
             fluidDensityInitInfo.SetFluidDensityInfoCollection(GetStandardFluidDensityInfoCollection(physicalPropertySetupInfo, 
                 fluidDensityInitInfo.TotalDensity));
             return fluidDensityInitInfo;
