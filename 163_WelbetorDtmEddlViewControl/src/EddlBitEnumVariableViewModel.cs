@@ -158,8 +158,12 @@ namespace Welbetor.Dtm.EddlViewControl
                     {
                         var tmpData = DisplayAndMaskValueToByteData(DisplayValueEnum, (Int32)Type_size.size,
                                                                     orgValueEnum, BitEnumValues);
-                        // Reversed to match the reversal applied when reading in Upload.
-                        retDict.Add(SymName, tmpData.Reverse().ToArray());
+                        // Reversed to match the reversal applied when reading in Upload. A failed
+                        // conversion gives null, and the item is then left out.
+                        if (tmpData != null)
+                        {
+                            retDict.Add(SymName, tmpData.Reverse().ToArray());
+                        }
                     }
                 }
                 return retDict;
