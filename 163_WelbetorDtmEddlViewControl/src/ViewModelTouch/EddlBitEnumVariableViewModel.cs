@@ -242,8 +242,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     if (InputDataStatus == inputDataStates.Modified)
                     {
                         byte[] data = DisplayAndMaskValueToByteData(DisplayValueEnum, (int)(Type_size.size), orgValueEnum, BitEnumValues);
-                        // Reversed back to the order that was reversed on upload.
-                        items.Add(SymName, data.Reverse().ToArray());
+                        // Reversed back to the order that was reversed on upload. A failed
+                        // conversion gives null, and the item is then left out.
+                        if (data != null)
+                        {
+                            items.Add(SymName, data.Reverse().ToArray());
+                        }
                     }
                 }
                 return items;
