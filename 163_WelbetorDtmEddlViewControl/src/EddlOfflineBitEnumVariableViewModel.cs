@@ -419,8 +419,11 @@ namespace Welbetor.Dtm.EddlViewControl
 
                     // Bytes are kept in the reverse of the converter's order, the same way Upload
                     // reverses ItemValue before converting, so both directions must change
-                    // together.
-                    ret.Add(SymName, array.Reverse().ToArray());
+                    // together. A failed conversion gives null, and the item is then left out.
+                    if (array != null)
+                    {
+                        ret.Add(SymName, array.Reverse().ToArray());
+                    }
                 }
                 return ret;
             }
