@@ -387,7 +387,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     // The online selection is masked into the device's original value, so
                     // unrelated bits are written back unchanged.
                     var displayValueBytes = this.DisplayAndMaskValueToByteDataOffline(this.DisplayValueEnum, (int)this.Type_sizeOffline.size, this.orgValueEnum, this.BitEnumValues);
-                    downloadItem.Add(this.SymName, displayValueBytes.Reverse().ToArray());
+                    // A failed conversion gives null, and the item is then left out.
+                    if (displayValueBytes != null)
+                    {
+                        downloadItem.Add(this.SymName, displayValueBytes.Reverse().ToArray());
+                    }
                 }
 
                 return downloadItem;
