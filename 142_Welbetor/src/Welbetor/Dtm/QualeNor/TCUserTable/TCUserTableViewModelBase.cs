@@ -226,6 +226,10 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
                 OnPropertyChanged("ColumnHeaderY");
                 OnPropertyChanged("ChartTitleX");
                 OnPropertyChanged("ChartTitleY");
+                // UI
+                UpdateView();
+                // Control Element enabled/disabled
+                UpdateState();
             }
         }
 
