@@ -75,16 +75,17 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 			const char NG = ' ';
 			char code = NG;
 
-			// Checks run in order and later matches win, so a format containing both 'e' and 'f'
-			// is treated as 'f'.
-			if (printf_format.Contains('e')) { code = 'e'; }
-			if (printf_format.Contains('E')) { code = 'E'; }
+			// Only the conversion letter of the first specification counts, so literal text
+			// holding e, f or g does not turn an integer format into a float one.
+			char conv = ConversionChar(printf_format);
+			if (conv == 'e') { code = 'e'; }
+			if (conv == 'E') { code = 'E'; }
 
 			// Bare "%f" becomes six decimals to match C's default precision, giving "{0:f6}".
-			if (printf_format.Contains('f')) { if (printf_format == "%f") { printf_format = "%.6f"; } code = 'f'; }
-			if (printf_format.Contains('F')) { code = 'F'; }
-			if (printf_format.Contains('g')) { code = 'g'; }
-			if (printf_format.Contains('G')) { code = 'G'; }
+			if (conv == 'f') { if (printf_format == "%f") { printf_format = "%.6f"; } code = 'f'; }
+			if (conv == 'F') { code = 'F'; }
+			if (conv == 'g') { code = 'g'; }
+			if (conv == 'G') { code = 'G'; }
 
 			// Formats with none of e, E, f, F, g or G yield an empty string, which callers treat
 			// as unconverted.
@@ -96,11 +97,12 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 				format = "{0:" + code;
 				if (code == 'g' || code == 'G')
 				{
-					// For g and G every digit before the code letter is appended, including the
-					// width, so "%8.3g" becomes "{0:g83}".
+					// For g and G the digits after the dot are kept, or the width digits when
+					// there is no dot, so "%8.3g" becomes "{0:g3}".
 					foreach (char c in printf_format)
 					{
 						if (c == code) { break; }
+						if (c == '.') { format = "{0:" + code; }
 						if (char.IsNumber(c)) { format += c; }
 					}
 				}
@@ -113,7 +115,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 					{
 						if (c == code) { break; }
 						if (c == '.') { flag = true; }
-						else if (flag) { format += c; }
+						else if (flag && char.IsNumber(c)) { format += c; }
 					}
 				}
 				format += "}";
@@ -126,6 +128,18 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 			{
 				return "";
 			}
+		}
+
+		private static char ConversionChar( string f )
+		{
+			int i = f.IndexOf('%');
+			if (i < 0) { return ' '; }
+			for (i++; i < f.Length; i++)
+			{
+				char c = f[i];
+				if (char.IsLetter(c) && "hlLIwjzt".IndexOf(c) < 0) { return c; }
+			}
+			return ' ';
 		}
 
 		/*******************************************************************/
