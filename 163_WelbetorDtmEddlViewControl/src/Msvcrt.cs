@@ -98,20 +98,20 @@ namespace Welbetor.Dtm.EddlViewControl
         public static string GetCsFormatString<type>(string printf_format, type t)
             where type : struct
         {
-            // The conversion letter is found with Contains, and later checks overwrite earlier
-            // ones. In "%.3e", for example, spec is 'e', but any literal text holding 'f' or 'g'
-            // would win.
+            // Only the conversion letter of the first specification counts, so literal text
+            // holding e, f or g does not turn an integer format into a float one.
             char      spec = (char)' ';
+            char      conv = ConversionChar(printf_format);
 
-            if (printf_format.Contains('e'))
+            if (conv == 'e')
             {
                 spec = (char)'e';
             }
-            if (printf_format.Contains('E'))
+            if (conv == 'E')
             {
                 spec = (char)'E';
             }
-            if (printf_format.Contains('f'))
+            if (conv == 'f')
             {
                 // Only the exact "%f" is widened to six decimals. "%8f" keeps no precision and
                 // gets the .NET default for F.
@@ -121,15 +121,15 @@ namespace Welbetor.Dtm.EddlViewControl
                 }
                 spec = (char)'f';
             }
-            if (printf_format.Contains('F'))
+            if (conv == 'F')
             {
                 spec = (char)'F';
             }
-            if (printf_format.Contains('g'))
+            if (conv == 'g')
             {
                 spec = (char)'g';
             }
-            if (printf_format.Contains('G'))
+            if (conv == 'G')
             {
                 spec = (char)'G';
             }
@@ -145,8 +145,8 @@ namespace Welbetor.Dtm.EddlViewControl
                 //汎用数値書式指定子変換
                 string format = "{0:" + spec;
 
-                // For g/G every digit before the letter is collected, width included. For example,
-                // "%10.3g" gives "{0:g103}", not "{0:g3}".
+                // For g/G the digits after '.' are collected, or the width digits when there is
+                // no '.'. For example, "%10.3g" gives "{0:g3}".
                 if(spec == 'g' || spec == 'G')
                 {
                     // 有精度数(' '+digits)だった場合
@@ -155,6 +155,10 @@ namespace Welbetor.Dtm.EddlViewControl
                         if(c == spec)
                         {
                             break;
+                        }
+                        if(c == '.')
+                        {
+                            format = "{0:" + spec;
                         }
                         if(Char.IsNumber(c))
                         {
@@ -178,7 +182,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         {
                             part2 = true;
                         }
-                        else if (part2)
+                        else if (part2 && Char.IsNumber(c))
                         {
                             format += c;
                         }
@@ -200,6 +204,18 @@ namespace Welbetor.Dtm.EddlViewControl
                 return "";
             }
 
+        }
+
+        private static char ConversionChar(string f)
+        {
+            int i = f.IndexOf('%');
+            if (i < 0) { return ' '; }
+            for (i++; i < f.Length; i++)
+            {
+                char c = f[i];
+                if (Char.IsLetter(c) && "hlLIwjzt".IndexOf(c) < 0) { return c; }
+            }
+            return ' ';
         }
 
 	    /// <summary>
