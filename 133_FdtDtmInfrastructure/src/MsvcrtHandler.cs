@@ -94,20 +94,21 @@ namespace Fdt.Dtm.Infrastructure
         public static string GetCsFormatString<type>(string printf_format, type t)
             where type : struct
         {
-            // Checks run in order and later matches win, so a format containing both 'f' and 'g'
-            // is treated as 'g'. Any 'e' anywhere counts, even outside the conversion.
+            // Only the conversion letter of the first specification counts, so literal text
+            // holding e, f or g does not turn an integer format into a float one.
             char type_spec = ' ';
-            if (printf_format.Contains('e'))
+            char conv = ConversionChar(printf_format);
+            if (conv == 'e')
             {
                 type_spec = 'e';
             }
 
-            if (printf_format.Contains('E'))
+            if (conv == 'E')
             {
                 type_spec = 'E';
             }
 
-            if (printf_format.Contains('f'))
+            if (conv == 'f')
             {
                 // printf defaults to 6 digits; "%f" becomes "%.6f" so 1.5 prints as "1.500000".
                 if (printf_format == "%f" || printf_format == "%%f")
@@ -117,12 +118,12 @@ namespace Fdt.Dtm.Infrastructure
                 type_spec = 'f';
             }
 
-            if (printf_format.Contains('F'))
+            if (conv == 'F')
             {
                 type_spec = 'F';
             }
 
-            if (printf_format.Contains('g'))
+            if (conv == 'g')
             {
                 if (printf_format == "%g" || printf_format == "%%g")
                 {
@@ -132,7 +133,7 @@ namespace Fdt.Dtm.Infrastructure
                 type_spec = 'g';
             }
 
-            if (printf_format.Contains('G'))
+            if (conv == 'G')
             {
                 type_spec = 'G';
             }
@@ -225,7 +226,7 @@ namespace Fdt.Dtm.Infrastructure
                             continue;
                         }
 
-                        if (dot_appeared)
+                        if (dot_appeared && Char.IsNumber(c))
                         {
                             cs_format += c.ToString();
                             continue;
@@ -243,6 +244,18 @@ namespace Fdt.Dtm.Infrastructure
             {
                 return "";
             }
+        }
+
+        private static char ConversionChar(string f)
+        {
+            int i = f.IndexOf('%');
+            if (i < 0) { return ' '; }
+            for (i++; i < f.Length; i++)
+            {
+                char c = f[i];
+                if (Char.IsLetter(c) && "hlLIwjzt".IndexOf(c) < 0) { return c; }
+            }
+            return ' ';
         }
 
         /// <summary>
