@@ -17,9 +17,13 @@ namespace Welbetor.Dtm.QualeNor.WriteProtect
             EnterNewPasswordWindowViewModel vm = this.DataContext as EnterNewPasswordWindowViewModel;
 
 
-            // The dialog result is whatever EnterPassword returns. No message is shown when it is
-            // false.
-            this.DialogResult = vm.EnterPassword();
+            // A non-false result becomes the dialog result and closes the dialog. On false,
+            // EnterPassword has shown its warning and the dialog stays open for a correction.
+            var val = vm.EnterPassword();
+            if (val != false)
+            {
+                this.DialogResult = val;
+            }
 
         }
 
