@@ -52,10 +52,22 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT4
             int varCode = 0;
             mainWindow.GetItemValue(preReadVar.Values.ToList(), (response, responseCodes, deviceStatuses, commError) =>
             {
-                string key = preReadVar["variable_code"];
-                byte[] respData = response[key];
-                string respString = ConvertBytesToEnum(1, "", ref respData);
-                varCode = int.Parse(respString);
+                try
+                {
+                    string key = preReadVar["variable_code"];
+                    byte[] respData = response[key];
+                    string respString = ConvertBytesToEnum(1, "", ref respData);
+                    varCode = int.Parse(respString);
+                }
+                catch (Exception)
+                {
+                    // The read failed or returned incomplete data: still notify the caller.
+                    if (callbackAction != null)
+                    {
+                        callbackAction();
+                    }
+                    return;
+                }
 
                 tasks = new List<Task>();
                 Task task = Task.Factory.StartNew(() =>
