@@ -114,12 +114,24 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT3
             int varCode = 0;
             mainWindow.GetItemValue(preReadVar.Values.ToList(), (response, responseCodes, deviceStatuses, commError) =>
             {
-                string key = preReadVar["variable_code"];
-                byte[] respData = response[key];
-                // The variable code selects the entry of DictPVValue by position, so the order of
-                // that dictionary must match the enum values.
-                string respString = ConvertBytesToEnum(1, "", ref respData);
-                varCode = int.Parse(respString);
+                try
+                {
+                    string key = preReadVar["variable_code"];
+                    byte[] respData = response[key];
+                    // The variable code selects the entry of DictPVValue by position, so the order of
+                    // that dictionary must match the enum values.
+                    string respString = ConvertBytesToEnum(1, "", ref respData);
+                    varCode = int.Parse(respString);
+                }
+                catch (Exception)
+                {
+                    // The read failed or returned incomplete data: still notify the caller.
+                    if (callbackAction != null)
+                    {
+                        callbackAction();
+                    }
+                    return;
+                }
 
                 tasks = new List<Task>();
                 Task task = Task.Factory.StartNew(() =>
