@@ -40,12 +40,24 @@ namespace Welbetor.Dtm.QualeNor.LoopTestEJX0054
 
             mainWindow.GetItemValue(preReadVar.Values.ToList(), (response, responseCodes, deviceStatuses, commError) =>
             {
-                var key = preReadVar["variable_code"];
-                var str = response[key];
-                // The one-byte enumeration is turned into its numeric text and parsed; a value
-                // that is not numeric makes int.Parse throw inside the response callback.
-                var varString = ConvertBytesToEnum(1, "", ref str);
-                varCode = int.Parse(varString);
+                try
+                {
+                    var key = preReadVar["variable_code"];
+                    var str = response[key];
+                    // The one-byte enumeration is turned into its numeric text and parsed; a value
+                    // that is not numeric makes int.Parse throw, which is caught below.
+                    var varString = ConvertBytesToEnum(1, "", ref str);
+                    varCode = int.Parse(varString);
+                }
+                catch (Exception)
+                {
+                    // The read failed or returned incomplete data: still notify the caller.
+                    if (callbackAction != null)
+                    {
+                        callbackAction();
+                    }
+                    return;
+                }
 
                 tasks = new List<Task>();
                 Task task = Task.Factory.StartNew(() =>
