@@ -44,6 +44,8 @@ namespace Welbetor.Dtm.QualeNor
 
         protected Timer observeTimer = null;
         protected Timer autoTestTimer = null;
+        /// <summary>Held while a step of the automatic test runs and while the test stops.</summary>
+        protected readonly object autoTestLock = new object();
         /// <summary>Time between two steps of the automatic test (ms).</summary>
         protected int autoTestInterval = 5000;
         /// <summary>Output of the automatic test in percent of span.</summary>
@@ -398,11 +400,14 @@ namespace Welbetor.Dtm.QualeNor
         public virtual bool LoopTestStop()
         {
             ExecuteVisiblity = Visibility.Collapsed;
-            if (autoTestTimer != null)
+            lock (autoTestLock)
             {
-                rangeLimit = 0;
-                autoTestTimer.Dispose();
-                autoTestTimer = null;
+                if (autoTestTimer != null)
+                {
+                    rangeLimit = 0;
+                    autoTestTimer.Dispose();
+                    autoTestTimer = null;
+                }
             }
             TestOutPutValuemA = TestOutPutInit;
 
@@ -426,6 +431,13 @@ namespace Welbetor.Dtm.QualeNor
         /// </summary>
         protected virtual void AutoTestCallback(object state)
         {
+            lock (autoTestLock)
+            {
+            if (!ReferenceEquals(state, autoTestTimer))
+            {
+                return;
+            }
+
             try
             {
                 if (rangeLimit == 0f)
@@ -452,6 +464,7 @@ namespace Welbetor.Dtm.QualeNor
                     autoTestTimer.Dispose();
                     autoTestTimer = null;
                 }
+            }
             }
         }
 
