@@ -249,11 +249,14 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT4
             }
 
             ExecuteVisiblity = System.Windows.Visibility.Collapsed;
-            if (autoTestTimer != null)
+            lock (autoTestLock)
             {
-                rangeLimit = 0.0F;
-                autoTestTimer.Dispose();
-                autoTestTimer = null;
+                if (autoTestTimer != null)
+                {
+                    rangeLimit = 0.0F;
+                    autoTestTimer.Dispose();
+                    autoTestTimer = null;
+                }
             }
 
             TestOutPutValuemA = TestOutPutInit;
@@ -297,6 +300,13 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT4
                 return;
             }
 
+            lock (autoTestLock)
+            {
+            if (!ReferenceEquals(state, autoTestTimer))
+            {
+                return;
+            }
+
             try
             {
                 var unitRange = percentRange;
@@ -331,6 +341,7 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT4
                     autoTestTimer.Dispose();
                     autoTestTimer = null;
                 }
+            }
             }
         }
 
