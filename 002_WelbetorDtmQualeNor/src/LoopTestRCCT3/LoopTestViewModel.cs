@@ -350,12 +350,15 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT3
             }
 
             ExecuteVisiblity = System.Windows.Visibility.Collapsed;
-            if (autoTestTimer != null)
+            lock (autoTestLock)
             {
-                // Resetting to 0 makes the next sweep start upward again.
-                rangeLimit = 0.0F;
-                autoTestTimer.Dispose();
-                autoTestTimer = null;
+                if (autoTestTimer != null)
+                {
+                    // Resetting to 0 makes the next sweep start upward again.
+                    rangeLimit = 0.0F;
+                    autoTestTimer.Dispose();
+                    autoTestTimer = null;
+                }
             }
 
 
@@ -389,6 +392,13 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT3
             if (functionId == 9)
             {
                 base.AutoTestCallback(state);
+                return;
+            }
+
+            lock (autoTestLock)
+            {
+            if (!ReferenceEquals(state, autoTestTimer))
+            {
                 return;
             }
 
@@ -440,6 +450,7 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT3
                     autoTestTimer.Dispose();
                     autoTestTimer = null;
                 }
+            }
             }
         }
     }
