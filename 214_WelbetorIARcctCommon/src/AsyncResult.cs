@@ -277,9 +277,21 @@ namespace Welbetor.IA.Rcct.Common
         /// <returns>Result of the asynchronous operation</returns>
         public T EndInvoke()
         {
-            // Neither waits for completion nor throws the stored exception. Callers wait on
-            // AsyncWaitHandle and check Exception themselves.
-            return mResult;
+            // Blocks until completion, then returns the result or rethrows the stored exception.
+            if (!IsCompleted)
+            {
+                mWaitHandle.WaitOne();
+            }
+
+            lock (mSyncRoot)
+            {
+                if (mException != null)
+                {
+                    throw mException;
+                }
+
+                return mResult;
+            }
         }
 
         #region IDisposable Members
