@@ -159,12 +159,19 @@ namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
         }
 
         /// <summary>
-        /// This returns the stored result without waiting. Calling it before completion yields
-        /// default(TResponse).
+        /// Blocks until completion, then returns the result or rethrows the stored exception.
         /// </summary>
         public TResponse EndInvoke()
         {
-            return mResult;
+            if (!IsCompleted)
+                mWaitHandle.WaitOne();
+
+            lock (mSyncRoot)
+            {
+                if (mException != null)
+                    throw mException;
+                return mResult;
+            }
         }
         #endregion
 
