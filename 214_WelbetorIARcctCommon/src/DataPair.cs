@@ -76,6 +76,11 @@ namespace Welbetor.IA.Rcct.Common
             return equalsX && equalsY;
         }
 
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as DataPair);
+        }
+
         public override int GetHashCode()
         {
             int hashFirstValue = XValue == null ? XValue.GetHashCode() : 0;
