@@ -118,12 +118,12 @@ namespace DTMYtaProcessVariable
             return nf;
         }
 
-        /// <summary>
-        /// Each call creates a new Font that is never disposed.
-        /// </summary>
         private void DrawString(Graphics g, string s, Font f, Brush b, float x, float y)
         {
-            g.DrawString(s, ChangeFontSize(f), b, x, y);
+            using (Font tmpFont = ChangeFontSize(f))
+            {
+                g.DrawString(s, tmpFont, b, x, y);
+            }
         }
         #endregion
 
