@@ -50,10 +50,9 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Resources {
 		/// <returns></returns>
 		public static object DeserializeToModel(Type modelType, string convertedString) {
 			object deserialize = null;
-			// Bytes use the system default code page, not UTF-8, so characters outside that code
-			// page may not survive; ReplaceInvalidXMLCharacter swaps the degree sign out before
-			// this step.
-			using (MemoryStream readmemory = new MemoryStream(Encoding.Default.GetBytes(convertedString))) {
+			// Bytes are UTF-8, the encoding SerializeModel writes; ReplaceInvalidXMLCharacter
+			// swaps the degree sign out before this step.
+			using (MemoryStream readmemory = new MemoryStream(Encoding.UTF8.GetBytes(convertedString))) {
 				// A null XmlResolver keeps the reader from resolving external entities or DTDs
 				// referenced by the file.
 				using (XmlTextReader xmlReader = new XmlTextReader(readmemory) { Normalization = false, XmlResolver = null }) {
