@@ -118,14 +118,15 @@ namespace Welbetor.IA.Dtm.SELVATRA.AdvFunc.FF.Functions
         public bool StoreDataSet(IEnumerable<ParameterInfo> dataSet)
         {
             bool result = false;
-            // Null or empty input never reaches the host. The method always returns false, whether
-            // or not the store succeeded.
+            // Null or empty input never reaches the host. The method returns true only when the
+            // store call completes without throwing.
             if (dataSet != null && dataSet.Count() > 0)
             {
                 IEnumerable<ManagedDataSet> convertedData = this.ConvertToManagedDataSet(dataSet);
                 try
                 {
                     CommInterface.StoreDataSet(convertedData.ToArray());
+                    result = true;
                 }
                 catch (Exception e)
                 {
