@@ -114,7 +114,7 @@ namespace Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions
         /// <returns>result</returns>
         public bool StoreDataSet(IEnumerable<ParameterInfo> dataSet)
         {
-            // This flag is never set, so the method returns false even when storing succeeds.
+            // Set only when the store call completes without throwing.
             bool isWriteSucceed = false;
             //Transform IEnumerable<ParameterInfo> to ManagedDataSet[], and store it.
             int dataSetCount= dataSet == null ? 0 : dataSet.Count();
@@ -125,6 +125,7 @@ namespace Welbetor.IA.Dtm.Rcct4.AdvFunc.FF.Functions
                 try
                 {
                     CommInterface.StoreDataSet(realDataSets.ToArray());
+                    isWriteSucceed = true;
                 }
                 catch(Exception)
                 {}
