@@ -71,9 +71,9 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
             Func<double, double[]> derivativeFunc = (X) =>
             {
 
-                // Partial derivative of the z^2 term only, so numberOfParamters must be 1; this
-                // omits the referenceDensity factor that multiplies it in the model.
-                double t3 = X * X;
+                // Partial derivative of the z^2 term only, so numberOfParamters must be 1; it
+                // carries the referenceDensity factor that multiplies that term in the model.
+                double t3 = referenceDensity * X * X;
                 return new double[] { t3};
             };
             lm.Solve(tempList.ToArray(), yList.ToArray(), yFit, numberOfParamters, resultFunc, derivativeFunc);
