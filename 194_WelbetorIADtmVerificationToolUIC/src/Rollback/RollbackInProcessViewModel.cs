@@ -148,7 +148,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                 {
                     EnablceCloseButton(this.view);
                     (this.VerificationContext).FunctionClosing = null;
-                    if (e.Cancelled)
+                    if (e.Cancelled || e.Error != null)
                     {
                         rollbackSucceed = false;
                         this.view.DialogResult = false;
