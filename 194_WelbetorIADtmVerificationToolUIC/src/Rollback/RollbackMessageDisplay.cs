@@ -43,12 +43,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
         /// </summary>
         public void ShowRollbackParemeterView()
         {
-            GetRollbackParemeter();
-
-            // This handler is assigned after GetRollbackParemeter has started its device calls. A
-            // result raised synchronously before this line, such as the empty-file case, finds no
-            // handler and is dropped. A handler from an earlier call could also receive the
-            // result.
+            // The handler is assigned before GetRollbackParemeter starts its device calls, so a
+            // result raised at once, such as the empty-file case, is not dropped.
             RollbackCompleted = (s, e) =>
             {
                 if (e.Result == SequenceResultType.Success)
@@ -84,6 +80,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                     ConnectionErrorMessageUtility.CloseVerificationTool(VerificationContext);
                 }
             };
+            GetRollbackParemeter();
         }
 
         /// <summary>
@@ -233,8 +230,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
             }
             else
             {
+                // An unreadable file ends the busy state, as when there is no rollback file.
                 VerificationContext.EndBusy();
-                RaiseRollbackCompleted(IsSequenceOK);
             }
         }
 
@@ -340,11 +337,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
                 }
                 else
                 {
-                    // A failed read in service mode reports OK without leaving service mode or
-                    // setting RollbackString. The confirmation then shows whatever text was set
-                    // earlier.
-                    this.RaiseRollbackCompleted(IsSequenceOK);
-                    VerificationContext.EndBusy();
+                    // A failed read in service mode leaves service mode and reports False, so no
+                    // confirmation is shown.
+                    ServiceModeOperationUtility.LeaveServiceMode(VerificationContext, (retWP, retWrite) =>
+                    {
+                        this.RaiseRollbackCompleted(SequenceResultType.False);
+                        VerificationContext.EndBusy();
+                    });
                 }
             }), 3);
         }
