@@ -77,7 +77,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             this.VerificationContext.StartBusy();
             this.RollBackManager.RollbackCompleted = (s, e) =>
                 {
-                    // Back stays disabled while the save runs; OnDataSaveAction enables it again.
+                    // Back stays disabled while the save runs; OnDataSaveAction, or a cancelled or
+                    // failed rollback, enables it again.
                     EnableDisableButton(CustomActionIds.Back, false);
                     this.RaiseFunctionChanged();
                     if (e.Result == Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Success)
@@ -88,11 +89,15 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     else if (e.Result == Welbetor.IA.VerificationTool.UI.Model.SequenceResultType.Cancel)
                     {
                         this.VerificationContext.EndBusy();
+                        EnableDisableButton(CustomActionIds.Back, true);
+                        this.RaiseFunctionChanged();
                     }
                     else
                     {
                         this.VerificationContext.EndBusy();
                         ConnectionErrorMessageUtility.CheckAndCloseVerificationTool(this.VerificationContext);
+                        EnableDisableButton(CustomActionIds.Back, true);
+                        this.RaiseFunctionChanged();
                     }
                 };
             // The completion handler must be set before the rollback starts so that its result is
