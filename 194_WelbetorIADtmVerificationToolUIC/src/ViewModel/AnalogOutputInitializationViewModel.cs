@@ -358,7 +358,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             get
             {
                 bool valid = this.GetDeviceIOTypeValid();
-                if (!valid || this.ViewModel.IsStartAO)
+                if ((!valid || this.ViewModel.IsStartAO) && !this.CheckedNA)
                 {
                     this.CheckedNA = true;
                     this.RaisePropertyChanged("CheckedNA");
