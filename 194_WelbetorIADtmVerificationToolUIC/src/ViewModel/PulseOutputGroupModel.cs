@@ -412,7 +412,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
                 // Reading this property has a side effect: an output the device does not support
                 // is forced to N/A, which replaces its result row.
-                if (!isSupported)
+                if (!isSupported && !this.CheckedNA)
                 {
                     this.CheckedNA = true;
                     this.RaisePropertyChanged("CheckedNA");
