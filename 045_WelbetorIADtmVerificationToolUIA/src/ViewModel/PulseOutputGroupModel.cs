@@ -369,7 +369,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
             get 
             {
                 bool isValid = GetDeviceIOTypeValid();
-                if (!isValid)
+                if (!isValid && !this.CheckedNA)
                 {
                     this.CheckedNA = true;
                     this.RaisePropertyChanged("CheckedNA");
