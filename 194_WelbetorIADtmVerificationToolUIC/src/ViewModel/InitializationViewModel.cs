@@ -578,6 +578,13 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     this.resultAccess.SaveToDataset((result, message) =>
                     {
                         base.VerificationContext.EndBusy();
+                        if (!result)
+                        {
+                            base.VerificationResult.IsDataTamperProof = false;
+                            this.SelectedDataTamperProof = DataTamperProof.OFF;
+                            this.RaisePropertyChanged("IsNoDataTamperProof");
+                            ConnectionErrorMessageUtility.CloseVerificationTool(base.VerificationContext);
+                        }
                     });
                 }
                 else
