@@ -227,6 +227,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
                     if (float.TryParse(value, out spanValueFloat))
                     {
+                        RemoveDataError("SpanValue");
                         // Rounding the difference to four places keeps float noise from flipping
                         // the 0.005 threshold.
                         if (Math.Round(Math.Abs(oldSpanValue - spanValueFloat), 4) >= 0.005)
