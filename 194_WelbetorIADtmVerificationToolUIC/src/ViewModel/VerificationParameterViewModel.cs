@@ -245,9 +245,14 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                                     {
                                         try
                                         {
-                                            ServiceModeOperationUtility.LeaveServiceMode(
-                                                this.VerificationContext,
-                                                this.OnLeaveServiceMode);
+                                            if (ret)
+                                                ServiceModeOperationUtility.LeaveServiceMode(
+                                                    this.VerificationContext,
+                                                    this.OnLeaveServiceMode);
+                                            else
+                                                ServiceModeOperationUtility.LeaveServiceMode(
+                                                    this.VerificationContext,
+                                                    (r, w) => RaiseSequenceCompleted(SequenceResultType.False));
                                         }
                                         catch
                                         {
@@ -376,7 +381,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                         }
                         else
                         {
-                            RaiseSequenceCompleted(SequenceResultType.False);
+                            ServiceModeOperationUtility.LeaveServiceMode(this.VerificationContext, (r, w) => RaiseSequenceCompleted(SequenceResultType.False));
                         }
                     }
                     catch
