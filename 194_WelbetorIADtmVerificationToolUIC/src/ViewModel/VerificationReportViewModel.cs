@@ -1629,11 +1629,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             }
             var ao1 = src.AnalogOutput1VerificationResult;
             var ao2 = src.AnalogOutput2VerificationResult;
-            // This assumes each analog output has at least three result entries; ElementAt throws
-            // if there are fewer, and the empty catch in ConvertReportModel then leaves the rest
-            // of the results unfilled.
-            var singleAO1 = VerificationToolResult.GerAO1OrAO2Result(ao1.Results.ElementAt(0).Result, ao1.Results.ElementAt(1).Result, ao1.Results.ElementAt(2).Result);
-            var singleAO2 = VerificationToolResult.GerAO1OrAO2Result(ao2.Results.ElementAt(0).Result, ao2.Results.ElementAt(1).Result, ao2.Results.ElementAt(2).Result);
+            // Each analog output is judged on its first three result entries; a missing entry is
+            // read as Untested.
+            var singleAO1 = VerificationToolResult.GerAO1OrAO2Result(GetItemResultAt(ao1.Results, 0), GetItemResultAt(ao1.Results, 1), GetItemResultAt(ao1.Results, 2));
+            var singleAO2 = VerificationToolResult.GerAO1OrAO2Result(GetItemResultAt(ao2.Results, 0), GetItemResultAt(ao2.Results, 1), GetItemResultAt(ao2.Results, 2));
             overallResult.OverallAnalogOutputAO1 = singleAO1;
             overallResult.OverallAnalogOutputAO2 = singleAO2;
             // The two AO results are merged into one value, and only that merged value takes part
@@ -1668,9 +1667,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             src.Transmitter1VerificationResult.Results.ForEach(r => target.TransmitterAO1.Add(
                    CreateTransmitterVerificationItem(src.Transmitter1VerificationResult.SpanValue, r)));
             var transAO1 = src.Transmitter1VerificationResult.Results;
-            // This assumes at least five transmitter result entries; fewer make ElementAt throw
+            // Uses the first five transmitter result entries; a missing entry is read as Untested.
             // and stop the fill.
-            overallResult.OverallTransmitterAO1 = VerificationToolResult.GetTransmitter1Or2Result(transAO1.ElementAt(0).Result, transAO1.ElementAt(1).Result, transAO1.ElementAt(2).Result, transAO1.ElementAt(3).Result, transAO1.ElementAt(4).Result);
+            overallResult.OverallTransmitterAO1 = VerificationToolResult.GetTransmitter1Or2Result(GetItemResultAt(transAO1, 0), GetItemResultAt(transAO1, 1), GetItemResultAt(transAO1, 2), GetItemResultAt(transAO1, 3), GetItemResultAt(transAO1, 4));
             // Only transmitter 1 exists on this page, so its result is used directly as the
             // overall transmitter result.
             overallResult.OverallTransmitterAO = overallResult.OverallTransmitterAO1;
@@ -1729,6 +1728,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             }
             // This must run last because it reads every OverallResult field set above.
             this.CalculateOverallStatus(overallResult, target);
+        }
+
+        private static VerificationResults GetItemResultAt(IEnumerable<AnalogOutputItemResult> results, int index)
+        {
+            return results.Count() > index ? results.ElementAt(index).Result : VerificationResults.Untested;
         }
 
         /// <summary>
