@@ -122,9 +122,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             {
             }
 
-            // If this block throws part way, for example because an output has fewer results than
-            // the ElementAt calls need, every section after that point keeps whatever it held
-            // before.
+            // If this block throws part way, every section after that point keeps whatever it held
+            // before. Missing analog output or transmitter entries are read as Untested.
             try
             {
                 FillVerificationResult(target, GetVerificationToolResult(), GetDeviceBasicInfo());
@@ -327,16 +326,16 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             // CalculateOverallStatus.
             var analogOutput1 = src.AnalogOutput1VerificationResult;
             var analogOutput2 = src.AnalogOutput2VerificationResult;
-            // Each analog output must have at least three results. Fewer makes ElementAt throw,
-            // and the remaining sections of this method are then skipped.
+            // Each analog output is judged on its first three results; a missing one is read as
+            // Untested.
             var ao1Total = VerificationToolResult.GerAO1OrAO2Result(
-                analogOutput1.Results.ElementAt(0).Result,
-                analogOutput1.Results.ElementAt(1).Result,
-                analogOutput1.Results.ElementAt(2).Result);
+                GetItemResultAt(analogOutput1.Results, 0),
+                GetItemResultAt(analogOutput1.Results, 1),
+                GetItemResultAt(analogOutput1.Results, 2));
             var ao2Total = VerificationToolResult.GerAO1OrAO2Result(
-                analogOutput2.Results.ElementAt(0).Result,
-                analogOutput2.Results.ElementAt(1).Result,
-                analogOutput2.Results.ElementAt(2).Result);
+                GetItemResultAt(analogOutput2.Results, 0),
+                GetItemResultAt(analogOutput2.Results, 1),
+                GetItemResultAt(analogOutput2.Results, 2));
             overallResult.OverallAnalogOutputAO1 = ao1Total;
             overallResult.OverallAnalogOutputAO2 = ao2Total;
             overallResult.OverallAnalogOutputAO = VerificationToolResult.GetAOTotalResult(ao1Total, ao2Total);
@@ -376,8 +375,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                 });
 
             var src1 = src.Transmitter1VerificationResult.Results;
-            // The transmitter check must have at least five results, or ElementAt throws here.
-            var total = VerificationToolResult.GetTransmitter1Or2Result(src1.ElementAt(0).Result, src1.ElementAt(1).Result, src1.ElementAt(2).Result, src1.ElementAt(3).Result, src1.ElementAt(4).Result);
+            // The transmitter check uses its first five results; a missing one is read as Untested.
+            var total = VerificationToolResult.GetTransmitter1Or2Result(GetItemResultAt(src1, 0), GetItemResultAt(src1, 1), GetItemResultAt(src1, 2), GetItemResultAt(src1, 3), GetItemResultAt(src1, 4));
             overallResult.OverallTransmitterAO1 = total;
             // Only one transmitter channel exists in this report, so the overall transmitter
             // result is the AO1 result itself.
@@ -453,6 +452,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             // Must run last: it reads the AO/PO validity flags on the target and the fully
             // populated overallResult.
             CalculateOverallStatus(overallResult, target);
+        }
+
+        private static VerificationResults GetItemResultAt(IEnumerable<AnalogOutputItemResult> results, int index)
+        {
+            return results.Count() > index ? results.ElementAt(index).Result : VerificationResults.Untested;
         }
 
         /// <summary>
