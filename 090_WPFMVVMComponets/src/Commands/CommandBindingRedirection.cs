@@ -122,9 +122,13 @@ namespace WPF.MVVM.Componets.Commands
                 return;
 
             // Bindings are registered only on Loaded, because Window.GetWindow needs the element
-            // in a window tree.
+            // in a window tree. Each Loaded replaces the bindings of the previous one; Unloaded
+            // removes them.
+            List<KeyValuePair<CommandBindingCollection, CommandBinding>> added = new List<KeyValuePair<CommandBindingCollection, CommandBinding>>();
+            target.Unloaded += (s0, e0) => RemoveBindings(added);
             target.Loaded += (s0, e0) =>
             {
+                RemoveBindings(added);
                 foreach (CommandBindingRedirection redir in redirections)
                 {
                     ExecutedRoutedEventHandler executed = null;
@@ -145,17 +149,22 @@ namespace WPF.MVVM.Componets.Commands
                         // Registering on the window lets the routed command resolve from any
                         // element in that window, not just this subtree.
                         Window window = Window.GetWindow(target);
-                        if (window != null)
-                        {
-                            window.CommandBindings.Add(binding);
-                        }
-                        else
-                        {
-                            target.CommandBindings.Add(binding);
-                        }
+                        CommandBindingCollection bindings = window != null ? window.CommandBindings : target.CommandBindings;
+                        bindings.Add(binding);
+                        added.Add(new KeyValuePair<CommandBindingCollection, CommandBinding>(bindings, binding));
                     }
                 }
             };
+        }
+
+        private static void RemoveBindings(List<KeyValuePair<CommandBindingCollection, CommandBinding>> added)
+        {
+            foreach (KeyValuePair<CommandBindingCollection, CommandBinding> pair in added)
+            {
+                pair.Key.Remove(pair.Value);
+            }
+
+            added.Clear();
         }
 
         #endregion
