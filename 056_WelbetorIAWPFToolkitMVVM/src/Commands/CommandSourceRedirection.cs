@@ -39,8 +39,13 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
             if (target == null || redirection == null)
                 return;
 
+            // Each Loaded replaces the CommandBinding added by the previous one; Unloaded removes it.
+            CommandBindingCollection owner = null;
+            CommandBinding added = null;
+            target.Unloaded += (s0, e0) => { if (owner != null) owner.Remove(added); };
             target.Loaded += (s0, e0) =>
             {
+                if (owner != null) owner.Remove(added);
                 var commandSource = target as ICommandSource;
                 if (commandSource != null)
                 {
@@ -61,10 +66,9 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
 
                     // We must add it to the window, otherwise commands like New New Window (Ctrl+N) will not work.
                     var window = Window.GetWindow(target);
-                    if (window != null)
-                        window.CommandBindings.Add(cb);
-                    else
-                        target.CommandBindings.Add(cb);
+                    owner = window != null ? window.CommandBindings : target.CommandBindings;
+                    added = cb;
+                    owner.Add(cb);
                 }
             };
         }
