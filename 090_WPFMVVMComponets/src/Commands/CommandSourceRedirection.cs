@@ -34,9 +34,13 @@ namespace WPF.MVVM.Componets.Commands
                 return;
 
             // Bindings are added on Loaded because Window.GetWindow finds no window before that;
-            // every Loaded adds another binding.
+            // each Loaded replaces the binding of the previous one, and Unloaded removes it.
+            CommandBindingCollection owner = null;
+            CommandBinding added = null;
+            target.Unloaded += (s0, e0) => { if (owner != null) owner.Remove(added); };
             target.Loaded += ( s0, e0 ) =>
             {
+                if (owner != null) owner.Remove(added);
                 var commandSource = target as ICommandSource;
                 if( commandSource != null)
                 {
@@ -49,10 +53,9 @@ namespace WPF.MVVM.Componets.Commands
                     // Bound at window level so the redirected command works from anywhere in the
                     // window, falling back to the element itself.
                     var window = Window.GetWindow(target);
-                    if (window != null)
-                        window.CommandBindings.Add(binding);
-                    else
-                        target.CommandBindings.Add(binding);
+                    owner = window != null ? window.CommandBindings : target.CommandBindings;
+                    added = binding;
+                    owner.Add(binding);
                 }
             };
         }
