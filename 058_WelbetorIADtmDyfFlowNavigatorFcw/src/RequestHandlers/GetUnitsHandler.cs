@@ -97,12 +97,11 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers
             // string if the tag is null.
             if (this.ffAdvanceFunctionAdaptor != null)
             {
-                // Find returns null when PD_TAG was not among the results, and reading param.Value
-                // then throws NullReferenceException; callers must include PD_TAG whenever the
-                // device adaptor is set.
+                // Find returns null when PD_TAG was not among the results; nothing is filled in
+                // then.
                 Parameter param = responseParams.Find(p => { return p.VarName == "PD_TAG"; });
                 int index = responseParams.FindIndex(p => { return p.VarName == "PD_TAG"; });
-                if (param.Value == null)
+                if (param != null && param.Value == null)
                 {
                     responseParams[index] = new Parameter("PD_TAG",
                         new StringValue(this.ffAdvanceFunctionAdaptor.DeviceTag ?? ""));
@@ -122,11 +121,11 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers
                 }
 
 
-                // DDC__FDTUserLevel must be among the requested parameters whenever UserInfo is
-                // set, or param1 is null and its Value access throws.
+                // param1 is null when DDC__FDTUserLevel was not among the results; nothing is
+                // filled in then.
                 Parameter param1 = responseParams.Find(p => { return p.VarName == "DDC__FDTUserLevel"; });
                 int index1 = responseParams.FindIndex(p => { return p.VarName == "DDC__FDTUserLevel"; });
-                if (param1.Value == null)
+                if (param1 != null && param1.Value == null)
                 {
                     int ilevel = (int)this.functionAdaptor.UserInfo.Level;
                     responseParams[index1] = new Parameter("DDC__FDTUserLevel",
