@@ -289,10 +289,8 @@ namespace Welbetor.IA.ExpandFcw.UI.BasicModeSetup
         {
             get
             {
-                // This reads the backing field directly, so it throws if TemperatureData has not
-                // been read or set yet; the XAML binding to TemperatureData normally creates it
-                // first.
-                return this.temperatureData.SelectedUnit;
+                // Reads through TemperatureData, so the object is created on first use.
+                return this.TemperatureData.SelectedUnit;
             }
 
             set
@@ -353,9 +351,8 @@ namespace Welbetor.IA.ExpandFcw.UI.BasicModeSetup
         {
             get
             {
-                // Like TemperatureUnit, this relies on StaticPressureData having already created
-                // the backing field.
-                return this.staticPressureData.SelectedUnit;
+                // Like TemperatureUnit, this reads through StaticPressureData.
+                return this.StaticPressureData.SelectedUnit;
             }
 
             set
