@@ -189,6 +189,8 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode
                 GetModeSelectionInfoResponseMessage message = responses.FirstOrDefault() as GetModeSelectionInfoResponseMessage;
                 if (message != null && message.ModeSelectionInfo != null)
                 {
+                    this.modeSelectionInfo = message.ModeSelectionInfo;
+
                     // Code 1 means Gas; any other value, including zero, is taken as Liquid.
                     this.SelectedFluidType = message.ModeSelectionInfo.Xmtr_SimpleFluidTypeCode == 1 ? BasicFluidType.Gas : BasicFluidType.Liquid;
  
@@ -283,18 +285,15 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode
         /// </summary>
         protected override void ProcessData()
         {
-            // Enum values are sent as their underlying integers. The mode value is written to both
-            // UI_NeverUsedRecord and Xmtr_SimpleFlowCalcMode.
+            // Enum values are sent as their underlying integers. Only the mode and the fluid type
+            // are changed; the other loaded settings are kept.
             int modeType = Convert.ToInt32(this.selectedMode, System.Globalization.CultureInfo.CurrentCulture);
 
             int fluidTypeSelect = Convert.ToInt32(this.selectedFluidType, System.Globalization.CultureInfo.CurrentCulture);
 
-            this.modeSelectionInfo = new Fcw.Calculations.Datatypes.Expand.ModeSelectionInformation
-            {
-                UI_NeverUsedRecord = modeType,
-                Xmtr_SimpleFlowCalcMode = modeType,
-                Xmtr_SimpleFluidTypeCode = fluidTypeSelect
-            };
+            this.modeSelectionInfo = this.modeSelectionInfo ?? new Fcw.Calculations.Datatypes.Expand.ModeSelectionInformation();
+            this.modeSelectionInfo.Xmtr_SimpleFlowCalcMode = modeType;
+            this.modeSelectionInfo.Xmtr_SimpleFluidTypeCode = fluidTypeSelect;
 
             //// Send request to DataAccess to save flow config mode
             List<FcwRequestMessage> messageList = new List<FcwRequestMessage>()
