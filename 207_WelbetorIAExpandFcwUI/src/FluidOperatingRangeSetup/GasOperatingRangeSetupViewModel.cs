@@ -1296,20 +1296,55 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         public FluidOperatingRangeInfo StoreValues()
         {
             this.operatingRangeInfo.MinimumPressure = Convert.ToDouble(this.minimumPressure, CultureInfo.CurrentCulture);
-            this.operatingRangeInfo.Pressure.Value = Convert.ToDouble(this.maximumPressure, CultureInfo.CurrentCulture);
-            // The units are read from the backing view-model fields. These are created only by the
-            // property getters, which Initialize always calls through the Set methods, so
-            // Initialize must run before this.
-            this.operatingRangeInfo.Pressure.Unit = this.pressureData.DataValue.Unit;
-            this.operatingRangeInfo.AtmosphericPressure.Value = Convert.ToDouble(this.atmosphericPressureDataValue, CultureInfo.CurrentCulture);
-            this.operatingRangeInfo.AtmosphericPressure.Unit = this.atmosphericPressureData.DataValue.Unit;
-            this.operatingRangeInfo.MinimumTemperature = Convert.ToDouble(this.minimumTemperature, CultureInfo.CurrentCulture);
-            this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature, CultureInfo.CurrentCulture);
-            this.operatingRangeInfo.Temperature.Unit = this.temperatureData.DataValue.Unit;
-            this.operatingRangeInfo.ReferencePressure.Value = Convert.ToDouble(this.referencePressureDataValue, CultureInfo.CurrentCulture);
-            this.operatingRangeInfo.ReferencePressure.Unit = this.referencePressureData.DataValue.Unit;
-            this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue, CultureInfo.CurrentCulture);
-            this.operatingRangeInfo.ReferenceTemperature.Unit = this.referenceTemperatureData.DataValue.Unit;
+            // Pressure, AtmosphericPressure, Temperature, ReferencePressure and ReferenceTemperature
+            // are written only when they are set, and the temperatures that the -102 method leaves
+            // unchecked only when they are entered.
+            if (this.operatingRangeInfo.Pressure != null)
+            {
+                this.operatingRangeInfo.Pressure.Value = Convert.ToDouble(this.maximumPressure, CultureInfo.CurrentCulture);
+                // The units are read from the backing view-model fields. These are created only by the
+                // property getters, which Initialize always calls through the Set methods, so
+                // Initialize must run before this.
+                this.operatingRangeInfo.Pressure.Unit = this.pressureData.DataValue.Unit;
+            }
+
+            if (this.operatingRangeInfo.AtmosphericPressure != null)
+            {
+                this.operatingRangeInfo.AtmosphericPressure.Value = Convert.ToDouble(this.atmosphericPressureDataValue, CultureInfo.CurrentCulture);
+                this.operatingRangeInfo.AtmosphericPressure.Unit = this.atmosphericPressureData.DataValue.Unit;
+            }
+
+            if (!string.IsNullOrEmpty(this.minimumTemperature))
+            {
+                this.operatingRangeInfo.MinimumTemperature = Convert.ToDouble(this.minimumTemperature, CultureInfo.CurrentCulture);
+            }
+
+            if (this.operatingRangeInfo.Temperature != null)
+            {
+                if (!string.IsNullOrEmpty(this.maximumTemperature))
+                {
+                    this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature, CultureInfo.CurrentCulture);
+                }
+
+                this.operatingRangeInfo.Temperature.Unit = this.temperatureData.DataValue.Unit;
+            }
+
+            if (this.operatingRangeInfo.ReferencePressure != null)
+            {
+                this.operatingRangeInfo.ReferencePressure.Value = Convert.ToDouble(this.referencePressureDataValue, CultureInfo.CurrentCulture);
+                this.operatingRangeInfo.ReferencePressure.Unit = this.referencePressureData.DataValue.Unit;
+            }
+
+            if (this.operatingRangeInfo.ReferenceTemperature != null)
+            {
+                if (!string.IsNullOrEmpty(this.referenceTemperatureDataValue))
+                {
+                    this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue, CultureInfo.CurrentCulture);
+                }
+
+                this.operatingRangeInfo.ReferenceTemperature.Unit = this.referenceTemperatureData.DataValue.Unit;
+            }
+
             return this.operatingRangeInfo;
         }
         #endregion
