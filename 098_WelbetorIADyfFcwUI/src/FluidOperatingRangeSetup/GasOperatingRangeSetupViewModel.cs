@@ -1059,8 +1059,9 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
         /// <returns>Returns FluidOperatingRangeInfo</returns>
         public FluidOperatingRangeInfo StoreValues()
         {
-            // All strings are converted without a guard, so IsValid should be true before this is
-            // called. Empty or non-numeric text throws, and a null string stores 0.
+            // IsValid should be true before this is called: non-numeric text throws, and a null
+            // string stores 0. The temperatures that the -102 method leaves unchecked are stored
+            // only when entered.
             this.operatingRangeInfo.MinimumPressure = Convert.ToDouble(this.minimumPressure, CultureInfo.CurrentCulture);
             this.operatingRangeInfo.Pressure.Value = Convert.ToDouble(this.maximumPressure, CultureInfo.CurrentCulture);
             // The units are copied as they stand. That includes the -1 or None markers if
@@ -1068,12 +1069,24 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
             this.operatingRangeInfo.Pressure.Unit = this.PressureData.DataValue.Unit;
             this.operatingRangeInfo.AtmosphericPressure.Value = Convert.ToDouble(this.atmosphericPressureDataValue, CultureInfo.CurrentCulture);
             this.operatingRangeInfo.AtmosphericPressure.Unit = this.AtmosphericPressureData.DataValue.Unit;
-            this.operatingRangeInfo.MinimumTemperature = Convert.ToDouble(this.minimumTemperature, CultureInfo.CurrentCulture);
-            this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature, CultureInfo.CurrentCulture);
+            if (!string.IsNullOrEmpty(this.minimumTemperature))
+            {
+                this.operatingRangeInfo.MinimumTemperature = Convert.ToDouble(this.minimumTemperature, CultureInfo.CurrentCulture);
+            }
+
+            if (!string.IsNullOrEmpty(this.maximumTemperature))
+            {
+                this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature, CultureInfo.CurrentCulture);
+            }
+
             this.operatingRangeInfo.Temperature.Unit = this.TemperatureData.DataValue.Unit;
             this.operatingRangeInfo.ReferencePressure.Value = Convert.ToDouble(this.referencePressureDataValue, CultureInfo.CurrentCulture);
             this.operatingRangeInfo.ReferencePressure.Unit = this.ReferencePressureData.DataValue.Unit;
-            this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue, CultureInfo.CurrentCulture);
+            if (!string.IsNullOrEmpty(this.referenceTemperatureDataValue))
+            {
+                this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue, CultureInfo.CurrentCulture);
+            }
+
             this.operatingRangeInfo.ReferenceTemperature.Unit = this.ReferenceTemperatureData.DataValue.Unit;
             
             // This returns the same instance that was passed to Initialize, now changed in place.
