@@ -494,12 +494,20 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
          // These conversions use the current culture, the same one used for display and
          // validation. Call this only when IsValid is true, because unparseable text throws here.
          this.operatingRangeInfo.MinimumTemperature = Convert.ToDouble(this.minimumTemperature, CultureInfo.CurrentCulture);
-         // This writes into the existing Temperature and ReferenceTemperature objects, so the
-         // record must have them. Initialize itself tolerates their absence.
-         this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature, CultureInfo.CurrentCulture);
-         this.operatingRangeInfo.Temperature.Unit = this.temperatureData.DataValue.Unit;
-         this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue, CultureInfo.CurrentCulture);
-         this.operatingRangeInfo.ReferenceTemperature.Unit = this.referenceTemperatureData.DataValue.Unit;
+         // This writes into the existing Temperature and ReferenceTemperature objects, only when
+         // the record has them, as Initialize does.
+         if (this.operatingRangeInfo.Temperature != null)
+         {
+            this.operatingRangeInfo.Temperature.Value = Convert.ToDouble(this.maximumTemperature, CultureInfo.CurrentCulture);
+            this.operatingRangeInfo.Temperature.Unit = this.temperatureData.DataValue.Unit;
+         }
+
+         if (this.operatingRangeInfo.ReferenceTemperature != null)
+         {
+            this.operatingRangeInfo.ReferenceTemperature.Value = Convert.ToDouble(this.referenceTemperatureDataValue, CultureInfo.CurrentCulture);
+            this.operatingRangeInfo.ReferenceTemperature.Unit = this.referenceTemperatureData.DataValue.Unit;
+         }
+
          // The same instance passed to Initialize is modified in place and returned.
          return this.operatingRangeInfo;
       }
