@@ -291,7 +291,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                 }
 
                 // The first category matching FluidCat across all fluid types wins. If none
-                // matches, categoryInfo stays as before and may be null when used below.
+                // matches and categoryInfo is still null, the page fails.
                 foreach (FluidTypeModel fluidType in fluidTypeSetupModel.FluidTypeSetup)
                 {
                     // fiind the right FluidTypeCategoryModel by selected Catagory
@@ -302,6 +302,12 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                         this.categoryInfo = cat;
                         break;
                     }
+                }
+
+                if (this.categoryInfo == null)
+                {
+                    this.OnInitializeCompleted_Handler(WizardResultCode.Failed);
+                    return;
                 }
 
                 // Maps the stored method code back to its display key; with no match,
