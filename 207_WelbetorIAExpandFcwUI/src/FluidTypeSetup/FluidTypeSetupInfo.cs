@@ -14,11 +14,13 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidTypeSetup
         /// <summary>
         /// Gets or sets the fluid type category
         /// </summary>
+        [DataMember]
         public CategoryType FluidTypeCategory { get; set; }
 
         /// <summary>
         /// Gets or sets fluid type
         /// </summary>
+        [DataMember]
         public FluidType FluidType { get; set; }
     }
 }
