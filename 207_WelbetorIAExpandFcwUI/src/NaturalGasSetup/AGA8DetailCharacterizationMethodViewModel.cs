@@ -70,15 +70,15 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
         }
 
         /// <summary>
-        /// Each read builds a new instance over the first 11 moles and stores it in the field.
-        /// Reset and Standardize change the field, so they need this property to have been read at
-        /// least once. GetRange throws if fewer than 21 moles were loaded.
+        /// Built on the first read and then reused, so Reset and Standardize (which need that first
+        /// read) update the instance bound to the grid. Each read refills it with the first 11
+        /// moles. GetRange throws if fewer than 21 moles were loaded.
         /// </summary>
         public MoleComponentViewModel MoleComponent1ViewModel
         {
             get
             {
-                moleComponent1ViewModel = new MoleComponentViewModel();
+                moleComponent1ViewModel = moleComponent1ViewModel ?? new MoleComponentViewModel();
                 moleComponent1ViewModel.MoleComponent = new ObservableCollection<MoleViewModel>(moles.GetRange(0, 11));
                 return moleComponent1ViewModel;
             }
@@ -91,7 +91,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
         {
             get
             {
-                moleComponent2ViewModel = new MoleComponentViewModel();
+                moleComponent2ViewModel = moleComponent2ViewModel ?? new MoleComponentViewModel();
                 moleComponent2ViewModel.MoleComponent = new ObservableCollection<MoleViewModel>(moles.GetRange(11, 10));
                 return moleComponent2ViewModel;
             }
@@ -350,8 +350,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
         }
 
         /// <summary>
-        /// When the method name is empty, this returns before the callback, so the caller is never
-        /// notified.
+        /// An empty method name is reported to the caller as an error.
         /// </summary>
         private void OnInitializedCompleted(List<FcwResponseMessage> responses)
         {
@@ -365,13 +364,11 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                     this.y21 = response.Y21;
 
                     this.methodName = response.Gbl_Aga8DetailMethodName;
-                    if (string.IsNullOrEmpty(methodName))
+                    if (!string.IsNullOrEmpty(methodName))
                     {
-                        return;
+                        this.GetMoleComponentInformation();
+                        isSuccessful = false;
                     }
-
-                    this.GetMoleComponentInformation();
-                    isSuccessful = false;
                 }
             }
 
