@@ -387,7 +387,7 @@ namespace Welbetor.IA.Fcw.UI.Wizard
 
                 // Runs for every result code, Fail included. Any exception is swallowed so that
                 // isBusy is still reset.
-                functionProvider.ProcessActions();
+                FunctionProvider.ProcessActions();
             }
             catch (Exception ex)
             {
