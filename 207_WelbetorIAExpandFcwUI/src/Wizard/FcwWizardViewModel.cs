@@ -321,9 +321,8 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                 // initialization fails.
                 gotoNext = currentSequencePos <= nextSequencePos;
                 ActivateSequence(next);
-                // functionProvider is only created by the FunctionProvider getter, so it must have
-                // been read before this point.
-                functionProvider.ProcessActions();
+                // The FunctionProvider getter creates functionProvider on first use.
+                FunctionProvider.ProcessActions();
             }
         }
 
@@ -512,7 +511,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                         break;
                 }
 
-                functionProvider.ProcessActions();
+                FunctionProvider.ProcessActions();
             }
             catch (Exception) { }
                         
@@ -685,8 +684,14 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         /// </summary>
         public void Next()
         {
-            // wizardContext is dereferenced before the null check inside the action, so a null
-            // context throws here rather than reaching that check.
+            // With no context there is nothing to save, so the busy flag is cleared. The check
+            // inside the action only covers a context cleared while the action is queued.
+            if (wizardContext == null)
+            {
+                IsBusy = false;
+                return;
+            }
+
             wizardContext.Dispatcher.BeginInvoke(DispatcherPriority.Background, (Action)(() =>
                 {
                     if (wizardContext == null)
