@@ -335,9 +335,8 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
             // again.
             this.gotoNext = previousIndex <= nextIndex;
             this.ActivateSequence(next);
-            // Throws if the FunctionProvider property has never been read, because the field is
-            // only set there.
-            this.functionProvider.ProcessActions();
+            // The FunctionProvider getter creates the field on first use.
+            this.FunctionProvider.ProcessActions();
         }
 
         /// <summary>
@@ -553,7 +552,7 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
                     }
                 }
 
-                this.functionProvider.ProcessActions();
+                this.FunctionProvider.ProcessActions();
             }
             catch (Exception)
             {
@@ -732,8 +731,14 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
         /// </summary>
         public void Next()
         {
-            // Throws NullReferenceException if there is no context; the null check inside only
-            // covers the context being cleared before the queued action runs.
+            // With no context there is nothing to save, so the busy flag is cleared. The null check
+            // inside only covers the context being cleared before the queued action runs.
+            if (this.wizardContext == null)
+            {
+                this.IsBusy = false;
+                return;
+            }
+
             this.wizardContext.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
             {
                 if (this.wizardContext == null)
