@@ -295,9 +295,8 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
 
                 this.ActivateSequence(validatedSequence: next);
 
-                // functionProvider is only created through the FunctionProvider property, so this
-                // throws if that property was never read.
-                this.functionProvider.ProcessActions();
+                // The FunctionProvider property creates functionProvider on first use.
+                this.FunctionProvider.ProcessActions();
             } 
         }
 
@@ -443,9 +442,8 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                             this.collectionView.MoveCurrentToPrevious();
                         }
                         
-                        // Goes through the CurrentSequence setter, so ValidateSequence runs for
-                        // this move.
-                        this.CurrentSequence = (this.collectionView.CurrentItem as SequenceModel);
+                        // Set through the field, so the new step is activated only once below.
+                        this.currentSequence = (this.collectionView.CurrentItem as SequenceModel);
 
                         this.hasSequenceChange = false;
                         this.isLast = false;
@@ -456,7 +454,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
                         break;
                 }
 
-                this.functionProvider.ProcessActions();
+                this.FunctionProvider.ProcessActions();
             }
             catch (Exception) { }
         }
