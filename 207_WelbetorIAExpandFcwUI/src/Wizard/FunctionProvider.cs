@@ -492,9 +492,8 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                             this.fcwWizardViewModel.FcwContext.UiDataAccessProxyAgent.ProcessMessage(
                                 fcwRequestMessages, responses =>
                                 {
-                                    // A null response list ends the import. An empty list is not
-                                    // guarded, so responses[0] would throw on it.
-                                    if (responses == null)
+                                    // A null or empty response list ends the import.
+                                    if (responses == null || responses.Count == 0)
                                     {
                                         this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(ResourceUtil.GetResource(typeof(Errors), "FileOpenErrorMessage150", this.fcwWizardViewModel.FcwContext.CultureID) as string, ResourceUtil.GetResource(typeof(Resources), "FCWizard", this.fcwWizardViewModel.FcwContext.CultureID) as string, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error, System.Windows.MessageBoxResult.OK);
                                         this.fcwWizardViewModel.IsBusy = false;
@@ -794,6 +793,8 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                     Encoding encoding = Encoding.UTF8;
                     if (responses != null)
                     {
+                        try
+                        {
                         foreach (var response in responses)
                         {
                             if (response is WriteBinaryFileResponseMessage)
@@ -802,7 +803,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                                 // A response with null Data writes no file and shows no error.
                                 if (writeBinaryFileResponseMessage.Data != null)
                                 {
-                                    // File write exceptions are not caught in this callback.
+                                    // A file that cannot be written is reported below.
                                     System.IO.File.WriteAllBytes(fileName, writeBinaryFileResponseMessage.Data);
                                 }
                             }
@@ -847,6 +848,15 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                             {
                                 this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(Errors.ExportError, Resources.FCWizard, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error, System.Windows.MessageBoxResult.OK);
                             }
+                        }
+                        }
+                        catch (IOException ex)
+                        {
+                            this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(ex.Message, Resources.FCWizard, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error, System.Windows.MessageBoxResult.OK);
+                        }
+                        catch (UnauthorizedAccessException ex)
+                        {
+                            this.fcwWizardViewModel.FcwContext.FcwUiFunction.ShowMessageBox(ex.Message, Resources.FCWizard, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error, System.Windows.MessageBoxResult.OK);
                         }
                     }
 
