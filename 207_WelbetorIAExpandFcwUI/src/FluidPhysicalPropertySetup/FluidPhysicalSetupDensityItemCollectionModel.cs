@@ -49,9 +49,10 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
         /// <summary>
         /// If the combo box has any selection changes this value will 
         /// be changed to true. After the values are converted again the
-        /// value will be set to false.
+        /// value will be set to false. It starts false, so edits made before the first unit
+        /// change also reach the snapshot.
         /// </summary>
-        private bool isComboBoxSelectionChanged = true;
+        private bool isComboBoxSelectionChanged = false;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="FluidPhysicalSetupDensityItemCollectionModel"/> class.
@@ -91,9 +92,12 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
         /// </summary>
         public void ExecuteDensityConversion()
         {
-            // The snapshot is taken from the displayed values, so GetStandardDensityValues expects
-            // lb/ft³ input and ConvertToPoundsPerCubicFeet expects kg/m³ input.
-            this.standardDensityItems = CopyUtil.DeepClone((IList<FluidPhysicalSetupDensityItemModel>)this.items);
+            // The snapshot densities are taken from the displayed values, so GetStandardDensityValues
+            // expects lb/ft³ input and ConvertToPoundsPerCubicFeet expects kg/m³ input.
+            for (int index = 0; index < this.items.Count; index++)
+            {
+                this.standardDensityItems[index].DensityTemp = this.items[index].DensityTemp;
+            }
 
             switch (this.densityUnit)
             {
@@ -196,9 +200,9 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
         /// </summary>
         private void OnTemperatureUnitChanged()
         {
-            // this[0] throws on an empty list before any null check applies. Only the first row's
-            // unit decides whether a conversion happens.
-            if (this.items == null || this[0] == null || this[0].Temperature == null || this[0].Temperature.Unit == this.temperatureUnit)
+            // An empty list returns at once. Only the first row's unit decides whether a
+            // conversion happens.
+            if (this.items == null || this.items.Count == 0 || this.items[0] == null || this.items[0].Temperature == null || this.items[0].Temperature.Unit == this.temperatureUnit)
             {
                 return;
             }
@@ -275,7 +279,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             // The conversion is skipped when the first row already shows the requested density
             // unit. Without this check a second call would convert values that were already
             // converted.
-            if (this.items == null || this[0] == null || this[0].Density == null || this[0].Density.Unit == this.densityUnit)
+            if (this.items == null || this.items.Count == 0 || this.items[0] == null || this.items[0].Density == null || this.items[0].Density.Unit == this.densityUnit)
             {
                 return;
             }
