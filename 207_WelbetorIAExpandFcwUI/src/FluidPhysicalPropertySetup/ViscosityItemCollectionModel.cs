@@ -134,9 +134,10 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
         /// <summary>
         /// If the combo box has any selection changes this value will
         /// be changed to true. After the values are converted again the
-        /// value will be set to false.
+        /// value will be set to false. It starts false, so edits made before the first unit
+        /// change also refresh the snapshot.
         /// </summary>
-        private bool isComboBoxSelectionChanged = true;
+        private bool isComboBoxSelectionChanged = false;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ViscosityItemCollectionModel"/> class.
