@@ -141,6 +141,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ParameterName = "BIAS_IN_1",
                 SymbolName = "__bias_in_1",
                 ElementName = "",
+                DataLength = 4,
+                DataValueType = Datatype.Float,
                 Type = ParameterValueType.Float
             });
 
@@ -263,6 +265,8 @@ namespace Welbetor.IA.FlowNavigator.FF.DYF
                 ParameterName = "AR_CONFIG_OSTRING32",
                 SymbolName = "ar_config_ostring32",
                 ElementName = "",
+                DataLength = 32,
+                DataValueType = Datatype.VisibleString,
                 Type = ParameterValueType.PackedAsciiString
             });
             
