@@ -70,8 +70,8 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF
 
             if (requestMessages != null && requestMessages.Count > 0)
             {
-                // The delegate is kept in a field because EndSendMessages must call EndInvoke on
-                // the same delegate instance that started the call.
+                // The delegate is kept in a field. EndSendMessages calls EndInvoke on the
+                // delegate instance that started the call, read from its result.
                 this.funcResult =
                 () =>
                 {
@@ -116,7 +116,7 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF
             {
                 // Any exception from the worker surfaces here, and the caller then gets null
                 // instead of a partial list.
-                dtmResponseMessages = this.funcResult.EndInvoke(asyncResult);
+                dtmResponseMessages = ((Func<FdtList<DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
             }
             catch (Exception ex)
             { }
