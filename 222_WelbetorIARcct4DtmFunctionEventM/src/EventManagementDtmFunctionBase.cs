@@ -70,8 +70,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.EventManagement
             // EndSendMessages then answers with a null result.
             if (requestMessages != null && requestMessages.Count > 0)
             {
-                // The delegate is stored in a field because EndSendMessages must call EndInvoke on
-                // the same delegate; a second Begin call before the first End replaces it.
+                // The delegate is stored in a field. EndSendMessages calls EndInvoke on the
+                // delegate that started each result, so a second Begin call does not affect it.
                 this.funcResult = () =>
                 {
                     // Requests run in order on a pool thread, and each must be an
@@ -120,7 +120,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.EventManagement
             if (asyncResult != null)
             {
                 // Blocks until the background loop finishes and rethrows any exception it raised.
-                result = this.funcResult.EndInvoke(asyncResult);
+                result = ((Func<FdtList<DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
             }
 
             return result;
