@@ -143,9 +143,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
 
             if (asyncResult != null)
             {
-                // Completes the delegate set by the latest Begin call, so Begin/End pairs must not
+                // Completes the delegate that started this result, so Begin/End pairs may
                 // overlap. A null result returns null.
-                result = funcResult.EndInvoke(asyncResult);
+                result = ((Func<FdtList<DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
             }
 
             return result;
