@@ -156,9 +156,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
 
             if (asyncResult != null)
             {
-                // Ends the delegate stored by the latest Begin call, so Begin/End pairs must not
-                // interleave. A null result returns null.
-                result = funcResult.EndInvoke(asyncResult);
+                // Ends the delegate that started this result, so Begin/End pairs may interleave.
+                // A null result returns null.
+                result = ((Func<FdtList<DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
             }
 
             return result;
