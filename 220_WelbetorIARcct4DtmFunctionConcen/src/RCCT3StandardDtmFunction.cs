@@ -154,10 +154,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
 
             if (asyncResult != null)
             {
-                // EndInvoke runs on the delegate from the latest BeginSendMessages. Each End call
-                // must therefore pair with the most recent Begin. A null result returns null,
-                // matching an empty batch.
-                result = funcResult.EndInvoke(asyncResult);
+                // EndInvoke runs on the delegate that started this result, so an End call need
+                // not pair with the most recent Begin. A null result returns null, matching an
+                // empty batch.
+                result = ((Func<FdtList<DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
             }
 
             return result;
