@@ -153,9 +153,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
 
             if (asyncResult != null)
             {
-                // Uses the delegate from the most recent Begin call, so each End must match the
+                // Uses the delegate that started this result, so an End need not match the
                 // latest Begin. A null result returns null.
-                result = funcResult.EndInvoke(asyncResult);
+                result = ((Func<FdtList<DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
             }
 
             return result;
