@@ -27,8 +27,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
         /// </summary>
         protected IFunctionAdaptor functionAdaptor;
         /// <summary>
-        /// Holds the delegate of the most recent BeginSendMessages call for EndInvoke. An
-        /// overlapping call replaces it.
+        /// Holds the delegate of the most recent BeginSendMessages call. An overlapping call
+        /// replaces it; EndSendMessages ends each result on the delegate that started it.
         /// </summary>
         protected Func<FdtList<DtmResponseMessage>> funcResult;
         #endregion
@@ -109,9 +109,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
 
             if (asyncResult != null)
             {
-                // This blocks until done and rethrows any processing exception. The asyncResult
-                // must come from this instance's current funcResult.
-                result = funcResult.EndInvoke(asyncResult);
+                // This blocks until done and rethrows any processing exception. The result is
+                // ended on the delegate that started it.
+                result = ((Func<FdtList<DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
             }
 
             return result;
