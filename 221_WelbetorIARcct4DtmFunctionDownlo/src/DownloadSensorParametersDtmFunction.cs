@@ -27,8 +27,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
         /// </summary>
         protected IFunctionAdaptor functionAdaptor;
         /// <summary>
-        /// Holds the delegate of the most recent BeginSendMessages call, so EndSendMessages can
-        /// call EndInvoke on it. A second BeginSendMessages before the first has ended replaces it.
+        /// Holds the delegate of the most recent BeginSendMessages call. A second
+        /// BeginSendMessages before the first has ended replaces it.
         /// </summary>
         protected Func<FdtList<DtmResponseMessage>> funcResult;
         #endregion
@@ -118,8 +118,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
             if (asyncResult != null)
             {
                 // EndInvoke blocks until processing finishes and rethrows any exception raised in
-                // the handler loop. It has to be given the result of this same funcResult.
-                result = funcResult.EndInvoke(asyncResult);
+                // the handler loop. It runs on the delegate that started the result.
+                result = ((Func<FdtList<DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
             }
 
             return result;
