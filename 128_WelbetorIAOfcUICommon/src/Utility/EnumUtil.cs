@@ -52,8 +52,13 @@ namespace Welbetor.IA.Ofc.UI.Common.Utility
             }
             string result = currentEnum.ToString();
             // Looks up the field by the value's name, so a value with no named constant (such as a
-            // combined flag or an undefined number) yields a null field and this line throws.
-            var attribute = currentEnum.GetType().GetField(currentEnum.ToString()).GetCustomAttributes(
+            // combined flag or an undefined number) yields a null field and its text is returned.
+            var field = currentEnum.GetType().GetField(currentEnum.ToString());
+            if (field == null)
+            {
+                return result;
+            }
+            var attribute = field.GetCustomAttributes(
                 typeof(YDisplayAttribute), false).FirstOrDefault() as YDisplayAttribute;
             if (attribute != null)
             {
