@@ -53,9 +53,15 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Common.Utility
             }
 
             string result = currentEnum.ToString();
-            // GetField on ToString() fails for combined flag values or undefined numbers, because
-            // no field has that name, and the call then throws a NullReferenceException.
-            var enumDescription = currentEnum.GetType().GetField(currentEnum.ToString()).GetCustomAttributes(typeof(YDisplayAttribute), false).FirstOrDefault() as YDisplayAttribute;
+            // GetField on ToString() finds no field for combined flag values or undefined numbers,
+            // because no field has that name, and their text is then returned as it is.
+            var field = currentEnum.GetType().GetField(currentEnum.ToString());
+            if (field == null)
+            {
+                return result;
+            }
+
+            var enumDescription = field.GetCustomAttributes(typeof(YDisplayAttribute), false).FirstOrDefault() as YDisplayAttribute;
             if (enumDescription != null)
             {
                 if (isInvariantCulture)
