@@ -18,9 +18,12 @@ namespace Welbetor.IA.DRS.Datatypes.DataTypes
         {
             Type type = value.GetType();
             // A value that matches no single named field, such as a combined flag value or an
-            // undefined number, leaves fieldinfo null and the next line throws
-            // NullReferenceException.
+            // undefined number, leaves fieldinfo null, and its text is returned as it is.
             FieldInfo fieldinfo = type.GetField(value.ToString());
+            if (fieldinfo == null)
+            {
+                return value.ToString();
+            }
             DescriptionAttribute[] descs = (DescriptionAttribute[])fieldinfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (descs != null && descs.Length > 0)
             {
