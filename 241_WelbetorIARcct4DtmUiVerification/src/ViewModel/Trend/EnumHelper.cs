@@ -12,6 +12,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
         public static string GetDisplayName(this Enum value)
         {
             FieldInfo fieldInfo = value.GetType().GetField(value.ToString());
+            if (fieldInfo == null)
+                return value.ToString();
      
             DescriptionAttribute[] attributes = (DescriptionAttribute[])fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
      
