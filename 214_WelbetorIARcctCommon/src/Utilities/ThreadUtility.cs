@@ -28,9 +28,15 @@ namespace Welbetor.IA.Rcct.Common.Utilities
 
             new System.Action(() =>
             {
-                if (waitMethod != null)
-                    waitMethod.DynamicInvoke();
-                frame.Continue = false;
+                try
+                {
+                    if (waitMethod != null)
+                        waitMethod.DynamicInvoke();
+                }
+                finally
+                {
+                    frame.Continue = false;
+                }
             }).BeginInvoke(null, null);
 
             Dispatcher.PushFrame(frame);
