@@ -24,14 +24,18 @@ namespace Welbetor.IA.Dtm.DRS.UI
             // Execute  dispatcher operation
             var action = new Action(() =>
             {
-                if (waitMethod != null)
+                try
                 {
-                    waitMethod.DynamicInvoke();
+                    if (waitMethod != null)
+                    {
+                        waitMethod.DynamicInvoke();
+                    }
                 }
-
-                // Ends the nested loop; if waitMethod throws, this line is skipped and PushFrame
-                // does not return.
-                frame.Continue = false;
+                finally
+                {
+                    // Ends the nested loop, even when waitMethod throws, so PushFrame returns.
+                    frame.Continue = false;
+                }
             });
 
             action.BeginInvoke(null, null);
