@@ -21,14 +21,19 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Common.Utility
             // directly.
             new Action(() =>
             {
-                if (waitMethod != null)
+                try
                 {
-                    waitMethod.DynamicInvoke();
+                    if (waitMethod != null)
+                    {
+                        waitMethod.DynamicInvoke();
+                    }
                 }
-
-                // Ending the frame lets PushFrame return after waitMethod finishes, and in the
-                // meantime the UI keeps pumping messages.
-                frame.Continue = false;
+                finally
+                {
+                    // Ending the frame lets PushFrame return after waitMethod finishes, even when
+                    // it throws, and in the meantime the UI keeps pumping messages.
+                    frame.Continue = false;
+                }
             }).BeginInvoke(null, null);
             // This blocks the caller but keeps pumping messages until Continue is set to false.
             Dispatcher.PushFrame(frame);
