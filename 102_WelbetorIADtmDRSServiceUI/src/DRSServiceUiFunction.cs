@@ -238,11 +238,19 @@ namespace Welbetor.IA.Dtm.DRS.Service.UI
                     {
                         responseMessages = uiFunctionComponent.DtmUiMessaging.EndSendMessages(result);
                     }
-                    catch (Exception ex) { }
+                    catch (Exception ex)
+                    {
+                        if (callback != null)
+                        {
+                            callback(null);
+                        }
 
-                    // The caller's callback travels as the async state. It is not invoked at all
-                    // if sending fails or no responses come back, so callers must not wait on it
-                    // indefinitely.
+                        return;
+                    }
+
+                    // The caller's callback travels as the async state. It gets null if sending
+                    // fails and is not invoked at all if no responses come back, so callers must
+                    // not wait on it indefinitely.
                     if (responseMessages != null && responseMessages.Count > 0)
                     {
                         List<Welbetor.IA.AdvanceFunction.UI.DataTypes.AdvanceFunctionResponseMessage> responses = new List<Welbetor.IA.AdvanceFunction.UI.DataTypes.AdvanceFunctionResponseMessage>();
