@@ -323,14 +323,19 @@ namespace Welbetor.IA.Dtm.DRS.UI
                 this.uiFunctionComponent.DtmUiMessaging.BeginSendMessages(requestMessages, null, (result) =>
                    {
                        FdtList<DtmResponseMessage> responseMessages = null;
-                       // A failed send leaves responseMessages null; the caller's callback is then
-                       // never invoked, so callers must not wait on it without a timeout.
+                       // A failed send answers the caller's callback with null.
                        try
                        {
                            responseMessages = this.uiFunctionComponent.DtmUiMessaging.EndSendMessages(result);
                        }
                        catch (Exception)
                        {
+                           if (callback != null)
+                           {
+                               callback(null);
+                           }
+
+                           return;
                        }
 
                        // An empty response list also skips the callback.
