@@ -120,7 +120,7 @@ namespace Welbetor.Dtm.QualeNor._371b03.CondensedStatusConfig
 
             preReadVariableList.Add("disp_flowrate_unit", "PV_user_unit_array");
             preReadVariableList.Add("disp_flowrate_per_unit", "%");
-            preReadVariableList.Add("velocity_unit", "'Vel_user_unit_array");
+            preReadVariableList.Add("velocity_unit", "Vel_user_unit_array");
             preReadVariableList.Add("volume_flow_unit", "Vol_user_unit_array");
             preReadVariableList.Add("mass_flow_unit", "Mass_user_unit_array");
             preReadVariableList.Add("totalizer1_unit", "Total_1_unit");
