@@ -228,12 +228,12 @@ namespace Welbetor.IA.AdvFunc.FF
 
             string hexNumber = string.Empty;
 
-            // Reads from index 0 and ignores counter. More than 4 bytes, or a value of 0x80000000
+            // Reads from index counter. More than 4 bytes, or a value of 0x80000000
             // and above, overflows Int32, and Convert.ToInt32 then throws or wraps. A dataLen of 0
             // gives an empty string, which makes Convert throw.
             for (int i = 0; i < dataLen; i++)
             {
-                hexNumber = hexNumber + string.Format("{0:x2}", data[i]);
+                hexNumber = hexNumber + string.Format("{0:x2}", data[counter + i]);
             }
 
             IntValue intValue = new IntValue
