@@ -404,7 +404,7 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.Ui.FcwUiFunction
             this.uiFunctionComponent.DtmUiMessaging.BeginSendMessages(dtmRequestList, null, asyncResult =>
             {
                 // Any failure in EndSendMessages leaves this null, and then the caller's callback
-                // is never invoked.
+                // is invoked with null on the view's dispatcher.
                 FdtList<DtmResponseMessage> dtmResponse = null;
                 try
                 {
@@ -414,6 +414,7 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.Ui.FcwUiFunction
                 catch(Exception)
                 {
                     // No response
+                    this.fcwContainerViewModel.ContentControlView.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() => (asyncResult.AsyncState as Action<List<FcwResponseMessage>>)?.Invoke(null)));
                 }
                 FcwDtmResponseMessage fcwDtmRes;
                 FcwResponseMessage fcwRes;
