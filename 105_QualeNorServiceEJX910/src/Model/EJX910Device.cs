@@ -48,11 +48,11 @@ namespace QualeNor.Service.EJX910.Model
             short[] arrayLength = new short[1];
             arrayLength[0] = 1;
 
-            // The current TARGET is read outside the lock and is the value restored later.
-            bool ret = CommInterface.CommExReadFF("STB", "MODE_BLK", "TARGET", ref mode, ref arrayLength) >= 0;
-
+            bool ret;
             lock (lockObject)
             {
+                // The current TARGET is read inside the lock and is the value restored later.
+                ret = CommInterface.CommExReadFF("STB", "MODE_BLK", "TARGET", ref mode, ref arrayLength) >= 0;
                 InitCounter++;
 
                 // Only the first successful caller switches the mode and saves the original; later
@@ -106,28 +106,28 @@ namespace QualeNor.Service.EJX910.Model
                     }
                     ModeChanged = false;
                 }
-            }
 
-            if (reset)
-            {
-                byte[] buf = new byte[2];
-
-                uint dev = 0x0;
-                DataUtility.CopyToByteArrayLocal(ref buf, dev, 2, 0);
-                // The same zeroed buffer clears both test registers before the saved mode is
-                // written back.
-                bool ret = (CommInterface.CommExWriteFF("STB", "TEST_KEY1", "1", buf, 2) >= 0);
-
-                ret &= (CommInterface.CommExWriteFF("STB", "TEST_1", string.Empty, buf, 2) >= 0);
-
-
-                ret &= (CommInterface.CommExWriteFF("STB", "MODE_BLK", "TARGET", mode, 1) >= 0);
-
-                // The three writes are all attempted even if one fails; any failure throws after
-                // the last.
-                if (!ret)
+                if (reset)
                 {
-                    throw new DeviceException(Strings.Error_FailedToResetFactoryMode);
+                    byte[] buf = new byte[2];
+
+                    uint dev = 0x0;
+                    DataUtility.CopyToByteArrayLocal(ref buf, dev, 2, 0);
+                    // The same zeroed buffer clears both test registers before the saved mode is
+                    // written back.
+                    bool ret = (CommInterface.CommExWriteFF("STB", "TEST_KEY1", "1", buf, 2) >= 0);
+
+                    ret &= (CommInterface.CommExWriteFF("STB", "TEST_1", string.Empty, buf, 2) >= 0);
+
+
+                    ret &= (CommInterface.CommExWriteFF("STB", "MODE_BLK", "TARGET", mode, 1) >= 0);
+
+                    // The three writes are all attempted even if one fails; any failure throws
+                    // after the last.
+                    if (!ret)
+                    {
+                        throw new DeviceException(Strings.Error_FailedToResetFactoryMode);
+                    }
                 }
             }
 
