@@ -14,6 +14,7 @@ using Welbetor.IA.Dyf.Fcw.MessageHandlers.ActionHandler;
 using Welbetor.IA.Dyf.Fcw.MessageHandlers.FluidSetupHandler;
 using Welbetor.IA.Dyf.Fcw.MessageHandlers.NaturalGasSetupHandler;
 using Welbetor.IA.Dyf.Fcw.MessageHandlers.OperatingRangeSetupHandler;
+using Welbetor.IA.Dyf.Fcw.MessageHandlers.PhysicalPropertySetupHandler;
 using Xunit;
 
 namespace Welbetor.Tests
@@ -206,6 +207,38 @@ namespace Welbetor.Tests
             Assert.Equal(DegC, back.BaseTemperatureData.SelectedUnit.Index);
             Assert.Equal(Bar, back.BasePressureData.SelectedUnit.Index);
             Assert.Equal(0.98, back.Deviation);
+        }
+
+        [Fact]
+        public void ADensityTableSavedInGramsPerCubicCentimetreIsStoredInKilogramsPerCubicMetre()
+        {
+            DeviceUnits(DegC);
+            SetFluid(CustomGas("Biogas", 0, DegC, 101.325, KPa, 1.2, 1.0));
+            new SetOperatingRangeInfoHandler(calc, null).ProcessDtmMessage(new SetOperatingRangeInfoRequestMessage(new FluidOperatingRangeInfo
+            {
+                FluidCat = (int)CategoryType.GasCustomDataTable,
+                MinimumPressure = 100,
+                Pressure = new FluidStaticPressureDataValue(500, FluidStaticPressureUnits.KPaGauge),
+                AtmosphericPressure = new AtmosphericPressureDataValue { Value = 101.325, Unit = AtmosphericPressureUnits.Kpa },
+                MinimumTemperature = 20,
+                Temperature = new TemperatureDataValue(80, TemperatureUnits.DegreeCelsius),
+                ReferencePressure = new AtmosphericPressureDataValue { Value = 101.325, Unit = AtmosphericPressureUnits.Kpa },
+                ReferenceTemperature = new TemperatureDataValue(0, TemperatureUnits.DegreeCelsius),
+            }));
+            var kgPerM3 = calc.GetPhysicalPropertySetupInfo().UI_DensStandard.ToList();
+            var setup = ((GetFluidPhysicalPropertyInitInfoResponseMessage)new GetFluidPhysicalPropertyInitInfoHandler(calc, null)
+                .ProcessDtmMessage(new GetFluidPhysicalPropertyInitInfoRequestMessage())).FluidPhysicalPropertySetupInitInfo;
+
+            // The user shows the table in g/cm3: 1.2 kg/m3 reads 0.0012.
+            setup.FluidDensityInitInfo.DisplayDensityUnit = DensityUnits.gCc;
+            foreach (var item in setup.FluidDensityInitInfo.FluidDensityInfoCollection)
+                item.Density.Value /= 1000;
+            new SetPhysicalPropertySetupInfoHandler(calc, null).ProcessDtmMessage(new SetPhysicalPropertySetupInfoRequestMessage(setup, 1033));
+
+            var stored = calc.GetPhysicalPropertySetupInfo().UI_DensStandard;
+            Assert.Equal(kgPerM3.Count, setup.FluidDensityInitInfo.FluidDensityInfoCollection.Count);
+            for (int i = 0; i < kgPerM3.Count; i++)
+                Near(kgPerM3[i], stored[i]);
         }
 
         // ---- rules and error paths ----
