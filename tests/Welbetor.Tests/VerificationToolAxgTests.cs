@@ -12,7 +12,7 @@ namespace Welbetor.Tests
     /// verification tool's catalogue (114's VerificationToolVariables). Part 114: a verification
     /// result travels to the DTM's dataset as serialized bytes and is restored from them.
     /// (VerificationResultsAccess itself needs a FunctionContext, whose WPF members do not load
-    /// under Mono.)
+    /// under Mono.) Part 010: the simulate file of the AXG function's simulate mode.
     /// </summary>
     public class VerificationToolAxgTests
     {
@@ -107,6 +107,30 @@ namespace Welbetor.Tests
             Assert.Null(VerificationToolResult.DesericalizeToNewVerificationResult(null));
             Assert.False(VerificationToolResult.DesericalizeVerificationResult(new byte[] { 1, 2, 3, 4, 5 }));
             Assert.Same(shared, VerificationToolResult.Instance);
+        }
+
+        // ---- 010 ----
+
+        private static string SimulateFile(string span, string mode)
+        {
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "axgsim_" + Guid.NewGuid().ToString("N") + ".xml");
+            System.IO.File.WriteAllText(path, "<root><DeviceInfo OnlineState=\"true\" />" +
+                "<Parameters><Parameter Name=\"Calorie Span\" ValueType=\"Float\" DataByteLenth=\"4\" Value=\"" + span + "\" /></Parameters>" +
+                "<DatasetParameters IsValid=\"true\"><Parameter Name=\"Test_mode\" ValueType=\"ByteArray\" Value=\"" + mode + "\" /></DatasetParameters></root>");
+            return path;
+        }
+
+        [Fact]
+        public void ASecondSimulateFileReplacesTheValuesOfTheFirst()
+        {
+            var simulator = Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Simulator.DtmFunctionSimulator.Instance;
+            simulator.LoadSpecificSimulateFile(SimulateFile("1.5", "0001"));
+            simulator.LoadSpecificSimulateFile(SimulateFile("2.5", "0002"));
+
+            Assert.Equal(BitConverter.GetBytes(2.5f), Assert.IsType<BinaryByteArrayValue>(simulator.GetParameterValue("Calorie Span")).Value);
+            DataValue mode;
+            Assert.True(simulator.LoadParemeterFromDataset("Test_mode", out mode));
+            Assert.Equal(new byte[] { 0, 2 }, Assert.IsType<BinaryByteArrayValue>(mode).Value);
         }
     }
 }
