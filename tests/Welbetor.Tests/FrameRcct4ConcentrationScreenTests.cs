@@ -41,5 +41,16 @@ namespace Welbetor.Tests
                 "fit: Input\nsets: ; chosen: none\ndownload: not offered\nmessage: AtleastMinForTemp\n", output);
             Assert.Contains("read: set 2 has coefficients: False", output);
         }
+
+        [Fact]
+        public void AdvancedScreenDownloadsTheFilledColumnsCoefficientsAfterABlankFirstColumn()
+        {
+            var output = FdtFrame.Program.Run("rcct4advancedconcentrationscreen", "QualeNor 375D", "2", "Brine", "BlankHeader", "/", "20", "1000:0", "1050:12", "1100:22", "1150:30",
+                "/", "40", "995:0", "1045:12", "1095:22", "1145:30", "MeasurementSelect=2");
+            Assert.Contains("message: Download of parameters successful\n", output);
+            Assert.Contains("device CONC_CALC_ADV_param_temp1_set2 = 20\ndevice CONC_CALC_ADV_param_a1_set2 = -400\n", output);
+            Assert.Contains("device CONC_CALC_ADV_param_temp2_set2 = 40\n", output);
+            Assert.Contains("device CONC_CALC_ADV_param_d2_set2 = -654.71\n", output);
+        }
     }
 }
