@@ -52,5 +52,15 @@ namespace Welbetor.Tests
             Assert.Contains("device CONC_CALC_ADV_param_temp2_set2 = 40\n", output);
             Assert.Contains("device CONC_CALC_ADV_param_d2_set2 = -654.71\n", output);
         }
+
+        [Fact]
+        public void AdvancedScreenTakesATemperatureColumnAbove127DegC()
+        {
+            // The label's range is -273.15 to 400 degC; 130 degC is inside it.
+            var output = FdtFrame.Program.Run("rcct4advancedconcentrationscreen", "QualeNor 375D", "2", "Brine", "20", "1000:0", "1050:12", "1100:22", "1150:30",
+                "/", "130", "995:0", "1045:12", "1095:22", "1145:30", "MeasurementSelect=2");
+            Assert.DoesNotContain("ContainsDataError", output);
+            Assert.Contains("; 130 degC A -400.0000, B 1056.0000, C 0.0000, D -654.7100\n", output);
+        }
     }
 }
