@@ -48,6 +48,16 @@ namespace Welbetor.Tests
             Assert.Null(command.ParseResponseData(new FloatValue(1f)));
         }
 
+        [Fact]
+        public void Command232GivesTheFieldOnlyForAReplyWithoutAnErrorCode()
+        {
+            // Command 232's reply is the response code, one more byte, then the data.
+            var command = new DrsService.Hart232ReadCommand(0, 2);
+
+            Assert.Equal(new byte[] { 1, 2 }, Bytes(command.ParseResponseData(new BinaryByteArrayValue(new byte[] { 0, 0x40, 1, 2, 3 }))));
+            Assert.Null(command.ParseResponseData(new BinaryByteArrayValue(new byte[] { 5, 0x40, 1, 2, 3 })));
+        }
+
         // ---- 185 ----
 
         [Fact]
