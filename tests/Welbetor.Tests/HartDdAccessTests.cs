@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -149,6 +150,29 @@ namespace Welbetor.Tests
             byte[] packed = PackedAscii.Pack(Encoding.ASCII.GetBytes("ABCD"));
             Assert.Equal(new byte[] { 0x04, 0x20, 0xC4 }, packed);
             Assert.Equal("ABCD", Encoding.ASCII.GetString(PackedAscii.UnPack(packed)));
+        }
+
+        [Fact]
+        public void SiDictionaryTranslatesATextStoredWithItsEnglishPrefix()
+        {
+            // A .dct entry gives each text with its language prefix, one quoted string a line.
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string nsi = Path.Combine(dir, "nsi"), si = Path.Combine(dir, "si");
+            Directory.CreateDirectory(nsi);
+            Directory.CreateDirectory(si);
+            try
+            {
+                File.WriteAllText(Path.Combine(nsi, "standard.dct"), "[4,32] pressure_unit\n    \"|en|inH2O\"\n");
+                File.WriteAllText(Path.Combine(si, "standard.dct"), "[4,32] pressure_unit\n    \"|en|kPa\"\n");
+                var manager = new HartDragonXManager();
+                manager.SetTranslater(nsi, si, DictionaryType.SI);
+
+                Assert.Equal("kPa", manager.Translate("inH2O"));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
 
         // ---- rules and error paths ----
