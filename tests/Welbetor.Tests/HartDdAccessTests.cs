@@ -202,6 +202,17 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void DragonXSourceDoesNotOpenADdWithoutTheTagItem()
+        {
+            var dd = new YddsHDd();
+            dd.AddItem(CollectionId, "device_collection", (uint)ItemType.COLLECTION, 0);
+            string path = "/dd/" + Guid.NewGuid().ToString("N") + "/3760.fm8";
+            YddsH.DdFiles[path] = dd;
+
+            Assert.False(new UseHartMangedManager(new HartDragonXManager(), path, 0x37, 0x3760, 1, 0).Open());
+        }
+
+        [Fact]
         public void UnknownItemIdGivesNoItemAndAnItemTypeWithoutClassGivesUnknown()
         {
             var manager = OpenDevice(NewDd());
