@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Welbetor.IA.Fcw.Datatypes.Data;
+using Welbetor.IA.Fcw.Datatypes.Units;
+using Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup;
+using Xunit;
+
+namespace Welbetor.Tests
+{
+    /// <summary>
+    /// Part 061 (FCW wizard UI), the density table of the fluid physical property page: a unit change converts the
+    /// rows from the table's base values, whose pressures are in kPa absolute.
+    /// </summary>
+    public class FcwFluidPhysicalPropertyTests
+    {
+        [Fact]
+        public void PressuresStayRightWhenTheDensityUnitChangesBetweenTwoPressureUnits()
+        {
+            var row = New<FluidPhysicalSetupDensityItemModel>();
+            row.Pressure = new FluidStaticPressureDataValue(200, FluidStaticPressureUnits.KPaAbsolute);
+            row.Temperature = new TemperatureDataValue(300, TemperatureUnits.Kelvin);
+            row.Density = new DensityDataValue(1000, DensityUnits.KilogramsPerCubicMeter);
+            row.DensityTemp = 1000;
+            row.StandardTemperature = 300;
+            var info = New<DensityItemCollectionInitInfo>(new List<FluidPhysicalSetupDensityItemModel> { row }, new AtmosphericPressureDataValue());
+            info.DensityUnit = DensityUnits.KilogramsPerCubicMeter;
+            info.TemperatureUnit = TemperatureUnits.Kelvin;
+            info.FluidStaticPressureUnit = FluidStaticPressureUnits.KPaAbsolute;
+            var table = New<FluidPhysicalSetupDensityItemCollectionModel>(info);
+
+            table.FluidStaticPressureUnit = FluidStaticPressureUnits.PsiAbsolute;
+            table.DensityUnit = DensityUnits.PoundsPerCubicFeet;
+            table.FluidStaticPressureUnit = FluidStaticPressureUnits.BarAbsolute;
+
+            Assert.Equal(2.0, table.Items[0].Pressure.Value, 6);
+        }
+
+        private static T New<T>(params object[] args)
+        {
+            return (T)Activator.CreateInstance(typeof(T), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+        }
+    }
+}
