@@ -40,6 +40,7 @@ namespace Welbetor.Tests
         [InlineData("diag_period", "DIAG_PERIOD", "", "600", new byte[] { 0x02, 0x58 })]
         [InlineData("diag_lim_fdpmax", "DIAG_LIM", "1", "1.5", new byte[] { 0x3F, 0xC0, 0x00, 0x00 })]
         [InlineData("comp_flag", "COMP_FLAG", "", "OFF", new byte[] { 0x01 })]
+        [InlineData("value_time", "VALUE_TIME", "", "1972-01-01 00:00:01", new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x7D, 0x00 })] // 32000 units of 1/32 ms
         public void AnEditedValueIsWrittenToItsStbParameterMostSignificantByteFirst(
             string name, string parameter, string element, string display, byte[] expected)
         {
