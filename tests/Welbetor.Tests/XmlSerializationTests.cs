@@ -88,6 +88,15 @@ namespace Welbetor.Tests
             Assert.Equal("a<b", ((XCData)written.Elements("Parameter").Last().FirstNode).Value);
         }
 
+        [Fact]
+        public void AnUnsetStringAttributeIsLeftOutWhenSerializing()
+        {
+            var written = (XElement)new TestDevice().Serialize();
+
+            Assert.Equal("Device", written.Name.LocalName);
+            Assert.Null(written.Attribute("tag"));
+        }
+
         [Theory]
         [InlineData("<Device tag=\"x\">loose text</Device>")]                 // only CDATA may carry text
         [InlineData("<Device tag=\"x\"><Unknown /></Device>")]                // tag not allowed here
