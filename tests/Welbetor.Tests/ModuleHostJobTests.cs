@@ -171,6 +171,30 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void DeviceStatusTakesTheNe107CaptionsOfTheShownBitsWhenTheAlarmDisplayChangesWithNormalEntriesHidden()
+        {
+            var job = Run<FilteredDeviceStatusJob>("21 alarm_display=0");
+            Assert.Equal(new[] { "F: status 1 bit 0 (failure)  <- active error", "S: status 1 bit 5 (out of specification)  <- active warning" },
+                job.Result.Where(line => line.Contains("<- active")).Select(line => line.Trim()).ToArray());
+        }
+
+        /// <summary>
+        /// The device status job with the normal entries hidden (Normal unchecked in CheckErrorWarning), then the alarm
+        /// display switched to 1 by the host.
+        /// </summary>
+        private class FilteredDeviceStatusJob : DeviceStatusJob
+        {
+            public override void Start()
+            {
+                object status = Field(Field(this, "page"), "deviceStatus1");
+                Type flags = status.GetType().Assembly.GetType("ElteNex.CheckErrorWarningEventArgs");
+                Call(status, "onFilterFlagChanged", null, Activator.CreateInstance(flags, false, true));
+                Manager.SetValue("alarm_display", (byte)1);
+                base.Start();
+            }
+        }
+
+        [Fact]
         public void ParameterListWritesThroughTheWriteMenuAndShowsTheNewValue()
         {
             var job = Run<ParListJob>("3.75");
