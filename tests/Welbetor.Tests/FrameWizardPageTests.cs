@@ -8,6 +8,10 @@ using Welbetor.IA.Fcw.Datatypes.NaturalGasSetup;
 using Welbetor.IA.Fcw.Interfaces;
 using Welbetor.IA.Fcw.UI.NaturalGasSetup;
 using Xunit;
+using Dyf = Welbetor.IA.Dyf.Fcw.Datatypes;
+using DyfFcw = Welbetor.IA.Dyf.Fcw.Interfaces;
+using DyfPage = Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup.FluidPhysicalPropertyViewModel;
+using DyfUnits = Welbetor.IA.Dyf.Fcw.Datatypes.Units;
 
 namespace Welbetor.Tests
 {
@@ -105,6 +109,123 @@ namespace Welbetor.Tests
                 "DIPPR data: id 1, name \"Methane\", temperature 250 to 320 K, pressure 11700 to 5000000\n" +
                 "maximum temperature typed below the minimum: MinTempGreaterThanMaxTempError\n",
                 FdtFrame.Program.Run("dyfoperatingrange", "QualeNor 375D", "Methane", "250", "320", "11700", "5000000", "0.717", "100", "500", "20", "80"));
+        }
+
+        /// <summary>The DYF wizard's context and agent: the page's request gets Answer's reply, or its exception at EndProcessMessage.</summary>
+        private sealed class DyfWizard : DyfFcw.IFcwContext, DyfFcw.IUiDataAccessProxyAgent
+        {
+            public Func<Dyf.Messages.FcwRequestMessage, Dyf.Messages.FcwResponseMessage> Answer;
+
+            public int CultureID => 1033;
+            public DyfFcw.IUiDataAccessProxyAgent UiDataAccessProxyAgent => this;
+            public DyfFcw.IFcwUiFunction FcwUiFunction => null;
+            public string BusID => "FF";
+
+            public void SetCustomActions(IEnumerable<Dyf.Actions.FcwApplicationSpecificActionItem> customActions)
+            {
+            }
+
+            public void SetStandardActions(IEnumerable<Dyf.Actions.FcwStandardActionItem> standardActions)
+            {
+            }
+
+            public IAsyncResult BeginProcessMessage(IEnumerable<Dyf.Messages.FcwRequestMessage> requests, AsyncCallback callback, object asyncState)
+            {
+                var answer = new System.Threading.Tasks.TaskCompletionSource<IEnumerable<Dyf.Messages.FcwResponseMessage>>(asyncState);
+                try
+                {
+                    answer.SetResult(new[] { Answer(System.Linq.Enumerable.First(requests)) });
+                }
+                catch (Exception e)
+                {
+                    answer.SetException(e);
+                }
+                callback(answer.Task);
+                return answer.Task;
+            }
+
+            public IEnumerable<Dyf.Messages.FcwResponseMessage> EndProcessMessage(IAsyncResult asyncResult)
+            {
+                return ((System.Threading.Tasks.Task<IEnumerable<Dyf.Messages.FcwResponseMessage>>)asyncResult).GetAwaiter().GetResult();
+            }
+        }
+
+        /// <summary>
+        /// Opens the DYF physical property page on a liquid with one density row (300 K, 200 kPa, 1000 kg/m3) and one
+        /// viscosity row (300 K, 0.001 Pa s) shown in degC; returns the page and its result code.
+        /// </summary>
+        private static DyfPage OpenDyfPhysicalPropertyPage(out DyfFcw.WizardResultCode? code)
+        {
+            var density = new Dyf.FluidPhysicalPropertySetup.FluidDensityInitInfo
+            {
+                DisplayDensityUnit = DyfUnits.DensityUnits.KilogramsPerCubicMeter,
+                DisplayFluidStaticPressureUnit = DyfUnits.FluidStaticPressureUnits.KPaAbsolute,
+                DisplayTemperatureUnit = DyfUnits.TemperatureUnits.Kelvin,
+                StandardAtmosphericPressure = new Dyf.Data.AtmosphericPressureDataValue { Value = 101.325 },
+                ReferenceDensity = new Dyf.Data.DensityDataValue(1000, DyfUnits.DensityUnits.KilogramsPerCubicMeter),
+            };
+            var densityRows = new Dyf.FluidPhysicalPropertySetup.FluidDensityInfoCollection(DyfUnits.DensityUnits.KilogramsPerCubicMeter, DyfUnits.TemperatureUnits.Kelvin, DyfUnits.FluidStaticPressureUnits.KPaAbsolute);
+            densityRows.Add(new Dyf.FluidPhysicalPropertySetup.FluidDensityInfoItem(new Dyf.Data.FluidStaticPressureDataValue(200, DyfUnits.FluidStaticPressureUnits.KPaAbsolute),
+                new Dyf.Data.DensityDataValue(1000, DyfUnits.DensityUnits.KilogramsPerCubicMeter), new Dyf.Data.TemperatureDataValue(300, DyfUnits.TemperatureUnits.Kelvin)));
+            density.SetFluidDensityInfoCollection(densityRows);
+            var viscosity = new Dyf.FluidPhysicalPropertySetup.FluidViscosityInitInfo { ViscosityDisplayUnit = DyfUnits.ViscosityUnits.Pas, TemperatureDisplayUnit = DyfUnits.TemperatureUnits.Celsius };
+            var viscosityRows = new Dyf.FluidPhysicalPropertySetup.ViscosityItemCollection(DyfUnits.ViscosityUnits.Pas, DyfUnits.TemperatureUnits.Kelvin);
+            viscosityRows.Add(new Dyf.FluidPhysicalPropertySetup.FluidViscosityInfoItem { Temperature = new Dyf.Data.TemperatureDataValue(300, DyfUnits.TemperatureUnits.Kelvin), Viscosity = new Dyf.Data.ViscosityDataValue(0.001, DyfUnits.ViscosityUnits.Pas) });
+            viscosity.SetViscosityItemCollection(viscosityRows);
+            var info = new Dyf.FluidPhysicalPropertySetup.FluidPhysicalPropertySetupInitInfo
+            {
+                FluidType = Dyf.FluidTypeSetup.FluidType.Liquid,
+                FluidCategory = Dyf.FluidTypeSetup.CategoryType.LiquidCustomDataTable,
+                FluidDensityInitInfo = density,
+                FluidViscosityInitInfo = viscosity,
+            };
+            DyfFcw.WizardResultCode? result = null;
+            var page = new DyfPage();
+            page.OnInitializedCompleted += (s, e) => result = e.resultCode;
+            page.Initialize(new DyfWizard { Answer = r => new Dyf.Messages.GetFluidPhysicalPropertyInitInfoResponseMessage(info) });
+            code = result;
+            return page;
+        }
+
+        /// <summary>The DYF physical property page reports a failed start when its request fails, rather than leaving the wizard waiting.</summary>
+        [Fact]
+        public void DyfPhysicalPropertyPageFailsWhenItsRequestFails()
+        {
+            DyfFcw.WizardResultCode? code = null;
+            var page = new DyfPage();
+            page.OnInitializedCompleted += (s, e) => code = e.resultCode;
+            page.Initialize(new DyfWizard { Answer = r => { throw new TimeoutException(); } });
+            Assert.Equal(DyfFcw.WizardResultCode.Failed, code);
+        }
+
+        /// <summary>Viscosity temperatures shown in degC and switched back to K show their K values again (300 K, not 26.85).</summary>
+        [Fact]
+        public void DyfViscosityTemperaturesSwitchedBackToKelvinShowTheKelvinValues()
+        {
+            var page = OpenDyfPhysicalPropertyPage(out var code);
+            Assert.Equal(DyfFcw.WizardResultCode.Next, code);
+            var row = page.ViscosityViewModel.ViscosityItemCollection.ViscosityItems[0];
+            Assert.Equal(26.85, row.Temperature.Value, 6);
+
+            page.ViscosityViewModel.TemperatureDisplayUnit = DyfUnits.TemperatureUnits.Kelvin;
+
+            Assert.Equal(300, row.Temperature.Value, 6);
+            Assert.Equal(DyfUnits.TemperatureUnits.Kelvin, row.Temperature.Unit);
+        }
+
+        /// <summary>Pressures switched to psi, then the density unit, then back to kPa show their kPa values again.</summary>
+        [Fact]
+        public void DyfDensityPressuresSwitchedBackToKpaAfterADensityUnitChangeShowTheKpaValues()
+        {
+            var page = OpenDyfPhysicalPropertyPage(out _);
+            var row = page.DensityViewModel.FluidPhysicalSetupDensityCollection.Items[0];
+
+            page.DensityViewModel.FluidStaticPressureUnit = DyfUnits.FluidStaticPressureUnits.PsiAbsolute;
+            page.DensityViewModel.DensityUnit = DyfUnits.DensityUnits.PoundsPerCubicFeet;
+            page.DensityViewModel.FluidStaticPressureUnit = DyfUnits.FluidStaticPressureUnits.KPaAbsolute;
+
+            Assert.Equal(200, row.Pressure.Value, 6);
+            Assert.Equal(DyfUnits.FluidStaticPressureUnits.KPaAbsolute, row.Pressure.Unit);
         }
 
         private sealed class Wizard : IFcwContext, IUiDataAccessProxyAgent
