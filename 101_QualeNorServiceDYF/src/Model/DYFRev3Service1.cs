@@ -65,6 +65,7 @@ namespace QualeNor.Service.DYF.Model
                         this.ServiceWriteEnbale.SubParameter, ref writeEnable, ref keyLength);
             if (res < 0)
             {
+                writeEnable = null;
                 throw new VariableCommException(string.Format(Strings.Error_FailedToReadParameter,
                                                 string.Format("{0}.{1}", this.ServiceWriteEnbale.BlockTag, this.ServiceWriteEnbale.Parameter)));
             }
@@ -85,11 +86,15 @@ namespace QualeNor.Service.DYF.Model
         }
 
         /// <summary>
-        /// Writes back the saved enable bytes; needs InitServiceWriteEnable to have read them
-        /// first, otherwise writeEnable is null.
+        /// Writes back the saved enable bytes; does nothing when InitServiceWriteEnable has not
+        /// read them successfully.
         /// </summary>
         private void ResetServiceWriteEnable()
         {
+            if (this.writeEnable == null)
+            {
+                return;
+            }
             int res = CommInterface.CommExWriteFF(this.ServiceWriteEnbale.BlockTag, this.ServiceWriteEnbale.Parameter,
                         this.ServiceWriteEnbale.SubParameter, this.writeEnable, 2);
             if (res < 0)
