@@ -204,14 +204,16 @@ namespace QualeNor.Service.DYF.Model
             short[] keyLength = { 2 };
 
             // Fresh buffer so a later restore never writes back bytes from an earlier session.
-            dyfkey = new byte[2];
+            dyfkey = null;
+            byte[] readKey = new byte[2];
             int res = CommInterface.CommExReadFF(this.DYFKey.BlockTag, this.DYFKey.Parameter,
-                        this.DYFKey.SubParameter, ref dyfkey, ref keyLength);
+                        this.DYFKey.SubParameter, ref readKey, ref keyLength);
             if (res < 0)
             {
                 throw new VariableCommException(string.Format(Strings.Error_FailedToReadParameter,
                                                 string.Format("{0}.{1}", this.DYFKey.BlockTag, this.DYFKey.Parameter)));
             }
+            dyfkey = readKey;
             // Packs the 16-bit unlock value into the two bytes of keys starting at offset 0.
             DataUtility.CopyToByteArrayLocal(ref keys, 0x464D, 2, 0);
             res = CommInterface.CommExWriteFF(this.DYFKey.BlockTag, this.DYFKey.Parameter,
@@ -224,11 +226,15 @@ namespace QualeNor.Service.DYF.Model
         }
 
         /// <summary>
-        /// Writes back the bytes saved by InitDyfKey; assumes InitializeService reached the read
-        /// step, otherwise dyfkey is still null.
+        /// Writes back the bytes saved by InitDyfKey; if the read step did not succeed, dyfkey is
+        /// null and nothing is written.
         /// </summary>
         private void ResetDyfKey()
         {
+            if (this.dyfkey == null)
+            {
+                return;
+            }
             int res = CommInterface.CommExWriteFF(this.DYFKey.BlockTag, this.DYFKey.Parameter,
                         this.DYFKey.SubParameter, this.dyfkey, 2);
             if (res < 0)
