@@ -109,6 +109,7 @@ namespace DeviceDtm.Dtm
                         }
                         catch (Exception ex)
                         {
+                            dataVal = null;
                             value = "";
                         }
                         break;
@@ -235,7 +236,7 @@ namespace DeviceDtm.Dtm
                     return null;
                 case Datatype.SignedByte:
                     var sbyteValue = dataValue as Welbetor.IA.Dtm.AdvanceFunction.DataTypes.SignedByteValue;
-                    return new Byte[] { Convert.ToByte(sbyteValue.Value) };
+                    return new Byte[] { unchecked((byte)sbyteValue.Value) };
                 case Datatype.Null:
                 default:
                     return null;
@@ -257,7 +258,14 @@ namespace DeviceDtm.Dtm
             Array.Copy(bytes, 0, newBytes, 0, size);
             Array.Resize(ref newBytes, (int)alignSize);
 
-            // The top bytes are filled with zeros, so a 1- or 2-byte value is never sign-extended.
+            // The top bytes are filled from the sign bit, so a shorter value is sign-extended.
+            if ((newBytes[size - 1] & 0x80) != 0)
+            {
+                for (uint i = size; i < alignSize; i++)
+                {
+                    newBytes[i] = 0xFF;
+                }
+            }
             double value = BitConverter.ToInt32(newBytes, 0) * scale;
 
             // Convert.ToInt32 rounds half to even and throws on overflow after scaling.
