@@ -627,15 +627,24 @@ public void ReadDynamicVariables()
                 decimal pvCode = Convert.ToDecimal(((HartTransactionResponse)transactionResponse).CommunicationData.GetValue(4));
                 pvUnit = HartHelper.GetUnitString(Convert.ToInt32(pvCode));
                 pvValue = HartHelper.GetFloatValue(((HartTransactionResponse)transactionResponse).CommunicationData, 5);
-                decimal svCode = Convert.ToDecimal(((HartTransactionResponse)transactionResponse).CommunicationData.GetValue(9));
-                svUnit = HartHelper.GetUnitString(Convert.ToInt32(svCode));
-                svValue = HartHelper.GetFloatValue(((HartTransactionResponse)transactionResponse).CommunicationData, 10);
-                decimal tvCode = Convert.ToDecimal(((HartTransactionResponse)transactionResponse).CommunicationData.GetValue(14));
-                tvUnit = HartHelper.GetUnitString(Convert.ToInt32(tvCode));
-                tvValue = HartHelper.GetFloatValue(((HartTransactionResponse)transactionResponse).CommunicationData, 15);
-                decimal qvCode = Convert.ToDecimal(((HartTransactionResponse)transactionResponse).CommunicationData.GetValue(19));
-                qvUnit = HartHelper.GetUnitString(Convert.ToInt32(qvCode));
-                qvValue = HartHelper.GetFloatValue(((HartTransactionResponse)transactionResponse).CommunicationData, 20);
+                if (((HartTransactionResponse)transactionResponse).CommunicationData.Length >= 14)
+                {
+                    decimal svCode = Convert.ToDecimal(((HartTransactionResponse)transactionResponse).CommunicationData.GetValue(9));
+                    svUnit = HartHelper.GetUnitString(Convert.ToInt32(svCode));
+                    svValue = HartHelper.GetFloatValue(((HartTransactionResponse)transactionResponse).CommunicationData, 10);
+                }
+                if (((HartTransactionResponse)transactionResponse).CommunicationData.Length >= 19)
+                {
+                    decimal tvCode = Convert.ToDecimal(((HartTransactionResponse)transactionResponse).CommunicationData.GetValue(14));
+                    tvUnit = HartHelper.GetUnitString(Convert.ToInt32(tvCode));
+                    tvValue = HartHelper.GetFloatValue(((HartTransactionResponse)transactionResponse).CommunicationData, 15);
+                }
+                if (((HartTransactionResponse)transactionResponse).CommunicationData.Length >= 24)
+                {
+                    decimal qvCode = Convert.ToDecimal(((HartTransactionResponse)transactionResponse).CommunicationData.GetValue(19));
+                    qvUnit = HartHelper.GetUnitString(Convert.ToInt32(qvCode));
+                    qvValue = HartHelper.GetFloatValue(((HartTransactionResponse)transactionResponse).CommunicationData, 20);
+                }
             }
         }
 
