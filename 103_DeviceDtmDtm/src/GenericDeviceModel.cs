@@ -351,9 +351,11 @@ namespace DeviceDtm.Dtm
                     CreateDataset();
 
                     IDataSubset migratedData;
-                    // The migration key must be present. If it is absent, migratedData stays null
-                    // and the format loop below dereferences it.
-                    DtmComponent.Dataset.InstanceData.TryGetValue(DataMigrationUtility.Fdt12DataKey, out migratedData);
+                    // If the migration key is absent, the fresh empty dataset is kept.
+                    if (!DtmComponent.Dataset.InstanceData.TryGetValue(DataMigrationUtility.Fdt12DataKey, out migratedData) || migratedData == null)
+                    {
+                        break;
+                    }
 
 
                     var dtmConfigurationItem = new DtmConfiguration();
@@ -378,7 +380,12 @@ namespace DeviceDtm.Dtm
                     // Migration old data
                     byte[] data = migratedData.ReadData();
 
-                    Dataset = Migration(data);
+                    YDeviceDataset migratedDataset = Migration(data);
+                    if (migratedDataset == null)
+                    {
+                        break;
+                    }
+                    Dataset = migratedDataset;
 
                     instanceDataLoad = InstanceData as InstanceDataDummy;
                     instanceDataLoad.SetModifiedInDtm(Dataset.ModifiedInDtm);
