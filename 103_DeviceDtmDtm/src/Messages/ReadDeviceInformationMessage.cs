@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Globalization;
 using System.Runtime.Serialization;
 using Fdt.Dtm;
 using Fdt.Dtm.Infrastructure.DtmMessages;
@@ -45,8 +46,12 @@ namespace DeviceDtm.Dtm.Messages
             VendorId = vendorId;
             // Parsed as base 16, so "1A" gives 26.
             DeviceTypeIdUint = Convert.ToUInt32(DeviceTypeId, 16);
-            // DeviceRevisionUint is not set here and so stays 0 whichever revision string was
-            // passed in.
+            // Parsed as base 16 like the ids; a revision string that is not hex leaves it at 0.
+            uint deviceRevisionUint;
+            if (UInt32.TryParse(DeviceRevision, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out deviceRevisionUint))
+            {
+                DeviceRevisionUint = deviceRevisionUint;
+            }
             VendorIdUint = Convert.ToUInt32(VendorId, 16);
         }
 
