@@ -23,26 +23,34 @@ namespace DeviceDtm.Dtm.Messages
             this.QV_UNIT = dv["QV_UNIT"];
         }
         /// <summary>
-        /// Only PV carries DataMember, so under DataContract serialization the other values and
-        /// units are not transferred.
+        /// Every value and unit carries DataMember, so under DataContract serialization all of
+        /// them are transferred.
         /// </summary>
         [DataMember]
         public string PV { get; private set; }
 
+        [DataMember]
         public string SV { get; private set; }
 
+        [DataMember]
         public string TV { get; private set; }
 
+        [DataMember]
         public string QV { get; private set; }
 
+        [DataMember]
         public string LOOP_CURRENT { get; private set; }
 
+        [DataMember]
         public string PV_UNIT { get; private set; }
 
+        [DataMember]
         public string SV_UNIT { get; private set; }
 
+        [DataMember]
         public string TV_UNIT { get; private set; }
 
+        [DataMember]
         public string QV_UNIT { get; private set; }
     }
 }
