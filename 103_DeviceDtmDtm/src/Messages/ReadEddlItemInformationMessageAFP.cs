@@ -8,8 +8,9 @@ namespace DeviceDtm.Dtm.Messages
 {
     #region ReadEddlItemInformationAFP
     /// <summary>
-    /// Without a DataContract attribute here the class follows the serializer's default rules.
+    /// With the DataContract attribute here only the marked members are serialized.
     /// </summary>
+    [DataContract]
     public class ReadEddlItemInformationRequestMessageAFP : DtmRequestMessage
     {
 
