@@ -78,7 +78,15 @@ namespace DeviceDtm.Dtm
             {
                 _dlg = new MethodDialogView(this._model, this._devType, this._devRev);
                 _dlg.DisplayMessage(title, text, delayTime);
+                // Without acknowledge the dialog answers OK by itself after delayTime.
+                var timer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(delayTime) };
+                timer.Tick += (s, e) => { timer.Stop(); _dlg.DialogResult = true; };
+                if (bNoAck)
+                {
+                    timer.Start();
+                }
                 bool? res = _dlg.ShowDialog();
+                timer.Stop();
                 // Convert.ToInt32 on bool? gives 1 for true and 0 for false or null, so a closed
                 // dialog counts as 0.
                 RetVal = Convert.ToInt32(res);
