@@ -99,9 +99,9 @@ namespace DeviceDtm.Dtm
 
             foreach (FunctionItem item in dummy.FunctionItems)
             {
-                // Only disabled items are collected, and each one is assumed to be an
-                // ExecutableFunction; any other item type makes the cast throw.
-                if (!(item.Enabled))
+                // Only disabled items that are ExecutableFunction are collected; other item types
+                // are skipped.
+                if (!(item.Enabled) && item is ExecutableFunction)
                 {
                     Array.Resize(ref this.onlineFunctionsforAFP, this.onlineFunctionsforAFP.Length + 1);
                     this.onlineFunctionsforAFP[this.onlineFunctionsforAFP.Length - 1] = ((ExecutableFunction)item).FunctionId;                    
@@ -122,10 +122,10 @@ namespace DeviceDtm.Dtm
 
             if (this.functionInfo != null && this.functionInfo.FunctionItems != null)
             {
-                // Pairs every item with every online id, so an item is returned once for each
-                // online id it does not match. With online ids {3, 5} and items 3, 5 and 7, the
-                // result is 3, 5, 7, 7. With no online ids the result is empty.
-                return this.functionInfo.FunctionItems.SelectMany(item => this.onlineFunctionsforAFP, (item, id) => new { item, id }).Select(c => new { c, execFunc = c.item as ExecutableFunction }).Where(c => c.execFunc != null).Where(c => c.execFunc.FunctionId != c.c.id).Select(c => c.execFunc.FunctionId).ToArray();
+                // Returns each executable function whose id is not among the online ids. With
+                // online ids {3, 5} and items 3, 5 and 7, the result is 7. With no online ids
+                // every executable function is returned.
+                return this.functionInfo.FunctionItems.OfType<ExecutableFunction>().Where(execFunc => !this.onlineFunctionsforAFP.Contains(execFunc.FunctionId)).Select(execFunc => execFunc.FunctionId).ToArray();
             }
 
             return null;
