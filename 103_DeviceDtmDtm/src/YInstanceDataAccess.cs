@@ -255,7 +255,8 @@ namespace DeviceDtm.Dtm
                             Fdt.Datatypes.DatatypeInfo dataInfo = new Fdt.Datatypes.DatatypeInfo(Fdt.Datatypes.Datatype.TypeEnum);
                             Fdt.Datatypes.EnumInfo enumer = new Fdt.Datatypes.EnumInfo(Fdt.Datatypes.EnumType.EnumList, new Fdt.FdtList<Fdt.Datatypes.EnumEntry>(), Fdt.Datatypes.Datatype.TypeEnum);
                             // This assumes each item-information response carries an IVariable. If
-                            // it does not, variable is null here and the loop throws.
+                            // it does not, the enumerator is left with no entries.
+                            if (variable != null)
                             foreach (var enumentry in variable.enums)
                             {
                                 enumer.EnumEntries.Add(new Fdt.Datatypes.EnumEntry(enumentry.value, enumentry.desc));
