@@ -64,7 +64,7 @@ namespace DeviceDtm.Dtm
             {
                 DtmOperation dtmOperation = asyncResult as DtmOperation;
                 // A cancelled operation is not waited on, and any exceptions from the wait are
-                // swallowed.
+                // passed on to the caller.
                 if (!dtmOperation.IsCancelled)
                 {
                     dtmOperation.Wait();
@@ -72,6 +72,7 @@ namespace DeviceDtm.Dtm
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -117,6 +118,7 @@ namespace DeviceDtm.Dtm
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
