@@ -142,6 +142,13 @@ namespace DeviceDtm.Dtm
             string strVal;
             Array.Copy(bytes, 0, byteVal, 0, size);
             Array.Resize(ref byteVal, (int)roundUpOriginalSize);
+            if (size > 0 && (byteVal[size - 1] & 0x80) != 0)
+            {
+                for (UInt32 i = size; i < roundUpOriginalSize; i++)
+                {
+                    byteVal[i] = 0xFF;
+                }
+            }
             double cnv = (BitConverter.ToInt32(byteVal, 0)) * scale;
             int intValue = System.Convert.ToInt32(cnv);
             if (display.Equals(""))
