@@ -54,7 +54,7 @@ namespace Welbetor.IA.Ofc.Datatypes.Data
         /// Can be DiffValue, static pressure value or temperature.
         /// </summary>
         [DataMember]
-        public object Value { get; protected internal set; }
+        public object Value { get { return this.GetValue(); } protected internal set { this.SetValue(value); } }
 
         /// <summary>
         /// Data value type can be Diffvalue, static pressure value or temperature.
@@ -65,7 +65,7 @@ namespace Welbetor.IA.Ofc.Datatypes.Data
         /// <summary>
         /// Unit of measure for the different sensor values.
         /// </summary>
-        public object Unit { get; protected internal set; }
+        public object Unit { get { return this.GetUnit(); } protected internal set { this.SetUnit(value); } }
 
         /// <summary>
         /// Initializes a new instance of the DataValue class.

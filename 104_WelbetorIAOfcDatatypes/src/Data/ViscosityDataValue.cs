@@ -20,7 +20,6 @@ namespace Welbetor.IA.Ofc.Datatypes.Data
         public ViscosityDataValue(double value, ViscosityUnits unit)
             : base(DataValueType.Viscosity)
         {
-            // Typed properties are set directly; the base Value and Unit stay unset.
             this.Value = value;
             this.Unit = unit;
         }
