@@ -159,8 +159,8 @@ namespace QualeNor.Service.EJX910.Model.Operations
         {
             try
             {
-                // Parsed as decimal, not hex, and any parse failure just returns false.
-                localValue = Convert.ToUInt32(value);
+                // Parsed as hex and stored left-aligned like read bytes; any parse failure just returns false.
+                localValue = Convert.ToUInt32(value, 16) << ((4 - Length) * 8);
                 return true;
             }
             catch
