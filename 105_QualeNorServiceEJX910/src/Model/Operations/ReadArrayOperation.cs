@@ -44,9 +44,10 @@ namespace QualeNor.Service.EJX910.Model.Operations
             {
                 Variable vari = ArrayVariables[i];
                 byte[] bytes = new byte[vari.BytesSize];
-                // The source offset stays at 0 for every variable, so each one copies from the
-                // start of the buffer. A BytesSize above 100 throws from Array.Copy.
+                // The source offset advances past each variable, so each one copies its own
+                // slice of the buffer. A total size above 100 throws from Array.Copy.
                 Array.Copy(byteArray, defaultReadResponse, bytes, 0, vari.BytesSize);
+                defaultReadResponse += vari.BytesSize;
                 vari.OnReadResponse(bytes);
             }
             return true;
