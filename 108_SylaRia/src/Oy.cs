@@ -196,7 +196,7 @@ namespace SylaRia
 		{
 			progressBar.Value = 0;
 			DeviceReader.ResetFactoryMode();
-			if (e.Cancelled == true)
+			if (e.Cancelled == true || e.Error != null)
 			{
 				return;
 			}
