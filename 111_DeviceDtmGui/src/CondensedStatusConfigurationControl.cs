@@ -137,7 +137,7 @@ namespace DeviceDtm.Gui
                     // The offset counts in half-bytes of requestData, so an offset of 48 selects
                     // requestData from index 24 on. Take stops at the end of the list and does not
                     // throw when fewer than count bytes remain.
-                    itemRequestData = itemRequestData.Concat(requestData.Skip(startIdx / 2).Take(count)).ToArray();
+                    itemRequestData = itemRequestData.Concat(requestData.Skip(startIdx / 2).Take(count / 2)).ToArray();
 
                     CommunicationDevice(524, itemRequestData, (response, responseCode, deviceStatus, commError) =>
                     {
@@ -227,9 +227,9 @@ namespace DeviceDtm.Gui
                         break;
                 }
 
-                // This always appends requestData bytes 96 to 103 (8 bytes), so requestData needs
-                // at least 104 bytes or GetRange throws.
-                reqByteLast = reqByteLast.Concat(requestData.GetRange(96, 8)).ToArray();
+                // This appends half the last-part length in bytes from requestData index 96, so
+                // requestData needs at least 96 plus that many bytes or GetRange throws.
+                reqByteLast = reqByteLast.Concat(requestData.GetRange(96, reqByteLast[1] / 2)).ToArray();
 
                     CommunicationDevice(524, reqByteLast, ((response, responseCode, deviceStatus, commError) =>
                     {
@@ -536,7 +536,7 @@ namespace DeviceDtm.Gui
             {
                 try
                 {
-                    this.GetItemValue(variableList, (response, responseCodes, deviceStatuses, commError) =>
+                    if (!this.GetItemValue(variableList, (response, responseCodes, deviceStatuses, commError) =>
                     {
 
                         // The strings are filled only when every requested variable came back.
@@ -554,11 +554,14 @@ namespace DeviceDtm.Gui
                         }
 
                         isCallback = true;
-                    });
+                    }))
+                    {
+                        isCallback = true;
+                    }
                 }
                 catch (Exception)
                 {
-
+                    isCallback = true;
                 }
             });
 
