@@ -381,12 +381,12 @@ namespace DeviceDtm.Gui
                                {
                                    //Tree描画完了時にDummyDispを解除
                                    LoadingDummy.Visibility = Visibility.Collapsed;
-
-                                   //PC Interface Status
-                                   CreateDragonX();
                                }
 
                               ), true);
+
+                            //PC Interface Status
+                            CreateDragonX();
 
                         }
                     );
@@ -1027,11 +1027,10 @@ namespace DeviceDtm.Gui
                         {
                         }
 
-                        // If EndSendMessages throws, result stays null and First() throws here,
-                        // which ends the loop for that attempt; the operation is then only as
-                        // finished as the host reports.
-                        var response = result.First() as CreateDeviceResponseMessage;
-                        if (response.result)
+                        // If EndSendMessages throws or the response is empty or of another type,
+                        // the attempt counts as failed and the loop retries after the pause.
+                        var response = result != null ? result.FirstOrDefault() as CreateDeviceResponseMessage : null;
+                        if (response != null && response.result)
                         {
                             break;
                         }
