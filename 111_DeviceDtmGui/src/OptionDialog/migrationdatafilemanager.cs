@@ -231,11 +231,18 @@ namespace DeviceDtm.Gui.OptionDialog
             try
             {
                 // A null array from GetMigrationFiles throws here and ends with an empty result.
-                // Any failure on one file stops the scan and returns only the matches found so
-                // far.
+                // A file whose text file is missing or unreadable is skipped and the scan goes on.
                 foreach (string migFilePath in migfileary)
                 {
-                    MigrationFile mig = new MigrationFile(GetMigrationTxtFilePath(migFilePath), migFilePath);
+                    MigrationFile mig;
+                    try
+                    {
+                        mig = new MigrationFile(GetMigrationTxtFilePath(migFilePath), migFilePath);
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
                     string model = mig.DTMName;
 
                     if (IsCompatibility(devTypeId , model))
