@@ -162,7 +162,8 @@ namespace DeviceDtm.Gui
                 }
                 else
                 {
-                    productName = model.Remove(model.IndexOf(" "));//"EJX920";
+                    int spaceIdx = model.IndexOf(" ");
+                    productName = spaceIdx != -1 ? model.Remove(spaceIdx) : model;//"EJX920";
                 }
 
 
