@@ -684,6 +684,7 @@ namespace DeviceDtm.Gui.TouchViews
                     {
                         if (token.IsCancellationRequested)
                         {
+                            resetEvent.Set();
                             return;
                         }
 
@@ -701,8 +702,8 @@ namespace DeviceDtm.Gui.TouchViews
                             results = DtmUiMessaging.EndSendMessages(getItemValueAsyncResult);
                             if(results == null)
                             {
-                                // Returning here skips resetEvent.Set. The same happens on
-                                // cancellation above.
+                                // The event is set before returning, as on cancellation above.
+                                resetEvent.Set();
                                 return;
                             }
                         }
@@ -719,7 +720,7 @@ namespace DeviceDtm.Gui.TouchViews
                         Dictionary<string, byte> responseCodeItems = new Dictionary<string, byte>();
                         Dictionary<string, byte> deviceStatusItems = new Dictionary<string, byte>();
                         bool isCommError = false;
-                        foreach (DtmResponseMessage resp in results)
+                        foreach (DtmResponseMessage resp in results ?? new FdtList<DtmResponseMessage>())
                         {
                             if (resp is GetItemValueResponseMessage)
                             {
@@ -827,9 +828,9 @@ namespace DeviceDtm.Gui.TouchViews
         {
             if(variable.BaseItem != null)
             {
-                // Labels are compared by reference, because Content is an object. The match also
+                // Labels are compared by value. The match also
                 // requires the same item type and id when item information is present.
-                if(variable.HightLightLabel.Content == param.label
+                if(object.Equals(variable.HightLightLabel.Content, param.label)
                    && variable.BaseItem.type == param.type
                    && variable.BaseItem.id == param.id)
                 {
@@ -850,7 +851,7 @@ namespace DeviceDtm.Gui.TouchViews
             {
                 // Without item information the label alone decides a match, so two variables with
                 // the same label are both marked.
-                if(variable.HightLightLabel.Content == param.label)
+                if(object.Equals(variable.HightLightLabel.Content, param.label))
                 {
                     variable.SetFindMarker(this.GetKeyWord());
                     variable.FoundMarkEnabled = Visibility.Visible;
@@ -1772,10 +1773,10 @@ namespace DeviceDtm.Gui.TouchViews
                     Dictionary<string, byte[]> responseItems = new Dictionary<string, byte[]>();
                     Dictionary<string, byte> responseCodeItems = new Dictionary<string, byte>();
                     Dictionary<string, byte> deviceStatusItems = new Dictionary<string, byte>();
-                    bool isCommError = false;
+                    bool isCommError = results == null;
                     // If several GetItemValue responses arrive, the last one's dictionaries win.
                     // The communication error flag, however, is ORed across all of them.
-                    foreach (DtmResponseMessage resp in results)
+                    foreach (DtmResponseMessage resp in results ?? new FdtList<DtmResponseMessage>())
                     {
                         if (resp is GetItemValueResponseMessage)
                         {
