@@ -90,13 +90,13 @@ namespace DeviceDtm.Gui
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
                       FdtList<DtmResponseMessage> result = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       try
                       {
                           result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                       }
                       catch (Exception) { }
-                      handles.Remove(asyncSendMessages);
+                      lock (handles) { handles.Remove(asyncSendMessages); }
                       return result;
                   });
 
@@ -173,13 +173,13 @@ namespace DeviceDtm.Gui
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
                       FdtList<DtmResponseMessage> result = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       try
                       {
                           result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                       }
                       catch (Exception) { }
-                      handles.Remove(asyncSendMessages);
+                      lock (handles) { handles.Remove(asyncSendMessages); }
                       return result;
                   });
 
@@ -237,13 +237,13 @@ namespace DeviceDtm.Gui
                       // parallel calls keep separate request and result objects.
                       FdtList<DtmResponseMessage> result = null;
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       try
                       {
                           result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                       }
                       catch (Exception) { }
-                      handles.Remove(asyncSendMessages);
+                      lock (handles) { handles.Remove(asyncSendMessages); }
                       return result;
                   });
 
@@ -314,9 +314,9 @@ namespace DeviceDtm.Gui
 
                     // The handle is removed only when the first response is the expected type;
                     // otherwise it stays in handles until CancelCommunication clears it.
-                    if (responses.First() is DeviceDtm.Dtm.Messages.ReadEddlItemInformationResponseMessage)
+                    if (responses != null && responses.First() is DeviceDtm.Dtm.Messages.ReadEddlItemInformationResponseMessage)
                     {
-                        handles.Remove(asyncSendMessages);
+                        lock (handles) { handles.Remove(asyncSendMessages); }
 
                         IItemBaseInformation[] wkitems = new IItemBaseInformation[responses.Count];
                         for (int i = 0; i < responses.Count; i++)
@@ -339,7 +339,7 @@ namespace DeviceDtm.Gui
                 });
                 // Added after BeginSendMessages returns, so if the completion callback runs first,
                 // its Remove finds nothing and this entry remains.
-                handles.Add(asyncResult);
+                lock (handles) { handles.Add(asyncResult); }
                 WaitHandle waitHandle = null;
                 // WaitOne() with no timeout returns only true, so the loop runs once and blocks
                 // until the send completes.
@@ -375,9 +375,9 @@ namespace DeviceDtm.Gui
                         responses = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                     }
                     catch (Exception) { }
-                    handles.Remove(asyncSendMessages);
+                    lock (handles) { handles.Remove(asyncSendMessages); }
                 });
-                handles.Add(asyncResult);
+                lock (handles) { handles.Add(asyncResult); }
             }
             catch (Exception) { }
         }
@@ -397,7 +397,7 @@ namespace DeviceDtm.Gui
                   (context, cancelToken) =>
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
 
                       FdtList<DtmResponseMessage> result = null;
                       try
@@ -409,7 +409,7 @@ namespace DeviceDtm.Gui
                       {
                           // In a finally block, so the handle is removed even if EndSendMessages
                           // throws past the catch.
-                          handles.Remove(asyncSendMessages);
+                          lock (handles) { handles.Remove(asyncSendMessages); }
                       }
 
                       return result;
@@ -477,14 +477,14 @@ namespace DeviceDtm.Gui
                           {
                               FdtList<DtmResponseMessage> result = null;
                               var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
-                              handles.Add(asyncSendMessages);
+                              lock (handles) { handles.Add(asyncSendMessages); }
 
                               try
                               {
                                   result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                               }
                               catch (Exception) { }
-                              handles.Remove(asyncSendMessages);
+                              lock (handles) { handles.Remove(asyncSendMessages); }
                               return result;
                           });
 
@@ -563,14 +563,14 @@ namespace DeviceDtm.Gui
                       // overwrites the first call's handle.
                       getItemValueAsyncResult = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
                       FdtList<DtmResponseMessage> responses = null;
-                      handles.Add(getItemValueAsyncResult);
+                      lock (handles) { handles.Add(getItemValueAsyncResult); }
 
                       try
                       {
                           responses = DtmUiMessaging.EndSendMessages(getItemValueAsyncResult);
                       }
                       catch (Exception) { }
-                      handles.Remove(getItemValueAsyncResult);
+                      lock (handles) { handles.Remove(getItemValueAsyncResult); }
                       getItemValueAsyncResult = null;
 
                       // On a failed send the callback is not called at all, rather than being
@@ -652,7 +652,7 @@ namespace DeviceDtm.Gui
                       IAsyncResult asyncSendMessages = DtmUiMessaging.BeginSendMessages(requestMessage);
 
                       FdtList<DtmResponseMessage> responses = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
 
                       // Not wrapped in a try, so a failed send ends the operation before the
                       // callback. The handle also stays in handles until a cancel clears it.
@@ -730,7 +730,7 @@ namespace DeviceDtm.Gui
                       IAsyncResult asyncSendMessages = DtmUiMessaging.BeginSendMessages(requestMessage);
 
                       FdtList<DtmResponseMessage> responses = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
 
                       responses = DtmUiMessaging.EndSendMessages(asyncSendMessages);
 
@@ -788,7 +788,7 @@ namespace DeviceDtm.Gui
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
                       FdtList<DtmResponseMessage> result = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       try
                       {
                           try
@@ -799,7 +799,7 @@ namespace DeviceDtm.Gui
                       }
                       finally
                       {
-                          handles.Remove(asyncSendMessages);
+                          lock (handles) { handles.Remove(asyncSendMessages); }
                       }
 
                       return result;
@@ -849,7 +849,7 @@ namespace DeviceDtm.Gui
                         }
                         catch (Exception) { }
                         // ResultsとOfflineResultsを準備
-                        if (responses.First() is DeviceDtm.Dtm.Messages.GetDatasetValueResponseMessage)
+                        if (responses != null && responses.First() is DeviceDtm.Dtm.Messages.GetDatasetValueResponseMessage)
                         {
                             Dictionary<String, byte[]> callbackItem = new Dictionary<String, byte[]>();
                             Dictionary<String, byte[]> callbackOfflineItem = new Dictionary<String, byte[]>();
@@ -894,13 +894,13 @@ namespace DeviceDtm.Gui
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
                       FdtList<DtmResponseMessage> result = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       try
                       {
                           result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                       }
                       catch (Exception) { }
-                      handles.Remove(asyncSendMessages); 
+                      lock (handles) { handles.Remove(asyncSendMessages); }
                       return result;
                   });
 
@@ -930,13 +930,13 @@ namespace DeviceDtm.Gui
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
                       FdtList<DtmResponseMessage> result = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       try
                       {
                           result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                       }
                       catch (Exception) { }
-                      handles.Remove(asyncSendMessages);
+                      lock (handles) { handles.Remove(asyncSendMessages); }
                       return result;
                   });
 
@@ -981,13 +981,13 @@ namespace DeviceDtm.Gui
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
                       FdtList<DtmResponseMessage> result = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       try
                       {
                           result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                       }
                       catch (Exception) { }
-                      handles.Remove(asyncSendMessages);   
+                      lock (handles) { handles.Remove(asyncSendMessages); }
                       return result;
                   });
 
@@ -1208,13 +1208,13 @@ namespace DeviceDtm.Gui
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
                       FdtList<DtmResponseMessage> result = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       try
                       {
                           result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                       }
                       catch (Exception) { }
-                      handles.Remove(asyncSendMessages);
+                      lock (handles) { handles.Remove(asyncSendMessages); }
                       return result;
                   });
 
@@ -1254,7 +1254,7 @@ namespace DeviceDtm.Gui
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
                       FdtList<DtmResponseMessage> result = null;
                       // This handle is not removed after the wait ends.
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
 
                       try
                       {
@@ -1292,7 +1292,7 @@ namespace DeviceDtm.Gui
                         {
                             this.SetCommunicationErrorStatus(response.CommunicationError.IsCommunicationError);
                             callbackAction(response.ResponseData, response.ResponseCode, response.DeviceStatus, response.CommunicationError);
-                            handles.Remove(handle);
+                            lock (handles) { handles.Remove(handle); }
                             handle = null;
                         }, true);
                     }
@@ -1335,7 +1335,7 @@ namespace DeviceDtm.Gui
                       catch (Exception) { }
                       // Added after the wait has already ended and never removed here, so the set
                       // holds it until CancelCommunication clears it.
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       return result;
                   });
                 DtmOperation.Start("UiMessage", operation, DeviceDtmOperationExecutionType.AppDomainBackground);
@@ -1366,7 +1366,7 @@ namespace DeviceDtm.Gui
                         {
                             this.SetCommunicationErrorStatus(response.CommunicationError.IsCommunicationError);
                             callbackAction(response.ResponseData, response.CommunicationError);
-                            handles.Remove(handle);
+                            lock (handles) { handles.Remove(handle); }
                             handle = null;
                         });
                     }
@@ -1438,7 +1438,7 @@ namespace DeviceDtm.Gui
                             responses = DtmUiMessaging.EndSendMessages(result);
                         }
                         catch (Exception) { }
-                        if (responses.First() is DeviceDtm.Dtm.Messages.ShowMessageBoxResponseMessage)
+                        if (responses != null && responses.First() is DeviceDtm.Dtm.Messages.ShowMessageBoxResponseMessage)
                         {
                             var response = responses.First() as DeviceDtm.Dtm.Messages.ShowMessageBoxResponseMessage;
                             //メッセージボックスの選択結果をコールバックに返却する
@@ -1446,6 +1446,12 @@ namespace DeviceDtm.Gui
                             {
                                 callbackAction(response.DefaultResult);
                             }
+                        }
+                        else if (callbackAction != null)
+                        {
+                            // A failed request reports no button, so a caller waiting for the
+                            // callback goes on.
+                            callbackAction(MessageBoxResult.None);
                         }
                     });
             }
@@ -1513,7 +1519,7 @@ namespace DeviceDtm.Gui
             {
                 // Clears the pending set whether or not cancelling succeeded, so no entries are
                 // left behind after a cancel.
-                handles.Clear();
+                lock (handles) { handles.Clear(); }
             }
         }
 
@@ -1552,14 +1558,14 @@ namespace DeviceDtm.Gui
                   (context, cancelToken) =>
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(request));
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
                       FdtList<DtmResponseMessage> result = null;
                       try
                       {
                          result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                       }
                       catch (Exception) { }
-                      handles.Remove(asyncSendMessages);
+                      lock (handles) { handles.Remove(asyncSendMessages); }
                       return result;
                   });
 
@@ -1742,14 +1748,14 @@ namespace DeviceDtm.Gui
                   {
                       var asyncSendMessages = DtmUiMessaging.BeginSendMessages(requests);
                       FdtList<DtmResponseMessage> result = null;
-                      handles.Add(asyncSendMessages);
+                      lock (handles) { handles.Add(asyncSendMessages); }
 
                       try
                       {
                           result = DtmUiMessaging.EndSendMessages(asyncSendMessages);
                       }
                       catch (Exception) { }
-                      handles.Remove(asyncSendMessages);
+                      lock (handles) { handles.Remove(asyncSendMessages); }
                       return result;
                   });
 
