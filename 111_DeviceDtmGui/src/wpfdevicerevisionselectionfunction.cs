@@ -32,7 +32,7 @@ namespace DeviceDtm.Gui
             InitializeComponent();
 
             // The custom info is loaded off the UI thread; customInfo stays null until the load
-            // finishes, so OK before then throws.
+            // finishes, so OK before then does nothing.
             Task task = Task.Factory.StartNew(()=> DevRevSwitchInit());
         }
 
@@ -72,8 +72,8 @@ namespace DeviceDtm.Gui
                     return;
                 }
 
-                // Null responses or a missing CustomInfo fall into the empty catch, leaving the
-                // combo box unfilled.
+                // Null responses fall into the empty catch and a missing CustomInfo returns early,
+                // leaving the combo box unfilled.
                 listResult = result.GetResult();
 
                 foreach (DtmResponseMessage msg in listResult)
@@ -84,6 +84,11 @@ namespace DeviceDtm.Gui
                         this.customInfo = getMessage.CustomInfo;
                         
                     }
+                }
+
+                if (this.customInfo == null)
+                {
+                    return;
                 }
 
                 // Controls can only be touched on the dispatcher thread.
@@ -108,6 +113,11 @@ namespace DeviceDtm.Gui
 
         private void performOk()
         {
+            if (customInfo == null)
+            {
+                return;
+            }
+
             // Disabled first to stop a second send; it is never enabled again, even if the send
             // fails.
             this.buttonOK.IsEnabled = false;
