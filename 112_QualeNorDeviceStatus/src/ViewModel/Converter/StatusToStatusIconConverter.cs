@@ -23,8 +23,13 @@ namespace QualeNor.DeviceStatus.ViewModel.Converter
             {
                 return System.Windows.DependencyProperty.UnsetValue;
             }
-            // Unknown, or any value outside 0 to 2, would throw IndexOutOfRangeException.
-            return statusIcons[(int)value];
+            // Unknown, or any value outside 0 to 2, has no icon and also yields UnsetValue.
+            int index = (int)value;
+            if (index < 0 || index >= statusIcons.Length)
+            {
+                return System.Windows.DependencyProperty.UnsetValue;
+            }
+            return statusIcons[index];
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
