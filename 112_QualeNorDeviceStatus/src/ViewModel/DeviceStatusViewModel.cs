@@ -288,6 +288,7 @@ namespace QualeNor.DeviceStatus.ViewModel
         #region Upload
 
         BackgroundWorker uploadWorker = null;
+        System.Windows.Threading.Dispatcher uiDispatcher = null;
         bool showCommError = false;
 
         /// <summary>
@@ -298,6 +299,9 @@ namespace QualeNor.DeviceStatus.ViewModel
         {
             if (uploadWorker != null && uploadWorker.IsBusy)
                 return;
+
+            // The view's Loaded handler calls this on the UI thread, whose dispatcher runs Refresh.
+            uiDispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
 
             if (uploadWorker == null)
             {
@@ -380,10 +384,13 @@ namespace QualeNor.DeviceStatus.ViewModel
 
                 if (bSuccess)
                 {
-                    // Refresh and ShowCommError raise PropertyChanged from the worker thread, not
-                    // the UI thread.
-                    Refresh();
-                    ShowCommError = false;
+                    // Refresh and ShowCommError run on the UI thread, so they never overlap a
+                    // rebuild of the lists there.
+                    uiDispatcher.Invoke(new Action(() =>
+                    {
+                        Refresh();
+                        ShowCommError = false;
+                    }));
                 }
                 else
                 {
