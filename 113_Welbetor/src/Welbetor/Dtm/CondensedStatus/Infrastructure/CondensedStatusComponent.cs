@@ -345,6 +345,7 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
         protected void SetCondensedStatus(CondensedStatusComponent component)
         {
             this.cs = component.cs;
+            this.SimulationBitCommand = new SimulationBitCommandImpl(this);
         }
 
         public virtual void Add(CondensedStatusComponent component)
@@ -493,11 +494,14 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
             items.Add(this);
             foreach(var component in this._components)
             {
-                // The cast is applied to every element of the subtree; a CondensedStatusLeaf
-                // anywhere below makes this throw InvalidCastException.
-                foreach(CondensedStatusComposite all in component)
+                // Only composites in the subtree are collected; a CondensedStatusLeaf is skipped.
+                foreach(CondensedStatusComponent all in component)
                 {
-                    items.Add(all);
+                    var composite = all as CondensedStatusComposite;
+                    if (composite != null)
+                    {
+                        items.Add(composite);
+                    }
                 }
             }
 
