@@ -129,8 +129,14 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
             {
                 if(sw != null)
                 {
-                    // Only drops the reference without closing the writer, so lines not yet
-                    // flushed may never reach the file.
+                    // Closes the writer so buffered lines reach the file and the handle is released.
+                    try
+                    {
+                        sw.Close();
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
                     sw = null;
                 }
             }
