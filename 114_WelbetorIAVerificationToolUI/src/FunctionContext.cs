@@ -53,11 +53,12 @@ namespace Welbetor.IA.VerificationTool.UI
 		public IUIFunction UIFrame { get; set; }
         public WriteProtectOperation WriteProtect { get; set; }
 		/// <summary>
-		/// Replaces the wait handle instead of reusing it, so a thread still blocked on the old
-		/// handle is not released by this call.
+		/// Replaces the wait handle after signalling the old one, so a thread still blocked on the
+		/// old handle is released by this call.
 		/// </summary>
 		public void Initialize()
 		{
+			this.waitHandle.Set();
 			this.waitHandle = new ManualResetEvent(false);
 			this.waitHandle.Reset();
 			this.waitHandle.Set();
