@@ -372,7 +372,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
             // This is the local XmlSerializer class below, not
             // System.Xml.Serialization.XmlSerializer. An existing file at the path is overwritten.
-            XmlSerializer.SaveToXml(@"C:\output003.xml", resource, typeof(VerificationReportInfo),null);
+            XmlSerializer.SaveToXml(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "output003.xml"), resource, typeof(VerificationReportInfo),null);
 
         }
 
@@ -804,6 +804,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 }
                 catch
                 {
+                    throw;
                 }
 
             }
