@@ -138,7 +138,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             Array.Copy(byteValue, 0, byteArray, 0, byteValue.Length);
             if (byteValue.Length < 2 && BitConverter.IsLittleEndian)
             {
-                Array.Reverse(byteArray);
+                Array.Reverse(byteArray, 0, byteValue.Length);
             }
 
             // Bytes are read in machine byte order.
