@@ -380,18 +380,30 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                         }
                         else
                         {
-                            this.RaiseRollbackCompleted(SequenceResultType.False);
+                            this.LeaveServiceModeAndReport(SequenceResultType.False);
                         }
                     });
                 }
                 else if (retWP.Result == SequenceResultType.Cancel)
                 {
-                    this.RaiseRollbackCompleted(SequenceResultType.Cancel);
+                    this.LeaveServiceModeAndReport(SequenceResultType.Cancel);
                 }
                 else
                 {
-                    this.RaiseRollbackCompleted(SequenceResultType.False);
+                    this.LeaveServiceModeAndReport(SequenceResultType.False);
                 }
+            });
+        }
+
+        /// <summary>
+        /// Leaves service mode and then reports the given result.
+        /// </summary>
+        /// <param name="result">The result to report.</param>
+        private void LeaveServiceModeAndReport(SequenceResultType result)
+        {
+            ServiceModeOperationUtility.LeaveServiceMode((retWP, retWrite) =>
+            {
+                this.RaiseRollbackCompleted(result);
             });
         }
 
