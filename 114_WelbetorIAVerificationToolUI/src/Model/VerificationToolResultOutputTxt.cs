@@ -246,7 +246,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 logger.Write($"{alarmCheck}\t{reportViewModel.DeviceStatus0.Value}\t({alarmCheck})");
                 //Standard Verification : Device Status : Alarm History
                 var alarmHistory = $"{ReportTxtOutputString.Report_Label_StandardVerification}:{ReportTxtOutputString.Report_Label_DeviceStatus}:{ReportTxtOutputString.Report_Label_AlarmHistory}";
-                logger.Write($"{alarmHistory}\t{reportViewModel.DeviceStatus0.Value}\t({alarmHistory})");
+                logger.Write($"{alarmHistory}\t{reportViewModel.DeviceStatus1.Value}\t({alarmHistory})");
 
                 //Standard Verification : Connection Status: Total Result
                 var connetionStatus = $"{ReportTxtOutputString.Report_Label_StandardVerification}:{ReportTxtOutputString.Report_Label_ConnectionStatus}:{ReportTxtOutputString.Report_Label_TotalResult}";
@@ -270,7 +270,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 }
                 //Standard Verification : Physical Appearance:Total Result
                 var physicalAppeance = $"{ReportTxtOutputString.Report_Label_StandardVerification}:{ReportTxtOutputString.Report_Label_PhysicalAppearance}:{ReportTxtOutputString.Report_Label_TotalResult}";
-                logger.Write($"{physicalAppeance}\t{reportViewModel.OverallIndicatorBCheck}\t({physicalAppeance})");
+                logger.Write($"{physicalAppeance}\t{reportViewModel.OverallPhysicalAppearance}\t({physicalAppeance})");
                 //Standard Verification : Physical Appearance:Flow Sensor
                 var flowSensor = $"{ReportTxtOutputString.Report_Label_StandardVerification}:{ReportTxtOutputString.Report_Label_PhysicalAppearance}:{ReportTxtOutputString.Report_Label_FlowSensor}";
                 logger.Write($"{flowSensor}\t{reportViewModel.PhysicalAppearance0.Value}\t({flowSensor})");
