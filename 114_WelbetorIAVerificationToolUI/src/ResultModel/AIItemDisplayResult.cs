@@ -203,12 +203,13 @@ namespace Welbetor.IA.VerificationTool.UI.ResultModel
         }
 
         /// <summary>
-        /// Runs only when both texts are non-empty; reading the properties here may lazily fill
+        /// Runs only when both texts parse as numbers; reading the properties here may lazily fill
         /// them from ResultData.
         /// </summary>
         private void CalculateResult()
         {
-            if (this.InputValue != string.Empty && this.MeasuredValue != string.Empty)
+            double parsedValue = 0.0f;
+            if (double.TryParse(this.InputValue, out parsedValue) && double.TryParse(this.MeasuredValue, out parsedValue))
             {
                 // Error is the difference as a percentage of 16; e.g. set 12.000, measured 12.080
                 // gives 0.08 / 16 * 100 = 0.5, a pass.
