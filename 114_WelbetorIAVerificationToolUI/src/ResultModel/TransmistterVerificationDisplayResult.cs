@@ -140,7 +140,8 @@ namespace Welbetor.IA.VerificationTool.UI.ResultModel
         /// </summary>
         private void CalculateResult()
         {
-            if (!string.IsNullOrEmpty(this.MeasuredValue))
+            double measuredCheck;
+            if (double.TryParse(this.MeasuredValue, out measuredCheck))
             {
                 double result = 0;
                 // At a 0% setting the expected output is 0, so the error is taken against the full
