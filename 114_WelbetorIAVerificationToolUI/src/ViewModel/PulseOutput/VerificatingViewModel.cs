@@ -171,8 +171,8 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.PulseOutput
         private void Next()
         {
             // The page goes busy and Back, Next and Abort are locked before the sequence starts,
-            // so a second run or navigation cannot begin mid-test. The completion callback is the
-            // only place that unlocks them.
+            // so a second run or navigation cannot begin mid-test. The completion callback unlocks
+            // them, or Next itself does when no sequence is started.
             FunctionContext.Instance.StartBusy();
             EnableButton(CustomActionIds.Back, false);
             EnableButton(CustomActionIds.Next, false);
@@ -219,8 +219,8 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.PulseOutput
             };
 
             // For AO2, only setting values 2 and 100 start a test. Any other value starts nothing,
-            // and the page stays busy with the buttons locked because the completion callback
-            // never fires.
+            // and the page leaves the busy state and unlocks the buttons here because the
+            // completion callback never fires.
             if (SelectedPOType == AOTypes.AO2)
             {
                 if (VerificationToolResult.Instance.PulseOutput2VerificationResult.Result.SettingValue
@@ -232,6 +232,14 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.PulseOutput
                     == 100)
                 {
                     pulseOutputSequence.StartPO2TestOutput100PPSSettingValue(GetTargetValue());
+                }
+                else
+                {
+                    FunctionContext.Instance.EndBusy();
+                    EnableButton(CustomActionIds.Back, true);
+                    EnableButton(CustomActionIds.Next, true);
+                    EnableButton(CustomActionIds.Abort, true);
+                    RaiseFunctionChanged();
                 }
             }
             else
