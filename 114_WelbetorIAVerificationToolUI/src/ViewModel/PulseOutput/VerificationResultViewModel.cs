@@ -299,7 +299,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.PulseOutput
             // CancellationPending can also end it. Either way the worker reports Cancelled.
             while (!e.Cancel)
             {
-                if (this.writeSettingValueWorker.CancellationPending)
+                if (((System.ComponentModel.BackgroundWorker)sender).CancellationPending)
                 {
                     e.Cancel = true;
                     break;
