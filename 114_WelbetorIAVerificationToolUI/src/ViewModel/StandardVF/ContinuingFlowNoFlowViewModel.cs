@@ -164,7 +164,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
         {
             this.FunctionContext.StartBusy();
             // Set before the confirmation is shown, so the re-verification command reports it
-            // cannot run from this point on, even if the user answers No.
+            // cannot run while the user decides.
             this.isDone = true;
             this.EnableAllButtonToFalse();
             this.standardVFSequence = new StandardVFSequence(); 
@@ -179,8 +179,9 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
                     }
                     else
                     {
-                        // On No the busy state ends and the buttons are enabled again, but isDone
-                        // stays true, so re-verification stays unavailable.
+                        // On No the busy state ends, the buttons are enabled again and isDone
+                        // is cleared, so re-verification is available again.
+                        this.isDone = false;
                         this.FunctionContext.EndBusy();
                         this.EnableAllButtonToTrue();
                     }
