@@ -178,6 +178,10 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
                         });
                     this.standardVFSequence.ProcessWriteVerificationNotExecution();
                 }
+                else
+                {
+                    this.nextAction = NextAction.None;
+                }
             }).BeginInvoke(null, null);
         }
 
@@ -559,6 +563,10 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
                     if (result0 == SequenceResultType.True)
                     {
                         isReadSucceed = VerificationToolResult.Instance.MakeDeviceBasicInfoModel();
+                        if (!isReadSucceed)
+                        {
+                            e.Cancel = true;
+                        }
                     }
                     else if(result0 == SequenceResultType.Cancel)
                     {
@@ -602,8 +610,8 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
         /// <param name="e">The <see cref="System.ComponentModel.RunWorkerCompletedEventArgs"/> instance containing the event data.</param>
         private void OnWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // canceled
-            if (e.Cancelled)
+            // canceled or failed
+            if (e.Cancelled || e.Error != null)
             {
                 // NextAction for false
                 if (this.nextAction == NextAction.ToBack)
