@@ -338,14 +338,14 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
 
         /// <summary>
         /// Returns the latest FlowLastTime in the list, or lastTime if that is later. An empty list
-        /// returns DateTime.MinValue and ignores lastTime, so the running maximum a caller passes
-        /// in is reset. Example: times 10:00 and 10:05 with lastTime 10:02 give 10:05.
+        /// returns lastTime, so the running maximum a caller passes
+        /// in is kept. Example: times 10:00 and 10:05 with lastTime 10:02 give 10:05.
         /// </summary>
         private DateTime GetFlowMaxLasttime(IList<StandardVerificationResult> results, DateTime lastTime)
         {
             DateTime maxLastTime = DateTime.MinValue;
             if (results.Count <= 0)
-                return maxLastTime;
+                return lastTime;
             foreach (StandardVerificationResult result in results)
             {
                 if (maxLastTime < result.FlowLastTime)
@@ -360,13 +360,13 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
 
         /// <summary>
         /// Same rule as GetFlowMaxLasttime, but for NoFlowLastTime. An empty list returns
-        /// DateTime.MinValue, not lastTime.
+        /// lastTime.
         /// </summary>
         private DateTime GetNoFlowMaxLasttime(IList<StandardVerificationResult> results, DateTime lastTime)
         {
             DateTime maxLastTime = DateTime.MinValue;
             if (results.Count <= 0)
-                return maxLastTime;
+                return lastTime;
             foreach (StandardVerificationResult result in results)
             {
                 if (maxLastTime < result.NoFlowLastTime)
@@ -381,13 +381,13 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
 
         /// <summary>
         /// Same rule as GetFlowMaxLasttime, but for TotalLastTime. An empty list returns
-        /// DateTime.MinValue, not lastTime.
+        /// lastTime.
         /// </summary>
         private DateTime GetTotalMaxLasttime(IList<StandardVerificationResult> results, DateTime lastTime)
         {
             DateTime maxLastTime = DateTime.MinValue;
             if (results.Count <= 0)
-                return maxLastTime;
+                return lastTime;
             foreach (StandardVerificationResult result in results)
             {
                 if (maxLastTime < result.TotalLastTime)
