@@ -337,19 +337,22 @@ namespace Welbetor.IA.VerificationTool.UI.WriteProtect
             {
                 if (ret)
                 {
+                    bool isProtected;
                     try
                     {
                         var value = Model.DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Write protect"), Datatype.Binary);
                         // A first byte of 0x01 means protected. Any other value reads as
                         // unprotected.
-                        OnGotWriteProtect(ret, (value as BinaryByteArrayValue).Value[0] == 0x01);
+                        isProtected = (value as BinaryByteArrayValue).Value[0] == 0x01;
                         
                     }
                     catch
                     {
-
+                        OnGotWriteProtect(false, true);
+                        return;
                     }
                     //仪表固件中，写保护变量的数据类型不正确，导致转换失败
+                    OnGotWriteProtect(ret, isProtected);
                 }
                 else
                 {
