@@ -522,9 +522,9 @@ namespace LorreLor
 					m_replyPacket.Add(tmpPar);
 					tmpPar = m_parList.GetItemByID("amp_rev");
 					m_replyPacket.Add(tmpPar);
-					// For selector 5, the reply is 1 skipped byte + 4 + 4 = 9 bytes, while 8 are
+					// For selector 5, the reply is 1 skipped byte + 4 + 4 = 9 bytes, which is
 					// given as the expected length.
-					m_currentCmd = new HARTCommand((byte) 220, 1, 8);
+					m_currentCmd = new HARTCommand((byte) 220, 1, 9);
 					m_comModule.DHrtPrmCmd(m_currentCmd, cmdPacket, m_replyPacket);
 					break;
 				case 4:
