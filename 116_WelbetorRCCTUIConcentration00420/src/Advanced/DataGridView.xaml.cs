@@ -64,7 +64,10 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                                 // on the same row number.
                                 dgRow.SelectedIndex = index;
                                 var row = (DataGridRow)dgRow.ItemContainerGenerator.ContainerFromIndex(index);
-                                row.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+                                if (row != null)
+                                {
+                                    row.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+                                }
                                 // Marked handled so the grid's own Tab navigation does not move
                                 // focus a second time.
                                 e.Handled = true;
