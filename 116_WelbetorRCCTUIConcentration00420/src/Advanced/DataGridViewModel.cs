@@ -478,11 +478,12 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 foreach (var item in idReferences)
                 {
                     float value;
-                    float.TryParse(item.Label, out value);
+                    bool parsed = float.TryParse(item.Label, out value);
 
                     // Reading ContainsDataError on each item is a side effect that turns on that
                     // item's validation and raises a change for its Label.
                     if (item.ContainsDataError == false &&
+                        parsed &&
                         value == valueToCompare &&
                         item.ID != this.IDReference.ID)
                     {
