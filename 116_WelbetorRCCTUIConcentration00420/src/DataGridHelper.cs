@@ -22,7 +22,8 @@ namespace Welbetor.RCCT.UI.Concentration_004204
                 {
                     // A column scrolled out of view has no cell container; scrolling it in lets
                     // the second lookup find the cell, which may still be null.
-                    dataGrid.ScrollIntoView(rowContainer, dataGrid.Columns[column]);
+                    dataGrid.ScrollIntoView(rowContainer.Item, dataGrid.Columns[column]);
+                    dataGrid.UpdateLayout();
                     cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(column);
                 }
                 return cell;
