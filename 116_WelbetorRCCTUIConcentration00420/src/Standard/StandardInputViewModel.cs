@@ -223,8 +223,9 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 
         #region "Events"
         /// <summary>
-        /// The confirmation event is raised only when the reference temperature or a table X value
-        /// parses as a number. With empty inputs the unit change passes silently.
+        /// The confirmation event is raised only when the reference temperature, an operating range
+        /// bound, a coefficient A or a table X value parses as a number. With empty inputs the unit
+        /// change passes silently.
         /// </summary>
         private void TemperatureVM_UnitChangeEvent(object sender, UnitChangeEventArgs e)
         {
@@ -246,6 +247,16 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
             float refTemp = ConversionUtility.ToFloatFromString(TemperatureVM.ReferenceTemp, float.NaN);
 
             if (!float.IsNaN(refTemp))
+            {
+                isTriggered = true;
+            }
+            else if (!float.IsNaN(ConversionUtility.ToFloatFromString(TemperatureVM.OperatingRangeMin, float.NaN))
+                || !float.IsNaN(ConversionUtility.ToFloatFromString(TemperatureVM.OperatingRangeMax, float.NaN)))
+            {
+                isTriggered = true;
+            }
+            else if (!float.IsNaN(ConversionUtility.ToFloatFromString(DensityTableCarrierVM.CoefficientA, float.NaN))
+                || !float.IsNaN(ConversionUtility.ToFloatFromString(DensityTableProductVM.CoefficientA, float.NaN)))
             {
                 isTriggered = true;
             }
