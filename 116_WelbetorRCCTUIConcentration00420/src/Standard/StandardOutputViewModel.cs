@@ -70,10 +70,10 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
                 mDefaultQValue = value; 
                 if(mDefaultQValue > 0.0F)
                 {
-                    // MidValue is half the distance from the minimum to the default. With min 2
-                    // and default 10 it is 4, not the midpoint 6. When the default is zero or
+                    // MidValue is the midpoint between the minimum and the default. With min 2
+                    // and default 10 it is 6. When the default is zero or
                     // less, MidValue keeps its previous value.
-                    MidValue = (mDefaultQValue - MinQParameter) / 2.0F; 
+                    MidValue = (mDefaultQValue + MinQParameter) / 2.0F; 
                 }
                 OnPropertyChanged("DefaultQValue");
             }
