@@ -362,7 +362,17 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF
                     {
                         foreach (FcwStandardActionItem action in standardActionList)
                         {
+                            if (action == null)
+                            {
+                                continue;
+                            }
+
                             ActionModel actionModel = this.StandardActions.Where(b => b.ActionId == (int)action.ActionId).FirstOrDefault();
+                            if (actionModel == null)
+                            {
+                                continue;
+                            }
+
                             actionModel.IsEnabled = action.Enabled;
 
                             //// Handle close button (for plug-in only, no display to user)
@@ -386,7 +396,10 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF
                             {
                                 // Custom models are matched by the plug-in's own action id.
                                 ActionModel actionModel = this.CustomActions.Where(b => b != null && b.ActionId == action.ActionId).FirstOrDefault();
-                                actionModel.IsEnabled = action.Enabled;
+                                if (actionModel != null)
+                                {
+                                    actionModel.IsEnabled = action.Enabled;
+                                }
                             }
                         }
                     }
