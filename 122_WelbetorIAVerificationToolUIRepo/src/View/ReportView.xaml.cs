@@ -24,8 +24,8 @@ namespace Welbetor.IA.VerificationTool.UI.Report.View
         private readonly string reportFileSmallFont = "Welbetor.IA.VerificationTool.UI.Report.Reports.ADMAGVerificationReport.rdlc";
 
         /// <summary>
-        /// Null until the first UpdateModel with a live viewer; non-null acts as the "report
-        /// already built" flag, so the template is loaded once per view.
+        /// Null until the first UpdateModel with a live viewer; non-null means the report was
+        /// already built, so its data sources are cleared before templates are reloaded.
         /// </summary>
         private Dictionary<string, BindingSource> reportBindingSources;
 
@@ -132,15 +132,18 @@ namespace Welbetor.IA.VerificationTool.UI.Report.View
             // rendered then.
             if (this.reportViewer != null)
             {
-                if (this.reportBindingSources == null)
+                if (this.reportBindingSources != null)
                 {
-                    this.InitReport();
-                    this.PrepareReport();
-                    this.AssignDataSet();
+                    this.reportViewer.LocalReport.SubreportProcessing -= this.LocalReport_SubreportProcessing;
+                    this.reportViewer.LocalReport.DataSources.Clear();
                 }
 
-                // Runs on every update, so later model changes rerender without reloading
-                // templates.
+                this.InitReport();
+                this.PrepareReport();
+                this.AssignDataSet();
+
+                // Runs on every update, so later model changes rerender with templates and data
+                // taken from the current model.
                 this.reportViewer.RefreshReport();
             }
         }
