@@ -960,12 +960,12 @@ namespace Welbetor.IA.VerificationTool.UI.Report.ViewModel
             {
                 if (value.HasValue)
                 {
-                    // The time of day is taken from the clock when the value is set and added to
-                    // whatever the value already holds. A date at midnight set while the clock
+                    // The time of day is taken from the clock when the value is set and replaces
+                    // whatever time the value already holds. A date at midnight set while the clock
                     // reads 14:05:30 is stored as that date at 14:05:30. A value that already
-                    // carries a time keeps that time and gains the current one as well, so 09:00
-                    // plus 14:05:30 gives 23:05:30, and the sum can roll into the next day.
-                    reportDate = value.Value.AddHours(DateTime.Now.Hour).AddMinutes(DateTime.Now.Minute).AddSeconds(DateTime.Now.Second);
+                    // carries a time has that time replaced by the current one, so the date
+                    // itself is kept.
+                    reportDate = value.Value.Date.AddHours(DateTime.Now.Hour).AddMinutes(DateTime.Now.Minute).AddSeconds(DateTime.Now.Second);
                 }
                 else
                 {
