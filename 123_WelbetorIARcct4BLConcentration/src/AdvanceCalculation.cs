@@ -116,6 +116,8 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
             Rcct4AdvancedCalculationRequestMessage response2 = result.AsyncState as Rcct4AdvancedCalculationRequestMessage;
 
 
+            try
+            {
             response = new Rcct4AdvancedCalculationResponseMessage();
 
             //revision - because this is R430 calculation method
@@ -132,26 +134,27 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
            
             foreach (var calcItem in response2.CalculationData)
             {
-                // Pairs with a missing X or Y are dropped before fitting, but the model choice
-                // below counts the unfiltered InputDataPairs.
-                var inPutDataPairs = ConversionUtility.ToListPairInternalUnit(calcItem.InputDataPairs, response2.YUnit, 0).FindAll(p => p.XValue.HasValue && p.YValue.HasValue);
+                // Pairs with a missing X or Y are dropped before fitting, and the model choice
+                // below counts the filtered pairs.
+                var inputPairs = calcItem.InputDataPairs.FindAll(p => p.XValue.HasValue && p.YValue.HasValue);
+                var inPutDataPairs = ConversionUtility.ToListPairInternalUnit(inputPairs, response2.YUnit, 0);
                 var _xValue = inPutDataPairs.Select(p => Convert.ToDouble(p.XValue));
               
                 var _yValue = inPutDataPairs.Select(p => Convert.ToDouble(p.YValue));
-                var _zValue = calcItem.InputDataPairs.Select(p => 0.0); //IniCoef 
+                var _zValue = inPutDataPairs.Select(p => 0.0); //IniCoef 
 
                 // Throws when ReferenceDensity has no value.
                 var _refDensity = Convert.ToDouble(calcItem.ReferenceDensity.Value);
 
                 //calculate has 3 coefficents.
-                if (calcItem.InputDataPairs.Count == 3)
+                if (inPutDataPairs.Count == 3)
                 {
                     // Exactly three pairs give a quadratic; the pair count equals the parameter
                     // count, so the curve passes through the points.
                     LM.Solve3(_xValue, _yValue, _zValue, _refDensity, 3);
                 }
                 //calculate numbb and have 2 coefficents.
-                else if (calcItem.InputDataPairs.Count == 2)
+                else if (inPutDataPairs.Count == 2)
                 {
                     LM.Solve2(_xValue, _yValue, _zValue, _refDensity, 2);
                 }
@@ -223,9 +226,9 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
                                 break;
                         }
 
-                        // Fitted values are indexed against the unfiltered InputDataPairs, so they
-                        // line up only when no pair was dropped by the filter.
-                        DataPair pair = new DataPair(calcItem.InputDataPairs[j].XValue.Value, Convert.ToDecimal(calcVal[j])); 
+                        // Fitted values are indexed against the filtered pairs used for the fit,
+                        // and keep their X in the input unit.
+                        DataPair pair = new DataPair(inputPairs[j].XValue.Value, Convert.ToDecimal(calcVal[j])); 
                         res.ResultDataPairs.Add(pair);
                     }
                 }
@@ -243,6 +246,12 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
                 response.BLErrorMessages.Clear();
                 string errorResult = lstErrorNo.Count > 1 ? String.Join(", ", lstErrorNo) : lstErrorNo.FirstOrDefault();
                 response.BLErrorMessages.Append(String.Format(Properties.Resources.CalculationFailedNoNConvergenceAdv, errorResult));
+            }
+            }
+            catch (Exception ex)
+            {
+                response = new Rcct4AdvancedCalculationResponseMessage();
+                response.BLErrorMessages.Append(ex.Message);
             }
             // Completes the result on both the success and the failure path, so EndCalculate never
             // waits forever.
