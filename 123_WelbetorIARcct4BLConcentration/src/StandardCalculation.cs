@@ -26,7 +26,7 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
 
             result = new AsyncResult<DownloadResponse>(progressCallback, callback, calculationRequest);
 
-            ThreadPool.QueueUserWorkItem(new WaitCallback(this.Calculate), result);
+            ThreadPool.QueueUserWorkItem(new WaitCallback(this.Download), result);
 
             return result;
         }
@@ -52,7 +52,7 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
 
         private void Download(object asyncResult)
         {
-
+            ((AsyncResult<DownloadResponse>)asyncResult).Complete(default(DownloadResponse), false);
         }
 
         /// <summary>
@@ -67,6 +67,8 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
             //Calculation response
             Rcct4StandardCalculationResponseMessage response;
 
+            try
+            {
             //Get request as
             Rcct4StandardCalculationRequestMessage request = result.AsyncState as Rcct4StandardCalculationRequestMessage;
 
@@ -189,6 +191,12 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
                 response.BLErrorMessages.Clear();
                 string errorResult = lstErrorNo.Count > 1 ? String.Join(", ", lstErrorNo) : lstErrorNo.FirstOrDefault();                
                 response.BLErrorMessages.Append(String.Format(Properties.Resources.CalculationFailedNoNConvergenceStd, errorResult));
+            }
+            }
+            catch (Exception ex)
+            {
+                response = new Rcct4StandardCalculationResponseMessage();
+                response.BLErrorMessages.Append(ex.Message);
             }
             result.Complete(response, false);
         }
