@@ -141,7 +141,7 @@ namespace Welbetor.IA.DRS.UI.Model
                 {
                     DataSource = DataSources.Default;
                 }
-                this.RaisePropertyChanged("settingMode");
+                this.RaisePropertyChanged("SettingMode");
             }
         }
 
