@@ -118,6 +118,14 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
                 {
                     return 1;
                 }
+                if (y.PointType == ResultPointType.Start && x.PointType != ResultPointType.Start)
+                {
+                    return 1;
+                }
+                if (y.PointType == ResultPointType.End && x.PointType != ResultPointType.End)
+                {
+                    return -1;
+                }
                 if (x.Pressure.ResultValue > y.Pressure.ResultValue)
                 {
                     return 1;
