@@ -54,7 +54,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
             this.PointType = pointType;
             // Passing modified=true stores -1 as the baseline, so the item starts out flagged as
             // modified.
-            originalValue = modified ? -1 : value;
+            originalValue = modified ? -1 : double.Parse(value.ToString("F3"));
             // This goes through the EditingValue setter, so the value is rounded to three decimals
             // and range-checked, and ResultValue and RefreshAction are triggered.
             EditingValue = value.ToString();
