@@ -504,6 +504,11 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
                 catch(Exception)
                 {
                     this.FunctionContext.EndProgress(progress);
+                    this.FunctionContext.UIFrame.ShowMessageBox(Strings.ErrorMsg_WriteDataToDeviceError, Strings.Caption_TankParameterSetting, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    if (onApplied != null)
+                    {
+                        onApplied(false);
+                    }
                 }
             }
         }
@@ -539,6 +544,11 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
                 catch (Exception)
                 {
                     this.FunctionContext.EndProgress(progress);
+                    this.FunctionContext.UIFrame.ShowMessageBox(Strings.ErrorMsg_SavaDataToDatasetError, Strings.Caption_TankParameterSetting, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    if (onApplied != null)
+                    {
+                        onApplied(false);
+                    }
                 }
             }
         }
