@@ -92,7 +92,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel
             }
             catch (Exception e)
             {
-                // After an exception, result still holds the last write result, which can be true.
+                result = false;
                 ErrorMessage = e.Message;
             }
             finally
