@@ -447,14 +447,18 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                 ReferencePoint = Parameter.ReferencePoint.ToString();
                 ZeroPoint = Parameter.ZeroPoint.ToString();
                 FullPoint = Parameter.FullPoint.ToString();
-                ZeroPressure = Parameter.ZeroPressure.ToString();
-                FullPressure = Parameter.FullPressure.ToString();
                 // The field is assigned directly, so the setter's unit conversion does not run on
                 // values that are already in Parameter's unit.
                 var unit = this.PressureUnits.FirstOrDefault(p => p.Value == Parameter.PressureUnit);
                 // Falls back to the first offered unit when Parameter's unit is not available for
                 // its unit system.
                 selectedPressureUnit = unit != null ? unit : this.PressureUnits.FirstOrDefault(); ;
+                ZeroPressure = Parameter.ZeroPressure.ToString();
+                FullPressure = Parameter.FullPressure.ToString();
+                selectedLeftShape = null;
+                selectedRightShape = null;
+                AsyncRaisePropertyChanged("SelectedLeftShape");
+                AsyncRaisePropertyChanged("SelectedRightShape");
 
                 Density = Parameter.Density.ToString();
                 Length = Parameter.Length.ToString();
