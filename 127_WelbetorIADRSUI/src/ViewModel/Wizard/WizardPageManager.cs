@@ -74,6 +74,7 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Wizard
         public void ClearPages()
         {
             pages.Clear();
+            currentPageIndex = 0;
             UpdateProgress();
         }
 
