@@ -73,7 +73,12 @@ namespace Fdt.Dtm.Infrastructure {
                     // StopCommunication may return before the stop is done; the operation
                     // completes only when FinishStopCommunication is called, either right away or
                     // later from the connect or disconnect callback.
-                    StopCommunication(progress, FinishStopCommunication);
+                    try {
+                        StopCommunication(progress, FinishStopCommunication);
+                    } catch (Exception) {
+                        Interlocked.CompareExchange(ref _StopCommunicationOperation, null, currentOperation);
+                        throw;
+                    }
                 },
                 callback,
                 asyncState);
@@ -488,9 +493,13 @@ namespace Fdt.Dtm.Infrastructure {
                     }
 
                     Logger.LogError(this, ex, "Connect - BeginConnect Callback - EndConnect to parent channel cancelled ({0})", GetCommunicationState());
-                    // A cancelled connect is rethrown out of the callback, so the pending-stop
-                    // check and the enabling of online functions below never run for it.
-                    throw;
+                    // A cancelled connect finishes a pending stop and returns, so the enabling of
+                    // online functions below never runs for it; a synchronous caller gets the
+                    // cancellation.
+                    FinishPendingStopCommunication();
+                    if (synchronously)
+                        throw;
+                    return;
                 } catch (Exception ex) {
                     lock (_SyncObject) {
                         _ConnectInProgress = false;
@@ -506,13 +515,17 @@ namespace Fdt.Dtm.Infrastructure {
                 }
 
                 // A stop that arrived during the connect takes priority over enabling online
-                // functions. If the connect failed, CanDisconnect is false, Disconnect throws, the
-                // error is logged, and the stored stop callback stays pending.
+                // functions. If the connect failed, CanDisconnect is false and the stored stop
+                // callback is finished directly.
                 if (isStopCommunication) {
                     Logger.LogVerbose(this, "Connect - BeginConnect Callback - call Disconnect due to pending StopCommincation ({0})", GetCommunicationState());
 
                     try {
-                        Disconnect(true/*forceDisconnect*/, false/*async*/);
+                        if (CanDisconnect) {
+                            Disconnect(true/*forceDisconnect*/, false/*async*/);
+                        } else {
+                            FinishPendingStopCommunication();
+                        }
                     } catch (Exception ex) {
                         Logger.LogError(this, ex, "Connect - BeginConnect Callback - Disconnect to parent channel failed ({0})", GetCommunicationState());
                     }
@@ -546,6 +559,21 @@ namespace Fdt.Dtm.Infrastructure {
             // Immediate parent channel connect - Debug for example
             if (synchronously) {
                 parentCallback(_ParentConnectOperationHandle);
+            }
+        }
+
+        private void FinishPendingStopCommunication() {
+            Action finishStopCommunication = null;
+            lock (_SyncObject) {
+                if (CanStopCommunication) {
+                    finishStopCommunication = _PendingFinishStopCommunication;
+                    _PendingFinishStopCommunication = null;
+                }
+            }
+
+            if (finishStopCommunication != null) {
+                finishStopCommunication();
+                DeviceModel.DisableOnlineFunctions(null);
             }
         }
 
