@@ -665,9 +665,9 @@ namespace Fdt.Dtm.Infrastructure
         /// </summary>
         IAsyncResult Functions.IStaticFunction.BeginRelease(ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
-            // No callback or state is passed, so the caller's callback is never invoked for this
-            // release.
-            var op = new DtmOperation("ReleaseStaticFunction", context => { /* do nothing */ });
+            // The caller's callback and state are passed on, so the caller is notified when this
+            // release completes.
+            var op = new DtmOperation("ReleaseStaticFunction", context => { /* do nothing */ }, callback, asyncState);
             DtmComponent.DtmOperation.Start(op);
             return op;
         }
@@ -1392,7 +1392,7 @@ namespace Fdt.Dtm.Infrastructure
             addressInfo.DeviceAddresses = new FdtList<DeviceAddress>(deviceAddress);
 
             // create demo dataset
-            this.Dataset = new DeviceDataset()
+            this.Dataset = new DemoDeviceDataset()
             {
                 ConstVariable = DemoConstVariableValue,
 
