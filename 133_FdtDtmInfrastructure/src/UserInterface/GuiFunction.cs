@@ -130,7 +130,7 @@ namespace Fdt.Dtm.Infrastructure.UserInterface
             try
             {
                 // A cancelled operation is not waited on, and any failure from the wait is
-                // swallowed, so EndInitialize never rethrows the initialisation error.
+                // rethrown, so the caller sees the initialisation error.
                 if (dtmOperation.IsCancelled == false)
                 {
                     dtmOperation.Wait();
@@ -138,6 +138,7 @@ namespace Fdt.Dtm.Infrastructure.UserInterface
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
