@@ -90,8 +90,11 @@ namespace Fdt.Dtm.Infrastructure
             {
                 // Listeners run asynchronously with no completion callback, so their exceptions
                 // are never observed here.
-                ProcessDataChanged.BeginInvoke(_deviceModel.DtmComponent.RuntimeInformation.DtmSystemTag, protocolId,
-                    new FdtList<IdReference> { new IdReference(id) }, null, null);
+                foreach (ProcessDataChangedEventHandler handler in ProcessDataChanged.GetInvocationList())
+                {
+                    handler.BeginInvoke(_deviceModel.DtmComponent.RuntimeInformation.DtmSystemTag, protocolId,
+                        new FdtList<IdReference> { new IdReference(id) }, null, null);
+                }
             }
         }
 
