@@ -22,6 +22,8 @@ namespace DTMCalibModule
       /// </summary>
       public void OnEnterNewPassword()
       {
+         if (_state != EnumServiceState.SVCSTATE_IDLE)
+            return;
          m_readPointer = 0;
          m_comModule.ReverseByteOrder = false;	
          WriteRequest(EnumServiceState.SVCSTATE_ENTER_NEWPW);
