@@ -60,6 +60,7 @@ namespace Welbetor.Dtm.QualeNor.Service
                 for (int i = 0; i < m_valueRange.Count; i++)
                 {
                     valTmp = Int64.Parse(m_valueRange[i].ToString());
+                    m_valueRange[i] = valTmp;
                     m_captionList.Add(valTmp, aCaptionList[i]);
                 }
             }
@@ -206,7 +207,6 @@ namespace Welbetor.Dtm.QualeNor.Service
             }
 
             // NOTE : Only setup enum value, don't change caption list
-            m_valueRange.Clear();
             m_valueRange = rhs;
         }
 
