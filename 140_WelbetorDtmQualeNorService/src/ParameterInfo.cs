@@ -143,7 +143,7 @@ namespace Welbetor.Dtm.QualeNor.Service
                 case TValueType.VALTYPE_INT32: nLength = 4; break;
                 case TValueType.VALTYPE_UINT32: nLength = 4; break;
                 case TValueType.VALTYPE_INT64: nLength = 8; break;
-                case TValueType.VALTYPE_DOUBLE: nLength = 4; break;
+                case TValueType.VALTYPE_DOUBLE: nLength = 8; break;
                 default: nLength = -1; break;
             }
 
@@ -187,7 +187,7 @@ namespace Welbetor.Dtm.QualeNor.Service
         /// a tab and the unit. Bit enumerations list the caption of every set mask, each followed
         /// by a comma, e.g. "A,C,".
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             string stringRet = string.Empty;
 
@@ -200,8 +200,8 @@ namespace Welbetor.Dtm.QualeNor.Service
             }
             else if (VariableType == TVariableType.VARIABLETYPE_ENUMERATION)
             {
-                // The cast unboxes, so the stored value must be a boxed Int64 here.
-                stringRet = stringRet + m_vEnumRange.GetCaptionByValue((Int64)m_vValue);
+                // The stored value is converted to Int64, so any integer type is accepted here.
+                stringRet = stringRet + m_vEnumRange.GetCaptionByValue(Convert.ToInt64(m_vValue));
                 stringRet = stringRet + m_szUnit;
             }
             else if (VariableType == TVariableType.VARIABLETYPE_BITENUMERATION)
