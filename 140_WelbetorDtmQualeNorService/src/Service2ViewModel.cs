@@ -525,8 +525,8 @@ namespace Welbetor.Dtm.QualeNor.Service
 
             byte[] data = new byte[dataLen];
 
-            // The first two reply bytes are dropped, so the buffer must hold at least reply length
-            // minus two bytes, otherwise the copy runs out of range.
+            // The first two reply bytes are dropped, and reply bytes beyond the buffer length are
+            // ignored.
             TrimForResponseData(ref data, commData.ReplyData);
 
             int offset = 0;
@@ -548,7 +548,7 @@ namespace Welbetor.Dtm.QualeNor.Service
         /// <param name="responseData"></param>
         private void TrimForResponseData(ref byte[] byteArray, byte[] responseData)
         {
-            for (int i = 0; i < responseData.Length - 2; i++)
+            for (int i = 0; i < responseData.Length - 2 && i < byteArray.Length; i++)
             {
                 byteArray[i] = responseData[i + 2];
             }
