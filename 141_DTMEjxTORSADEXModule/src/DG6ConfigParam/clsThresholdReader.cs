@@ -18,10 +18,11 @@ namespace DTMEjxTORSADEXModule.DG6ConfigParam
             // Each call replaces the previously loaded tables, even if parsing then fails.
             arrThresholdTables = new ArrayList();
             clsThresholdData thresholdData = new clsThresholdData();
+            XmlTextReader tr = null;
 
             try
             {
-                XmlTextReader tr = new XmlTextReader(strPath);
+                tr = new XmlTextReader(strPath);
                 // Clearing the resolver stops the reader from fetching external DTDs or entities
                 // named in the file.
                 tr.XmlResolver = null;
@@ -70,6 +71,11 @@ namespace DTMEjxTORSADEXModule.DG6ConfigParam
                 // Only XmlException is wrapped with context. File access errors and errors from
                 // AddThresholdData propagate unchanged.
                 throw (new Exception("Error parsing config xml file " + ex.Message));
+            }
+            finally
+            {
+                if (tr != null)
+                    tr.Close();
             }
         }
 
