@@ -67,9 +67,9 @@ namespace QualeNor.TCUserTable
         /// </summary>
         protected override void bwGetItemValueCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Reading Result throws when DoWork ended with an exception, and this line is outside
-            // the try below.
-            var responses = e.Result as Dictionary<Byte, byte[]>;
+            // Result is read only when DoWork ended without an exception; otherwise the failure
+            // path below runs.
+            var responses = e.Error == null ? e.Result as Dictionary<Byte, byte[]> : null;
             if (responses == null)
             {
                 _communication.UnLoading();
