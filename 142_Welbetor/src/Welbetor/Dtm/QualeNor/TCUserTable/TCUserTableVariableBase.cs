@@ -96,7 +96,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 
 		protected virtual void bwGetItemValueCompleted( object sender, RunWorkerCompletedEventArgs e )
 		{
-            Dictionary<byte, byte[]> ret = e.Result as Dictionary<byte, byte[]>;
+            Dictionary<byte, byte[]> ret = e.Error == null ? e.Result as Dictionary<byte, byte[]> : null;
             if ( ret == null )
             {
                 _communication.UnLoading();
