@@ -135,6 +135,7 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
