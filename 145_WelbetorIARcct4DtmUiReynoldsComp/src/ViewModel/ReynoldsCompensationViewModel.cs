@@ -28,6 +28,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.ReynoldsCompensation.ViewModel
     {
         System.Guid invokeId;
         IUserInterfaceFunctionComponent uiFunctionComponent = null;
+        private float calculatedFluidConstant;
 
         private bool uiIsBusy = false;
         public bool UIIsBusy
@@ -171,6 +172,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.ReynoldsCompensation.ViewModel
                     // the previous coefficients.
                     ViscosityTemperatureCoefficientValue2.Value = coefficient2;
                     ViscosityTemperatureCoefficientValue1.Value = coefficient1;
+                    calculatedFluidConstant = FluidConstantValue.Value;
 
                     ShowMessageBox("Calculation finished successfully.");
                 }
@@ -191,7 +193,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.ReynoldsCompensation.ViewModel
 
             // VK0 is the fluid constant, VK1 is VKT1 and VK2 is VKT2.
             ReynoldsCompensationWriteRequestMessage requestWriteMessage = new ReynoldsCompensationWriteRequestMessage(invokeId);
-            requestWriteMessage.VK0 = FluidConstantValue.Value;
+            requestWriteMessage.VK0 = calculatedFluidConstant;
             requestWriteMessage.VK1 = ViscosityTemperatureCoefficientValue1.Value.Value;
             requestWriteMessage.VK2 = ViscosityTemperatureCoefficientValue2.Value.Value;
 
