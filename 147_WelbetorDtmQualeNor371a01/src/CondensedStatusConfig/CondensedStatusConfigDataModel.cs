@@ -44,6 +44,14 @@ namespace Welbetor.Dtm.QualeNor._371a01.CondensedStatusConfig
 
 				foreach (CondensedStatus status in condensedStatusFile.CondensedStatusConfigFileData.CondensedStatusList)
 					this.ConfigData.Add(status);
+			}
+			catch (Exception ex)
+			{
+				System.Diagnostics.Trace.TraceError("Condensed status config file could not be loaded: " + ex);
+			}
+
+			try
+			{
 
 				// Each transaction's fourth argument equals the previous transaction's fourth plus
 				// fifth (0+48=48, 48+40=88, 88+24=112, 112+40=152, 152+24=176). Changing one fifth
@@ -54,8 +62,8 @@ namespace Welbetor.Dtm.QualeNor._371a01.CondensedStatusConfig
 				command523.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 0xFF, 88, 24);
 				command523.Transactions[3] = new CondensedStatusTransactionInfo(3, 2, 0xFF, 112, 40);
 				command523.Transactions[4] = new CondensedStatusTransactionInfo(4, 2, 0xFF, 152, 24);
-				// This is inside the same try as the file load, so an exception there leaves
-				// CommandList without 523 and 524.
+				// This is in a separate try from the file load, so a failed load still leaves
+				// CommandList with 523 and 524.
 				this.CommunicationSetting.CommandList.Add(command523);
 
 				// Uses the same transaction layout as 523, so keep the two in step.
