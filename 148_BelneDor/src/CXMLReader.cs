@@ -158,6 +158,7 @@ namespace BelneDor
 			// Each Read starts fresh lists, so results from an earlier file are replaced, not
 			// merged.
 			aPardisList = new ArrayList();
+			pardisReturnIndex = 0;
 			aSdkParList = new SdkActXParList() ;
 			aLabelList  = new ArrayList();
 			try
@@ -343,8 +344,7 @@ namespace BelneDor
 			long lBitIndex = -1;
 			TStatusCategory eBitStatusClass = TStatusCategory.PARAM;
 			// The first attribute is read before the loop because MoveToNextAttribute starts after
-			// the current one; the first read of STATUS_CLASS sets OTHERS while later ones use the
-			// htCategory lookup.
+			// the current one; STATUS_CLASS uses the htCategory lookup wherever it appears.
 			m_reader.MoveToAttribute(0);
 			if (m_reader.Name == "VAR_REF")
 			{
@@ -358,7 +358,7 @@ namespace BelneDor
 			}
 			if (m_reader.Name == "STATUS_CLASS")
 			{
-				eBitStatusClass = TStatusCategory.OTHERS;
+				eBitStatusClass = (TStatusCategory) htCategory[m_reader.Value];
 			}
 			while(m_reader.MoveToNextAttribute()) 
 			{
@@ -578,6 +578,8 @@ namespace BelneDor
 		}
 		protected void GetLabelFromXml(LabelInfo	lbl)
 		{
+			if(m_reader.IsEmptyElement)
+				return;
 			bool	done = false;
 			while (!done)
 			{
@@ -690,6 +692,17 @@ namespace BelneDor
 				alm = m_reader.GetAttribute("OPTION");
 			}
 			bool done = false;
+			if(m_reader.IsEmptyElement)
+			{
+				if(m_bDefaultLang)
+				{
+					if(alm != "")
+						er.AddValueCapPair(lValue, new EnumAlmCapHlpTuple(alm, strLabel, strTooltip));
+					else
+						er.AddValueCapPair(lValue, strLabel);
+				}
+				return;
+			}
 			if(m_bDefaultLang)
 			{
 				while(!done)
@@ -783,8 +796,7 @@ namespace BelneDor
 		}
 		public PardisArea GetPardisListNext()
 		{
-			// Areas are handed out once each in file order; the index is never reset, so a second
-			// Read is not seen from the start.
+			// Areas are handed out once each in file order; each Read resets the index to the start.
 			if (pardisReturnIndex < aPardisList.Count)
 			{
 				PardisArea pRet = (PardisArea)aPardisList[pardisReturnIndex];
