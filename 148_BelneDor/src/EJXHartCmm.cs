@@ -188,6 +188,17 @@ namespace BelneDor
 					case TValueType.VALTYPE_BYTE : 
 						pInfo.Value = byteArray[byteCounter];
 						break;
+					case TValueType.VALTYPE_UINT16 : 
+						pInfo.Value = (UInt16)((byteArray[byteCounter]<<8) | byteArray[byteCounter+1]);
+						break;
+					case TValueType.VALTYPE_INT16 : 
+					case TValueType.VALTYPE_INT32 : 
+						// INT32 also holds 16- and 24-bit DD types and INT16 one-byte counts, so ByteLength gives the size.
+						int iValue = 0;
+						for (int i = 0; i < pInfo.ByteLength; i++)
+							iValue = (iValue<<8) | byteArray[byteCounter+i];
+						pInfo.Value = pInfo.Type == TValueType.VALTYPE_INT16 ? (object)(Int16)iValue : iValue;
+						break;
 				}
 			}
 			else 
