@@ -65,19 +65,19 @@ namespace BelneDor
             if(aValueRange.Count != aCaptionList.Count)
                 throw new ArgumentException();
 
-            // Uses the caller's list directly rather than a copy, so entries stay as given (for
-            // example strings) and ContainsValue may not find them as long values.
-            m_valueRange = aValueRange;
+            // Stores each of the caller's values parsed as long, so lookups by long value find
+            // them.
             long lValue = 0;
 
             try 
             {
-                for(int i=0; i < m_valueRange.Count; i++)
+                for(int i=0; i < aValueRange.Count; i++)
                 {
-                    lValue = long.Parse(m_valueRange[i].ToString());
+                    lValue = long.Parse(aValueRange[i].ToString());
                     // A value that appears twice makes Hashtable.Add throw; this is rethrown as
                     // ArgumentException.
                     m_captionList.Add(lValue,aCaptionList[i]);
+                    m_valueRange.Add(lValue);
                 }
             }
             catch(Exception ex)
@@ -152,8 +152,7 @@ namespace BelneDor
             if(nIndex < 0 || nIndex >= m_valueRange.Count)
                 throw new ArgumentOutOfRangeException();
 
-            // The unboxing cast works only for values stored as long; entries from the list
-            // constructor may be strings and then throw.
+            // The unboxing cast works only for values stored as long.
             return (long)m_valueRange[nIndex];
         }
 
