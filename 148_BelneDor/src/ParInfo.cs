@@ -186,8 +186,6 @@ namespace BelneDor
                     retLength = 1;
                     break;
                 }
-                // DOUBLE is counted here as 4 bytes, the same as SINGLE.
-                case TValueType.VALTYPE_DOUBLE:
                 case TValueType.VALTYPE_SINGLE:
                 {
                     retLength = 4;
@@ -206,6 +204,7 @@ namespace BelneDor
                     break;
                 }
                 case TValueType.VALTYPE_INT64:
+                case TValueType.VALTYPE_DOUBLE:
                 {
                     retLength = 8;
                     break;
@@ -398,9 +397,8 @@ namespace BelneDor
             }
             else if (this.VariableType == TVariableType.VARIABLETYPE_ENUMERATION) 
             {
-                // The unboxing cast to long succeeds only when Value is boxed as a long; a value
-                // of any other integer type throws InvalidCastException.
-                szValue += this.m_vEnumRange.GetCaptionByValue((long)this.m_vValue);
+                // The value is converted to long, so any integer type of Value is accepted.
+                szValue += this.m_vEnumRange.GetCaptionByValue(Convert.ToInt64(this.m_vValue));
                 szValue += this.m_szUnit;
             }
             else if (this.VariableType == TVariableType.VARIABLETYPE_BITENUMERATION) 
@@ -752,12 +750,12 @@ namespace BelneDor
                         oNewValue = (byte)byte.Parse(vValue.ToString(), System.Globalization.NumberStyles.HexNumber);
                         break;
                     case TValueType.VALTYPE_UINT16:
-                        // UINT16 and UINT32 are parsed with the signed types, so the result is
-                        // boxed as Int16 or Int32 and "FFFF" gives -1.
-                        oNewValue = Int16.Parse(vValue.ToString(), System.Globalization.NumberStyles.HexNumber);
+                        // UINT16 and UINT32 are parsed with the unsigned types, so "FFFF" gives
+                        // 65535.
+                        oNewValue = UInt16.Parse(vValue.ToString(), System.Globalization.NumberStyles.HexNumber);
                         break;
                     case TValueType.VALTYPE_UINT32:
-                        oNewValue = Int32.Parse(vValue.ToString(), System.Globalization.NumberStyles.HexNumber);
+                        oNewValue = UInt32.Parse(vValue.ToString(), System.Globalization.NumberStyles.HexNumber);
                         break;
                     case TValueType.VALTYPE_SINGLE:
                         // AllowHexSpecifier is accepted only by integral types, so the float and
