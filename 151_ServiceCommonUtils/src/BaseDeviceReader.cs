@@ -95,13 +95,13 @@ namespace ServiceCommonUtils
 				// ByteLength 2 and value 0x12345678 give 0x1234, shown as "1234".
 				switch(byte_len){
 					case 1:
-						temp_value = ((uint)pInfo.Value & 0xFF000000) >>24;
+						temp_value = (Convert.ToUInt32(pInfo.Value) & 0xFF000000) >>24;
 						break;
 					case 2:
 						temp_value = ((uint)pInfo.Value & 0xFFFF0000) >>16;
 						break;
 					case 3:
-						temp_value = ((uint)pInfo.Value & 0xFFFFFF00) >>8;
+						temp_value = (Convert.ToUInt32(pInfo.Value) & 0xFFFFFF00) >>8;
 						break;
 					default:
 						temp_value = (uint)pInfo.Value;
