@@ -366,6 +366,13 @@ namespace ServiceCommonUtils
                                    (((UInt32)(byteArray[byteCounter + 2])) << 8) +
                                     byteArray[byteCounter + 3]);
                 }
+                else if (pInfo.Type == TValueType.VALTYPE_INT32)
+                {
+                    pInfo.Value = (Int32)((byteArray[byteCounter] << 24) |
+                                          (byteArray[byteCounter + 1] << 16) |
+                                          (byteArray[byteCounter + 2] << 8) |
+                                           byteArray[byteCounter + 3]);
+                }
                 else if (pInfo.Type == TValueType.VALTYPE_SINGLE)
                 {
                     // Floats ignore m_bReverseByteOrder and are always read big-endian by
@@ -477,6 +484,18 @@ namespace ServiceCommonUtils
                     // boxed type.
                     byte[] bFloatArray = DTMDataConverter.FloatToByteArray((float)pInfo.EditValue);
                     Array.Copy(bFloatArray, 0, byteArray, byteCounter, 4);
+                }
+                else if (pInfo.Type == TValueType.VALTYPE_BYTEARRAY)
+                {
+                    Array.Copy((byte[])pInfo.EditValue, 0, byteArray, byteCounter, pInfo.ByteLength);
+                }
+                else if (pInfo.Type == TValueType.VALTYPE_DATE && pInfo.ByteLength == 3)
+                {
+                    // DATE is written least significant byte first, the order CopyToParInfo reads.
+                    UInt32 uDate = Convert.ToUInt32(pInfo.EditValue);
+                    byteArray[byteCounter] = (byte)(uDate & 0xFF);
+                    byteArray[byteCounter + 1] = (byte)((uDate & 0xFF00) >> 8);
+                    byteArray[byteCounter + 2] = (byte)((uDate & 0xFF0000) >> 16);
                 }
                 else            //unsigned integer type 
                 {
