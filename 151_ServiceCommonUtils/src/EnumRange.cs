@@ -39,7 +39,7 @@ namespace ServiceCommonUtils
         }
         /// <summary>
         /// Each list value must parse as a long, and duplicates make the Hashtable throw. The
-        /// caller's list is stored itself, not copied.
+        /// parsed values are stored in a new list, not in the caller's list.
         /// </summary>
         public EnumRange(ArrayList aValueRange, ArrayList aCaptionList) : this ()
         {
@@ -53,17 +53,18 @@ namespace ServiceCommonUtils
                 throw new ArgumentException();
             }
 
-            // If parsing fails, the items are still boxed as they were passed, so the long casts
-            // in GetValueByIndex can fail.
-            m_valueRange = aValueRange;
+            // The range holds the parsed values boxed as long, so the long casts in
+            // GetValueByIndex hold.
+            m_valueRange = new ArrayList(aValueRange.Count);
 
             long value = 0;
             try
             {
-                for (int i = 0; i < m_valueRange.Count; i++)
+                for (int i = 0; i < aValueRange.Count; i++)
                 {
-                    value = long.Parse(m_valueRange[i].ToString());
+                    value = long.Parse(aValueRange[i].ToString());
                     m_captionList.Add(value, aCaptionList[i]);
+                    m_valueRange.Add(value);
                 }
             }
             catch (Exception e)
@@ -197,7 +198,6 @@ namespace ServiceCommonUtils
                 }
             }
 
-            m_valueRange.Clear();
             // The range becomes the caller's list itself, so later changes to rhs show through.
             // Captions are kept.
             m_valueRange = rhs;
