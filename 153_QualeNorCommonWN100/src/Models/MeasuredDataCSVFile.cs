@@ -55,8 +55,7 @@ namespace QualeNor.Common.WN100.Models
         public virtual bool SaveToCSV(string fileName)
         {
             CSVFile CsvFile = new CSVFile();
-            // If an exception is thrown, the returned result keeps its previous value, which can
-            // be true.
+            // If an exception is thrown, the returned result is false.
             bool result = true;
             try
             {
@@ -75,6 +74,7 @@ namespace QualeNor.Common.WN100.Models
             catch (Exception ee)
             {
                 ErrorMessage = ee.Message;
+                result = false;
             }
             finally
             {
