@@ -75,7 +75,7 @@ namespace QualeNor.OctaveBand.WN100.Models
         }
 
         /// <summary>
-        /// Unlike the other setters, this one raises no change notice for its string form.
+        /// Like the other setters, this one raises a change notice for its string form.
         /// </summary>
         public float LcpeakDisplayValue
         {
@@ -83,6 +83,7 @@ namespace QualeNor.OctaveBand.WN100.Models
             set
             {
                 this.lcpeakDisplayValue = value;
+                RaisePropertyChanged("LcpeakDisplayValueStr");
             }
         }
 
