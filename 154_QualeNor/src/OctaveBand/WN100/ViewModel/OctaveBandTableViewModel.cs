@@ -85,7 +85,7 @@ namespace QualeNor.OctaveBand.WN100.ViewModel
 
         internal void RefreshView()
         {
-            RaisePropertyChanged("SoundLevelTableDataList");
+            RaisePropertyChanged("SoundLevelDataList");
             RaisePropertyChanged("OctaveBandTableDataListLeft");
             RaisePropertyChanged("OctaveBandTableDataListRight");
         }
