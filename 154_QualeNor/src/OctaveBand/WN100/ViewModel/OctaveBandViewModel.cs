@@ -294,6 +294,7 @@ namespace QualeNor.OctaveBand.WN100.ViewModel
                 if (!file.SaveToCSV(filename))
                 {
                     string strTemp = QualeNor.Common.WN100.Resources.DisplayParResource.ErrorMsgFailedToSaveCSVFile + file.ErrorMessage;
+                    MessageBox.Show(strTemp);
                 }
             }
         }
@@ -325,7 +326,7 @@ namespace QualeNor.OctaveBand.WN100.ViewModel
                 {
                     Label = tableRight.OctaveBandCenter,
                     OctaveBandDisplayValue = tableRight.SoundLevel,
-                    TimeStamp = tableRight.TimeStamp.ToString(),
+                    TimeStamp = tableRight.TimeStamp.ToString("yyyy-MM-dd HH:mm:ss").Replace("-", "/"),
                     LaeqTDisplayValue = this.OctaveBandSoundLevelTableViewModel.SoundLevelTableDataList.Last().LaeqTDisplayValue,
                     LceqTDisplayValue = this.OctaveBandSoundLevelTableViewModel.SoundLevelTableDataList.Last().LceqTDisplayValue,
                     LcpeakDisplayValue = this.OctaveBandSoundLevelTableViewModel.SoundLevelTableDataList.Last().LcpeakDisplayValue
