@@ -360,6 +360,15 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
         /// <param name="packedDataList">Packed data collection</param>
         public void SetPackedData(System.Collections.Generic.IList<QualeNor.Common.WN100.Models.PackedData> packedDataList)
         {
+            // Point collections are read by the chart on its UI thread, so they are changed there too.
+            var dispatcher = this.ChartControlDispatcher;
+            if (dispatcher != null && !dispatcher.CheckAccess())
+            {
+                var snapshot = packedDataList.ToList();
+                dispatcher.BeginInvoke((System.Action)(() => SetPackedData(snapshot)));
+                return;
+            }
+
             //// Clear the series
             foreach (var item in DataSeries)
             {
