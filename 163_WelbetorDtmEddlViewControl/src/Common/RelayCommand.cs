@@ -78,7 +78,7 @@ namespace Welbetor.Dtm.EddlViewControl.Common
             {
                 // Raised asynchronously on the application dispatcher, so callers on any thread
                 // reach handlers on the dispatcher thread.
-                System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.requerySuggested(this, EventArgs.Empty); }));
+                System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => { EventHandler handler = this.requerySuggested; if (handler != null) { handler(this, EventArgs.Empty); } }));
             }
         }
 
