@@ -77,9 +77,10 @@ namespace Welbetor.Dtm.EddlViewControl
             if (this.EddlVariable != null && this.EddlVariable.Upload(true) && double.TryParse(this.EddlVariable.DisplayValue, out checkValue)) //主にEnum等が取れてくる。
             {
                 this.DisplayItem.ItemValue = new EDDLChartDataValue(checkValue, time);
+                return true;
             }
 
-            // This method returns false even when a value was stored.
+            // This method returns false when no value was stored.
             return false;
         }
 
