@@ -225,7 +225,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     if (data == '\0') break;
                     // Each byte is appended as one char, which maps byte values straight to code
                     // points below 256.
-                    buffer += data;
+                    buffer += (char)data;
                 }
             }
             // buffer stays null when the first byte is NUL or ItemValue is empty, which gives an
