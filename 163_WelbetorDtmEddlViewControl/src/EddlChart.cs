@@ -21,6 +21,7 @@ namespace Welbetor.Dtm.EddlViewControl
         protected ChartDDInfo chartDDInfo;
 
         private bool isActvated = false;
+        private volatile bool isInitDone = false;
         protected Timer timer = null;
         private static int refreshTimerCount = 0;
 
@@ -197,6 +198,7 @@ namespace Welbetor.Dtm.EddlViewControl
                             // StartTimer and StartRefreshUITimer do nothing until the view is
                             // loaded and activated. OnActive calls StartRefreshUITimer again when
                             // the view is activated.
+                            isInitDone = true;
                             StartTimer();
                             StartRefreshUITimer();
                         }); 
@@ -227,6 +229,10 @@ namespace Welbetor.Dtm.EddlViewControl
 
             isActvated = true;
 
+            if (isInitDone)
+            {
+                StartTimer();
+            }
             StartRefreshUITimer();
         }
 
@@ -234,8 +240,8 @@ namespace Welbetor.Dtm.EddlViewControl
         {
             isActvated = false;
 
-            // Deactivating stops both timers through Dispose. Activating again restarts only the
-            // UI refresh timer, while the device read timer restarts only through PostCreateChart.
+            // Deactivating stops both timers through Dispose. Activating again restarts the UI
+            // refresh timer, and the device read timer once the init chain has finished.
             Dispose();
 
             if (Display != null)
@@ -372,11 +378,15 @@ namespace Welbetor.Dtm.EddlViewControl
         }
         
         /// <summary>
-        /// This runs on a thread-pool thread and uses Display without a null check.
+        /// This runs on a thread-pool thread and does nothing until Display exists.
         /// </summary>
         private void RefreshChartUITest(object state)
         {
-            Display.RefreshUI();           
+            var display = Display;
+            if (display != null)
+            {
+                display.RefreshUI();
+            }
         }
 
         protected virtual void TimerCallback(object state)
