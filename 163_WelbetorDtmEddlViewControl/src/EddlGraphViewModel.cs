@@ -175,7 +175,7 @@ namespace Welbetor.Dtm.EddlViewControl
                             {
                                 // The id check only runs for waveforms that have a y axis. The
                                 // axis list is only built when at least one waveform has one.
-                                if (axisBase is IAxis && axisBase.id == waveformViewModel.YAxis.id)
+                                if (waveformViewModel.YAxis != null && axisBase is IAxis && axisBase.id == waveformViewModel.YAxis.id)
                                 {
                                     waveformViewModel.UpdateYAxis(axisBase as IAxis);
                                 }
@@ -364,10 +364,10 @@ namespace Welbetor.Dtm.EddlViewControl
             if (XAxis != null)
             {
                 display.EedllXAxis.Label = XAxis.label;
-                // MaxValue is guarded by HasValidMinValue and MinValue by HasValidMaxValue. Each
+                // MaxValue is guarded by HasValidMaxValue and MinValue by HasValidMinValue. Each
                 // bound is NaN when its guard fails.
-                display.EedllXAxis.MaxValue = (Common.IAxisUtility.HasValidMinValue(XAxis))? Common.IAxisUtility.ToRoundValue(XAxis.max_value) : double.NaN;
-                display.EedllXAxis.MinValue = (Common.IAxisUtility.HasValidMaxValue(XAxis)) ? Common.IAxisUtility.ToRoundValue(XAxis.min_value) : double.NaN;
+                display.EedllXAxis.MaxValue = (Common.IAxisUtility.HasValidMaxValue(XAxis))? Common.IAxisUtility.ToRoundValue(XAxis.max_value) : double.NaN;
+                display.EedllXAxis.MinValue = (Common.IAxisUtility.HasValidMinValue(XAxis)) ? Common.IAxisUtility.ToRoundValue(XAxis.min_value) : double.NaN;
                 display.EedllXAxis.Scaling = (AxisScaling)XAxis.scaling;
                 display.EedllXAxis.Unit = XAxis.constant_unit;
             }
