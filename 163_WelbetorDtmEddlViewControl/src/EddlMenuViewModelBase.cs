@@ -462,8 +462,8 @@ namespace Welbetor.Dtm.EddlViewControl
                             Dictionary<string, byte[]> content = item.DownloadItem;
                             foreach (var pair in content)
                             {
-                                // Add throws if two child variables give the same key.
-                                downloadItems.Add(pair.Key, pair.Value);
+                                // A later child variable with the same key overwrites the earlier value.
+                                downloadItems[pair.Key] = pair.Value;
                             }
                         }
                         // write the value that was checked in "Groupbox" and "Menu"
@@ -633,8 +633,8 @@ namespace Welbetor.Dtm.EddlViewControl
                         if (itemVariable.InputDataStatus == inputDataStates.Modified)
                         {
                             List<string> actionNames = new List<string>();
-                            // A Modified variable with a null pre_write_act makes the foreach
-                            // throw.
+                            // A Modified variable with a null pre_write_act has no actions to run.
+                            if (itemVariable.Actions.pre_write_act != null)
                             foreach (uint subItemId in itemVariable.Actions.pre_write_act)
                             {
                                 IItemBaseInformation subItemBaseInfo;
@@ -656,8 +656,8 @@ namespace Welbetor.Dtm.EddlViewControl
         }
 
         /// <summary>
-        /// Like ExecutePreWriteAction, except childItems is not null-checked, so calling this
-        /// before Load finishes throws.
+        /// Like ExecutePreWriteAction, but for post-write actions; does nothing before Load
+        /// finishes.
         /// </summary>
         internal virtual void ExecutePostWriteAction()
         {
@@ -674,6 +674,10 @@ namespace Welbetor.Dtm.EddlViewControl
         {
             {
                 // childitems load
+                if (childItems == null)
+                {
+                    return;
+                }
                 foreach (IEddlBaseItem item in childItems)
                 {
                     // get View Symbol() of childitem
@@ -684,6 +688,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         if (itemVariable.InputDataStatus == inputDataStates.Modified)
                         {
                             List<string> actionNames = new List<string>();
+                            if (itemVariable.Actions.post_write_act != null)
                             foreach (uint subItemId in itemVariable.Actions.post_write_act)
                             {
                                 IItemBaseInformation subItemBaseInfo;
