@@ -470,7 +470,8 @@ namespace Welbetor.Dtm.EddlViewControl
                 // The cast with 'as' gives null when MainFrame does not implement
                 // IOfflineCommunicateFunction.
                 IOfflineCommunicateFunction func = MainFrame as IOfflineCommunicateFunction;
-                func.SetDatasetRefValue(SymName, array.Reverse().ToArray(), false);
+                if (func != null)
+                    func.SetDatasetRefValue(SymName, array.Reverse().ToArray(), false);
             }
         }
 
