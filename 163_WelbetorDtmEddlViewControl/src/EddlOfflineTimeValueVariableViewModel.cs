@@ -133,7 +133,7 @@ namespace Welbetor.Dtm.EddlViewControl
             {
                 byte[] eachParameter;
                 eachParameter = this.ItemValueOffline as byte[];
-                string s = ConvertHelper.ConvertBytesToTimeValueStr(this.Type_size.size,
+                string s = ConvertHelper.ConvertBytesToTimeValueStr(this.Type_sizeOffline.size,
                                            this.Misc.scale,
                                             this.DisplayOffline,
                                             ref eachParameter);
@@ -191,7 +191,7 @@ namespace Welbetor.Dtm.EddlViewControl
             {
                 byte[] eachParameter;
                 eachParameter = this.ItemValueOffline as byte[];
-                string s = ConvertHelper.ConvertBytesToTimeValueStr(this.Type_size.size,
+                string s = ConvertHelper.ConvertBytesToTimeValueStr(this.Type_sizeOffline.size,
                                            this.Misc.scale,
                                             this.DisplayOffline,
                                             ref eachParameter);
