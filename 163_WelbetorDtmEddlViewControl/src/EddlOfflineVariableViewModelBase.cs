@@ -527,8 +527,11 @@ namespace Welbetor.Dtm.EddlViewControl
             Array.Resize<byte>(ref intByte, (int)copyLen);
 
 
-            // Zero-extends without sign extension, so a negative value shorter than four bytes
-            // reads as positive.
+            // Sign-extends a value shorter than four bytes, so a negative value stays negative.
+            for (int i = (int)Type_sizeOffline.size; i < (int)copyLen; i++)
+            {
+                intByte[i] = (byte)(((intByte[Type_sizeOffline.size - 1] & 0x80) != 0) ? 0xFF : 0x00);
+            }
             double buf = (BitConverter.ToInt32(intByte, 0)) * MiscOffline.scale;
 
             // Convert.ToInt32 rounds half to even, and it throws OverflowException when the scaled
