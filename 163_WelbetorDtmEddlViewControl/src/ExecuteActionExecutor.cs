@@ -97,12 +97,13 @@ namespace Welbetor.Dtm.EddlViewControl
                 // the method still returns true.
                 if (startProcess) {
                     lock (FunctionManager.Locker) {
-                        // A symbol already held by any pending request is not sent again; its
+                        // A symbol still running in any pending request is not sent again; its
                         // completion is shared by every request that names it.
                         foreach (var symName in symNames) {
                             bool isExist = false;
                             foreach (var methodRequest in methodsRquests) {
-                                if (methodRequest.FindMethod(symName) != null) {
+                                var existingMethod = methodRequest.FindMethod(symName);
+                                if (existingMethod != null && existingMethod.State != MethodState.Completed) {
                                     isExist = true;
                                     break;
                                 }
