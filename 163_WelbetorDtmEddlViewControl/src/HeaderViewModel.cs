@@ -309,6 +309,7 @@ namespace Welbetor.Dtm.EddlViewControl
             Model = model;
             DeviceTypeID = devTypeID;
             DeviceType = deviceTypeName + "(" + devTypeID + ")";
+            Vendor = vendor;
             VendorId = vendorID;
             {
                 var variableList = new List<string> {
@@ -385,6 +386,7 @@ namespace Welbetor.Dtm.EddlViewControl
             Model = model;
             DeviceTypeID = devTypeID;
             DeviceType = deviceTypeName + "(" + devTypeID + ")";
+            Vendor = vendor;
             VendorId = vendorID;
             DeviceTag = "";
             Descriptor = "";
