@@ -74,11 +74,14 @@ namespace Welbetor.Dtm.EddlViewControl
                 bool isCreateNewPanel;
                 switch (item.qual)
                 {
-                    // Column qualifier: adds a column and moves to it in the same row; items that
-                    // follow go into a new panel there.
+                    // Column qualifier: moves to the next column in the same row, adding it when
+                    // the grid has none there yet; items that follow go into a new panel there.
                     case QualifierType.COLUMNBREAK_ITEM:
-                        GridForMenuItemLayout.ColumnDefinitions.Add(new ColumnDefinition());
                         m ++;
+                        if (m >= GridForMenuItemLayout.ColumnDefinitions.Count)
+                        {
+                            GridForMenuItemLayout.ColumnDefinitions.Add(new ColumnDefinition());
+                        }
                         isCreateNewPanel = true;
                         break;
                     // Break qualifier: adds a row and returns to column 0, e.g. after two columns
