@@ -143,13 +143,13 @@ namespace Welbetor.Dtm.EddlViewControl
                     if (vm.Actions.pre_read_act != null)
                     {
                         List<uint> tmpArray = new List<uint>(vm.Actions.pre_read_act);
-                        // Keyed by SymName; a second child with the same SymName makes Add throw.
-                        preReadActions.Add(vm.SymName, tmpArray);
+                        // Keyed by SymName; a second child with the same SymName replaces the entry.
+                        preReadActions[vm.SymName] = tmpArray;
                     }
                     if (vm.Actions.post_read_act != null)
                     {
                         List<uint> tmpArray = new List<uint>(vm.Actions.post_read_act);
-                        postReadActions.Add(vm.SymName, tmpArray);
+                        postReadActions[vm.SymName] = tmpArray;
                     }
 
                     // Values are reset before the read is queued, so the old value is cleared even
