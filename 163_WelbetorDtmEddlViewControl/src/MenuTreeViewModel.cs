@@ -526,7 +526,7 @@ namespace Welbetor.Dtm.EddlViewControl
         /// </summary>
         public override bool Refresh()
         {
-            if (!IsDummyChildren)
+            if (!IsDummyChildren && _children != null)
             {
                 foreach (MenuTreeViewModel child in _children)
                 {
