@@ -70,6 +70,12 @@ namespace Welbetor.Dtm.EddlViewControl.Utility
             // WPF raises manipulation events on the control only while IsManipulationEnabled is
             // true. The change-mode flag starts cleared.
             ctrl.IsManipulationEnabled = true;
+            ctrl.ManipulationStarting += OnManipulationStarting;
+            ctrl.ManipulationStarted += OnManipulationStarted;
+            ctrl.ManipulationDelta += OnManipulationDelta;
+            ctrl.ManipulationInertiaStarting += OnManipulationInertiaStarting;
+            ctrl.ManipulationBoundaryFeedback += OnManipulationBoundaryFeedback;
+            ctrl.ManipulationCompleted += OnManipulationCompleted;
         }
         #endregion
 
