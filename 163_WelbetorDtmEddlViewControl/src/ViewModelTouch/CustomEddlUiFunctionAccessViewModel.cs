@@ -134,6 +134,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             catch (Exception)
             {
                 ButtonProcessing = false;
+                functionResult = false;
             }
 
             return functionResult;
