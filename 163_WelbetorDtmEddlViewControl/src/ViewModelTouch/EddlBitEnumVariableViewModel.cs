@@ -262,6 +262,14 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 return;
             }
             ItemValue = _storedItem.ItemValue;
+            if (ItemValue == null)
+            {
+                orgValue = "";
+                DisplayValue = "";
+
+                RunningUpload = Visibility.Hidden;
+                return;
+            }
 
             byte[] newdata = ItemValue.Reverse().ToArray();
             // orgValue is recomputed from the restored device bytes, while the selection and
