@@ -356,8 +356,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
         private void RefreshChartUITest(object state)
         {
-            // This runs on a timer thread and dereferences Display without a null check.
-            this.Display.RefreshUI();
+            // This runs on a timer thread, so Display is read once and checked for null.
+            var display = this.Display;
+            if (display != null)
+            {
+                display.RefreshUI();
+            }
         }
 
         private static int refreshTimerCount;
