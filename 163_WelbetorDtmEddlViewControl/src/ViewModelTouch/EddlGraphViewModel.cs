@@ -215,7 +215,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                                     // Y axis values that come back are matched to each
                                                     // waveform by id; a waveform whose YAxis is null has
                                                     // no id in the request and gets no update.
-                                                    if (item is IAxis && item.id == viewModel.YAxis.id)
+                                                    if (item is IAxis && viewModel.YAxis != null && item.id == viewModel.YAxis.id)
                                                     {
                                                         viewModel.UpdateYAxis(item as IAxis);
                                                     }
@@ -360,7 +360,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         /// <param name="values">取得した変数を追加するリスト。</param>
         private void GetWaveformVariables(DATA_ITEM[] items, IItemBaseInformation[] childItems, List<IVariable> values, uint number_of_points)
         {
-            // items is used without a null check, unlike GetDataItemId.
+            // items is null when the waveform defines no such values.
+            if (items == null)
+            {
+                return;
+            }
             foreach (DATA_ITEM item in items)
             {
                 if (item.type == DataItemType.REFERENCE)
@@ -428,10 +432,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             if (this.XAxis != null)
             {
                 this.display.EedllXAxis.Label = this.XAxis.label;
-                // The max value is shown only when HasValidMinValue holds, and the min value only
-                // when HasValidMaxValue holds; NaN means no value is set.
-                this.display.EedllXAxis.MaxValue = IAxisUtility.HasValidMinValue(XAxis)?IAxisUtility.ToRoundValue(this.XAxis.max_value):double.NaN;
-                this.display.EedllXAxis.MinValue = IAxisUtility.HasValidMaxValue(XAxis) ? IAxisUtility.ToRoundValue(this.XAxis.min_value) : double.NaN;
+                // The max value is shown only when HasValidMaxValue holds, and the min value only
+                // when HasValidMinValue holds; NaN means no value is set.
+                this.display.EedllXAxis.MaxValue = IAxisUtility.HasValidMaxValue(XAxis)?IAxisUtility.ToRoundValue(this.XAxis.max_value):double.NaN;
+                this.display.EedllXAxis.MinValue = IAxisUtility.HasValidMinValue(XAxis) ? IAxisUtility.ToRoundValue(this.XAxis.min_value) : double.NaN;
                 this.display.EedllXAxis.Scaling = (AxisScaling)this.XAxis.scaling;
                 this.display.EedllXAxis.Unit = this.XAxis.constant_unit;
             }
