@@ -180,6 +180,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // Folders are searched in this order: the product Image folder, the folder of the
             // item's path, then the folder of the running assembly.
             var imageName = GetNameFromDDPath();
+            if (string.IsNullOrEmpty(imageName))
+            {
+                return string.Empty;
+            }
             // product EV/Image Folder
             var path = Path.Combine(GetDTMevEVImageFolder(), imageName);
             if (File.Exists(path))
