@@ -442,7 +442,17 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 || Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED))
             {
                 int data;
-                if (int.TryParse(input, out data))
+                uint udata;
+                bool parsed = int.TryParse(input, out data);
+                if (!parsed
+                    && Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.UNSIGNED)
+                    && uint.TryParse(input, out udata))
+                {
+                    data = unchecked((int)udata);
+                    parsed = true;
+                }
+
+                if (parsed)
                 {
                     // Int型であるため、FORMATの%fを%dに変換し、値をStringに格納
                     Edit = FormatHelper.ConvertIfNotSupportedFormat(Edit, (Welbetor.Dds.Hart.ValueType)Type_size.type);
@@ -462,8 +472,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     }
 
                     // 値をIntパースして入力値と比較し、ずれていたらFormatエラー
-                    int num = int.Parse(buff2);
-                    if (data - num != 0)
+                    long num = long.Parse(buff2);
+                    if (unchecked((uint)data != (uint)num))
                     {
                         return inputDataStates.FormatError;
                     }
