@@ -493,7 +493,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             foreach (var item in this.BitEnumValuesOffline)
             {
                 // Compare AND
-                if ((this.orgValueEnum & item.ObjectData.value) != 0)
+                if ((this.DisplayValueEnumOffline & item.ObjectData.value) != 0)
                 {
                     item.IsSelected = true;
                     sb.AppendFormat("{0}, ", item.ObjectData.desc);
