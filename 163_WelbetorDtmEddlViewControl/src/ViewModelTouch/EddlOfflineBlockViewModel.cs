@@ -335,11 +335,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     if (!this.MainFrame.HasCommunicationError())
                     {
                         this.Upload();
+                    }
 
-                        foreach (EddlOfflineVariableViewModelBase child in this.childItems)
-                        {
-                            child.Download(resultList);
-                        }
+                    foreach (EddlOfflineVariableViewModelBase child in this.childItems)
+                    {
+                        child.Download(resultList);
                     }
 
                     this.isDownloading = false;
@@ -735,6 +735,9 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 // for the view updates.
                 var control = this.MainFrame as UserControl;
 
+                refBaseItems = refBaseItems.Where((one) => { return one != null; }).ToArray();
+                editBaseItems = editBaseItems.Where((one) => { return one != null; }).ToArray();
+
                 // Invoke is synchronous. Base items, recreated children and view data are all
                 // updated on the UI thread before values are assigned below.
                 control.Dispatcher.Invoke(new Action(() =>
@@ -830,7 +833,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             var _mainFrameOffline = this.MainFrame as IOfflineCommunicateFunction;
 
             // Returns false without doing anything while a reload or refresh is running. In that
-            // case the callback never runs, so a cursor saved by the caller is not restored.
+            // case the callback never runs, so the caller restores what it saved itself.
             if (_mainFrameOffline.IsUnderReload)
             {
                 return false;
@@ -915,8 +918,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
             offlineBlock.IsUnderRefresh = false;
 
-            // The wait cursor is restored only from the refresh callback.
-            this.RefreshOffline(() => { Mouse.OverrideCursor = cursor; });
+            // The wait cursor is restored from the refresh callback, or at once when no refresh starts.
+            if (!this.RefreshOffline(() => { Mouse.OverrideCursor = cursor; }))
+            {
+                Mouse.OverrideCursor = cursor;
+            }
         }
 
         /// <summary>
@@ -956,7 +962,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 MainFrame.Copy2DdsData(variableItem.Id);
             }
 
-            this.RefreshOffline(() => { Mouse.OverrideCursor = cursor; });
+            if (!this.RefreshOffline(() => { Mouse.OverrideCursor = cursor; }))
+            {
+                Mouse.OverrideCursor = cursor;
+            }
         }
 
         /// <summary>
