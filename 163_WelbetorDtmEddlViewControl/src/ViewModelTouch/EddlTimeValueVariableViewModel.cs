@@ -105,8 +105,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         /// <param name="inputData">Input data.</param>
         public override void CheckValidation(string inputData)
         {
-            // Only the comparison with the original value is made here, so the state ends up as
-            // either None or whatever CompareData returns.
+            // The input is compared with the original value, and a changed value that cannot be
+            // converted for writing is a format error.
             this.InputDataStatus = inputDataStates.Modified;
 
             #region Compare
@@ -116,6 +116,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 return;
             }
             #endregion Compare
+
+            if (this.StringConverterToByteData(inputData, (int)this.Type_size.size) == null)
+            {
+                this.InputDataStatus = inputDataStates.DateFormatError;
+            }
         }
 
         /// <summary>
