@@ -408,19 +408,19 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 					, "write_protect" 
 					, "device_id" 
 						};
-            // The indexer throws KeyNotFoundException if any of the five names is missing from the
-            // response, because it is not guarded like the other reads.
+            // A name missing from the response, for example after a communication error, is
+            // treated as an empty value.
             this.eddlCommFunc.GetItemValue(
                 items,
                 (response, responseCodes, deviceStatuses, commError) =>
                 {
-                    DeviceTag = ConvertBytesToStr(response["tag"]);
-                    Descriptor = ConvertBytesToStr(response["descriptor"]);
-                    Message = ConvertBytesToStr(response["message"]);
-                    WriteLock = ConvertBytesToBool(response["write_protect"]);
+                    DeviceTag = ConvertBytesToStr(response.ContainsKey("tag") ? response["tag"] : null);
+                    Descriptor = ConvertBytesToStr(response.ContainsKey("descriptor") ? response["descriptor"] : null);
+                    Message = ConvertBytesToStr(response.ContainsKey("message") ? response["message"] : null);
+                    WriteLock = ConvertBytesToBool(response.ContainsKey("write_protect") ? response["write_protect"] : null);
                     // The device id is shown as at least six hex digits, for example 0x1234
                     // becomes "001234".
-                    DeviceID = ConvertBytesToUint(response["device_id"], "X6");
+                    DeviceID = ConvertBytesToUint(response.ContainsKey("device_id") ? response["device_id"] : null, "X6");
                 },
                 isDragonX);
 
