@@ -193,9 +193,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                             {
                                                 IItemBaseInformation baseItem;
                                                 MainFrame.ReadEddlItemInformation(action, out baseItem);
-                                                // Unlike the pre action path, a null or blank item
-                                                // is not filtered here.
-                                                postActionList.Add(baseItem.sym_name);
+                                                // As in the pre action path, a null or blank item
+                                                // is skipped.
+                                                if (baseItem != null && !string.IsNullOrWhiteSpace(baseItem.sym_name))
+                                                {
+                                                    postActionList.Add(baseItem.sym_name);
+                                                }
                                             }
                                             if (postActionList.Count > 0)
                                             {
