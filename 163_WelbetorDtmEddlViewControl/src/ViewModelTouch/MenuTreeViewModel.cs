@@ -174,7 +174,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 foreach (var child in _children)
                 {
                     child.IsSubchildSelected = (child == menu);
-                    if (child.IsSubchildSelected)
+                    if (child.IsSubchildSelected && child.IsSelected)
                     {
                         // Setting IsSelected again on an already selected child returns early in
                         // the setter, so this cannot recurse.
@@ -774,7 +774,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         /// </summary>
         public override bool Refresh()
         {
-            if (!IsDummyChildren)
+            if (!IsDummyChildren && this._children != null)
             {
                 foreach (MenuTreeViewModel menu in this._children)
                 {
