@@ -162,6 +162,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
             this.StartPoint.X = e.GetPosition(this.adornerContol).X;
             this.StartPoint.Y = e.GetPosition(this.adornerContol).Y;
             this.EndPoint = this.StartPoint;
+            this.adornerContol.CaptureMouse();
         }
 
         /// <summary>
@@ -203,6 +204,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
             if (this.isLeftButtonDown)
             {
                 this.isLeftButtonDown = false;
+                this.adornerContol.ReleaseMouseCapture();
                 ChangeFloatingContentZIndex();
                 this.plotEndPoint = e.GetPosition(this.adornerContol);
 
