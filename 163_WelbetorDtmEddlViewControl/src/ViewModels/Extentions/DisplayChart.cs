@@ -337,9 +337,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
                     // PC time is the absolute wall-clock time, start time plus elapsed span.
                     return (cdt.StartTime + cdt.TimeSpan).ToLongTimeString();
                 }
-                // Device time shows only the Seconds component of the elapsed span (0-59), not the
-                // total seconds.
-                return cdt.TimeSpan.Seconds.ToString();
+                // Device time shows the total whole seconds of the elapsed span.
+                return ((long)cdt.TimeSpan.TotalSeconds).ToString();
             }
             return "";
         }
@@ -826,7 +825,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
             foreach (var wave in eeddlWaveSources)
             {
             }
-            if (!SelectedEeddlWaveSource.IsSelected)
+            if (SelectedEeddlWaveSource != null && !SelectedEeddlWaveSource.IsSelected)
             {
                 SelectedEeddlWaveSource.IsSelected = true;
             }
