@@ -296,9 +296,9 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
                 }
 
                 // Series on the selected axis are appended and all others go to the front, so the
-                // selected series ends up last in the list. Every read inserts the series again
-                // unless the collection was set back to null first, as
-                // OnSelectedDisplaySeriesItemChanged does.
+                // selected series ends up last in the list. Every read clears the collection and
+                // inserts the series again.
+                dataSeriesSources.Clear();
                 Axis active = this.SelectedDisplayYAxis;
                 foreach (DisplayWaveform dw in EeddlWaveSources)
                 {
@@ -599,6 +599,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
         {
             // YAXISINFO is the default display info.
             DisplayInfo = DisplayInfoTypes.YAXISINFO;
+            foreach (DisplayWaveform dw in this.EeddlWaveSources)
+            {
+                dw.InfoType = DisplayInfoTypes.YAXISINFO;
+            }
         }
 
         bool isChart = false;
