@@ -69,7 +69,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
     /// </summary>
     private static string GetPrintfFormat(string formatString, out int length)
     {
-      string format = "%" + formatString;
+      string format = formatString.StartsWith("%", StringComparison.Ordinal) ? formatString : "%" + formatString;
       if(!TryGetBufferLength(format, out length))
       {
         format = "%g";
@@ -114,7 +114,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
           return false;
         required += width + precision + 320;
       }
-      if(required > int.MaxValue)
+      if(conversions != 1 || required > int.MaxValue)
         return false;
       length = (int)required;
       return true;
