@@ -32,10 +32,10 @@ namespace Welbetor.Dtm.EddlViewControl.Views.Controls
             if (newArgument != null)
             {
                 // Row count is the longest Values list among series that have one; series with
-                // null Values are left out here. Max throws on an empty sequence, so at least one
-                // series must carry Values.
+                // null Values are left out here. When no series carries Values the row count is
+                // zero.
                 var lengthMaxLengthFieldValue =
-                    (from t in newArgument.Datas where t.Values != null select t.Values.Count).Max();
+                    (from t in newArgument.Datas where t.Values != null select t.Values.Count).DefaultIfEmpty(0).Max();
                 var currentData = new ObservableCollection<DynamicBindingField>();
                 // One DynamicBindingField per row: with series of 3 and 5 values this makes 5
                 // rows, the shorter series padded with empty cells.
@@ -65,8 +65,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.Controls
 
         /// <summary>
         /// Builds one row: for every series an X field and a Y field, each carrying the series'
-        /// caption and brush. Values is read without a null check here, so every series must have
-        /// Values by this point.
+        /// caption and brush. A series with null Values gets empty cells.
         /// </summary>
         private static ObservableCollection<DynamicField> CreateField(GridValueDataViewModel<object> fieldData, int index)
         {
@@ -78,7 +77,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.Controls
                 xfields.Color = data.XCaption.Brush;
                 // Past the end of a shorter series the cell shows an empty value so columns stay
                 // aligned across rows.
-                if (data.Values.Count > index)
+                if (data.Values != null && data.Values.Count > index)
                 {
                     xfields.FieldValue = new XValueData {Value = fieldData.XDisplayFormator(data.Values[index], data.XValueFormat)};
                 }
@@ -90,7 +89,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.Controls
                 var yfields = new DynamicField();
                 yfields.Color = data.YCaption.Brush ;
 
-                if (data.Values.Count > index)
+                if (data.Values != null && data.Values.Count > index)
                 {
                     yfields.FieldValue = new YValueData{Value = fieldData.YDisplayFormator(data.Values[index], data.YValueFormat)};
                 }
@@ -139,8 +138,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.Controls
         }
         /// <summary>
         /// Rebuilds columns on the dispatcher queue so the work runs after the current property
-        /// change has finished. CurrentData must hold at least one row when it runs, since First
-        /// throws on an empty collection.
+        /// change has finished. When CurrentData holds no rows, no columns are built.
         /// </summary>
         private void Refresh()
         {
@@ -151,6 +149,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.Controls
                                                            // and so the column count, can change with each new
                                                            // view model.
                                                            datagrid.Columns.Clear();
+                                                           if (CurrentData == null || !CurrentData.Any()) return;
                                                            var fileds = CurrentData.First().FieldValues.ToList();
                                                            for (int index = 0; index < fileds.Count; index++)
                                                            {
