@@ -60,8 +60,8 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews
         {
             UpdateComputedValues();
 
-            double width = arrangeSize.Width / Columns;
-            double height = arrangeSize.Height / Rows;
+            double width = arrangeSize.Width / computedColumns;
+            double height = arrangeSize.Height / computedRows;
             Rect childBounds = new Rect(0, 0, width, height);
             int count = InternalChildren.Count;
             for (int i = 0; i < count; i++)
@@ -71,8 +71,8 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews
                 {
                     // Children fill row by row. With 3 columns, child 5 lands in column 2 of row
                     // 1.
-                    int col = i % Columns;
-                    int row = i / Columns;
+                    int col = i % computedColumns;
+                    int row = i / computedColumns;
                     childBounds.Width = ColumnWidths;
                     // With ColumnWidths 80, column 2 starts at X = 160.
                     childBounds.X = childBounds.Width * col;
@@ -85,27 +85,36 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews
             return arrangeSize;
         }
 
+        private int computedRows;
+        private int computedColumns;
+
         void UpdateComputedValues()
         {
-            if (Rows == 0 || Columns == 0)
+            computedRows = Rows;
+            computedColumns = Columns;
+            if (computedRows == 0 || computedColumns == 0)
             {
                 int nonEmptyCells = InternalChildren.Count;
                 if (nonEmptyCells == 0)
                 {
                     // With no children, the grid becomes 1×1 so the divisions in ArrangeOverride
                     // never divide by zero.
-                    Columns = Rows = 1;
+                    computedColumns = computedRows = 1;
                     return;
                 }
-                if (Rows == 0)
+                if (computedRows == 0 && computedColumns == 0)
                 {
-                    // Assigning Rows or Columns sets dependency properties marked AffectsMeasure.
-                    // For example, 7 children in 3 columns give 3 rows.
-                    Rows = (int)Math.Ceiling((double)nonEmptyCells / Columns);
+                    computedColumns = (int)Math.Ceiling(Math.Sqrt(nonEmptyCells));
                 }
-                else if (Columns == 0)
+                if (computedRows == 0)
                 {
-                    Columns = (int)Math.Ceiling((double)nonEmptyCells / Rows);
+                    // The computed values are kept apart from the Rows and Columns properties.
+                    // For example, 7 children in 3 columns give 3 rows.
+                    computedRows = (int)Math.Ceiling((double)nonEmptyCells / computedColumns);
+                }
+                else if (computedColumns == 0)
+                {
+                    computedColumns = (int)Math.Ceiling((double)nonEmptyCells / computedRows);
                 }
             }
         }
