@@ -50,15 +50,20 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews
 
         private void ScrollViewer_PreviewMouseWheel(object sender, System.Windows.Input.MouseWheelEventArgs e)
         {
-            // A new MouseWheel event with the same device, timestamp and delta is raised from the
-            // ScrollViewer and bubbles upward from it, so enclosing elements receive the wheel
+            // A new MouseWheel event with the same device, timestamp and delta is raised on the
+            // ScrollViewer's parent and bubbles upward from it, so enclosing elements receive the wheel
             // input.
             var eventArg = new System.Windows.Input.MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta);
             eventArg.RoutedEvent = System.Windows.UIElement.MouseWheelEvent;
             eventArg.Source = sender;
 
             ScrollViewer scrollViewer = (ScrollViewer)sender;
-            scrollViewer.RaiseEvent(eventArg);
+            e.Handled = true;
+            var parent = scrollViewer.Parent as System.Windows.UIElement;
+            if (parent != null)
+            {
+                parent.RaiseEvent(eventArg);
+            }
         }
     }
 }
