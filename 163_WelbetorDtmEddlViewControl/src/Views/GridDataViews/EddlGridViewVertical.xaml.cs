@@ -53,14 +53,19 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews
         private void ScrollViewer_PreviewMouseWheel(object sender, System.Windows.Input.MouseWheelEventArgs e)
         {
             // A new MouseWheel event with the same device, timestamp and delta is raised from the
-            // ScrollViewer and bubbles upward from it, so enclosing elements receive the wheel
+            // ScrollViewer's parent and bubbles upward from it, so enclosing elements receive the wheel
             // input.
+            e.Handled = true;
             var eventArg = new System.Windows.Input.MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta);
             eventArg.RoutedEvent = System.Windows.UIElement.MouseWheelEvent;
             eventArg.Source = sender;
 
             ScrollViewer scrollViewer = (ScrollViewer)sender;
-            scrollViewer.RaiseEvent(eventArg);
+            var parent = System.Windows.Media.VisualTreeHelper.GetParent(scrollViewer) as System.Windows.UIElement;
+            if (parent != null)
+            {
+                parent.RaiseEvent(eventArg);
+            }
         }
     }
 }
