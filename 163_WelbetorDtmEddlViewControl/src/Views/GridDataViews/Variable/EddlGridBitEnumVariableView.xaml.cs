@@ -89,8 +89,8 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews.Variable
             }
 
             // The mask is rebuilt from every checked item on each change, so it never depends on
-            // the previous value. Each flag is added, not OR-ed, so two items sharing a bit would
-            // double-count; with flags 0x01 and 0x04 checked the result is 5.
+            // the previous value. Each flag is OR-ed in, so two items sharing a bit count it
+            // once; with flags 0x01 and 0x04 checked the result is 5.
             viewModel.DisplayValueEnum = 0;
 
             var showText = new StringBuilder();
@@ -102,7 +102,7 @@ namespace Welbetor.Dtm.EddlViewControl.Views.GridDataViews.Variable
                 if (item.IsSelected)
                 {
                     showText.AppendFormat("{0}, ", item.ObjectData.desc);
-                    viewModel.DisplayValueEnum += item.ObjectData.value;
+                    viewModel.DisplayValueEnum |= item.ObjectData.value;
                     showTooltip.AppendFormat("+{0}\n", item.ObjectData.desc);
                 }
             }
