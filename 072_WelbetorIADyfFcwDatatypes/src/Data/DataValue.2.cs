@@ -19,7 +19,7 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.Data
         public new double Value
         {
             // This double hides the base object Value; code holding a DataValue reference reads
-            // the base property, which this class never writes, so it stays null there.
+            // it through GetValue.
             get { return this.dataValue; }
             set { this.dataValue = value; }
         }
@@ -30,8 +30,8 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.Data
         [DataMember]
         public new T Unit
         {
-            // Hides the base object Unit in the same way; only the typed T value is written and
-            // serialized, while the base Unit has no DataMember and stays null.
+            // Hides the base object Unit in the same way; only the typed T value is serialized,
+            // as the base Unit has no DataMember.
             get { return this.unit; }
             set { this.unit = value; }
         }

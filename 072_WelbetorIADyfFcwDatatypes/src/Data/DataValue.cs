@@ -14,7 +14,7 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.Data
         /// Gets or sets the value.
         /// </summary>
         [DataMember]
-        public object Value { get; protected internal set; }
+        public object Value { get { return this.GetValue(); } protected internal set { this.SetValue(value); } }
 
         /// <summary>
         /// Gets or sets the type.
@@ -25,7 +25,7 @@ namespace Welbetor.IA.Dyf.Fcw.Datatypes.Data
         /// <summary>
         /// Gets or sets the unit.
         /// </summary>
-        public object Unit { get; protected internal set; }
+        public object Unit { get { return this.GetUnit(); } protected internal set { this.SetUnit(value); } }
 
         /// <summary>
         /// Gets the value.
