@@ -13,7 +13,7 @@ namespace Welbetor.IA.Fcw.Datatypes.Data
         /// Physical value, for example temperature value
         /// </summary>
         [DataMember]
-        public object Value { get; protected internal set; }
+        public object Value { get { return this.GetValue(); } protected internal set { this.SetValue(value); } }
 
         /// <summary>
         /// Data value type contains retrieval information of the inherited physical type
@@ -40,8 +40,8 @@ namespace Welbetor.IA.Fcw.Datatypes.Data
         protected abstract void SetUnit(object unit);
 
         /// <summary>
-        /// This is the only constructor, so every derived type has to name its DataValueType. Value
-        /// and Unit stay null until a derived type or this assembly sets them.
+        /// This is the only constructor, so every derived type has to name its DataValueType. Unit
+        /// stays null until a derived type or this assembly sets it.
         /// </summary>
         public DataValue(DataValueType type)
         {
