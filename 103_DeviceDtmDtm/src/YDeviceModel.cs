@@ -792,10 +792,16 @@ namespace DeviceDtm.Dtm
             byte[] varByte = new byte[size];
 
             System.Array.Copy(bytes, 0, varByte, 0, size);
-            // The padding added by Resize is zero-filled. The value is read little-endian, so a
-            // short signed value is not sign-extended. Example: the single byte 0xFF reads as 255,
-            // not -1.
+            // The value is read little-endian and the padding is filled from the sign bit, so a
+            // short signed value is sign-extended. Example: the single byte 0xFF reads as -1.
             System.Array.Resize(ref varByte, (int)sV);
+            if ((varByte[size - 1] & 0x80) != 0)
+            {
+                for (uint i = size; i < sV; i++)
+                {
+                    varByte[i] = 0xFF;
+                }
+            }
 
             int    dConv = BitConverter.ToInt32(varByte, 0);
             double nvConv = (double)dConv * scale;
