@@ -418,6 +418,14 @@ namespace Welbetor.Dtm.QualeNor
 
             Array.Copy(bytes, 0, temp, 0, Type_size.size);
             Array.Resize(ref temp, (int)_size);
+            // The top bytes are filled from the sign bit, so a shorter value is sign-extended.
+            if ((temp[Type_size.size - 1] & 0x80) != 0)
+            {
+                for (uint i = Type_size.size; i < _size; i++)
+                {
+                    temp[i] = 0xFF;
+                }
+            }
 
             // Applies scale before formatting. Raw 250 with scale 0.1 gives 25.0, which is rounded
             // to 25. A result outside the Int32 range makes Convert throw.
