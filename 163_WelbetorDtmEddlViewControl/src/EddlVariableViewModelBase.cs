@@ -978,6 +978,14 @@ namespace Welbetor.Dtm.EddlViewControl
             byte[] resizeBytes = new byte[Type_size.size];
             System.Array.Copy(bytes, 0, resizeBytes, 0, Type_size.size);
             System.Array.Resize(ref resizeBytes, (int)alignment);
+            // The top bytes are filled from the sign bit, so a shorter value is sign-extended.
+            if ((resizeBytes[Type_size.size - 1] & 0x80) != 0)
+            {
+                for (uint i = Type_size.size; i < alignment; i++)
+                {
+                    resizeBytes[i] = 0xFF;
+                }
+            }
 
             // The device value is multiplied by Misc.scale for display. Convert.ToInt32 then
             // rounds to the nearest integer, with halves going to the even neighbour. For example,
