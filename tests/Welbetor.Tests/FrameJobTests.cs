@@ -30,6 +30,15 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void ARestoredDatasetWithoutOldFormatDataStartsWithAFreshDataset()
+        {
+            var frame = new FdtFrame.Frame("QualeNor 375D");
+            frame.Start(Fdt.Dtm.DatasetState.DatasetRestore);
+            Assert.NotNull(frame.Model.Dataset);
+            frame.Host.Release(false);
+        }
+
+        [Fact]
         public void ReportWritesTheOfflineParameterPage()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
