@@ -1480,6 +1480,10 @@ namespace DeviceDtm.Gui.TouchViews
                 this.CreateRootMenu();
             }).ContinueWith((result) =>
             {
+                if (deviceTypeChkResult != DeviceTypeCheckResult.ObviouslyInappropriate)
+                {
+                    this.CreateDragonX();
+                }
                 DispatchCall(new Action(() =>
                 {
                     if (deviceTypeChkResult == DeviceTypeCheckResult.ObviouslyInappropriate)
@@ -1487,7 +1491,6 @@ namespace DeviceDtm.Gui.TouchViews
                         return;
                     }
                     LoadingDummy.Visibility = Visibility.Collapsed;
-                    this.CreateDragonX();
                     IWpfEddlCommunicateFunction mainWindow = this;
                     headerView.Create(ref mainWindow);
                 }));
