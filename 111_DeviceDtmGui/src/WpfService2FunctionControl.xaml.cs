@@ -191,9 +191,9 @@ namespace DeviceDtm.Gui
                 }
                 else
                 {
-                    // If the ID has neither "-" nor a space, IndexOf returns -1 and Remove throws.
-                    // The exception escapes this dispatched call, so Service2View is never added.
-                    model = manufacturerId.Remove(manufacturerId.IndexOf(" "));
+                    // If the ID has neither "-" nor a space, the whole ID is the model.
+                    int spaceIdx = manufacturerId.IndexOf(" ");
+                    model = spaceIdx != -1 ? manufacturerId.Remove(spaceIdx) : manufacturerId;
                 }
                 service2 = new Service2View(ref wpfFunction , model);
                 this.Service2MainGrid.Children.Add(service2);
