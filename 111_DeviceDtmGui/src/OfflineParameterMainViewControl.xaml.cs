@@ -896,12 +896,12 @@ namespace DeviceDtm.Gui
                     Dictionary<string, byte[]> results = new Dictionary<string, byte[]>();
                     Dictionary<string, byte> responseCodes = new Dictionary<string, byte>();
                     Dictionary<string, byte> deviceStatuses = new Dictionary<string, byte>();
-                    bool isCommError = false;
-                    // A failed EndSendMessages leaves responses null, so this loop throws inside
-                    // the operation and the callback is not called. When several
+                    bool isCommError = responses == null;
+                    // A failed EndSendMessages leaves responses null, which counts as a
+                    // communication error and still calls the callback. When several
                     // GetItemValueResponseMessage entries arrive, the dictionaries come from the
                     // last one, but the communication error flag is ORed across all of them.
-                    foreach (DtmResponseMessage response in responses)
+                    foreach (DtmResponseMessage response in responses ?? new FdtList<DtmResponseMessage>())
                     {
                         if (response is GetItemValueResponseMessage)
                         {
