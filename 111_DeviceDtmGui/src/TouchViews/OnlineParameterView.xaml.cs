@@ -405,11 +405,14 @@ namespace DeviceDtm.Gui.TouchViews
             Dictionary<string, byte[]> responseValues = new Dictionary<string, byte[]>();
 
             // For a local synchronous behavior, the request is wrapped in a delegate and WaitOne is used.
-            this.GetSearchedItemValue(keyWordResults.Items.Select(t => t.SysName).Distinct().ToList(), (responses, responseCodes, deviceStatuses, commError) =>
+            if (!this.GetSearchedItemValue(keyWordResults.Items.Select(t => t.SysName).Distinct().ToList(), (responses, responseCodes, deviceStatuses, commError) =>
             {
                 responseValues = responses;
                 this.resetEvent.Set();
-            });
+            }))
+            {
+                this.resetEvent.Set();
+            }
 
             // Blocks this thread until the request callback sets the event, so the loop below
             // reads responses that have already arrived. The caller only gets here with at least
@@ -469,33 +472,27 @@ namespace DeviceDtm.Gui.TouchViews
 
                 var operation = new Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations.DtmOperation("DeviceModel.ProcessUiMessage", (context, cancelToken) =>
                 {
-                    if (this.token.IsCancellationRequested)
-                    {
-                        return;
-                    }
-
-                    IAsyncResult result = this.DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>((DtmRequestMessage)request), null, null, null);
                     FdtList<DtmResponseMessage> fdtList = null;
 
+                    // A cancelled, failed or empty exchange calls the callback with no values, so a
+                    // caller waiting for it goes on.
                     try
                     {
-                        fdtList = this.DtmUiMessaging.EndSendMessages(result);
+                        if (!this.token.IsCancellationRequested)
+                        {
+                            IAsyncResult result = this.DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>((DtmRequestMessage)request), null, null, null);
+                            fdtList = this.DtmUiMessaging.EndSendMessages(result);
+                        }
                     }
                     catch (Exception)
                     {
-                    }
-
-                    // A failed or empty exchange returns without calling the callback.
-                    if (fdtList == null)
-                    {
-                        return;
                     }
 
                     Dictionary<string, byte[]> results = new Dictionary<string, byte[]>();
                     Dictionary<string, byte> responseCodes = new Dictionary<string, byte>();
                     Dictionary<string, byte> deviceStatuses = new Dictionary<string, byte>();
                     CommunicationErrorData commError = new CommunicationErrorData(false, "");
-                    foreach (DtmResponseMessage dtmResponseMessage in (List<DtmResponseMessage>)fdtList)
+                    foreach (DtmResponseMessage dtmResponseMessage in (List<DtmResponseMessage>)fdtList ?? new List<DtmResponseMessage>())
                     {
                         if (dtmResponseMessage is GetSearchedItemValueResponseMessage)
                         {
@@ -786,7 +783,7 @@ namespace DeviceDtm.Gui.TouchViews
             {
                 // Items without a BaseItem are matched by their highlighted label text instead of
                 // by id.
-                if (variable.HightLightLabel.Content == param.label)
+                if (object.Equals(variable.HightLightLabel.Content, param.label))
                 {
                     variable.SetFindMarker(this.GetKeyWord());
                     variable.FoundMarkEnabled = Visibility.Visible;
