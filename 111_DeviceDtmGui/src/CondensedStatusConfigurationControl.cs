@@ -50,7 +50,7 @@ namespace DeviceDtm.Gui
                   "DeviceModel.ProcessUiMessage", (context, cancelToken) =>
                   {
                       var asyncResult = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage> { request });
-                      handles.Add(asyncResult);
+                      lock (handles) { handles.Add(asyncResult); }
                       FdtList<DtmResponseMessage> responseMessages = null;
 
                       try
@@ -62,7 +62,7 @@ namespace DeviceDtm.Gui
                       }
                       finally
                       {
-                          handles.Remove(asyncResult);
+                          lock (handles) { handles.Remove(asyncResult); }
                       }
                       return responseMessages;
                   });
@@ -626,7 +626,7 @@ namespace DeviceDtm.Gui
                       // removed once EndSendMessages returns.
                       var asyncResult = DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage> { request });
                       FdtList<DtmResponseMessage> responseMessages = null;
-                      handles.Add(asyncResult);
+                      lock (handles) { handles.Add(asyncResult); }
 
                       try
                       {
@@ -635,7 +635,7 @@ namespace DeviceDtm.Gui
                       catch (Exception ex)
                       {
                       }
-                      handles.Remove(asyncResult);
+                      lock (handles) { handles.Remove(asyncResult); }
                       return responseMessages;
                   });
 
