@@ -75,7 +75,7 @@ namespace DeviceDtm.Gui
                     IAsyncResult r = base.DtmUiMessaging.BeginSendMessages(messages, null, null, null);
                     FdtList<DtmResponseMessage> p = null;
                     //Disposeと競合しないように、処理中の非同期送信に対してhandlesで管理を行う
-                    handles.Add(r);
+                    lock (handles) { handles.Add(r); }
                     try
                     {
                         p = base.DtmUiMessaging.EndSendMessages(r);
@@ -83,7 +83,7 @@ namespace DeviceDtm.Gui
                     catch (System.Exception)
                     {
                     }
-                    handles.Remove(r);
+                    lock (handles) { handles.Remove(r); }
                     return p;
                 });
 
@@ -134,7 +134,7 @@ namespace DeviceDtm.Gui
                             {
                                 IAsyncResult r = base.DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(new SetCustomInfoRequestMessage(customInfo)), null, null, null);
                                 FdtList<DtmResponseMessage> p = null;
-                                handles.Add(r);
+                                lock (handles) { handles.Add(r); }
                                 try
                                 {
                                     p = base.DtmUiMessaging.EndSendMessages(r);
@@ -142,7 +142,7 @@ namespace DeviceDtm.Gui
                                 catch (System.Exception)
                                 {
                                 }
-                                handles.Remove(r);
+                                lock (handles) { handles.Remove(r); }
                                 return p;
                             });
 
@@ -883,7 +883,7 @@ namespace DeviceDtm.Gui
                     this.getItemValueAsyncResult = base.DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(requestMessage), null, null, null);
                     FdtList<DtmResponseMessage> responses = null;
                     //Disposeと競合しないように、処理中の非同期送信に対してhandlesで管理を行う
-                    handles.Add(this.getItemValueAsyncResult);
+                    lock (handles) { handles.Add(this.getItemValueAsyncResult); }
                     try
                     {
                         responses = base.DtmUiMessaging.EndSendMessages(this.getItemValueAsyncResult);
@@ -891,7 +891,7 @@ namespace DeviceDtm.Gui
                     catch (System.Exception)
                     {
                     }
-                    handles.Remove(this.getItemValueAsyncResult);
+                    lock (handles) { handles.Remove(this.getItemValueAsyncResult); }
                     this.getItemValueAsyncResult = null;
                     Dictionary<string, byte[]> results = new Dictionary<string, byte[]>();
                     Dictionary<string, byte> responseCodes = new Dictionary<string, byte>();
@@ -982,7 +982,7 @@ namespace DeviceDtm.Gui
 
                     FdtList<DtmResponseMessage> responses = null;
                     //Disposeと競合しないように、処理中の非同期送信に対してhandlesで管理を行う
-                    handles.Add(r);
+                    lock (handles) { handles.Add(r); }
                     try
                     {
                         responses = base.DtmUiMessaging.EndSendMessages(r);
@@ -990,7 +990,7 @@ namespace DeviceDtm.Gui
                     catch (System.Exception)
                     {
                     }
-                    handles.Remove(r);
+                    lock (handles) { handles.Remove(r); }
                     // This clears the GetItemValue handle field, not the handle r used for this
                     // request.
                     this.getItemValueAsyncResult = null;
@@ -1060,14 +1060,14 @@ namespace DeviceDtm.Gui
                         finally
                         {
                             //Disposeと競合しないように、処理中の非同期送信に対してhandlesで管理を行う
-                            handles.Remove(asyncSendMessages);
+                            lock (handles) { handles.Remove(asyncSendMessages); }
                             this.SetStandardAction(true, false, false);
                         }
                     },
                     null);
                 // The handle is added only after BeginSendMessages returns, so a callback that
                 // completes quickly can run Remove before this Add.
-                handles.Add(r);
+                lock (handles) { handles.Add(r); }
             }
         }
 
@@ -1320,7 +1320,7 @@ namespace DeviceDtm.Gui
                     IAsyncResult r = base.DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>(requestMessage), null, null, null);
                     FdtList<DtmResponseMessage> p = null;
                     //Disposeと競合しないように、処理中の非同期送信に対してhandlesで管理を行う
-                    handles.Add(r);
+                    lock (handles) { handles.Add(r); }
                     try
                     {
                         p = base.DtmUiMessaging.EndSendMessages(r);
@@ -1328,7 +1328,7 @@ namespace DeviceDtm.Gui
                     catch (System.Exception)
                     {
                     }
-                    handles.Remove(r);
+                    lock (handles) { handles.Remove(r); }
                     return p;
                 });
             base.DtmOperation.Start("UiMessage", operation, DtmOperationExecutionType.Serial);
