@@ -239,7 +239,7 @@ namespace DeviceDtm.Gui
                {
                    var enumMessages = DtmUiMessaging.BeginSendMessages(requestsGetPath, null, null, null);
                    FdtList<DtmResponseMessage> endRet = null;
-                   this.handles.Add(enumMessages);
+                   lock (this.handles) { this.handles.Add(enumMessages); }
                    try
                    {
                        endRet = DtmUiMessaging.EndSendMessages(enumMessages);
@@ -247,7 +247,7 @@ namespace DeviceDtm.Gui
                    catch (Exception err)
                    {
                    }
-                   handles.Remove(enumMessages);
+                   lock (handles) { handles.Remove(enumMessages); }
                    return endRet;
 
                });
