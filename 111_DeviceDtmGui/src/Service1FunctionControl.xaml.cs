@@ -223,7 +223,7 @@ namespace DeviceDtm.Gui
         {
             try
             {
-                System.Collections.Generic.List<System.IAsyncResult> messageHandles = new System.Collections.Generic.List<System.IAsyncResult>(this.handles);
+                System.Collections.Generic.List<System.IAsyncResult> messageHandles; lock (this.handles) { messageHandles = new System.Collections.Generic.List<System.IAsyncResult>(this.handles); }
                 //メッセージキューの処理完了待ち
                 this.DispatchCall(() =>
                 {
@@ -238,7 +238,7 @@ namespace DeviceDtm.Gui
                         }
                     }
                     messageHandles.Clear();
-                    this.handles.Clear();
+                    lock (this.handles) { this.handles.Clear(); }
                 }, true);
             }
             catch (System.Exception) { }
