@@ -202,7 +202,7 @@ namespace DeviceDtm.Gui
             {
                 // Snapshot of the handle list so the dispatcher callback iterates a copy while the
                 // shared list is cleared afterwards.
-                List<IAsyncResult> messageHandles = new List<IAsyncResult>(this.handles);
+                List<IAsyncResult> messageHandles; lock (this.handles) { messageHandles = new List<IAsyncResult>(this.handles); }
                 DispatchCall(() =>
                 {
                     foreach (var handle in messageHandles)
@@ -218,7 +218,7 @@ namespace DeviceDtm.Gui
                     }
 
                     messageHandles.Clear();
-                    this.handles.Clear();
+                    lock (this.handles) { this.handles.Clear(); }
                 }, true);
             }
             catch (Exception)
