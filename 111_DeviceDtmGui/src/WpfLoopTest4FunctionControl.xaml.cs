@@ -132,7 +132,7 @@ namespace DeviceDtm.Gui
             {
                 // The pending handles are copied before dispatch, so waiting iterates a snapshot,
                 // not the live list.
-                List<IAsyncResult> messageHandles = new List<IAsyncResult>(handles);
+                List<IAsyncResult> messageHandles; lock (handles) { messageHandles = new List<IAsyncResult>(handles); }
                 DispatchCall(() =>
                 {
                     foreach (IAsyncResult handle in messageHandles)
@@ -147,7 +147,7 @@ namespace DeviceDtm.Gui
                         }
                     }
                     messageHandles.Clear();
-                    handles.Clear();
+                    lock (handles) { handles.Clear(); }
                 }, true);
             }
             catch (Exception ex)
