@@ -124,7 +124,7 @@ namespace DeviceDtm.Gui
 
                 // The handle list is copied first so the loop walks a fixed snapshot while the
                 // original can still change.
-                var messageHandles = new System.Collections.Generic.List<System.IAsyncResult>(this.handles);
+                System.Collections.Generic.List<System.IAsyncResult> messageHandles; lock (this.handles) { messageHandles = new System.Collections.Generic.List<System.IAsyncResult>(this.handles); }
                 //メッセージキューの処理完了待ち
                 this.DispatchCall(() =>
                 {
@@ -151,7 +151,7 @@ namespace DeviceDtm.Gui
 
                     messageHandles.Clear();
                     // Both lists are emptied only after every handle has completed.
-                    this.handles.Clear();
+                    lock (this.handles) { this.handles.Clear(); }
                 }, true);
             }
             catch (System.Exception)
