@@ -118,7 +118,7 @@ namespace DeviceDtm.Gui
             try
             {
 
-                var messageHandles = new System.Collections.Generic.List<System.IAsyncResult>(this.handles);
+                System.Collections.Generic.List<System.IAsyncResult> messageHandles; lock (this.handles) { messageHandles = new System.Collections.Generic.List<System.IAsyncResult>(this.handles); }
                 //メッセージキューの処理完了待ち
                 this.DispatchCall(() =>
                 {
@@ -138,7 +138,7 @@ namespace DeviceDtm.Gui
                     }
 
                     messageHandles.Clear();
-                    this.handles.Clear();
+                    lock (this.handles) { this.handles.Clear(); }
                 }, true);
             }
             catch (System.Exception)
