@@ -212,7 +212,7 @@ namespace DeviceDtm.Gui
             {
                 // The handles are copied before dispatching, so the wait loop enumerates a
                 // snapshot and not the shared list.
-                System.Collections.Generic.List<IAsyncResult> messageHandles = new System.Collections.Generic.List<IAsyncResult>(handles);
+                System.Collections.Generic.List<IAsyncResult> messageHandles; lock (handles) { messageHandles = new System.Collections.Generic.List<IAsyncResult>(handles); }
                 this.DispatchCall(() =>
                 {
                     // waiting until to all message handle in List to close
@@ -227,7 +227,7 @@ namespace DeviceDtm.Gui
                     }
 
                     messageHandles.Clear();
-                    handles.Clear();
+                    lock (handles) { handles.Clear(); }
                 }, true);
             }
             catch (Exception)
