@@ -172,7 +172,7 @@ namespace DeviceDtm.Gui
             // Waiting-time confirmation
             try
             {
-                System.Collections.Generic.List<IAsyncResult> messageHandles = new System.Collections.Generic.List<IAsyncResult>(handles);
+                System.Collections.Generic.List<IAsyncResult> messageHandles; lock (handles) { messageHandles = new System.Collections.Generic.List<IAsyncResult>(handles); }
                 this.DispatchCall(() =>
                 {
                     // waiting until to all message handle in List to close
@@ -187,7 +187,7 @@ namespace DeviceDtm.Gui
                     }
 
                     messageHandles.Clear();
-                    handles.Clear();
+                    lock (handles) { handles.Clear(); }
                 }, true);
             }
             catch (Exception)
