@@ -131,7 +131,7 @@ namespace DeviceDtm.Gui
             {
                 // The waits run on a snapshot of the handles, and each unfinished one is polled in
                 // 2-second slices with no overall limit.
-                var messageHandles = new List<IAsyncResult>(handles);
+                List<IAsyncResult> messageHandles; lock (handles) { messageHandles = new List<IAsyncResult>(handles); }
                 DispatchCall(() =>
                 {
                     foreach (var handle in messageHandles)
@@ -142,7 +142,7 @@ namespace DeviceDtm.Gui
                         }
                     }
                     messageHandles.Clear();
-                    handles.Clear();
+                    lock (handles) { handles.Clear(); }
                 }, true);
             }
             catch (Exception)
