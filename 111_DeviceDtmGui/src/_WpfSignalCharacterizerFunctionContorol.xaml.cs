@@ -144,7 +144,7 @@ namespace DeviceDtm.Gui
             {
                 // The waits run on a snapshot of the handle list, so the loop does not enumerate
                 // the live collection.
-                var messageHandles = new List<IAsyncResult>(handles);
+                List<IAsyncResult> messageHandles; lock (handles) { messageHandles = new List<IAsyncResult>(handles); }
                 DispatchCall(() =>
                 {
                     // Each pending handle is polled in 2-second slices until it completes. There
@@ -157,7 +157,7 @@ namespace DeviceDtm.Gui
                         }
                     }
                     messageHandles.Clear();
-                    handles.Clear();
+                    lock (handles) { handles.Clear(); }
                 }, true);
             }
             catch (Exception)
