@@ -50,7 +50,7 @@ namespace DeviceDtm.Gui
                                     FdtList<DtmResponseMessage> responses = null;
                                     // The handle is tracked only while the call runs, and it is
                                     // removed even when the call fails.
-                                    handles.Add(res);
+                                    lock (handles) { handles.Add(res); }
                                     try
                                     {
                                         responses = base.DtmUiMessaging.EndSendMessages(res);
@@ -58,7 +58,7 @@ namespace DeviceDtm.Gui
                                     catch (Exception)
                                     {
                                     }
-                                    handles.Remove(res);
+                                    lock (handles) { handles.Remove(res); }
                                     return responses;
                                 });
             base.DtmOperation.Start("UiMessage", result);
@@ -137,7 +137,7 @@ namespace DeviceDtm.Gui
                                         // Execute more background work.
                                         res = base.DtmUiMessaging.BeginSendMessages(requests, null, null, null);
                                         FdtList<DtmResponseMessage> responses = null;
-                                        handles.Add(res);
+                                        lock (handles) { handles.Add(res); }
                                         try
                                         {
                                             responses = base.DtmUiMessaging.EndSendMessages(res);
@@ -145,7 +145,7 @@ namespace DeviceDtm.Gui
                                         catch (Exception)
                                         {
                                         }
-                                        handles.Remove(res);
+                                        lock (handles) { handles.Remove(res); }
 
                                         return responses;
                                     });
