@@ -61,6 +61,12 @@ namespace Welbetor.Tests
 
         // ---- 114 ----
 
+        [Fact]
+        public void AOneByteEnumerationDecodesToItsValue()
+        {
+            Assert.Equal(5u, DataValueConverter.DecodeEnumeratorValue(new byte[] { 5 }));
+        }
+
         private static VerificationToolResult Result()
         {
             return new VerificationToolResult { SaveDataGUID = Guid.NewGuid(), ReportDrawer = "Tanaka", ReportDate = new DateTime(2026, 12, 13) };
