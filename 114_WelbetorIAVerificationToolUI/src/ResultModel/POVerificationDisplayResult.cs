@@ -236,7 +236,8 @@ namespace Welbetor.IA.VerificationTool.UI.ResultModel
         }
         private void CalculateResult()
         {
-            if (!string.IsNullOrEmpty(MeasuredValue))
+            double measuredCheck;
+            if (double.TryParse(MeasuredValue, out measuredCheck))
             {
                 double errorValue = ResultData.MeasuredValue - ResultData.SettingValue;
               
