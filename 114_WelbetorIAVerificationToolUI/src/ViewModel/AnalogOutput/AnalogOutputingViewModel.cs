@@ -170,6 +170,10 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput
                         this.CancelWorker();
                     }
                 }
+                else
+                {
+                    this.nextAction = NextAction.None;
+                }
             };
             // The confirmation runs on a thread-pool thread through the delegate's BeginInvoke, so
             // this call returns without waiting for the operator's answer.
@@ -237,9 +241,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput
             // completes stops further writes.
             while (!e.Cancel)
             {
-                // This reads the field, not sender, so if a newer worker has replaced the field,
-                // the older loop watches the newer worker's cancellation.
-                if (this.writeSettingValueWorker.CancellationPending)
+                if (((BackgroundWorker)sender).CancellationPending)
                 {
                     e.Cancel = true;
                     return;
