@@ -215,6 +215,10 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.PulseOutput
                         this.CancelWorker();
                     }
                 }
+                else
+                {
+                    this.nextAction = NextAction.None;
+                }
             };
 
             uiAction.BeginInvoke(null, null);
