@@ -229,8 +229,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
             get
             {
                 // Each list is folded into the running value that is passed in, so the shown time
-                // only moves forward while the lists stay non-empty. A null or empty list returns
-                // MinValue instead of the running value.
+                // only moves forward. A null or empty list returns the running value.
                 flowlastDatetime = GetFlowMaxLasttime(CircuitResults, flowlastDatetime);
                 flowlastDatetime = GetFlowMaxLasttime(DeviceStatusResults, flowlastDatetime);
                 flowlastDatetime = GetFlowMaxLasttime(ConnectionStatusResults, flowlastDatetime);
@@ -284,12 +283,12 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
         }
 
         /// <summary>
-        /// A null or empty list returns MinValue. Otherwise it returns the later of the newest
+        /// A null or empty list returns lastTime. Otherwise it returns the later of the newest
         /// FlowLastTime and lastTime.
         /// </summary>
         private DateTime GetFlowMaxLasttime(IList<StandardVerificationResult> results, DateTime lastTime)
         {
-            DateTime maxTime = DateTime.MinValue;
+            DateTime maxTime = lastTime;
             if (results != null && results.Count > 0)
             {
                 foreach (StandardVerificationResult result in results)
@@ -309,7 +308,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
 
         private DateTime GetNoFlowMaxLasttime(IList<StandardVerificationResult> results, DateTime lastTime)
         {
-            DateTime maxTime = DateTime.MinValue;
+            DateTime maxTime = lastTime;
             if (results != null && results.Count > 0)
             {
                 foreach (StandardVerificationResult result in results)
