@@ -318,12 +318,11 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
 
         /// <summary>
         /// Returns the newest FlowLastTime in results, but never earlier than lastTime. An empty
-        /// list returns MinValue and drops lastTime, so one empty group in the chain resets the
-        /// running value.
+        /// list returns lastTime, so one empty group in the chain keeps the running value.
         /// </summary>
         private DateTime GetFlowMaxLasttime(IList<StandardVerificationResult> results, DateTime lastTime)
         {
-            DateTime maxdatetime = DateTime.MinValue;
+            DateTime maxdatetime = lastTime;
             if (results.Count > 0)
             {
                 foreach (StandardVerificationResult r in results)
@@ -343,11 +342,11 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
 
         /// <summary>
         /// Same rule as GetFlowMaxLasttime, using NoFlowLastTime. An empty list also returns
-        /// MinValue here.
+        /// lastTime here.
         /// </summary>
         private DateTime GetNoFlowMaxLasttime(IList<StandardVerificationResult> results, DateTime lastTime)
         {
-            DateTime maxdatetime = DateTime.MinValue;
+            DateTime maxdatetime = lastTime;
             if (results.Count > 0)
             {
                 foreach (StandardVerificationResult r in results)
