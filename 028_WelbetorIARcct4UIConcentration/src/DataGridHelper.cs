@@ -45,7 +45,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration
                 if (cell == null)
                 {
                     // now try to bring into view and retreive the cell               
-                    dataGrid.ScrollIntoView(rowContainer, dataGrid.Columns[column]);
+                    dataGrid.ScrollIntoView(rowContainer.Item, dataGrid.Columns[column]);
+                    dataGrid.UpdateLayout();
                     cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(column);
                 }
                 return cell;
