@@ -71,7 +71,10 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                         // enters its first focusable cell.
                         DataGridRow dgr = (DataGridRow)firstCore.ItemContainerGenerator.ContainerFromIndex(selectedDGRowIndex + 1);
 
-                        dgr.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+                        if (dgr != null)
+                        {
+                            dgr.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+                        }
 
                         // Handled keeps the built-in Tab from moving focus a second time.
                         e.Handled = true;
@@ -113,7 +116,10 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
 
                                     DataGridRow dgr = (DataGridRow)dg1.ItemContainerGenerator.ContainerFromIndex(selectedDGRowIndex);
 
-                                    dgr.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+                                    if (dgr != null)
+                                    {
+                                        dgr.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+                                    }
 
                                     e.Handled = true;
                                 }
