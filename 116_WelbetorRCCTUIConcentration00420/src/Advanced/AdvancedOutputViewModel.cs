@@ -51,11 +51,11 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 mDefaultQValue = value;
                 if(mDefaultQValue > 0)
                 {
-                    // The midpoint is half the distance from MinQParameter to DefaultQValue, not
-                    // the average of the two. For example, Min 2 and Default 10 give 4, not 6. Set
-                    // MinQParameter first, because it is read here and a later change does not
-                    // recompute MidValue. A zero or negative default leaves MidValue unchanged.
-                    MidValue = (DefaultQValue - MinQParameter) / 2;
+                    // The midpoint between MinQParameter and DefaultQValue. For example, Min 2 and
+                    // Default 10 give 6. Set MinQParameter first, because it is read here and a
+                    // later change does not recompute MidValue. A zero or negative default leaves
+                    // MidValue unchanged.
+                    MidValue = (DefaultQValue + MinQParameter) / 2;
                 }               
                 OnPropertyChanged("DefaultQValue");
             }
