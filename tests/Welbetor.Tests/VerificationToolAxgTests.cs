@@ -115,6 +115,28 @@ namespace Welbetor.Tests
             Assert.Same(shared, VerificationToolResult.Instance);
         }
 
+        [Fact]
+        public void AnAnalogInputCheckStaysUnknownWhileItsSetValueIsNotANumber()
+        {
+            var row = new Welbetor.IA.VerificationTool.UI.ResultModel.AIItemDisplayResult { ResultData = new AnalogInputItemResult { Result = VerificationResults.Unknown, SettingValue = 12f } };
+
+            row.InputValue = "abc";
+            row.MeasuredValue = "12.080";
+
+            Assert.Equal(VerificationResults.Unknown, row.Result);
+        }
+
+        [Fact]
+        public void AnAnalogOutputCheckIsNotRecalculatedFromAMeasuredValueThatIsNotANumber()
+        {
+            var row = new Welbetor.IA.VerificationTool.UI.ResultModel.TransmistterVerificationDisplayResult { ResultData = new AnalogOutputItemResult { Result = VerificationResults.None, SettingValue = 50, MeasuredValue = 8f } };
+
+            row.MeasuredValue = "abc";
+            row.StrSpanValue = "16";
+
+            Assert.Equal(VerificationResults.None, row.Result);
+        }
+
         // ---- 010 ----
 
         private static string SimulateFile(string span, string mode)
