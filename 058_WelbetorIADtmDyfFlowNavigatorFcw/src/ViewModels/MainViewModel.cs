@@ -271,10 +271,18 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.ViewModels
                 {
                     foreach (FcwStandardActionItem action in standardActionList)
                     {
-                        // Each action id in the sender is expected to match a button that already
-                        // exists; a missing id makes FirstOrDefault return null and the next line
-                        // throw.
+                        if (action == null)
+                        {
+                            continue;
+                        }
+
+                        // An action id with no matching button is skipped.
                         ActionModel stBtn = StandardActions.Where(b => b.ActionId == (int)action.ActionId).FirstOrDefault();
+                        if (stBtn == null)
+                        {
+                            continue;
+                        }
+
                         stBtn.IsEnabled = action.Enabled;
                         if (action.ActionId == FcwStandardActionId.Apply)
                         {
@@ -292,10 +300,12 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.ViewModels
                 {
                     foreach (FcwApplicationSpecificActionItem action in customActionList)
                     {
-                        // As with standard actions, an id with no matching button gives null here
-                        // and the next line throws.
+                        // As with standard actions, an id with no matching button is skipped.
                         ActionModel customBtn = CustomActions.Where(b => b.ActionId == action.ActionId).FirstOrDefault();
-                        customBtn.IsEnabled = action.Enabled;
+                        if (customBtn != null)
+                        {
+                            customBtn.IsEnabled = action.Enabled;
+                        }
                     }
                 }
             }));
