@@ -1044,8 +1044,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Report
                 // InvalidOperationException. The date passed in is treated as a calendar day: the
                 // current hour, minute and second are added to it, so a pick of midnight at
                 // 14:05:09 becomes that day at 14:05:09. If the value already has a time of day,
-                // the current time is added on top of it.
-                DateTime dt = (DateTime)value;
+                // the current time replaces it.
+                DateTime dt = ((DateTime)value).Date;
                 dt = dt.AddHours(DateTime.Now.Hour);
                 dt = dt.AddMinutes(DateTime.Now.Minute);
                 dt = dt.AddSeconds(DateTime.Now.Second);
