@@ -705,10 +705,10 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.ViewModel
             }
             set
             {
-                // Adds the current clock time to the given value. A date at 00:00:00 set at
-                // 14:05:09 becomes that date at 14:05:09. Any time already in the value is added
-                // to, not replaced. Milliseconds are not added.
-                reportDate = value.Value.AddHours(DateTime.Now.Hour)
+                // Adds the current clock time to the given date. A date at 00:00:00 set at
+                // 14:05:09 becomes that date at 14:05:09. Any time already in the value is
+                // replaced. Milliseconds are not added.
+                reportDate = value.Value.Date.AddHours(DateTime.Now.Hour)
                                           .AddMinutes(DateTime.Now.Minute)
                                           .AddSeconds(DateTime.Now.Second);
                 NotifyPropertyChanged("ReportDate");
