@@ -68,10 +68,7 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
 
             result = new AsyncResult<DownloadResponse>(progressCallback, callback, calculationRequest);
 
-            // Queues Calculate, which casts its argument to
-            // AsyncResult<Rcct4AdvancedCalculationResponseMessage>, so a result of type
-            // AsyncResult<DownloadResponse> makes that cast fail.
-            ThreadPool.QueueUserWorkItem(new WaitCallback(this.Calculate), result);
+            ThreadPool.QueueUserWorkItem(new WaitCallback(this.Download), result);
 
             return result;
         }
@@ -97,7 +94,7 @@ namespace Welbetor.IA.Rcct4.BL.Concentration
 
         private void Download(object asyncResult)
         {
-
+            ((AsyncResult<DownloadResponse>)asyncResult).Complete(default(DownloadResponse), false);
         }
 
         /// <summary>
