@@ -49,10 +49,7 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 			try
 			{
 				asyncResult = new AsyncResult<DownloadResponse>(progressCallback, callback, calculationRequest);
-				// This queues Calculate, which casts its state to
-				// AsyncResult<CalculationResponse>, so a DownloadResponse result makes that cast
-				// fail before the try block.
-				System.Threading.WaitCallback waitCallback = new System.Threading.WaitCallback((this.Calculate));
+				System.Threading.WaitCallback waitCallback = new System.Threading.WaitCallback((this.Download));
 				System.Threading.ThreadPool.QueueUserWorkItem(waitCallback, asyncResult);
 			}
 			catch (Exception)
@@ -82,6 +79,7 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 		/// <param name="asyncResult"></param>
 		private void Download(object asyncResult)
 		{
+			((AsyncResult<DownloadResponse>)asyncResult).Complete(default(DownloadResponse), false);
 		}
 
 		#region "Calculation for Rev 3sub (LM)"
