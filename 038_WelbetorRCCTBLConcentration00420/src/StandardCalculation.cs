@@ -48,7 +48,7 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 			try
 			{
 				asyncResult = new AsyncResult<DownloadResponse>(progressCallback, callback, calculationRequest);
-				System.Threading.WaitCallback waitCallback = new System.Threading.WaitCallback((this.Calculate));
+				System.Threading.WaitCallback waitCallback = new System.Threading.WaitCallback((this.Download));
 				System.Threading.ThreadPool.QueueUserWorkItem(waitCallback, asyncResult);
 			}
 			catch (Exception)
@@ -75,6 +75,7 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 
 		private void Download(object asyncResult)
 		{
+			((AsyncResult<DownloadResponse>)asyncResult).Complete(default(DownloadResponse), false);
 		}
 
 
