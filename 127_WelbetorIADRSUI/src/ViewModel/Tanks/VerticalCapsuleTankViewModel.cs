@@ -322,14 +322,16 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                 ReferencePoint = Parameter.ReferencePoint.ToString();
                 ZeroPoint = Parameter.ZeroPoint.ToString();
                 FullPoint = Parameter.FullPoint.ToString();
-                ZeroPressure = Parameter.ZeroPressure.ToString();
-                FullPressure = Parameter.FullPressure.ToString();
                 // The backing field is set directly to avoid the unit-change conversion in the
                 // property setter, falling back to the first available unit when the stored unit
                 // is not offered for the current unit system.
                 selectedPressureUnit = PressureUnits.FirstOrDefault(p => p.Value == Parameter.PressureUnit) ?? PressureUnits.FirstOrDefault();
-                // Pressures are reloaded before the unit is resolved, so their range checks use
-                // whatever unit was selected at that moment.
+                ZeroPressure = Parameter.ZeroPressure.ToString();
+                FullPressure = Parameter.FullPressure.ToString();
+                selectedTopShape = null;
+                selectedBottomShape = null;
+                AsyncRaisePropertyChanged(nameof(SelectedTopShape));
+                AsyncRaisePropertyChanged(nameof(SelectedBottomShape));
                 Density = Parameter.Density.ToString();
                 Length = Parameter.Length.ToString();
                 TopHeight = Parameter.TopHeight.ToString();
