@@ -217,11 +217,6 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                 ReferencePoint = Parameter.ReferencePoint.ToString();
                 ZeroPoint = Parameter.ZeroPoint.ToString();
                 FullPoint = Parameter.FullPoint.ToString();
-                // The pressures are parsed while selectedPressureUnit still holds the previous
-                // selection, so their limits are checked in that unit.
-                ZeroPressure = Parameter.ZeroPressure.ToString();
-                FullPressure = Parameter.FullPressure.ToString();
-
                 // The backing field is set directly, so no unit conversion happens on load. A unit
                 // that is not in the current system falls back to the first option.
                 selectedPressureUnit = PressureUnits.FirstOrDefault(p => { return p.Value == Parameter.PressureUnit; });
@@ -229,6 +224,8 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                 {
                     selectedPressureUnit = PressureUnits.FirstOrDefault();
                 }
+                ZeroPressure = Parameter.ZeroPressure.ToString();
+                FullPressure = Parameter.FullPressure.ToString();
                 Density = Parameter.Density.ToString();
             }
         }
