@@ -224,16 +224,12 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Tanks
                 ReferencePoint = Parameter.ReferencePoint.ToString();
                 ZeroPoint = Parameter.ZeroPoint.ToString();
                 FullPoint = Parameter.FullPoint.ToString();
-                ZeroPressure = Parameter.ZeroPressure.ToString();
-                // Pressures are re-parsed against the unit currently selected, before the selected
-                // unit is updated below.
-                FullPressure = Parameter.FullPressure.ToString();
-               
-
                 PressureUnitOptionItem selectedPressuteItem = PressureUnits.FirstOrDefault(p => p.Value == Parameter.PressureUnit);
                 // Writes the backing field, not the property, so no unit conversion runs; the
                 // stored pressures are already in Parameter.PressureUnit.
                 selectedPressureUnit = selectedPressuteItem != null ? selectedPressuteItem : PressureUnits.FirstOrDefault();
+                ZeroPressure = Parameter.ZeroPressure.ToString();
+                FullPressure = Parameter.FullPressure.ToString();
                 // Density is set after the unit is picked, but its range depends on
                 // Parameter.DensityUnit, not the pressure unit.
                 Density = Parameter.Density.ToString();
