@@ -95,6 +95,22 @@ namespace Welbetor.Tests
             }
         }
 
+        [Fact]
+        public void APointTableWhoseRowsCannotAllBeWrittenIsNotReportedAsSaved()
+        {
+            var path = TempFile(".csv");
+            try
+            {
+                var file = new TankResultsFile();
+                Assert.False(file.Save(path, new List<TankCalculationResult> { new TankCalculationResult(25, 12.5), null }));
+                Assert.False(string.IsNullOrEmpty(file.ErrorMessage));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         [Theory]
         [InlineData("# Other Table,", "1.01", "2", "\"1\",\"2\",\r\n\"3\",\"4\",")]
         [InlineData("# TC User Table Export Data,", "1.00", "2", "\"1\",\"2\",\r\n\"3\",\"4\",")]
