@@ -7,6 +7,7 @@ using Welbetor.IA.DRS.Datatypes.Data;
 using Welbetor.IA.DRS.Datatypes.DataTypes;
 using Welbetor.IA.DRS.UI.Model;
 using Welbetor.IA.DRS.UI.ViewModel;
+using Welbetor.IA.DRS.UI.ViewModel.Pages;
 using Welbetor.IA.DRS.UI.ViewModel.Tanks;
 using Xunit;
 
@@ -109,6 +110,19 @@ namespace Welbetor.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void AResultShownWithThreeDecimalsIsNotModifiedUntilItIsEdited()
+        {
+            var result = new ResultVariable { Name = "Volume" };
+            result.SetInitValue(12.34567);
+
+            Assert.Equal(12.346, result.ResultValue);
+            Assert.False(result.IsModified);
+
+            result.EditingValue = "12.5";
+            Assert.True(result.IsModified);
         }
 
         [Theory]
