@@ -1,3 +1,4 @@
+using System;
 using Welbetor.IA.VerificationTool.UI.Report.Model;
 using Xunit;
 using FcwReport = Welbetor.IA.VerificationTool.UI.Report.ViewModel.ReportViewModel;
@@ -34,6 +35,17 @@ namespace Welbetor.Tests
             var vm = new FcwReport { NominalSize = new SensorItem("Nominal size", "50", "mm") };
             Assert.Equal("50 mm", vm.DisplayNominalSize);
             Assert.Equal(string.Empty, vm.DisplayZero); // not measured
+        }
+
+        [Fact]
+        public void AReportDateThatCarriesATimeKeepsItsDay()
+        {
+            var day = new DateTime(2026, 12, 13);
+            var fcw = new FcwReport { ReportDate = day.AddHours(23).AddMinutes(59).AddSeconds(59) };
+            var selvatra = new SelvatraReport { ReportDate = day.AddHours(23).AddMinutes(59).AddSeconds(59) };
+
+            Assert.Equal(day, fcw.ReportDate.Value.Date);
+            Assert.Equal(day, selvatra.ReportDate.Value.Date);
         }
 
         [Fact]
