@@ -138,8 +138,9 @@ namespace Fdt.Dtm.Infrastructure
                 type_spec = 'G';
             }
 
-            // d, i, x, s and other conversions are not translated.
-            if (type_spec == ' ')
+            // d, i, x, s and other conversions, and formats with text around the conversion, are
+            // not translated.
+            if (type_spec == ' ' || printf_format[0] != '%' || printf_format.IndexOf(type_spec) != printf_format.Length - 1)
             {
                 return "";
             }
@@ -193,23 +194,24 @@ namespace Fdt.Dtm.Infrastructure
                     }
                     else
                     {
-                        // Example: "%5g" gives "{0:g5}"; here the digits become precision, not
-                        // width.
-                        cs_format = "{0:" + type_spec;
+                        // Example: "%5g" gives "{0,5:g6}"; here the digits become width, and
+                        // precision defaults to 6.
+                        cs_format = "{0";
                         foreach (char c in printf_format)
                         {
                             if (Char.IsNumber(c))
                             {
-                                cs_format += c.ToString();
+                                cs_format += (cs_format == "{0" ? "," : "") + c.ToString();
                                 continue;
                             }
                         }
+                        cs_format += ":" + type_spec + "6";
                     }
                 }
                 else
                 {
                     // For e, E, f and F only the digits after the dot are used; width and flags
-                    // are dropped. Example: "%8.2f" gives "{0:f2}".
+                    // are dropped. Example: "%8.2f" gives "{0:f2}", "%8f" gives "{0:f6}".
                     cs_format = "{0:" + type_spec;
 
                     bool dot_appeared = false;
@@ -231,6 +233,11 @@ namespace Fdt.Dtm.Infrastructure
                             cs_format += c.ToString();
                             continue;
                         }
+                    }
+
+                    if (!dot_appeared)
+                    {
+                        cs_format += "6";
                     }
                 }
 
@@ -267,7 +274,7 @@ namespace Fdt.Dtm.Infrastructure
         public static string setlocale(int cate, string locale)
         {
             // Changes the locale of msvcrt only, not the .NET culture used by the managed path.
-            return wrap_msvcrt.setlocale(cate, locale);
+            return Marshal.PtrToStringUni(wrap_msvcrt.setlocale(cate, locale));
         }
 
         /// <summary>
@@ -295,9 +302,9 @@ namespace Fdt.Dtm.Infrastructure
 				ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
 			public static extern int swprintf(StringBuilder buffer, string format, string s1);
 
-            [DllImport("msvcrt.dll", EntryPoint = "setlocale", CharSet = CharSet.Unicode, 
+            [DllImport("msvcrt.dll", EntryPoint = "_wsetlocale", CharSet = CharSet.Unicode,
                 ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
-            public static extern string setlocale(int cate, string locale);
+            public static extern IntPtr setlocale(int cate, string locale);
         }
     }
 }
