@@ -28,8 +28,8 @@ namespace Welbetor.Dtm.QualeNor
             [DllImport("msvcrt.dll", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
             public static extern int swprintf(StringBuilder buffer, string format, string s1);
 
-            [DllImport("msvcrt.dll", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-            public static extern string setlocale(int cate, string locale);
+            [DllImport("msvcrt.dll", EntryPoint = "_wsetlocale", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+            public static extern IntPtr setlocale(int cate, string locale);
         }
 
         public static int swprintf(StringBuilder buffer, string format, int i1)
@@ -78,7 +78,8 @@ namespace Welbetor.Dtm.QualeNor
             if(conv == 'F'){ ch = 'F';} 
             if(conv == 'g'){ ch = 'g';} 
             if(conv == 'G'){ ch = 'G';} 
-            if(ch == ' '){ return "";}
+            // Formats with text around the conversion go to the native call.
+            if(ch == ' ' || printf_format[0] != '%' || printf_format.IndexOf(ch) != printf_format.Length - 1){ return "";}
 
             string class_sentence; 
             char ch2;
@@ -88,22 +89,24 @@ namespace Welbetor.Dtm.QualeNor
 
             try{
             class_sentence = "{0:" + ch;
-            // For g and G the digits after the period are kept, or the width digits when there
-            // is no period; e.g. "%8.3g" gives "{0:g3}".
+            // For g and G the digits after the period are kept; with no period the digits are the
+            // width and the precision is printf's 6; e.g. "%8.3g" gives "{0:g3}", "%5g" "{0,5:g6}".
             if(ch == 'g' || ch == 'G')
             {
+                if(!printf_format.Contains('.')){class_sentence = "{0";}
                 foreach(char ch1 in printf_format)
                 {
                     ch2 = ch1;
                     if(ch2 == ch){break;}
                     if(ch2 == '.'){class_sentence = "{0:" + ch;}
-                    if(Char.IsNumber(ch2)){class_sentence = class_sentence + ch2;}
+                    if(Char.IsNumber(ch2)){class_sentence = class_sentence + (class_sentence == "{0" ? "," : "") + ch2;}
                 }
+                if(!printf_format.Contains('.')){class_sentence = class_sentence + ":" + ch + "6";}
             }
             else
             {
                 // For e and f only digits after the period are kept, so width and flags are
-                // dropped; e.g. "%10.2f" gives "{0:f2}".
+                // dropped; e.g. "%10.2f" gives "{0:f2}"; with no period printf's 6 digits are kept.
                 after_period = false;
                 foreach(char ch1 in printf_format)
                 {
@@ -112,6 +115,7 @@ namespace Welbetor.Dtm.QualeNor
                     if(ch3 == '.'){after_period = true;}
                     else{if(after_period && Char.IsNumber(ch3)){class_sentence = class_sentence + ch3;}}
                 }
+                if(!after_period){class_sentence = class_sentence + "6";}
             }
             class_sentence = class_sentence + "}";
             // string.Format uses the current culture, so the decimal separator may differ from the
@@ -136,7 +140,7 @@ namespace Welbetor.Dtm.QualeNor
         }
 
         public static string setlocale(int cate, string locale) {
-            return Msvcrt.wrap_msvcrt.setlocale(cate, locale);
+            return Marshal.PtrToStringUni(Msvcrt.wrap_msvcrt.setlocale(cate, locale));
         }
     }
 }
