@@ -40,8 +40,8 @@ namespace Welbetor.Dtm.EddlViewControl
 
 
             //********************************
-            [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, ExactSpelling = true)]
-            public static extern string setlocale(/*int*/ int cate, /*string*/ string locale);
+            [DllImport("msvcrt.dll", EntryPoint = "_wsetlocale", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, ExactSpelling = true)]
+            public static extern IntPtr setlocale(/*int*/ int cate, /*string*/ string locale);
         }
 
         /// <summary>
@@ -113,8 +113,8 @@ namespace Welbetor.Dtm.EddlViewControl
             }
             if (conv == 'f')
             {
-                // Only the exact "%f" is widened to six decimals. "%8f" keeps no precision and
-                // gets the .NET default for F.
+                // "%f" is widened to six decimals here; other formats with no precision get six
+                // below.
                 if (printf_format == "%f")
                 {
                     printf_format = "%.6f";   // printfでは%fに小数点以下6桁を補完するが、C#は0を補完する
@@ -133,8 +133,9 @@ namespace Welbetor.Dtm.EddlViewControl
             {
                 spec = (char)'G';
             }
-            // Integer formats such as "%d" or "%x" return here, so they are always sent to msvcrt.
-            if (spec == ' ')
+            // Integer formats such as "%d" or "%x", and formats with text around the conversion,
+            // return here, so they are always sent to msvcrt.
+            if (spec == ' ' || printf_format[0] != '%' || printf_format.IndexOf(spec) != printf_format.Length - 1)
             {
                 return "";
             }
@@ -145,10 +146,15 @@ namespace Welbetor.Dtm.EddlViewControl
                 //汎用数値書式指定子変換
                 string format = "{0:" + spec;
 
-                // For g/G the digits after '.' are collected, or the width digits when there is
-                // no '.'. For example, "%10.3g" gives "{0:g3}".
+                // For g/G the digits after '.' are collected; with no '.' the digits are the width
+                // and the precision is printf's 6. For example, "%10.3g" gives "{0:g3}", "%5g"
+                // "{0,5:g6}".
                 if(spec == 'g' || spec == 'G')
                 {
+                    if(!printf_format.Contains('.'))
+                    {
+                        format = "{0";
+                    }
                     // 有精度数(' '+digits)だった場合
                     foreach(char c in printf_format)
                     {
@@ -162,16 +168,20 @@ namespace Welbetor.Dtm.EddlViewControl
                         }
                         if(Char.IsNumber(c))
                         {
-                            format += c;
+                            format += (format == "{0" ? "," : "") + c;
                         }
+                    }
+                    if(!printf_format.Contains('.'))
+                    {
+                        format += ":" + spec + "6";
                     }
                 }
                 else
                 {
                     // 固定小数点数 or 指数表記フォーマットだった場合
                     bool part2 = false;
-                    // For e/E/f/F only the digits after '.' become the .NET precision. The width
-                    // is dropped, so "%8.2f" gives "{0:f2}" with no padding.
+                    // For e/E/f/F only the digits after '.' become the .NET precision, else printf's
+                    // 6. The width is dropped, so "%8.2f" gives "{0:f2}" with no padding.
                     foreach (char c in printf_format)
                     {
                         if (c == spec)
@@ -186,6 +196,10 @@ namespace Welbetor.Dtm.EddlViewControl
                         {
                             format += c;
                         }
+                    }
+                    if (!part2)
+                    {
+                        format += "6";
                     }
                 }
 
@@ -224,7 +238,7 @@ namespace Welbetor.Dtm.EddlViewControl
 	    /// </summary>
 	    public static string setlocale(int cate, string locale)
         {
-            return wrap_msvcrt.setlocale(cate, locale);
+            return Marshal.PtrToStringUni(wrap_msvcrt.setlocale(cate, locale));
         }
     }
 }
