@@ -87,9 +87,9 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 			if (conv == 'g') { code = 'g'; }
 			if (conv == 'G') { code = 'G'; }
 
-			// Formats with none of e, E, f, F, g or G yield an empty string, which callers treat
-			// as unconverted.
-			if (code == NG) { return ""; }
+			// Formats with none of e, E, f, F, g or G, or with text around the specifier, yield an
+			// empty string, which callers treat as unconverted.
+			if (code == NG || printf_format[0] != '%' || printf_format.IndexOf(code) != printf_format.Length - 1) { return ""; }
 
 			string format;
 			try
@@ -97,19 +97,22 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 				format = "{0:" + code;
 				if (code == 'g' || code == 'G')
 				{
-					// For g and G the digits after the dot are kept, or the width digits when
-					// there is no dot, so "%8.3g" becomes "{0:g3}".
+					// For g and G the digits after the dot are kept, so "%8.3g" becomes "{0:g3}";
+					// with no dot the digits are the width and the precision is C's 6, so "%5g"
+					// becomes "{0,5:g6}".
+					if (!printf_format.Contains('.')) { format = "{0"; }
 					foreach (char c in printf_format)
 					{
 						if (c == code) { break; }
 						if (c == '.') { format = "{0:" + code; }
-						if (char.IsNumber(c)) { format += c; }
+						if (char.IsNumber(c)) { format += (format == "{0" ? "," : "") + c; }
 					}
+					if (!printf_format.Contains('.')) { format += ":" + code + "6"; }
 				}
 				else
 				{
 					// For e and f only digits after the dot are kept, so "%10.2f" becomes "{0:f2}"
-					// and the width is dropped.
+					// and the width is dropped; with no dot C's 6 digits are kept.
 					bool flag = false;
 					foreach (char c in printf_format)
 					{
@@ -117,6 +120,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 						if (c == '.') { flag = true; }
 						else if (flag && char.IsNumber(c)) { format += c; }
 					}
+					if (!flag) { format += "6"; }
 				}
 				format += "}";
 
@@ -160,7 +164,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 
 		public static string setlocale( int cate, string locale )
 		{
-			return wrap_msvcrt.setlocale( cate, locale );
+			return Marshal.PtrToStringUni( wrap_msvcrt.setlocale( cate, locale ) );
 		}
 
 		/*******************************************************************/
@@ -184,8 +188,8 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 			public static extern int swprintf(StringBuilder buffer, string format, double d1);
 			[DllImport("msvcrt.dll", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
 			public static extern int swprintf(StringBuilder buffer, string format, string s1);
-			[DllImport("msvcrt.dll", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-			public static extern string setlocale(int cate, string locale);
+			[DllImport("msvcrt.dll", EntryPoint = "_wsetlocale", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+			public static extern IntPtr setlocale(int cate, string locale);
 		}
 	}
 }
