@@ -154,6 +154,8 @@ namespace DTMEjaService
 
 		public void OnRead_Click()
 		{
+			if (_state != EnumServiceState.SVCSTATE_IDLE)
+				return;
 			m_readPointer = 0;
 			m_comModule.ReverseByteOrder = false;
 			ReadRequest(EnumServiceState.SVCSTATE_READ_PARAM);
@@ -307,6 +309,8 @@ namespace DTMEjaService
 
 		public void OnClick_TrimDataClear()
 		{
+			if (_state != EnumServiceState.SVCSTATE_IDLE)
+				return;
 			m_readPointer = 0;
 			m_comModule.ReverseByteOrder = false;
 			ReadRequest(EnumServiceState.SVCSTATE_TRIM_CLEAR);
@@ -347,6 +351,8 @@ namespace DTMEjaService
 
 		public void OnEnter_Press()
 		{
+			if (_state != EnumServiceState.SVCSTATE_IDLE)
+				return;
 			m_readPointer = 0;
 			m_comModule.ReverseByteOrder = false;
 			WriteRequest(EnumServiceState.SVCSTATE_WRITE);
