@@ -33,6 +33,8 @@ namespace DTMEjaService
 		/// </summary>
 		public void OnRecoverCountClear()
 		{
+			if (_state != EnumServiceState.SVCSTATE_IDLE)
+				return;
 			m_readPointer = 0;
 			m_comModule.ReverseByteOrder = false;
 			ReadRequest(EnumServiceState.SVCSTATE_CLEAR_RECOVER_COUNT);
