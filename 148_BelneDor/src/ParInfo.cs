@@ -382,7 +382,7 @@ namespace BelneDor
         /// Kopiert "Variable" logischen Inhalt in einen
         /// String
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             string szValue="";
 
