@@ -114,12 +114,11 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF
             FdtList<DtmResponseMessage> dtmResponseMessages = null;
             try
             {
-                // Any exception from the worker surfaces here, and the caller then gets null
-                // instead of a partial list.
+                // Any exception from the worker surfaces here and is passed on to the caller.
                 dtmResponseMessages = ((Func<FdtList<DtmResponseMessage>>)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
             }
             catch (Exception ex)
-            { }
+            { throw; }
             return dtmResponseMessages;
         }
 
