@@ -161,6 +161,19 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void AStopBeforeTheFrameAllowsCommunicationLeavesTheNextStopFree()
+        {
+            var host = Host(new FieldDevice.Device(), new DtmDataset());
+            host.Initialize(new DeviceDtm(), DatasetState.New, null, null);
+            host.StopCommunication();
+
+            host.StartCommunication(ConnectMode.Offline);
+            host.StopCommunication();
+            var controller = (CommunicationController)host.DeviceModel.CommunicationController;
+            Assert.Equal(CommunicationControllerState.CommunicationNotAllowed, controller.ConnectionStatus);
+        }
+
+        [Fact]
         public void InstanceDataStoredOnNewIsReadBackByASecondInstanceOnOpen()
         {
             var device = new FieldDevice.Device();
