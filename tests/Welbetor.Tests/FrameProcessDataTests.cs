@@ -56,6 +56,23 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void LockingASignalTellsEveryListener()
+        {
+            var frame = new FdtFrame.Frame("QualeNor 375D");
+            frame.Start(DatasetState.DatasetCreate, new UserInfo("engineer", UserInfo.UserLevel.Engineer, "project"));
+            var processData = frame.Host.DeviceModel.ProcessData;
+            var protocolId = frame.DeviceType.BusCategories.First().ProtocolId;
+            processData.EndGetProcessData(processData.BeginGetProcessData(protocolId, null, null));
+            var heard = new System.Threading.CountdownEvent(2);
+            processData.ProcessDataChanged += (tag, protocol, signals) => heard.Signal();
+            processData.ProcessDataChanged += (tag, protocol, signals) => heard.Signal();
+
+            processData.SetIOSignalInfo(protocolId, "PV.ANALOG_VALUE", "FIC-101", true);
+            Assert.True(heard.Wait(5000));
+            frame.Host.Release(false);
+        }
+
+        [Fact]
         public void AnOfflineUserGetsTheSignalsUnsavedAndMayNotLockOne()
         {
             var frame = new FdtFrame.Frame("QualeNor 375D");
