@@ -173,6 +173,14 @@ namespace Welbetor.Tests
             Assert.Equal(CommunicationControllerState.CommunicationNotAllowed, controller.ConnectionStatus);
         }
 
+        [Theory]
+        [InlineData("%lf", "1.500000")]
+        [InlineData("%8g", "     1.5")]
+        public void AFloatFormatWithoutAPrecisionPrintsAsPrintfDoes(string format, string expected)
+        {
+            Assert.Equal(expected, MsvcrtHandler.GetCsFormatString(format, 1.5));
+        }
+
         [Fact]
         public void InstanceDataStoredOnNewIsReadBackByASecondInstanceOnOpen()
         {
