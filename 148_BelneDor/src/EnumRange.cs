@@ -227,9 +227,7 @@ namespace BelneDor
             }
 
             // Every value is checked before anything changes, so a failure leaves the range as it
-            // was. Clear acts on the old list before the caller's list replaces it, and the
-            // captions are kept for later use.
-            this.m_valueRange.Clear();
+            // was. The caller's list replaces the old one, and the captions are kept for later use.
             this.m_valueRange = rhs;
         } //of Synchronize
     } //of class EnumRange
