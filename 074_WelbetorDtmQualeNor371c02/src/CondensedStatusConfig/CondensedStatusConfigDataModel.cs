@@ -21,8 +21,8 @@ namespace Welbetor.Dtm.QualeNor._371c02.CondensedStatusConfig
             // Runs outside the try, so the variable lists are filled even if loading the
             // configuration throws.
             CreateVariableList();
-            // Any exception stops loading where it happened. Items already added stay in
-            // ConfigData, and the command list may hold no command, the read command, or both.
+            // A failed load leaves the items added so far in ConfigData; the commands are built
+            // in a separate try, so a failed load still leaves both in the command list.
             try
             {
                 Assembly asm = Assembly.GetExecutingAssembly();
@@ -37,7 +37,14 @@ namespace Welbetor.Dtm.QualeNor._371c02.CondensedStatusConfig
                 // ConfigData has no setter, so items are added one by one. Bindings to the
                 // collection see each addition through its change notifications.
                 foreach (Welbetor.Dtm.CondensedStatus.Infrastructure.CondensedStatus cs in configFile.CondensedStatusConfigFileData.CondensedStatusList) ConfigData.Add(cs);
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError("Condensed status config file could not be loaded: " + ex);
+            }
 
+            try
+            {
                 // Read command 523 and write command 524 use the same five-part layout, so change
                 // both together. The 5 matches the five Transactions slots set below, indices 0 to
                 // 4.
