@@ -28,8 +28,8 @@ namespace Welbetor.Dtm.QualeNor._371b03.CondensedStatusConfig
             // Filled before the try so the variable lists are available even if configuration
             // loading fails.
             CreateVariableList();
-            // Any failure ends the whole block silently. ConfigData keeps the items added so far,
-            // and the command list may hold none, one or both commands.
+            // A failed load leaves ConfigData with the items added so far; the commands are built
+            // in a separate try, so a failed load still leaves both in the command list.
             try
             {
                 // Located from this assembly's path. The config directory it yields selects the
@@ -44,6 +44,14 @@ namespace Welbetor.Dtm.QualeNor._371b03.CondensedStatusConfig
                 {
                     this.ConfigData.Add(condensedStatus);
                 }
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError("Condensed status config file could not be loaded: " + ex);
+            }
+
+            try
+            {
                 #region Create ReadCommandList
                 //Make 0806 command.
                 CondensedStatusCommandInfo command0806 = new CondensedStatusCommandInfo(0x020B, CondensedStatusOperation.READ, 5);
