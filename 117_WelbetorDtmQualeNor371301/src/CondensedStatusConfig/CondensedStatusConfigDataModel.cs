@@ -37,9 +37,9 @@ namespace Welbetor.Dtm.QualeNor._371301.CondensedStatusConfig
             // configuration load below fails.
             CreateVariableList();
 
-            // Any failure in reading the configuration or building the commands is swallowed.
-            // ConfigData keeps whatever statuses were added before the exception, and CommandList
-            // may hold fewer than two commands.
+            // A failed configuration read leaves ConfigData with whatever statuses were added
+            // before the exception; the commands are built in a separate try, so CommandList
+            // still gets both.
             try
             {
                 var devIdentResolver = new CondensedStatusDeviceIdentResolver(Assembly.GetExecutingAssembly().Location);
@@ -53,7 +53,14 @@ namespace Welbetor.Dtm.QualeNor._371301.CondensedStatusConfig
                 {
                     this.ConfigData.Add(status);
                 }
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError("Condensed status config file could not be loaded: " + ex);
+            }
 
+            try
+            {
                 // The GET command (523) and the SET command (524) use identical transaction
                 // tables. Change both together so that reading and writing stay in step.
                 CondensedStatusCommandInfo communicationForGet = new CondensedStatusCommandInfo(523, CondensedStatusOperation.READ, 4);
