@@ -42,9 +42,9 @@ namespace Welbetor.Dtm.QualeNor._376004.CondensedStatusConfig
             // The variable lists are filled outside the try, so they are always present even if
             // reading the config file or building the commands fails.
             this.CreateVariableList();
-            // Any failure is swallowed. ConfigData then keeps whatever entries were added before
-            // the error, and CommandList may be missing one or both commands. CommDataList is
-            // never assigned here and stays null.
+            // A failed load leaves ConfigData with whatever entries were added before the error;
+            // the commands are built in a separate try, so CommandList still gets both.
+            // CommDataList is never assigned here and stays null.
             try
             {
                 CondensedStatusDeviceIdentResolver identResolver = new CondensedStatusDeviceIdentResolver(System.Reflection.Assembly.GetExecutingAssembly().Location);
@@ -55,7 +55,14 @@ namespace Welbetor.Dtm.QualeNor._376004.CondensedStatusConfig
                 {
                     ConfigData.Add(tmpC);
                 }
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError("Condensed status config file could not be loaded: " + ex);
+            }
 
+            try
+            {
                 // The read command 523 and the write command 524 use the same six transactions.
                 // Each slice starts where the one before it ends: 0+48=48, 48+40=88, 88+24=112,
                 // 112+40=152, and 152+32=184, with the last one ending at 184+24=208. Any change
