@@ -53,11 +53,10 @@ namespace Welbetor.Dtm.QualeNor._371201.CondensedStatusConfig
             // Read Config File
             try
             {
-                // Everything from here on shares one catch that swallows every exception. If any
-                // step throws, the later steps are skipped. For example, if Initialize fails,
-                // ConfigData stays empty and neither command 523 nor 524 is added to CommandList.
-                // If a failure happens partway through the loop, ConfigData keeps the entries
-                // added so far.
+                // A failed load is traced and skips the rest of the load: if Initialize fails,
+                // ConfigData stays empty; if a failure happens partway through the loop, ConfigData
+                // keeps the entries added so far. Commands 523 and 524 are built in a separate
+                // try, so they are added either way.
                 Assembly executingAssembly = Assembly.GetExecutingAssembly();
                 String assemblyPath = executingAssembly.Location;
                 // The config file path is built by replacing the manifest module's file name
@@ -80,7 +79,14 @@ namespace Welbetor.Dtm.QualeNor._371201.CondensedStatusConfig
                     // Order in ConfigData follows the order of CondensedStatusList in the file.
                     this.ConfigData.Add(config);
                 }
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError("Condensed status config file could not be loaded: " + ex);
+            }
 
+            try
+            {
                 // Build Command Settings
                 CondensedStatusCommandInfo c523 = new CondensedStatusCommandInfo((short)523, CondensedStatusOperation.READ, (short)5);
                 // The fourth and fifth values of each transaction form contiguous blocks, with
