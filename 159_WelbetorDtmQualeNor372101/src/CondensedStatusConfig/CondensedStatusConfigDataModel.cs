@@ -24,9 +24,9 @@ namespace Welbetor.Dtm.QualeNor._372101.CondensedStatusConfig
         private CondensedStatusCommunicationSetting communicationSetting = new CondensedStatusCommunicationSetting();
 
         /// <summary>
-        /// Construction never throws for file or resolver errors. On any failure the catch leaves
-        /// ConfigData with whatever was added so far, and leaves CommandList without the commands
-        /// that were not yet added.
+        /// Construction never throws for file or resolver errors. A failed load leaves ConfigData
+        /// with whatever was added so far; the commands are built in a separate try, so
+        /// CommandList still gets both.
         /// </summary>
         public CondensedStatusConfigDataModel()
         {
@@ -56,7 +56,14 @@ namespace Welbetor.Dtm.QualeNor._372101.CondensedStatusConfig
                 {
                     this.ConfigData.Add(item);
                 }
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError("Condensed status config file could not be loaded: " + ex);
+            }
 
+            try
+            {
                 // The last argument is the transaction count, and it must match the number of
                 // slots filled below.
                 CondensedStatusCommandInfo newCommand = new CondensedStatusCommandInfo(0x020B, CondensedStatusOperation.READ, 4);
