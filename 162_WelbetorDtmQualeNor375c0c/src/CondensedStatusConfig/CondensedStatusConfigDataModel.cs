@@ -51,8 +51,8 @@ namespace Welbetor.Dtm.QualeNor._375c0c.CondensedStatusConfig
         }
 
         /// <summary>
-        /// Any failure while loading the config file or building the commands is swallowed, leaving
-        /// ConfigData and CommandList empty or partly filled.
+        /// A failed load of the config file leaves ConfigData empty or partly filled; the commands
+        /// are built in a separate try, so CommandList still gets them.
         /// </summary>
         public CondensedStatusConfigDataModel()
         {
@@ -70,7 +70,14 @@ namespace Welbetor.Dtm.QualeNor._375c0c.CondensedStatusConfig
                 {
                     ConfigData.Add(item);
                 }
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError("Condensed status config file could not be loaded: " + ex);
+            }
 
+            try
+            {
                 // Command 0x20B (523) reads the condensed status settings in 6 transactions; the array
                 // is indexed 0 to 5, so the count must match the assignments below.
                 CondensedStatusCommandInfo cmdInfo = new CondensedStatusCommandInfo(0X20B, CondensedStatusOperation.READ, 6);
