@@ -192,6 +192,14 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
         /// </summary>
         public void SetPackedData(PackedData packedData)
         {
+            // Point collections are read by the chart on its UI thread, so they are changed there too.
+            var dispatcher = ChartControlDispatcher;
+            if (dispatcher != null && !dispatcher.CheckAccess())
+            {
+                dispatcher.BeginInvoke((Action)(() => SetPackedData(packedData)));
+                return;
+            }
+
             foreach (DataSeries ds in DataSeries)
             {
                 ds.Points.Clear();
