@@ -108,5 +108,45 @@ namespace Welbetor.Tests
             Assert.Null(missing.Value);
             Assert.True(missing.Status.HasFlag(TStatusType.PS_EDITED));
         }
+
+        [Fact]
+        public void ASignedInt32IsDecodedMostSignificantByteFirst()
+        {
+            var i32 = Info(TValueType.VALTYPE_INT32, 4);
+
+            DTMDataConverter.CopyToParInfo(new byte[] { 0xFF, 0xFF, 0xFE, 0x0C }, i32, 0);
+
+            Assert.Equal(-500, i32.Value);
+        }
+
+        [Fact]
+        public void ADateIsWrittenInTheByteOrderItIsReadIn()
+        {
+            var date = Info(TValueType.VALTYPE_DATE, 3);
+            date.EditValue = 0x00630C1Fu;   // day 31, month 12, year 1900+99
+            byte[] request = new byte[3];
+
+            DTMDataConverter.CopyToByteArray(ref request, date, 0);
+            DTMDataConverter.CopyToParInfo(request, date, 0);
+
+            Assert.Equal(new byte[] { 0x1F, 0x0C, 0x63 }, request);
+            Assert.Equal(0x00630C1Fu, date.Value);
+        }
+
+        // ---- 148 ----
+
+        [Fact]
+        public void AHartReplyIntegerIsDecodedFromItsOwnByteLength()
+        {
+            var u16 = new BelneDor.ParInfo("u16", BelneDor.TStatusType.PS_READABLE, "", BelneDor.TValueType.VALTYPE_INT32, "DD_UINT16", 2);
+            var s32 = new BelneDor.ParInfo("s32", BelneDor.TStatusType.PS_READABLE, "", BelneDor.TValueType.VALTYPE_INT32, "DD_INT32", 4);
+            byte[] reply = { 0x12, 0x34, 0xFF, 0xFF, 0xFE, 0x0C };
+
+            new BelneDor.EJXHartCmm().CopyToParInfo(reply, u16, 0);
+            new BelneDor.EJXHartCmm().CopyToParInfo(reply, s32, 2);
+
+            Assert.Equal(0x1234, u16.Value);
+            Assert.Equal(-500, s32.Value);
+        }
     }
 }
