@@ -55,7 +55,9 @@ namespace WPF.MVVM.Componets.Commands
                 // Application.Current is null.
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    requerySuggested(this, EventArgs.Empty);
+                    EventHandler handler = requerySuggested;
+                    if (handler != null)
+                        handler(this, EventArgs.Empty);
                 }));
             }
         }
