@@ -56,7 +56,9 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
             if (requerySuggested != null)
                 Application.Current.Dispatcher.BeginInvoke((Action)(() =>
                 {
-                    requerySuggested(this, EventArgs.Empty);
+                    EventHandler handler = requerySuggested;
+                    if (handler != null)
+                        handler(this, EventArgs.Empty);
                 }));
         }
 
