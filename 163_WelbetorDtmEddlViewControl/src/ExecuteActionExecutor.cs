@@ -138,8 +138,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
                     lock (FunctionManager.Locker) {
                         foreach (var methodsRequest in methodsRquests) {
-                            var methodCmd = methodsRequest.FindMethod(cmd.MethodName);
-                            if (methodCmd != null) {
+                            foreach (var methodCmd in methodsRequest.Methods.Where(m => string.Compare(m.MethodName, cmd.MethodName) == 0)) {
                                 methodCmd.State = MethodState.Completed;
                             }
                         }
