@@ -300,7 +300,11 @@ namespace Welbetor.Dtm.EddlViewControl
 
         private void GetWaveformVariables(DATA_ITEM[] items, IItemBaseInformation[] childItems, List<IVariable> values, uint number_of_points = 0)
         {
-            // items is not checked for null here, unlike in GetDataItemId.
+            // items is null when the waveform defines no such values.
+            if (items == null)
+            {
+                return;
+            }
             foreach(DATA_ITEM item in items)
             {
                 if (item.type == DataItemType.REFERENCE)
