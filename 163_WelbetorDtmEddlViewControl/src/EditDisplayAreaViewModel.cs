@@ -162,6 +162,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     if (variableBuff.InputDataStatus == inputDataStates.Modified)
                     {
                         var action_methods = new List<string>();
+                        if (variableBuff.Actions.pre_write_act != null)
                         foreach (var action in variableBuff.Actions.pre_write_act)
                         {
                             IItemBaseInformation item_information;
@@ -197,6 +198,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     if (variableBuff.InputDataStatus == inputDataStates.Modified)
                     {
                         var action_methods = new List<string>();
+                        if (variableBuff.Actions.post_write_act != null)
                         foreach (var action in variableBuff.Actions.post_write_act)
                         {
                             IItemBaseInformation item_information;
