@@ -192,6 +192,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     if (variable.InputDataStatus == inputDataStates.Modified)
                     {
                         var method_ls = new List<string>();
+                        if (variable.Actions.pre_write_act != null)
                         foreach (var pre_act in variable.Actions.pre_write_act)
                         {
                             IItemBaseInformation item_info = null;
@@ -224,6 +225,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     if (variable.InputDataStatus == inputDataStates.Modified)
                     {
                         var method_ls = new List<string>();
+                        if (variable.Actions.post_write_act != null)
                         foreach (var post_act in variable.Actions.post_write_act)
                         {
                             IItemBaseInformation item_info = null;
