@@ -219,6 +219,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     if (evb.InputDataStatus == inputDataStates.Modified)
                     {
                         List<string> symbol_names = new List<string>();
+                        if (evb.Actions.pre_write_act != null)
                         foreach (uint id in evb.Actions.pre_write_act)
                         {
                             IItemBaseInformation item_base_information;
@@ -266,6 +267,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     if (evb.InputDataStatus == inputDataStates.Modified)
                     {
                         List<string> symbol_names = new List<string>();
+                        if (evb.Actions.post_write_act != null)
                         foreach (uint id in evb.Actions.post_write_act)
                         {
                             IItemBaseInformation item_base_information;
