@@ -540,8 +540,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     if (variableViewModel.InputDataStatus == inputDataStates.Modified)
                     {
                         List<string> actionList = new List<string>();
-                        // Iterates pre_write_act without a null check, unlike the read-action
-                        // paths.
+                        if (variableViewModel.Actions.pre_write_act != null)
                         foreach (uint actionId in variableViewModel.Actions.pre_write_act)
                         {
                             IItemBaseInformation baseItem;
@@ -580,6 +579,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     if (variableViewModel.InputDataStatus == inputDataStates.Modified)
                     {
                         List<string> actionList = new List<string>();
+                        if (variableViewModel.Actions.post_write_act != null)
                         foreach (uint actionId in variableViewModel.Actions.post_write_act)
                         {
                             IItemBaseInformation baseItem;
