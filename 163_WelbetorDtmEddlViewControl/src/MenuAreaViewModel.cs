@@ -156,16 +156,14 @@ namespace Welbetor.Dtm.EddlViewControl
                         var dl = eddlItem.DownloadItem;
                         foreach (var kv in dl)
                         {
-                            // Add throws on a duplicate key, so two variables with the same name
-                            // in one area will fail here.
-                            retVal.Add(kv.Key, kv.Value);
+                            // A later variable with the same name overwrites the earlier value.
+                            retVal[kv.Key] = kv.Value;
                         }
                     }
                     if (eddlItem is EddlMenuViewModelBase || eddlItem is Welbetor.Dtm.QualeNor.IQualeNorViewModelBase)
                     {
-                        // ToDictionary also throws if a submenu returns a key that is already
-                        // collected.
-                        retVal = retVal.Concat(eddlItem.DownloadItem).ToDictionary(e => e.Key, e => e.Value);
+                        foreach (var kv in eddlItem.DownloadItem)
+                            retVal[kv.Key] = kv.Value;
 
                     }
                 }
