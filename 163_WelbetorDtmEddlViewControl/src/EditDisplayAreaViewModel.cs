@@ -123,19 +123,16 @@ namespace Welbetor.Dtm.EddlViewControl
                 var downloadItem = new Dictionary<string, byte[]>();
                 foreach (var buff in viewModels)
                 {
-                    // Entries from variables are added one by one, so a duplicate key throws
-                    // ArgumentException instead of being skipped.
                     if (buff is EddlVariableViewModelBase || buff is Welbetor.Dtm.QualeNor.EddlVariableViewModelBase)
                     {
                         var items = buff.DownloadItem;
                         foreach (var item in items)
-                            downloadItem.Add(item.Key, item.Value);
+                            downloadItem[item.Key] = item.Value;
                     }
                     if (buff is EddlMenuViewModelBase || buff is IQualeNorViewModelBase)
                     {
-                        // Concat plus ToDictionary also throws on a key that a menu or advanced
-                        // view shares with an earlier entry; no value ever overrides another.
-                        downloadItem = downloadItem.Concat(buff.DownloadItem).ToDictionary(e => e.Key, e => e.Value);
+                        foreach (var item in buff.DownloadItem)
+                            downloadItem[item.Key] = item.Value;
                     }
                 }
 
