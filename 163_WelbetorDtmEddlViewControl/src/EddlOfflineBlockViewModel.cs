@@ -443,9 +443,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         var childDownloadItem = item.DownloadItem;
                         foreach (var it in childDownloadItem)
                         {
-                            // Add throws if two children give the same symbol name, so each symbol
-                            // must come from only one child.
-                            downloadItem.Add(it.Key, it.Value);                            
+                            downloadItem[it.Key] = it.Value;
                         }
                     }
                 }
