@@ -473,19 +473,18 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                         Dictionary<string, byte[]> item = vm.DownloadItem;
                         foreach (KeyValuePair<string, byte[]> keyvalue in item)
                         {
-                            // Add throws when the same key comes from two items.
-                            dictionalyItem.Add(keyvalue.Key, keyvalue.Value);
+                            dictionalyItem[keyvalue.Key] = keyvalue.Value;
                         }
                     }
                     if ((vm is EddlMenuViewModelBase) || (vm is Welbetor.Dtm.QualeNor.IQualeNorViewModelBase))
                     {
-                        // ToDictionary also throws on a duplicate key, so each symbol may appear
-                        // only once across all children.
-                        dictionalyItem = dictionalyItem.Concat(vm.DownloadItem).ToDictionary(e => e.Key, e => e.Value);
+                        foreach (KeyValuePair<string, byte[]> keyvalue in vm.DownloadItem)
+                            dictionalyItem[keyvalue.Key] = keyvalue.Value;
                     }
                     if (vm is Welbetor.Dtm.EddlViewControl.ViewModels.ViewModelGridData.EddlGridViewMode)
                     {
-                        dictionalyItem = dictionalyItem.Concat(vm.DownloadItem).ToDictionary(e => e.Key, e => e.Value);
+                        foreach (KeyValuePair<string, byte[]> keyvalue in vm.DownloadItem)
+                            dictionalyItem[keyvalue.Key] = keyvalue.Value;
                     }
                 }
                 return dictionalyItem;
