@@ -172,17 +172,14 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                         Dictionary<string, byte[]> read_data = vm.DownloadItem;
                         foreach (KeyValuePair<string, byte[]> item in read_data)
                         {
-                            // Add throws on a duplicate key, so two variables sharing a symbol
-                            // name cause the whole getter to fail.
-                            data.Add(item.Key, item.Value);
+                            data[item.Key] = item.Value;
                         }
                     }
 
                     if (vm is EddlMenuViewModelBase || vm is Welbetor.Dtm.QualeNor.IQualeNorViewModelBase)
                     {
-                        // ToDictionary also throws when a menu's key already exists, so keys must
-                        // be unique across all children.
-                        data = data.Concat(vm.DownloadItem).ToDictionary(e => e.Key, e => e.Value);
+                        foreach (KeyValuePair<string, byte[]> item in vm.DownloadItem)
+                            data[item.Key] = item.Value;
                     }
                 }
 
