@@ -70,7 +70,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                         var items = childItem.DownloadItem;
                         foreach (var item in items)
                         {
-                            dict.Add(item.Key, item.Value);
+                            dict[item.Key] = item.Value;
                         }
                     }
                 }
@@ -304,9 +304,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
             try
             {
-                // DownloadItem builds a new dictionary on each access. Two children with the same
-                // symbol name make Dictionary.Add throw, which ends up in the catch below and
-                // returns false.
+                // DownloadItem builds a new dictionary on each access.
                 if (this.DownloadItem.Count == 0)
                 {
                     return true;
