@@ -67,7 +67,18 @@ namespace Welbetor.Dtm.EddlViewControl.Views {
 
                 }).ContinueWith(result =>
                 {
-                    MainFrameOffline.SyncDataSet = true;
+                    try
+                    {
+                        if (result.Exception != null)
+                        {
+                            viewModel.UploadDragonXData();
+                            MainFrameOffline.RefreshEditBaseItem();
+                        }
+                    }
+                    finally
+                    {
+                        MainFrameOffline.SyncDataSet = true;
+                    }
                 });
             }
             catch (Exception)
