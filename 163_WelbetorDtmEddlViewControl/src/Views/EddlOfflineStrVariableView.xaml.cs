@@ -69,7 +69,18 @@ namespace Welbetor.Dtm.EddlViewControl {
 
                 }).ContinueWith(result =>
                 {
-                    MainFrameOffline.SyncDataSet = true;
+                    try
+                    {
+                        if (result.Exception != null)
+                        {
+                            viewModel.UploadDragonXData();
+                            MainFrameOffline.RefreshEditBaseItem();
+                        }
+                    }
+                    finally
+                    {
+                        MainFrameOffline.SyncDataSet = true;
+                    }
                 });
             }
             catch(Exception)
