@@ -300,15 +300,14 @@ namespace Welbetor.Dtm.EddlViewControl
                         {
                             // Add pre and post read acts
                             List<uint> preReadAct = new List<uint>((IEnumerable<uint>)variableitem.Actions.pre_read_act);
-                            // Dictionary.Add throws if two child variables share a SymName and
-                            // both have pre-read actions.
-                            preReadActions.Add(variableitem.SymName, preReadAct);
+                            // A second child variable with the same SymName replaces the entry.
+                            preReadActions[variableitem.SymName] = preReadAct;
                         }
                         if (variableitem.Actions.post_read_act != null)
                         {
                             // Add pre and post read acts
                             List<uint> postReadAct = new List<uint>((IEnumerable<uint>)variableitem.Actions.post_read_act);
-                            postReadActions.Add(variableitem.SymName, postReadAct);
+                            postReadActions[variableitem.SymName] = postReadAct;
                         }
                         // Values are reset before the background read, so the view shows cleared
                         // values until the responses arrive.
