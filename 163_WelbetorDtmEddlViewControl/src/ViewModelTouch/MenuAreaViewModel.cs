@@ -97,16 +97,17 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     EddlVariableViewModelBase variableViewModel = vm as EddlVariableViewModelBase;
                     requests.Add(variableViewModel.SymName);
                     // Only non-empty action lists are kept, so a missing key later means no
-                    // actions, not an empty run. Add throws if two variables share a SymName.
+                    // actions, not an empty run. A second variable with the same SymName replaces
+                    // the entry.
                     if (variableViewModel.Actions.pre_read_act != null && variableViewModel.Actions.pre_read_act.Count() > 0)
                     {
                         List<uint> preReadActionList = new List<uint>(variableViewModel.Actions.pre_read_act);
-                        preReadActions.Add(variableViewModel.SymName, preReadActionList);
+                        preReadActions[variableViewModel.SymName] = preReadActionList;
                     }
                     if (variableViewModel.Actions.post_read_act != null && variableViewModel.Actions.post_read_act.Count() > 0)
                     {
                         List<uint> postReadActionList = new List<uint>(variableViewModel.Actions.post_read_act);
-                        postReadActions.Add(variableViewModel.SymName, postReadActionList);
+                        postReadActions[variableViewModel.SymName] = postReadActionList;
                     }
                     variableViewModel.ResetValues();
                 }
