@@ -116,12 +116,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     if (variableViewModel.Actions.pre_read_act != null)
                     {
                         List<uint> preReadActionList = new List<uint>(variableViewModel.Actions.pre_read_act);
-                        preReadActions.Add(variableViewModel.SymName, preReadActionList);
+                        preReadActions[variableViewModel.SymName] = preReadActionList;
                     }
                     if (variableViewModel.Actions.post_read_act != null)
                     {
                         List<uint> postReadActionList = new List<uint>(variableViewModel.Actions.post_read_act);
-                        postReadActions.Add(variableViewModel.SymName, postReadActionList);
+                        postReadActions[variableViewModel.SymName] = postReadActionList;
                     }
                     variableViewModel.ResetValues();
                 }
