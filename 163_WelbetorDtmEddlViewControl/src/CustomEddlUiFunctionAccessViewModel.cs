@@ -137,8 +137,8 @@ namespace Welbetor.Dtm.EddlViewControl
 
             this.ButtonProcessing = true;
             bool ret = true;
-            // The flag is cleared on both paths so a failed call does not lock the button. On an
-            // exception, ret keeps its initial true.
+            // The flag is cleared on both paths so a failed call does not lock the button. An
+            // exception reports failure.
             try
             {
                 ret = this.MainFrame.ExecuteUiFunction(this.FunctionId, false);
@@ -147,6 +147,7 @@ namespace Welbetor.Dtm.EddlViewControl
             catch (Exception)
             {
                 this.ButtonProcessing = false;
+                ret = false;
             }
             return ret;
         }
