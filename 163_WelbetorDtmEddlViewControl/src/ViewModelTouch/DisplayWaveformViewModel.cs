@@ -193,6 +193,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         /// </summary>
         private void CreateWaveformItems(DATA_ITEM[] dataItems, List<IVariable> variables, List<EddlWaveformItemViewModel> waveformItems)
         {
+            // dataItems is null when the waveform defines no such values.
+            if (dataItems == null)
+            {
+                return;
+            }
             foreach (var dataItem in dataItems)
             {
                 var variable = (IVariable)null;
