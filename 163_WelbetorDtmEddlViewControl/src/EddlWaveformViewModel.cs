@@ -213,6 +213,11 @@ namespace Welbetor.Dtm.EddlViewControl
 
         private void CreateWaveformItems(DATA_ITEM[] dataItems, System.Collections.Generic.List<IVariable> variables, System.Collections.Generic.List<EddlWaveformItemViewModel> waveformItems)
         {
+            // dataItems is null when the waveform defines no such values.
+            if (dataItems == null)
+            {
+                return;
+            }
             // A data item that is not a reference becomes a constant. A reference is resolved
             // against the supplied variables by id.
             foreach (DATA_ITEM dataItem in dataItems)
