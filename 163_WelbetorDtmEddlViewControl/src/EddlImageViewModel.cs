@@ -154,6 +154,10 @@ namespace Welbetor.Dtm.EddlViewControl
         private string GetImagePath()
         {
             string fileName = this.GetNameFromDDPath();
+            if (string.IsNullOrEmpty(fileName))
+            {
+                return string.Empty;
+            }
             //Load from DTMev IMAGE folder
             string imagePath = Path.Combine(this.GetDTMevEVImageFolder(), fileName);
             if (File.Exists(imagePath))
