@@ -508,10 +508,8 @@ namespace Welbetor.Dtm.EddlViewControl
             StringBuilder sbToolTip = new StringBuilder();
             foreach (var boolV in BitEnumValuesOffline)
             {
-                // Flags are taken from orgValueEnum, the value last read or loaded, which is the
-                // same value as DisplayValueEnum assigned above unless DisplayValueEnum was
-                // changed elsewhere.
-                if ((orgValueEnum & boolV.ObjectData.value) != 0)
+                // Flags are taken from the copied display value.
+                if ((DisplayValueEnumOffline & boolV.ObjectData.value) != 0)
                 {
                     boolV.IsSelected = true;
                     sb.AppendFormat("{0}, ", boolV.ObjectData.desc);
