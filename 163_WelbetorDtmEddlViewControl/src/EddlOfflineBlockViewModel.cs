@@ -300,6 +300,8 @@ namespace Welbetor.Dtm.EddlViewControl
             GetItemBaseInformationOffline(items.ToArray(),
                 (refBaseItems, editBaseItems) =>
                 {
+                    refBaseItems = refBaseItems.Where(one => one != null).ToArray();
+                    editBaseItems = editBaseItems.Where(one => one != null).ToArray();
                     UserControl userControl = MainFrame as UserControl;
                     // Invoke blocks until the UI thread has rebuilt the child views, so the value
                     // refresh below only runs after the views are recreated.
