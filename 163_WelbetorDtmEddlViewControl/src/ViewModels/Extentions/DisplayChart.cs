@@ -890,6 +890,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.Extentions
         {
             // YAXISINFO is also the initial value.
             DisplayInfo = DisplayInfoTypes.YAXISINFO;
+            foreach (var wave in EeddlWaveSources)
+            {
+                wave.InfoType = DisplayInfoTypes.YAXISINFO;
+            }
         }
 
         public bool IsChart
