@@ -127,9 +127,9 @@ namespace Welbetor.Dtm.QualeNor.Common
                 if (item.IsSelected)
                 {
                     sbDisplayValue.AppendFormat("{0}, ", item.ObjectData.desc);
-                    // Bit values are summed, not OR-ed, so two entries sharing a bit would add it
-                    // twice; e.g. checked values 1 and 4 give 5.
-                    viewModel.DisplayValueEnum += item.ObjectData.value;
+                    // Bit values are OR-ed, so two entries sharing a bit count it once; e.g.
+                    // checked values 1 and 4 give 5.
+                    viewModel.DisplayValueEnum |= item.ObjectData.value;
                     sbDisplayToolTip.AppendFormat("+{0}\n", item.ObjectData.desc);
                 }
             }
