@@ -60,9 +60,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 if (cbobj.IsSelected)
                 {
                     displayString.AppendFormat("{0}, ", cbobj.ObjectData.desc);
-                    // Adding the values equals OR only when flag values share no bits. Overlapping
-                    // flags would carry into other bits.
-                    viewModel.DisplayValueEnum += cbobj.ObjectData.value;
+                    viewModel.DisplayValueEnum |= cbobj.ObjectData.value;
                     tooltipString.AppendFormat("+{0}\n", cbobj.ObjectData.desc);
                 }
             }
