@@ -58,14 +58,14 @@ namespace Welbetor.Dtm.EddlViewControl
 			model.DisplayValueEnum = 0;			
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			System.Text.StringBuilder sb2 = new System.Text.StringBuilder();
-			// Values are summed, so each enum value must be a distinct bit; if two checked items
-			// share a bit, the sum carries into another bit. Example: 0x01 + 0x04 gives 0x05.
+			// Values are OR-ed, so two checked items sharing a bit count it once. Example: 0x01 | 0x04
+			// gives 0x05.
 			foreach (EddlBitEnumVariableView.SelectableObject<ENUM_VALUE> column in ViewEnumValue.Items)
 			{
 				if (column.IsSelected == true)
 				{
 					sb.AppendFormat("{0}, ", column.ObjectData.desc);
-					model.DisplayValueEnum += column.ObjectData.value;
+					model.DisplayValueEnum |= column.ObjectData.value;
 					sb2.AppendFormat("+{0}\n", column.ObjectData.desc);
 				}
 			}
@@ -96,7 +96,7 @@ namespace Welbetor.Dtm.EddlViewControl
 				if (column.IsSelected == true)
 				{
 					sb.AppendFormat("{0}, ", column.ObjectData.desc);
-					model.DisplayValueEnumOffline += column.ObjectData.value;
+					model.DisplayValueEnumOffline |= column.ObjectData.value;
 					sb2.AppendFormat("+{0}\n", column.ObjectData.desc);
 				}
 			}
@@ -138,7 +138,7 @@ namespace Welbetor.Dtm.EddlViewControl
 				if (column.IsSelected == true)
 				{
 					sb.AppendFormat("{0}, ", column.ObjectData.desc);
-					model.DisplayValueEnumOffline += column.ObjectData.value;
+					model.DisplayValueEnumOffline |= column.ObjectData.value;
 					sb2.AppendFormat("+{0}\n", column.ObjectData.desc);
 				}
 			}
