@@ -269,10 +269,9 @@ namespace Welbetor.Dtm.EddlViewControl
                 if (arrayDisplayValue.Contains(boolVal.ObjectData.desc) == true)
                 {
                     boolVal.IsSelected = true;
-                    // Adding works like OR only if no two listed flags share a bit; a name found
-                    // twice in the saved text is still added once, because the loop runs over the
-                    // flag list.
-                    DisplayValueEnum += boolVal.ObjectData.value;
+                    // Flags are OR-ed; a name found twice in the saved text is still added once,
+                    // because the loop runs over the flag list.
+                    DisplayValueEnum |= boolVal.ObjectData.value;
                     sb.AppendFormat("+{0}\n", boolVal.ObjectData.desc);
                 }
                 else
@@ -298,7 +297,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 if (arrayDisplayValueOffline.Contains(boolVal.ObjectData.desc) == true)
                 {
                     boolVal.IsSelected = true;
-                    DisplayValueEnumOffline += boolVal.ObjectData.value;
+                    DisplayValueEnumOffline |= boolVal.ObjectData.value;
                     sb.AppendFormat("+{0}\n", boolVal.ObjectData.desc);
                 }
                 else
