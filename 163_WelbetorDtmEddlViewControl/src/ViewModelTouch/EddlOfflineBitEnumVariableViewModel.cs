@@ -276,9 +276,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 if (strList.Contains(item.ObjectData.desc))
                 {
                     item.IsSelected = true;
-                    // The value is summed rather than OR-ed. This only matches the device value if
-                    // no two selected entries share bits.
-                    DisplayValueEnum += item.ObjectData.value;
+                    // The value is OR-ed, so selected entries that share bits count them once.
+                    DisplayValueEnum |= item.ObjectData.value;
                     sbJ.AppendFormat("+{0}\n", item.ObjectData.desc);
                 }
                 else
