@@ -140,7 +140,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 return;
             }
 
-            // The value is rebuilt from zero as the sum of the selected bit values. For example,
+            // The value is rebuilt from zero as the OR of the selected bit values. For example,
             // selected bits 0x01 and 0x04 give 5, and the text "A, C".
             viewmodel.DisplayValueEnum = 0;
             StringBuilder displayValueStrB = new StringBuilder();
@@ -150,9 +150,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 if (enumValue.IsSelected)
                 {
                     displayValueStrB.AppendFormat("{0}, ", enumValue.ObjectData.desc);
-                    // This sum matches a bitwise OR only while each enum value is a distinct bit.
-                    // Two options that share a bit would be counted twice.
-                    viewmodel.DisplayValueEnum += enumValue.ObjectData.value;
+                    viewmodel.DisplayValueEnum |= enumValue.ObjectData.value;
                     displayToolTipStrB.AppendFormat("+{0}\n", enumValue.ObjectData.desc);
                 }
             }
