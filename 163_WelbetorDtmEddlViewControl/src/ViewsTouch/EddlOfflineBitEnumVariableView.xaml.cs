@@ -91,9 +91,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 if (item.IsSelected)
                 {
                     strBuiler.AppendFormat("{0}, ", item.ObjectData.desc);
-                    // Summing assumes each item is a distinct bit; with values 1, 4 and 8 all
-                    // checked the result is 13. The same item twice would double-count.
-                    viewModel.DisplayValueEnum += item.ObjectData.value;
+                    // With values 1, 4 and 8 all checked the result is 13.
+                    viewModel.DisplayValueEnum |= item.ObjectData.value;
                     toolTipBuiler.AppendFormat("+{0}\n", item.ObjectData.desc);
                 }
             }
