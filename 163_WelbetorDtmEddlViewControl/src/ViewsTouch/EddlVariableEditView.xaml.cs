@@ -276,9 +276,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 if (value.IsSelected)
                 {
                     sb.AppendFormat("{0}, ", value.ObjectData.desc);
-                    // Values are added rather than ORed, so two items sharing a bit would carry
-                    // into a different bit.
-                    dataContext.DisplayValueEnum += value.ObjectData.value;
+                    // Values are ORed, so two items sharing a bit count it once.
+                    dataContext.DisplayValueEnum |= value.ObjectData.value;
                     sbOffline.AppendFormat("+{0}\n", value.ObjectData.desc);
                 }
             }
