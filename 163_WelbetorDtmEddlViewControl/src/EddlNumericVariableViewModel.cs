@@ -318,9 +318,17 @@ namespace Welbetor.Dtm.EddlViewControl
             ((Welbetor.Dds.Hart.ValueType)Type_size.type).Equals(Welbetor.Dds.Hart.ValueType.UNSIGNED))
             {
                 int inputValue;
-                // INTEGER and UNSIGNED are both parsed as int, so UNSIGNED input above
-                // int.MaxValue fails here with FormatError.
-                if (int.TryParse(input, out inputValue))
+                uint uintValue;
+                // INTEGER is parsed as int; UNSIGNED input above int.MaxValue is parsed as uint.
+                bool parsed = int.TryParse(input, out inputValue);
+                if (!parsed
+                    && ((Welbetor.Dds.Hart.ValueType)Type_size.type).Equals(Welbetor.Dds.Hart.ValueType.UNSIGNED)
+                    && uint.TryParse(input, out uintValue))
+                {
+                    inputValue = unchecked((int)uintValue);
+                    parsed = true;
+                }
+                if (parsed)
                 {
                     if (Edit.Equals(string.Empty))
                     {
@@ -345,11 +353,10 @@ namespace Welbetor.Dtm.EddlViewControl
                             break;
                         }
                     }
-                    // int.Parse throws if the formatted text is not a plain integer, for example
+                    // long.Parse throws if the formatted text is not a plain integer, for example
                     // when the edit format adds a sign or a prefix it cannot read.
-                    int testValue = int.Parse(outputData);
-                    int diff = (inputValue - testValue);
-                    if (diff != 0)
+                    long testValue = long.Parse(outputData);
+                    if (unchecked((uint)inputValue != (uint)testValue))
                     {
                         return inputDataStates.FormatError;
                     }
