@@ -333,9 +333,16 @@ namespace Welbetor.Dtm.QualeNor
             if (valueType.Equals(ValueType.INTEGER) || valueType.Equals(ValueType.UNSIGNED))
             {
                 int intResult;
-                // Integer and unsigned types are both parsed as a signed int here, so text outside
-                // the int range fails as a format error.
-                if (int.TryParse(input, out intResult))
+                uint uintResult;
+                // Integer types are parsed as a signed int; unsigned text above the int range is
+                // parsed as a uint. Text outside both fails as a format error.
+                bool parsed = int.TryParse(input, out intResult);
+                if (!parsed && valueType.Equals(ValueType.UNSIGNED) && uint.TryParse(input, out uintResult))
+                {
+                    intResult = unchecked((int)uintResult);
+                    parsed = true;
+                }
+                if (parsed)
                 {
                     if (Edit.Equals(string.Empty))
                     {
@@ -358,8 +365,8 @@ namespace Welbetor.Dtm.QualeNor
                             break;
                         }
                     }
-                    int overFlow = int.Parse(result);
-                    if (intResult - overFlow != 0)
+                    long overFlow = long.Parse(result);
+                    if (unchecked((uint)intResult != (uint)overFlow))
                     {
                         return inputDataStates.FormatError;
                     }
