@@ -201,6 +201,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             // The raw value is rebuilt from the stored copy while the shown text comes from the
             // stored display text, so an earlier edit survives.
             ItemValue = _storedItem.ItemValue;
+            if (ItemValue == null)
+            {
+                orgValue = "";
+                DisplayValue = "";
+                RunningUpload = Visibility.Hidden;
+                return;
+            }
 
             byte[] temp = ItemValue;
             if (Type_size.type.Equals(4))
