@@ -69,6 +69,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             }
 
             this.ItemValue = _storedItem.ItemValue;
+            if (ItemValue == null)
+            {
+                this.orgValue = "";
+                this.DisplayValue = "";
+                this.RunningUpload = Visibility.Hidden;
+                return;
+            }
 
             var bytes = ItemValue;
 
