@@ -74,6 +74,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             else
             {
                 this.ItemValue = this._storedItem.ItemValue;
+                if (this.ItemValue == null)
+                {
+                    this.orgValue = "";
+                    this.DisplayValue = "";
+                    this.RunningUpload = Visibility.Hidden;
+                    return;
+                }
 
                 byte[] _item = this.ItemValue;
                 string buf = this.ConvertBytesToStr(ref _item, 1);
