@@ -89,6 +89,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 return;
             }
             this.ItemValue = this._storedItem.ItemValue;
+            if (this.ItemValue == null)
+            {
+                this.orgValue = "";
+                this.DisplayValue = "";
+                this.RunningUpload = Visibility.Hidden;
+                return;
+            }
 
             byte[] _item = this.ItemValue;
             string buf = this.ConvertBytesToTimeValueStr(ref _item);
