@@ -166,12 +166,15 @@ namespace FdtFrame
         public static void RunDispatcher(Func<bool> done)
         {
             var end = DateTime.UtcNow.AddSeconds(30);
-            do
+            using (WakeDispatcher())
             {
-                System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new Action(System.Windows.Threading.Dispatcher.ExitAllFrames));
-                System.Windows.Threading.Dispatcher.PushFrame(new System.Windows.Threading.DispatcherFrame());
+                do
+                {
+                    System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new Action(System.Windows.Threading.Dispatcher.ExitAllFrames));
+                    System.Windows.Threading.Dispatcher.PushFrame(new System.Windows.Threading.DispatcherFrame());
+                }
+                while (!done() && DateTime.UtcNow < end);
             }
-            while (!done() && DateTime.UtcNow < end);
         }
 
         private static readonly Lazy<HarmonyLib.Harmony> DispatcherInvoke = new Lazy<HarmonyLib.Harmony>(() =>
@@ -228,12 +231,34 @@ namespace FdtFrame
         /// <summary>
         /// Nor does Mono's dispatcher wake when another thread ends a frame (part 214's ThreadUtility.DoEvents ends its
         /// frame from the thread pool once a message box is answered), as WPF's does: until disposed, the frame wakes the
-        /// dispatcher of the calling thread every 10 ms.
+        /// dispatcher of the calling thread every 10 ms. Mono's dispatcher also keeps a bit a priority for the queues
+        /// that hold work and sets and clears it under that priority's lock alone, so that a post from another thread
+        /// can lose the bit of another priority: its work would wait for the next post of that priority, or for ever.
+        /// Each wake sets again the bits of the queues that hold work.
         /// </summary>
         public static IDisposable WakeDispatcher()
         {
             var dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
-            return new System.Threading.Timer(state => dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() => { })), null, 10, 10);
+            var type = typeof(System.Windows.Threading.Dispatcher);
+            var bits = type.GetField("queue_bits", BindingFlags.NonPublic | BindingFlags.Instance);
+            var queues = (Array)type.GetField("priority_queues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dispatcher);
+            var wait = (System.Threading.EventWaitHandle)type.GetField("wait", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dispatcher);
+            var count = queues.GetType().GetElementType().GetProperty("Count");
+            return new System.Threading.Timer(state =>
+            {
+                int queued = 0;
+                for (int priority = 0; priority < queues.Length; priority++)
+                {
+                    var queue = queues.GetValue(priority);
+                    queued |= queue != null && (int)count.GetValue(queue) > 0 ? 1 << priority : 0;
+                }
+                int set = (int)bits.GetValue(dispatcher);
+                if ((set & queued) != queued)
+                {
+                    bits.SetValue(dispatcher, set | queued);
+                }
+                wait.Set();
+            }, null, 10, 10);
         }
 
         /// <summary>Allows communication and connects the device model to the device (the parent channel) at once.</summary>
