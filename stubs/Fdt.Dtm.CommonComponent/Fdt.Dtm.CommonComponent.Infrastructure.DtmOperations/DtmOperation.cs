@@ -198,6 +198,8 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
                 _Exception = exception;
                 _Completed = true;
                 CompletedSynchronously = _Started == 0;
+                // Set with the flag: an End that sees the operation completed may dispose the handle at once.
+                _Done.Set();
             }
             Action<DtmOperation, DtmOperationContext> continuation;
             lock (_Sync)
@@ -209,7 +211,6 @@ namespace Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations
             {
                 continuation(this, this);
             }
-            _Done.Set();
             if (_Callback != null)
             {
                 try
