@@ -237,10 +237,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             if (newValue == true)
             {
 
-                // The adorner is not built here but on Loaded, because the AdornerLayer and the
-                // direction flags are read at that point.
+                // The adorner is built on Loaded, or here at once if the element is already
+                // loaded, because the AdornerLayer and the direction flags are read at that point.
                 adorneredElement.Loaded += AdorneredElement_Loaded;
                 adorneredElement.Unloaded += AdorneredElement_Unloaded;
+                if (adorneredElement.IsLoaded)
+                    AdorneredElement_Loaded(adorneredElement, null);
                 return;
             }
             adorneredElement.Loaded -= AdorneredElement_Loaded;
