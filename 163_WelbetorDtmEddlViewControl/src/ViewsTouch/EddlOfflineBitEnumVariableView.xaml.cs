@@ -79,7 +79,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 return;
             }
 
-            // The value is rebuilt from scratch as the sum of every checked item's value, so
+            // The value is rebuilt from scratch as the OR of every checked item's value, so
             // unchecking a box drops its bits.
             viewModel.DisplayValueEnum = 0;
 
@@ -121,12 +121,22 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 return;                
             }
 
-            // The offline value is reset to 0 and the builders stay empty, so both offline text
-            // fields are set to empty strings.
+            // The offline value is rebuilt from scratch as the OR of every checked item's value
+            // in the offline list.
             viewModelOffline.DisplayValueEnumOffline = 0;
 
             StringBuilder strBuiler = new StringBuilder();
             StringBuilder toolTipBuiler = new StringBuilder();
+
+            foreach (Welbetor.Dtm.EddlViewControl.EddlBitEnumVariableView.SelectableObject<ENUM_VALUE> item in viewModelOffline.BitEnumValuesOffline)
+            {
+                if (item.IsSelected)
+                {
+                    strBuiler.AppendFormat("{0}, ", item.ObjectData.desc);
+                    viewModelOffline.DisplayValueEnumOffline |= item.ObjectData.value;
+                    toolTipBuiler.AppendFormat("+{0}\n", item.ObjectData.desc);
+                }
+            }
 
             viewModelOffline.DisplayValueOffline = strBuiler.ToString().Trim().TrimEnd(',');
             viewModelOffline.DisplayValueToolTipOffline = toolTipBuiler.ToString().Trim().TrimEnd('\n');
