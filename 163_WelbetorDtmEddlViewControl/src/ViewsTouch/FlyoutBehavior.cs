@@ -21,7 +21,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 
         public static void SetSetFlyoutType(Button obj, string value)
         {
-            obj.SetValue(SetFlyoutTypeProperty, value);
+            obj.SetValue(SetFlyoutTypeProperty, (FlyoutType)Enum.Parse(typeof(FlyoutType), value));
         }
 
         /// <summary>
