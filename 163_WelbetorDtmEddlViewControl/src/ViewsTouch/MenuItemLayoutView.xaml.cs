@@ -23,7 +23,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
         }
         
         /// <summary>
-        /// Re-raises the wheel event as a bubbling MouseWheel from the scroller and marks the
+        /// Re-raises the wheel event as a bubbling MouseWheel from the scroller's parent and marks the
         /// preview handled, so the scroller itself does not consume the wheel and an enclosing
         /// scroll area receives it.
         /// </summary>
@@ -35,8 +35,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 Source = sender
             };
 
-            UIElement source = (UIElement)sender;
-            source.RaiseEvent(eventArg);
+            UIElement source = ((FrameworkElement)sender).Parent as UIElement;
+            source?.RaiseEvent(eventArg);
             e.Handled = true;
         }
 
