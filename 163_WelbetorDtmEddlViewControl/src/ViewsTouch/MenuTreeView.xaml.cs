@@ -278,6 +278,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 return;
             }
 
+            this.CurrentSelectedItem = item;
             this.Upload(true);
         }
 
