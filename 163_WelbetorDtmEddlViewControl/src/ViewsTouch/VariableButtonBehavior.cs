@@ -21,7 +21,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 
         public static void SetEditType(Button obj, string value)
         {
-            obj.SetValue(EditTypeProperty, value);
+            obj.SetValue(EditTypeProperty, (EditType)Enum.Parse(typeof(EditType), value));
         }
 
         /// <summary>
