@@ -165,8 +165,7 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
             if (gpc != null)
             {
                 // The subscription moves from the old scale to the new one, so that only the
-                // assigned scale can trigger redraws. Setting Scale does not redraw by itself; the
-                // next value change or RaiseScaleChanged does.
+                // assigned scale can trigger redraws. Setting Scale also queues a redraw.
                 if (e.OldValue is GaugeScale)
                 {
                     (e.OldValue as GaugeScale).ScaleChanged -= gpc.OnScaledChanged;
@@ -175,6 +174,7 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 {
                     (e.NewValue as GaugeScale).ScaleChanged += gpc.OnScaledChanged;
                 }
+                gpc.Refresh();
             }
         }
 
@@ -262,10 +262,9 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                     DebugTraceLog.WriteLine("BarGaugePointer -> Initialize()", false);
                     if (Scale != null)
                     {
-                        // currentPointAngle starts at 0, and for a nonempty range
-                        // CalculateAngle(MinValue) is also 0. So on first use no animation starts,
-                        // and the bar keeps its template height.
-                        AnimateBar(currentPointAngle, Scale.CalculateAngle(Scale.MinValue));
+                        // currentPointAngle starts at 0, so on first use the bar animates from 0
+                        // to the height of the current value.
+                        AnimateBar(currentPointAngle, Scale.CalculateAngle(CurrentValue));
                     }
                 }
                 catch (Exception ex)
