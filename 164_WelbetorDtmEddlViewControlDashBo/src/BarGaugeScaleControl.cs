@@ -415,9 +415,9 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 this.ScaleMinValue = scaleMinValue;
                 this.ScaleMaxValue = scaleMaxValue;
                 // The tick count comes from the tidy limits and step, not from MajorDivisionCount;
-                // limits 0 and 120 with step 20 give 6 divisions. The cast truncates, so a
-                // quotient that lands just under a whole number loses one division.
-                this.ActualMajorDivisionCount = (int)((scaleMaxValue - scaleMinValue) / scaleStep);
+                // limits 0 and 120 with step 20 give 6 divisions. The quotient is rounded to the
+                // nearest whole number before the cast.
+                this.ActualMajorDivisionCount = (int)Math.Round((scaleMaxValue - scaleMinValue) / scaleStep);
             }
             else
             {
