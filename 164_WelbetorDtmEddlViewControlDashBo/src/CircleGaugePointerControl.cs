@@ -134,6 +134,7 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 if (e.NewValue is GaugeScale)
                 {
                     (e.NewValue as GaugeScale).ScaleChanged += control.OnScaledChanged;
+                    control.Refresh();
                 }
             }
         }
