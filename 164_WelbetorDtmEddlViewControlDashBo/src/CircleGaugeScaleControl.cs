@@ -399,13 +399,13 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
             WilkinsonExtended we = new WilkinsonExtended();
             double ds, de, dstep;
             // On success the returned start, end and step replace the bounds. The count is the
-            // span divided by the step, truncated. For 0..100 with a step of 20, the count is 5.
+            // span divided by the step, rounded to the nearest whole number. For 0..100 with a step of 20, the count is 5.
             // For a span of 100 with a step of 30, it is 3.
             if (we.Easy_wilk_ext(min, max, MajorDivisionCount, -1, out ds, out de, out dstep))
             {
                 ScaleMinValue = ds;
                 ScaleMaxValue = de;
-                ActualMajorDivisionCount = (int)((de - ds) / dstep);
+                ActualMajorDivisionCount = (int)Math.Round((de - ds) / dstep);
             }
             else
             {
