@@ -17,8 +17,8 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
             set
             {
                 // A binding or animation that sets CurrentValueProperty does not pass through this
-                // setter. The notifications below are raised only when code assigns the CLR
-                // property.
+                // setter; OnCurrentValuePropertyChanged announces CurrentValue and DisplayValue
+                // for it.
                 SetValue(CurrentValueProperty, value);
 
                 NotifyPropertyChanged("CurrentValue");
@@ -115,7 +115,7 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
         /// </summary>
         public static readonly DependencyProperty CurrentValueProperty =
             DependencyProperty.Register("CurrentValue", typeof(double), typeof(GaugePointer),
-                                        new PropertyMetadata((double)0));
+                                        new PropertyMetadata((double)0, OnCurrentValuePropertyChanged));
 
         /// <summary>
         /// 現在値の変更を通知する。
@@ -130,6 +130,7 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
             if (pointer != null)
             {
                 pointer.NotifyPropertyChanged("CurrentValue");
+                pointer.NotifyPropertyChanged("DisplayValue");
             }
         }
     }
