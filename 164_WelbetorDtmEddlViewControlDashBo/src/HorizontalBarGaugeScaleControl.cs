@@ -337,12 +337,14 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 //最適化に成功
                 this.ScaleMinValue = actualMinValue;
                 this.ScaleMaxValue = actualMaxValue;
-                // The count is truncated to an int, so a range such as 0–100 with step 20 gives 5.
-                this.ActualMajorDivisionCount = (int)((actualMaxValue - actualMinValue) / tickSize);
+                // The count is rounded to an int, so a range such as 0–100 with step 20 gives 5.
+                this.ActualMajorDivisionCount = (int)Math.Round((actualMaxValue - actualMinValue) / tickSize);
             }
             else
             {
                 //最適化できないので EDDl の値を使う
+                this.ScaleMinValue = rawMinValue;
+                this.ScaleMaxValue = rawMaxValue;
                 this.ActualMajorDivisionCount = this.MajorDivisionCount;
             }
         }
