@@ -423,7 +423,7 @@ namespace Welbetor.IA.AdvFunc.FF
                     // configured DataLength.
                     DataValue dataValue = DeviceDataParser.Parse(dataResponse.Data, parameterInfo, dataResponse.DataLength, 0);
 
-                    if (parameterInfo.DataValueType == Dtm.AdvanceFunction.DataTypes.Datatype.Enum)
+                    if (parameterInfo.DataValueType == Dtm.AdvanceFunction.DataTypes.Datatype.Enum && dataInfoBuilder != null)
                     {
                         // Enum labels use the same lookup order as datatype requests: parameter
                         // ID, then symbol name.
