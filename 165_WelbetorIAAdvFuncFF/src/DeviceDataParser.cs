@@ -236,9 +236,12 @@ namespace Welbetor.IA.AdvFunc.FF
                 hexNumber = hexNumber + string.Format("{0:x2}", data[counter + i]);
             }
 
+            int parsed = Convert.ToInt32(hexNumber, 16);
+            if (dataLen > 0 && dataLen < 4 && (data[counter] & 0x80) != 0)
+                parsed -= 1 << (8 * dataLen);
             IntValue intValue = new IntValue
             {
-                Value = Convert.ToInt32(hexNumber, 16)
+                Value = parsed
             };
             return intValue;
         }
@@ -384,10 +387,11 @@ namespace Welbetor.IA.AdvFunc.FF
                 return null;
             }
 
-            // Take(8) yields fewer than 8 bytes on a short buffer, and ToUInt64 then throws. The
+            // A buffer shorter than 8 bytes is padded with zero bytes up to 8. The
             // byteCounter offset is not applied, so the value is always read from the start of the
             // array.
-            byte[] newData = data.Take(8).ToArray();
+            byte[] newData = new byte[8];
+            Array.Copy(data, newData, Math.Min(8, data.Length));
             // Date value
             UInt64 hexNumber = BitConverter.ToUInt64(newData, 0);
             // BitConverter reads the eight bytes little-endian, so the byte at offset 6 becomes
