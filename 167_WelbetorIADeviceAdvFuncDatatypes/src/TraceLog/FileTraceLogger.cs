@@ -42,6 +42,8 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.TraceLog
 
                 LogWriterThread = new Thread(LogWriter);
 
+                LogWriterThread.IsBackground = true;
+
                 LogWriterThread.Start();
 
             }
@@ -310,8 +312,19 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.TraceLog
 
                         System.Diagnostics.Trace.WriteLine(ex.Message);
 
-                        // Any file error ends the thread; later entries stay queued unwritten.
-                        break;
+                        // On a file error the pending entries are dropped and the file is tried
+                        // again when the next entry arrives.
+                        lock (locker)
+
+                        {
+
+                            LogOrderQueue.Clear();
+
+                        }
+
+                        NewLogEvent.WaitOne();
+
+                        continue;
 
                     }
 
@@ -424,7 +437,7 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.TraceLog
 
         private static AutoResetEvent NewLogEvent = new AutoResetEvent(false);
 
-        private object locker = new object();
+        private static object locker = new object();
         #endregion Log Write Thread
 
  
