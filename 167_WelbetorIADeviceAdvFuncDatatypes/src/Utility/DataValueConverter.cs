@@ -308,7 +308,7 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
             if (isAsscii)
             {
                 //convert hex to int
-                int dec = int.Parse(byteValue[0].ToString(), System.Globalization.NumberStyles.AllowHexSpecifier);
+                int dec = int.Parse(byteValue[0].ToString("X"), System.Globalization.NumberStyles.AllowHexSpecifier);
                 byte[] bytes = new byte[1] { (byte)dec };
                 // Convert.ToUInt32 of a one-character string throws FormatException unless that
                 // character is a digit.
@@ -611,9 +611,9 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
 
             if (originValue is BinaryByteArrayValue)
             {
-                // The byte is widened without a sign, so the result lies between 0 and 255: 0xFF
-                // gives 255.
-                return new IntValue((int)(originValue as BinaryByteArrayValue).Value[0]);
+                // The byte is sign-extended, so the result lies between -128 and 127: 0xFF
+                // gives -1.
+                return new IntValue((int)(sbyte)(originValue as BinaryByteArrayValue).Value[0]);
             }
 
             throw new InvalidCastException();
