@@ -12,7 +12,7 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
         {
             // Integer division drops any trailing characters beyond a multiple of four; e.g. 8
             // characters give 6 bytes.
-            int packedAsciiLength = 3 * value.Length / 4;
+            int packedAsciiLength = (value.Length / 4) * 3;
 
             var packedAsciiByteArray = new byte[packedAsciiLength];
 
