@@ -62,7 +62,8 @@ namespace Welbetor.IA.Device.AdvFunc.UI.Extensions
                             rsArg.HasCommunicatinError = args.HasCommunicatinError;
                             // Reads the reply even on failure, so check result before trusting
                             // IsProtected.
-                            rsArg.IsProtected = resp.IsProtected;
+                            if (resp != null)
+                                rsArg.IsProtected = resp.IsProtected;
                             callBack(result, rsArg);
                         });
             });
