@@ -161,6 +161,16 @@ namespace Welbetor.IA.Device.AdvFunc.UI.Utilities
             obj.SetValue(IsWindowLoadProperty, value);
         }
 
+        public static bool GetIsWindowLoad(Control obj)
+        {
+            return (bool)obj.GetValue(IsWindowLoadProperty);
+        }
+
+        public static void SetIsWindowLoad(Control obj, bool value)
+        {
+            obj.SetValue(IsWindowLoadProperty, value);
+        }
+
         #endregion IsWindowLoadProperty
 
         private static void OnWindowLoad(DependencyObject sender, DependencyPropertyChangedEventArgs e)
