@@ -8,7 +8,7 @@ namespace Welbetor.IA.DPharpTI.Service.UI.Model
     {
         /// <summary>
         /// Reads 3 bytes: byte 2 is years after 1900, byte 1 is the month and byte 0 is the day. It
-        /// returns null when all three bytes are zero.
+        /// returns null when all three bytes are zero or the month or day is out of range.
         /// </summary>
         public static string DateDisplayValue(byte[] byteArray, string format)
         {
@@ -48,10 +48,14 @@ namespace Welbetor.IA.DPharpTI.Service.UI.Model
                 day = 1;
             }
 
+            if (month > 12 || day > DateTime.DaysInMonth(((int)year) + 1900, (int)month))
+            {
+                return displayValue;
+            }
+
             // calculation real year value.
             DateTime date = default(DateTime);
-            // A month above 12, or a day past the end of the month, makes the DateTime constructor
-            // throw ArgumentOutOfRangeException.
+            // Month and day were checked above, so the constructor gets a valid date.
             date = new DateTime(((int)year) + 1900, (int)month, (int)day);
 
             if (string.IsNullOrEmpty(format))
