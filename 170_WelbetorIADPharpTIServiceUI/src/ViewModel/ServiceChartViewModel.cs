@@ -206,8 +206,8 @@ namespace Welbetor.IA.DPharpTI.Service.UI.ViewModel
             {
             }
 
-            // Indexes the last record, so this throws when the chart format lists no records.
-            this.LastRecordWidth = recordInfoList[recordInfoList.Count - 1].RecordWidth;
+            // Width of the last record, or 0 when the chart format lists no records.
+            this.LastRecordWidth = recordInfoList.Count > 0 ? recordInfoList[recordInfoList.Count - 1].RecordWidth : 0;
 
             // Fields are set directly and the events raised afterwards, so each setter's
             // notification is not raised twice.
