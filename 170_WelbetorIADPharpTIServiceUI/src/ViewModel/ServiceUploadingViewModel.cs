@@ -484,11 +484,11 @@ namespace Welbetor.IA.DPharpTI.Service.UI.ViewModel
             }
         }
         /// <summary>
-        /// Refresh is blocked while a read runs and while a communication error is flagged.
+        /// Refresh is blocked while a read runs, including its retries after a communication error.
         /// </summary>
         private bool OnCanRefresh()
         {
-            return !this.IsBusy && !this.HasCommunicationError;
+            return !this.IsBusy;
         }
         private void OnRefresh()
         {
