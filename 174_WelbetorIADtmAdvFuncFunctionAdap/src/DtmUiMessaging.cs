@@ -52,12 +52,23 @@ namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
             var result = (SendMessageAsyncResult<FdtList<DtmRequestMessage>, FdtList<DtmResponseMessage>>)asyncResult;
             // The DTM call gets no callback. Completion is observed only through the blocking End
             // call below.
-            var ar = dtmFunction.BeginSendMessages(result.Reqeust, result.ProgressCallBack, null, result.AsyncState);
-            // CancelAction exists only after the DTM call has started. A cancel requested before
-            // this line has no DTM handle to act on yet.
-            result.CancelAction = () => dtmFunction.CancelSendMessages(ar);
-            // Waits on this worker thread, not on the caller's, for the DTM responses.
-            var responses = dtmFunction.EndSendMessages(ar);
+            FdtList<DtmResponseMessage> responses;
+            try
+            {
+                var ar = dtmFunction.BeginSendMessages(result.Reqeust, result.ProgressCallBack, null, result.AsyncState);
+                // CancelAction exists only after the DTM call has started. A cancel requested before
+                // this line has no DTM handle to act on yet.
+                result.CancelAction = () => dtmFunction.CancelSendMessages(ar);
+                // Waits on this worker thread, not on the caller's, for the DTM responses.
+                responses = dtmFunction.EndSendMessages(ar);
+            }
+            catch (Exception ex)
+            {
+                // The failure completes the result, and EndSendMessages throws it on the caller's
+                // thread.
+                result.HandleException(ex, true);
+                return;
+            }
             result.Complete(responses, true);
         }
         /// <summary>
