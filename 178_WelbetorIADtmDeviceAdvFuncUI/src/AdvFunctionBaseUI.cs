@@ -451,9 +451,9 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.UI
                         FdtList<DtmResponseMessage> response = null;
                         try
                         {
-                            // resultAsync is assigned when BeginSendMessages returns. A completion
-                            // that runs on the same thread before that point would read null here.
-                            response = this.uiFunctionComponent.DtmUiMessaging.EndSendMessages(resultAsync);
+                            // The result handed to the completion is used, so a completion that
+                            // runs before BeginSendMessages returns still ends the right operation.
+                            response = this.uiFunctionComponent.DtmUiMessaging.EndSendMessages(result);
                         }
                         catch (Exception)
                         { }
