@@ -55,16 +55,23 @@ namespace Welbetor.IA.Dtm.DRS.BL
             dtmFunction.BeginSendMessages(requestMessages, (progress,state) => {}, (result) =>
             {
                 var response = new List<AdvanceFunctionResponseMessage>();
-                // This runs on the worker thread; an exception from EndSendMessages propagates
-                // there and the callback is never reached.
-                var messages = dtmFunction.EndSendMessages(result);
-                foreach (var message in messages)
+                // This runs on the worker thread; an exception from EndSendMessages is caught
+                // there and the callback is invoked with null.
+                try
                 {
-                    var bypassMessage = message as DRSDtmResponseMessage;
-                    if (bypassMessage != null)
+                    var messages = dtmFunction.EndSendMessages(result);
+                    foreach (var message in messages)
                     {
-                        response.Add(bypassMessage.ResponseMessage);
+                        var bypassMessage = message as DRSDtmResponseMessage;
+                        if (bypassMessage != null)
+                        {
+                            response.Add(bypassMessage.ResponseMessage);
+                        }
                     }
+                }
+                catch (Exception)
+                {
+                    response = null;
                 }
 
                 // Unlike the null-request path, the callback is not checked for null here.
