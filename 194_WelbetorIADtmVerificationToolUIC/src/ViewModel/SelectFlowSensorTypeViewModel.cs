@@ -532,7 +532,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         {
             // For the "371C" device type the Integral option is disabled. The comparison is
             // ordinal and case-sensitive.
-            if (string.Equals(VerificationContext.DeviceInfo.TypeInfo.DeviceType, "371C") == true)
+            if ((VerificationContext.DeviceInfo != null) &&
+                (VerificationContext.DeviceInfo.TypeInfo != null) &&
+                string.Equals(VerificationContext.DeviceInfo.TypeInfo.DeviceType, "371C") == true)
             {
                 return false;
             }
