@@ -423,11 +423,12 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     }
                 }
 
-                // Blank is tested before Failed, so a Blank in circuit, device status, indicator
-                // or appearance yields Blank even when another item has Failed. Connection status
-                // and the enhanced items are not in this test.
+                // Blank is tested before Failed, so a Blank in circuit, device status, connection
+                // status, indicator or appearance yields Blank even when another item has Failed.
+                // The enhanced items are not in this test.
                 if (this.OverallCircuit == VerificationResults.Blank
                     || this.OverallDeviceStatus == VerificationResults.Blank
+                    || this.OverallConnectionStatus == VerificationResults.Blank
                     || this.OverallIndicatorBCheck == VerificationResults.Blank
                     || this.OverallPhysicalAppearance == VerificationResults.Blank)
                 {
@@ -526,6 +527,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
                 if (this.OverallCircuit == VerificationResults.Blank
                     || this.OverallDeviceStatus == VerificationResults.Blank
+                    || this.OverallConnectionStatus == VerificationResults.Blank
                     || this.OverallIndicatorBCheck == VerificationResults.Blank
                     || this.OverallPhysicalAppearance == VerificationResults.Blank)
                 {
@@ -1601,8 +1603,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             target.ConnectionStatus.Clear();
             target.ConnectionStatus.Add(CreateVerificationItem(Welbetor.IA.VerificationTool.Resources.Resources.Report_Label_CableConnection, src.LastCableConnectStatusResult.Result));
             // Likewise the overall connection status comes from LastConnectStatusResult, not from
-            // the cable connection row; it is the only standard result that is not tested for
-            // Blank in the overall status.
+            // the cable connection row.
             overallResult.OverallConnectionStatus = src.LastConnectStatusResult.Result;
             target.IndicatorBCheck.Clear();
             target.IndicatorBCheck.Add(CreateVerificationItem(Welbetor.IA.VerificationTool.Resources.Resources.Report_Label_IndicatorStatus, src.LastIndicatorStatusResult.Result));
