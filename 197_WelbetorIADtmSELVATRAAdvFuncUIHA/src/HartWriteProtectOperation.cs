@@ -100,6 +100,10 @@ namespace Welbetor.IA.Dtm.SELVATRA.AdvFunc.UI.HART.WriteProtect
                     if (isReleased)
                     {
                         this.retryCount = RetryCount;
+                        lock (lockObject)
+                        {
+                            this.hasReleased = true;
+                        }
                         onEnabled(isReleased, releaseArgs);
                     }
                     //Providerのリトライがない場合は
@@ -216,7 +220,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.AdvFunc.UI.HART.WriteProtect
                             }
                             else
                             {
-                                onReleased(!getArgs.IsProtected, new ReleaseWriteProtectResultArgs
+                                onReleased(false, new ReleaseWriteProtectResultArgs
                                 {
                                     IsCanceled = false,
                                     HasCommunicatinError = getArgs.HasCommunicatinError,
@@ -246,7 +250,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.AdvFunc.UI.HART.WriteProtect
                     }
                     else
                     {
-                        onReleased(!getArgs.IsProtected, new ReleaseWriteProtectResultArgs
+                        onReleased(false, new ReleaseWriteProtectResultArgs
                         {
                             IsCanceled = false,
                             HasCommunicatinError = getArgs.HasCommunicatinError,
