@@ -54,9 +54,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.UI.HART.Model
                     {
                         //Non-restore when cancel
                         Parameters.WriteRollBackParameterToFile();
-                        // On cancel onEntered is never called, so clearing busy here is the only
-                        // cleanup that happens.
+                        // On cancel busy is cleared here and the cancel handler reports the result.
                         Context.IsBusy = false;
+                        OnCancel(onEntered);
                     }
                 });
         }
