@@ -592,9 +592,13 @@ namespace Welbetor.IA.ExpandFcw.UI.BasicModeSetup
             {
                 this.setupModeInfo.Xmtr_SimpleTempUnit = Convert.ToInt32(this.temperatureData.SelectedUnit.Index);
                 this.setupModeInfo.Xmtr_SimpleStaticPressUnit = Convert.ToInt32(this.staticPressureData.SelectedUnit.Index);
-                // The coefficient is still converted for gas; validation does not check it then,
-                // so an invalid text would make this conversion throw.
-                this.setupModeInfo.Xmtr_SimpleTempK1ForLqdVar = Convert.ToDouble(this.tempK1, CultureInfo.CurrentCulture);
+                // The coefficient is not validated for gas, so an entry that does not parse keeps
+                // the stored value.
+                double tempK1Value;
+                if (double.TryParse(this.tempK1, NumberStyles.Float, CultureInfo.CurrentCulture, out tempK1Value))
+                {
+                    this.setupModeInfo.Xmtr_SimpleTempK1ForLqdVar = tempK1Value;
+                }
                 this.setupModeInfo.Xmtr_SimpleFlowCalcFixedVar = Convert.ToDouble(this.kFactor, CultureInfo.CurrentCulture);
                 this.setupModeInfo.Xmtr_SimpleFluidTypeCode = (int)this.selectedBasicFluidType;
                 this.setupModeInfo.Xmtr_SimpleRefTemp = Convert.ToDouble(this.temperatureValue, CultureInfo.CurrentCulture);
