@@ -159,8 +159,10 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
 							}
 							else
 							{
+								double prevValue;
 								if( this.Prev != null &&
-									Convert.ToDouble( this.ReynoldsNumber ) < Convert.ToDouble( this.Prev.ReynoldsNumber ) )
+									double.TryParse( this.Prev.ReynoldsNumber, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out prevValue ) &&
+									Convert.ToDouble( this.ReynoldsNumber ) < prevValue )
 								{
 									Error = ResourceUtil.GetResource( typeof( Errors ), "OrderError", this.cultureId ) as string;
 								}
