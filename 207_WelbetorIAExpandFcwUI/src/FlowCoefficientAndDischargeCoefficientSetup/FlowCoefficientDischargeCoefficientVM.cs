@@ -260,15 +260,14 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
                     }
                     else
                     {
-                        double dValue;
-                        // Parsing as double only screens out text that is not a number; the range
-                        // check after it converts to Int32, so "2.5" passes this test and then
-                        // throws in Convert.ToInt32.
-                        if (!double.TryParse(NumberOfPlots, NumberStyles.Float, CultureInfo.CurrentCulture,out dValue))
+                        int iValue;
+                        // Parsing as Int32 screens out text that is not a whole number that fits;
+                        // the range check after it uses the parsed value.
+                        if (!int.TryParse(NumberOfPlots, NumberStyles.Integer, CultureInfo.CurrentCulture, out iValue))
                         {
                             error = ResourceUtil.GetResource(typeof(Errors), "InvalidValueErrorMessage20", Context.CultureID) as string;
                         }
-                        else if (Convert.ToInt32(NumberOfPlots, CultureInfo.CurrentCulture) > 20 || Convert.ToInt32(NumberOfPlots, CultureInfo.CurrentCulture) < 2)
+                        else if (iValue > 20 || iValue < 2)
                         {
                             error = ResourceUtil.GetResource(typeof(Errors), "OutofRange", Context.CultureID) as string;
                         }
@@ -421,11 +420,11 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
             {
                 var data = CoefficientTableViewModel.CoefficientComponent[i];
                 var first = data.Number.ToString(CultureInfo.CurrentCulture);
-                var second = data.ReynoldsNumber;
-                var third = data.Coefficient;
+                var second = Convert.ToDouble(data.ReynoldsNumber, CultureInfo.CurrentCulture).ToString("R", CultureInfo.InvariantCulture);
+                var third = Convert.ToDouble(data.Coefficient, CultureInfo.CurrentCulture).ToString("R", CultureInfo.InvariantCulture);
 
                 // Fields are joined with commas even when the TSV filter is chosen, and the values
-                // are written as the user entered them in the current culture.
+                // are written in the invariant culture.
                 string newData = string.Format(CultureInfo.CurrentCulture, "{0},{1},{2}", first, second, third);
                 export.AppendLine(newData);
             }
@@ -485,7 +484,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
                             // The row number comes from the loop, not from the file's first
                             // column. A line with fewer than three comma-separated fields throws
                             // here, and the Import command reports that as an invalid file.
-                            importPlotList.Add(new CoefficientItemNode(count, values[1], values[2], Context.CultureID));
+                            importPlotList.Add(new CoefficientItemNode(count, ToCurrentCulture(values[1]), ToCurrentCulture(values[2]), Context.CultureID));
                         }
                         else
                         {
@@ -513,6 +512,11 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
                     MessageBox.Show(Errors.ImportInvalidFileError, Resources.Error);
                 }
             }
+        }
+        private static string ToCurrentCulture(string value)
+        {
+            double number;
+            return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number.ToString("R", CultureInfo.CurrentCulture) : value;
         }
         #endregion import
         #region StoreValues
