@@ -435,7 +435,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                             this.referenceTemperatureDataValue, CultureInfo.CurrentCulture);
 
                         this.Error = Validator.CheckRefTemperatureRange(
-                            this.referenceTemperatureData.DataValue.Unit,
+                            this.ReferenceTemperatureData.DataValue.Unit,
                             temperature,
                             this.operatingRangeInfo.DipprInfo.DipprTmin,
                             this.operatingRangeInfo.DipprInfo.DipprTmax,
@@ -474,7 +474,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             {
                // The limits are checked in the unit currently selected for the operating range, so
                // changing TemperatureUnit changes the result for the same digits.
-               errorMessage = Validator.CheckTemperatureRange(this.temperatureData.DataValue.Unit, minTemperature, maxTemperature, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax, isMaxTemperature, this.cultureID);
+               errorMessage = Validator.CheckTemperatureRange(this.TemperatureData.DataValue.Unit, minTemperature, maxTemperature, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax, isMaxTemperature, this.cultureID);
             }
          }
 
