@@ -400,10 +400,9 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
                 GetFluidPhysicalPropertyInitInfoResponseMessage responseMsg = response[0] as GetFluidPhysicalPropertyInitInfoResponseMessage;
 
                 // A missing or non-positive exponent is defaulted before the null checks below, so
-                // it is applied even to a response that is then rejected as fatal. The
-                // null-conditional checks on the next line do not guard this dereference of
-                // FluidPhysicalPropertySetupInitInfo.
-                if (null != responseMsg && responseMsg.FluidPhysicalPropertySetupInitInfo.IsentropicExponent <= 0)
+                // it is applied even to a response that is then rejected as fatal. A null
+                // FluidPhysicalPropertySetupInitInfo is skipped here and rejected below.
+                if (null != responseMsg?.FluidPhysicalPropertySetupInitInfo && responseMsg.FluidPhysicalPropertySetupInitInfo.IsentropicExponent <= 0)
                 {
                     responseMsg.FluidPhysicalPropertySetupInitInfo.IsentropicExponent = isentropicExponentDefaultValue;
                 }
