@@ -218,20 +218,19 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidTypeSetup
             fluidSetupInformation.UI_FluidType = (int)SelectedFluidType.FluidType;
             fluidSetupInformation.UI_FluidCat = (int)SelectedFluidTypeCategory.Category;
             fluidSetupInformation.Gbl_PhysicalPropertyCategory = EnumUtil.ToEnumString(SelectedFluidTypeCategory.Category, true);
-            // Stays 0 when the category has no method names, so the method code sent is 0 and the
-            // method text is saved as typed.
+            // Stays 0 when the category has no method names or does not know the method, so the
+            // method code sent is 0 and the method text is saved as typed.
             int selected_category_method_id = 0;
             string category_method;
-            if (!SelectedFluidTypeCategory.MethodNames.Any())
+            if (!SelectedFluidTypeCategory.MethodNames.Any()
+                || !SelectedFluidTypeCategory.MethodNames.TryGetValue(SelectedFluidTypeCategoryMethod, out selected_category_method_id))
             {
                 category_method = SelectedFluidTypeCategoryMethod;
             }
             else
             {
-                selected_category_method_id = SelectedFluidTypeCategory.MethodNames[SelectedFluidTypeCategoryMethod];
                 // The method id is mapped back to the name from GetMethods(true), so the saved
-                // name can differ from the displayed key; an unknown displayed name throws
-                // KeyNotFoundException.
+                // name can differ from the displayed key.
                 category_method = SelectedFluidTypeCategory.GetMethods(true).FirstOrDefault(m => m.Value == selected_category_method_id).Key;
             }
 
@@ -352,6 +351,13 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidTypeSetup
         {
             // UI_FluidType is passed as an int, which the command casts to FluidType.
             SelectFluidTypeCommand.Execute(fluidSetupInformation.UI_FluidType);
+            if (selectedFluidType == null)
+            {
+                // No bundled fluid type matches the saved value; start at the first fluid type,
+                // whose setter selects its first category and method.
+                SelectedFluidType = fluidTypeSetupModel.FluidTypeSetup.FirstOrDefault();
+                return;
+            }
             var type = fluidTypeSetupModel.FluidTypeSetup.FirstOrDefault(o => o.FluidType == selectedFluidType.FluidType);
             SelectedFluidTypeCategory = type?.Categories.FirstOrDefault(c => (int)c.Category == fluidSetupInformation.UI_FluidCat);
             // Looks up the method by its saved code; when no key matches, the saved UI_FluidName
