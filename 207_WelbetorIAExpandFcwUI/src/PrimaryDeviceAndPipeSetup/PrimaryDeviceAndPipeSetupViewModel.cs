@@ -334,9 +334,8 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                 switch(PrimaryDeviceSetup.PrimaryDeviceType.SelectedSensorTypeCode.ID)
                 {
                     case 0:
-                        // These constants are assigned to PipeSetup.Diameter whatever its current
-                        // unit. StoreSelectedUnitValues then treats them in that unit and converts
-                        // them to millimetres if the unit is inch.
+                        // These constants are in millimetres. When the pipe unit is inch they are
+                        // changed to inches below, before StoreSelectedUnitValues converts them.
                         PipeSetup.Diameter=13.97;
                         break;
                     case 1:
@@ -363,6 +362,11 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                     case 7:
                         PipeSetup.Diameter=128.4224;
                         break;
+                }
+
+                if (PipeSetup.DiameterUnit == DiameterUnits.Inch && PrimaryDeviceSetup.PrimaryDeviceType.SelectedSensorTypeCode.ID >= 0 && PrimaryDeviceSetup.PrimaryDeviceType.SelectedSensorTypeCode.ID <= 7)
+                {
+                    PipeSetup.Diameter = PipeSetup.Diameter / TypographyConversion.ConvertInchToMM(1);
                 }
             }
 
