@@ -460,9 +460,8 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                     this.SelectedDeviceTypeCode.Description = string.Empty;
                 }
 
-                // PrimaryDeviceTypeChanged runs even when the value is null; it reads
-                // IsFlowCoefficient before its null check, so a null selection reaches
-                // SelectedPrimaryDeviceType.Type there.
+                // PrimaryDeviceTypeChanged runs even when the value is null; it checks for a
+                // null selection before reading IsFlowCoefficient.
                 this.PrimaryDeviceTypeChanged();
             }
         }
@@ -708,7 +707,7 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
         /// </summary>
         private void PrimaryDeviceTypeChanged()
         {
-            this.CoefficientLabel = this.IsFlowCoefficient ? Resource.Properties.Resources.FlowCoe : Resource.Properties.Resources.DischargeCoefficient;
+            this.CoefficientLabel = this.SelectedPrimaryDeviceType != null && this.IsFlowCoefficient ? Resource.Properties.Resources.FlowCoe : Resource.Properties.Resources.DischargeCoefficient;
 
             if (this.SelectedPrimaryDeviceType?.PrimaryDeviceTypeCode == null)
             {
@@ -829,11 +828,11 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
                 this.SelectedSensorTypeCode
                     = this.SelectedDeviceTypeCode.SensorTypeCollection.FirstOrDefault();
 
-                // This reads primaryDeviceTypeInfo.SensorTypeCode, so it needs Initialize to have
-                // stored the device info before any code with sensors is selected.
+                // This reads primaryDeviceTypeInfo.SensorTypeCode once Initialize has stored the
+                // device info; before that the first sensor stays selected.
                 var expandSensorTypeCode
                     = this.SelectedDeviceTypeCode.SensorTypeCollection.FirstOrDefault(
-                    x => x.ID == this.primaryDeviceTypeInfo.SensorTypeCode.ID);
+                    x => x.ID == this.primaryDeviceTypeInfo?.SensorTypeCode.ID);
 
                 if (expandSensorTypeCode != null)
                 {
