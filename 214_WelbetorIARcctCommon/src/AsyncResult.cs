@@ -92,11 +92,11 @@ namespace Welbetor.IA.Rcct.Common
             mAsyncState = state;
             mIsCompleted = completed;
             // A result created already completed counts as completed synchronously. Its wait
-            // handle still starts unset, however, until Complete or HandleException runs.
+            // handle then starts set, so waiters return at once.
             mCompletedSynchronous = completed;
             // Manual reset means the handle stays signalled after completion, so waiters that
             // arrive late return at once.
-            mWaitHandle = new ManualResetEvent(false);
+            mWaitHandle = new ManualResetEvent(completed);
             // A private lock object is used so outside code cannot lock on the same monitor as
             // these accessors.
             mSyncRoot = new object();
