@@ -35,8 +35,8 @@ namespace Welbetor.IA.Rcct.Common.CustomControl.MessageBox
         private TextBox tbAdditionalDetails;
 
         /// <summary>
-        /// Stays MessageBoxResult.None, the enum default, until Button_Click assigns it. Only the
-        /// OK, Cancel, Yes and No buttons assign a value.
+        /// Stays MessageBoxResult.None, the enum default, until Button_Click assigns it. Each
+        /// button assigns its own value.
         /// </summary>
         private MessageBoxResult result;
         /// <summary>
@@ -441,6 +441,21 @@ namespace Welbetor.IA.Rcct.Common.CustomControl.MessageBox
             else if(sender == btnNo)
             {
                 result = MessageBoxResult.No;
+            }
+            else if(sender == btnAbort)
+            {
+                // MessageBoxResult names no Abort, Retry or Ignore; these three carry the Win32
+                // message box results IDABORT (3), IDRETRY (4) and IDIGNORE (5), numbered as its
+                // OK (1), Cancel (2), Yes (6) and No (7) are.
+                result = (MessageBoxResult)3;
+            }
+            else if(sender == btnRetry)
+            {
+                result = (MessageBoxResult)4;
+            }
+            else if(sender == btnIgnore)
+            {
+                result = (MessageBoxResult)5;
             }
 
             try
