@@ -244,10 +244,13 @@ namespace Welbetor.IA.Rcct.Common.CustomControl.MessageBox
             //Check whether the value is non-null
             var uikPages = sender as TextBlock;
  
-            // Parsed inlines are appended to what the TextBlock already holds, and senders that
+            // Parsed inlines replace what the TextBlock already holds, and senders that
             // are not TextBlocks are ignored.
             if (uikPages != null)
+            {
+                uikPages.Inlines.Clear();
                 uikPages.Inlines.Add(Traverse(newValue));
+            }
         }
     }
 }
