@@ -16,7 +16,7 @@ namespace Welbetor.IA.Rcct.Common.DataTypes
             EventSetting = new EventSettingData();
         }
 
-        public RCCTEventParametersInfo(int alarmId, int alarmType, string alarmLabel)
+        public RCCTEventParametersInfo(int alarmId, int alarmType, string alarmLabel) : this()
         {
             AlarmID = alarmId;
             AlarmType = alarmType;
