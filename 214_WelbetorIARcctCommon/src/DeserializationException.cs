@@ -41,6 +41,7 @@ namespace Welbetor.IA.Rcct.Common
             StreamingContext context)
             : base(info, context)
         {
+            mMessage = info.GetString("DeserializationMessage");
         }
 
         // Because the Exception class implements the ISerializable interface, 
@@ -59,7 +60,7 @@ namespace Welbetor.IA.Rcct.Common
             {
                 throw new ArgumentNullException("info");
             }
-            info.AddValue("Message", mMessage);
+            info.AddValue("DeserializationMessage", mMessage);
             base.GetObjectData(info, context);
         }
 
