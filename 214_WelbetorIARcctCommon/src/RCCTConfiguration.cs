@@ -79,8 +79,12 @@ namespace Welbetor.IA.Rcct.Common
 
             // Reads the static instance, so LoadRCCTConfiguration must have run first. Find
             // returns null when no entry matches both the function name and the revision, and the
-            // next lines then throw NullReferenceException.
+            // method then returns null.
             RevisionInformation revisionInfo = mRCCTConfig.BLFactoryRevisionConfiguration.Find(p => p.FunctionName == functionName && p.Name == revision);
+            if (revisionInfo == null)
+            {
+                return version;
+            }
 
             // The base folder is the one holding the assembly that defines
             // ConcentrationCalculationFactory, not the current working directory.
