@@ -65,7 +65,7 @@ namespace Welbetor.IA.Rcct.Common
                 throw new ArgumentNullException("info");
             }
 
-            info.AddValue("Message", mMessage);
+            info.AddValue("ReadFileException.Message", mMessage);
 
             // MUST call through to the base class to let it save its own state
             base.GetObjectData(info, context);
@@ -79,10 +79,9 @@ namespace Welbetor.IA.Rcct.Common
         /// <filterpriority>1</filterpriority>
         public override string Message
         {
-            // Returns only the text kept by the single-string constructor. After the parameterless
-            // or the message-and-inner-exception constructor this is null, even when a message was
-            // passed to the base.
-            get { return mMessage; }
+            // Returns the text kept by the single-string constructor. Otherwise the message held
+            // by the base is returned.
+            get { return mMessage ?? base.Message; }
         }
 
         #endregion Public Members
