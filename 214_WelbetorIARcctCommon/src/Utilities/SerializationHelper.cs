@@ -136,7 +136,7 @@ namespace Welbetor.IA.Rcct.Common.Utilities
             // Use the BinaryFormatter object to serialize the data to the stream.
             bf.Serialize(ms, value);
 
-            byte[] serializedObject = ms.GetBuffer();
+            byte[] serializedObject = ms.ToArray();
 
             return serializedObject;
         }
