@@ -89,10 +89,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.EventManagement
                     return response;
                 };
 
-                // No callback or state is passed on, so the caller's callback is never invoked and
-                // asyncState is not reflected in the returned IAsyncResult; callers must wait on
-                // it or call EndSendMessages.
-                result = this.funcResult.BeginInvoke(null, null);
+                // The caller's callback and state are passed on, so the callback is invoked when
+                // the work completes and asyncState is reflected in the returned IAsyncResult.
+                result = this.funcResult.BeginInvoke(callback, asyncState);
             }
 
             return result;
