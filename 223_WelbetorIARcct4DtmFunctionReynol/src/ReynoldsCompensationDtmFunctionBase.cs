@@ -50,7 +50,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.ReynoldsCompensation
 
                 // Delegate BeginInvoke runs the batch on a thread-pool thread, and only .NET
                 // Framework supports it.
-                asyncResult = funcResult.BeginInvoke(null, null);
+                asyncResult = funcResult.BeginInvoke(callback, asyncState);
             }
 
             // An empty or null batch returns null and starts no work, and EndSendMessages then
