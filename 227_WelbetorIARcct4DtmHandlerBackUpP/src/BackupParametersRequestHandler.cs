@@ -71,8 +71,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                     }
                     else
                         response = new BackupParametersResponse(false);
-                    // This runs after a successful or a failed backup result, but an exception
-                    // thrown earlier goes straight to the catch block and skips it.
+                    // This runs after a successful or a failed backup result; an exception thrown
+                    // earlier goes to the catch block, which turns the modes off there instead.
                     if (NeedSerivceMode || NeedFactoryMode)
                         ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
                     // The batch loops cap their progress at 99, so this is the only place that
@@ -84,6 +84,19 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                 {
                     response = new BackupParametersResponse(false);
                     LoggerUtility.Log(err.Message, err.StackTrace);
+                    if (NeedSerivceMode || NeedFactoryMode)
+                    {
+                        // A device that fails here too is only logged, so the failed response
+                        // still goes back to the caller.
+                        try
+                        {
+                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
+                        }
+                        catch (Exception disableErr)
+                        {
+                            LoggerUtility.Log(disableErr.Message, disableErr.StackTrace);
+                        }
+                    }
                 }
             }
             return response;
