@@ -38,10 +38,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                     BackupToFileRequest backupRequest = requestMessage as BackupToFileRequest;
                     responseMessage = new BackupToFileResponse(true);
                     // A false return from the serializer is a failure without an exception, so
-                    // only the response type changes and no details are filled in.
+                    // only the success flag changes and no details are filled in.
                     if (!SerializationHelper.SerializeBackupData<BackupParametersData>(backupRequest.TargetFilePath, backupRequest.BackupData)) 
                     {
-                        responseMessage = new BackupParametersResponse(false);
+                        responseMessage = new BackupToFileResponse(false);
                     }
                 }
                 catch (System.Exception ex)
