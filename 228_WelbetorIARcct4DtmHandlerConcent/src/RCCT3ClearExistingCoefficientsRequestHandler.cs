@@ -75,7 +75,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                 if (!error)
                     responseMessage = new ClearExistingCoefDtmResponseMessage(null, false);    // No Error Info
                 else
-                    responseMessage = new ClearExistingCoefDtmResponseMessage(new ErrorInformation(string.Empty, string.Empty), false);
+                    responseMessage = new ClearExistingCoefDtmResponseMessage(new ErrorInformation(string.Empty, string.Empty), true);
             }
             catch (Exception ex)
             {
