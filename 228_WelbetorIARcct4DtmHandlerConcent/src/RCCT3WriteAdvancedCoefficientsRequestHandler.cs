@@ -50,9 +50,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                         // zero-based, so ID 1 maps to entry 0.
                         temperatureCreate.Add(new WriteRequestInfo(requestId, Parameter.GetSpecificParameter(13009)) { Value = new EnumValue(new Fdt.Datatypes.EnumEntry((uint)(r.ID.ID - 1), r.ID.ID.ToString())) });
                         var writeAsyncResult = Adaptor.DeviceDataAccess.BeginWrite(temperatureCreate, null, null, null);
-                        // The selection response is never checked, so a failed selection is only
-                        // detected if the following value write fails.
+                        // A failed selection skips the value write for this entry.
                         var response = Adaptor.DeviceDataAccess.EndWrite(writeAsyncResult).ToList();
+                        if (response.Count == 0 || !CheckResponseErrorInfoUtility.IsValidResponse(requestId, response))
+                        {
+                            hasError = true;
+                            return;
+                        }
 
                         List<WriteRequestInfo> requests = new List<WriteRequestInfo>();
                         var startSet1 = 13010;
