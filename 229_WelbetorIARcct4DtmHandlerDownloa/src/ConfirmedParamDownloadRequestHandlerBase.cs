@@ -101,19 +101,31 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
         /// </summary>
         protected virtual bool DownloadParametersWithFatoryMode(List<WriteRequestInfoGroup> writeRquestGroupList)
         {
-            bool isSuccesfull = ServiceFactoryModeUtility.EnterServiceMode(this.Adaptor);
-            isSuccesfull = isSuccesfull && ServiceFactoryModeUtility.EnterFactoryMode(this.Adaptor);
-            isSuccesfull = isSuccesfull && this.DownloadParameters(writeRquestGroupList, WriteRequestOnFactoryMode);
-            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
-            return isSuccesfull;
+            try
+            {
+                bool isSuccesfull = ServiceFactoryModeUtility.EnterServiceMode(this.Adaptor);
+                isSuccesfull = isSuccesfull && ServiceFactoryModeUtility.EnterFactoryMode(this.Adaptor);
+                isSuccesfull = isSuccesfull && this.DownloadParameters(writeRquestGroupList, WriteRequestOnFactoryMode);
+                return isSuccesfull;
+            }
+            finally
+            {
+                ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
+            }
         }
 
         protected virtual bool DownloadParametersWithServiceMode(List<WriteRequestInfoGroup> writeRquestGroupList)
         {
-            bool isSuccesfull = ServiceFactoryModeUtility.EnterServiceMode(this.Adaptor);
-            isSuccesfull = isSuccesfull && this.DownloadParameters(writeRquestGroupList, WriteRequestOnServiceMode);
-            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
-            return isSuccesfull;
+            try
+            {
+                bool isSuccesfull = ServiceFactoryModeUtility.EnterServiceMode(this.Adaptor);
+                isSuccesfull = isSuccesfull && this.DownloadParameters(writeRquestGroupList, WriteRequestOnServiceMode);
+                return isSuccesfull;
+            }
+            finally
+            {
+                ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
+            }
         }
 
         protected virtual bool DownloadParametersWithCustomMode(List<WriteRequestInfoGroup> writeRquestGroupList)
