@@ -67,7 +67,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                         response = new DeviceConfigurationDataResponse(false);
                     }
                     // The mode switch is undone even when it failed or the read returned a failed
-                    // response. It is not undone when an exception is thrown.
+                    // response. When an exception is thrown, it is undone in the catch block.
                     if (NeedSerivceMode||NeedFactoryMode)
                     {
                         ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
@@ -78,6 +78,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                     // An exception from a mode switch or the read is logged and reported as a
                     // failed response, not thrown to the caller.
                     LoggerUtility.Log(ex.Message, ex.StackTrace);
+                    if (NeedSerivceMode||NeedFactoryMode)
+                    {
+                        try
+                        {
+                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
+                        }
+                        catch (Exception disableEx)
+                        {
+                            LoggerUtility.Log(disableEx.Message, disableEx.StackTrace);
+                        }
+                    }
                     response = new DeviceConfigurationDataResponse(false);
                 }
             }
