@@ -72,6 +72,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
 						// sensor type read, but the service and factory functions are still
 						// disabled below.
 						bool isChecdOk = true;
+						try
+						{
 						if (NeedSerivceMode)
 						{
 							isChecdOk = ServiceFactoryModeUtility.EnterServiceMode(this.Adaptor);
@@ -85,11 +87,15 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
 						isChecdOk = isChecdOk && this.DoCheckSensorType(requestMessage.InvokeId, response, paramDownloadData);                        
                         
                         
+						}
+						finally
+						{
 						// Disabling runs whether or not the check succeeded, so the device is not
 						// left in an access mode after a failed check.
 						if(NeedSerivceMode || NeedFactoryMode)
 						{
 							ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
+						}
 						}
 
 						if (!isChecdOk)
