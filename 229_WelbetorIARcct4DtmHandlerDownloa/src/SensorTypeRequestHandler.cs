@@ -74,10 +74,21 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                 }
                 catch (System.Exception ex)
                 {
-                    // On an exception the modes are not left, and an empty failed response is
+                    // On an exception the modes are left, and an empty failed response is
                     // returned with the error logged.
                     result = new SensorTypeResponse("", false, "");
                     LoggerUtility.Log(ex.Message, ex.StackTrace);
+                    if (NeedSerivceMode || NeedFactoryMode)
+                    {
+                        try
+                        {
+                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
+                        }
+                        catch (System.Exception disableEx)
+                        {
+                            LoggerUtility.Log(disableEx.Message, disableEx.StackTrace);
+                        }
+                    }
                 }
             }
             return result;
