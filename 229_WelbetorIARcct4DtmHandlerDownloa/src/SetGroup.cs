@@ -36,13 +36,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             // The base step runs first so a failure there skips the device read, since
             // ReadCurrentSetInfo does nothing when result is already false.
             base.PreWrite(ref result);
-            // When the read fails this returns 0 and leaves result false, so the comparison below
-            // may still trigger a write.
+            // When the read fails this returns 0 and leaves result false, so no switch is written.
             this.currentSetId = this.ReadCurrentSetInfo(ref result);
-            if (this.currentSetId != this.SetInfo.SetId)
+            if (result && this.currentSetId != this.SetInfo.SetId)
             {
-                // Overwrites result, so a successful switch here can turn an earlier false back
-                // into true.
+                // Runs only while result is still true, so the switch outcome decides the result.
                 result = this.WriteSetInfo((uint)this.SetInfo.SetId);
             }
         }
