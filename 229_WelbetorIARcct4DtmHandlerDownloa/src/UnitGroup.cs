@@ -34,12 +34,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
         {
             // As in SetGroup, a failed base step makes the channel read a no-op that returns 0.
             base.PreWrite(ref result);
-            // On a failed read this yields 0, and the switch below still runs and overwrites
-            // result.
+            // On a failed read this yields 0, and the switch below is skipped.
             this.currentChannelID = this.ReadCurrentChannelID(ref result);
-            if (this.currentChannelID != this.ChannelID)
+            if (result && this.currentChannelID != this.ChannelID)
             {
-                // Overwrites result, so a successful channel switch can mask an earlier failure.
+                // Runs only after earlier steps succeeded, so it cannot mask a failure.
                 result = this.WriteChannelID(this.ChannelID);
             }
         }
