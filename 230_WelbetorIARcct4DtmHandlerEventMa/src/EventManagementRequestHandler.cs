@@ -190,7 +190,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                     // Find returns only the first event using this variable. The other events with
                     // the same variable are reached only if they name this event's AlarmID as
                     // their ParentAlarmID.
-                    if(eventParameters.Find(a => a.DeviceBehavior.DDVariable == responseData.Parameter.ID) is RCCTEventParametersInfo devBehavParameter)
+                    if(eventParameters.Find(a => a.DeviceBehavior != null && a.DeviceBehavior.DDVariable == responseData.Parameter.ID) is RCCTEventParametersInfo devBehavParameter)
                     {
                         int index = eventParameters.IndexOf(devBehavParameter);
 
@@ -206,7 +206,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                         // variable appears later in the responses is overwritten again by that
                         // later read.
                         if (eventParameters
-                            .FindAll(a => a.DeviceBehavior.ParentAlarmID == devBehavParameter.AlarmID) is List<RCCTEventParametersInfo> childEvents &&
+                            .FindAll(a => a.DeviceBehavior != null && a.DeviceBehavior.ParentAlarmID == devBehavParameter.AlarmID) is List<RCCTEventParametersInfo> childEvents &&
                             childEvents.Count > 0)
                         {
                             foreach (RCCTEventParametersInfo childEvent in childEvents)
@@ -217,7 +217,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                         }
                     }
 
-                    if(eventParameters.Find(a => a.AckBehavior.DDVariable == responseData.Parameter.ID) is RCCTEventParametersInfo ackBehavParameter)
+                    if(eventParameters.Find(a => a.AckBehavior != null && a.AckBehavior.DDVariable == responseData.Parameter.ID) is RCCTEventParametersInfo ackBehavParameter)
                     {
                         int index = eventParameters.IndexOf(ackBehavParameter);
 
@@ -226,7 +226,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                         eventParameters.Insert(index, ackBehavParameter);
 
                         if (eventParameters
-                            .FindAll(a => a.AckBehavior.ParentAlarmID == ackBehavParameter.AlarmID) is List<RCCTEventParametersInfo> childEvents &&
+                            .FindAll(a => a.AckBehavior != null && a.AckBehavior.ParentAlarmID == ackBehavParameter.AlarmID) is List<RCCTEventParametersInfo> childEvents &&
                             childEvents.Count > 0)
                         {
                             foreach (RCCTEventParametersInfo childEvent in childEvents)
@@ -237,7 +237,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                         }
                     }
 
-                    if (eventParameters.Find(a => a.EventSetting.DDVariable == responseData.Parameter.ID) is RCCTEventParametersInfo evtSettingParameter)
+                    if (eventParameters.Find(a => a.EventSetting != null && a.EventSetting.DDVariable == responseData.Parameter.ID) is RCCTEventParametersInfo evtSettingParameter)
                     {
                         int index = eventParameters.IndexOf(evtSettingParameter);
 
@@ -246,7 +246,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                         eventParameters.Insert(index, evtSettingParameter);
 
                         if (eventParameters
-                            .FindAll(a => a.EventSetting.ParentAlarmID == evtSettingParameter.AlarmID) is List<RCCTEventParametersInfo> childEvents &&
+                            .FindAll(a => a.EventSetting != null && a.EventSetting.ParentAlarmID == evtSettingParameter.AlarmID) is List<RCCTEventParametersInfo> childEvents &&
                             childEvents.Count > 0)
                         {
                             foreach (RCCTEventParametersInfo childEvent in childEvents)

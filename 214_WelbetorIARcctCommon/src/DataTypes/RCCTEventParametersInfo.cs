@@ -50,7 +50,7 @@ namespace Welbetor.IA.Rcct.Common.DataTypes
         {
             get
             {
-                if(deviceBehavior.ParentAlarmID != AlarmID)
+                if(deviceBehavior != null && deviceBehavior.ParentAlarmID != AlarmID)
                 {
                     deviceBehavior.HasParent = true;
                 }
@@ -72,7 +72,7 @@ namespace Welbetor.IA.Rcct.Common.DataTypes
         {
             get
             {
-                if (ackBehavior.ParentAlarmID != AlarmID)
+                if (ackBehavior != null && ackBehavior.ParentAlarmID != AlarmID)
                 {
                     ackBehavior.HasParent = true;
                 }
@@ -93,7 +93,7 @@ namespace Welbetor.IA.Rcct.Common.DataTypes
         {
             get
             {
-                if (eventSetting.ParentAlarmID != AlarmID)
+                if (eventSetting != null && eventSetting.ParentAlarmID != AlarmID)
                 {
                     eventSetting.HasParent = true;
                 }
