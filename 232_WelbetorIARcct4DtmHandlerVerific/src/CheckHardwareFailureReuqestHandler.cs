@@ -120,8 +120,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             // resMod is built but not used in deciding the result.
             VerificationResultModel resMod = new VerificationResultModel(Properties.Resources.DeviceStatus, ResultStatus.Error);
             var sysAlm0Response = GetReadResponseInfo(result, 7002215);
-            // If parsing fails, TryParse sets systemAlmSts0 to 0, which is then reported as Good.
-            int.TryParse(DataConvertor.ProcessValue(sysAlm0Response.DataValue), out systemAlmSts0);
+            // If parsing fails, the result is Error.
+            if (!int.TryParse(DataConvertor.ProcessValue(sysAlm0Response.DataValue), out systemAlmSts0))
+            {
+                return ResultStatus.Error;
+            }
 
             // Only a status of exactly 0 counts as Good; any other value, e.g. 4, gives Critical.
             var vfResult = ResultStatus.Critical;
