@@ -109,13 +109,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         {
             var tempStr = DataConvertor.ProcessValue(GetReadResponseInfo(result, ProcessAlmSts2Id).DataValue);
             // If TryParse fails, it writes 0 into the field.
-            int.TryParse(tempStr, out this.processAlmSts2);
+            var parsed2 = int.TryParse(tempStr, out this.processAlmSts2);
 
             var tempStr2 = DataConvertor.ProcessValue(GetReadResponseInfo(result, ProcessAlmSts3Id).DataValue);
-            int.TryParse(tempStr2, out this.processAlmSts3);
+            var parsed3 = int.TryParse(tempStr2, out this.processAlmSts3);
 
             var tempStr3 = DataConvertor.ProcessValue(GetReadResponseInfo(result, ProcessAlmSts4Id).DataValue);
-            int.TryParse(tempStr3, out this.processAlmSts4);
+            var parsed4 = int.TryParse(tempStr3, out this.processAlmSts4);
+            if (!(parsed2 && parsed3 && parsed4))
+            {
+                return ResultStatus.NotPerformed;
+            }
 
             var Result = ResultStatus.NotOK;
             // The result is OK only when all three status words are zero; any nonzero word gives
