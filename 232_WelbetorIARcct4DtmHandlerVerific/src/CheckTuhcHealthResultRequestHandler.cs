@@ -64,6 +64,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             bool isResultRead = false;
             bool hasEnteredServiceMode = false;
             bool isSuccessLeavingServiceMode = true;
+            this.hasCommunicationError = false;
 
             ServiceModeOperation serviceMode = new ServiceModeOperation(this.Adaptor.DeviceDataAccess);
 
