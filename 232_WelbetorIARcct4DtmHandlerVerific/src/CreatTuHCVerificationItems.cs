@@ -93,11 +93,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         public int CreatTuhcTestCounter(ReadResponseInfo result)
         {
             int hcTestCounter = 0;
-            if (result.DataValue != null)
+            if (result != null && result.DataValue != null)
             {
-                // int.Parse throws on text that is not a number, and a null result throws before
-                // DataValue is read.
-                hcTestCounter = int.Parse(DataConvertor.ProcessValue(result.DataValue));
+                // Text that is not a number, or a null result, gives 0.
+                int.TryParse(DataConvertor.ProcessValue(result.DataValue), out hcTestCounter);
             }
 
             return hcTestCounter;
