@@ -62,9 +62,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                
                 try
                 {
-                    // The inner catch only logs, so hasError keeps its value and deviceInfoModel
-                    // may still be null or only partly filled; only an exception thrown outside
-                    // this block reaches the outer catch, which marks the read as failed.
+                    // The inner catch logs the exception, resets deviceInfoModel and marks the
+                    // read as failed, as the outer catch does for an exception thrown outside
+                    // this block.
                     try
                     {
                         Guid readRequestGuid = Guid.NewGuid();
@@ -116,6 +116,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     catch (Exception ex)
                     {
                          LoggerUtility.Log(ex.Message, ex.StackTrace);  
+                         this.deviceInfoModel = new NewDeviceInfomationItems();
+                         hasError = true;
                     }
                 }
                 catch (Exception ex)
