@@ -25,8 +25,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         StandardVerificationModel standardVerificationModel;
         EnhancedVerificationModel enhancedVerificationModel;
         /// <summary>
-        /// These lists are only ever appended to, so repeated requests on the same instance add
-        /// more entries to the same lists.
+        /// These lists are replaced each time a result model is built, so repeated requests on the
+        /// same instance start from empty lists.
         /// </summary>
         List<DeviceInformationModel> deviceInfoModel = new List<DeviceInformationModel>();
         List<SensorConstantModel> sensorConstantModel = new List<SensorConstantModel>();
@@ -146,6 +146,19 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     // CreateResultModel got.
                     responsemsg = new StartDiagnosisDtmResponseMessage(reportModel, false,new ErrorInformation(e.Message, e.StackTrace));
                     LoggerUtility.Log(e.Message, e.StackTrace);
+                    try
+                    {
+                        List<WriteRequestInfo> wrReset = new List<WriteRequestInfo>()
+                        {
+                            new WriteRequestInfo(Guid.NewGuid(), new Parameter("PROTECTION_key_code","")){ Value = new UIntValue(0),}
+                        };
+                        var asyncResultReset = this.Adaptor.DeviceDataAccess.BeginWrite(wrReset, null, null, null);
+                        this.Adaptor.DeviceDataAccess.EndWrite(asyncResultReset).ToList();
+                    }
+                    catch (Exception resetError)
+                    {
+                        LoggerUtility.Log(resetError.Message, resetError.StackTrace);
+                    }
                 }
                 finally
                 {
@@ -226,14 +239,19 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                 templist.AddRange(resultList.GetRange(32, 3));
                 CreateEnhancedVerificationResult(templist);
             }
+            else
+            {
+                tuchSts = 0;
+                enhancedVerificationModel = null;
+            }
 
             //device Information
             List<ReadResponseInfo> deviceInformationList = resultList.GetRange(3, 3);
             deviceInformationList.Add(resultList[36]);
             CreateDeviceInformationResult(deviceInformationList);
             // This must run after CreateEnhancedVerificationResult, because the overall status
-            // switches on tuchSts set there. With enhanced results disabled, tuchSts keeps its
-            // field value (0 on a new instance), so the status is Unavailabel.
+            // switches on tuchSts set there. With enhanced results disabled, tuchSts is reset
+            // to 0, so the status is Unavailabel.
             CreateOverallStatus(resultList[35]);
         }
 
@@ -274,6 +292,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             string swRev = ProcessValue(result[2].DataValue);
             string operationTime = ProcessValue(result[3].DataValue);
 
+            deviceInfoModel = new List<DeviceInformationModel>();
             deviceInfoModel.Add(new DeviceInformationModel(Resources.Tag, tag));
             deviceInfoModel.Add(new DeviceInformationModel(Resources.TransmitterSerialNumber, serialNo));
             deviceInfoModel.Add(new DeviceInformationModel(Resources.SoftwareRevision, swRev));
@@ -285,6 +304,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         /// </summary>
         private void CreateSensorConstantResult(List<ReadResponseInfo> result)
         {
+            sensorConstantModel = new List<SensorConstantModel>();
             sensorConstantModel.Add(new SensorConstantModel(Resources.SK20, ProcessValue(result[0].DataValue), Resources.UnitMHzkgh));
             sensorConstantModel.Add(new SensorConstantModel(Resources.SK20Reverse, ProcessValue(result[1].DataValue), Resources.UnitMHzkgh));
             sensorConstantModel.Add(new SensorConstantModel(Resources.SKT, ProcessValue(result[2].DataValue), Resources.UnitK));
