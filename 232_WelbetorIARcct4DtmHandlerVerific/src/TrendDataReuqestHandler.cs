@@ -54,6 +54,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                 if (service.EnterServiceMode())
                 {
                     enterServiceSuccessed = true;
+                    this.hasCommunicationError = false;
                     try
                     {
                         var readTrendData = new TrendDataDeviceAccess(this.Adaptor.DeviceDataAccess, this.Parameter);
