@@ -18,7 +18,7 @@ namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
         private RcctEventParametersConfiguration parameters;
 
         /// <summary>
-        /// Leaves the private fields null; GetMessageHandler still passes those fields to Init.
+        /// Leaves the private fields null; GetMessageHandler then keeps the values set by CreateHandler.
         /// </summary>
         public EventManagementHandlerCreator(IFunctionAdaptor functionAdaptor, RcctParameterConfiguration parameters)
             : base(functionAdaptor, parameters)
@@ -42,23 +42,26 @@ namespace Welbetor.IA.Rcct4.Dtm.HandlerCreator
             DtmRequestHandler eventManagementHandler = lastHandler;
             if (eventManagementHandler == null)
             {
-                // Init is run twice: first by CreateHandler with the base values, then here with
-                // this class's fields. The second call decides the final state as far as Init
-                // overwrites it.
+                // Init is run first by CreateHandler with the base values, then here with this
+                // class's fields when they are set. The second call decides the final state as far
+                // as Init overwrites it.
                 eventManagementHandler = CreateHandler(typeof(EventManagementRequestHandler));
-                eventManagementHandler.Init(this.functionAdaptor, this.parameters);
+                if (this.parameters != null)
+                    eventManagementHandler.Init(this.functionAdaptor, this.parameters);
 
                 //Create event parameters write request handler.
                 DtmRequestHandler currentHandler = CreateHandler(typeof(EventParametersWriteRequestHandler));
                 // Re-initialised with the event parameters before it is linked as the successor.
-                currentHandler.Init(this.functionAdaptor, this.parameters);
+                if (this.parameters != null)
+                    currentHandler.Init(this.functionAdaptor, this.parameters);
                 eventManagementHandler.SetSuccessor(currentHandler);
 
                 //Create event management status request handler.
                 DtmRequestHandler previousHandler = currentHandler;
                 currentHandler = CreateHandler(typeof(EventManagementStatusRequestHandler));
                 // The status handler is the tail and has no successor set.
-                currentHandler.Init(this.functionAdaptor, this.parameters);
+                if (this.parameters != null)
+                    currentHandler.Init(this.functionAdaptor, this.parameters);
                 previousHandler.SetSuccessor(currentHandler);
             }
 
