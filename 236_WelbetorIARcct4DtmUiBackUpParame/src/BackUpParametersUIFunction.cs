@@ -96,12 +96,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters
                 "BeginClose",
                 (context) =>
                 {
+                    this.notifyComplete = new AutoResetEvent(false);
+                    this.isClosing = true;
+                    Thread.MemoryBarrier();
                     if (this.isActionExecutionInProgress)
                     {
                         // The flag must be set before the wait begins, because the completion
                         // handler only signals notifyComplete while isClosing is true.
-                        this.isClosing = true;
-                        this.notifyComplete = new AutoResetEvent(false);
                         // Waits up to 2,000,000 ms (about 33 minutes) for the running backup to
                         // report completion before the view model is disposed. It returns earlier
                         // when viewModel_OnActionExecutionCompleted signals the event.
@@ -207,6 +208,12 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters
                             if (this.progress == null)
                             {
                                 this.progress = this.uiFunctionComponent.FrameUi.ShowProgress(progressEvent.Message, null);
+                                if (progressEvent.Percentage == 100)
+                                {
+                                    this.progress.Dispose();
+                                    this.progress = null;
+                                }
+
                                 return;
                             }
 
@@ -358,12 +365,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters
         {
             // Setting the event here releases the wait in BeginClose. The null check covers
             // completions that happen when no close is pending.
+            this.isActionExecutionInProgress = false;
+            Thread.MemoryBarrier();
             if (this.isClosing && this.notifyComplete != null)
             {
                 this.notifyComplete.Set();
             }
 
-            this.isActionExecutionInProgress = false;
             this.SetStandardActions(this.GetStandardActions());
             this.SetCustomActions(this.GetCustomActions());
         }
