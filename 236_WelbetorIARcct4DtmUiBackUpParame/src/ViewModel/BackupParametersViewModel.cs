@@ -293,7 +293,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters.ViewModel
                                                 BackupToFileResponse backupToFileResponse = backupResponse as BackupToFileResponse;
 
                                                 //// show error message if backup operation is unsuccessful
-                                                if (backupToFileResponse.IsSucessuful == false && this.isUiClosed == false)
+                                                if ((backupToFileResponse == null || backupToFileResponse.IsSucessuful == false) && this.isUiClosed == false)
                                                 {
                                                     Action showMessage = new Action(() =>
                                                     {
@@ -341,6 +341,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters.ViewModel
             // The progress window stays open until the device identity response arrives.
             this.deviceConfigProgress = this.frameUi.ShowProgress(Resources.PROGRESS_MESSAGE_GATHERING_INFO, null);
             DeviceConfigurationDataResponse responseData = null;
+            try
+            {
             this.ProcessMessage(configInfoRequest, (DtmResponseMessage response)
                 => { 
                     responseData = response as DeviceConfigurationDataResponse;
@@ -348,6 +350,12 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters.ViewModel
                     // so this method must not be called from it.
                     this.deviceInfoRetrievalCompleted.Set(); 
                 });
+            }
+            catch (Exception exception)
+            {
+                LoggerUtility.Log(exception.Message, exception.StackTrace);
+                this.deviceInfoRetrievalCompleted.Set();
+            }
 
             //// wait until the device information is retrieved
             this.deviceInfoRetrievalCompleted.WaitOne();
