@@ -221,7 +221,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters.ViewModel
         {
             get
             {
-                // The field starts false and is not set anywhere in this class.
+                // The field starts false and is set true when OK is clicked.
                 return this.canProceedBackup;
             }
         }
@@ -231,6 +231,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.BackUpParameters.ViewModel
         /// </summary>
         private void OKClicked()
         {
+            this.canProceedBackup = true;
+
             // This throws NullReferenceException when no CloseInitiatedEvent handler is attached.
             this.closeDialog();
         }
