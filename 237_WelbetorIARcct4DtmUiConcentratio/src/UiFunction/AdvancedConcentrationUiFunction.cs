@@ -178,9 +178,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
                     }
                     this.uiFunctionComponent.Function.SetStandardActions(standardActions);
                 }
-            }
 
-            viewModel.AdvancedFunctionProvider.OnFunctionChanged += OnFunctionChanged;
+                viewModel.AdvancedFunctionProvider.OnFunctionChanged += OnFunctionChanged;
+            }
             
         }
         
@@ -206,6 +206,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
                 this.uiFunctionComponent.Function.SendCloseRequest();
+                return this.view;
             }
 
             this.view.LayoutRoot.Children.Add(advancedView);
