@@ -77,10 +77,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
             //Loading RCCT configuration data.
             rcctConfiguration = RCCTConfiguration.LoadRCCTConfiguration();
 
-            // The constructor dereferences the result directly, so construction throws when no
-            // revision mapping matches the DTM's device type.
-            string deviceTypeId = GetDeviceRevision().DeviceTypeID;
-            this.BackgroundImage = VersionUtility.GetRCCTBackgroundImagePath(deviceTypeId);
+            // The background image is set only when a revision mapping matches the DTM's
+            // device type.
+            DeviceRevision deviceRevision = GetDeviceRevision();
+            if (deviceRevision != null)
+            {
+                string deviceTypeId = deviceRevision.DeviceTypeID;
+                this.BackgroundImage = VersionUtility.GetRCCTBackgroundImagePath(deviceTypeId);
+            }
         }
 
         /// <summary>
