@@ -139,8 +139,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
             FdtList<StandardActionItem> standardItems = new FdtList<StandardActionItem>();
             FdtList<ApplicationSpecificActionItem> customActionsList = new FdtList<ApplicationSpecificActionItem>();
 
-            // Only the provider is null-checked here; the subscription below still reads it, so a
-            // null provider throws there.
+            // The provider is null-checked here and again before the subscription below.
             if (viewModel.StandardFunctionProvider != null)
             {
                 if (viewModel.StandardFunctionProvider.CustomActions != null)
@@ -170,7 +169,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
 
             // Later changes to the custom actions arrive through OnFunctionChanged, which passes
             // the list as the sender.
-            viewModel.StandardFunctionProvider.OnFunctionChanged += this.OnFunctionChanged;
+            if (viewModel.StandardFunctionProvider != null)
+            {
+                viewModel.StandardFunctionProvider.OnFunctionChanged += this.OnFunctionChanged;
+            }
         }
 
 	    /// <summary>
@@ -200,9 +202,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
             catch (Exception exception)
             {
                 LoggerUtility.Log(exception.Message, exception.StackTrace);
-                // The close request is only sent; execution carries on and still adds a possibly
-                // null standardView to the layout.
+                // The close request is sent and the view is returned without the calculation
+                // view in its layout.
                 uiFunctionComponent.Function.SendCloseRequest();
+                return view;
             }
 
             view.LayoutRoot.Children.Add(standardView);
@@ -314,8 +317,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
                             if (onlineStateChangedEventMessage != null)
                             {
                                 // Needs CreateControl to have set the concentration handler; an
-                                // event arriving before that throws.
-                                viewModel.ConcentrationHandler.ConnectedToDevice = onlineStateChangedEventMessage.IsOnline ? true : false;
+                                // event arriving before that is ignored.
+                                if (viewModel.ConcentrationHandler != null)
+                                {
+                                    viewModel.ConcentrationHandler.ConnectedToDevice = onlineStateChangedEventMessage.IsOnline ? true : false;
+                                }
                             }
                         }
 
