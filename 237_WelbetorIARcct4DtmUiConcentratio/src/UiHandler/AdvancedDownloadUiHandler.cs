@@ -69,15 +69,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
             }
             else
             {
-                // The progress window is opened on a thread-pool thread through the delegate's
-                // BeginInvoke, so the support check below starts without waiting for the window.
-                // CloseAdvancedProgress tolerates a null field, so it can run even if the window
-                // has not been assigned yet.
+                // The progress window is opened before the support check below starts, so the
+                // field is assigned before any completion handler can close it.
                 Action prCheckAction = () =>
                 {
                     this.advancedProgress = this.dtmComponent.FrameUi.ShowProgress(RcctResources.Wait, null);
                 };
-                prCheckAction.BeginInvoke(null, null);
+                prCheckAction();
 
                 // Each step below runs as a DtmOperation on the event thread. Its completion
                 // handler starts the next step, and the caller's callback travels along the whole
@@ -595,8 +593,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
         /// <param name="result">The async result.</param>
         private void OnReadUnitsCompleted(IAsyncResult result)
         {
-            // This handler has no try/catch, so an exception from EndSendMessages is not caught
-            // here and the caller is not notified.
+            // An exception from EndSendMessages is caught below and the caller is notified.
+            try
+            {
             var responses = this.dtmComponent.DtmUiMessaging.EndSendMessages(result);
 
             // Close the progress bar.
@@ -648,6 +647,18 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
             {
                 // An empty response ends the chain without an error message.
                 this.CloseProgressAndExecuteCallback(result);
+            }
+            }
+            catch (Exception ex)
+            {
+                LoggerUtility.Log(ex.Message, ex.StackTrace);
+
+                if (result.AsyncState != null)
+                {
+                    ((Action<RcctBaseResponseMessage>)result.AsyncState).Invoke(new Rcct4AdvancedDownloadResponseMessage());
+                }
+
+                this.ShowDownloadFailed();
             }
         }
 
@@ -745,6 +756,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
         private void OnWriteUnitCompleted(IAsyncResult result)
         {
             // Get response from async result.
+            try
+            {
             var responses = this.dtmComponent.DtmUiMessaging.EndSendMessages(result);
 
             // Close the progress bar.
@@ -779,6 +792,18 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
             {
                 this.CloseProgressAndExecuteCallback(result);
                 this.dtmComponent.FrameUi.ShowMessageBox(RcctResources.Failed, RcctResources.Rotamass, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            }
+            catch (Exception ex)
+            {
+                LoggerUtility.Log(ex.Message, ex.StackTrace);
+
+                if (result.AsyncState != null)
+                {
+                    ((Action<RcctBaseResponseMessage>)result.AsyncState).Invoke(new Rcct4AdvancedDownloadResponseMessage());
+                }
+
+                this.ShowDownloadFailed();
             }
         }
 
