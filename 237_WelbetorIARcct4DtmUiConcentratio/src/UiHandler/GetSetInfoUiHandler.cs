@@ -50,14 +50,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
                 return;
             }
 
-            // Shown through BeginInvoke so this thread is not blocked; the progress field may
-            // still be null when OnCompleted runs, and then it is never disposed.
+            // Shown before the request is sent, so the progress field is already set when
+            // OnCompleted runs and disposes it.
             Action action = new Action(() =>
                 {
                     setinfoProgress =
                         dtmComponent.FrameUi.ShowProgress(RcctResources.Wait, null);
                 });
-            action.BeginInvoke(null, null);
+            action.Invoke();
 
             ReadSetInfoDtmRequestMessage readSetInfoRequestMsg =
                         new ReadSetInfoDtmRequestMessage(
