@@ -76,10 +76,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
                         // notifyComplete when the running action ends.
                         isClosing = true;
                         notifyComplete = new AutoResetEvent(false);
+                        Thread.MemoryBarrier();
                         // The close waits here until the completion handler signals or 2,000,000
                         // ms (about 33 minutes) pass. The close goes on either way, since the wait
                         // result is not checked.
-                        notifyComplete.WaitOne(2000000);
+                        if (isActionExecutionInProgress) notifyComplete.WaitOne(2000000);
                     }
 
                     // The view model is disposed before the progress window and the event handler
@@ -396,13 +397,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
 
         private void viewModel_OnActionExecutionCompleted(object sender, ActionExecutionEventArgs e)
         {
+            isActionExecutionInProgress = false;
+            Thread.MemoryBarrier();
             // The signal is sent only when a close is waiting. Otherwise notifyComplete may not
             // exist yet.
             if (isClosing && notifyComplete != null)
             {
                 this.notifyComplete.Set();
             }
-            isActionExecutionInProgress = false;
             this.SetStandardActions(this.GetStandardActions());
             // This re-enables the buttons for whichever step the view model is now in, so
             // finishing an import lands on the Step 2 layout.
