@@ -353,8 +353,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
         {
             this.FunctionContext.UIThreadBeginInvoke(new Action(() =>
             {              
-                // The response is cast directly and expected to be a ConfirmedDownloadResponse.
-                if (!((response as ConfirmedDownloadResponse).IsSucessuful))
+                // A response of another type is treated as a failed download.
+                if (!((response is ConfirmedDownloadResponse) && (response as ConfirmedDownloadResponse).IsSucessuful))
                 {
                     Action action1 = new Action(() =>
                     {
