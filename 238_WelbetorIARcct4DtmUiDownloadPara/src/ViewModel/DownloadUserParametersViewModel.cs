@@ -100,12 +100,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
             System.Threading.ThreadPool.QueueUserWorkItem(obj => {
                 this.progressUi = frameUI.ShowProgress(Resources.MESSAGE_INITIALIZING_FUNCTION, null);
                 DeviceConfigurationDataRequest m = new DeviceConfigurationDataRequest(invokeID);
+                bool readSucceeded = false;
                 ProcessMessage(m, (response) =>
                 {
                     DeviceConfigurationDataResponse m1 = response as DeviceConfigurationDataResponse;
 
                     if (m1.IsSucessuful)
                     {
+                        readSucceeded = true;
                         MSCode = m1.MSCode;
                         TagNumber = m1.TagNumber;
                         SerialNumber = m1.SerialNumber;
@@ -117,8 +119,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
                     else
                     {
                         // A failed response fills every field with an error text and clears
-                        // isInitialized, which is then set to true again a few lines below once
-                        // the wait returns.
+                        // isInitialized, which stays false once the wait returns.
                         SetUnableToGetValues();
                     }
 
@@ -129,7 +130,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
                 // rearms the event for the next read.
                 this.deviceConfigRequestComplete.WaitOne();
                 this.deviceConfigRequestComplete.Reset();
-                isInitialized = true;
+                isInitialized = readSucceeded;
 
                 this.CloseProgress();
 
@@ -264,7 +265,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
                     // this callback is not held up while the box is open.
                     showIOTypeMismatchMsg.BeginInvoke(null, null);
 
-                    this.isProceedNextStep = false;
+                    this.IsProceedNextStep = false;
                 }
                 else if (!responseMessage.IsUnitsCompatible)
                 {
