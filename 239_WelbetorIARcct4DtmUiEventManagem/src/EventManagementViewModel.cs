@@ -87,9 +87,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement.ViewModel
             }
             set
             {
-                // Replacing the instance does not move the PropertyChanged subscription made in
-                // the constructor, so the new instance's pending-changes state is not mirrored.
+                // Replacing the instance moves the PropertyChanged subscription to the new
+                // instance, so its pending-changes state is mirrored.
+                if (this.eventTypeTabCtrlVM != null)
+                {
+                    this.eventTypeTabCtrlVM.PropertyChanged -= m_EventTypeTabCtrlVM_PropertyChanged;
+                }
                 this.eventTypeTabCtrlVM = value;
+                if (this.eventTypeTabCtrlVM != null)
+                {
+                    this.eventTypeTabCtrlVM.PropertyChanged += m_EventTypeTabCtrlVM_PropertyChanged;
+                }
                 this.OnPropertyChanged("EventTypeTabCtrlVM");
             }
         }
