@@ -107,7 +107,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement.ViewModel
 
                 (selectedVM as EventManagementDatagridViewModel).RefreshData();
 
-                this.HasPendingChanges = false;
+                this.HasPendingChanges = anyGridHasPendingChanges();
 
                 callback(this, null);
             });
@@ -388,10 +388,18 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement.ViewModel
         {
             if ("HasPendingChanges" == e.PropertyName)
             {
-                // Mirrors the last grid that raised the change. A grid clearing its flag clears
-                // this one even if another grid still has edits.
-                this.HasPendingChanges = (sender as EventManagementDatagridViewModel).HasPendingChanges;
+                // Stays set while any of the grids still has edits.
+                this.HasPendingChanges = anyGridHasPendingChanges();
             }
+        }
+
+        private bool anyGridHasPendingChanges()
+        {
+            return systemAlarm_EventMngtDatagridVM.HasPendingChanges
+                || processAlarm_EventMngtDatagridVM.HasPendingChanges
+                || settingAlarm_EventMngtDatagridVM.HasPendingChanges
+                || warning_EventMngtDatagridVM.HasPendingChanges
+                || information_EventMngtDatagridVM.HasPendingChanges;
         }
 
         private void EventMngtDatagridVM_RefreshCompleted(object sender, EventArgs e)
