@@ -272,7 +272,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View.Report
 
             // Counts CRLF pairs, which is how the TextBox stores a line break when AcceptsReturn
             // is true.
-            for(int i=0; i<this.commentTextBox.Text.Length; i++)
+            for(int i=0; i<this.commentTextBox.Text.Length - 1; i++)
             {
                 if (this.commentTextBox.Text[i] == '\r' && this.commentTextBox.Text[i+1] == '\n')
                 {
