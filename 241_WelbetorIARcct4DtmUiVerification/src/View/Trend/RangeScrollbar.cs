@@ -130,7 +130,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View.Trend
             if (this.minimum.HasValue && this.maximum.HasValue && this.minimum.Value < this.maximum.Value && this.currentMinimum.HasValue && this.currentMaximum.HasValue && this.currentMinimum.Value < this.currentMaximum.Value && (this.currentMaximum.Value - this.currentMinimum.Value) > 1)
             {
                 // The bar's extent is widened to include the current range. For example,
-                // scrollable 0..100 with current 90..120 gives a bar of 0..120.
+                // scrollable 0..100 with current 90..120 gives an extent of 0..120, so Value runs 0..90.
                 double min = this.minimum.Value;
                 if (this.currentMinimum.Value < min)
                 {
@@ -146,7 +146,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.View.Trend
                 // Minimum and Maximum are set before Value because WPF coerces Value into
                 // [Minimum, Maximum]. In the other order it could be clipped to the old range.
                 this.scrollBar.Minimum = min;
-                this.scrollBar.Maximum = max;
+                this.scrollBar.Maximum = max - (this.currentMaximum.Value - this.currentMinimum.Value);
                 this.scrollBar.Value = this.currentMinimum.Value;
                 // The thumb size follows the visible span.
                 this.scrollBar.ViewportSize = this.currentMaximum.Value - this.currentMinimum.Value;
