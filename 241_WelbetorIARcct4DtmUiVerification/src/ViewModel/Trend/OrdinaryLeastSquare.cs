@@ -20,7 +20,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
         /// <returns>True for calculate successfully, otherwise return false.</returns>
         public bool Calculate(IList<KeyValuePair<double, double>> values)
         {
-            if (values == null || values.Count() < 0)
+            if (values == null || values.Count() < 2 || values.All(v => v.Key == values[0].Key))
             {
                 return false;
             }

@@ -984,8 +984,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
                     double x1 = points.Last().Key;
                     double y1 = li.GetY(x1);
                     trendlinePoints = new List<KeyValuePair<double, double>>();
-                    // When all x values are equal, the fit yields NaN or infinity; the list is
-                    // then left empty instead of null, so no line is drawn.
+                    // A fit that yields NaN or infinity leaves the list empty instead of null,
+                    // so no line is drawn. Equal x values fail Calculate and leave it null.
                     if (IsValidDouble(x0) && IsValidDouble(y0) && IsValidDouble(x1) && IsValidDouble(y1))
                     {
                         trendlinePoints.Add(new KeyValuePair<double, double>(x0, y0));
