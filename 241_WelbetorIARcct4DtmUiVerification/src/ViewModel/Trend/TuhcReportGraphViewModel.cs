@@ -182,7 +182,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
             png.Frames.Add(BitmapFrame.Create(rtb));
             ms = new System.IO.MemoryStream();
             png.Save(ms);
-            // The stream is returned positioned at its end; the Bitmap constructor receiving it is
+            ms.Position = 0;
+            // The stream is returned positioned at its start; the Bitmap constructor receiving it is
             // responsible for reading it.
             return ms;
         }
