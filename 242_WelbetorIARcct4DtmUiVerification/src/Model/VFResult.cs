@@ -473,6 +473,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model
 
         public NewVerificationResultItems3 VerificationResultItems { get; set; }
 
+        public VFResult()
+        {
+            VerificationResultItems = verificationResultItems;
+        }
+
         #endregion
 
         #region Trend
