@@ -103,8 +103,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.View.Trend
                 // A visible range 1 wide or narrower leaves the scrollbar untouched.
                 if (this.currentMaximum.Value - this.currentMinimum.Value > 1)
                 {
-                    // The scrollbar bounds widen to cover the visible range. Scrollable 0..100
-                    // with view 90..120 gives bounds 0..120.
+                    // The scrollbar bounds widen to cover the visible range, and the maximum is the
+                    // last start of the view. Scrollable 0..100 with view 90..120 gives bounds 0..90.
                     double value = this.minimum.Value;
                     if (this.currentMinimum.Value < value)
                     {
@@ -118,7 +118,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.View.Trend
                     }
 
                     this.scrollBar.Minimum = value;
-                    this.scrollBar.Maximum = value1;
+                    this.scrollBar.Maximum = value1 - (this.currentMaximum.Value - this.currentMinimum.Value);
 
                     // Setting Value can raise ValueChanged, and so ScrollValueChanged, before
                     // ViewportSize is updated.
