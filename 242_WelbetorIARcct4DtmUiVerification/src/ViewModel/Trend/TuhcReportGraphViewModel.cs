@@ -209,9 +209,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend
             bitmapEncoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create((System.Windows.Media.Imaging.BitmapSource)rtb));
 
             memStream = new MemoryStream();
-            // The returned stream is left at its end position; the caller disposes it via the
+            // The returned stream is rewound to its start position; the caller disposes it via the
             // Bitmap it builds.
             bitmapEncoder.Save(memStream);
+            memStream.Seek(0, SeekOrigin.Begin);
 
             return memStream;
         }
