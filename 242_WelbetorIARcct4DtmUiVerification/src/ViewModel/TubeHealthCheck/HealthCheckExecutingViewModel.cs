@@ -283,10 +283,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.TubeHealthCheck
             if (this.parseResponse.ParseReadTuHCProgressPercentageResponse(
                 this.vfResult, responseMessage, out this.tuHCProgressPercentage))
             {
-                // Done means the enable status reads 0, or the progress is 0, or it is 100 or
-                // more. With progress 0 the loop stops on the first poll.
+                // Done means the enable status reads 0, or the progress is 100 or more.
                 if (this.tuHCEnableSts == 0 ||
-                    this.tuHCProgressPercentage == 0 ||
                     this.tuHCProgressPercentage >= 100)
                 {
                     this.gotoNext = true;
@@ -464,6 +462,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.TubeHealthCheck
         /// </summary>
         private void ExecutedHasErrorProcess()
         {
+            // The saved counter is written back once before the wizard ends.
+            if (this.tuHCRetryNumber.HasValue &&
+                this.tuHCRetryNumber.Value != 0)
+            {
+                uint savedRetryNumber = this.tuHCRetryNumber.Value;
+                this.tuHCRetryNumber = null;
+                this.ProcessMessage(new WriteTuHCRetryNumberRequestMessage(invokeId, savedRetryNumber), response => this.ExecutedHasErrorProcess());
+
+                return;
+            }
+
             FunctionContext.EndBusy();
 
             this.FunctionContext.FrameUi.ShowMessageBox(
