@@ -98,7 +98,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ErrorOccurred
             {
                 EnableCloseButton(view);
                 Context.FunctionClosing = null;
-                if (e.Cancelled)
+                if (e.Cancelled || e.Error != null)
                 {
                     rollbackSucceed = false;
                     view.DialogResult = false;
