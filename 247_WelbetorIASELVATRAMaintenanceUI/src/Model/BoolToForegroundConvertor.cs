@@ -27,9 +27,9 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
             // Null and false both give this light gray.
             if (value == null)
             {
-                // This returns a Color, not a Brush, unlike the Magenta branch, so the binding
-                // target must accept both types.
-                return Color.FromArgb(255, 223, 228, 232);
+                // This returns a Brush, like the Magenta branch, so the binding
+                // target receives one type.
+                return new SolidColorBrush(Color.FromArgb(255, 223, 228, 232));
             }
 
             var state = false;
@@ -46,7 +46,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
             }
             else
             {
-                return Color.FromArgb(255, 223, 228, 232);
+                return new SolidColorBrush(Color.FromArgb(255, 223, 228, 232));
             }
         }
 
