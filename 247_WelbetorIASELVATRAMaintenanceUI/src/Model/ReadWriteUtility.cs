@@ -52,10 +52,9 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
                         AdvFuncResponseMessage response = responses.FirstOrDefault() as AdvFuncResponseMessage;
                         if (response != null)
                         {
-                            // A response that is not an ActivateResponseMessage makes this cast
-                            // yield null.
-                            isActivated = (response as ActivateResponseMessage).IsActivated;
-                            HandleUpdateActivateStateResponse(response);
+                            // A response that is not an ActivateResponseMessage counts as
+                            // not activated.
+                            isActivated = HandleUpdateActivateStateResponse(response);
                         }
                         // Called with false when no response came back, and always with an empty
                         // message.
