@@ -166,7 +166,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
 
         /// <summary>
         /// Returns -1 when no file parses. The file pattern covers any name with this prefix, so a
-        /// name that is too short makes Substring throw.
+        /// name that is too short is skipped.
         /// </summary>
         protected int GetMaxExistingFileNumber()
         {
@@ -182,7 +182,8 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
                 int numPart;
                 // Skips the prefix and '_', then reads the six-digit number; files whose number
                 // part is not numeric are ignored.
-                if (Int32.TryParse((new FileInfo(fileNames[i])).Name.Substring(FilePrefix().Length + 1, NumberPartWidth), out numPart))
+                if ((new FileInfo(fileNames[i])).Name.Length >= FilePrefix().Length + 1 + NumberPartWidth
+                    && Int32.TryParse((new FileInfo(fileNames[i])).Name.Substring(FilePrefix().Length + 1, NumberPartWidth), out numPart))
                 {
                     FileNbr = FileNbr < numPart ? numPart : FileNbr;
                 }
