@@ -568,9 +568,10 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
 
             foreach (RollbackParameter rBParameter in rollBackFileParameters)
             {
-                // Noise ratio has no entry of its own here, because WriteNoiseMode sends the mode
-                // and the ratio together.
-                if (rBParameter.ParameterName.Equals(Resources.Resources.Label_Rollback_Noise_Balance_Mode))
+                // Either noise label queues WriteNoiseMode, which sends the mode and the ratio
+                // together.
+                if (rBParameter.ParameterName.Equals(Resources.Resources.Label_Rollback_Noise_Balance_Mode)
+                    || rBParameter.ParameterName.Equals(Resources.Resources.Label_Rollback_Noise_Ratio))
                 {
                     actionSequence.ActItems.Add(new ActionSequenceItem()
                     {
@@ -712,9 +713,9 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
         /// <param name="onWrote">The execute action call back.</param>
         protected virtual void WriteNoiseMode(ExecuteActionCallback onWrote)
         {
-            // When the mode is unchanged, nothing is sent and success is reported, so the sequence
-            // goes on. The ratio is sent only together with a changed mode.
-            if (this.NoiseBalanceMode.IsChanged)
+            // When neither the mode nor the ratio changed, nothing is sent and success is reported,
+            // so the sequence goes on. The mode and the ratio are always sent together.
+            if (this.NoiseBalanceMode.IsChanged || this.NoiseRatio.IsChanged)
             {
                 this.Context.ProcessMessage<WriteNoiseRatioInfoRequestMessage, WriteNoiseRatioInfoResponseMessage>(
                     new WriteNoiseRatioInfoRequestMessage
