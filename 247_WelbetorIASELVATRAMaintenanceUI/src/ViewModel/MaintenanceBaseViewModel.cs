@@ -499,6 +499,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         /// <param name="onEntered">Execution action entered and going to do next operation</param>
         protected virtual void RollBackProcess(ExecuteActionCallback onEntered = null)
         {
+            onEntered = onEntered ?? ((result, callbackArgs) => { });
             // Rollback runs only when a rollback file exists; its parameters are read first so
             // RollBackOperation works on them.
             if (Context.Parameters.IsRollbackFileExist())
