@@ -460,7 +460,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
             // a sequence; the loop does not wait for it to finish.
             while (!e.Cancel && !functionClose)
             {
-                if (refreshNoiseRatioAutoWorker.CancellationPending)
+                if (((BackgroundWorker)sender).CancellationPending)
                 {
                     e.Cancel = true;
                     return;
