@@ -70,9 +70,11 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         {
             if (this.DataSource != null)
             {
+                this.PrognosisExecutionValue = this.DataSource.PrognosisExecution;
                 // The device number is cast to the enum and the setter maps it back to the
                 // matching list entry.
                 this.PrognosisExecutionItem = new PrognosisExecutionItem((PrognosisExecutionTypes)this.DataSource.PrognosisExecution);
+                this.AsyncRaisePropertyChanged("ExecutionStatus");
             }
         }
 
