@@ -943,10 +943,10 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         /// <param name="parameter">Parameter.</param>
         protected override void OnSave(object parameter)
         {
-            // The export sequence is started before the saving flag is set. The sequence runs
-            // asynchronously, and its completion resets the flag.
-            this.GetLoggingDatas();
+            // The saving flag is set before the export sequence is started. The sequence's
+            // completion or failure resets the flag.
             this.IsSavingToCSV = true;
+            this.GetLoggingDatas();
         }
 
         /// <summary>
@@ -1242,6 +1242,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         /// <param name="args">Args.</param>
         private void OnWriteToDeviceFailed(ExecuteActionCallbackArgs args)
         {
+            this.IsSavingToCSV = false;
             if (args.HasCommunicatinError)
             {
                 this.OnCommunicationHasError();
@@ -1257,6 +1258,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         /// <param name="args">Args.</param>
         private void OnReadLoggingDataToDeviceFailed(ExecuteActionCallbackArgs args)
         {
+            this.IsSavingToCSV = false;
             if (args.HasCommunicatinError)
             {
                 this.OnCommunicationHasError();
@@ -1487,10 +1489,18 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.ViewModel
         /// <param name="state">Timer args.</param>
         private void TimedRefreshGraphSensorData(object state)
         {
-            // This runs on a thread-pool thread, not the UI thread, on every tick until the timer
-            // is stopped.
-            this.ClearPrognosisGraphSensorData();
-            this.RefreshPrognosisDatas();
+            // This runs on a thread-pool thread on every tick until the timer is stopped; the
+            // refresh itself is queued to the UI thread and skipped while other work is running.
+            this.Context.UIThreadBeginInvoke(new Action(() =>
+            {
+                if (this.Context.IsBusy || this.IsSavingToCSV)
+                {
+                    return;
+                }
+
+                this.ClearPrognosisGraphSensorData();
+                this.RefreshPrognosisDatas();
+            }));
         }
 
         /// <summary>
