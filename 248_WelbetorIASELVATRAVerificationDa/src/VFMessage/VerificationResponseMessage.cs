@@ -293,9 +293,9 @@ namespace Welbetor.IA.SELVATRA.Verification.Datatypes.VFMessage
     public class WriteVerificationPINResponseMessage : VerificationResponseMessage
     {
         /// <summary>
-        /// This property has no DataMember attribute. Because the class is marked DataContract,
-        /// this reply is serialized without Reponse, and the receiver always gets null.
+        /// Reponse
         /// </summary>
+        [DataMember]
         public WriteParameterResponseInfo Reponse
         {
             get;
