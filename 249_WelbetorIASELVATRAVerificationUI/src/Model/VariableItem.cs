@@ -20,7 +20,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
                 {
                     // Compared with the original, not the previous value, so setting it back
                     // clears IsChanged.
-                    this.isChanged = (this.OriginalValue.CompareTo(value) != 0);
+                    this.isChanged = (this.OriginalValue == null) ? (value != null) : (this.OriginalValue.CompareTo(value) != 0);
                 }
 
                 this.value = value;
