@@ -102,8 +102,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
                     }
                     else
                     {
-                        // On a parse failure the stored ResultData.MeasuredValue keeps its
-                        // previous number, while the display text holds the rejected input.
+                        // On a parse failure the stored ResultData.MeasuredValue is cleared,
+                        // while the display text holds the rejected input.
+                        ResultData.MeasuredValue = null;
                         AddDataError("MeasuredValue", Resources.Resources.Message_Input_Error);
                         Refresh();
                     }
@@ -119,9 +120,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
 
         public void CalculateResult()
         {
-            // This tests the display text, not ResultData.MeasuredValue. Text that failed to parse
-            // still passes this test, and the previously stored number is then used.
-            if (!string.IsNullOrEmpty(MeasuredValue))
+            // This tests the display text and ResultData.MeasuredValue. Text that failed to parse
+            // leaves no stored number, so the check is marked NA.
+            if (!string.IsNullOrEmpty(MeasuredValue) && this.ResultData.MeasuredValue.HasValue)
             {
                 double errorValue = 0;
                 if (VFResult.SelectedVASetting == EnumAnalogOutputType.Voltmeter)
