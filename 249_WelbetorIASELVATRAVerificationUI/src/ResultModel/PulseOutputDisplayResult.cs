@@ -83,7 +83,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
         {
             // This is based on the display text; text that failed to parse is not empty, so the
             // last successfully parsed number is used.
-            if (!string.IsNullOrEmpty(MeasuredValue))
+            if (!string.IsNullOrEmpty(MeasuredValue) && this.ResultData.MeasuredValue.HasValue)
             {
                 // Measured minus setting in Hz, rounded to two decimals before the ±1.0 limit. For
                 // example, 1000.5 against 1000 gives +0.50, which is Normal.
