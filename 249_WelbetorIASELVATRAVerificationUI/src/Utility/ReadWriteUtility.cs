@@ -815,8 +815,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
         /// <returns></returns>
         public bool WriteOpenClose(string variablesName, EnumOpenCloseType openCloseType, Action<bool, WriteParameterResponseInfo> onWrote)
         {
-            // Uses the default retry count of 3.
-            return this.WriteOpenClose(CreateWriteOpenCloseRequest(variablesName, openCloseType), onWrote);
+            // Uses a retry count of 3.
+            return this.WriteOpenClose(CreateWriteOpenCloseRequest(variablesName, openCloseType), onWrote, 3);
         }
 
         /// <summary>
@@ -901,10 +901,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
                             }
                             VFTraceLog.Instance.Write(string.Format("End Writing Parameters: {0}", noError));
 
-                            // Reponse is read without a null check, so a missing or wrong-typed
-                            // response throws inside the agent callback and onWrote is never
-                            // called.
-                            onWrote(noError, writeOpenCloseParameterResponse.Reponse);
+                            // A missing or wrong-typed response is passed on as null.
+                            onWrote(noError, writeOpenCloseParameterResponse != null ? writeOpenCloseParameterResponse.Reponse : null);
 
                         });
 
@@ -1079,9 +1077,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
                             }
                             VFTraceLog.Instance.Write(string.Format("End Writing Parameters: {0}", noError));
 
-                            // Dereferenced without a null check, so a missing response throws and
-                            // no callback runs.
-                            onWrote(noError, writeExecuteNoExecuteResponse.Reponse);
+                            // A missing response is passed on as null.
+                            onWrote(noError, writeExecuteNoExecuteResponse != null ? writeExecuteNoExecuteResponse.Reponse : null);
                         });
 
                 retVal = true;
@@ -1234,9 +1231,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
                             }
                             VFTraceLog.Instance.Write(string.Format("End Writing Parameters: {0}", noError));
 
-                            // Dereferenced without a null check, so a missing response throws and
-                            // no callback runs.
-                            onWrote(noError, writeDisplayTestResponse.Reponse);
+                            // A missing response is passed on as null.
+                            onWrote(noError, writeDisplayTestResponse != null ? writeDisplayTestResponse.Reponse : null);
                         });
 
                 retVal = true;
@@ -1389,9 +1385,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
                             }
                             VFTraceLog.Instance.Write(string.Format("End Writing Parameters: {0}", noError));
 
-                            // Dereferenced without a null check, so a missing response throws and
-                            // no callback runs.
-                            onWrote(noError, writeBuiltInVFSwitchResponse.Reponse);
+                            // A missing response is passed on as null.
+                            onWrote(noError, writeBuiltInVFSwitchResponse != null ? writeBuiltInVFSwitchResponse.Reponse : null);
                         });
 
                 retVal = true;
@@ -1505,10 +1500,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
                     }
                     catch { }
 
-                    // Called directly, without BeginInvoke, and saveResponse is dereferenced even
-                    // when it is null, so a missing response throws and OnSaveToDataset is not
-                    // called.
-                    OnSaveToDataset(noError, saveResponse.Responses);
+                    // Called directly, without BeginInvoke; a missing response is passed on as
+                    // null.
+                    OnSaveToDataset(noError, saveResponse != null ? saveResponse.Responses : null);
                 });
                 return true;
             }
@@ -2122,9 +2116,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
                             }
                             VFTraceLog.Instance.Write(string.Format("End Writing Parameters: {0}", noError));
 
-                            // Dereferenced without a null check, so a missing response throws and
-                            // no callback runs.
-                            onWrote(noError, writeBuiltinVerificationOptionResponse.Reponse);
+                            // A missing response is passed on as null.
+                            onWrote(noError, writeBuiltinVerificationOptionResponse != null ? writeBuiltinVerificationOptionResponse.Reponse : null);
                         });
 
                 retVal = true;
