@@ -955,7 +955,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogOutput
             Context.IsBusy = true;
 
             //Check if the function is closed.
-            bool functionClose = false;
+            bool functionClose = this.functionClose;
             // Replaces the FunctionClosing handler set by InitializeWriteSettingValue, so a close
             // during the stop only sets the flag and does not try to cancel the worker again.
             Context.FunctionClosing = (sc, ec) =>
