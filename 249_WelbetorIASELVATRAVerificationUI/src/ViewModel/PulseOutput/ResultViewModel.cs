@@ -683,6 +683,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PulseOutput
             }
             else
             {
+                this.Context.IsBusy = false;
                 if (this.functionClose)
                 {
                     ConnectionErrorMessageUtility.ShowExceptionProcessCloseApp(Context);
