@@ -1215,9 +1215,10 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Standard
             }
             set
             {
-                // Notifies listeners for ProgressPercentageStr as well, although that property
-                // returns its stored field.
+                // Keeps the stored field behind ProgressPercentageStr in step and notifies its
+                // listeners as well.
                 progressPercentage = value;
+                progressPercentageStr = progressPercentage + "%";
                 this.RaisePropertyChanged("ProgressPercentage");
                 this.RaisePropertyChanged("ProgressPercentageStr");
             }
