@@ -180,9 +180,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
     {
       if (reportViewer != null)
       {
-        // Layouts and data sources are set up only on the first update. Later updates just
-        // refresh, so a change to the display, remote or output flags after that does not pick new
-        // templates.
+        // Layouts and data sources are set up only on the first update. Later updates rebind the
+        // main report's data and refresh, so a change to the display, remote or output flags after
+        // that does not pick new templates.
         if (null == reportBindingSources)
         {
           // InitReport must run before PrepareReport, because PrepareReport registers one data
@@ -191,6 +191,16 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
           InitReport();
           PrepareReport();
           AssignDataSet();
+        }
+        else
+        {
+          var reportSources = GetMainBindingSources();
+          foreach (var dataSource in reportViewer.LocalReport.DataSources)
+          {
+            var bindingSource = dataSource.Value as BindingSource;
+            if (bindingSource != null && reportSources.ContainsKey(dataSource.Name))
+              bindingSource.DataSource = reportSources[dataSource.Name]();
+          }
         }
 
         reportViewer.RefreshReport();
@@ -257,7 +267,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.View
       foreach (var sourceKeyPair in reportSources)
       {
         // Getters are evaluated at this point, so the data shown is whatever the view model holds
-        // during the first update.
+        // during this update.
         reportBindingSources[sourceKeyPair.Key].DataSource = sourceKeyPair.Value();
       }
     }
