@@ -421,8 +421,9 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
             }
             else
             {
-                // On failure ScaleMinValue and ScaleMaxValue keep their previous values, and only
-                // the division count falls back to the requested one.
+                // On failure the scale uses the requested range and division count.
+                this.ScaleMinValue = minValue;
+                this.ScaleMaxValue = maxValue;
                 this.ActualMajorDivisionCount = this.MajorDivisionCount;
             }
         }
