@@ -191,8 +191,8 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
 
         public void Initialize()
         {
-            // The flag is set before the scale is checked, so if Scale is still null here the move
-            // to the minimum never happens.
+            // The flag is set before the scale is checked, so if Scale is still null here this first
+            // move never happens.
             if (!this.isInitialized)
             {
                 this.isInitialized = true;
@@ -200,8 +200,8 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 {
                     if (this.Scale != null)
                     {                       
-                        // Animates from the stored angle to the start of the sweep.
-                        this.AnimatePointer(this.currentPointAngle, this.Scale.CalculateAngle(this.Scale.MinValue));
+                        // Animates from the stored angle to the current value.
+                        this.AnimatePointer(this.currentPointAngle, this.Scale.CalculateAngle(this.CurrentValue));
                     }
                 }
                 catch (Exception)
