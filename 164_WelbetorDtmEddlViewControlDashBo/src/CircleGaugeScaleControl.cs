@@ -409,8 +409,9 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
             }
             else
             {
-                // Here ScaleMinValue and ScaleMaxValue keep whatever they held before, so only the
-                // division count follows the request.
+                // Here the scale uses the requested range and division count.
+                ScaleMinValue = min;
+                ScaleMaxValue = max;
                 ActualMajorDivisionCount = MajorDivisionCount;
             }
         }
