@@ -266,6 +266,10 @@ namespace Welbetor.Dtm.EddlViewControl
                 adorneredElem.Loaded += new RoutedEventHandler(AdorneredElement_Loaded);
                 adorneredElem.Unloaded +=
                     new RoutedEventHandler(AdorneredElement_Unloaded);
+                if (adorneredElem.IsLoaded)
+                {
+                    AdorneredElement_Loaded(adorneredElem, null);
+                }
 
             }
             else
