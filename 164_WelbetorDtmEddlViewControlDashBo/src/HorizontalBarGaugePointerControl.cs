@@ -176,6 +176,7 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 {
                     (e.NewValue as GaugeScale).ScaleChanged += control.OnScaledChanged;
                 }
+                control.Refresh();
             }
         }
 
@@ -232,7 +233,7 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
         /// </summary>
         public void Initialize()
         {
-            // Guard so a reapplied template does not reset the bar to the minimum a second time.
+            // Guard so a reapplied template does not move the bar a second time.
             if (this.isInitialized)
             {
                 return;
@@ -248,8 +249,8 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 // first Refresh.
                 if (this.Scale != null)
                 {
-                    //バーを目盛の最小位置にする
-                    AnimateBar(this.currentPointAngle, this.Scale.CalculateAngle(this.Scale.MinValue));
+                    //バーを現在値の位置にする
+                    AnimateBar(this.currentPointAngle, this.Scale.CalculateAngle(this.CurrentValue));
                 }
             }
             catch (Exception ex)
