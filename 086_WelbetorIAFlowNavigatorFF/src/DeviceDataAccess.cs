@@ -197,8 +197,8 @@ namespace Welbetor.IA.FlowNavigator.FF
             }
 
             this.parameters = parameterInfos;
-            // May be null; datatype reads then yield null results and enum reads fail inside their
-            // try block.
+            // May be null; datatype reads then yield null results and enum reads keep the parsed
+            // number.
             this.dataInfoBuilder = paramInfoBuilder.GetDatatypeInfoBuilder();
         }
 
@@ -390,7 +390,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                         // The raw bytes are parsed from offset 0 over the length the device
                         // reported.
                         var dataValue = DeviceDataParser.Parse(response.Data, parameter, response.DataLength, 0);
-                        if (parameter.DataValueType == Datatype.Enum)
+                        if (parameter.DataValueType == Datatype.Enum && dataInfoBuilder != null)
                         {
                             // The same ID-then-symbol-name lookup order as in
                             // GetParameterDatatypeInfo applies here.
