@@ -29,6 +29,10 @@ namespace Welbetor.IA.FlowNavigator.FF
                     
 
                 case ParameterValueType.Int:
+                    var intValue = ParseIntData(byteArray, dataLen, byteCounter);
+                    if (dataLen > 0 && dataLen < 4 && (byteArray[byteCounter] & 0x80) != 0)
+                        intValue.Value -= 1 << (8 * dataLen);
+                    return intValue;
                 case ParameterValueType.Enum:
                     return ParseIntData(byteArray, dataLen, byteCounter);
                     
