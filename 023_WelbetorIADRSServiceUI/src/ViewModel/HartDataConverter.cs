@@ -23,12 +23,16 @@ namespace Welbetor.IA.DRS.Service.UI.ViewModel
             if (month < 1)
             {
                 // A zero month or day is shown as 1 so that the DateTime constructor does not
-                // throw; a month above 12 or a day past the end of the month still throws.
+                // throw; a month above 12 or a day past the end of the month gives null.
                 month = 1;//Error
             }
             if (day < 1)
             {
                 day = 1;//Error:0
+            }
+            if (month > 12 || day > DateTime.DaysInMonth((int)year + 1900, (int)month))
+            {
+                return (value);
             }
 
             // For example, bytes {15, 6, 120} give 15 June 2020, formatted with the current
