@@ -448,9 +448,9 @@ namespace Welbetor.IA.DPharpTI.Service.UI.ViewModel
 
         private bool OnCanRefresh()
         {
-            // Refresh is disabled while a read is running or after a communication error is
-            // reported.
-            return !IsBusy && !HasCommunicationError;
+            // Refresh is disabled while a read runs, including its retries after a communication
+            // error.
+            return !IsBusy;
         }
 
         private void OnRefresh()
