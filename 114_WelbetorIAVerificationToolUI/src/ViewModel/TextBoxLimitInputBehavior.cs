@@ -31,7 +31,8 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel
             obj.SetValue(LimitInputFloatProperty, value);
         }
         /// <summary>
-        /// The CLR accessors are named IsWindow while the registered name is IsWindowLoad.
+        /// Registered as IsWindowLoad; markup uses the IsWindowLoad accessors, code may also use
+        /// the IsWindow ones.
         /// </summary>
         public static readonly DependencyProperty IsWindowLoadProperty
             = DependencyProperty.RegisterAttached("IsWindowLoad", typeof(bool), typeof(TextBoxLimitInputBehavior), new PropertyMetadata(false, OnWindowLoad));
@@ -43,6 +44,16 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel
         }
 
         public static void SetIsWindow(Control obj, bool value)
+        {
+            obj.SetValue(IsWindowLoadProperty, value);
+        }
+
+        public static bool GetIsWindowLoad(Control obj)
+        {
+            return (bool)obj.GetValue(IsWindowLoadProperty);
+        }
+
+        public static void SetIsWindowLoad(Control obj, bool value)
         {
             obj.SetValue(IsWindowLoadProperty, value);
         }
