@@ -127,6 +127,16 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
             obj.SetValue(IsWindowLoadProperty, value);
         }
 
+        public static bool GetIsWindowLoad(Control obj)
+        {
+            return (bool)obj.GetValue(IsWindowLoadProperty);
+        }
+
+        public static void SetIsWindowLoad(Control obj, bool value)
+        {
+            obj.SetValue(IsWindowLoadProperty, value);
+        }
+
         private static void OnWindowLoad(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             var window = sender as Control;
