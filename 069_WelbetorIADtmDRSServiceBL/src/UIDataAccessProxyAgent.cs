@@ -42,15 +42,22 @@ namespace Welbetor.IA.Dtm.DRS.Service.BL
                 (result) =>
                 {
                     List<AdvanceFunctionResponseMessage> responses = new List<AdvanceFunctionResponseMessage>();
-                    // Get responses
-                    var responseMessages = dtmFunction.EndSendMessages(result);
-                    foreach (var response in responseMessages)
+                    // Get responses; if ending the send throws, the callback gets null.
+                    try
                     {
-                        DRSServiceDtmResponseMessage dtmResponse = response as DRSServiceDtmResponseMessage;
-                        if (dtmResponse != null)
+                        var responseMessages = dtmFunction.EndSendMessages(result);
+                        foreach (var response in responseMessages)
                         {
-                            responses.Add(dtmResponse.ResponseMessage);
+                            DRSServiceDtmResponseMessage dtmResponse = response as DRSServiceDtmResponseMessage;
+                            if (dtmResponse != null)
+                            {
+                                responses.Add(dtmResponse.ResponseMessage);
+                            }
                         }
+                    }
+                    catch (Exception)
+                    {
+                        responses = null;
                     }
                     callback(responses);
                 },
