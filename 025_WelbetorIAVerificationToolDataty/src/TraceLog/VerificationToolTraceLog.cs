@@ -64,7 +64,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.TraceLog
         /// <summary>
         /// Locked object
         /// </summary>
-        private object locker = new object();
+        private static object locker = new object();
 
         /// <summary>
         /// Start log writer
@@ -86,6 +86,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.TraceLog
             if (LogWriterThread == null)
             {
                 LogWriterThread = new Thread(LogWriter);
+                LogWriterThread.IsBackground = true;
                 LogWriterThread.Start();
             }
         }
@@ -113,7 +114,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.TraceLog
             String sentence = timeStamp + ", " + conv;
 
             //Lock shared variable
-            lock (this.locker)
+            lock (locker)
             {
                 LogOrderQueue.Enqueue(sentence);
             }
@@ -295,9 +296,14 @@ namespace Welbetor.IA.VerificationTool.Datatypes.TraceLog
                     catch (Exception e)
                     {
                         System.Diagnostics.Trace.WriteLine(e.Message);
-                        // Any file error ends the writer thread; later entries stay queued and are
-                        // never written.
-                        break;
+                        // On a file error the pending entries are dropped and the file is tried
+                        // again when the next entry arrives.
+                        lock (locker)
+                        {
+                            LogOrderQueue.Clear();
+                        }
+                        NewLogEvent.WaitOne();
+                        continue;
                     }
 
                     // Count is read outside the lock; only this thread dequeues, so a non-zero
@@ -307,7 +313,7 @@ namespace Welbetor.IA.VerificationTool.Datatypes.TraceLog
                         string logOrder = null;
 
                         //Get top order
-                        lock (this.locker)
+                        lock (locker)
                         {
                             logOrder = LogOrderQueue.Dequeue();
                         }
