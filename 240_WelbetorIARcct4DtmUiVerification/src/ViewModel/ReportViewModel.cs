@@ -88,9 +88,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification.ViewModel
             {
                 // Keeps the chosen day but adds the current hour, minute and second. For example,
                 // a day picked at midnight and set at 14:05:30 becomes that day at 14:05:30. A
-                // null value is not accepted, because value.Value throws.
-                reportDate = value.Value.AddHours(System.DateTime.Now.Hour).AddMinutes(System.DateTime.Now.Minute).AddSeconds(System.DateTime.Now.Second);
-                reportDateStr = reportDate.Value.ToShortDateString();
+                // null value clears the date.
+                reportDate = value?.AddHours(System.DateTime.Now.Hour).AddMinutes(System.DateTime.Now.Minute).AddSeconds(System.DateTime.Now.Second);
+                reportDateStr = reportDate?.ToShortDateString();
                 OnPropertyChanged("ReportDate");
             }
         }
