@@ -1040,11 +1040,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Report
 
             set
             {
-                // The value must not be null, because the cast of a null DateTime? throws
-                // InvalidOperationException. The date passed in is treated as a calendar day: the
-                // current hour, minute and second are added to it, so a pick of midnight at
+                // A null value clears the date. The date passed in is treated as a calendar day:
+                // the current hour, minute and second are added to it, so a pick of midnight at
                 // 14:05:09 becomes that day at 14:05:09. If the value already has a time of day,
                 // the current time replaces it.
+                if (value == null)
+                {
+                    this.reportDate = null;
+                    this.reportDateStr = null;
+                    NotifyPropertyChanged("ReportDate");
+                    return;
+                }
                 DateTime dt = ((DateTime)value).Date;
                 dt = dt.AddHours(DateTime.Now.Hour);
                 dt = dt.AddMinutes(DateTime.Now.Minute);
