@@ -399,9 +399,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report
             {
                 // Adds the current time of day to the chosen date, replacing any time it holds.
                 // For example, 5 May 00:00 picked at 14:30:10 gives 5 May 14:30:10. A null value
-                // throws.
-                this.reportDate = value.Value.Date.AddHours(DateTime.Now.Hour).AddMinutes(DateTime.Now.Minute).AddSeconds(DateTime.Now.Second);
-                this.reportDateStr = this.reportDate.Value.ToShortDateString();
+                // clears the date.
+                this.reportDate = value?.Date.AddHours(DateTime.Now.Hour).AddMinutes(DateTime.Now.Minute).AddSeconds(DateTime.Now.Second);
+                this.reportDateStr = this.reportDate?.ToShortDateString();
 
                 NotifyPropertyChanged("ReportDate");
             }
