@@ -114,7 +114,7 @@ namespace Welbetor.IA.Fcw.UI.Wizard
             {
                 if (fcwContext == null)
                 {
-                    fcwContext = new FcwContext(functionProvider, proxyAgent, fcwUiFunction);
+                    fcwContext = new FcwContext(FunctionProvider, proxyAgent, fcwUiFunction);
                 }
                 return fcwContext;
 
