@@ -469,10 +469,48 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
         {
             // Only changes made outside a conversion, such as user edits, replace the base
             // snapshot. This keeps later conversions starting from the values the user entered.
+            // The snapshot keeps its pressures in kPa absolute, so a pressure shown in another
+            // unit is converted back.
             if (!this.isComboBoxSelectionChanged)
             {
                 this.standardDensityItems = CopyUtil.DeepClone<IList<FluidPhysicalSetupDensityItemModel>>(this.items);
+                foreach (var item in this.standardDensityItems)
+                {
+                    if (item?.Pressure != null)
+                    {
+                        this.ToKpaAbsolute(item.Pressure);
+                    }
+                }
             }
+        }
+
+        /// <summary>
+        /// Converts a pressure shown by one of the pressure conversions back to kPa absolute.
+        /// </summary>
+        private void ToKpaAbsolute(FluidStaticPressureDataValue pressure)
+        {
+            switch (pressure.Unit)
+            {
+                case FluidStaticPressureUnits.BarAbsolute:
+                    pressure.Value = PressureConversion.ConvertBarToKpa(pressure.Value);
+                    break;
+                case FluidStaticPressureUnits.BarGauge:
+                    pressure.Value = PressureConversion.ConvertBarToKpa(pressure.Value) + this.standardAtmoshpericPressure.Value;
+                    break;
+                case FluidStaticPressureUnits.KPaGauge:
+                    pressure.Value = pressure.Value + this.standardAtmoshpericPressure.Value;
+                    break;
+                case FluidStaticPressureUnits.PsiAbsolute:
+                    pressure.Value = PressureConversion.ConvertPsiToKpa(pressure.Value);
+                    break;
+                case FluidStaticPressureUnits.PsiGauge:
+                    pressure.Value = PressureConversion.ConvertPsiToKpa(pressure.Value) + this.standardAtmoshpericPressure.Value;
+                    break;
+                default:
+                    return;
+            }
+
+            pressure.Unit = FluidStaticPressureUnits.KPaAbsolute;
         }
         #endregion
 #pragma warning restore 1591
