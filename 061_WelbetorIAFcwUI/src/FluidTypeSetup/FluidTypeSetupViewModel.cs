@@ -232,17 +232,15 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
 
             int selectedCategoryMethodID = 0;
             string methodName = string.Empty;
-            // With no method entries the method text is used as typed, and the method code stays
-            // 0.
-            if (this.SelectedFluidTypeCategory.MethodNames.Count() == 0)
+            // With no method entries, or a method that is not one of them, the method text is used
+            // as typed, and the method code stays 0.
+            if (this.SelectedFluidTypeCategory.MethodNames.Count() == 0
+                || !this.SelectedFluidTypeCategory.MethodNames.TryGetValue(this.SelectedFluidTypeCategoryMethod, out selectedCategoryMethodID))
             {
                 methodName = this.SelectedFluidTypeCategoryMethod;
             }
             else
             {
-                // Throws if the selected method is not a key of MethodNames.
-                selectedCategoryMethodID =
-                this.SelectedFluidTypeCategory.MethodNames[this.SelectedFluidTypeCategoryMethod];
                 var methodNameDictionary = this.SelectedFluidTypeCategory.GetMethods(true);
                 // Maps the code back to a name through GetMethods(true); a missing code gives the
                 // default pair with a null Key.
@@ -422,6 +420,13 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
         {
             // Must run after InitalizeDataModel, since the command does nothing without a model.
             this.SelectFluidTypeCommand.Execute(this.fluidSetupInformation.UI_FluidType);
+            if (this.selectedFluidType == null)
+            {
+                // No bundled fluid type matches the saved value; start at the first fluid type,
+                // whose setter selects its first category and method.
+                this.SelectedFluidType = this.fluidTypeSetupModel.FluidTypeSetup.FirstOrDefault();
+                return;
+            }
 
             var selectedFluidType =
                 this.fluidTypeSetupModel.FluidTypeSetup.Where(o => o.FluidType == this.selectedFluidType.FluidType).FirstOrDefault();
