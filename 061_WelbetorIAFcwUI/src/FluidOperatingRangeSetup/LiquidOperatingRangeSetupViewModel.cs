@@ -397,10 +397,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                         if (this.operatingRangeInfo.FluidCat == 1)
                         {
                             temperature = Convert.ToDouble(this.referenceTemperatureDataValue);
-                            // Uses the backing field rather than the ReferenceTemperatureData
-                            // property, so it relies on the unit having been read earlier, which
-                            // creates the instance.
-                            this.error = Validator.CheckRefTemperatureRange(this.referenceTemperatureData.DataValue.Unit, temperature, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax, this.cultureID);
+                            this.error = Validator.CheckRefTemperatureRange(this.ReferenceTemperatureData.DataValue.Unit, temperature, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax, this.cultureID);
                         }
                     }
                     else
@@ -433,10 +430,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
             // sees one message at a time, ordering errors first.
             if (string.IsNullOrEmpty(result) && this.operatingRangeInfo.FluidCat == 1)
             {
-                // Reads the backing field directly, so it relies on TemperatureData having been
-                // created earlier through the property getter, for example by the unit binding or
-                // Initialize.
-                result = Validator.CheckTemperatureRange(this.temperatureData.DataValue.Unit, minTemp, maxTemp, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax, isMaxTemperature, this.cultureID);
+                result = Validator.CheckTemperatureRange(this.TemperatureData.DataValue.Unit, minTemp, maxTemp, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax, isMaxTemperature, this.cultureID);
             }
 
             return result;
