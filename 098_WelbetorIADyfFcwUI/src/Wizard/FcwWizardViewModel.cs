@@ -136,13 +136,13 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Wizard
         /// </summary>
         public FcwContext FcwContext
         {
-            // Built once from the fields as they stand at first access, so a function provider
-            // created later is not passed in.
+            // Built once at first access; the FunctionProvider getter creates the provider if
+            // needed.
             get
             {
                 if (fcwContext == null)
                 {
-                    this.fcwContext = new FcwContext(this.functionProvider, this.proxyAgent, this.fcwUiFunction);
+                    this.fcwContext = new FcwContext(this.FunctionProvider, this.proxyAgent, this.fcwUiFunction);
                 }
                 return fcwContext;
             }
