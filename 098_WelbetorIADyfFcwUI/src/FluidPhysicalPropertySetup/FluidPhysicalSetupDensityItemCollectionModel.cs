@@ -460,9 +460,48 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
         private void items_ListChanged(object sender, ListChangedEventArgs e)
         {
             // Only edits made outside a unit conversion replace the standard snapshot; otherwise
-            // converted display values would become the new standard.
+            // converted display values would become the new standard. The snapshot keeps its
+            // pressures in kPa absolute, so a pressure shown in another unit is converted back.
             if (!isComboBoxSelectionChanged)
+            {
                 standardDensityItems = CopyUtil.DeepClone<IList<FluidPhysicalSetupDensityItemModel>>(items);
+                foreach (var item in standardDensityItems)
+                {
+                    if (item?.Pressure != null)
+                    {
+                        ToKpaAbsolute(item.Pressure);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Converts a pressure shown by one of the pressure conversions back to kPa absolute.
+        /// </summary>
+        private void ToKpaAbsolute(FluidStaticPressureDataValue pressure)
+        {
+            switch (pressure.Unit)
+            {
+                case FluidStaticPressureUnits.BarAbsolute:
+                    pressure.Value = PressureConversion.ConvertBarToKpa(pressure.Value);
+                    break;
+                case FluidStaticPressureUnits.BarGauge:
+                    pressure.Value = PressureConversion.ConvertBarToKpa(pressure.Value) + standardAtmoshpericPressure.Value;
+                    break;
+                case FluidStaticPressureUnits.KPaGauge:
+                    pressure.Value = pressure.Value + standardAtmoshpericPressure.Value;
+                    break;
+                case FluidStaticPressureUnits.PsiAbsolute:
+                    pressure.Value = PressureConversion.ConvertPsiToKpa(pressure.Value);
+                    break;
+                case FluidStaticPressureUnits.PsiGauge:
+                    pressure.Value = PressureConversion.ConvertPsiToKpa(pressure.Value) + standardAtmoshpericPressure.Value;
+                    break;
+                default:
+                    return;
+            }
+
+            pressure.Unit = FluidStaticPressureUnits.KPaAbsolute;
         }
     }
 }
