@@ -399,12 +399,8 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
                     }
                     else if (this.operatingRangeInfo.FluidCat == 1)
                     {
-                        // Reads the unit from the backing field referenceTemperatureData rather
-                        // than the ReferenceTemperatureData property, so it relies on Initialize
-                        // having already set ReferenceTemperatureUnit through the property, which
-                        // creates the instance. The DIPPR limits are checked only when FluidCat is
-                        // 1.
-                        this.error = Validator.CheckRefTemperatureRange(this.referenceTemperatureData.DataValue.Unit, result, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax);
+                        // The DIPPR limits are checked only when FluidCat is 1.
+                        this.error = Validator.CheckRefTemperatureRange(this.ReferenceTemperatureData.DataValue.Unit, result, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax);
                     }
 
                     break;
@@ -431,12 +427,11 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
 
             if (string.IsNullOrEmpty(temperatureError) && this.operatingRangeInfo.FluidCat == 1)
             {
-                // Uses the backing field temperatureData, which exists only once TemperatureUnit
-                // or TemperatureData has been read or set. The range check runs only after the
-                // basic min/max check passes and only when FluidCat is 1; isMaxTemperature tells
-                // the validator which bound the message is about.
+                // The range check runs only after the basic min/max check passes and only when
+                // FluidCat is 1; isMaxTemperature tells the validator which bound the message is
+                // about.
                 temperatureError = Validator.CheckTemperatureRange(
-                this.temperatureData.DataValue.Unit,
+                this.TemperatureData.DataValue.Unit,
                 minTemperature,
                 maxTemperature,
                 this.operatingRangeInfo.DipprInfo.DipprTmin,
