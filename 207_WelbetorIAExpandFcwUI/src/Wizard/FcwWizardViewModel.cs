@@ -194,9 +194,8 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
         {
             get
             {
-                // Captures functionProvider as it is at first access; if FunctionProvider has not
-                // been read before, the context receives null.
-                return fcwContext ?? (fcwContext = new FcwContext(functionProvider, ProxyAgent, fcwUiFunction));
+                // Built on first use; the FunctionProvider getter creates the provider if needed.
+                return fcwContext ?? (fcwContext = new FcwContext(FunctionProvider, ProxyAgent, fcwUiFunction));
             }
         }
 
