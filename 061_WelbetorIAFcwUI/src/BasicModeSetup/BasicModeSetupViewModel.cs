@@ -423,7 +423,12 @@ namespace Welbetor.IA.Fcw.UI.BasicModeSetup
 
                 this.setupModeInfo.Xmtr_SimpleStaticPressUnit = Convert.ToInt32(staticPressureData.SelectedUnit.Index);
                 
-                this.setupModeInfo.Xmtr_SimpleTempK1ForLqdVar = Convert.ToDouble(tempK1);
+                // TempK1 is not validated for gas, so an entry that does not parse keeps the stored value.
+                double tempK1Value;
+                if (double.TryParse(tempK1, NumberStyles.Float, CultureInfo.CurrentCulture, out tempK1Value))
+                {
+                    this.setupModeInfo.Xmtr_SimpleTempK1ForLqdVar = tempK1Value;
+                }
 
                 this.setupModeInfo.Xmtr_SimpleFlowCalcFixedVar = Convert.ToDouble(kFactor);
 
