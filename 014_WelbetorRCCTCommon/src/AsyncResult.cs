@@ -89,13 +89,13 @@ namespace Welbetor.RCCT.Common
             ProgressCallBack = progress;
             AsyncCallback = cb;
             mAsyncState = state;
-            // Passing completed = true marks the result as both complete and synchronous, but the
-            // wait handle still starts unsignalled until Complete or HandleException runs.
+            // Passing completed = true marks the result as both complete and synchronous, and the
+            // wait handle then starts signalled.
             mIsCompleted = completed;
             mCompletedSynchronous = completed;
             // A manual reset event stays signalled once set, so every waiter, including ones
             // arriving after completion, is released.
-            mWaitHandle = new ManualResetEvent(false);
+            mWaitHandle = new ManualResetEvent(completed);
             mSyncRoot = new object();
             CancellationFlag = false;
         }
