@@ -80,8 +80,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                         responseMessage = new DeviceConfigurationDataResponse(false);
                     }
 
-                    // Modes are left after the read whether or not it succeeded, but not when an
-                    // exception is thrown earlier.
+                    // Modes are left after the read whether or not it succeeded; when an exception
+                    // is thrown earlier, the catch block leaves them.
                     if (NeedSerivceMode || NeedFactoryMode)
                     {
                         ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
@@ -92,6 +92,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                     // Any exception, including one from the read or from leaving the mode, yields
                     // a plain failure response.
                     responseMessage = new DeviceConfigurationDataResponse(false);
+                    if (NeedSerivceMode || NeedFactoryMode)
+                    {
+                        try
+                        {
+                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
+                        }
+                        catch
+                        {
+                            // A device that fails here too keeps the failure response.
+                        }
+                    }
                 }
             }
 
