@@ -119,7 +119,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model
             MemoryStream stream1 = new MemoryStream();
             BinaryFormatter bFormatter = new BinaryFormatter();
             bFormatter.Serialize(stream1, results);
-            byte[] bytes = stream1.GetBuffer();
+            byte[] bytes = stream1.ToArray();
             return bytes;
         }
         #endregion
