@@ -58,7 +58,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model
             MemoryStream ms = new MemoryStream();
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Serialize(ms, results);
-            byte[] bytes = ms.GetBuffer();
+            byte[] bytes = ms.ToArray();
             return bytes;
         }
 
