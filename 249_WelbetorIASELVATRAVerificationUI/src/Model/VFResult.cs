@@ -156,7 +156,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
 
             bi.Serialize(ms, results);
 
-            return ms.GetBuffer();
+            return ms.ToArray();
         }
 
         private static VFResult DesericalizeToVerificationResult(byte[] bytes)
