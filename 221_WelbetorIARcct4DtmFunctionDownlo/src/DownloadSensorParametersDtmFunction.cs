@@ -86,9 +86,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
                                       return response;
                                   };
 
-                // No callback or state is passed, so the host's callback and asyncState are never
-                // used. The host has to call EndSendMessages itself.
-                ret = funcResult.BeginInvoke(null, null);
+                // The host's callback and asyncState are passed on, so the callback is invoked
+                // when the batch completes.
+                ret = funcResult.BeginInvoke(callback, asyncState);
             }
 
             return ret;
