@@ -80,9 +80,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
                     return response;
                 };
 
-                // The host's callback and asyncState are ignored, so completion is observed only
-                // through EndSendMessages.
-                ret = funcResult.BeginInvoke(null, null);
+                // The host's callback and asyncState are passed on, so completion is also
+                // reported to the callback.
+                ret = funcResult.BeginInvoke(callback, asyncState);
             }
 
             return ret;
