@@ -66,6 +66,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             }
             else if (requestMessage is RestoreParametersRequest)
             {
+                bool modesEntered = false;
                 try
                 {
                     // Starts as a success response so that the checks below can fill in the
@@ -96,6 +97,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                         return responseMessage;
                     }
 
+                    modesEntered = true;
                     bool IsSuccessToEnter = true;
                     if (NeedSerivceMode)
                     {
@@ -114,7 +116,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                     IsSuccessToEnter = IsSuccessToEnter && DoCheckSensorTypeAndIOType(requestMessage.InvokeId, responseMessage, restoredData);
                     // Runs whenever either mode was requested, even if entering it failed or the
                     // check returned false. This way the device is not left in a special mode
-                    // after a normal return.
+                    // after a normal return; after an exception the catch block leaves them.
                     if (NeedSerivceMode || NeedFactoryMode)
                     {
                         ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
@@ -131,6 +133,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                     // Any exception is logged and reported as a failure that carries the exception
                     // message.
                     LoggerUtility.Log(exception.Message, exception.StackTrace);
+                    if (modesEntered && (NeedSerivceMode || NeedFactoryMode))
+                    {
+                        try
+                        {
+                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
+                        }
+                        catch (Exception disableException)
+                        {
+                            LoggerUtility.Log(disableException.Message, disableException.StackTrace);
+                        }
+                    }
                     responseMessage = new RestoreParametersResponse(false);
                     ((RestoreParametersResponse)responseMessage).Details = exception.Message;
                 }
