@@ -47,7 +47,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler
                     return response;
                 };
 
-                ret = funcResult.BeginInvoke(null, null);
+                ret = funcResult.BeginInvoke(callback, asyncState);
             }
 
             return ret;
