@@ -55,9 +55,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                         Value = new EnumValue(new EnumEntry(x, (x + 1).ToString()))
                     });
                     IAsyncResult initResult = this.Adaptor.DeviceDataAccess.BeginWrite(writeClearRequest, null, null, null);
-                    // The result of selecting the level is not checked, so a failed selection
-                    // still goes on to the clear.
+                    // A failed selection stops the loop before the clear, as a failed clear does.
                     List<TransactionResponseInfo> initResponse = this.Adaptor.DeviceDataAccess.EndWrite(initResult).ToList();                    
+                    if (initResponse != null && initResponse.Count > 0 && !CheckResponseErrorInfoUtility.IsValidResponse(requestId, initResponse))
+                    {
+                        error = true;
+                        break;
+                    }
 
                     List<WriteRequestInfo> clearRequest = this.CreateClearRequest(requestId);
                     IAsyncResult result = this.Adaptor.DeviceDataAccess.BeginWrite(clearRequest, null, null, null);
