@@ -121,8 +121,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                     if (NeedSerivceMode || NeedFactoryMode)
                     {
                         // Runs after both the success and failure branches so the device leaves
-                        // service or factory mode, but it is skipped when an exception is thrown
-                        // above.
+                        // service or factory mode; when an exception is thrown above, the catch
+                        // block leaves them.
                         ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
                     }
                 }
@@ -131,6 +131,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                     // An exception is reported as a successful operation with no match, unlike a
                     // mode entry failure.
                     responseMessage = new SensorSerialNumberResponse(false, true, string.Empty);
+                    if (NeedSerivceMode || NeedFactoryMode)
+                    {
+                        try
+                        {
+                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
+                        }
+                        catch
+                        {
+                            // A device that fails here too keeps the response above.
+                        }
+                    }
                 }
             }
 
