@@ -23,7 +23,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Serialize(stream, results);
 
-            return stream.GetBuffer();
+            return stream.ToArray();
         }
 
         /// <summary>
