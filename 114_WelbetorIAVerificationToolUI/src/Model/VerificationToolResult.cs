@@ -103,7 +103,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             formatter.Serialize(stream, results);
 
             // Convert to Binary format
-            byte[] binarydata = stream.GetBuffer();
+            byte[] binarydata = stream.ToArray();
             //Serializing finished --------
             return binarydata;
         }
