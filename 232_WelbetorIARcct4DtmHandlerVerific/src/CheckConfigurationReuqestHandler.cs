@@ -167,27 +167,30 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         private ResultStatus CreateConfigurationVerificationResult(List<ReadResponseInfo> result)
         {
             string tmpStr = DataConvertor.ProcessValue(this.GetReadResponseInfo(result, 7002226).DataValue);
-            // TryParse writes 0 into the field when the text does not parse, and 0 counts as
-            // passing in the check below.
-            int.TryParse(tmpStr, out this.settingAlmSts0);
+            // A value that does not parse gives Error.
+            bool parsed = int.TryParse(tmpStr, out this.settingAlmSts0);
 
             tmpStr = DataConvertor.ProcessValue(this.GetReadResponseInfo(result, 7002227).DataValue);
-            int.TryParse(tmpStr, out this.settingAlmSts1);
+            parsed &= int.TryParse(tmpStr, out this.settingAlmSts1);
 
             tmpStr = DataConvertor.ProcessValue(this.GetReadResponseInfo(result, 7002228).DataValue);
-            int.TryParse(tmpStr, out this.settingAlmSts2);
+            parsed &= int.TryParse(tmpStr, out this.settingAlmSts2);
 
             tmpStr = DataConvertor.ProcessValue(this.GetReadResponseInfo(result, 7002229).DataValue);
-            int.TryParse(tmpStr, out this.settingAlmSts3);
+            parsed &= int.TryParse(tmpStr, out this.settingAlmSts3);
 
             tmpStr = DataConvertor.ProcessValue(this.GetReadResponseInfo(result, 7002230).DataValue);
-            int.TryParse(tmpStr, out this.settingAlmSts4);
+            parsed &= int.TryParse(tmpStr, out this.settingAlmSts4);
 
             tmpStr = DataConvertor.ProcessValue(this.GetReadResponseInfo(result, 7002231).DataValue);
-            int.TryParse(tmpStr, out this.settingAlmSts5);
+            parsed &= int.TryParse(tmpStr, out this.settingAlmSts5);
 
             tmpStr = DataConvertor.ProcessValue(this.GetReadResponseInfo(result, 7002232).DataValue);
-            int.TryParse(tmpStr, out this.settingAlmSts6);
+            parsed &= int.TryParse(tmpStr, out this.settingAlmSts6);
+            if (!parsed)
+            {
+                return ResultStatus.Error;
+            }
 
             // Pass needs all seven values to be zero; a single nonzero value, such as 1 in
             // settingAlmSts3, gives Fail.
