@@ -104,12 +104,16 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             // Read response for all items
             string SelfDiagMSGStatus = DataConvertor.ProcessValue(GetReadResponseInfo(result,
                                         SystemAlmSts2ParameterId).DataValue);
-            // TryParse sets the word to 0 when the text does not parse, and 0 counts as no alarm.
-            int.TryParse(SelfDiagMSGStatus, out systemAlmSts2);
+            // A word that does not parse gives Error.
+            bool parsed2 = int.TryParse(SelfDiagMSGStatus, out systemAlmSts2);
 
             string DeviceErrorStatus = DataConvertor.ProcessValue(GetReadResponseInfo(result,
                                         SystemAlmSts3ParameterId).DataValue);
-            int.TryParse(DeviceErrorStatus, out systemAlmSts3);
+            bool parsed3 = int.TryParse(DeviceErrorStatus, out systemAlmSts3);
+            if (!(parsed2 && parsed3))
+            {
+                return ResultStatus.Error;
+            }
 
             ResultStatus returnStatus = ResultStatus.Diagnosing;
 
