@@ -68,8 +68,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement
         private Timer refreshTimer;
 
         /// <summary>
-        /// Set only while a close waits for an apply, so the completion handler signals the waiting
-        /// close instead of re-enabling actions.
+        /// Set when a close starts, so the completion handler signals the waiting close instead of
+        /// re-enabling actions.
         /// </summary>
         private bool isClosing = false;
 
@@ -103,12 +103,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement
                      // closing.
                      refreshTimer.Dispose();
                      refreshTimer = null;
+                     notifyComplete = new AutoResetEvent(false);
+                     isClosing = true;
+                     Thread.MemoryBarrier();
                      if (isWaitingForApplyComplete)
                      {
-                         isClosing = true;
                          // The close thread blocks here until applyCompletedHandler sets the event
                          // or 50000 ms pass, whichever comes first.
-                         notifyComplete = new AutoResetEvent(false);
                          notifyComplete.WaitOne(50000);
                      }
                      // Unsubscribing balances the subscription in BeginInitialize so the closed
@@ -354,13 +355,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.EventManagement
         {
             // When a close is waiting, only the wait is released; the actions stay disabled
             // because the screen is going away.
+            isWaitingForApplyComplete = false;
+            Thread.MemoryBarrier();
             if (isClosing && notifyComplete != null)
             {
                 notifyComplete.Set();
             }
             else
             {
-                isWaitingForApplyComplete = false;
                 uiFunctionComponent.Function.SetCustomActions(GetCustomActions(true));
                 uiFunctionComponent.Function.SetStandardActions(GetStandardActions(true));
             }
