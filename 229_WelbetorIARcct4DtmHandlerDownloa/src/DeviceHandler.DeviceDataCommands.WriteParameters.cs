@@ -70,14 +70,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             base.PreWrite(ref result);
 
             // When result is already false, ReadCurrentChannelID skips the device read and returns
-            // 0, so the comparison below is against channel 0.
+            // 0, and no switch is written.
             currentChannelID = ReadCurrentChannelID(ref result);
 
             //不相同则切换当前通道为要下载参数的目标通道
-            if (currentChannelID != ChannelID)
+            if (result && currentChannelID != ChannelID)
             {
-                // This assignment overwrites result, so a failed channel read followed by a
-                // successful switch can still leave result true.
+                // Runs only while result is still true, so the switch outcome decides the result.
                 result = WriteChannelID(ChannelID);
             }
 
@@ -85,7 +84,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             currentSetID = ReadCurrentSetInfo(ref result);
 
             //将Set模式切换到目标Set
-            if (currentSetID != SetInfo.SetId)
+            if (result && currentSetID != SetInfo.SetId)
             {
                 // A set is written only when it differs from the current one, so PostWrite
                 // restores only what was changed here.
