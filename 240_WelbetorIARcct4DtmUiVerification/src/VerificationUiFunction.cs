@@ -33,8 +33,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification
         #region Private Variables
 
         /// <summary>
-        /// Set when the view model starts a job and cleared when it completes, unless a close is
-        /// underway. BeginClose waits only while this is true.
+        /// Set when the view model starts a job and cleared when it completes. BeginClose waits
+        /// only while this is true.
         /// </summary>
         private bool isActionExecutionInProgress;
         private VerificationView view;
@@ -42,13 +42,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification
         private IUserInterfaceFunctionComponent uiFunctionComponent;
         private IProgressUi progress;
         /// <summary>
-        /// Created only by BeginClose while a job runs, and signalled by the completion handler so
-        /// the close can go ahead.
+        /// Created by BeginClose, and signalled by the completion handler so the close can go
+        /// ahead.
         /// </summary>
         private AutoResetEvent notifyComplete;
         /// <summary>
-        /// Once true, the completion handler only signals notifyComplete. It leaves the flag and
-        /// the menu actions alone, because the function is about to be disposed.
+        /// Once true, the completion handler only clears the flag and signals notifyComplete. It
+        /// leaves the menu actions alone, because the function is about to be disposed.
         /// </summary>
         private bool isClosing;
         /// <summary>
@@ -309,12 +309,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification
                     // actions back on a function that is closing.
                     this.viewModel.PropertyChanged -= new PropertyChangedEventHandler(this.OnPropertyChanged);
 
+                    // isClosing is set before the wait starts, so the completion handler
+                    // signals instead of restoring the menu.
+                    this.notifyComplete = new AutoResetEvent(false);
+                    this.isClosing = true;
+                    Thread.MemoryBarrier();
                     if (this.isActionExecutionInProgress)
                     {
-                        // isClosing is set before the wait starts, so the completion handler
-                        // signals instead of restoring the menu.
-                        this.isClosing = true;
-                        this.notifyComplete = new AutoResetEvent(false);
                         // Waits at most 50000 ms (50 s) for the running job to report completion.
                         // On timeout it goes on and disposes anyway.
                         this.notifyComplete.WaitOne(50000);//Max wait time 50 s 
@@ -513,6 +514,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification
         {
             // During a close, this only releases BeginClose. Menus are not restored on a function
             // being disposed.
+            this.isActionExecutionInProgress = false;
+            Thread.MemoryBarrier();
             if (this.isClosing && this.notifyComplete != null)
             {
                 this.notifyComplete.Set();
@@ -520,7 +523,6 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification
             }
 
             // Re-enables Close and the custom action for the state the job ended in.
-            this.isActionExecutionInProgress = false;
             try
             {
                 this.uiFunctionComponent.Function.SetStandardActions(this.GetStandardActions());
