@@ -313,8 +313,12 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiFunction
                         if (message != null)
                         {
                             // An online change is applied to the handler immediately, while the
-                            // allowed flag is only stored for the next CreateControl.
-                            this.viewModel.ConcentrationHandler.ConnectedToDevice = message.IsOnline;
+                            // allowed flag is only stored for the next CreateControl. A change that
+                            // arrives before CreateControl has set the handler is ignored.
+                            if (this.viewModel.ConcentrationHandler != null)
+                            {
+                                this.viewModel.ConcentrationHandler.ConnectedToDevice = message.IsOnline;
+                            }
                         }
                     }
 
