@@ -97,9 +97,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
                     {
                         this.isClosing = true;
                         this.notifyComplete = new AutoResetEvent(false);
+                        Thread.MemoryBarrier();
                         // The wait gives up after 1,000,000 ms (about 16.7 minutes), so closing
                         // goes on even if no completion ever arrives.
-                        this.notifyComplete.WaitOne(1000000);
+                        if (this.isActionExecutionInProgress) this.notifyComplete.WaitOne(1000000);
                     }
 
                     // The view model is disposed only after the wait, so a running download does
@@ -288,14 +289,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.UiFunction
 
         void viewModel_OnActionExecutionCompleted(object sender, ActionExecutionEventArgs e)
         {
+            this.isActionExecutionInProgress = false;
+            Thread.MemoryBarrier();
             // Check if the dtm is in closing state.
             if (this.isClosing && this.notifyComplete != null)
             {
                 // Releases BeginClose, which waits on this event only while isClosing is set.
                 this.notifyComplete.Set();
             }
-
-            this.isActionExecutionInProgress = false;
         }
 
         void viewModel_OnActionExecutionStarted(object sender, ActionExecutionEventArgs e)
