@@ -105,7 +105,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
                 {
                     DeviceConfigurationDataResponse m1 = response as DeviceConfigurationDataResponse;
 
-                    if (m1.IsSucessuful)
+                    if (m1 != null && m1.IsSucessuful)
                     {
                         readSucceeded = true;
                         MSCode = m1.MSCode;
@@ -373,9 +373,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
 
                 ConfirmedDownloadResponse res = response as ConfirmedDownloadResponse;
 
-                // A null or non-matching response would throw here, because the cast result is
-                // used without a check.
-                if (!res.IsSucessuful)
+                // A response of another type is treated as a failed download.
+                if (res == null || !res.IsSucessuful)
                 {
                     actionMsg = () =>
                             {
