@@ -73,14 +73,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
             }
             else
             {
-                // The progress dialog is opened through a delegate BeginInvoke, so it runs on a
-                // thread-pool thread while the support check starts at once. Because of this,
-                // downloadProgress may still be null when an early CloseProgress runs.
+                // The progress dialog is opened before the support check starts, so
+                // downloadProgress is set before any CloseProgress runs.
                 Action act = () =>
                 {
                     downloadProgress = dtmComponent.FrameUi.ShowProgress(RcctResources.Wait, null); 
                 };
-                act.BeginInvoke(null, null);
+                act();
                 // The callback is passed as object because it is carried as the
                 // IAsyncResult.AsyncState of every later send.
                 CheckConcentrationMeasurement(callback);
@@ -301,7 +300,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
             {
                 downloadProgress = dtmComponent.FrameUi.ShowProgress(RcctResources.Wait, null);
             };
-            act.BeginInvoke(null, null);
+            act();
 
             ReadSIOnlyDtmRequestMessage requestMessage = new ReadSIOnlyDtmRequestMessage(dtmComponent.Function.InvokeId);
             var requests = new FdtList<DtmRequestMessage> { requestMessage };
@@ -502,7 +501,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
             {
                 downloadProgress = dtmComponent.FrameUi.ShowProgress(RcctResources.Wait, null);
             };
-            act.BeginInvoke(null, null);
+            act();
 
             WriteDensTempUnitDtmRequestMessage requestMessage = new WriteDensTempUnitDtmRequestMessage(dtmComponent.Function.InvokeId, densityUnit, tempUnit);
             var requests = new FdtList<DtmRequestMessage> { requestMessage };
@@ -532,7 +531,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
             {
                 downloadProgress = dtmComponent.FrameUi.ShowProgress(RcctResources.Wait, null);
             };
-            act.BeginInvoke(null, null);
+            act();
 
             WriteDensTempUnitDtmRequestMessage requestMessage = new WriteDensTempUnitDtmRequestMessage(dtmComponent.Function.InvokeId, densityUnit, tempUnit);
             var requests = new FdtList<DtmRequestMessage> { requestMessage };
