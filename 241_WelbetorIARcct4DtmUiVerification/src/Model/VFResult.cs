@@ -185,6 +185,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model
             get;
             set;
         }
+
+        public VFResult()
+        {
+            VerificationResultItems = verificationResultItems;
+        }
         #endregion
 
         #region Device Failure Check Result
