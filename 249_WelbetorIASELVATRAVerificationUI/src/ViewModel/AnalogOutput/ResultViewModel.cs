@@ -1061,11 +1061,13 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogOutput
             }
             else if (functionClose)
             {
+                Context.IsBusy = false;
                 //Stop sequence finished with function close
                 ConnectionErrorMessageUtility.ShowExceptionProcessCloseApp(Context);
             }
             else
             {
+                Context.IsBusy = false;
                 //Sequence finished with exception
                 ConnectionErrorMessageUtility.ShowExceptionProcess(Context, Wizard);
             }
