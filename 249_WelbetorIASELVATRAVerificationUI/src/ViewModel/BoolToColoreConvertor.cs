@@ -74,18 +74,18 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
     public class BoolToForegroundConvertor : IValueConverter
     {
         /// <summary>
-        /// Unlike BoolToColoreConvertor, this returns a Color rather than a Brush for false and
-        /// null, but a magenta Brush for true.
+        /// Like BoolToColoreConvertor, this returns a Brush: light gray for false and null, magenta
+        /// for true.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             if (value == null)
-                return System.Windows.Media.Color.FromRgb(0xdf, 0xe4, 0xe8);
+                return new SolidColorBrush(System.Windows.Media.Color.FromRgb(0xdf, 0xe4, 0xe8));
 
             if (value.GetType() == typeof(bool) && (bool)value)
                 return Brushes.Magenta;
             else
-                return System.Windows.Media.Color.FromRgb(0xdf, 0xe4, 0xe8);
+                return new SolidColorBrush(System.Windows.Media.Color.FromRgb(0xdf, 0xe4, 0xe8));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
