@@ -377,9 +377,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Display
             Context.StartUIBusy();
             Context.IsBusy = true;
 
-            // This local hides the field, so the closing flag here only affects this stop
-            // sequence's error handling.
-            bool functionClose = false;
+            // Starts from the field, so a close that cancelled the worker is kept; a close during
+            // the stop sequence only affects this stop sequence's error handling.
+            bool functionClose = this.functionClose;
             Context.FunctionClosing = (sc, ec) =>
             {
                 functionClose = true;
@@ -425,6 +425,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.Display
                 return;
             }
 
+            Context.IsBusy = false;
             if (functionClose)
             {
                 ConnectionErrorMessageUtility.ShowExceptionProcessCloseApp(Context);
