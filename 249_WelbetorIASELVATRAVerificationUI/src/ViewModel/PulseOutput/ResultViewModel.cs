@@ -561,9 +561,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.PulseOutput
             // The busy state is ended in the completion handler below, whatever the result.
             this.Context.StartUIBusy();
             this.Context.IsBusy = true;
-            bool functionClose = false;
-            // Records whether the application began closing during the sequence, to choose which
-            // error message to show.
+            bool functionClose = this.functionClose;
+            // Records whether the application began closing before or during the sequence, to
+            // choose which error message to show.
             this.Context.FunctionClosing = (sc, ec) =>
             {
                 functionClose = true;
