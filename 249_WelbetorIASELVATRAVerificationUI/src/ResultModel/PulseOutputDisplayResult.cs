@@ -50,6 +50,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
                     }
                     else
                     {
+                        // On a parse failure the stored ResultData.MeasuredValue is cleared,
+                        // while the display text holds the rejected input.
+                        ResultData.MeasuredValue = null;
                         AddDataError("MeasuredValue", Resources.Resources.Message_Input_Error);
                         Refresh();
                     }
@@ -81,8 +84,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ResultModel
 
         public void CalculateResult()
         {
-            // This is based on the display text; text that failed to parse is not empty, so the
-            // last successfully parsed number is used.
+            // This tests the display text and ResultData.MeasuredValue. Text that failed to parse
+            // leaves no stored number, so the check is marked NA.
             if (!string.IsNullOrEmpty(MeasuredValue) && this.ResultData.MeasuredValue.HasValue)
             {
                 // Measured minus setting in Hz, rounded to two decimals before the ±1.0 limit. For
