@@ -1697,9 +1697,10 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
                         var response = responses.FirstOrDefault() as AdvFuncResponseMessage;
                         if (response != null)
                         {
-                            isActivate = (response as ActivateResponseMessage).IsActivated;
-
+                            // A response that is not an ActivateResponseMessage counts as not
+                            // activated.
                             noError = HandleUpdateActivateStateResponse(response);
+                            isActivate = noError;
                             if (noError)
                             {
                                 VFTraceLog.Instance.Write(string.Format("Update Activate State : {0},   {1},   {2}", "0", "ActivateState",
