@@ -583,9 +583,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.StatusOutput
         {
             Context.StartUIBusy();
             Context.IsBusy = true;
-            // This local shadows the field, so a close during the stop sequence is recorded only
-            // for this callback.
-            bool functionClose = false;
+            // Starts from the field, so a close that cancelled the worker is kept; a close during
+            // the stop sequence is recorded only for this callback.
+            bool functionClose = this.functionClose;
             Context.FunctionClosing = (sc, ec) =>
             {
                 functionClose = true;
@@ -628,6 +628,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.StatusOutput
             }
 
             // Reached when the worker ended without cancel; an error message is always shown.
+            Context.IsBusy = false;
             if (functionClose)
             {
                 ConnectionErrorMessageUtility.ShowExceptionProcessCloseApp(Context);
