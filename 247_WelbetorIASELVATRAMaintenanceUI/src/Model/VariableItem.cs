@@ -27,9 +27,9 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
                 // to compare against.
                 if (Initialized)
                 {
-                    // CompareTo is called on OriginalValue, so a null original of a reference type
-                    // throws here.
-                    isChanged = OriginalValue.CompareTo(value) == 0 ? false : true;
+                    // A null original of a reference type counts as changed unless the value is
+                    // null too.
+                    isChanged = (OriginalValue == null) ? (value != null) : (OriginalValue.CompareTo(value) != 0);
                 }
                 this.value = value;
             }
@@ -54,7 +54,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Model
                 // recomputes IsChanged.
                 initialized = true;
                 originalValue = value;
-                isChanged = OriginalValue.CompareTo(Value) == 0 ? false : true;
+                isChanged = (OriginalValue == null) ? (Value != null) : (OriginalValue.CompareTo(Value) != 0);
             }
         }
         #endregion
