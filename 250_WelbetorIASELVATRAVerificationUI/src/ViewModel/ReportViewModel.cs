@@ -707,8 +707,8 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.ViewModel
             {
                 // Adds the current clock time to the given date. A date at 00:00:00 set at
                 // 14:05:09 becomes that date at 14:05:09. Any time already in the value is
-                // replaced. Milliseconds are not added.
-                reportDate = value.Value.Date.AddHours(DateTime.Now.Hour)
+                // replaced. Milliseconds are not added. Null clears the date.
+                reportDate = value?.Date.AddHours(DateTime.Now.Hour)
                                           .AddMinutes(DateTime.Now.Minute)
                                           .AddSeconds(DateTime.Now.Second);
                 NotifyPropertyChanged("ReportDate");
