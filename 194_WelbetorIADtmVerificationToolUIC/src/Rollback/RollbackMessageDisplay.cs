@@ -28,8 +28,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.Rollback
         public EventHandler<SequenceCompletedEventArgs<SequenceResultType>> RollbackCompleted;
         private string rollbackString = string.Empty;
         /// <summary>
-        /// Never reassigned, so the paths that use it (no saved file, no parameters, a failed read
-        /// in service mode) report OK.
+        /// Never reassigned, so the path that uses it (a rollback file with no entries) reports OK.
         /// </summary>
         SequenceResultType IsSequenceOK = SequenceResultType.Success;
 
