@@ -196,9 +196,8 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
         {
             get
             {
-                // Built on first use with the functionProvider field as it is at that moment; if
-                // FunctionProvider has not been read yet, the context keeps null for good.
-                return this.fcwContext ?? (this.fcwContext = new FcwContext(this.functionProvider, this.ProxyAgent, this.fcwUiFunction));
+                // Built on first use; the FunctionProvider getter creates the provider if needed.
+                return this.fcwContext ?? (this.fcwContext = new FcwContext(this.FunctionProvider, this.ProxyAgent, this.fcwUiFunction));
             }
         }
 
