@@ -350,7 +350,8 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
         }
 
         /// <summary>
-        /// An empty method name is reported to the caller as an error.
+        /// An empty method name, or one with no entry in the configuration, is reported to the
+        /// caller as an error.
         /// </summary>
         private void OnInitializedCompleted(List<FcwResponseMessage> responses)
         {
@@ -367,7 +368,7 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                     if (!string.IsNullOrEmpty(methodName))
                     {
                         this.GetMoleComponentInformation();
-                        isSuccessful = false;
+                        isSuccessful = this.moles == null;
                     }
                 }
             }
