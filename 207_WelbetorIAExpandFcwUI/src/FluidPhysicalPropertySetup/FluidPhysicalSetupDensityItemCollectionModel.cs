@@ -26,7 +26,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
     {
         /// <summary>
         /// These fields are serialized via DataContract. isComboBoxSelectionChanged is not, so
-        /// after deserialization it holds false rather than its initial true.
+        /// after deserialization it holds false, as it does after construction.
         /// </summary>
         [DataMember]
         private DensityUnits densityUnit;
@@ -474,9 +474,47 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             if (!this.isComboBoxSelectionChanged)
             {
                 // Re-baselines after user edits. This runs only while no unit conversion is in
-                // progress, so the snapshot tracks what the user typed.
+                // progress, so the snapshot tracks what the user typed. The snapshot keeps its
+                // pressures in kPa absolute, so a pressure shown in another unit is converted back.
                 this.standardDensityItems = CopyUtil.DeepClone((IList<FluidPhysicalSetupDensityItemModel>)this.items);
+                foreach (FluidPhysicalSetupDensityItemModel item in this.standardDensityItems)
+                {
+                    if (item?.Pressure != null)
+                    {
+                        this.ToKpaAbsolute(item.Pressure);
+                    }
+                }
             }
+        }
+
+        /// <summary>
+        /// Converts a pressure shown by one of the pressure conversions back to kPa absolute.
+        /// </summary>
+        /// <param name="pressure">Pressure value and unit.</param>
+        private void ToKpaAbsolute(FluidStaticPressureDataValue pressure)
+        {
+            switch (pressure.Unit)
+            {
+                case FluidStaticPressureUnits.BarAbsolute:
+                    pressure.Value = PressureConversion.ConvertBarToKpa(pressure.Value);
+                    break;
+                case FluidStaticPressureUnits.BarGauge:
+                    pressure.Value = PressureConversion.ConvertBarToKpa(pressure.Value) + ((DataValue<AtmosphericPressureUnits>)this.standardAtmoshpericPressure).Value;
+                    break;
+                case FluidStaticPressureUnits.KPaGauge:
+                    pressure.Value = pressure.Value + ((DataValue<AtmosphericPressureUnits>)this.standardAtmoshpericPressure).Value;
+                    break;
+                case FluidStaticPressureUnits.PsiAbsolute:
+                    pressure.Value = PressureConversion.ConvertPsiToKpa(pressure.Value);
+                    break;
+                case FluidStaticPressureUnits.PsiGauge:
+                    pressure.Value = PressureConversion.ConvertPsiToKpa(pressure.Value) + ((DataValue<AtmosphericPressureUnits>)this.standardAtmoshpericPressure).Value;
+                    break;
+                default:
+                    return;
+            }
+
+            pressure.Unit = FluidStaticPressureUnits.KPaAbsolute;
         }
     }
 }
