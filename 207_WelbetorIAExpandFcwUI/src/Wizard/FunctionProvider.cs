@@ -411,12 +411,13 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
             };
             // The ManualResetEvent is created for each call and is never disposed in this method.
             var waitHandle = new ManualResetEvent(false);
+            this.IsApplyInProgress = true;
             try
             {
                 this.fcwWizardViewModel.FcwContext.UiDataAccessProxyAgent.ProcessMessage(
                     fcwRequestMessages, responses =>
                     {
-                        // IsApplyInProgress is only ever cleared in this class, never set to true.
+                        // The apply has ended once its answer arrives.
                         this.IsApplyInProgress = false;
                         waitHandle.Set();
                         this.fcwWizardViewModel.IsBusy = false;
@@ -427,6 +428,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
             }
             catch (Exception)
             {
+                this.IsApplyInProgress = false;
                 waitHandle.Set();
                 this.fcwWizardViewModel.IsBusy = false;
             }
@@ -623,9 +625,14 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
             this.fcwWizardViewModel.FcwContext.UiDataAccessProxyAgent.ProcessMessage(
                 requests, responses =>
                 {
-                    // Both operands test the same thing, so an empty list passes. If no
-                    // GetPrimaryDeviceCodeResponseMessage comes back, no dialog opens and IsBusy
-                    // stays true.
+                    // If no GetPrimaryDeviceCodeResponseMessage comes back, no dialog opens, so
+                    // the busy flag is cleared here.
+                    if (responses == null || !responses.OfType<GetPrimaryDeviceCodeResponseMessage>().Any())
+                    {
+                        this.fcwWizardViewModel.IsBusy = false;
+                        return;
+                    }
+
                     if (responses != null && responses != null)
                     {
                         foreach (var response in responses)
@@ -719,10 +726,11 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                                         // chosen name matches no known case.
                                         string fileExtension = ".XMV";
 
-                                        // This comparison is case-sensitive. A name ending in
-                                        // ".xmv" falls to default, which leaves requests empty but
-                                        // still calls ExportStub with ".XMV" appended.
-                                        switch (Path.GetExtension(saveUiFileDialog.FileName))
+                                        // The extension is compared in upper case, so ".xmv"
+                                        // matches ".XMV". An unknown extension falls to default,
+                                        // which leaves requests empty but still calls ExportStub
+                                        // with ".XMV" appended.
+                                        switch (Path.GetExtension(saveUiFileDialog.FileName).ToUpperInvariant())
                                         {
                                             case ".XMV":
                                                 requests.Add(
