@@ -228,10 +228,9 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
         /// </summary>
         public void ExecuteViscosityConversion()
         {
-            // Indexing [0] throws when the list is empty, unlike the FirstOrDefault check used for
-            // temperature. The conversion is skipped when the first item already shows the wanted
-            // unit, so it stays idempotent only while all rows share one unit.
-            if (this.ViscosityItems == null || this.ViscosityItems[0] == null || this.ViscosityItems[0].ViscosityUnit == null
+            // An empty list returns at once. The conversion is skipped when the first item already
+            // shows the wanted unit, so it stays idempotent only while all rows share one unit.
+            if (this.ViscosityItems == null || this.ViscosityItems.Count == 0 || this.ViscosityItems[0] == null || this.ViscosityItems[0].ViscosityUnit == null
                 || this.viscosityUnit == ((DataValue<ViscosityUnits>)this.ViscosityItems[0].ViscosityUnit).Unit)
             {
                 return;
