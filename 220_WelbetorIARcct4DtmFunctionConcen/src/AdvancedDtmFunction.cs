@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using ParameterInfo = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo;
 using SerializationException = System.Runtime.Serialization.SerializationException;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 using Fdt;
@@ -50,14 +51,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
         /// </summary>
         private DtmRequestHandler RequestHandler
         {
+            [MethodImpl(MethodImplOptions.Synchronized)]
             get
             {
-                // Built lazily on the first message, on the worker thread started by
-                // BeginSendMessages, and then reused for every later request.
+                // Built lazily on first use (the first message, on the worker thread started by
+                // BeginSendMessages, or GetParameterInfoCollection), and then reused for every
+                // later request. One caller at a time runs this, so overlapping batches share one
+                // handler.
                 if (this.requestHandler == null)
                 {
-                    // Assigned only here, when the handler is first built. Until then
-                    // GetParameterInfoCollection has nothing to return.
+                    // Assigned only here, when the handler is first built. GetParameterInfoCollection
+                    // builds the handler if no message has been sent yet.
                     this.parameters = new RcctParameterConfiguration();
                     var paramResult = new List<ParameterInfo>();
                     // The device-generation key for this class. The parameter resource names and
@@ -129,9 +133,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
                     return response;
                 };
 
-                // The callback and asyncState arguments are not forwarded, so completion is
-                // observed only through the returned IAsyncResult.
-                ar = funcResult.BeginInvoke(null, null);
+                // The callback and asyncState arguments are forwarded, so completion is
+                // reported to the caller's callback and through the returned IAsyncResult.
+                ar = funcResult.BeginInvoke(callback, asyncState);
             }
 
             return ar;
@@ -171,7 +175,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
         public IEnumerable<ParameterInfo> GetParameterInfoCollection()
         {
             // Reflects the parameters loaded when the request handler was built. This field is
-            // only assigned on first access to RequestHandler.
+            // only assigned on first access to RequestHandler, so that access comes first.
+            var handler = this.RequestHandler;
             return this.parameters.Parameters;
         }
 
