@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using ParameterInfo = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo;
 using SerializationException = System.Runtime.Serialization.SerializationException;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 using Fdt;
@@ -47,14 +48,15 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
 
         private DtmRequestHandler RequestHandler
         {
+            [MethodImpl(MethodImplOptions.Synchronized)]
             get
             {
-                // Created once, on the worker thread of the first batch, and then reused for all
-                // requests.
+                // Created once, on first use, and then reused for all requests. One caller at a
+                // time runs this, so overlapping batches share one handler.
                 if (this.requestHandler == null)
                 {
                     // The parameter field is assigned only here, so GetParameterInfoCollection
-                    // depends on a message having been processed first.
+                    // builds the handler first.
                     this.parameters = new RcctParameterConfiguration();
                     var paramResult = new List<ParameterInfo>();
                     // The device-generation key for this class. It selects the resource files and
@@ -124,9 +126,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
                     return response;
                 };
 
-                // The callback and asyncState arguments are ignored, so the caller waits on the
-                // returned handle.
-                ar = funcResult.BeginInvoke(null, null);
+                // The callback and asyncState arguments are passed on to the invocation.
+                ar = funcResult.BeginInvoke(callback, asyncState);
             }
 
             return ar;
@@ -167,7 +168,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
         /// <returns>The parameter information defined in DTM advance function</returns>
         public IEnumerable<ParameterInfo> GetParameterInfoCollection()
         {
-            // Parameters exist only after RequestHandler has been built by a first message.
+            // Parameters exist only after RequestHandler has been built, so build it here if needed.
+            var handler = this.RequestHandler;
             return this.parameters.Parameters;
         }
 
