@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Reflection;
 using ParameterInfo = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo;
@@ -44,11 +45,12 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
 
         private DtmRequestHandler RequestHandler
         {
+            [MethodImpl(MethodImplOptions.Synchronized)]
             get
             {
                 // Built once, on the first message, and on the thread that runs the
                 // BeginSendMessages delegate rather than in Initialize. Every later request reuses
-                // this handler.
+                // this handler; one caller at a time runs this, so overlapping batches share it.
                 if (this.requestHandler == null)
                 {
                     this.parameters = new RcctParameterConfiguration();
@@ -125,9 +127,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
                     return response;
                 };
 
-                // The callback and asyncState arguments are not forwarded, so the caller must wait
-                // on the returned IAsyncResult instead of expecting a callback.
-                ar = funcResult.BeginInvoke(null, null);
+                // The callback and asyncState arguments are forwarded, so the caller is notified
+                // when the batch completes.
+                ar = funcResult.BeginInvoke(callback, asyncState);
             }
 
             return ar;
