@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using ParameterInfo = Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo;
 using SerializationException = System.Runtime.Serialization.SerializationException;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 using Fdt;
@@ -41,10 +42,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
 
         private DtmRequestHandler RequestHandler
         {
+            [MethodImpl(MethodImplOptions.Synchronized)]
             get
             {
                 // Built once, lazily, on the worker thread of the first batch, and reused
-                // afterwards.
+                // afterwards. One caller at a time runs this, so overlapping batches share it.
                 if (this.requestHandler == null)
                 {
                     this.parameters = new RcctParameterConfiguration();
@@ -116,9 +118,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.Concentration
                     return response;
                 };
 
-                // The callback and asyncState arguments are not forwarded, so the caller must wait
-                // on the returned IAsyncResult.
-                ar = funcResult.BeginInvoke(null, null);
+                // The callback and asyncState arguments are forwarded to the asynchronous call.
+                ar = funcResult.BeginInvoke(callback, asyncState);
             }
 
             return ar;
