@@ -189,6 +189,15 @@ namespace Welbetor.Tests
             Assert.Equal(1, records.ErrorRecordCount);
         }
 
+        [Fact]
+        public void ADateOutsideTheCalendarShowsNoDate()
+        {
+            // Day 31 in April, and uninitialised device memory (month and day 0xFF).
+            Assert.Null(DataConverter.DateDisplayValue(new byte[] { 31, 4, 120 }, null));
+            Assert.Null(DataConverter.DateDisplayValue(new byte[] { 0xFF, 0xFF, 0xFF }, null));
+            Assert.Equal("2020-06-15", DataConverter.DateDisplayValue(new byte[] { 15, 6, 120 }, "yyyy-MM-dd"));
+        }
+
         // ---- 179 ----
 
         private sealed class DPharpTIFunction : ServiceDtmFunctionBase

@@ -224,5 +224,30 @@ namespace Welbetor.Tests
 
             Assert.False(response.IsSucceed);
         }
+
+        /// <summary>A DTM function whose send completes at once and fails when it is ended.</summary>
+        private sealed class FailingSend : Welbetor.IA.Dtm.AdvanceFunction.Interface.IYDtmFunction
+        {
+            public void Initialize(Welbetor.IA.Dtm.AdvanceFunction.Interface.IFunctionAdaptor functionComponent) { }
+            public IAsyncResult BeginSendMessages(Fdt.FdtList<Fdt.Dtm.DtmRequestMessage> requestMessages, Fdt.ProgressCallback<Fdt.FdtList<Fdt.Dtm.DtmResponseMessage>> progress, AsyncCallback callback, object asyncState)
+            {
+                callback(null);
+                return null;
+            }
+            public Fdt.FdtList<Fdt.Dtm.DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult) { throw new InvalidOperationException("no reply"); }
+            public void CancelSendMessages(IAsyncResult asyncResult) { }
+            public IEnumerable<Welbetor.IA.Dtm.AdvanceFunction.DataTypes.ParameterInfo> GetParameterInfoCollection() { return null; }
+        }
+
+        [Fact]
+        public void AFailedSendStillAnswersTheWizard()
+        {
+            var answers = new List<List<Welbetor.IA.AdvanceFunction.UI.DataTypes.AdvanceFunctionResponseMessage>>();
+
+            new UIDataAccessProxyAgent(new FailingSend()).ProcessMessage(
+                new List<Welbetor.IA.AdvanceFunction.UI.DataTypes.AdvanceFunctionRequestMessage> { new TankResultsReadRequestMessage() }, answers.Add);
+
+            Assert.Null(Assert.Single(answers));
+        }
     }
 }

@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Welbetor.IA.ExpandFcw.Datatypes.Messages;
 using Welbetor.IA.ExpandFcw.UI;
 using Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup;
+using Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup;
 using Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup;
 using Welbetor.IA.ExpandFcw.UI.Wizard;
 using Welbetor.IA.Fcw.Calculations.Datatypes.Expand;
 using Welbetor.IA.Fcw.Datatypes;
 using Welbetor.IA.Fcw.Datatypes.Actions;
+using Welbetor.IA.Fcw.Datatypes.Data;
 using Welbetor.IA.Fcw.Datatypes.Messages;
 using Welbetor.IA.Fcw.Datatypes.Units;
 using Welbetor.IA.Fcw.Interfaces;
@@ -126,6 +129,22 @@ namespace Welbetor.Tests
             Assert.Equal(WizardResultCode.Failed, Start(new FlowCoefficientDischargeCoefficientVM(), new Wizard()));
         }
 
+        // A device whose fluid type is not set yet (0) opens the fluid type page on the first fluid type of the table.
+        [Fact]
+        public void AnUnsetFluidTypeOpensTheFluidTypePageOnTheFirstFluidType()
+        {
+            // the page's table reader (068's SerializationHelper) names the WPF message box, which the frame stand-in serves
+            FdtFrame.Frame.ServeMessageBoxEnums();
+            var wizard = new Wizard
+            {
+                Answer = r => new List<FcwResponseMessage> { new GetFluidSetupInfoResponseMessage(new Welbetor.IA.Fcw.Calculations.Datatypes.FluidSetupInformation { UI_FluidType = 0 }) },
+            };
+            var page = new Welbetor.IA.ExpandFcw.UI.FluidTypeSetup.FluidTypeSetupViewModel();
+
+            Assert.Equal(WizardResultCode.Next, Start(page, wizard));
+            Assert.Equal(Welbetor.IA.Fcw.Datatypes.FluidTypeSetup.FluidType.Liquid, page.SelectedFluidType.FluidType);
+        }
+
         [Fact]
         public void OperatingValuesInsideTheirLimitsPassTheChecks()
         {
@@ -142,6 +161,36 @@ namespace Welbetor.Tests
         {
             Assert.False(string.IsNullOrEmpty(Validator.CheckTemperature(20, 20, 1033)));
             Assert.False(string.IsNullOrEmpty(Validator.CheckLowerPressureRange(FluidStaticPressureUnits.KPaAbsolute, 600, 50, 500, 1033)));
+        }
+
+        // The density table converts pressures from its base values, which are in kPa absolute; a row
+        // edited while the pressures are shown in bar must not put bar values into the base.
+        [Fact]
+        public void ARowEditedWhileThePressuresAreInBarKeepsItsPressureWhenTheUnitChangesBack()
+        {
+            var row = New<FluidPhysicalSetupDensityItemModel>();
+            row.Pressure = new FluidStaticPressureDataValue(200, FluidStaticPressureUnits.KPaAbsolute);
+            row.Temperature = new TemperatureDataValue(300, TemperatureUnits.Kelvin);
+            row.Density = new DensityDataValue(1000, DensityUnits.KilogramsPerCubicMeter);
+            row.DensityTemp = 1000;
+            row.StandardTemperature = 300;
+            var info = New<DensityItemCollectionInitInfo>(new List<FluidPhysicalSetupDensityItemModel> { row }, new AtmosphericPressureDataValue());
+            info.DensityUnit = DensityUnits.KilogramsPerCubicMeter;
+            info.TemperatureUnit = TemperatureUnits.Kelvin;
+            info.FluidStaticPressureUnit = FluidStaticPressureUnits.KPaAbsolute;
+            var table = New<FluidPhysicalSetupDensityItemCollectionModel>(info);
+
+            table.FluidStaticPressureUnit = FluidStaticPressureUnits.BarAbsolute;
+            table.Items[0].DensityTemp = 990;
+            table.FluidStaticPressureUnit = FluidStaticPressureUnits.KPaAbsolute;
+
+            Assert.Equal(200.0, table.Items[0].Pressure.Value, 6);
+            Assert.Equal(FluidStaticPressureUnits.KPaAbsolute, table.Items[0].Pressure.Unit);
+        }
+
+        private static T New<T>(params object[] args)
+        {
+            return (T)Activator.CreateInstance(typeof(T), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
         }
     }
 }

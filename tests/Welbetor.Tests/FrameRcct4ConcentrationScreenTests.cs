@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+using Fdt.Dtm.CommonComponent.Infrastructure;
 using Xunit;
 
 namespace Welbetor.Tests
@@ -21,6 +24,18 @@ namespace Welbetor.Tests
                 "sets: 1 Sugar, 2 , 3 , 4 ; chosen: 1\nmessage: Conflict in either both Specific gravity and Density display unit of your DTM and different of device.\nmessage: Download of parameters successful\ndevice DENSITY_unit = 92, device TemprtureUnit = 32\n" +
                 "read: set 1 has coefficients: True; set names: 1 Sugar, 2 , 3 , 4 \n", output);
             Assert.Contains("device CONC_CALC_STD_ref_dens_product_set1 = 1099.77\n", output);
+        }
+
+        [Fact]
+        public void StandardScreenViewModelIsCreatedWhenNoRevisionMatchesTheDtm()
+        {
+            // A DTM whose type information cannot be read matches no revision entry of part 214's RCCT.xml: part 237's
+            // view model is still created, without a background image (CreateControl then asks the frame to close).
+            FdtFrame.Frame.ServeMessageBoxEnums();
+            var ui = new UserInterfaceFunctionComponent(null, null, 7000, Guid.NewGuid());
+            var type = Assembly.Load("Welbetor.IA.Rcct4.Dtm.Ui.Concentration").GetType("Welbetor.IA.Rcct4.Dtm.Ui.Concentration.ViewModel.StandardConcentrationViewModel");
+            var screen = Activator.CreateInstance(type, BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { ui }, null);
+            Assert.Null(type.GetProperty("BackgroundImage").GetValue(screen));
         }
 
         [Fact]

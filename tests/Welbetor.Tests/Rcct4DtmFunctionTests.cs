@@ -5,24 +5,34 @@ using System.Linq;
 using Fdt;
 using Fdt.Dtm;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
+using Welbetor.IA.Rcct.Common.DataTypes.Download;
+using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
+using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
+using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
+using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
 using Welbetor.IA.Rcct.Dtm.Message.EventManagement.Request;
 using Welbetor.IA.Rcct.Dtm.Message.EventManagement.Response;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Verification.Response;
 using Welbetor.IA.Rcct4.Dtm.Function.Verification;
 using Welbetor.IA.Rcct4.Dtm.Handler;
+using Welbetor.IA.Rcct4.Dtm.Handler.Concentration;
 using Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters;
 using Welbetor.IA.Rcct4.Dtm.Handler.EventManagement;
 using Welbetor.IA.Rcct4.Dtm.HandlerCreator;
 using Welbetor.IA.Rcct4.Dtm.Parameters;
+using Welbetor.IA.Rcct4.Message.Request;
 using Xunit;
+using BackupParametersRequestHandler = Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters.BackupParametersRequestHandler;
 
 namespace Welbetor.Tests
 {
     /// <summary>
     /// Rcct4 parts 224 (VerificationDtmFunction3), 233 (handler creators), 234 (embedded parameter
-    /// configuration) and 230 (event status handler), run against the parameter memory of StoreAdaptor.
+    /// configuration), 230 (event status handler), 227 (backup) and 228 (RCCT3 advanced write), run
+    /// against the parameter memory of StoreAdaptor or of a device that fails (ReadlessStore).
     /// </summary>
     public class Rcct4DtmFunctionTests
     {
@@ -98,6 +108,72 @@ namespace Welbetor.Tests
                 new EventStatusRequestMessage(Guid.NewGuid(), default(EventType), new List<RCCTEventParametersInfo> { unreadable }));
 
             Assert.True(failed.HasError);
+        }
+
+        [Fact]
+        public void BackupLeavesServiceModeWhenTheDeviceStopsAnsweringReads()
+        {
+            var adaptor = new DataAccessAdaptor<ReadlessStore>();
+            var handler = new BackupParametersRequestHandler { NeedSerivceMode = true };
+            handler.Init(adaptor, new RcctConfigParametersConfiguration
+            {
+                UserParameters = new List<RcctConfigParametersInfo> { new RcctConfigParametersInfo(1, "USER_TAG", "Tag", Datatype.String, 1) },
+                SensorParameters = new List<RcctConfigParametersInfo>(),
+            });
+
+            var response = (BackupParametersResponse)handler.ProcessDtmMessage(new BackupParametersRequest(Guid.NewGuid(), BackupScope.UserParameters));
+
+            Assert.False(response.IsSucessuful);
+            // Service mode was entered (21325) and left again (0) although the read threw.
+            Assert.Equal(0u, adaptor.Device.Values["PROTECTION_key_code"].Value);
+        }
+
+        [Fact]
+        public void Rcct3AdvancedWriteStopsAtARejectedTemperatureSelection()
+        {
+            var adaptor = new DataAccessAdaptor<ReadlessStore>();
+            adaptor.Device.RejectedWrite = "CONC_CALC_ADV_temp_select";
+            var handler = new RCCT3WriteAdvancedCoefficientsRequestHandler();
+            handler.Init(adaptor, ParametersConfigUtility.GetParams<RcctParameterConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig.RCCT3AdvParameters.xml"));
+            var coefficients = new List<AdvancedCoefficientArgs> { new AdvancedCoefficientArgs(new IDReference { ID = 2, Label = "40" }, -400f, 1056f, 0f, -654.71f) };
+
+            var response = (WriteAdvancedCoefficientsDtmResponseMessage)handler.ProcessDtmMessage(new WriteAdvancedCoefficientsDtmRequestMessage(Guid.NewGuid(),
+                new Rcct4AdvancedDownloadRequestMessage(new SetInfoArgs(1, "Brine"), coefficients, EnumUnit.kUnitDegC, EnumUnit.kUnitKgCum, EnumUnit.kUnitConcWtPerc)));
+
+            Assert.True(response.HasError);
+            // The value window still shows the entry selected before, so nothing may be written into it.
+            Assert.False(adaptor.Device.Values.ContainsKey("CONC_CALC_ADV_param_a"));
+        }
+    }
+
+    /// <summary>
+    /// A device that takes writes into a parameter memory but no longer answers reads: every read
+    /// throws. A write to RejectedWrite is answered with an error and not stored.
+    /// </summary>
+    internal sealed class ReadlessStore : SyncDataAccess
+    {
+        public readonly Dictionary<string, DataValue> Values = new Dictionary<string, DataValue>();
+        public string RejectedWrite;
+
+        public override IAsyncResult BeginRead(IEnumerable<ReadRequestInfo> readRequests, ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            throw new TimeoutException("the device does not answer");
+        }
+
+        public override IAsyncResult BeginWrite(IEnumerable<WriteRequestInfo> writeRequests, ProgressCallback<IEnumerable<TransactionResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            var responses = new List<TransactionResponseInfo>();
+            foreach (var request in writeRequests)
+            {
+                bool rejected = request.Parameter.ID == RejectedWrite;
+                if (!rejected)
+                {
+                    Values[request.Parameter.ID] = request.Value;
+                }
+                responses.Add(new WriteResponseInfo(request.ID, request.Parameter,
+                    rejected ? new Fdt.Dtm.DataAccess.DataAccessErrorInfo(Fdt.Dtm.DataAccess.DataAccessError.GeneralError) : null));
+            }
+            return new Done { Responses = responses };
         }
     }
 }

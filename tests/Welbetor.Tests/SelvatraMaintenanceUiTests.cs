@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using Welbetor.IA.CSVFileLib;
 using Welbetor.IA.SELVATRA.Maintenance.UI.Model;
 using Welbetor.IA.WPF.Toolkit.MVVM;
 using Xunit;
@@ -35,6 +38,44 @@ namespace Welbetor.Tests
             Assert.True(page.ParseInput("Period", ref text, "F0", out var result, 65535));
             Assert.Equal(value, result);
             Assert.False(page.HasError);
+        }
+
+        [Fact]
+        public void TheDefaultCsvNameFollowsTheHighestNumberAndSkipsShortNamesWithThePrefix()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "r8wave" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "Wave_000007_240305_140709.csv"), "");
+                File.WriteAllText(Path.Combine(folder, "Wave_1.csv"), ""); // matches Wave_*.csv, too short for a number
+
+                Assert.StartsWith("Wave_000008_", new WaveFile(folder).DefaultFileName());
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private class WaveFile : WaveDataCSVFile
+        {
+            private readonly string folder;
+
+            public WaveFile(string folder)
+            {
+                this.folder = folder;
+            }
+
+            public override string FilePrefix() { return "Wave"; }
+
+            protected override bool SaveFileHeader(CSVFile file) { return true; }
+
+            protected override bool SaveData(CSVFile file) { return true; }
+
+            protected override string GetDefaultOutputFolder() { return folder; }
+
+            public string DefaultFileName() { return GetDefaultFileName(); }
         }
 
         [Theory]

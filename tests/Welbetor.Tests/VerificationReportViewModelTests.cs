@@ -49,6 +49,16 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void ANullReportDateClearsTheDateAndTheNextReadGivesTheCurrentTime()
+        {
+            var selvatra = new SelvatraReport { ReportDate = new DateTime(2026, 12, 13) };
+            selvatra.ReportDate = null;
+
+            var before = DateTime.Now;
+            Assert.InRange(selvatra.ReportDate.Value, before, DateTime.Now);
+        }
+
+        [Fact]
         public void SelvatraReportPrintsDrawerAndCommentsInHalfWidth()
         {
             var vm = new SelvatraReport { Drawer = FullWidth, Comments = null };
