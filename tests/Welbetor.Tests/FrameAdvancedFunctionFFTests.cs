@@ -51,8 +51,12 @@ namespace Welbetor.Tests
             try
             {
                 Assert.Equal("backup: ok\nsave: ok\nfile: sensor type \"RCCS34A1B2C3D4E5\"\nuser 50 IO_configuration (Enum) = 1\n" +
-                    "user 650 SERVICE_si_option_val (Enum) = 0\nuser 12001 VK0 (Float32) = 1.5\nuser 9031 DENSITY_unit (Enum) = 1100\n" +
-                    "user 9020 CONC_OUT_name_of_set1 (ASCIIString) = Sugar in water 1\nsensor 50 SENSOR_TYPE (ASCIIString) = RCCS34A1B2C3D4E5\n" +
+                    "user 650 SERVICE_si_option_val (Enum) = 0\nuser 905 DEV_INFO_main_firm_rev (ASCIIString) = \nuser 906 DEV_INFO_main_hard_rev (ASCIIString) = \n" +
+                    "user 1122 CONFIG_AT_SHIP_ms_code_1 (ASCIIString) = \nuser 1123 CONFIG_AT_SHIP_ms_code_2 (ASCIIString) = \n" +
+                    "user 1124 CONFIG_AT_SHIP_ms_code_3 (ASCIIString) = \nuser 1186 tag (ASCIIString) = \n" +
+                    "user 12001 VK0 (Float32) = 1.5\nuser 9031 DENSITY_unit (Enum) = 1100\n" +
+                    "user 9020 CONC_OUT_name_of_set1 (ASCIIString) = Sugar in water 1\nsensor 49 CONFIG_AT_SHIP_sensor_sn (ASCIIString) = \n" +
+                    "sensor 50 SENSOR_TYPE (ASCIIString) = RCCS34A1B2C3D4E5\n" +
                     "sensor 7002013 KD (Float32) = 1.25\nsensor 7002007 SK20 (Float32) = 0\ndevice MTB.DEVICE_KEY = 00-00\n",
                     FdtFrame.Program.Run("rcct4ffbackup", "QualeNor 375D", file, "VK0=1.5", "KD=1.25", "DENSITY_unit=1100", "IO_configuration=1",
                         "CONC_OUT_name_of_set1=Sugar in water 1", "SENSOR_TYPE=RCCS34A1B2C3D4E5"));

@@ -85,6 +85,19 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void TheUserDownloadScreensConfigurationReadFindsItsItemsAndLeavesServiceAndFactoryMode()
+        {
+            // The screen's first request reads the MS code, tag, serial number, revisions, I/O configuration and sensor
+            // type of the table in service and factory mode (key codes 21325, 17997).
+            var adaptor = new StoreAdaptor();
+            var config = ParametersConfigUtility.GetParams<RcctConfigParametersConfiguration>("Welbetor.IA.Rcct4.Dtm.Parameters.ParameterConfig.ConfigParameters.xml");
+            DtmRequestHandler head = new DownloadUserParametersHandlerCreator(adaptor, config).GetMessageHandler();
+
+            Assert.True(((DeviceConfigurationDataResponse)head.ProcessDtmMessage(new DeviceConfigurationDataRequest(Guid.NewGuid()))).IsSucessuful);
+            Assert.Equal(0u, adaptor.Store.Values["PROTECTION_key_code"].Value);
+        }
+
+        [Fact]
         public void EventStatusIsTheMaskedBitOfTheStatusVariableAndAFailedReadIsAnError()
         {
             var adaptor = new StoreAdaptor();
