@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.Rcct.Common;
 
 namespace Welbetor.IA.Rcct4.Dtm.Handler
 {
@@ -54,6 +55,22 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler
             var writeResult = adaptor.DeviceDataAccess.BeginWrite(requests, null, null, null);
             List<TransactionResponseInfo> retResult = adaptor.DeviceDataAccess.EndWrite(writeResult).ToList();
             return !retResult.Exists(resp => resp.ErrorInfo != null);
+        }
+
+        /// <summary>
+        /// Terminates the factory and service mode after a request failed: a device that fails here
+        /// too is only logged, so the caller's failure response still goes back.
+        /// </summary>
+        public static void DisableServiceFactoryFunctionsAfterFailure(IFunctionAdaptor adaptor)
+        {
+            try
+            {
+                DisableServiceFactoryFunctions(adaptor);
+            }
+            catch (Exception ex)
+            {
+                LoggerUtility.Log(ex.Message, ex.StackTrace);
+            }
         }
     }
 }

@@ -86,16 +86,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                     LoggerUtility.Log(err.Message, err.StackTrace);
                     if (NeedSerivceMode || NeedFactoryMode)
                     {
-                        // A device that fails here too is only logged, so the failed response
-                        // still goes back to the caller.
-                        try
-                        {
-                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
-                        }
-                        catch (Exception disableErr)
-                        {
-                            LoggerUtility.Log(disableErr.Message, disableErr.StackTrace);
-                        }
+                        ServiceFactoryModeUtility.DisableServiceFactoryFunctionsAfterFailure(this.Adaptor);
                     }
                 }
             }

@@ -94,14 +94,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                     responseMessage = new DeviceConfigurationDataResponse(false);
                     if (NeedSerivceMode || NeedFactoryMode)
                     {
-                        try
-                        {
-                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
-                        }
-                        catch
-                        {
-                            // A device that fails here too keeps the failure response.
-                        }
+                        ServiceFactoryModeUtility.DisableServiceFactoryFunctionsAfterFailure(Adaptor);
                     }
                 }
             }

@@ -133,14 +133,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
                     responseMessage = new SensorSerialNumberResponse(false, true, string.Empty);
                     if (NeedSerivceMode || NeedFactoryMode)
                     {
-                        try
-                        {
-                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
-                        }
-                        catch
-                        {
-                            // A device that fails here too keeps the response above.
-                        }
+                        ServiceFactoryModeUtility.DisableServiceFactoryFunctionsAfterFailure(Adaptor);
                     }
                 }
             }

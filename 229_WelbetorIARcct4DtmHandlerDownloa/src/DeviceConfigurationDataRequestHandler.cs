@@ -80,14 +80,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                     LoggerUtility.Log(ex.Message, ex.StackTrace);
                     if (NeedSerivceMode||NeedFactoryMode)
                     {
-                        try
-                        {
-                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(this.Adaptor);
-                        }
-                        catch (Exception disableEx)
-                        {
-                            LoggerUtility.Log(disableEx.Message, disableEx.StackTrace);
-                        }
+                        ServiceFactoryModeUtility.DisableServiceFactoryFunctionsAfterFailure(this.Adaptor);
                     }
                     response = new DeviceConfigurationDataResponse(false);
                 }

@@ -135,14 +135,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
                     LoggerUtility.Log(exception.Message, exception.StackTrace);
                     if (modesEntered && (NeedSerivceMode || NeedFactoryMode))
                     {
-                        try
-                        {
-                            ServiceFactoryModeUtility.DisableServiceFactoryFunctions(Adaptor);
-                        }
-                        catch (Exception disableException)
-                        {
-                            LoggerUtility.Log(disableException.Message, disableException.StackTrace);
-                        }
+                        ServiceFactoryModeUtility.DisableServiceFactoryFunctionsAfterFailure(Adaptor);
                     }
                     responseMessage = new RestoreParametersResponse(false);
                     ((RestoreParametersResponse)responseMessage).Details = exception.Message;
