@@ -121,15 +121,15 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers
                 }
 
 
-                // param1 is null when DDC__FDTUserLevel was not among the results; nothing is
+                // userLevelParam is null when DDC__FDTUserLevel was not among the results; nothing is
                 // filled in then.
-                Parameter param1 = responseParams.Find(p => { return p.VarName == "DDC__FDTUserLevel"; });
-                int index1 = responseParams.FindIndex(p => { return p.VarName == "DDC__FDTUserLevel"; });
-                if (param1 != null && param1.Value == null)
+                Parameter userLevelParam = responseParams.Find(p => { return p.VarName == "DDC__FDTUserLevel"; });
+                int userLevelIndex = responseParams.FindIndex(p => { return p.VarName == "DDC__FDTUserLevel"; });
+                if (userLevelParam != null && userLevelParam.Value == null)
                 {
-                    int ilevel = (int)this.functionAdaptor.UserInfo.Level;
-                    responseParams[index1] = new Parameter("DDC__FDTUserLevel",
-                        new IntValue(ilevel));
+                    int userLevel = (int)this.functionAdaptor.UserInfo.Level;
+                    responseParams[userLevelIndex] = new Parameter("DDC__FDTUserLevel",
+                        new IntValue(userLevel));
                 }
             }
 
