@@ -262,19 +262,19 @@ namespace Welbetor.IA.DRS.UI.Model
         /// <param name="data"></param>
         internal void LoadDataSet(IUIDataAccessAgent data, Action<bool,string> onLoaded)
         {
-            new TankUIParametersAccess().LoadFromDataset(data, (r1, e1) =>
+            new TankUIParametersAccess().LoadFromDataset(data, (parametersSucceeded, parametersError) =>
             {
-                if (r1)
+                if (parametersSucceeded)
                 {
                     LastTankType = Parameters.Body;
                     LastSettingMode = SettingMode;
                 }
 
                 // Results load even when the parameters failed; the combined result reports the
-                // first error, e1 when parameters failed, otherwise e2.
-                new TankResultsAccess().LoadFromDataset(data, (r2,e2) => 
+                // first error, parametersError when parameters failed, otherwise resultsError.
+                new TankResultsAccess().LoadFromDataset(data, (resultsSucceeded,resultsError) => 
                 {              
-                    onLoaded(r1 && r2 ,r1?e2:e1);
+                    onLoaded(parametersSucceeded && resultsSucceeded ,parametersSucceeded?resultsError:parametersError);
                 
                 });
             
@@ -290,16 +290,16 @@ namespace Welbetor.IA.DRS.UI.Model
         {
             // Last type and mode are recorded only when the parameter save succeeds, so
             // MatchLastSelection reflects what was last stored.
-            new TankUIParametersAccess().SaveToDataset(data, (r1, e1) =>
+            new TankUIParametersAccess().SaveToDataset(data, (parametersSucceeded, parametersError) =>
             {
-                if (r1)
+                if (parametersSucceeded)
                 {
                     LastTankType = Parameters.Body;
                     LastSettingMode = SettingMode;
                 }
 
-                new TankResultsAccess().SaveToDataset(data,(r2,e2) => {
-                    onSaved(r1 && r2, r1 ? e2 : e1);
+                new TankResultsAccess().SaveToDataset(data,(resultsSucceeded,resultsError) => {
+                    onSaved(parametersSucceeded && resultsSucceeded, parametersSucceeded ? resultsError : parametersError);
                 });
 
             });
@@ -308,17 +308,17 @@ namespace Welbetor.IA.DRS.UI.Model
 
         internal void WriteToDevice(IUIDataAccessAgent data, Action<bool, string> onSaved)
         {
-            new TankUIParametersAccess().SaveToDataset(data, (r1, e1) =>
+            new TankUIParametersAccess().SaveToDataset(data, (parametersSucceeded, parametersError) =>
             {
-                if (r1)
+                if (parametersSucceeded)
                 {
                     LastTankType = Parameters.Body;
                     LastSettingMode = SettingMode;
                 }
 
-                new TankResultsAccess().WriteToDevice(data, (r2, e2) =>
+                new TankResultsAccess().WriteToDevice(data, (resultsSucceeded, resultsError) =>
                 {
-                    onSaved(r1 && r2, r1 ? e2 : e1);
+                    onSaved(parametersSucceeded && resultsSucceeded, parametersSucceeded ? resultsError : parametersError);
                 });
 
             });
