@@ -54,10 +54,10 @@ namespace Welbetor.IA.Dtm.DRS.BL.MessageHandlers
                 // live value wins and the cached field is ignored.
                 if (functionAdaptor != null)
                 {
-                    var functionAdaptor2 = functionAdaptor.DtmOnlineState as IDtmOnlineState2;
-                    if (functionAdaptor2 != null)
+                    var liveOnlineState = functionAdaptor.DtmOnlineState as IDtmOnlineState2;
+                    if (liveOnlineState != null)
                     {
-                        return functionAdaptor2.OnlineState;
+                        return liveOnlineState.OnlineState;
                     }
                 }
 
