@@ -717,13 +717,13 @@ namespace Welbetor.IA.DRS.Service.UI.ViewModel
 
                     if ((isSucceed == true) && (e.Cancel != true))
                     {
-                        var request2 = CreateGetParamValueRequest(new List<string> { name });
+                        var getParamValueRequest = CreateGetParamValueRequest(new List<string> { name });
 
                         waitHandle.Reset();
                         //Parameter Request
                         UIDataAccessAgentUtility.ProcessMessage(
                             this.FunctionContext.UIDataAccessAgent,
-                            request2,
+                            getParamValueRequest,
                             rawGetParamAction = (DRSServiceResponseMessage response) =>
                             {
                                 isSucceed = HandleGetParamValueResponse(response);
