@@ -113,9 +113,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Common
                 Assembly assem = Assembly.LoadFrom(dllPath);
                 // Assembly.GetType returns null when className does not match, so GetSequenceView
                 // skips that step.
-                Type type = assem.GetType(className);
-
-                return type;
+                return assem.GetType(className);
             }
 
             return null;

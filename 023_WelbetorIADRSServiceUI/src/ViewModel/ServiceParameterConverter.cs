@@ -291,8 +291,7 @@ namespace Welbetor.IA.DRS.Service.UI.ViewModel
             // Smaller units are shown even when they are zero once a larger unit is present. For
             // example, 3600 gives "1hour 0min 0sec".
             var format = t.Days > 0 ? "{0}day {1}hour {2}min {3}sec" : (t.Hours > 0 ? "{1}hour {2}min {3}sec" : (t.Minutes > 0 ? "{2}min {3}sec" : "{3}sec"));
-            var ret = string.Format(format, t.Days, t.Hours, t.Minutes, t.Seconds);
-            return ret;
+            return string.Format(format, t.Days, t.Hours, t.Minutes, t.Seconds);
         }
 
         public static string DecodeToString(IEnumerable<byte> byteValue)
