@@ -55,7 +55,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
             // The first entry of the unit list becomes the starting unit. With an empty list,
             // FirstOrDefault yields the default element and the result depends on how ToEnumValue
             // handles it.
-            this.value.Unit = (VolumetricGrossHeatingValueUnits)(object)this.UnitModel.Units.FirstOrDefault()
+            this.value.Unit = (VolumetricGrossHeatingValueUnits)this.UnitModel.Units.FirstOrDefault()
                                             .ToEnumValue(this.UnitModel.Type);
         }
     }
