@@ -58,8 +58,8 @@ namespace Welbetor.IA.Dyf.Fcw.MessageHandlers.PhysicalPropertySetupHandler
             dtmInfo.FluidType = (FluidType)physicalPropertySetupInfo.UI_FluidType;
             // -999999 is the sentinel for an unset value. It is shown as 0 rather than as the raw
             // sentinel.
-            dtmInfo.MolecularWeight = molecularWeight == -999999 ? 0 : molecularWeight;
-            dtmInfo.IsentropicExponent = physicalPropertySetupInfo.UI_IsenExpValue == -999999 ? 0 : physicalPropertySetupInfo.UI_IsenExpValue;
+            dtmInfo.MolecularWeight = molecularWeight == Datatypes.InitialValues.InitialValueForNumber ? 0 : molecularWeight;
+            dtmInfo.IsentropicExponent = physicalPropertySetupInfo.UI_IsenExpValue == Datatypes.InitialValues.InitialValueForNumber ? 0 : physicalPropertySetupInfo.UI_IsenExpValue;
 
             // FluidType is passed as the value already cast above, so the density row count
             // follows the same enum.
