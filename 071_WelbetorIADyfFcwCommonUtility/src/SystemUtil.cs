@@ -79,10 +79,10 @@ namespace Welbetor.IA.Dyf.Fcw.Common.Utility
         /// <summary>
         /// Get User GeoID.
         /// </summary>
-        /// <param name="geoId">geo Id.</param>
+        /// <param name="geoClass">The geo class.</param>
         /// <returns>The current user's home location, in a GeoID Value specify geoClass value.</returns>
         [DllImport("kernel32.dll")]
-        internal static extern int GetUserGeoID(int geoId);
+        internal static extern int GetUserGeoID(int geoClass);
         
         /// <summary>
         /// Get User Default LCID.
