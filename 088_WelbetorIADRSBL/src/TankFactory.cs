@@ -67,13 +67,13 @@ namespace Welbetor.IA.DRS.BL
             // convert to standard unit
             parameter = ConvertToStandardParameter(parameter);
 
-            BaseTank info = null;
+            BaseTank tank = null;
             // Sphere and horizontal cylinder need only the diameter. Capsules also take a length
             // and two end caps.
             switch ((BodyShapes)parameter.Body)
             {
                 case BodyShapes.Sphere:
-                    info = new SphereTank()
+                    tank = new SphereTank()
                     {
                         Mode = (ParameterModes)parameter.Mode,
                         ReferencePoint = parameter.ReferencePoint,
@@ -87,7 +87,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case BodyShapes.HorizontalCylinder:
-                    info = new HorizontalCylinderTank()
+                    tank = new HorizontalCylinderTank()
                     {
                         Mode = (ParameterModes)parameter.Mode,
                         ReferencePoint = parameter.ReferencePoint,
@@ -103,7 +103,7 @@ namespace Welbetor.IA.DRS.BL
                 // For a vertical body, LeftOrBottom chooses the bottom cap and RightOrTop chooses
                 // the top cap. Their heights are taken from BottomHeight and TopHeight.
                 case BodyShapes.VerticalCapsule:
-                    info = new VerticalCapsuleTank()
+                    tank = new VerticalCapsuleTank()
                     {
                         Mode = (ParameterModes)parameter.Mode,
                         ReferencePoint = parameter.ReferencePoint,
@@ -126,7 +126,7 @@ namespace Welbetor.IA.DRS.BL
                     if ((SideShapes)parameter.LeftOrBottom != SideShapes.Conical
                         && (SideShapes)parameter.RightOrTop != SideShapes.Conical)
                     {
-                        info = new HorizontalCapsuleTank()
+                        tank = new HorizontalCapsuleTank()
                         {
                             Mode = (ParameterModes)parameter.Mode,
                             ReferencePoint = parameter.ReferencePoint,
@@ -144,7 +144,7 @@ namespace Welbetor.IA.DRS.BL
                     }                
                     break;
             }
-            return info;
+            return tank;
         }
 
         #region Create side methods
@@ -154,18 +154,18 @@ namespace Welbetor.IA.DRS.BL
         /// </summary>
         private static BaseSide CreateBottomSide(TankParametersInfo parameter)
         {
-            BaseSide info = null;
+            BaseSide side = null;
             switch ((SideShapes)parameter.LeftOrBottom)
             {
                 case SideShapes.Dome:
-                    info = new DomeSide()
+                    side = new DomeSide()
                     {
                         Height = parameter.BottomHeight,
                         Diameter = parameter.InnerDiameter
                     };
                     break;
                 case SideShapes.Conical:
-                    info = new ConicalSide()
+                    side = new ConicalSide()
                     {
                         Height = parameter.BottomHeight,
                         Diameter = parameter.InnerDiameter
@@ -174,7 +174,7 @@ namespace Welbetor.IA.DRS.BL
                 // These shapes also need WallThickness for their shape factor. Torispherical ASME
                 // caps also need KnuckleRadius.
                 case SideShapes.DIN28011:
-                    info = new DIN28011Side()
+                    side = new DIN28011Side()
                     {
                         Height = parameter.BottomHeight,
                         Diameter = parameter.InnerDiameter,
@@ -182,7 +182,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.DIN28013:
-                    info = new DIN28013Side()
+                    side = new DIN28013Side()
                     {
                         Height = parameter.BottomHeight,
                         Diameter = parameter.InnerDiameter,
@@ -190,7 +190,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.ASMEE:
-                    info = new ASMEEllipticalSide()
+                    side = new ASMEEllipticalSide()
                     {
                         Height = parameter.BottomHeight,
                         Diameter = parameter.InnerDiameter,
@@ -198,7 +198,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.ASMET:
-                    info = new ASMETorisphericalSide()
+                    side = new ASMETorisphericalSide()
                     {
                         Height = parameter.BottomHeight,
                         Diameter = parameter.InnerDiameter,
@@ -209,11 +209,11 @@ namespace Welbetor.IA.DRS.BL
             }
             // Orientation is set last, after the cap exists. It decides which volume formula the
             // cap uses: top, bottom or horizontal.
-            if (info != null)
+            if (side != null)
             {
-                info.Orientation = SideOrientation.Bottom;
+                side.Orientation = SideOrientation.Bottom;
             }
-            return info;
+            return side;
         }
 
         /// <summary>
@@ -221,25 +221,25 @@ namespace Welbetor.IA.DRS.BL
         /// </summary>
         private static BaseSide CreateTopSide(TankParametersInfo parameter)
         {
-            BaseSide info = null;
+            BaseSide side = null;
             switch ((SideShapes)parameter.RightOrTop)
             {
                 case SideShapes.Dome:
-                    info = new DomeSide()
+                    side = new DomeSide()
                     {
                         Height = parameter.TopHeight,
                         Diameter = parameter.InnerDiameter
                     };
                     break;
                 case SideShapes.Conical:
-                    info = new ConicalSide()
+                    side = new ConicalSide()
                     {
                         Height = parameter.TopHeight,
                         Diameter = parameter.InnerDiameter
                     };
                     break;
                 case SideShapes.DIN28011:
-                    info = new DIN28011Side()
+                    side = new DIN28011Side()
                     {
                         Height = parameter.TopHeight,
                         Diameter = parameter.InnerDiameter,
@@ -247,7 +247,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.DIN28013:
-                    info = new DIN28013Side()
+                    side = new DIN28013Side()
                     {
                         Height = parameter.TopHeight,
                         Diameter = parameter.InnerDiameter,
@@ -255,7 +255,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.ASMEE:
-                    info = new ASMEEllipticalSide()
+                    side = new ASMEEllipticalSide()
                     {
                         Height = parameter.TopHeight,
                         Diameter = parameter.InnerDiameter,
@@ -263,7 +263,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.ASMET:
-                    info = new ASMETorisphericalSide()
+                    side = new ASMETorisphericalSide()
                     {
                         Height = parameter.TopHeight,
                         Diameter = parameter.InnerDiameter,
@@ -272,11 +272,11 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
             }
-            if (info != null)
+            if (side != null)
             {
-                info.Orientation = SideOrientation.Top;
+                side.Orientation = SideOrientation.Top;
             }
-            return info;
+            return side;
         }
 
         /// <summary>
@@ -285,13 +285,13 @@ namespace Welbetor.IA.DRS.BL
         /// </summary>
         private static BaseSide CreateLeftSide(TankParametersInfo parameter)
         {
-            BaseSide info = null;
+            BaseSide side = null;
             // LeftOrBottom is the same field the bottom cap reads, so one setting serves both
             // vertical and horizontal bodies.
             switch ((SideShapes)parameter.LeftOrBottom)
             {
                 case SideShapes.Dome:
-                    info = new DomeSide()
+                    side = new DomeSide()
                     {
                         Height = parameter.LeftWidth,
                         Diameter = parameter.InnerDiameter
@@ -300,14 +300,14 @@ namespace Welbetor.IA.DRS.BL
                 // The Conical case stays reachable, but Create never calls this method with a
                 // conical end.
                 case SideShapes.Conical:
-                    info = new ConicalSide()
+                    side = new ConicalSide()
                     {
                         Height = parameter.LeftWidth,
                         Diameter = parameter.InnerDiameter
                     };
                     break;
                 case SideShapes.DIN28011:
-                    info = new DIN28011Side()
+                    side = new DIN28011Side()
                     {
                         Height = parameter.LeftWidth,
                         Diameter = parameter.InnerDiameter,
@@ -315,7 +315,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.DIN28013:
-                    info = new DIN28013Side()
+                    side = new DIN28013Side()
                     {
                         Height = parameter.LeftWidth,
                         Diameter = parameter.InnerDiameter,
@@ -323,7 +323,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.ASMEE:
-                    info = new ASMEEllipticalSide()
+                    side = new ASMEEllipticalSide()
                     {
                         Height = parameter.LeftWidth,
                         Diameter = parameter.InnerDiameter,
@@ -331,7 +331,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.ASMET:
-                    info = new ASMETorisphericalSide()
+                    side = new ASMETorisphericalSide()
                     {
                         Height = parameter.LeftWidth,
                         Diameter = parameter.InnerDiameter,
@@ -340,11 +340,11 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
             }
-            if (info != null)
+            if (side != null)
             {
-                info.Orientation = SideOrientation.Left;
+                side.Orientation = SideOrientation.Left;
             }
-            return info;
+            return side;
         }
 
         /// <summary>
@@ -352,25 +352,25 @@ namespace Welbetor.IA.DRS.BL
         /// </summary>
         private static BaseSide CreateRightSide(TankParametersInfo parameter)
         {
-            BaseSide info = null;
+            BaseSide side = null;
             switch ((SideShapes)parameter.RightOrTop)
             {
                 case SideShapes.Dome:
-                    info = new DomeSide()
+                    side = new DomeSide()
                     {
                         Height = parameter.RightWidth,
                         Diameter = parameter.InnerDiameter
                     };
                     break;
                 case SideShapes.Conical:
-                    info = new ConicalSide()
+                    side = new ConicalSide()
                     {
                         Height = parameter.RightWidth,
                         Diameter = parameter.InnerDiameter
                     };
                     break;
                 case SideShapes.DIN28011:
-                    info = new DIN28011Side()
+                    side = new DIN28011Side()
                     {
                         Height = parameter.RightWidth,
                         Diameter = parameter.InnerDiameter,
@@ -378,7 +378,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.DIN28013:
-                    info = new DIN28013Side()
+                    side = new DIN28013Side()
                     {
                         Height = parameter.RightWidth,
                         Diameter = parameter.InnerDiameter,
@@ -386,7 +386,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.ASMEE:
-                    info = new ASMEEllipticalSide()
+                    side = new ASMEEllipticalSide()
                     {
                         Height = parameter.RightWidth,
                         Diameter = parameter.InnerDiameter,
@@ -394,7 +394,7 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
                 case SideShapes.ASMET:
-                    info = new ASMETorisphericalSide()
+                    side = new ASMETorisphericalSide()
                     {
                         Height = parameter.RightWidth,
                         Diameter = parameter.InnerDiameter,
@@ -403,11 +403,11 @@ namespace Welbetor.IA.DRS.BL
                     };
                     break;
             }
-            if (info != null)
+            if (side != null)
             {
-                info.Orientation = SideOrientation.Right;
+                side.Orientation = SideOrientation.Right;
             }
-            return info;
+            return side;
         }
         #endregion
     }
