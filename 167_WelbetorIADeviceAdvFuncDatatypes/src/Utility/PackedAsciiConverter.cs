@@ -32,50 +32,50 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
                 throw new ArgumentNullException();
             }
 
-            // num1 tracks the byte position within a 3-byte group; bsHigh carries leftover bits
+            // groupPosition tracks the byte position within a 3-byte group; bsHigh carries leftover bits
             // into the next byte.
             int bsHigh = 0;
-            int num1 = 0;
+            int groupPosition = 0;
 
-            int num2 = 0;
-            num2 = offsetIndex;
+            int byteIndex = 0;
+            byteIndex = offsetIndex;
             string buffer = "";
-            while (num2 < dwLength + offsetIndex)
+            while (byteIndex < dwLength + offsetIndex)
             {
                 char[] c = new char[3];
-                switch (num1)
+                switch (groupPosition)
                 {
                     case 0:
-                        bsHigh = pbyData[num2];
+                        bsHigh = pbyData[byteIndex];
                         c[0] = (char)((bsHigh & 0xfc) >> 2);
-                        bsHigh = (pbyData[num2] & 0x3) << 4;
+                        bsHigh = (pbyData[byteIndex] & 0x3) << 4;
                         // A 6-bit code without bit 0x20 set gets 0x40 added, mapping it into the
                         // uppercase letter range.
                         if ((c[0] & 0x20) == 0) c[0] = (char)(c[0] | 0x40);
                         c[1] = '\0';
-                        num2++;
-                        num1++;
+                        byteIndex++;
+                        groupPosition++;
                         break;
                     case 1:
-                        bsHigh = bsHigh | ((pbyData[num2] & 0xf0) >> 4);
+                        bsHigh = bsHigh | ((pbyData[byteIndex] & 0xf0) >> 4);
                         c[0] = (char)(bsHigh & 0x3f);
-                        bsHigh = (pbyData[num2] & 0xf) << 2;
+                        bsHigh = (pbyData[byteIndex] & 0xf) << 2;
                         if ((c[0] & 0x20) == 0) c[0] = (char)(c[0] | 0x40);
                         c[1] = '\0';
-                        num2++;
-                        num1++;
+                        byteIndex++;
+                        groupPosition++;
                         break;
                     case 2:
-                        bsHigh = bsHigh | ((pbyData[num2] & 0xc0) >> 6);
+                        bsHigh = bsHigh | ((pbyData[byteIndex] & 0xc0) >> 6);
                         c[0] = (char)(bsHigh & 0x3f);
                         // The third byte's low 6 bits form the fourth character of the group.
-                        c[1] = (char)(pbyData[num2] & 0x3f);
+                        c[1] = (char)(pbyData[byteIndex] & 0x3f);
                         c[2] = '\0';
                         if ((c[0] & 0x20) == 0) c[0] = (char)(c[0] | 0x40);
                         if ((c[1] & 0x20) == 0) c[1] = (char)(c[1] | 0x40);
 
-                        num2++;
-                        num1 = 0;
+                        byteIndex++;
+                        groupPosition = 0;
                         break;
                     default:
                         throw (new ArgumentException());
