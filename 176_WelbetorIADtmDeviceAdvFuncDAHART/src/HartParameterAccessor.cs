@@ -171,15 +171,15 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.DA.HART
             List<string> ret = new List<string>();
             foreach (var item in ids)
             {
-                foreach (var item1 in ReadCmdParameters)
+                foreach (var command in ReadCmdParameters)
                 {
-                    if (item1.Value.Select(p => p.ID).ToList().Contains(item))
+                    if (command.Value.Select(p => p.ID).ToList().Contains(item))
                     {
-                        if (ret.Contains(item1.Key))
+                        if (ret.Contains(command.Key))
                         {
                             break;
                         }
-                        ret.Add(item1.Key);
+                        ret.Add(command.Key);
                         break;
                     }
                 }
@@ -286,15 +286,15 @@ namespace Welbetor.IA.Dtm.Device.AdvFunc.DA.HART
             List<string> ret = new List<string>();
             foreach (var item in ids)
             {
-                foreach (var item1 in WriteCmdParameters)
+                foreach (var command in WriteCmdParameters)
                 {
-                    if (item1.Value == item)
+                    if (command.Value == item)
                     {
-                        if (ret.Contains(item1.Key))
+                        if (ret.Contains(command.Key))
                         {
                             break;
                         }
-                        ret.Add(item1.Key);
+                        ret.Add(command.Key);
                         break;
                     }
                 }
