@@ -64,12 +64,12 @@ namespace Welbetor.IA.AdvFunc.FF
             return val;
         }
 
-        private static DataValue ParseEnumData(byte[] byteArray, int p)
+        private static DataValue ParseEnumData(byte[] byteArray, int dataLen)
         {
             // The enum value arrives big-endian. Reversing it and padding the high end with zeros
             // to four bytes gives a little-endian UInt32. For example, 01 02 gives 0x0102. More
             // than four bytes would put the extra ones out of range of ToUInt32.
-            List<byte> intArray = byteArray.Take(p).Reverse().ToList();
+            List<byte> intArray = byteArray.Take(dataLen).Reverse().ToList();
             while(intArray.Count<4)
                 intArray.Add(0);
             return new EnumValue(new EnumEntry(BitConverter.ToUInt32(intArray.ToArray(), 0),""));
@@ -406,8 +406,8 @@ namespace Welbetor.IA.AdvFunc.FF
             // The first two bytes are combined high byte first into whole milliseconds of the
             // minute, then split into seconds and milliseconds. For example, 0x75 0x32 gives
             // 30002, which is 30 s and 2 ms.
-            UInt64 ms = (((hexNumber & 0xFF) << 8) + ((hexNumber & 0xFF00) >> 8)) / 1000;
-            UInt64 mss = (((hexNumber & 0xFF) << 8) + ((hexNumber & 0xFF00) >> 8)) % 1000;
+            UInt64 seconds = (((hexNumber & 0xFF) << 8) + ((hexNumber & 0xFF00) >> 8)) / 1000;
+            UInt64 milliseconds = (((hexNumber & 0xFF) << 8) + ((hexNumber & 0xFF00) >> 8)) % 1000;
 
 
             // The DateTime constructor throws ArgumentOutOfRangeException if month is 0 or above
@@ -419,8 +419,8 @@ namespace Welbetor.IA.AdvFunc.FF
                 (int)(day % 32),
                 (int)(hh % 24),
                 (int)(mm),
-                (int)ms,
-                (int)mss);
+                (int)seconds,
+                (int)milliseconds);
             return new DateTimeValue(dateTimeValue);
         }
 
@@ -446,8 +446,8 @@ namespace Welbetor.IA.AdvFunc.FF
             UInt64 day = (hexNumber & 0x1F00000000) >> 32;
             UInt64 hh = (hexNumber & 0x1F000000) >> 24;
             UInt64 mm = (hexNumber & 0xFF0000) >> 16;
-            UInt64 ms = (((hexNumber & 0xFF) << 8) + ((hexNumber & 0xFF00) >> 8)) / 1000;
-            UInt64 mss = (((hexNumber & 0xFF) << 8) + ((hexNumber & 0xFF00) >> 8)) % 1000;
+            UInt64 seconds = (((hexNumber & 0xFF) << 8) + ((hexNumber & 0xFF00) >> 8)) / 1000;
+            UInt64 milliseconds = (((hexNumber & 0xFF) << 8) + ((hexNumber & 0xFF00) >> 8)) % 1000;
 
 
             DateTime dateTimeValue = new DateTime(
@@ -456,8 +456,8 @@ namespace Welbetor.IA.AdvFunc.FF
                 (int)(day % 32),
                 (int)(hh % 24),
                 (int)(mm),
-                (int)ms,
-                (int)mss);
+                (int)seconds,
+                (int)milliseconds);
             return new DateTimeValue(dateTimeValue);
         }
 
