@@ -32,9 +32,7 @@ namespace Welbetor.IA.Ofc.Common.Utility
                 // the re-encoding done in DeserializeDataContract.
                 reader = new StreamReader(stream);
                 string toXmlObject = reader.ReadToEnd();
-                T resultObject = DeserializeDataContract<T>(toXmlObject);
-
-                return resultObject;
+                return DeserializeDataContract<T>(toXmlObject);
             }
             finally
             {
@@ -73,9 +71,7 @@ namespace Welbetor.IA.Ofc.Common.Utility
                 // and namespace in the XML must match it, or ReadObject throws
                 // SerializationException.
                 DataContractSerializer ser = new DataContractSerializer(typeof(T));
-                T resultObject = (T)ser.ReadObject(stream);
-
-                return resultObject;
+                return (T)ser.ReadObject(stream);
             }
             finally
             {

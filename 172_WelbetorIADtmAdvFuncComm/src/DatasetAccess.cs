@@ -257,9 +257,7 @@ namespace Welbetor.IA.Dtm.AdvFunc.Comm
         private IEnumerable<TransactionResponseInfo> WriteParameter(List<WriteRequestInfo> writeRequests)
         {
             IAsyncResult result = FunctionAdaptor.InstanceDataAccess.BeginWrite(writeRequests, null, null, null);
-            IEnumerable<TransactionResponseInfo> responseInfos = FunctionAdaptor.InstanceDataAccess.EndWrite(result);
-
-            return responseInfos;
+            return FunctionAdaptor.InstanceDataAccess.EndWrite(result);
         }
 
         /// <summary>
@@ -268,8 +266,7 @@ namespace Welbetor.IA.Dtm.AdvFunc.Comm
         private IEnumerable<TransactionResponseInfo> ReadParameter(List<ReadRequestInfo> readRequests)
         {
             IAsyncResult result = FunctionAdaptor.InstanceDataAccess.BeginRead(readRequests, null, null, null);
-            IEnumerable<TransactionResponseInfo> responseInfos = FunctionAdaptor.InstanceDataAccess.EndRead(result);
-            return responseInfos;
+            return FunctionAdaptor.InstanceDataAccess.EndRead(result);
         }
 
         private WriteRequestInfo CreateWriteRequest(ParameterData data)

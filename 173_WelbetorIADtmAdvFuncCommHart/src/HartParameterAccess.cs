@@ -146,8 +146,7 @@ namespace Welbetor.IA.Dtm.AdvFunc.Comm.Hart
             request.Value = readCmd.GetSendData();
             PrintWriteRequestDetail(request);
             //prepare requests
-            List<WriteRequestInfo> requests = new List<WriteRequestInfo>() { request };
-            return requests;
+            return new List<WriteRequestInfo>() { request };
         }
         /// <summary>
         /// print write response detail
@@ -218,8 +217,7 @@ namespace Welbetor.IA.Dtm.AdvFunc.Comm.Hart
             request.Value = writeCmd.GetSendData();
             PrintWriteRequestDetail(request);
             //prepare requests
-            List<WriteRequestInfo> requests = new List<WriteRequestInfo>() { request };
-            return requests;
+            return new List<WriteRequestInfo>() { request };
         }
         /// <summary>
         /// parse write response

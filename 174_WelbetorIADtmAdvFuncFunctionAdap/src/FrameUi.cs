@@ -62,9 +62,7 @@ namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
         /// <returns></returns>
         public FunctionResult EndOpenDtmUiModal(IAsyncResult asyncResult)
         {
-            FunctionResult result = new FunctionResult();
-
-            return result;
+            return new FunctionResult();
         }
         #endregion
 

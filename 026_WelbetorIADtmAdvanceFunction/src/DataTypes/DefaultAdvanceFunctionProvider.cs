@@ -155,8 +155,7 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
             {
                 isEnable = element.IsOnline == isOnline;
             }
-            var function = new UiFunction(element.FunctionId, element.Label, isEnable, element.IsHidden);
-            return function;
+            return new UiFunction(element.FunctionId, element.Label, isEnable, element.IsHidden);
         }
         /// <summary>
         /// Collects extra serializer types from each entry's provider class. Entries whose assembly

@@ -78,8 +78,7 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF.MessageHandlers.SimulationHandler
 
             // All writes go in one BeginWrite call in list order. Its results are copied into the
             // response.
-            OfcMessages.CancelSimulationResponseMessage cancelSimulationResponseMessage = new OfcMessages.CancelSimulationResponseMessage(this.OfcFunctionAdaptor.BeginWrite(writeRequestInfos, null, null, null).ToList());
-            return cancelSimulationResponseMessage;
+            return new OfcMessages.CancelSimulationResponseMessage(this.OfcFunctionAdaptor.BeginWrite(writeRequestInfos, null, null, null).ToList());
         }          
         #endregion
     }

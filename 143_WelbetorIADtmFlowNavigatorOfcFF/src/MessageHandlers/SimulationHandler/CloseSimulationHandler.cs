@@ -82,8 +82,7 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF.MessageHandlers.SimulationHandler
             // out of service in between.
             writeRequestInfos[5].Value = new BinaryByteArrayValue(new byte[] { AUTO });
                    
-            OfcMessages.CloseSimulationResponseMessage closeSimulationResponseMessage = new OfcMessages.CloseSimulationResponseMessage(this.OfcFunctionAdaptor.BeginWrite(writeRequestInfos, null, null, null).ToList());           
-            return closeSimulationResponseMessage;
+            return new OfcMessages.CloseSimulationResponseMessage(this.OfcFunctionAdaptor.BeginWrite(writeRequestInfos, null, null, null).ToList());
            }
         #endregion
     }
