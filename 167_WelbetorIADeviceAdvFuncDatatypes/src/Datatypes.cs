@@ -74,9 +74,8 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
                 // simple name sits beside this assembly is loaded.
                 return Assembly.LoadFrom(Path.Combine(directoryPath, loadingName + ".dll"));
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var til = e.GetType();
             }
             // Null lets the runtime continue its usual failure, typically a FileNotFoundException
             // at the caller.

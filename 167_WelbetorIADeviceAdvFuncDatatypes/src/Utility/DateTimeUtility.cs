@@ -52,7 +52,7 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
             var iminutes = (int)(minutes % TS_MIN_PER_HR);
             var ihours = (int)(hours % TS_HRS_PER_DAY);
 
-            return new TimeSpan((int)ihours, (int)iminutes, (int)iseconds);
+            return new TimeSpan(ihours, iminutes, iseconds);
         }        
     }
 }

@@ -32,11 +32,9 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
 
             }
 
-            catch (Exception ex)
+            catch (Exception)
 
             {
-
-                ex.GetType();
 
             }
 

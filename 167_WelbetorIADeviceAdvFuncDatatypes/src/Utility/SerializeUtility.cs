@@ -18,7 +18,7 @@ namespace Welbetor.IA.Device.AdvFunc.Datatypes.Utility
             // resource matches.
             var source = string.Format("{0}.{1}", fullNameSpace, filePath);
 
-            return (Stream)(assembly.GetManifestResourceStream(source));
+            return assembly.GetManifestResourceStream(source);
         }
 
         public static T DeserializeXmlStream<T>(Stream stream)
