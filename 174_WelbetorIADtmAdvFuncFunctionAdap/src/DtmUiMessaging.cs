@@ -121,29 +121,29 @@ namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
         {
             add
             {
-                DtmUiEventOccuredEventHandler o = dtmSpecificEventOccured;
-                DtmUiEventOccuredEventHandler t;
+                DtmUiEventOccuredEventHandler current = dtmSpecificEventOccured;
+                DtmUiEventOccuredEventHandler expected;
                 do
                 {
-                    t = o;
-                    DtmUiEventOccuredEventHandler n = (DtmUiEventOccuredEventHandler)System.Delegate.Combine(t, value);
+                    expected = current;
+                    DtmUiEventOccuredEventHandler updated = (DtmUiEventOccuredEventHandler)System.Delegate.Combine(expected, value);
                     // Example: thread A reads null while thread B publishes h1. A's exchange
                     // returns h1, not null, so A retries combining onto h1 and h1 is kept.
-                    o = System.Threading.Interlocked.CompareExchange(ref dtmSpecificEventOccured, n, t);
-                } while (o != t);
+                    current = System.Threading.Interlocked.CompareExchange(ref dtmSpecificEventOccured, updated, expected);
+                } while (current != expected);
             }
             remove
             {
-                DtmUiEventOccuredEventHandler o = dtmSpecificEventOccured;
-                DtmUiEventOccuredEventHandler t;
+                DtmUiEventOccuredEventHandler current = dtmSpecificEventOccured;
+                DtmUiEventOccuredEventHandler expected;
                 do
                 {
-                    t = o;
+                    expected = current;
                     // Removing a handler that was never added leaves the delegate unchanged. The
                     // exchange still succeeds and the loop ends.
-                    DtmUiEventOccuredEventHandler n = (DtmUiEventOccuredEventHandler)System.Delegate.Remove(t, value);
-                    o = System.Threading.Interlocked.CompareExchange(ref dtmSpecificEventOccured, n, t);
-                } while (o != t);
+                    DtmUiEventOccuredEventHandler updated = (DtmUiEventOccuredEventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref dtmSpecificEventOccured, updated, expected);
+                } while (current != expected);
             }
         }
         /// <summary>
@@ -168,25 +168,25 @@ namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
         {
             add
             {
-                TransactionClosedEventHandler o = transactionClosed;
-                TransactionClosedEventHandler t;
+                TransactionClosedEventHandler current = transactionClosed;
+                TransactionClosedEventHandler expected;
                 do
                 {
-                    t = o;
-                    TransactionClosedEventHandler n = (TransactionClosedEventHandler)System.Delegate.Combine(t, value);
-                    o = System.Threading.Interlocked.CompareExchange(ref transactionClosed, n, t);
-                } while (o != t);
+                    expected = current;
+                    TransactionClosedEventHandler updated = (TransactionClosedEventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref transactionClosed, updated, expected);
+                } while (current != expected);
             }
             remove
             {
-                TransactionClosedEventHandler o = transactionClosed;
-                TransactionClosedEventHandler t;
+                TransactionClosedEventHandler current = transactionClosed;
+                TransactionClosedEventHandler expected;
                 do
                 {
-                    t = o;
-                    TransactionClosedEventHandler n = (TransactionClosedEventHandler)System.Delegate.Remove(t, value);
-                    o = System.Threading.Interlocked.CompareExchange(ref transactionClosed, n, t);
-                } while (o != t);
+                    expected = current;
+                    TransactionClosedEventHandler updated = (TransactionClosedEventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref transactionClosed, updated, expected);
+                } while (current != expected);
             }
         }
 
@@ -201,25 +201,25 @@ namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
         {
             add
             {
-                TransactionCommittedEventHandler o = transactionCommitted;
-                TransactionCommittedEventHandler t;
+                TransactionCommittedEventHandler current = transactionCommitted;
+                TransactionCommittedEventHandler expected;
                 do
                 {
-                    t = o;
-                    TransactionCommittedEventHandler n = (TransactionCommittedEventHandler)System.Delegate.Combine(t, value);
-                    o = System.Threading.Interlocked.CompareExchange(ref transactionCommitted, n, t);
-                } while (o != t);
+                    expected = current;
+                    TransactionCommittedEventHandler updated = (TransactionCommittedEventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref transactionCommitted, updated, expected);
+                } while (current != expected);
             }
             remove
             {
-                TransactionCommittedEventHandler o = transactionCommitted;
-                TransactionCommittedEventHandler t;
+                TransactionCommittedEventHandler current = transactionCommitted;
+                TransactionCommittedEventHandler expected;
                 do
                 {
-                    t = o;
-                    TransactionCommittedEventHandler n = (TransactionCommittedEventHandler)System.Delegate.Remove(t, value);
-                    o = System.Threading.Interlocked.CompareExchange(ref transactionCommitted, n, t);
-                } while (o != t);
+                    expected = current;
+                    TransactionCommittedEventHandler updated = (TransactionCommittedEventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref transactionCommitted, updated, expected);
+                } while (current != expected);
             }
         }
 
@@ -234,25 +234,25 @@ namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
         {
             add
             {
-                TransactionStartedEventHandler o = transactionStarted;
-                TransactionStartedEventHandler t;
+                TransactionStartedEventHandler current = transactionStarted;
+                TransactionStartedEventHandler expected;
                 do
                 {
-                    t = o;
-                    TransactionStartedEventHandler n = (TransactionStartedEventHandler)System.Delegate.Combine(t, value);
-                    o = System.Threading.Interlocked.CompareExchange(ref transactionStarted, n, t);
-                } while (o != t);
+                    expected = current;
+                    TransactionStartedEventHandler updated = (TransactionStartedEventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref transactionStarted, updated, expected);
+                } while (current != expected);
             }
             remove
             {
-                TransactionStartedEventHandler o = transactionStarted;
-                TransactionStartedEventHandler t;
+                TransactionStartedEventHandler current = transactionStarted;
+                TransactionStartedEventHandler expected;
                 do
                 {
-                    t = o;
-                    TransactionStartedEventHandler n = (TransactionStartedEventHandler)System.Delegate.Remove(t, value);
-                    o = System.Threading.Interlocked.CompareExchange(ref transactionStarted, n, t);
-                } while (o != t);
+                    expected = current;
+                    TransactionStartedEventHandler updated = (TransactionStartedEventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref transactionStarted, updated, expected);
+                } while (current != expected);
             }
         }
 
