@@ -259,40 +259,40 @@ namespace Welbetor.IA.AdvFunc.FF
                     // Float, Double and Int text is parsed with the current culture. Text saved
                     // under a culture with a different decimal separator may fail to parse and
                     // yield no value; for example, "1,5" is read as 1.5 under a comma culture.
-                    float dataType = 0;
-                    if (float.TryParse(dsItem.Value, NumberStyles.Float, CultureInfo.CurrentCulture, out dataType))
+                    float floatValue = 0;
+                    if (float.TryParse(dsItem.Value, NumberStyles.Float, CultureInfo.CurrentCulture, out floatValue))
                     {
-                        value = new FloatValue(dataType);
+                        value = new FloatValue(floatValue);
                     }
 
                     break;
                 case Datatype.Double:
-                    double doubleDataType = 0;
+                    double doubleValue = 0;
 
-                    if (double.TryParse(dsItem.Value, NumberStyles.Float, CultureInfo.CurrentCulture, out doubleDataType))
+                    if (double.TryParse(dsItem.Value, NumberStyles.Float, CultureInfo.CurrentCulture, out doubleValue))
                     {
-                        value = new DoubleValue(doubleDataType);
+                        value = new DoubleValue(doubleValue);
                     }
 
                     break;
 
                 case Datatype.Int:
-                    int intDataType = 0;
+                    int intValue = 0;
 
-                    if (int.TryParse(dsItem.Value, NumberStyles.Integer, CultureInfo.CurrentCulture, out intDataType))
+                    if (int.TryParse(dsItem.Value, NumberStyles.Integer, CultureInfo.CurrentCulture, out intValue))
                     {
-                        value = new IntValue(intDataType);
+                        value = new IntValue(intValue);
                     }
 
                     break;
                 case Datatype.Index:
-                    uint uintDataType = 0;
+                    uint uintValue = 0;
 
                     // Index text is parsed with the default overload, which also uses the current
                     // culture. Negative text such as "-1" fails and gives no value.
-                    if (uint.TryParse(dsItem.Value, out uintDataType))
+                    if (uint.TryParse(dsItem.Value, out uintValue))
                     {
-                        value = new UIntValue(uintDataType);
+                        value = new UIntValue(uintValue);
                     }
 
                     break;
@@ -339,13 +339,13 @@ namespace Welbetor.IA.AdvFunc.FF
                     break;
 
                 case Datatype.Boolean:
-                    bool boolDataType = false;
+                    bool boolValue = false;
 
                     // bool.TryParse accepts only "True" or "False" in any letter case. Text like
                     // "1" or "0" yields no value.
-                    if (bool.TryParse(dsItem.Value, out boolDataType))
+                    if (bool.TryParse(dsItem.Value, out boolValue))
                     {
-                        value = new BooleanValue(boolDataType);
+                        value = new BooleanValue(boolValue);
                     }
 
                     break;
@@ -380,23 +380,23 @@ namespace Welbetor.IA.AdvFunc.FF
             // for each request append the response
             foreach (ReadRequestInfo item in requests)
             {
-                TransactionResponseInfo oldResponse = null;
+                TransactionResponseInfo response = null;
                 // Null requests, and requests without a parameter or ID, add a null entry to the
                 // responses. Known IDs not found in the parameter dictionary get an empty response
                 // with no value and no error. Either way, responses stay in step with the request
                 // order.
                 if (item != null && item.Parameter != null && item.Parameter.ID != null)
                 {
-                    oldResponse = new ReadResponseInfo(item.ID, item.Parameter, null);
+                    response = new ReadResponseInfo(item.ID, item.Parameter, null);
 
                     // look for the ff data info
                     if (this.parameters.ContainsKey(item.Parameter.ID))
                     {
-                        oldResponse = this.ProcessReadRequest(item, this.parameters[item.Parameter.ID], dataSet);
+                        response = this.ProcessReadRequest(item, this.parameters[item.Parameter.ID], dataSet);
                     }
                 }
 
-                responses.Add(oldResponse);
+                responses.Add(response);
             }
 
             return responses;
