@@ -107,7 +107,7 @@ namespace Welbetor.IA.AdvFunc.FF
 
             // The cast requires GetParameterInfo to return this exact dictionary type, or an
             // InvalidCastException is thrown before any field is set.
-            IDictionary<string, Datatypes.FFParameterInfo> tempParams = (IDictionary<string, Datatypes.FFParameterInfo>)parameterInfoBuilder.GetParameterInfo();
+            IDictionary<string, Datatypes.FFParameterInfo> tempParams = parameterInfoBuilder.GetParameterInfo();
             if (null == tempParams)
             {
                 throw new ArgumentException("Parameter Information returned by parameterInfoBuilder is null.", "parameterInfoBuilder");

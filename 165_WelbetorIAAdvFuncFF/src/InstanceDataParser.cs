@@ -19,7 +19,6 @@ namespace Welbetor.IA.AdvFunc.FF
         {
             if (floatValue != null)
             {
-                float floatNumber = floatValue.Value;
                 // "g" gives the shortest round-trippable-style general form, for example 1E+07 or
                 // 0.125. It uses the current culture, so the decimal separator can be a comma.
                 return floatValue.Value.ToString("g");
