@@ -573,15 +573,15 @@ namespace Welbetor.IA.Ofc.UI.ViewModels
             if (responses[0] != null)
             {
                 OutputInformation outputInfo;
-                GetSimulatedOutputResponseMessage response1 = responses[0] as GetSimulatedOutputResponseMessage;
-                if (response1 == null)
+                GetSimulatedOutputResponseMessage simulatedOutputResponse = responses[0] as GetSimulatedOutputResponseMessage;
+                if (simulatedOutputResponse == null)
                 {
-                    GetSensorOutputResponseMessage response2 = responses[0] as GetSensorOutputResponseMessage;
-                    outputInfo = response2.OutputInfo;
+                    GetSensorOutputResponseMessage sensorOutputResponse = responses[0] as GetSensorOutputResponseMessage;
+                    outputInfo = sensorOutputResponse.OutputInfo;
                 }
                 else
                 {
-                    outputInfo = response1.OutputInfo;
+                    outputInfo = simulatedOutputResponse.OutputInfo;
                 }
                 output.DifferentialPressure = outputInfo.DifferentialPressure;
                 // An unknown unit index produces an empty label instead of failing.
