@@ -78,18 +78,18 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF
          private List<OfcResponseMessage> ProcessResponse(IAsyncResult result)
         {
             var ofcResponse = new List<OfcResponseMessage>();
-            FdtList<DtmResponseMessage> result2 = null;
+            FdtList<DtmResponseMessage> dtmResponses = null;
             try
             {
-                result2 = this.dtmFunction.EndSendMessages(result);
+                dtmResponses = this.dtmFunction.EndSendMessages(result);
             }
             catch (Exception ex)
             {
             }
 
-            if (result2 != null && result2.Count > 0)
+            if (dtmResponses != null && dtmResponses.Count > 0)
             {
-                result2.ForEach(r => ofcResponse.Add((r as OfcDtmResponseMessage).OfcResponseMessage));
+                dtmResponses.ForEach(r => ofcResponse.Add((r as OfcDtmResponseMessage).OfcResponseMessage));
             }
 
             return ofcResponse;
