@@ -69,9 +69,8 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF.MessageHandlers.SimulationHandler
             List<WriteRequestInfo> writeRequestInfos = this.OfcFunctionAdaptor.GetWriteRequestInfo(cancelSimulationRequestMessage.RequestId).ToList();           
             // The block is set out of service first, before simulation is changed.
             writeRequestInfos[0].Value = new BinaryByteArrayValue(new byte[] { OOS });
-            // A one-byte zero array turns simulation off. It holds the same value as
-            // SIMULATION_OFF.
-            writeRequestInfos[1].Value = new BinaryByteArrayValue(new byte[1]);      
+            // A single SIMULATION_OFF (zero) byte turns simulation off.
+            writeRequestInfos[1].Value = new BinaryByteArrayValue(new byte[] { SIMULATION_OFF });      
             // The mode goes back to AUTO last. Reordering these entries changes which parameter
             // gets which value.
             writeRequestInfos[2].Value = new BinaryByteArrayValue(new byte[] { AUTO });

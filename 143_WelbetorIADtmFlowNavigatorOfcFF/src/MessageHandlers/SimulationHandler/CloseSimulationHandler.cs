@@ -71,7 +71,7 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF.MessageHandlers.SimulationHandler
             // Fewer entries throw.
             List<WriteRequestInfo> writeRequestInfos = this.OfcFunctionAdaptor.GetWriteRequestInfo(closeSimulationRequestMessage.RequestId).ToList();
             writeRequestInfos[0].Value = new BinaryByteArrayValue(new byte[] { OOS });
-            writeRequestInfos[1].Value = new BinaryByteArrayValue(new byte[1]);       
+            writeRequestInfos[1].Value = new BinaryByteArrayValue(new byte[] { SIMULATION_OFF });       
             // The three unit entries are updated in place on their existing Value objects, not
             // replaced. Those values must already be non-null, or a NullReferenceException is
             // thrown. SimulateInfo must also be non-null.
