@@ -298,16 +298,16 @@ namespace Welbetor.IA.Fcw3.UI.Wizard
         private void CheckForISequence(FrameworkElement sequence)
         {
             // Pages whose view model does not implement ISequence cannot change the mode.
-            var obj = sequence.DataContext as ISequence;
-            if (obj == null)
+            var sequenceContext = sequence.DataContext as ISequence;
+            if (sequenceContext == null)
             {
                 return;
             }
 
             // Removing first keeps at most one subscription when the same view model is activated
             // more than once.
-            obj.OnSequenceChanged -= this.OnSequenceChanged;
-            obj.OnSequenceChanged += this.OnSequenceChanged;
+            sequenceContext.OnSequenceChanged -= this.OnSequenceChanged;
+            sequenceContext.OnSequenceChanged += this.OnSequenceChanged;
         }
 
         /// <summary>
