@@ -32,8 +32,8 @@ namespace Welbetor.IA.Dtm.Fcw3.Functions.FcwDtmFunction
             {
                 if (this.fcwHandlerManager == null)
                 {
-                    DtmExternalMessageHandler dMH = new DtmExternalMessageHandler(this.functionAdaptor);
-                    fcwHandlerManager = new Fcw3HandlerManager(dMH);
+                    DtmExternalMessageHandler externalMessageHandler = new DtmExternalMessageHandler(this.functionAdaptor);
+                    fcwHandlerManager = new Fcw3HandlerManager(externalMessageHandler);
                 }
 
                 return this.fcwHandlerManager;
