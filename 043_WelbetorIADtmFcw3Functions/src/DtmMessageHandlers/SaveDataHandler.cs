@@ -102,7 +102,7 @@ namespace Welbetor.IA.Dtm.Fcw3.Functions.DtmMessageHandlers
         {
             // Values of this double type are written as single-precision floats; the conversion
             // can lose precision, and values beyond float range become infinity.
-            Type floatValueType = typeof(DoubleValue);
+            Type doubleValueType = typeof(DoubleValue);
 
             WriteRequestInfo writeRequestInfo = new WriteRequestInfo(
                         Guid.NewGuid(),
@@ -115,7 +115,7 @@ namespace Welbetor.IA.Dtm.Fcw3.Functions.DtmMessageHandlers
             }
 
             //The fcw double values need to be converted to FDT float before the write operation
-           if (param.Value.GetType() == floatValueType)
+           if (param.Value.GetType() == doubleValueType)
             {
                 // Invariant culture keeps the conversion independent of the user's regional
                 // settings.
