@@ -35,8 +35,8 @@ namespace Welbetor.IA.Fcw3.Common
             if (args.Name.StartsWith(assemblyName, StringComparison.OrdinalIgnoreCase))
             {
                 // The file name format is "<assembly name>.dll".
-                var checkedFlowNavigatorDllName = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0}.dll", assemblyName);
-                var commonFilesPath = System.IO.Path.Combine(PathUtil.GetCommonFilesPath(), checkedFlowNavigatorDllName);
+                var assemblyFileName = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0}.dll", assemblyName);
+                var commonFilesPath = System.IO.Path.Combine(PathUtil.GetCommonFilesPath(), assemblyFileName);
 
                 // Returning null when the file is absent tells the runtime this handler cannot
                 // supply the assembly, so other handlers or the normal load failure follow.
