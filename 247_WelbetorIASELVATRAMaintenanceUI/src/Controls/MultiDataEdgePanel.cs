@@ -39,187 +39,186 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Controls
             // The incoming constraint is replaced by the current rendered size. Before the first
             // arrange, ActualWidth and ActualHeight are 0, so everything is measured against zero.
             constraint = new Size(this.ActualWidth, this.ActualHeight);
-            IList<UIElement> list = (from element in this.Children.OfType<UIElement>()
+            IList<UIElement> leftElements = (from element in this.Children.OfType<UIElement>()
                                      where EdgePanel.GetEdge(element) == Edge.Left
                                      select element).ToList<UIElement>();
-            IList<UIElement> list2 = (from element in this.Children.OfType<UIElement>()
+            IList<UIElement> rightElements = (from element in this.Children.OfType<UIElement>()
                                       where EdgePanel.GetEdge(element) == Edge.Right
                                       select element).ToList<UIElement>();
-            IList<UIElement> list3 = (from element in this.Children.OfType<UIElement>()
+            IList<UIElement> bottomElements = (from element in this.Children.OfType<UIElement>()
                                       where EdgePanel.GetEdge(element) == Edge.Bottom
                                       select element).ToList<UIElement>();
-            IList<UIElement> list4 = (from element in this.Children.OfType<UIElement>()
+            IList<UIElement> topElements = (from element in this.Children.OfType<UIElement>()
                                       where EdgePanel.GetEdge(element) == Edge.Top
                                       select element).ToList<UIElement>();
             // Each edge that has children starts as the whole area and is trimmed later. An edge
             // with no children is Rect.Empty, and the OrDefault helpers then use the panel border
             // in its place.
             Rect rect = MultiDataEdgePanel.SafeCreateRect(0.0, 0.0, constraint.Width, constraint.Height);
-            this._leftRect = ((list.Count<UIElement>() > 0) ? rect : Rect.Empty);
-            this._bottomRect = ((list3.Count<UIElement>() > 0) ? rect : Rect.Empty);
-            this._rightRect = ((list2.Count<UIElement>() > 0) ? rect : Rect.Empty);
-            this._topRect = ((list4.Count<UIElement>() > 0) ? rect : Rect.Empty);
-            // num to num4 hold this pass's right width, top height, left width and bottom height.
-            // num5 to num8 hold the largest value seen for each. num9 to num12 hold the previous
-            // pass, for the convergence test.
-            double num = 0.0;
-            double num2 = 0.0;
-            double num3 = 0.0;
-            double num4 = 0.0;
-            double num5 = 0.0;
-            double num6 = 0.0;
-            double num7 = 0.0;
-            double num8 = 0.0;
-            double num9 = num;
-            double num10 = num2;
-            double num11 = num3;
-            double num12 = num4;
-            int num13 = 0;
+            this._leftRect = ((leftElements.Count<UIElement>() > 0) ? rect : Rect.Empty);
+            this._bottomRect = ((bottomElements.Count<UIElement>() > 0) ? rect : Rect.Empty);
+            this._rightRect = ((rightElements.Count<UIElement>() > 0) ? rect : Rect.Empty);
+            this._topRect = ((topElements.Count<UIElement>() > 0) ? rect : Rect.Empty);
+            // Each edge size of this pass, the largest seen in any pass, and the previous pass's,
+            // for the convergence test.
+            double rightWidth = 0.0;
+            double topHeight = 0.0;
+            double leftWidth = 0.0;
+            double bottomHeight = 0.0;
+            double maxRightWidth = 0.0;
+            double maxLeftWidth = 0.0;
+            double maxTopHeight = 0.0;
+            double maxBottomHeight = 0.0;
+            double previousRightWidth = rightWidth;
+            double previousTopHeight = topHeight;
+            double previousLeftWidth = leftWidth;
+            double previousBottomHeight = bottomHeight;
+            int pass = 0;
             for (;;)
             {
-                if (list2.Count<UIElement>() > 0)
+                if (rightElements.Count<UIElement>() > 0)
                 {
-                    Size availableSize = new Size(constraint.Width, this._rightRect.Height);
-                    foreach (UIElement current in list2)
+                    Size rightSize = new Size(constraint.Width, this._rightRect.Height);
+                    foreach (UIElement rightChild in rightElements)
                     {
-                        current.Measure(availableSize);
+                        rightChild.Measure(rightSize);
                     }
-                    num9 = num;
+                    previousRightWidth = rightWidth;
                     // Right children sit side by side, so their widths add up.
-                    num = EdgePanelHelperFunctions.SumOrDefault(from axis in list2 select axis.DesiredSize.Width);
-                    num5 = Math.Max(num5, num);
-                    this._rightRect = MultiDataEdgePanel.SafeCreateRect(constraint.Width - num, this._rightRect.Top, num, this._rightRect.Height);
+                    rightWidth = EdgePanelHelperFunctions.SumOrDefault(from axis in rightElements select axis.DesiredSize.Width);
+                    maxRightWidth = Math.Max(maxRightWidth, rightWidth);
+                    this._rightRect = MultiDataEdgePanel.SafeCreateRect(constraint.Width - rightWidth, this._rightRect.Top, rightWidth, this._rightRect.Height);
                 }
-                if (list4.Count<UIElement>() > 0)
+                if (topElements.Count<UIElement>() > 0)
                 {
-                    Size availableSize2 = new Size(this._topRect.Width, constraint.Height);
-                    using (IEnumerator<UIElement> enumerator2 = list4.GetEnumerator())
+                    Size topSize = new Size(this._topRect.Width, constraint.Height);
+                    using (IEnumerator<UIElement> topEnumerator = topElements.GetEnumerator())
                     {
-                        while (enumerator2.MoveNext())
+                        while (topEnumerator.MoveNext())
                         {
-                            UIElement current2 = enumerator2.Current;
-                            current2.Measure(availableSize2);
+                            UIElement topChild = topEnumerator.Current;
+                            topChild.Measure(topSize);
                         }
                     }
-                    num10 = num2;
-                    num2 = EdgePanelHelperFunctions.SumOrDefault(from axis in list4 select axis.DesiredSize.Height);
-                    num7 = Math.Max(num7, num2);
-                    this._topRect = MultiDataEdgePanel.SafeCreateRect(this._topRect.Left, this._topRect.Top, this._topRect.Width, num2);
+                    previousTopHeight = topHeight;
+                    topHeight = EdgePanelHelperFunctions.SumOrDefault(from axis in topElements select axis.DesiredSize.Height);
+                    maxTopHeight = Math.Max(maxTopHeight, topHeight);
+                    this._topRect = MultiDataEdgePanel.SafeCreateRect(this._topRect.Left, this._topRect.Top, this._topRect.Width, topHeight);
                 }
-                if (list.Count<UIElement>() > 0)
+                if (leftElements.Count<UIElement>() > 0)
                 {
-                    int count = list.Count;
+                    int count = leftElements.Count;
                     //修改地方一
                     for (int index = 0; index < count; ++index)
                     {
-                        UIElement uiElement = list[index];
+                        UIElement uiElement = leftElements[index];
                         if (uiElement is IMultiDataAxis)
                         {
                             IMultiDataAxis dataAxis = uiElement as IMultiDataAxis;
                             // Each multi axis is measured with only its share of the left height.
                             // With a height of 400, StartPosScale 0.25 and EndPosScale 0.75, it
                             // gets 200 pixels, a top offset of 100 and a bottom offset of 100.
-                            Size availableSize3 = new Size(constraint.Width, _leftRect.Height * (dataAxis.EndPosScale - dataAxis.StartPosScale));
-                            uiElement.Measure(availableSize3);
+                            Size axisSize = new Size(constraint.Width, _leftRect.Height * (dataAxis.EndPosScale - dataAxis.StartPosScale));
+                            uiElement.Measure(axisSize);
                             (uiElement as IMultiDataAxis).SetPixelOffset(_leftRect.Height * dataAxis.StartPosScale, _leftRect.Height * (1 - dataAxis.EndPosScale));
                         }
                     }
                     //修改地方一 结束
-                    num11 = num3;
+                    previousLeftWidth = leftWidth;
                     // Left axes share one column and are stacked vertically, so the column is as
                     // wide as the widest axis, not the sum. Max cannot see an empty list because
                     // of the count check above.
-                    num3 = list.Select(axis => axis.DesiredSize.Width).Max<double>();
-                    num6 = Math.Max(num6, num3);
-                    this._leftRect = MultiDataEdgePanel.SafeCreateRect(this._leftRect.Left, this._leftRect.Top, list.Select(axis => axis.DesiredSize.Width).Max<double>(), this._leftRect.Height);
+                    leftWidth = leftElements.Select(axis => axis.DesiredSize.Width).Max<double>();
+                    maxLeftWidth = Math.Max(maxLeftWidth, leftWidth);
+                    this._leftRect = MultiDataEdgePanel.SafeCreateRect(this._leftRect.Left, this._leftRect.Top, leftElements.Select(axis => axis.DesiredSize.Width).Max<double>(), this._leftRect.Height);
                 }
-                if (list3.Count<UIElement>() > 0)
+                if (bottomElements.Count<UIElement>() > 0)
                 {
-                    Size availableSize4 = new Size(this._bottomRect.Width, constraint.Height);
-                    using (IEnumerator<UIElement> enumerator3 = list3.GetEnumerator())
+                    Size bottomSize = new Size(this._bottomRect.Width, constraint.Height);
+                    using (IEnumerator<UIElement> bottomEnumerator = bottomElements.GetEnumerator())
                     {
-                        while (enumerator3.MoveNext())
+                        while (bottomEnumerator.MoveNext())
                         {
-                            UIElement current3 = enumerator3.Current;
-                            current3.Measure(availableSize4);
+                            UIElement bottomChild = bottomEnumerator.Current;
+                            bottomChild.Measure(bottomSize);
                         }
                     }
-                    num12 = num4;
-                    num4 = EdgePanelHelperFunctions.SumOrDefault(from axis in list3 select axis.DesiredSize.Height);
-                    num8 = Math.Max(num8, num4);
-                    this._bottomRect = MultiDataEdgePanel.SafeCreateRect(this._bottomRect.Left, constraint.Height - num4, this._bottomRect.Width, num4);
+                    previousBottomHeight = bottomHeight;
+                    bottomHeight = EdgePanelHelperFunctions.SumOrDefault(from axis in bottomElements select axis.DesiredSize.Height);
+                    maxBottomHeight = Math.Max(maxBottomHeight, bottomHeight);
+                    this._bottomRect = MultiDataEdgePanel.SafeCreateRect(this._bottomRect.Left, constraint.Height - bottomHeight, this._bottomRect.Width, bottomHeight);
                 }
                 // If left and right overlap, or top and bottom overlap, there is no room for a
                 // plot. Measuring stops here with a zero size, and the center is not measured.
-                Rect rect2 = this._leftRect;
-                rect2.Intersect(this._rightRect);
-                Rect rect3 = this._topRect;
-                rect3.Intersect(this._bottomRect);
-                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect2) || !EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect3))
+                Rect sideOverlap = this._leftRect;
+                sideOverlap.Intersect(this._rightRect);
+                Rect topBottomOverlap = this._topRect;
+                topBottomOverlap.Intersect(this._bottomRect);
+                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(sideOverlap) || !EdgePanelHelperFunctions.IsEmptyOrHasNoSize(topBottomOverlap))
                 {
                     return new Size();
                 }
-                Rect rect4 = this._leftRect;
-                rect4.Intersect(this._topRect);
-                Rect rect5 = this._rightRect;
-                rect5.Intersect(this._topRect);
-                Rect rect6 = this._leftRect;
-                rect6.Intersect(this._bottomRect);
-                Rect rect7 = this._rightRect;
-                rect7.Intersect(this._bottomRect);
+                Rect topLeftCorner = this._leftRect;
+                topLeftCorner.Intersect(this._topRect);
+                Rect topRightCorner = this._rightRect;
+                topRightCorner.Intersect(this._topRect);
+                Rect bottomLeftCorner = this._leftRect;
+                bottomLeftCorner.Intersect(this._bottomRect);
+                Rect bottomRightCorner = this._rightRect;
+                bottomRightCorner.Intersect(this._bottomRect);
                 // Converged only when no corner overlaps and all four edge sizes are unchanged
                 // from the previous pass.
-                if (EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect6) && EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect7) && EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect4) && EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect5) && num12 == num4 && num11 == num3 && num9 == num && num10 == num2)
+                if (EdgePanelHelperFunctions.IsEmptyOrHasNoSize(bottomLeftCorner) && EdgePanelHelperFunctions.IsEmptyOrHasNoSize(bottomRightCorner) && EdgePanelHelperFunctions.IsEmptyOrHasNoSize(topLeftCorner) && EdgePanelHelperFunctions.IsEmptyOrHasNoSize(topRightCorner) && previousBottomHeight == bottomHeight && previousLeftWidth == leftWidth && previousRightWidth == rightWidth && previousTopHeight == topHeight)
                 {
                     break;
                 }
-                // num13 starts at 0, so this fallback runs on the eleventh pass. It places every
+                // pass starts at 0, so this fallback runs on the eleventh pass. It places every
                 // edge from the maxima seen and measures each child to fit its final area.
-                if (num13 == MaximumIterations)
+                if (pass == MaximumIterations)
                 {
-                    this._leftRect = MultiDataEdgePanel.SafeCreateRect(0.0, num7, num6, constraint.Height - num7 - num8);
-                    this._rightRect = MultiDataEdgePanel.SafeCreateRect(constraint.Width - num5, num7, num5, constraint.Height - num7 - num8);
-                    this._bottomRect = MultiDataEdgePanel.SafeCreateRect(num6, constraint.Height - num8, (constraint.Width - num6) - num5, num8);
-                    this._topRect = MultiDataEdgePanel.SafeCreateRect(num6, 0.0, (constraint.Width - num6) - num5, num7);
-                    foreach (UIElement current5 in list)
+                    this._leftRect = MultiDataEdgePanel.SafeCreateRect(0.0, maxTopHeight, maxLeftWidth, constraint.Height - maxTopHeight - maxBottomHeight);
+                    this._rightRect = MultiDataEdgePanel.SafeCreateRect(constraint.Width - maxRightWidth, maxTopHeight, maxRightWidth, constraint.Height - maxTopHeight - maxBottomHeight);
+                    this._bottomRect = MultiDataEdgePanel.SafeCreateRect(maxLeftWidth, constraint.Height - maxBottomHeight, (constraint.Width - maxLeftWidth) - maxRightWidth, maxBottomHeight);
+                    this._topRect = MultiDataEdgePanel.SafeCreateRect(maxLeftWidth, 0.0, (constraint.Width - maxLeftWidth) - maxRightWidth, maxTopHeight);
+                    foreach (UIElement leftChild in leftElements)
                     {
-                        current5.Measure(new Size(this._leftRect.Width, this._leftRect.Height));
+                        leftChild.Measure(new Size(this._leftRect.Width, this._leftRect.Height));
                     }
-                    foreach (UIElement current6 in list2)
+                    foreach (UIElement rightChild in rightElements)
                     {
-                        current6.Measure(new Size(this._rightRect.Width, this._rightRect.Height));
+                        rightChild.Measure(new Size(this._rightRect.Width, this._rightRect.Height));
                     }
-                    foreach (UIElement current7 in list3)
+                    foreach (UIElement bottomChild in bottomElements)
                     {
-                        current7.Measure(new Size(this._bottomRect.Width, this._bottomRect.Height));
+                        bottomChild.Measure(new Size(this._bottomRect.Width, this._bottomRect.Height));
                     }
-                    foreach (UIElement current8 in list4)
+                    foreach (UIElement topChild in topElements)
                     {
-                        current8.Measure(new Size(this._topRect.Width, this._topRect.Height));
+                        topChild.Measure(new Size(this._topRect.Width, this._topRect.Height));
                     }
                     break;
                 }
                 // Corner overlaps are trimmed. Left and right edges give up height; top and bottom
                 // edges give up width.
-                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect6))
+                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(bottomLeftCorner))
                 {
-                    this._leftRect = MultiDataEdgePanel.SafeCreateRect(this._leftRect.Left, this._leftRect.Top, this._leftRect.Width, this._leftRect.Height - rect6.Height);
-                    this._bottomRect = MultiDataEdgePanel.SafeCreateRect(this._bottomRect.Left + rect6.Width, this._bottomRect.Top, this._bottomRect.Width - rect6.Width, this._bottomRect.Height);
+                    this._leftRect = MultiDataEdgePanel.SafeCreateRect(this._leftRect.Left, this._leftRect.Top, this._leftRect.Width, this._leftRect.Height - bottomLeftCorner.Height);
+                    this._bottomRect = MultiDataEdgePanel.SafeCreateRect(this._bottomRect.Left + bottomLeftCorner.Width, this._bottomRect.Top, this._bottomRect.Width - bottomLeftCorner.Width, this._bottomRect.Height);
                 }
-                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect4))
+                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(topLeftCorner))
                 {
-                    this._leftRect = MultiDataEdgePanel.SafeCreateRect(this._leftRect.Left, this._leftRect.Top + rect4.Height, this._leftRect.Width, this._leftRect.Height - rect4.Height);
-                    this._topRect = MultiDataEdgePanel.SafeCreateRect(this._topRect.Left + rect4.Width, this._topRect.Top, this._topRect.Width - rect4.Width, this._topRect.Height);
+                    this._leftRect = MultiDataEdgePanel.SafeCreateRect(this._leftRect.Left, this._leftRect.Top + topLeftCorner.Height, this._leftRect.Width, this._leftRect.Height - topLeftCorner.Height);
+                    this._topRect = MultiDataEdgePanel.SafeCreateRect(this._topRect.Left + topLeftCorner.Width, this._topRect.Top, this._topRect.Width - topLeftCorner.Width, this._topRect.Height);
                 }
-                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect7))
+                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(bottomRightCorner))
                 {
-                    this._rightRect = MultiDataEdgePanel.SafeCreateRect(this._rightRect.Left, this._rightRect.Top, this._rightRect.Width, this._rightRect.Height - rect7.Height);
-                    this._bottomRect = MultiDataEdgePanel.SafeCreateRect(this._bottomRect.Left, this._bottomRect.Top, this._bottomRect.Width - rect7.Width, this._bottomRect.Height);
+                    this._rightRect = MultiDataEdgePanel.SafeCreateRect(this._rightRect.Left, this._rightRect.Top, this._rightRect.Width, this._rightRect.Height - bottomRightCorner.Height);
+                    this._bottomRect = MultiDataEdgePanel.SafeCreateRect(this._bottomRect.Left, this._bottomRect.Top, this._bottomRect.Width - bottomRightCorner.Width, this._bottomRect.Height);
                 }
-                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(rect5))
+                if (!EdgePanelHelperFunctions.IsEmptyOrHasNoSize(topRightCorner))
                 {
-                    this._rightRect = MultiDataEdgePanel.SafeCreateRect(this._rightRect.Left, this._rightRect.Top + rect5.Height, this._rightRect.Width, this._rightRect.Height - rect5.Height);
-                    this._topRect = MultiDataEdgePanel.SafeCreateRect(this._topRect.Left, this._topRect.Top, this._topRect.Width - rect5.Width, this._topRect.Height);
+                    this._rightRect = MultiDataEdgePanel.SafeCreateRect(this._rightRect.Left, this._rightRect.Top + topRightCorner.Height, this._rightRect.Width, this._rightRect.Height - topRightCorner.Height);
+                    this._topRect = MultiDataEdgePanel.SafeCreateRect(this._topRect.Left, this._topRect.Top, this._topRect.Width - topRightCorner.Width, this._topRect.Height);
                 }
                 // Side edges are fitted between top and bottom, and top and bottom between the
                 // sides. Where a neighbour is empty, the panel border is used instead.
@@ -239,18 +238,18 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Controls
                 {
                     this._topRect = new Rect(new Point(EdgePanelHelperFunctions.RightOrDefault(this._leftRect, 0.0), this._topRect.Top), new Point(EdgePanelHelperFunctions.LeftOrDefault(this._rightRect, constraint.Width), this._topRect.Bottom));
                 }
-                num13++;
+                pass++;
             }
 
             // The center gets whatever the four edges leave.
-            Size availableSize5 = new Size(constraint.Width - EdgePanelHelperFunctions.WidthOrDefault(this._leftRect, 0.0) - EdgePanelHelperFunctions.WidthOrDefault(this._rightRect, 0.0), constraint.Height - EdgePanelHelperFunctions.HeightOrDefault(this._topRect, 0.0) - EdgePanelHelperFunctions.HeightOrDefault(this._bottomRect, 0.0));
-            foreach (UIElement current9 in 
+            Size centerSize = new Size(constraint.Width - EdgePanelHelperFunctions.WidthOrDefault(this._leftRect, 0.0) - EdgePanelHelperFunctions.WidthOrDefault(this._rightRect, 0.0), constraint.Height - EdgePanelHelperFunctions.HeightOrDefault(this._topRect, 0.0) - EdgePanelHelperFunctions.HeightOrDefault(this._bottomRect, 0.0));
+            foreach (UIElement centerChild in 
                 from child in this.Children.OfType<UIElement>()
             
             where EdgePanel.GetEdge(child) == Edge.Center
             select child)
             {
-                current9.Measure(availableSize5);
+                centerChild.Measure(centerSize);
             }
             return new Size();
         }
@@ -288,32 +287,32 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Controls
             {
                 // Bottom children are stacked downward in child order, starting at the top of the
                 // bottom area.
-                double num = this._bottomRect.Top;
-                foreach (UIElement current in bottomElements)
+                double nextTop = this._bottomRect.Top;
+                foreach (UIElement bottomChild in bottomElements)
                 {
-                    current.Arrange(MultiDataEdgePanel.SafeCreateRect(EdgePanelHelperFunctions.RightOrDefault(this._leftRect, 0.0), num, (arrangeSize.Width - EdgePanelHelperFunctions.WidthOrDefault(this._leftRect, 0.0)) - EdgePanelHelperFunctions.WidthOrDefault(this._rightRect, 0.0), current.DesiredSize.Height));
-                    num += current.DesiredSize.Height;
+                    bottomChild.Arrange(MultiDataEdgePanel.SafeCreateRect(EdgePanelHelperFunctions.RightOrDefault(this._leftRect, 0.0), nextTop, (arrangeSize.Width - EdgePanelHelperFunctions.WidthOrDefault(this._leftRect, 0.0)) - EdgePanelHelperFunctions.WidthOrDefault(this._rightRect, 0.0), bottomChild.DesiredSize.Height));
+                    nextTop += bottomChild.DesiredSize.Height;
                 }
             }
             if (!this._topRect.IsEmpty)
             {
                 // Top children are stacked upward from the bottom of the top area, so the first
                 // child sits next to the plot.
-                double num2 = this._topRect.Bottom;
-                foreach (UIElement current2 in topElements)
+                double nextBottom = this._topRect.Bottom;
+                foreach (UIElement topChild in topElements)
                 {
-                    num2 -= current2.DesiredSize.Height;
-                    current2.Arrange(MultiDataEdgePanel.SafeCreateRect(EdgePanelHelperFunctions.RightOrDefault(this._leftRect, 0.0), num2, (arrangeSize.Width - EdgePanelHelperFunctions.WidthOrDefault(this._leftRect, 0.0)) - EdgePanelHelperFunctions.WidthOrDefault(this._rightRect, 0.0), current2.DesiredSize.Height));
+                    nextBottom -= topChild.DesiredSize.Height;
+                    topChild.Arrange(MultiDataEdgePanel.SafeCreateRect(EdgePanelHelperFunctions.RightOrDefault(this._leftRect, 0.0), nextBottom, (arrangeSize.Width - EdgePanelHelperFunctions.WidthOrDefault(this._leftRect, 0.0)) - EdgePanelHelperFunctions.WidthOrDefault(this._rightRect, 0.0), topChild.DesiredSize.Height));
                 }
             }
             if (!this._rightRect.IsEmpty)
             {
                 // Right children are placed left to right, starting at the left of the right area.
-                double num3 = this._rightRect.Left;
-                foreach (UIElement current3 in rightElements)
+                double nextLeft = this._rightRect.Left;
+                foreach (UIElement rightChild in rightElements)
                 {
-                    current3.Arrange(MultiDataEdgePanel.SafeCreateRect(num3, EdgePanelHelperFunctions.BottomOrDefault(this._topRect, 0.0), current3.DesiredSize.Width, (arrangeSize.Height - EdgePanelHelperFunctions.HeightOrDefault(this._bottomRect, 0.0)) - EdgePanelHelperFunctions.HeightOrDefault(this._topRect, 0.0)));
-                    num3 += current3.DesiredSize.Width;
+                    rightChild.Arrange(MultiDataEdgePanel.SafeCreateRect(nextLeft, EdgePanelHelperFunctions.BottomOrDefault(this._topRect, 0.0), rightChild.DesiredSize.Width, (arrangeSize.Height - EdgePanelHelperFunctions.HeightOrDefault(this._bottomRect, 0.0)) - EdgePanelHelperFunctions.HeightOrDefault(this._topRect, 0.0)));
+                    nextLeft += rightChild.DesiredSize.Width;
                 }
             }
             if (!this._leftRect.IsEmpty)
@@ -335,13 +334,13 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Controls
             }
             // The plot area fills the space between all four edge areas.
             Rect rect = MultiDataEdgePanel.SafeCreateRect(EdgePanelHelperFunctions.RightOrDefault(this._leftRect, 0.0), EdgePanelHelperFunctions.BottomOrDefault(this._topRect, 0.0), (arrangeSize.Width - EdgePanelHelperFunctions.WidthOrDefault(this._leftRect, 0.0)) - EdgePanelHelperFunctions.WidthOrDefault(this._rightRect, 0.0), (arrangeSize.Height - EdgePanelHelperFunctions.HeightOrDefault(this._topRect, 0.0)) - EdgePanelHelperFunctions.HeightOrDefault(this._bottomRect, 0.0));
-            foreach (UIElement current5 in 
+            foreach (UIElement centerChild in 
                 from child in this.Children.OfType<UIElement>()
             
             where EdgePanel.GetEdge(child) == Edge.Center
             select child)
             {
-                current5.Arrange(rect);
+                centerChild.Arrange(rect);
             }
             return arrangeSize;
         }
