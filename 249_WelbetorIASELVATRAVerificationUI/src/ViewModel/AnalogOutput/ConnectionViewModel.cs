@@ -241,17 +241,17 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogOutput
             }
             set
             {
-                int value1 = 0;
+                int resistance = 0;
 
                 // Invalid or out-of-range text is still kept for display, but VFResult keeps the
                 // last valid value.
-                if (int.TryParse(value, out value1))
+                if (int.TryParse(value, out resistance))
                 {
-                    if (value1 >= 250 && value1 <= 600)
+                    if (resistance >= 250 && resistance <= 600)
                     {
                         // Flags a change against the value held on entry; for example 300 entered
                         // over 500 sets the flag, and 500 clears it.
-                        if (Math.Abs(value1 - this.enterPageloadResistanceValue) > 0)
+                        if (Math.Abs(resistance - this.enterPageloadResistanceValue) > 0)
                         {
                             Context.IsAOLoadResistanceChanged = true;                   
                         }
@@ -261,7 +261,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogOutput
                         }
 
                         this.loadResistanceValue = value;
-                        vfResult.LoadResistanceValue = value1;
+                        vfResult.LoadResistanceValue = resistance;
                         EnableDisableButton(CustomActionIds.Next, true);
                         RemoveDataError("LoadResistanceValue");
                     }
