@@ -143,7 +143,7 @@ namespace DTMLoopTestModule
 		{
 			set
 			{
-				if((object)value != null)
+				if(value != null)
 					m_parList = value;
 			}
 			get
@@ -205,7 +205,7 @@ namespace DTMLoopTestModule
 		// protected function to initialize the source parameter list for mapping in this DTM
 		protected virtual void InitParList()
 		{
-			if((object)m_parList == null) return;
+			if(m_parList == null) return;
 			
 			ParInfo parInfo;
 			TStatusType rdTx = TStatusType.tsSHOW | TStatusType.tsREADTX;

@@ -278,7 +278,7 @@ namespace DTMPulseStatusLoopTest
             // lock before replies arrive.
             if (m_commStateChange != null)
             {
-                m_commStateChange(this, new AsyncStatusEventArgs(TAsyncStatusEventArg.AsyncStateChange, (object)(_state)));
+                m_commStateChange(this, new AsyncStatusEventArgs(TAsyncStatusEventArg.AsyncStateChange, _state));
             }
             ReadParamFromDevice();
         }
@@ -293,7 +293,7 @@ namespace DTMPulseStatusLoopTest
             _state = s;
             if (m_commStateChange != null)
             {
-                m_commStateChange(this, new AsyncStatusEventArgs(TAsyncStatusEventArg.AsyncStateChange, (object)(_state)));
+                m_commStateChange(this, new AsyncStatusEventArgs(TAsyncStatusEventArg.AsyncStateChange, _state));
             }
             WriteParamToDevice();
         }
@@ -307,7 +307,7 @@ namespace DTMPulseStatusLoopTest
             if (m_commStateChange != null)
             {
                 // return to IDLE state
-                m_commStateChange(this, new AsyncStatusEventArgs(TAsyncStatusEventArg.AsyncStateChange, (object)(_state)));
+                m_commStateChange(this, new AsyncStatusEventArgs(TAsyncStatusEventArg.AsyncStateChange, _state));
             }
         }
 	}

@@ -17,7 +17,7 @@ namespace RalnoRix
             {
                 // byte.Parse rejects anything outside 0 to 255 as well as non-numeric text, so
                 // both land in the catch below.
-                inputVal = byte.Parse((string)value.ToString());
+                inputVal = byte.Parse(value.ToString());
             }
             catch (Exception)
             {

@@ -387,9 +387,9 @@ namespace ElteNex {
                 DisplayValueByIndex(nCtrlIndex, pInfo);
             if (observeItem == 5) {
                 if (nEntry != null) {
-                    nEntry.LabelResID.Visible = (bool)pInfo.Validity;
-                    nEntry.ValResID.Visible = (bool)pInfo.Validity;
-                    nEntry.UnitResID.Visible = (bool)pInfo.Validity;
+                    nEntry.LabelResID.Visible = pInfo.Validity;
+                    nEntry.ValResID.Visible = pInfo.Validity;
+                    nEntry.UnitResID.Visible = pInfo.Validity;
                     ReOrganizeViewList();
                 }
             }
@@ -421,7 +421,7 @@ namespace ElteNex {
                 }
                 // Only valid parameters take a slot; invalid ones keep their old position but are
                 // hidden by UpdateParamDisplay.
-                if ((bool)pInfo.Validity == true) {
+                if (pInfo.Validity == true) {
                     nEntry.LabelResID.Location = new System.Drawing.Point(nEntry.LabelResID.Location.X, nLablTop);
                     nEntry.ValResID.Location = new System.Drawing.Point(nEntry.ValResID.Location.X, nValueTop);
                     nEntry.UnitResID.Location = new System.Drawing.Point(nEntry.UnitResID.Location.X, nValueTop);

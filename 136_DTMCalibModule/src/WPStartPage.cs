@@ -320,7 +320,7 @@ namespace DTMCalibModule
                         // parameter; fewer than three items throws.
                         string nameID = ((ActXItemEntry)(m_ActXItemList[2])).NameID;
                         password = password.ToUpper();
-                        bool sucessfull = m_ParCollection.WriteParamByID(m_writeMenu, nameID, (object)password);
+                        bool sucessfull = m_ParCollection.WriteParamByID(m_writeMenu, nameID, password);
                         if (sucessfull)
                             this.btnNewPassword.Active = false;
                     }

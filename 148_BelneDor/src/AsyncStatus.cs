@@ -93,7 +93,7 @@ namespace BelneDor
 				m_Status = value;
 				// The event fires only after the field is set, so handlers reading Status see the
 				// new value.
-				OnAsyncResult(this,new AsyncStatusEventArgs(TAsyncStatusEventArg.EVNTARG_STATUS,(object) m_Status));
+				OnAsyncResult(this,new AsyncStatusEventArgs(TAsyncStatusEventArg.EVNTARG_STATUS,m_Status));
 				// fire the asynchronic event when need
 			}
 		}

@@ -141,7 +141,7 @@ namespace BelneDor
 
 			// Transform the command packet in HART protocol format
 			m_SDKHProtocol.Command = Cmd.CommandNum;
-			m_SDKHProtocol.RequestData = (object)bytearray ;
+			m_SDKHProtocol.RequestData = bytearray ;
 
 			
 			// Reset status

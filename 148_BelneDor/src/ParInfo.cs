@@ -680,10 +680,10 @@ namespace BelneDor
                     oNewValue = Convert.ToDouble(vValue);
                     break;
                 case TValueType.VALTYPE_STRING:
-                    oNewValue = (string) vValue.ToString();
+                    oNewValue = vValue.ToString();
                     break;
                 case TValueType.VALTYPE_PACKEDASCII:
-                    oNewValue = (string) vValue.ToString();
+                    oNewValue = vValue.ToString();
                     break;
                 case TValueType.VALTYPE_DATE:
                     // Dates are stored as 32-bit unsigned numbers.

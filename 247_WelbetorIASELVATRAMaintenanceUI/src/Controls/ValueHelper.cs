@@ -25,7 +25,7 @@ namespace Welbetor.IA.SELVATRA.Maintenance.UI.Controls
                 return default(Range<double>);
             }
 
-            return new Range<double>((double)(object)range.Minimum, (double)(object)range.Maximum);
+            return new Range<double>((double)range.Minimum, (double)range.Maximum);
         }
     }
 }
