@@ -616,20 +616,20 @@ namespace DTMPulseStatusLoopTest
 		}
 		private void numTestOPPulseValue_TextChanged(object sender, System.EventArgs e)
 		{
-			bool flag = true;
+			bool valid = true;
 			try
 			{
 				// Accepts 0 to 10000 inclusive, the same range as the NumericUpDown maximum;
 				// unparsable text such as an empty string counts as invalid.
 				float value = float.Parse(this.numTestOPPulseValue.Text.ToString());
 				if (value < 0 || value > 10000)
-					flag =false;
+					valid =false;
 			}
 			catch(Exception)
 			{
-				flag = false;
+				valid = false;
 			}
-			if (flag)
+			if (valid)
 			{
 				this.numTestOPPulseValue.ForeColor = Color.Black;
 				this.pictureBox1.Image = this.grTestOutputValue.imgEdit;

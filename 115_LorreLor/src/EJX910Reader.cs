@@ -1073,41 +1073,41 @@ namespace LorreLor
 
 		protected override bool ReadVarNext()
 		{
-			bool flag = true;
+			bool end = true;
 			// The byte order is reset to non-reversed before every step, so all the layouts here
 			// are parsed in the same order no matter what an earlier reader left set.
 			m_comModule.ReverseByteOrder = false;
 			switch (_state)
 			{
 				case EnumService2State.SVCSTATE_READ_PARAM:
-					flag = ReadMemoryNext();
+					end = ReadMemoryNext();
 					break;
 				case EnumService2State.SVCSTATE_READ_ADDR:
-					flag = ReadDataAtAddr();
+					end = ReadDataAtAddr();
 					break;
 				case EnumService2State.SVCSTATE_READ_INTERNAL:
 					// Internal-data reads cover only steps 10 to 12 of ReadMemoryNext.
 					// PreReadActions starts them at 10 with count 3, so the progress text runs 1/3
 					// to 3/3 and the read stops once the pointer reaches 13.
 					if (m_readPointer >= 13)
-						flag = true;
+						end = true;
 					else
-						flag = this.ReadMemoryNext();
+						end = this.ReadMemoryNext();
 					break;
 				case EnumService2State.SVCSTATE_READ_FLOW:
 					// Flow reads cover steps 14 to 26. PreReadActions starts them at 14 with count
 					// 13, and the read stops at 27, which is end_count + 1, so no step falls
 					// through to the default branch.
 					if (m_readPointer >= 27)
-						flag = true;
+						end = true;
 					else
-						flag = this.ReadMemoryNext();
+						end = this.ReadMemoryNext();
 					break;
 				case EnumService2State.SVCSTATE_RESET_RECOVER:
-					flag = this.ResetRecover();
+					end = this.ResetRecover();
 					break;
 			}
-			return flag;
+			return end;
 		}
 
 		protected override void PreReadActions()

@@ -60,9 +60,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
 
                 // A successful transport read can still carry a value the parser rejects, such as
                 // an unknown mode byte; that case is reported as a communication error.
-                bool flag = ParseNoiseRatioInfo(resps, out noiseBalanceMode, out noiseRatioAuto, out noiseRaitoManual);
+                bool parsed = ParseNoiseRatioInfo(resps, out noiseBalanceMode, out noiseRatioAuto, out noiseRaitoManual);
 
-                if (!flag)
+                if (!parsed)
                 {
                     // The device returned no specific code for a parse failure, so ErrorCode is
                     // left empty.
@@ -73,7 +73,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
                     };
                 }
 
-                return flag;
+                return parsed;
             }
             else
             {

@@ -52,9 +52,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
 
                 // A transport success with an unmapped select byte still returns false, with a
                 // communication error.
-                bool flag = ParsePrognosisSelect(resps, out prognosisSelectType);
+                bool parsed = ParsePrognosisSelect(resps, out prognosisSelectType);
 
-                if (!flag)
+                if (!parsed)
                 {
                     error = new ParameterAccessError
                     {
@@ -63,7 +63,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART.MessageHandlers
                     };
                 }
 
-                return flag;
+                return parsed;
             }
             else
             {
