@@ -89,8 +89,7 @@ namespace DTMLoopTestModule
 		{
 			// Font size is divided by the DPI factor because point sizes already scale with DPI,
 			// so text does not grow twice.
-			Font tmpFont = new Font(f.FontFamily,f.Size / (m_DpiX / 96));
-            return tmpFont;
+			return new Font(f.FontFamily,f.Size / (m_DpiX / 96));
 		}
 
         //change coordination to fill retangle of the progressbar. If you used m_DpiX,m_DpiY in this library, you do not

@@ -131,8 +131,7 @@ namespace ElteNex {
             // The font size is divided by the screen DPI ratio and multiplied by the form's scale,
             // so at 144 DPI with a 144 scale a 9pt font stays 9pt. m_DpiX must be read before this
             // runs, or the division is by zero.
-            System.Drawing.Font newFont = new System.Drawing.Font("Arial", f.Size / (m_DpiX / 96) * widthScale);
-            return newFont;
+            return new System.Drawing.Font("Arial", f.Size / (m_DpiX / 96) * widthScale);
         }
         private float m_DpiX;
         private float m_DpiY;

@@ -72,8 +72,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.HART
         /// <returns>データセットアクセス</returns>
         private DatasetAccess CreateDatasetAccess(IFunctionAdaptor functionComponent)
         {
-            DatasetAccess datasetAccess = new DatasetAccess(functionComponent);
-            return datasetAccess;
+            return new DatasetAccess(functionComponent);
         }
 
         /// <summary>

@@ -83,8 +83,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogInput
             get
             {
                 // Gives e.g. "<AI label>(<connecting text>)".
-                var head = string.Format("{0}({1})", Resources.Resources.Label_Enhanced_AI, Connecting);
-                return head;
+                return string.Format("{0}({1})", Resources.Resources.Label_Enhanced_AI, Connecting);
             }
         }
 

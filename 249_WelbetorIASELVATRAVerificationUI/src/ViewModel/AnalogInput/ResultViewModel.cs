@@ -56,8 +56,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel.AnalogInput
         {
             get
             {
-                string head = string.Format("{0}({1})", Resources.Resources.Label_Enhanced_AI, Testing);
-                return head;
+                return string.Format("{0}({1})", Resources.Resources.Label_Enhanced_AI, Testing);
             }
         }
 
