@@ -107,8 +107,8 @@ namespace DTMPulseStatusLoopTest
                     m_replyPacket.Add(parInfo);            
 
                     // m_currentCmd must match the command sent so the reply is matched to it.
-                    m_currentCmd = new HARTCommand(166, 0, 14);
-                    m_comModule.DHrtPrmCmd(new HARTCommand(166, 0, 14), m_writeSendBuff, m_replyPacket);
+                    m_currentCmd = new HARTCommand((int)HART_DYFCommands.DYF_CONTACT_OUTPUT, 0, 14);
+                    m_comModule.DHrtPrmCmd(new HARTCommand((int)HART_DYFCommands.DYF_CONTACT_OUTPUT, 0, 14), m_writeSendBuff, m_replyPacket);
                     break;
                 default:
                     b_final = true;
@@ -194,8 +194,8 @@ namespace DTMPulseStatusLoopTest
                     if (this.bStopLoopTest)
                     {
                         // Command 162 carries no data in either direction.
-                        m_currentCmd = new HARTCommand(162, 0, 0);
-                        m_comModule.DHrtPrmCmd(new HARTCommand(162, 0, 0), writeSendBuff, m_replyPacket);
+                        m_currentCmd = new HARTCommand((int)HART_DYFCommands.DYF_STOP_LOOP_TEST, 0, 0);
+                        m_comModule.DHrtPrmCmd(new HARTCommand((int)HART_DYFCommands.DYF_STOP_LOOP_TEST, 0, 0), writeSendBuff, m_replyPacket);
 
                     }
                     // test pulse
@@ -205,7 +205,7 @@ namespace DTMPulseStatusLoopTest
 
                         // If bit 2 of the status is clear, the value was not edited, so the
                         // current value is sent back unchanged.
-                        if (((int)parInfo.Status & 2) == 0)
+                        if ((parInfo.Status & TStatusType.StatusEditing) == 0)
                         {
                             parInfo.EditValue = parInfo.Value;
                         }
@@ -213,14 +213,14 @@ namespace DTMPulseStatusLoopTest
                         writeSendBuff.Add(parInfo);
                         m_replyPacket.Add(parInfo);
                         // Pulse command: 4 bytes out and 4 bytes back, the float value echoed.
-                        m_currentCmd = new HARTCommand(180, 4, 4);
-                        m_comModule.DHrtPrmCmd(new HARTCommand(180, 4, 4), writeSendBuff, m_replyPacket);                        
+                        m_currentCmd = new HARTCommand((int)HART_DYFCommands.DYF_PULSE_LOOP_TEST, 4, 4);
+                        m_comModule.DHrtPrmCmd(new HARTCommand((int)HART_DYFCommands.DYF_PULSE_LOOP_TEST, 4, 4), writeSendBuff, m_replyPacket);                        
                     }
                     else
                     {
                         parInfo = m_parList.GetItemByID("test_output_status_value");
 
-                        if (((int)parInfo.Status & 2) == 0)
+                        if ((parInfo.Status & TStatusType.StatusEditing) == 0)
                         {
                             parInfo.EditValue = parInfo.Value;
                         }
@@ -228,8 +228,8 @@ namespace DTMPulseStatusLoopTest
                         writeSendBuff.Add(parInfo);
                         m_replyPacket.Add(parInfo);
                         // Status command: 1 byte out and 1 byte back.
-                        m_currentCmd = new HARTCommand(181, 1, 1);
-                        m_comModule.DHrtPrmCmd(new HARTCommand(181, 1, 1), writeSendBuff, m_replyPacket);
+                        m_currentCmd = new HARTCommand((int)HART_DYFCommands.DYF_STATUS_LOOP_TEST, 1, 1);
+                        m_comModule.DHrtPrmCmd(new HARTCommand((int)HART_DYFCommands.DYF_STATUS_LOOP_TEST, 1, 1), writeSendBuff, m_replyPacket);
                     }
 
                     break;
