@@ -45,19 +45,19 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.MessageHandlers
                 try
                 {
                     ParameterAccessError error = null;
-                    var nbm = NoiseBalanceModes.Unknown;
+                    var noiseBalanceMode = NoiseBalanceModes.Unknown;
                     var nraAuto = float.NaN;            
                     var nraManual = float.NaN;    
                     var result = false;
                     // The override must assign every out parameter. The Unknown and NaN starting
                     // values never reach the reply unless the override copies them.
-                    result = ReadNoiseRatioInfo(out nbm, out nraAuto, out nraManual, out error);
+                    result = ReadNoiseRatioInfo(out noiseBalanceMode, out nraAuto, out nraManual, out error);
 
                     return new ReadNoiseRatioInfoResponseMessage()
                     {
                         IsSucceed = result,
                         ErrorInfo = error,
-                        NoiseBalanceMode = nbm,
+                        NoiseBalanceMode = noiseBalanceMode,
                         NoiseRatioAuto = nraAuto,
                         NoiseRaitoManual = nraManual
                     };

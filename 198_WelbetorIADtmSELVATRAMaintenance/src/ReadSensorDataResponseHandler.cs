@@ -52,28 +52,27 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.MessageHandlers
                 try
                 {
                     ParameterAccessError error = null;
-                    var v = float.NaN;
-                    var f = float.NaN;
-                    var n = float.NaN;
-                    var alm = string.Empty;
+                    var vortexFrequency = float.NaN;
+                    var flowVelocity = float.NaN;
+                    var noiseRatio = float.NaN;
+                    var alarmNo = string.Empty;
                     // date needs no initial value because the out call must assign it before it is
                     // used.
                     DateTime date;
-                    var ot = string.Empty;
-                    // The out order is frequency, velocity, ratio, alarm, date, time, error. The
-                    // locals v, f, n and alm map to VortexFrequency, FlowVelocity, NoiseRatio and
-                    // AlarmNo below, so swapping arguments here would mislabel the values.
-                    bool result = ReadSensorData(message.ToReadFlowVelocity, message.ToReadNoiseRatio, out v, out f, out n, out alm, out date, out ot, out error);
+                    var operationTime = string.Empty;
+                    // The out order is frequency, velocity, ratio, alarm, date, time, error, so
+                    // swapping arguments here would mislabel the values.
+                    bool result = ReadSensorData(message.ToReadFlowVelocity, message.ToReadNoiseRatio, out vortexFrequency, out flowVelocity, out noiseRatio, out alarmNo, out date, out operationTime, out error);
                     return new ReadSensorDataResponseMessage()
                     {
                         IsSucceed = result,
                         ErrorInfo = error,
-                        VortexFrequency = v,
-                        FlowVelocity = f,
-                        NoiseRatio = n,
-                        AlarmNo = alm,
+                        VortexFrequency = vortexFrequency,
+                        FlowVelocity = flowVelocity,
+                        NoiseRatio = noiseRatio,
+                        AlarmNo = alarmNo,
                         DateAndTime = date,
-                        OperationTime = ot
+                        OperationTime = operationTime
                     };
                 }
                 catch

@@ -48,17 +48,17 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.MessageHandlers
             {
                 try
                 {
-                    var v = float.NaN;
+                    var tlaValue = float.NaN;
                     ParameterAccessError error = null;
-                    // The override must assign v. NaN is only a placeholder and is overwritten
+                    // The override must assign tlaValue. NaN is only a placeholder and is overwritten
                     // before the reply is built.
-                    bool result = ReadTLA(out v, out error);
+                    bool result = ReadTLA(out tlaValue, out error);
 
                     return new ReadTLAResponseMessage()
                     {
                         IsSucceed = result,
                         ErrorInfo = error,
-                        TLAValue = v
+                        TLAValue = tlaValue
                     };
                 }
                 catch

@@ -49,22 +49,22 @@ namespace Welbetor.IA.Dtm.SELVATRA.Maintenance.BL.MessageHandlers
             {
                 try
                 {
-                    var l = float.NaN;
-                    List<int> t = null;
-                    List<uint> p = null;
+                    var latchSamplingFrequency = float.NaN;
+                    List<int> tp2Wave = null;
+                    List<uint> pWave = null;
                     ParameterAccessError error = null;
                     // Both wave lists come from the override and are placed in the reply as-is.
                     // They may be null or of any length, and nothing here relates their lengths to
                     // each other.
-                    bool result = ReadTP2AndPWaveData(out l, out t, out p, out error);
+                    bool result = ReadTP2AndPWaveData(out latchSamplingFrequency, out tp2Wave, out pWave, out error);
 
                     return new ReadTP2AndPWaveDatasResponseMessage()
                     {
                         IsSucceed = result,
                         ErrorInfo = error,
-                        LatchSamplingFrequency = l,
-                        TP2Wave = t,
-                        PWave = p
+                        LatchSamplingFrequency = latchSamplingFrequency,
+                        TP2Wave = tp2Wave,
+                        PWave = pWave
                     };
                 }
                 catch
