@@ -54,7 +54,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART
             this.RequestHandlers.Add(typeof(GetOnlineStateRequestMessage), new GetOnlineStateRequestHandler(parameterAccessor));
             this.RequestHandlers.Add(typeof(WriteBuiltInVFRequestMessage), new MessageHandlers.HartWriteBuintInVFRequestHandler(parameterAccessor));
             // The third argument is the enum convertor; passing null leaves
-            // EnmuParameterConvertor1 unset for this handler.
+            // EnmuConvertor unset for this handler.
             this.RequestHandlers.Add(typeof(ReadVFParameterRequestMessage), new MessageHandlers.HartReadVFParameterRequestHandler(parameterAccessor,hartParameterProviderIns, null));
             this.RequestHandlers.Add(typeof(WriteExecuteNoExecuteRequestMessage), new MessageHandlers.HartWriteExecuteNoExecuteRequestHandler(parameterAccessor));
             this.RequestHandlers.Add(typeof(WriteOpenCloseRequestMessage), new MessageHandlers.HartWriteOpenCloseRequestHandler(parameterAccessor));

@@ -26,9 +26,9 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
         public IHartParameterProvider ParameterProvider { get; private set; }
 
         /// <summary>
-        /// Gets or sets the _enmuParameterConvertor
+        /// Gets or sets the enum parameter convertor
         /// </summary>
-        public IEnmuParameterConvertor EnmuParameterConvertor1{ get; set; }
+        public IEnmuParameterConvertor EnmuConvertor{ get; set; }
 
         private HartParameters hartDeviceParameters = new HartParameters();
         /// <summary>
@@ -38,7 +38,7 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.MessageHandlers
             : base(parameterAccessor)
         {
             this.ParameterProvider = provider;
-            EnmuParameterConvertor1 = enmuConvertor;
+            EnmuConvertor = enmuConvertor;
         }
 
         /// <summary>
