@@ -5,9 +5,22 @@ using SDKTYPELIBLib;
 
 namespace DTMLoopTestModule
 {
+	//定义事件 当状态改变是触发
+	/// <summary>
+	/// Raised when the reader's status changes.
+	/// </summary>
 	public delegate void OnUpdateStatus(object sender, ReaderEventArgs msg);
+	/// <summary>
+	/// Raised when a reader action ends.
+	/// </summary>
 	public delegate void OnActionFinish(object sender, ReaderEventArgs msg);
+	/// <summary>
+	/// Raised when read parameter values are updated.
+	/// </summary>
 	public delegate void OnUpdateParam(object sender, ReaderEventArgs msg);
+	/// <summary>
+	/// Raised when the device reports write protection.
+	/// </summary>
 	public delegate void OnWriteProtectOn(object sender, ReaderEventArgs msg);
 
 	/// <summary>
