@@ -19,7 +19,7 @@ namespace ModuleBaseActiveX
         public baseServicePassword()
         {
             this.InitializeComponent();
-            this.m_password = (string)null;
+            this.m_password = null;
             this.txtPassWord.Text = "";
         }
 
@@ -88,10 +88,10 @@ namespace ModuleBaseActiveX
             this.AutoScaleDimensions = new SizeF(96f, 96f);
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.ClientSize = new Size(294, 132);
-            this.Controls.Add((Control)this.button2);
-            this.Controls.Add((Control)this.button1);
-            this.Controls.Add((Control)this.txtPassWord);
-            this.Controls.Add((Control)this.label1);
+            this.Controls.Add(this.button2);
+            this.Controls.Add(this.button1);
+            this.Controls.Add(this.txtPassWord);
+            this.Controls.Add(this.label1);
             this.Name = "baseServicePassword";
             this.Text = "Enter Password";
             this.Layout += new LayoutEventHandler(this.OnFrm_Layout);
@@ -111,14 +111,14 @@ namespace ModuleBaseActiveX
 
         private void OnClick_Cancel(object sender, System.EventArgs e)
         {
-            this.m_password = (string) null;
+            this.m_password = null;
             this.DialogResult = DialogResult.Cancel;
             this.Close();
         }
 
         private void OnFrm_Layout(object sender, LayoutEventArgs e)
         {
-            this.SetBounds(Screen.GetBounds((Control)this).Width / 2 - this.Width / 2, Screen.GetBounds((Control)this).Height / 2 - this.Height / 2, this.Width, this.Height, BoundsSpecified.Location);
+            this.SetBounds(Screen.GetBounds(this).Width / 2 - this.Width / 2, Screen.GetBounds(this).Height / 2 - this.Height / 2, this.Width, this.Height, BoundsSpecified.Location);
         }
 
         private void ReturnPassword()
