@@ -259,10 +259,10 @@ namespace ElteNex {
             // nested control is scaled once relative to its parent.
             foreach (var ctl in controls) {
                 if (ctl is SCGroupBox) {
-                    SCGroupBox ctl1 = (SCGroupBox)ctl;
-                    ctl1.Location = new Point((int)(ctl1.Location.X * widthScale), (int)(ctl1.Location.Y * heightScale));
-                    ctl1.Size = new Size((int)(ctl1.Size.Width * widthScale), (int)(ctl1.Size.Height * heightScale));
-                    magPosition(ctl1.Controls);
+                    SCGroupBox groupBox = (SCGroupBox)ctl;
+                    groupBox.Location = new Point((int)(groupBox.Location.X * widthScale), (int)(groupBox.Location.Y * heightScale));
+                    groupBox.Size = new Size((int)(groupBox.Size.Width * widthScale), (int)(groupBox.Size.Height * heightScale));
+                    magPosition(groupBox.Controls);
                     continue;
                 }
                 if (ctl is ArrayList) {
@@ -271,23 +271,23 @@ namespace ElteNex {
                     continue;
                 }
                 if (ctl is ActXItemEntry) {
-                    ActXItemEntry ctl2 = (ActXItemEntry)ctl;
-                    ctl2.LabelResID.Location = new Point((int)(ctl2.LabelResID.Location.X * widthScale), (int)(ctl2.LabelResID.Location.Y * heightScale));
-                    ctl2.ValResID.Location = new Point((int)(ctl2.ValResID.Location.X * widthScale), (int)(ctl2.ValResID.Location.Y * heightScale));
-                    ctl2.UnitResID.Location = new Point((int)(ctl2.UnitResID.Location.X * widthScale), (int)(ctl2.UnitResID.Location.Y * heightScale));
+                    ActXItemEntry itemEntry = (ActXItemEntry)ctl;
+                    itemEntry.LabelResID.Location = new Point((int)(itemEntry.LabelResID.Location.X * widthScale), (int)(itemEntry.LabelResID.Location.Y * heightScale));
+                    itemEntry.ValResID.Location = new Point((int)(itemEntry.ValResID.Location.X * widthScale), (int)(itemEntry.ValResID.Location.Y * heightScale));
+                    itemEntry.UnitResID.Location = new Point((int)(itemEntry.UnitResID.Location.X * widthScale), (int)(itemEntry.UnitResID.Location.Y * heightScale));
                     continue;
                 }
                 // Anything that is not a group box, list or item entry is cast to Control; any
                 // other type passed in throws here.
-                Control ctl3 = (Control)ctl;
-                ctl3.Location = new Point((int)(ctl3.Location.X * widthScale), (int)(ctl3.Location.Y * heightScale));
+                Control control = (Control)ctl;
+                control.Location = new Point((int)(control.Location.X * widthScale), (int)(control.Location.Y * heightScale));
 
                 // Text boxes keep their height and only widen, since their height follows the
                 // font.
                 if (ctl is TextBox) {
-                    ctl3.Size = new Size((int)(ctl3.Size.Width * widthScale ), ctl3.Size.Height);
+                    control.Size = new Size((int)(control.Size.Width * widthScale ), control.Size.Height);
                 } else {
-                    ctl3.Size = new Size((int)(ctl3.Size.Width * widthScale), (int)(ctl3.Size.Height * heightScale));
+                    control.Size = new Size((int)(control.Size.Width * widthScale), (int)(control.Size.Height * heightScale));
                 }
                 
             }
