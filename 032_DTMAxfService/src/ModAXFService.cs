@@ -464,10 +464,8 @@ namespace DTMAxfService
                 else
                     if (c is SCButton || c is Label || c is TextBox || c is PictureBox || c is ComboBox)
                 {
-                    Control ctrl = (Control)c;
-
-                    ctrl.Location = new Point((int)(ctrl.Location.X * sx), (int)(ctrl.Location.Y * sy));
-                    ctrl.Size = new Size((int)(ctrl.Size.Width * sx), (int)(ctrl.Size.Height * sy));
+                    c.Location = new Point((int)(c.Location.X * sx), (int)(c.Location.Y * sy));
+                    c.Size = new Size((int)(c.Size.Width * sx), (int)(c.Size.Height * sy));
                 }
             }
 
