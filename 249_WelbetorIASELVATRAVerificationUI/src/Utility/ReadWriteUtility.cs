@@ -845,7 +845,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
 
             writeAction = () =>
             {
-                WriteOpenClose(request, (r, e) =>
+                WriteOpenCloseOnce(request, (r, e) =>
                 {
                     if (!r)
                     {
@@ -875,7 +875,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
             return true;
         }
 
-        private bool WriteOpenClose(WriteOpenCloseRequestMessage request, Action<bool, WriteParameterResponseInfo> onWrote)
+        private bool WriteOpenCloseOnce(WriteOpenCloseRequestMessage request, Action<bool, WriteParameterResponseInfo> onWrote)
         {
             var retVal = true;
             try
@@ -949,12 +949,12 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
         /// </summary>
         /// <param name="variablesName">Variable name</param>
         /// <returns></returns>
-        private WriteExecuteNoExecuteRequestMessage CreateWriteExecuteNoExecuteRequest(string variablesName, EnumExecuteNoExecuteType displayTestType)
+        private WriteExecuteNoExecuteRequestMessage CreateWriteExecuteNoExecuteRequest(string variablesName, EnumExecuteNoExecuteType executeNoExecuteType)
         {
             return new WriteExecuteNoExecuteRequestMessage
             {
                 VariablesName = variablesName,
-                ExecuteNoExecuteType = displayTestType
+                ExecuteNoExecuteType = executeNoExecuteType
             };
         }
 
@@ -964,9 +964,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Utility
         /// <param name="variablesName">Variable name</param>
         /// <param name="OnWrote">Callback in write operation finished</param>
         /// <returns></returns>
-        public bool WriteExecuteNoExecute(string variablesName, EnumExecuteNoExecuteType displayTestType, Action<bool, WriteParameterResponseInfo> onWrote)
+        public bool WriteExecuteNoExecute(string variablesName, EnumExecuteNoExecuteType executeNoExecuteType, Action<bool, WriteParameterResponseInfo> onWrote)
         {
-            return this.WriteExecuteNoExecute(CreateWriteExecuteNoExecuteRequest(variablesName, displayTestType), onWrote, 3);
+            return this.WriteExecuteNoExecute(CreateWriteExecuteNoExecuteRequest(variablesName, executeNoExecuteType), onWrote, 3);
         }
 
         /// <summary>
