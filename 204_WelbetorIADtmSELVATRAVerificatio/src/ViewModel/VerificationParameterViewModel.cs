@@ -286,10 +286,10 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
             else
             {
                 ////Read Customer(VF)
-                var names2 = new List<string>() { CurrentName };
+                var names = new List<string>() { CurrentName };
                 var reqGroup = new ReadVFParameterRequestMessage()
                 {
-                    Parameters = names2
+                    Parameters = names
                 };
                 var messages = new List<ReadVFParameterRequestMessage>() { reqGroup };
                 this.ReadWriteUtility.ReadVFParameter(messages, (retResult, error) =>
