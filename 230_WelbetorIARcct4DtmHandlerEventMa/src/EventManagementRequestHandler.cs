@@ -42,11 +42,11 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                 // The three reads run in this order and short-circuit. Once one read reports an
                 // error, the later reads are not sent at all, and their values stay as they came
                 // from GetSpecificEventTypeList. HasError then reports the failure.
-                bool flag = this.GetEventStatusValues(specificEventTypeList);
-                flag = flag && this.GetNAMURStatusValues(specificEventTypeList);
-                flag = flag && this.GetEventsAndBehaviorSettings(requestMessage, specificEventTypeList);
+                bool allReadsSucceeded = this.GetEventStatusValues(specificEventTypeList);
+                allReadsSucceeded = allReadsSucceeded && this.GetNAMURStatusValues(specificEventTypeList);
+                allReadsSucceeded = allReadsSucceeded && this.GetEventsAndBehaviorSettings(requestMessage, specificEventTypeList);
                 message = new EventParameterListResponse(specificEventTypeList, false, "") {
-                    HasError = !flag
+                    HasError = !allReadsSucceeded
                 };
                 if (progressUi != null)
                 {
@@ -80,112 +80,108 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
         /// </summary>
         private IEnumerable<ReadRequestInfo> createAllParameterReadRequestList(List<RCCTEventParametersInfo> parameters, Guid invokeID)
         {
-            List<ReadRequestInfo> list = new List<ReadRequestInfo>();
+            List<ReadRequestInfo> requests = new List<ReadRequestInfo>();
             foreach (RCCTEventParametersInfo parameter in parameters)
             {
-                ReadRequestInfo info;
-                ReadRequestInfo info2;
-                ReadRequestInfo info3;
+                ReadRequestInfo deviceBehaviorRequest;
+                ReadRequestInfo eventSettingRequest;
+                ReadRequestInfo ackBehaviorRequest;
                 if ((parameter.DeviceBehavior != null) && !string.IsNullOrEmpty(parameter.DeviceBehavior.DDVariable))
                 {
-                    info = new ReadRequestInfo(invokeID, new Parameter(parameter.DeviceBehavior.DDVariable, ""), 0, DataAttributeType.Value);
-                    List<ReadRequestInfo> list2 = list;
+                    deviceBehaviorRequest = new ReadRequestInfo(invokeID, new Parameter(parameter.DeviceBehavior.DDVariable, ""), 0, DataAttributeType.Value);
                     // Several events can name the same DD variable. Only the first request per
                     // parameter ID is kept, so each variable is read from the device once.
-                    if (list2.Find(delegate (ReadRequestInfo a) {
+                    if (requests.Find(delegate (ReadRequestInfo a) {
                         return a.Parameter.ID == parameter.DeviceBehavior.DDVariable;
                     }) == null)
                     {
-                        list.Add(info);
+                        requests.Add(deviceBehaviorRequest);
                     }
                 }
                 if ((parameter.EventSetting != null) && !string.IsNullOrEmpty(parameter.EventSetting.DDVariable))
                 {
-                    info2 = new ReadRequestInfo(invokeID, new Parameter(parameter.EventSetting.DDVariable, ""), 0, DataAttributeType.Value);
-                    List<ReadRequestInfo> list3 = list;
-                    if (list3.Find(delegate (ReadRequestInfo a) {
+                    eventSettingRequest = new ReadRequestInfo(invokeID, new Parameter(parameter.EventSetting.DDVariable, ""), 0, DataAttributeType.Value);
+                    if (requests.Find(delegate (ReadRequestInfo a) {
                         return a.Parameter.ID == parameter.EventSetting.DDVariable;
                     }) == null)
                     {
-                        list.Add(info2);
+                        requests.Add(eventSettingRequest);
                     }
                 }
                 if ((parameter.AckBehavior != null) && !string.IsNullOrEmpty(parameter.AckBehavior.DDVariable))
                 {
-                    info3 = new ReadRequestInfo(invokeID, new Parameter(parameter.AckBehavior.DDVariable, ""), 0, DataAttributeType.Value);
-                    List<ReadRequestInfo> list4 = list;
-                    if (list4.Find(delegate (ReadRequestInfo a) {
+                    ackBehaviorRequest = new ReadRequestInfo(invokeID, new Parameter(parameter.AckBehavior.DDVariable, ""), 0, DataAttributeType.Value);
+                    if (requests.Find(delegate (ReadRequestInfo a) {
                         return a.Parameter.ID == parameter.AckBehavior.DDVariable;
                     }) == null)
                     {
-                        list.Add(info3);
+                        requests.Add(ackBehaviorRequest);
                     }
                 }
             }
-            return list;
+            return requests;
         }
 
         private IEnumerable<ReadRequestInfo> createAllStatusReadRequestList(List<RCCTEventParametersInfo> eventParameters)
         {
-            List<ReadRequestInfo> list = new List<ReadRequestInfo>();
+            List<ReadRequestInfo> requests = new List<ReadRequestInfo>();
             foreach (RCCTEventParametersInfo info in eventParameters)
             {
                 if (!string.IsNullOrEmpty(info.EventStatusDDVariable))
                 {
                     Guid invokeId = Guid.NewGuid();
                     ReadRequestInfo item = new ReadRequestInfo(invokeId, new Parameter(info.EventStatusDDVariable, ""), 0, DataAttributeType.Value);
-                    List<ReadRequestInfo> list2 = list;
-                    if (list2.Find(delegate (ReadRequestInfo a) {
+                    if (requests.Find(delegate (ReadRequestInfo a) {
                         return a.Parameter.ID == info.EventStatusDDVariable;
                     }) == null)
                     {
-                        list.Add(item);
+                        requests.Add(item);
                     }
                 }
             }
-            return list;
+            return requests;
         }
 
         private IEnumerable<ReadRequestInfo> createNamurStatusReadRequestList(List<RCCTEventParametersInfo> parameters)
         {
-            List<ReadRequestInfo> list = new List<ReadRequestInfo>();
+            List<ReadRequestInfo> requests = new List<ReadRequestInfo>();
             foreach (RCCTEventParametersInfo info in parameters)
             {
                 if (!string.IsNullOrEmpty(info.NamurStatusDDVariable))
                 {
                     Guid invokeId = Guid.NewGuid();
                     ReadRequestInfo item = new ReadRequestInfo(invokeId, new Parameter(info.NamurStatusDDVariable, ""), 0, DataAttributeType.Value);
-                    if (list.Find(a => a.Parameter.ID == info.NamurStatusDDVariable) == null)
+                    if (requests.Find(a => a.Parameter.ID == info.NamurStatusDDVariable) == null)
                     {
-                        list.Add(item);
+                        requests.Add(item);
                     }
                 }
             }
-            return list;
+            return requests;
         }
 
         private bool GetEventsAndBehaviorSettings(AdvancedFunctionDtmRequestMessage requestMessage, List<RCCTEventParametersInfo> eventParameters)
         {
-            bool flag = true;
+            bool succeeded = true;
             // This fills DeviceBehavior, AckBehavior and EventSetting values in place in
             // eventParameters. The same list object is returned to the caller inside the response.
             IEnumerable<ReadRequestInfo> request = this.createAllParameterReadRequestList(eventParameters,requestMessage.InvokeId);
 
             IDataAccess dataAccess = (IDataAccess)base.Adaptor.DeviceDataAccess;
             IAsyncResult result = dataAccess.BeginRead(request, null, null, null);
-            List<TransactionResponseInfo> list = dataAccess.EndRead(result).ToList();
-            if (list != null)
+            List<TransactionResponseInfo> responses = dataAccess.EndRead(result).ToList();
+            if (responses != null)
             {
                 // Every response is cast to ReadResponseInfo. Any other type throws here, and the
                 // exception reaches the catch in ProcessDtmMessage.
-                List<ReadResponseInfo> list2 = list.Cast<ReadResponseInfo>().ToList();
+                List<ReadResponseInfo> readResponses = responses.Cast<ReadResponseInfo>().ToList();
                 // A single failed item makes the whole group report failure. The remaining items
                 // are still applied below.
-                flag = !list2.Exists(delegate (ReadResponseInfo t)
+                succeeded = !readResponses.Exists(delegate (ReadResponseInfo t)
                 {
                     return t.ErrorInfo != null;
                 });
-                foreach (ReadResponseInfo responseData in list2)
+                foreach (ReadResponseInfo responseData in readResponses)
                 {
                     // Find returns only the first event using this variable. The other events with
                     // the same variable are reached only if they name this event's AlarmID as
@@ -259,7 +255,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                 }
             }
 
-            return flag;
+            return succeeded;
         }
 
         /// <summary>
@@ -268,20 +264,20 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
         private bool GetNAMURStatusValues(List<RCCTEventParametersInfo> eventParameters)
         {
             // Create a request including the NE107 Status values of all the events configured
-            bool flag = true;
+            bool succeeded = true;
             IEnumerable<ReadRequestInfo> request = this.createNamurStatusReadRequestList(eventParameters);
 
             IDataAccess dataAccess = (IDataAccess)base.Adaptor.DeviceDataAccess;
             IAsyncResult result = dataAccess.BeginRead(request, null, null, null);
-            List<TransactionResponseInfo> list = dataAccess.EndRead(result).ToList();
-            if (list != null)
+            List<TransactionResponseInfo> responses = dataAccess.EndRead(result).ToList();
+            if (responses != null)
             {
-                List<ReadResponseInfo> list2 = list.Cast<ReadResponseInfo>().ToList();
-                flag = !list2.Exists(delegate (ReadResponseInfo t)
+                List<ReadResponseInfo> readResponses = responses.Cast<ReadResponseInfo>().ToList();
+                succeeded = !readResponses.Exists(delegate (ReadResponseInfo t)
                 {
                     return t.ErrorInfo != null;
                 });
-                foreach (ReadResponseInfo responseData in list2)
+                foreach (ReadResponseInfo responseData in readResponses)
                 {
                     // FindAll never returns null, so this pattern always matches. An empty list
                     // simply skips the inner loop. Every event sharing the variable gets the same
@@ -299,7 +295,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                     }
                 }
             }
-            return flag;
+            return succeeded;
         }
 
         /// <summary>
@@ -308,21 +304,21 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
         /// </summary>
         private bool GetEventStatusValues(List<RCCTEventParametersInfo> eventParameters)
         {
-            bool flag = true;
+            bool succeeded = true;
             IEnumerable<ReadRequestInfo> request = this.createAllStatusReadRequestList(eventParameters);
 
             IDataAccess dataAccess = (IDataAccess)base.Adaptor.DeviceDataAccess;
             IAsyncResult result = dataAccess.BeginRead(request, null, null, null);
-            List<TransactionResponseInfo> list = dataAccess.EndRead(result).ToList();
-            if (list != null)
+            List<TransactionResponseInfo> responses = dataAccess.EndRead(result).ToList();
+            if (responses != null)
             {
-                List<ReadResponseInfo> list2 = list.Cast<ReadResponseInfo>().ToList();
-                flag = !list2.Exists(delegate (ReadResponseInfo t)
+                List<ReadResponseInfo> readResponses = responses.Cast<ReadResponseInfo>().ToList();
+                succeeded = !readResponses.Exists(delegate (ReadResponseInfo t)
                 {
                     return t.ErrorInfo != null;
                 });
 
-                foreach (ReadResponseInfo responseData in list2)
+                foreach (ReadResponseInfo responseData in readResponses)
                 {
                     if (eventParameters.FindAll(a => a.EventStatusDDVariable == responseData.Parameter.ID) is List<RCCTEventParametersInfo> parameters)
                     {
@@ -335,7 +331,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
                 }
             }
 
-            return flag;
+            return succeeded;
         }
 
         /// <summary>
@@ -351,21 +347,21 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
             // reads byte 0 as the lowest byte on a little-endian machine. So array bit n maps to
             // value bit n.
             bitArray.CopyTo(source, 0);
-            List<byte> list = new List<byte>();
-            list.AddRange(source);
-            while (list.Count < 4)
+            List<byte> bytes = new List<byte>();
+            bytes.AddRange(source);
+            while (bytes.Count < 4)
             {
-                list.Add(0);
+                bytes.Add(0);
             }
-            source = list.ToArray();
-            int num = BitConverter.ToInt32(source, 0);
+            source = bytes.ToArray();
+            int deviceValue = BitConverter.ToInt32(source, 0);
 
             // The first two characters of bitValue are dropped before the rest is parsed as hex.
             // For example, "0x0010" becomes 16, which tests bit 4.
-            int num2 = int.Parse(bitValue.Remove(0, 2), NumberStyles.HexNumber);
+            int mask = int.Parse(bitValue.Remove(0, 2), NumberStyles.HexNumber);
             // Example: a device value of 0x0014 and a mask of 0x0004 give 4, so the result is
             // true. A mask of 0x0008 gives 0, so the result is false.
-            if ((num & num2) <= 0)
+            if ((deviceValue & mask) <= 0)
             {
                 return false;
             }
