@@ -72,9 +72,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             }
             else
             {
-                // flag marks a failed transaction, so IsSuccessed is its inverse; busyDeviceFlag
+                // transactionFailed marks a failed transaction, so IsSuccessed is its inverse; busyDeviceFlag
                 // is filled by CheckResponseErrorInfo but not used afterwards.
-                bool flag = false;
+                bool transactionFailed = false;
                 bool busyDeviceFlag = false;
                 ResultStatus resultStatus = ResultStatus.Error;
 
@@ -91,8 +91,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
 
                     // The status values are parsed only when the response carries no error info;
                     // otherwise resultStatus stays Error.
-                    flag = !readResponse.CheckResponseErrorInfo(out busyDeviceFlag);
-                    if (!flag)
+                    transactionFailed = !readResponse.CheckResponseErrorInfo(out busyDeviceFlag);
+                    if (!transactionFailed)
                     {
                         resultStatus = ParseResponse(readResponse);
                     }
@@ -103,14 +103,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     // status and IsSuccessed false.
                     LoggerUtility.Log(excep.Message, excep.StackTrace);
                     resultStatus = ResultStatus.Error;
-                    flag = true;
+                    transactionFailed = true;
                 }
 
                 // The seven fields are instance state, so on a failed read they hold whatever an
                 // earlier call on this handler left there, or zero on a new handler.
                 response = new CheckConfigurationResponseMessage(resultStatus, DateTime.Now)
                 {
-                    IsSuccessed = !flag,
+                    IsSuccessed = !transactionFailed,
                     SettingAlmSts0 = this.settingAlmSts0,
                     SettingAlmSts1 = this.settingAlmSts1,
                     SettingAlmSts2 = this.settingAlmSts2,

@@ -138,14 +138,14 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 		{
 			get
 			{
-				bool flag = false;
+				bool canDownload = false;
 				// Download is offered only after a calculation has moved the view to Output.
 				if (ConnectedToDevice && StandardViewState == ViewState.Output && !mDownloadInProgress)
 				{
-					flag = true;
+					canDownload = true;
 				}
 
-				return flag;
+				return canDownload;
 			}
 		}
 
@@ -153,13 +153,13 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 		{
 			get
 			{
-				bool flag = false;
+				bool canCalculate = false;
 				if (StandardViewState == ViewState.Input && !mCalculateInProgress)
 				{
-					flag = true;
+					canCalculate = true;
 				}
 
-				return flag;
+				return canCalculate;
 			}
 		}
 
@@ -167,7 +167,7 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 		{
 			get
 			{
-				bool flag = false;
+				bool canViewAccuracy = false;
 				// A non-zero CoefficientB on the first result is used as the sign that a
 				// calculated result exists. Zero is taken to mean no calculation has been done.
 				bool isResultExisted = this.mStandardOutputViewModel != null &&
@@ -178,10 +178,10 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 				if (StandardViewState == ViewState.Input)
 				{
 					if (isResultExisted)
-						flag = true;
+						canViewAccuracy = true;
 				}
 
-				return flag;
+				return canViewAccuracy;
 			}
 		}
 

@@ -253,21 +253,21 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.View.Trend
         {
             try
             {
-                bool flag = true;
+                bool isValidRange = true;
 
                 // A null bound is not checked and, once assigned, leaves that end of the axis
                 // automatic. Both non-null bounds must satisfy |value| < XMaxValue, or nothing
                 // changes.
                 if (minimum != null)
                 {
-                    flag = IsValidXAxisRange((double)minimum);
+                    isValidRange = IsValidXAxisRange((double)minimum);
                 }
-                if (flag && maximum != null)
+                if (isValidRange && maximum != null)
                 {
-                    flag = IsValidXAxisRange((double)maximum);
+                    isValidRange = IsValidXAxisRange((double)maximum);
                 }
 
-                if (flag)
+                if (isValidRange)
                 {
                     MarginableLinearAxis axis = this.GetXAxis();
                     if (axis != null)
@@ -352,17 +352,17 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.View.Trend
         {
             try
             {
-                bool flag = true;
+                bool isValidRange = true;
                 if (minimum != null)
                 {
-                    flag = IsValidYAxisRange((double)minimum);
+                    isValidRange = IsValidYAxisRange((double)minimum);
                 }
-                if (flag && maximum != null)
+                if (isValidRange && maximum != null)
                 {
-                    flag = IsValidYAxisRange((double)maximum);
+                    isValidRange = IsValidYAxisRange((double)maximum);
                 }
 
-                if (flag)
+                if (isValidRange)
                 {
 
                     MarginableLinearAxis axis = this.GetYAxis();
