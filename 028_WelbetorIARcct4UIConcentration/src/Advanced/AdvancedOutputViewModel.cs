@@ -458,26 +458,26 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
 
         void TransformResult(List<ConcentrationResultModel> result)
         {
-            List<string> list0 = new List<string>();
-            List<string> list1 = new List<string>();
-            List<string> list2 = new List<string>();
-            List<string> list3 = new List<string>();
+            List<string> coefficientARow = new List<string>();
+            List<string> coefficientBRow = new List<string>();
+            List<string> coefficientCRow = new List<string>();
+            List<string> coefficientDRow = new List<string>();
 
             // Column i is filled from result i. Each of the four rows holds one coefficient (A, B,
             // C, D) in e5 notation, formatted in the current culture.
             int count = this.mDataTableCoefficientCollection.Columns.Count;
             for (int i = 0; i < count; i++)
             {
-                list0.Add(result[i].CoefficientA.ToString("e5", CultureInfo.CurrentCulture));
-                list1.Add(result[i].CoefficientB.ToString("e5", CultureInfo.CurrentCulture));
-                list2.Add(result[i].CoefficientC.ToString("e5", CultureInfo.CurrentCulture));
-                list3.Add(result[i].CoefficientD.ToString("e5", CultureInfo.CurrentCulture));
+                coefficientARow.Add(result[i].CoefficientA.ToString("e5", CultureInfo.CurrentCulture));
+                coefficientBRow.Add(result[i].CoefficientB.ToString("e5", CultureInfo.CurrentCulture));
+                coefficientCRow.Add(result[i].CoefficientC.ToString("e5", CultureInfo.CurrentCulture));
+                coefficientDRow.Add(result[i].CoefficientD.ToString("e5", CultureInfo.CurrentCulture));
             }
 
-            this.mDataTableCoefficientCollection.Rows.Add(list0.ToArray());
-            this.mDataTableCoefficientCollection.Rows.Add(list1.ToArray());
-            this.mDataTableCoefficientCollection.Rows.Add(list2.ToArray());
-            this.mDataTableCoefficientCollection.Rows.Add(list3.ToArray());
+            this.mDataTableCoefficientCollection.Rows.Add(coefficientARow.ToArray());
+            this.mDataTableCoefficientCollection.Rows.Add(coefficientBRow.ToArray());
+            this.mDataTableCoefficientCollection.Rows.Add(coefficientCRow.ToArray());
+            this.mDataTableCoefficientCollection.Rows.Add(coefficientDRow.ToArray());
         }
 
         List<AdvancedErrorEstCollectionViewModel> mErrorEstimation;
