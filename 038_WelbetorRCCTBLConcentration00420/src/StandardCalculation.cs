@@ -112,10 +112,9 @@ namespace Welbetor.RCCT.BL.Concentration_004204
 					List<DataPair> calculatedXandY;
 					calculatedXandY = ConversionUtility.ToListPairInternalUnit(data.InputDataPairs, request.XUnit, request.YUnit);
 
-					var list1 = calculatedXandY;
 					// X becomes the offset from the reference temperature, so the fitted curve
 					// equals ReferenceDensity at that temperature.
-					var dataX = from p in list1
+					var dataX = from p in calculatedXandY
 						select Convert.ToDouble(p.XValue) - ConversionUtility.ToInternalUnit(request.ReferenceTemperature, request.XUnit);
 
 					var dataY = from p in calculatedXandY select Convert.ToDouble(p.YValue);
