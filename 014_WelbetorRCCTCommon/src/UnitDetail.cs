@@ -90,8 +90,7 @@ namespace Welbetor.RCCT.Common
         {
             // The SI lists are always the ja-JP sets, whatever the current culture, so degF,
             // lb/gal, lb/ft3 and the Brix/Baume/API concentrations never appear here.
-            List<UnitDetail> rList = UnitDetail.GetJapanTemperatureUnits();
-            return rList;
+            return UnitDetail.GetJapanTemperatureUnits();
         }
 
         /// <summary>
@@ -100,8 +99,7 @@ namespace Welbetor.RCCT.Common
         /// <returns>List (of UnitDetail) - containing the possible density Si units</returns>
         public static List<UnitDetail> GetDensitySIUnits()
         {
-            List<UnitDetail> rList = UnitDetail.GetJapanDensityUnits();
-            return rList;
+            return UnitDetail.GetJapanDensityUnits();
         }
 
         /// <summary>
@@ -110,8 +108,7 @@ namespace Welbetor.RCCT.Common
         /// <returns>List (of UnitDetail) - containing the possible concentration Si units</returns>
         public static List<UnitDetail> GetConcentrationSIUnits()
         {
-            List<UnitDetail> rList = UnitDetail.GetJapanConcentrationUnits();
-            return rList;
+            return UnitDetail.GetJapanConcentrationUnits();
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace Welbetor.IA.Rcct.BaseMessage
             Assembly asm = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(Assembly.GetAssembly(typeof(RcctBaseRequestMessage)).Location), "Welbetor.IA.Rcct.BaseKnownTypes.dll"));
             object baseKnownTyesProvider = Activator.CreateInstance(asm.GetType("Welbetor.IA.Rcct.BaseKnownTypes.KnownTypesBaseProvider", false));
             MethodInfo getRequestKnownTypesMethod = baseKnownTyesProvider.GetType().GetMethod("GetRequestKnownTypes");
-            List<Type> requestTypes = getRequestKnownTypesMethod.Invoke(baseKnownTyesProvider, null) as List<Type>;
-            return requestTypes;
+            return getRequestKnownTypesMethod.Invoke(baseKnownTyesProvider, null) as List<Type>;
         }
     }
 }

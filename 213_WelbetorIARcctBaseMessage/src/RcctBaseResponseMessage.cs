@@ -21,8 +21,7 @@ namespace Welbetor.IA.Rcct.BaseMessage
             object baseKnownTyesProvider = Activator.CreateInstance(asm.GetType("Welbetor.IA.Rcct.BaseKnownTypes.KnownTypesBaseProvider", false));
             MethodInfo getResponseKnownTypesMethod = baseKnownTyesProvider.GetType().GetMethod("GetResponseKnownTypes");
             // A provider method returning anything other than List<Type> gives null here.
-            List<Type> responseTypes = getResponseKnownTypesMethod.Invoke(baseKnownTyesProvider, null) as List<Type>;
-            return responseTypes;
+            return getResponseKnownTypesMethod.Invoke(baseKnownTyesProvider, null) as List<Type>;
         }
     }
 }

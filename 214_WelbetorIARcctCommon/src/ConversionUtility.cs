@@ -77,8 +77,7 @@ namespace Welbetor.IA.Rcct.Common
             // InvalidOperationException. A null pair returns null instead of throwing.
             decimal x = ConvertInternalToDisplayUnit(value.XValue.Value, xConvDetail);
             decimal y = ConvertInternalToDisplayUnit(value.YValue.Value, yConvDetail);
-            DataPair result = new DataPair(x, y);
-            return result;
+            return new DataPair(x, y);
         }
 
         /// <summary>
@@ -95,8 +94,7 @@ namespace Welbetor.IA.Rcct.Common
             UnitDetail yConvDetail = GetConversionDetail(unitY);
             decimal x = ConvertDisplayToInternalUnit(value.XValue.Value, xConvDetail);
             decimal y = ConvertDisplayToInternalUnit(value.YValue.Value, yConvDetail);
-            DataPair result = new DataPair(x, y);
-            return result;
+            return new DataPair(x, y);
         }
 
         /// <summary>
@@ -119,8 +117,7 @@ namespace Welbetor.IA.Rcct.Common
             decimal tempValue2 = ConvertDisplayToInternalUnit(value.YValue.Value, convDetailFrom);
             decimal x = ConvertInternalToDisplayUnit(tempValue1, convDetailTo);
             decimal y = ConvertInternalToDisplayUnit(tempValue2, convDetailTo);
-            DataPair result = new DataPair(x, y);
-            return result;
+            return new DataPair(x, y);
         }
 
         /// <summary>
@@ -518,8 +515,7 @@ namespace Welbetor.IA.Rcct.Common
             UnitDetail fromConvDetail = GetConversionDetail(fromUnit);
             UnitDetail toConvDetail = GetConversionDetail(toUnit);
             decimal tempInternalValue = ConvertDisplayToInternalUnit(value, fromConvDetail);
-            decimal result = ConvertInternalToDisplayUnit(tempInternalValue, toConvDetail);
-            return result;
+            return ConvertInternalToDisplayUnit(tempInternalValue, toConvDetail);
         }
 
         /// <summary>
@@ -1064,8 +1060,7 @@ namespace Welbetor.IA.Rcct.Common
             // Display to internal multiplies by the factor, so it never divides by zero here. An
             // unknown unit still throws NullReferenceException.
             UnitDetail convDetail = GetConversionDetail(unit);
-            decimal result = ConvertCoeffDisplayToInternalUnit(value, convDetail, coeffLevel);
-            return result;
+            return ConvertCoeffDisplayToInternalUnit(value, convDetail, coeffLevel);
         }
 
         /// <summary>
@@ -1083,8 +1078,7 @@ namespace Welbetor.IA.Rcct.Common
             // With from Factor 2 and to Factor 4 at Linear, 2.5 becomes 5 internally and then
             // 1.25.
             decimal tempInternalValue = ConvertCoeffDisplayToInternalUnit(value, fromConvDetail, coeffLevel);
-            decimal result = ConvertCoeffInternalToDisplayUnit(tempInternalValue, toConvDetail, coeffLevel);
-            return result;
+            return ConvertCoeffInternalToDisplayUnit(tempInternalValue, toConvDetail, coeffLevel);
         }
 
         /// <summary>
@@ -1230,8 +1224,7 @@ namespace Welbetor.IA.Rcct.Common
         /// </summary>
         private static decimal ConvertInternalToDisplayUnit(decimal value, UnitDetail convDetail)
         {
-            decimal result = (value * convDetail.Factor) + convDetail.Offset;
-            return result;
+            return (value * convDetail.Factor) + convDetail.Offset;
         }
 
         /// <summary>

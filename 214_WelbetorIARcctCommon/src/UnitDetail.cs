@@ -80,8 +80,7 @@ namespace Welbetor.IA.Rcct.Common
         /// </summary>
         public static List<UnitDetail> GetDensitySIUnits()
         {
-            List<UnitDetail> jpnUnits = GetJapanDensityUnits();
-            return jpnUnits;
+            return GetJapanDensityUnits();
         }
 
         /// <summary>
@@ -89,8 +88,7 @@ namespace Welbetor.IA.Rcct.Common
         /// </summary>
         public static List<UnitDetail> GetConcentrationSIUnits()
         {
-            List<UnitDetail> jpnUnits = GetJapanConcentrationUnits();
-            return jpnUnits;
+            return GetJapanConcentrationUnits();
         }
 
         /// <summary>
@@ -98,8 +96,7 @@ namespace Welbetor.IA.Rcct.Common
         /// </summary>
         public static List<UnitDetail> GetPressureSIUnits()
         {
-            List<UnitDetail> jpnUnits = GetJapanPressureUnits();
-            return jpnUnits;
+            return GetJapanPressureUnits();
         }        
 
         /// <summary>

@@ -23,8 +23,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             }
 
             // Write to Dataset
-            SaveVFResultToDatasetResponseMessage response = SaveToDataset(message.VFResultData);
-            return response;
+            return SaveToDataset(message.VFResultData);
         }
 
         private SaveVFResultToDatasetResponseMessage SaveToDataset(byte[] vfResultData)

@@ -22,8 +22,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                 return null == Successor ? null : Successor.ProcessDtmMessage(requestMessage);
             }
 
-            TrendDataFromDatasetResponseMessage response = LoadFromDataset();
-            return response;
+            return LoadFromDataset();
         }
 
         private TrendDataFromDatasetResponseMessage LoadFromDataset()

@@ -225,14 +225,12 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
 
         private float GetMin()
         {
-            var result = 0F;
-            return result;
+            return 0F;
         }
 
         private float GetMax()
         {
-            var result = 0F;
-            return result;
+            return 0F;
         }
 
         #endregion

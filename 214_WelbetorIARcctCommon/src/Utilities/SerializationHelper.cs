@@ -150,8 +150,7 @@ namespace Welbetor.IA.Rcct.Common.Utilities
             // Create a BinaryFormatter object to perform the deserialization.
             BinaryFormatter bf = new BinaryFormatter();
             // Use the BinaryFormatter object to deserialize the data from the stream.
-            var result = (T)bf.Deserialize(ms);
-            return result;
+            return (T)bf.Deserialize(ms);
         }
     }
 

@@ -161,8 +161,7 @@ namespace Welbetor.IA.Rcct.Common.Utilities
             // The number is mapped by name: first to an EnumUnitDDMap member, then to the EnumUnit
             // member of the same name. A number with no defined member parses to the number
             // itself, and the second Parse then throws.
-            EnumUnit unit = (EnumUnit)System.Enum.Parse(typeof(EnumUnit), System.Enum.Parse(typeof(EnumUnitDDMap), unitIndex.ToString()).ToString());
-            return unit;
+            return (EnumUnit)System.Enum.Parse(typeof(EnumUnit), System.Enum.Parse(typeof(EnumUnitDDMap), unitIndex.ToString()).ToString());
         }
 
         /// <summary>

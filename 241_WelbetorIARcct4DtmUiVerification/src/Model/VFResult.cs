@@ -73,8 +73,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model
         ///  <returns>byte array</returns>
         public static byte[] GetSericalizedVerificationResult(VFResult result)
         {
-            byte[] bytes = SericalizeVerificationResult(result);
-            return bytes;
+            return SericalizeVerificationResult(result);
         }
         #endregion
 
@@ -119,8 +118,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model
             MemoryStream stream1 = new MemoryStream();
             BinaryFormatter bFormatter = new BinaryFormatter();
             bFormatter.Serialize(stream1, results);
-            byte[] bytes = stream1.ToArray();
-            return bytes;
+            return stream1.ToArray();
         }
         #endregion
 

@@ -352,8 +352,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
             registeredEvents.AddRange(GetRegisteredEventsSettingAlmSts5());
             registeredEvents.AddRange(GetRegisteredEventsSettingAlmSts6());
 
-            string registeredEvetnDesc = PrintRegisteredEvents(registeredEvents);
-            return registeredEvetnDesc;
+            return PrintRegisteredEvents(registeredEvents);
         }
 
         /// <summary>
@@ -637,8 +636,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
 
         private VerificationResultItemNew ConvertorVerificationResult(VerificationResult verificationResult, string resultStr, string events)
         {
-            VerificationResultItemNew item = new VerificationResultItemNew(verificationResult.Name, events, resultStr);
-            return item;
+            return new VerificationResultItemNew(verificationResult.Name, events, resultStr);
         }
         /// <summary>
         /// Only Passed, Failed, Unknown and NA are mapped. Any other value gives an empty string.
@@ -731,8 +729,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
            Common.DataTypes.Verification.SensorConstantModel sensorConstantModel)
         {
             var value = string.Format("{0}{1}", sensorConstantModel.Value, sensorConstantModel.Unit);
-            var item = new VerificationItemNew(sensorConstantModel.Name, value);
-            return item;
+            return new VerificationItemNew(sensorConstantModel.Name, value);
         }
 
         /// <summary>
@@ -751,8 +748,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
             {
                 str = Resources.New_Passed_ActualEvents1;
             }
-            var item = new VerificationItemNew(sensorConstantModel.Name, str);
-            return item;
+            return new VerificationItemNew(sensorConstantModel.Name, str);
         }
 
         private VerificationItemNew ConvertorDeviceInformationModelToVerificationItem(
@@ -763,8 +759,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
             {
                 str = Resources.Label_no_display_available;//R0.00.00=no display available
             }
-            var item = new VerificationItemNew(deviceInformationModel.Name, str);
-            return item;
+            return new VerificationItemNew(deviceInformationModel.Name, str);
         }
 
         /// <summary>
@@ -930,8 +925,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
                 }
             }
             string strEvents = events.ToString().TrimEnd(' ');
-            string str = strEvents.TrimEnd(';');
-            return str;
+            return strEvents.TrimEnd(';');
         }
 
         /// <summary>
@@ -976,8 +970,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
                 }
             }
             string strEvents = events.ToString().TrimEnd(' ');
-            string str = strEvents.TrimEnd(';');
-            return str;
+            return strEvents.TrimEnd(';');
         }
 
         /// <summary>

@@ -58,8 +58,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.Model
             MemoryStream ms = new MemoryStream();
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Serialize(ms, results);
-            byte[] bytes = ms.ToArray();
-            return bytes;
+            return ms.ToArray();
         }
 
         private static VFResult DesericalizeToVerificationResult(byte[] bytes)

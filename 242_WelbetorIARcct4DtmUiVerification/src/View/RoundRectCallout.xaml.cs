@@ -29,8 +29,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.View
         {
             try
             {
-                Rect rt = new Rect(20, 0, (double)(values[0]) - 20, (double)values[1]);
-                return rt;
+                return new Rect(20, 0, (double)(values[0]) - 20, (double)values[1]);
             }
             catch
             {

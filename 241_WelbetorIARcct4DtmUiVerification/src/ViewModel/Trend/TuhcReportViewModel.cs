@@ -272,8 +272,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
             // Value and unit are joined with no separator, e.g. 12.5 and "mm" give "12.5mm".
             string value = string.Format("{0}{1}", sensorConstantModel.Value, sensorConstantModel.Unit);
 
-            Verification3.Model.VerificationItemNew verificationItem = new Verification3.Model.VerificationItemNew(sensorConstantModel.Name, value);
-            return verificationItem;
+            return new Verification3.Model.VerificationItemNew(sensorConstantModel.Name, value);
         }
 
         private Verification3.Model.VerificationItemNew ConvertorDeviceInformationModelToVerificationItem(DeviceInformationModel deviceInformationModel)
@@ -285,8 +284,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Trend
             {
                 value = Resources.Label_no_display_available;
             }
-            Verification3.Model.VerificationItemNew verificationItem = new Verification3.Model.VerificationItemNew(deviceInformationModel.Name, value);
-            return verificationItem;
+            return new Verification3.Model.VerificationItemNew(deviceInformationModel.Name, value);
         }
     }
 }

@@ -260,8 +260,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend
         {
             // Value and unit are joined with no separator, e.g. 1.5 and "Hz" give "1.5Hz".
             string value = String.Format("{0}{1}", sensorConstantModel.Value, sensorConstantModel.Unit);
-            var item = new VerificationItemNew(sensorConstantModel.Name, value);
-            return item;
+            return new VerificationItemNew(sensorConstantModel.Name, value);
         }
 
         private VerificationItemNew ConvertorDeviceInformationModelToVerificationItem(DeviceInformationModel deviceInformationModel)
