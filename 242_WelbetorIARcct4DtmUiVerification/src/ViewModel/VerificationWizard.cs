@@ -17,7 +17,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel
             VerificationSteps step = (VerificationSteps)id;
 
             IWizardPage wizardPageBase = null;
-            switch ((VerificationSteps)step)
+            switch (step)
             {
                 // The Simulator step, and any id outside the cases below, gets no page and null is
                 // returned.

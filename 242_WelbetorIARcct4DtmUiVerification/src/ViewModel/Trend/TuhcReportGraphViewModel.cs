@@ -228,7 +228,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Trend
                 for (int j = 0; j < bmp.Height; j++)
                 {
                     System.Drawing.Color color = bmp.GetPixel(i, j);
-                    int rgb = (int)((double)color.R * 0.3 + (double)color.G * 0.59 + (double)color.B * 0.11);
+                    int rgb = (int)(color.R * 0.3 + color.G * 0.59 + color.B * 0.11);
 
                     // Near-white pixels above 220 become pure white so the background prints
                     // clean.
