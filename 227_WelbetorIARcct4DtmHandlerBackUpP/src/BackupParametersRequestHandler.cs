@@ -282,7 +282,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
             // This reads one extra sensor parameter on its own. Its value is stored as
             // SensorTypeMsCode, and a read error here fails the whole backup.
             var requestList = new List<ReadRequestInfo>() {
-                new ReadRequestInfo(requestMessage.InvokeId, new Parameter(base.ConfigParameter.GetSpecificSensorParameter(50).DDVariableName, ""))
+                new ReadRequestInfo(requestMessage.InvokeId, new Parameter(base.ConfigParameter.GetSpecificSensorParameter(RcctConstantValues.SENSORTYPE).DDVariableName, ""))
             };
 
             var readResult = this.Adaptor.DeviceDataAccess.BeginRead(requestList, null, null, null);

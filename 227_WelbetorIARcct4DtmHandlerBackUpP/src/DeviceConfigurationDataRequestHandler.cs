@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using Fdt.Datatypes;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.Utilities;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
@@ -146,12 +147,12 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.BackUpParameters
             RcctConfigParametersInfo mscodeParam3 = ConfigParameter.GetSpecificUserParameter(1124);
             RcctConfigParametersInfo tagNumberParam = ConfigParameter.GetSpecificUserParameter(1186);
             RcctConfigParametersInfo serialNumberParam = ConfigParameter.GetSpecificSensorParameter(49);
-            RcctConfigParametersInfo firmwareRevParam = ConfigParameter.GetSpecificUserParameter(905);
-            RcctConfigParametersInfo hardwareRevParam = ConfigParameter.GetSpecificUserParameter(906);
-            RcctConfigParametersInfo ioConfigParam = ConfigParameter.GetSpecificUserParameter(50);
+            RcctConfigParametersInfo firmwareRevParam = ConfigParameter.GetSpecificUserParameter(RcctConstantValues.FIRMWAREREVISION);
+            RcctConfigParametersInfo hardwareRevParam = ConfigParameter.GetSpecificUserParameter(RcctConstantValues.HARDWAREREVISION);
+            RcctConfigParametersInfo ioConfigParam = ConfigParameter.GetSpecificUserParameter(RcctConstantValues.IOTYPE_DDVARIABLE);
             // The sensor type parameter is looked up but never added to the read list, so its
             // mapping lookup finds no entry and returns an empty id.
-            RcctConfigParametersInfo sensorTypeParam = ConfigParameter.GetSpecificSensorParameter(50);
+            RcctConfigParametersInfo sensorTypeParam = ConfigParameter.GetSpecificSensorParameter(RcctConstantValues.SENSORTYPE);
 
             List<RcctConfigParametersInfo> parameterInfos = new List<RcctConfigParametersInfo>();
             parameterInfos.Add(mscodeParam1);

@@ -114,10 +114,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
             // The serial number and sensor type come from the sensor parameter set. The other
             // values come from the user parameter set.
             RcctConfigParametersInfo serialNumberParam = this.ConfigParameter.GetSpecificSensorParameter(49);
-            RcctConfigParametersInfo firmwareRevParam = this.ConfigParameter.GetSpecificUserParameter(905);
-            RcctConfigParametersInfo hardwareRevParam = this.ConfigParameter.GetSpecificUserParameter(906);
-            RcctConfigParametersInfo ioConfigParam = this.ConfigParameter.GetSpecificUserParameter(50);
-            RcctConfigParametersInfo sensorTypeParam = this.ConfigParameter.GetSpecificSensorParameter(50);
+            RcctConfigParametersInfo firmwareRevParam = this.ConfigParameter.GetSpecificUserParameter(RcctConstantValues.FIRMWAREREVISION);
+            RcctConfigParametersInfo hardwareRevParam = this.ConfigParameter.GetSpecificUserParameter(RcctConstantValues.HARDWAREREVISION);
+            RcctConfigParametersInfo ioConfigParam = this.ConfigParameter.GetSpecificUserParameter(RcctConstantValues.IOTYPE_DDVARIABLE);
+            RcctConfigParametersInfo sensorTypeParam = this.ConfigParameter.GetSpecificSensorParameter(RcctConstantValues.SENSORTYPE);
           
             List<RcctConfigParametersInfo> parameters = new List<RcctConfigParametersInfo>();
             parameters.Add(mscodeParam1);

@@ -337,8 +337,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
 
             // Each output is looked up by a fixed item id; Find returns null when an id is not in
             // the list. Frequency output 1 and double pulse both read item 542.
-            ioConfigVM.AO1_Select = responseMessage.IO_InformationList.Find(a => a.ItemId == 526);
-            ioConfigVM.AO2_Select = responseMessage.IO_InformationList.Find(a => a.ItemId == 536);
+            ioConfigVM.AO1_Select = responseMessage.IO_InformationList.Find(a => a.ItemId == RcctConstantValues.BLOCK1OUTPUT);
+            ioConfigVM.AO2_Select = responseMessage.IO_InformationList.Find(a => a.ItemId == RcctConstantValues.BLOCK2OUTPUT);
             ioConfigVM.Pulse_Output_1 = responseMessage.IO_InformationList.Find(a => a.ItemId == 534);
             ioConfigVM.Freq_Output_1 = responseMessage.IO_InformationList.Find(a => a.ItemId == 542);
             ioConfigVM.Double_Pulse = responseMessage.IO_InformationList.Find(a => a.ItemId == 542);
