@@ -8,6 +8,7 @@ using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
+using Welbetor.IA.Rcct4.Dtm.Parameters;
 
 namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
 {
@@ -52,7 +53,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                         string description = UnitDetail.GetTemperatureUnits().FirstOrDefault(a => a.UnitKey == writeDensTempUnitMessage.TemperatureUnit).UnitDescription;
                         // Parameter 9032 carries the temperature unit here, matching the first
                         // read in ReadDeviceUnitRequestHandler, which reads 9032 as temperature.
-                        requestInforList.Add(new WriteRequestInfo(requestIdForWrite, Parameter.GetSpecificParameter(9032))
+                        requestInforList.Add(new WriteRequestInfo(requestIdForWrite, Parameter.GetSpecificParameter(DD4Parameter.TemperatureUnit))
              	          { Value = new EnumValue(new EnumEntry(unitIndex, description))});
                     }
                     // Create write request for Density Unit.
@@ -64,7 +65,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                         string description = UnitDetail.GetDensityUnits().FirstOrDefault(b => b.UnitKey == writeDensTempUnitMessage.DensityUnit).UnitDescription;
                         // Parameter 9031 carries the density unit; both writes share one request
                         // id so the validity check below covers them together.
-                        requestInforList.Add(new WriteRequestInfo(requestIdForWrite, Parameter.GetSpecificParameter(9031))
+                        requestInforList.Add(new WriteRequestInfo(requestIdForWrite, Parameter.GetSpecificParameter(DD4Parameter.DensityUnit))
                         { Value = new EnumValue(new EnumEntry(unitIndex, description)) });
                     }
 

@@ -6,6 +6,7 @@ using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Response;
+using Welbetor.IA.Rcct4.Dtm.Parameters;
 
 namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
 {
@@ -42,7 +43,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
 
                 var readRequests = new List<ReadRequestInfo>();
                 // A single enum parameter holds the selected measurement method.
-                readRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(9030), 0, DataAttributeType.Value));
+                readRequests.Add(new ReadRequestInfo(requestId, this.Parameter.GetSpecificParameter(DD4Parameter.MeasurementSelect), 0, DataAttributeType.Value));
 
                 try
                 {
