@@ -169,7 +169,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
         /// <returns></returns>
         protected override RcctConfigParametersConfiguration GetParameters()
         {
-            var o = new RcctConfigParametersConfiguration();
+            var configuration = new RcctConfigParametersConfiguration();
             try
             {
                 // The resource name is the namespace of RcctConfigParametersConfiguration followed
@@ -182,7 +182,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
                 // Any failure, such as a missing resource (a null stream) or bad XML, is
                 // swallowed. In that case the default-constructed configuration is returned
                 // instead.
-                o = SerializationHelper.DeserializeDataContract<RcctConfigParametersConfiguration>(
+                configuration = SerializationHelper.DeserializeDataContract<RcctConfigParametersConfiguration>(
                     asm.GetManifestResourceStream(resource)
                     );
             }
@@ -190,7 +190,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
             {
             }
 
-            return o;
+            return configuration;
         }
         public override DtmRequestHandler RequestHandler
         {
@@ -227,7 +227,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
         /// <returns></returns>
         protected override RcctConfigParametersConfiguration GetParameters()
         {
-            var o = new RcctConfigParametersConfiguration();
+            var configuration = new RcctConfigParametersConfiguration();
             try
             {
                 // This differs from the first variant only in the resource file and the handler
@@ -236,7 +236,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
                 Type type = typeof(RcctConfigParametersConfiguration);
                 Assembly asm = Assembly.GetAssembly(type);
                 string resource = string.Format("{0}.{1}", type.Namespace, configFileName);
-                o = SerializationHelper.DeserializeDataContract<RcctConfigParametersConfiguration>(
+                configuration = SerializationHelper.DeserializeDataContract<RcctConfigParametersConfiguration>(
                     asm.GetManifestResourceStream(resource)
                     );
             }
@@ -244,7 +244,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
             {
             }
 
-            return o;
+            return configuration;
         }
         public override DtmRequestHandler RequestHandler
         {

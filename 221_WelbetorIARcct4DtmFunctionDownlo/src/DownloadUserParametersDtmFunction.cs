@@ -160,7 +160,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
         /// <returns></returns>
         protected override RcctConfigParametersConfiguration GetParameters()
         {
-            var o = new RcctConfigParametersConfiguration();
+            var configuration = new RcctConfigParametersConfiguration();
             try
             {
                 // The resource is resolved as the namespace of RcctConfigParametersConfiguration
@@ -171,7 +171,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
                 string resource = string.Format("{0}.{1}", type.Namespace, configFileName);
                 // A missing resource or a deserialization error is swallowed, and the empty
                 // default configuration is used.
-                o = SerializationHelper.DeserializeDataContract<RcctConfigParametersConfiguration>(
+                configuration = SerializationHelper.DeserializeDataContract<RcctConfigParametersConfiguration>(
                     asm.GetManifestResourceStream(resource)
                     );
             }
@@ -179,7 +179,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
             {
             }
 
-            return o;
+            return configuration;
         }
         public override DtmRequestHandler RequestHandler
         {
@@ -215,7 +215,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
         /// <returns></returns>
         protected override RcctConfigParametersConfiguration GetParameters()
         {
-            var o = new RcctConfigParametersConfiguration();
+            var configuration = new RcctConfigParametersConfiguration();
             try
             {
                 // This matches the first variant except for ConfigParameters2.xml and
@@ -224,7 +224,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
                 Type type = typeof(RcctConfigParametersConfiguration);
                 Assembly asm = Assembly.GetAssembly(type);
                 string resource = string.Format("{0}.{1}", type.Namespace, configFileName);
-                o = SerializationHelper.DeserializeDataContract<RcctConfigParametersConfiguration>(
+                configuration = SerializationHelper.DeserializeDataContract<RcctConfigParametersConfiguration>(
                     asm.GetManifestResourceStream(resource)
                     );
             }
@@ -232,7 +232,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Function.DownloadParameters
             {
             }
 
-            return o;
+            return configuration;
         }
         public override DtmRequestHandler RequestHandler
         {
