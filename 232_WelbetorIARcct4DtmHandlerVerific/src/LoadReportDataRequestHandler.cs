@@ -189,97 +189,70 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                 verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(i), 0u, DataAttributeType.Value));
             }
 
-            ReadRequestInfo item = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002013), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002013), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item2 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002014), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item2);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002014), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item3 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002017), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item3);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002017), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item4 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002037), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item4);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002037), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item5 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002235), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item5);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002235), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item6 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002249), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item6);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002249), 0u, DataAttributeType.Value));
 
             for (int j = 7002217; j <= 7002218; j++)
             {
-                ReadRequestInfo item7 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(j), 0u, DataAttributeType.Value);
-                verificationRequests.Add(item7);
+                verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(j), 0u, DataAttributeType.Value));
             }
 
-            ReadRequestInfo item8 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002215), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item8);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002215), 0u, DataAttributeType.Value));
 
             for (int j = 7002222; j <= 7002224; j++)
             {
-                ReadRequestInfo item9 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(j), 0u, DataAttributeType.Value);
-                verificationRequests.Add(item9);
+                verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(j), 0u, DataAttributeType.Value));
             }
 
             for (int k = 7002226; k <= 7002232; k++)
             {
-                ReadRequestInfo item10 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(k), 0u, DataAttributeType.Value);
-                verificationRequests.Add(item10);
+                verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(k), 0u, DataAttributeType.Value));
             }
 
-            ReadRequestInfo item11 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002214), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item11);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002214), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item12 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002070), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item12);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002070), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item13 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002234), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item13);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002234), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item14 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002250), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item14);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002250), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item15 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002251), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item15);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002251), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item16 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002252), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item16);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002252), 0u, DataAttributeType.Value));
 
             // The per-result parameters are the base ID plus the zero-based result index. For
             // example, index 0 reads 7003300 and index 19 reads 7003319.
-            ReadRequestInfo item17 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7003300 + currentResultIndex), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item17);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7003300 + currentResultIndex), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item18 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002360 + currentResultIndex), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item18);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002360 + currentResultIndex), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item19 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002400 + currentResultIndex), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item19);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002400 + currentResultIndex), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item20 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002420 + currentResultIndex), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item20);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002420 + currentResultIndex), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item21 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002236), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item21);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002236), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item22 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002237), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item22);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002237), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item23 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002238), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item23);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002238), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item24 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002300 + currentResultIndex), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item24);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002300 + currentResultIndex), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item25 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002320 + currentResultIndex), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item25);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002320 + currentResultIndex), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item26 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002033), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item26);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002033), 0u, DataAttributeType.Value));
 
-            ReadRequestInfo item28 = new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002262), 0u, DataAttributeType.Value);
-            verificationRequests.Add(item28);
+            verificationRequests.Add(new ReadRequestInfo(requestId, base.Parameter.GetSpecificParameter(7002262), 0u, DataAttributeType.Value));
         }
 
         /// <summary>
