@@ -544,13 +544,13 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         //EPSILON256.RM007: Tube Health Check Result
         void createStiffnessDeviationVerificationResult(List<ReadResponseInfo> result)
         {
-            float value1 = 0;
-            float value2 = 0;
+            float stiffnessDeviation1 = 0;
+            float stiffnessDeviation2 = 0;
             // A value that does not parse as a float is reported as 0.
-            float.TryParse(DataConvertor.ProcessValue(GetReadResponseInfo(result, 7002300 + currentResultIndex).DataValue), out value1);
-            float.TryParse(DataConvertor.ProcessValue(GetReadResponseInfo(result, 7002320 + currentResultIndex).DataValue), out value2);
-            verificationResultItems.StiffnessDeviation1LastValidValue = value1;
-            verificationResultItems.StiffnessDeviation2LastValidValue = value2;
+            float.TryParse(DataConvertor.ProcessValue(GetReadResponseInfo(result, 7002300 + currentResultIndex).DataValue), out stiffnessDeviation1);
+            float.TryParse(DataConvertor.ProcessValue(GetReadResponseInfo(result, 7002320 + currentResultIndex).DataValue), out stiffnessDeviation2);
+            verificationResultItems.StiffnessDeviation1LastValidValue = stiffnessDeviation1;
+            verificationResultItems.StiffnessDeviation2LastValidValue = stiffnessDeviation2;
         }
 
         //EPSILON256.RM008: Overall Status
