@@ -99,22 +99,22 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
             Handle_OnActionExecutionStarted(this, null);
             System.Threading.ThreadPool.QueueUserWorkItem(obj => {
                 this.progressUi = frameUI.ShowProgress(Resources.MESSAGE_INITIALIZING_FUNCTION, null);
-                DeviceConfigurationDataRequest m = new DeviceConfigurationDataRequest(invokeID);
+                DeviceConfigurationDataRequest configurationRequest = new DeviceConfigurationDataRequest(invokeID);
                 bool readSucceeded = false;
-                ProcessMessage(m, (response) =>
+                ProcessMessage(configurationRequest, (response) =>
                 {
-                    DeviceConfigurationDataResponse m1 = response as DeviceConfigurationDataResponse;
+                    DeviceConfigurationDataResponse configurationResponse = response as DeviceConfigurationDataResponse;
 
-                    if (m1 != null && m1.IsSucessuful)
+                    if (configurationResponse != null && configurationResponse.IsSucessuful)
                     {
                         readSucceeded = true;
-                        MSCode = m1.MSCode;
-                        TagNumber = m1.TagNumber;
-                        SerialNumber = m1.SerialNumber;
-                        FirmwareRevision = m1.FirmwareRevision;
-                        HardwareRevision = m1.HardwareRevision;
-                        IOConfiguration = m1.IOConfiguration;
-                        SensorType = m1.SensorType;
+                        MSCode = configurationResponse.MSCode;
+                        TagNumber = configurationResponse.TagNumber;
+                        SerialNumber = configurationResponse.SerialNumber;
+                        FirmwareRevision = configurationResponse.FirmwareRevision;
+                        HardwareRevision = configurationResponse.HardwareRevision;
+                        IOConfiguration = configurationResponse.IOConfiguration;
+                        SensorType = configurationResponse.SensorType;
                     }
                     else
                     {
@@ -185,9 +185,9 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.DownloadParameters.ViewModel
                         Thread.Sleep(500);
 
                         // Only the parameter scope of the backup is requested here.
-                        var m = new RestoreParametersRequest(invokeID, ofd.FileName, BackupScope.UserParameters);
+                        var restoreRequest = new RestoreParametersRequest(invokeID, ofd.FileName, BackupScope.UserParameters);
 
-                        ProcessMessage(m, restoreParametersResponse);
+                        ProcessMessage(restoreRequest, restoreParametersResponse);
                     });
                 }
             }
