@@ -167,7 +167,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
             // eventParameters. The same list object is returned to the caller inside the response.
             IEnumerable<ReadRequestInfo> request = this.createAllParameterReadRequestList(eventParameters,requestMessage.InvokeId);
 
-            IDataAccess dataAccess = (IDataAccess)base.Adaptor.DeviceDataAccess;
+            IDataAccess dataAccess = base.Adaptor.DeviceDataAccess;
             IAsyncResult result = dataAccess.BeginRead(request, null, null, null);
             List<TransactionResponseInfo> responses = dataAccess.EndRead(result).ToList();
             if (responses != null)
@@ -267,7 +267,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
             bool succeeded = true;
             IEnumerable<ReadRequestInfo> request = this.createNamurStatusReadRequestList(eventParameters);
 
-            IDataAccess dataAccess = (IDataAccess)base.Adaptor.DeviceDataAccess;
+            IDataAccess dataAccess = base.Adaptor.DeviceDataAccess;
             IAsyncResult result = dataAccess.BeginRead(request, null, null, null);
             List<TransactionResponseInfo> responses = dataAccess.EndRead(result).ToList();
             if (responses != null)
@@ -307,7 +307,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.EventManagement
             bool succeeded = true;
             IEnumerable<ReadRequestInfo> request = this.createAllStatusReadRequestList(eventParameters);
 
-            IDataAccess dataAccess = (IDataAccess)base.Adaptor.DeviceDataAccess;
+            IDataAccess dataAccess = base.Adaptor.DeviceDataAccess;
             IAsyncResult result = dataAccess.BeginRead(request, null, null, null);
             List<TransactionResponseInfo> responses = dataAccess.EndRead(result).ToList();
             if (responses != null)
