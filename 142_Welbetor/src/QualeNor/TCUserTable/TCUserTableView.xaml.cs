@@ -229,8 +229,8 @@ namespace QualeNor.TCUserTable
                                 return;
                             }
 
-                            string text1 = string.Empty;
-                            string text2 = string.Empty;
+                            string xText = string.Empty;
+                            string yText = string.Empty;
 
                             // A doubled tab is collapsed to one, so an empty cell between two
                             // values shifts the next value left into that column.
@@ -251,13 +251,13 @@ namespace QualeNor.TCUserTable
                             {
                                 // With a single column, Y stays empty and fails to parse, so only
                                 // X is updated.
-                                text1 = clipBoardRecordArray[0].Trim('"');
-                                text2 = string.Empty;
+                                xText = clipBoardRecordArray[0].Trim('"');
+                                yText = string.Empty;
                             }
                             else if (count >= 2)
                             {
-                                text1 = clipBoardRecordArray[0].Trim('"');
-                                text2 = clipBoardRecordArray[1].Trim('"');
+                                xText = clipBoardRecordArray[0].Trim('"');
+                                yText = clipBoardRecordArray[1].Trim('"');
                             }
 
                             // X and Y are written back as the original text, not as the parsed
@@ -265,21 +265,21 @@ namespace QualeNor.TCUserTable
                             double number;
 
                             // アプリケーションにスローされた文字列を double に変換を試行
-                            if (double.TryParse(text1, out number))
+                            if (double.TryParse(xText, out number))
                             {
 
                                 // 温度学用テーブル・目盛間隔の転記
-                                (this.DataContext as TCUserTableViewModel).PointParameterList[rowIndex].PointX.DisplayValue = text1;
+                                (this.DataContext as TCUserTableViewModel).PointParameterList[rowIndex].PointX.DisplayValue = xText;
 
                                 // アプリケーションにスローされた文字列を double に変換を試行
-                                double number2;
+                                double yNumber;
                                 // Y is written only when X parsed, so a row whose X is not numeric
                                 // is left untouched but still consumes a table row.
-                                if (double.TryParse(text2, out number2))
+                                if (double.TryParse(yText, out yNumber))
                                 {
 
                                     // 温度学用テーブル・許容差の転記
-                                    (this.DataContext as TCUserTableViewModel).PointParameterList[rowIndex].PointY.DisplayValue = text2;
+                                    (this.DataContext as TCUserTableViewModel).PointParameterList[rowIndex].PointY.DisplayValue = yText;
                                 }
                             }
 
