@@ -1290,9 +1290,9 @@ namespace QualeNor.TORSADEX.EJX910.ViewModel
                     v.Variable.DisplayValue = newValue.ToString("F2");
                 }
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                e2.GetType();
+                ex.GetType();
             }
         }
 
@@ -1389,9 +1389,9 @@ namespace QualeNor.TORSADEX.EJX910.ViewModel
 
             // If the display value cannot be read as an unsigned number, the status stays Skip
             // rather than showing a false Warn or None.
-            bool b1 = ulong.TryParse(DiagError.DisplayValue, out diag_err);
+            bool errorParsed = ulong.TryParse(DiagError.DisplayValue, out diag_err);
 
-            if (b1)
+            if (errorParsed)
             {
                 if ((diag_err & mask) == mask)
                 {
@@ -1437,10 +1437,10 @@ namespace QualeNor.TORSADEX.EJX910.ViewModel
 
             ulong diag_applicable;
 
-            bool b1 = ulong.TryParse(DiagError.DisplayValue, out diag_err);
-            bool b2 = ulong.TryParse(DiagApplicable.DisplayValue, out diag_applicable);
+            bool errorParsed = ulong.TryParse(DiagError.DisplayValue, out diag_err);
+            bool applicableParsed = ulong.TryParse(DiagApplicable.DisplayValue, out diag_applicable);
 
-            if (b1 && b2)
+            if (errorParsed && applicableParsed)
             {
                 // An alert applies only if its bit is set in diag_applicable. Otherwise it is
                 // Skip, and it is Warn only when diag_err also has the bit set.
