@@ -355,10 +355,10 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
             // The list is filled before the dialog is shown, so the file holds the readings as
             // they were at that moment.
             GetSoundLevelDataFile(ref sld);
-            string err1 = string.Empty;
-            if (sld.SaveFileDialog(out err1))
+            string fileName = string.Empty;
+            if (sld.SaveFileDialog(out fileName))
             {
-                if (!sld.SaveToCSV(err1))
+                if (!sld.SaveToCSV(fileName))
                 {
                     MessageBox.Show(DisplayParResource.ErrorMsgFailedToSaveCSVFile + sld.ErrorMessage);
                 }
