@@ -88,17 +88,17 @@ namespace Welbetor.Dtm.QualeNor._371201.CondensedStatusConfig
             try
             {
                 // Build Command Settings
-                CondensedStatusCommandInfo c523 = new CondensedStatusCommandInfo((short)523, CondensedStatusOperation.READ, (short)5);
+                CondensedStatusCommandInfo c523 = new CondensedStatusCommandInfo(523, CondensedStatusOperation.READ, 5);
                 // The fourth and fifth values of each transaction form contiguous blocks, with
                 // each block starting where the previous one ends: 0x00+48=0x30, 0x30+40=0x58,
                 // 0x58+24=0x70, 0x70+40=0x98, 0x98+32=0xB8. The five blocks together span
                 // 48+40+24+40+32=184. Changing one length means shifting every later start value
                 // to keep them adjacent.
-                c523.Transactions[0] = new CondensedStatusTransactionInfo((short)0, (short)2, (short)255, (byte)0x00, (byte)48);
-                c523.Transactions[1] = new CondensedStatusTransactionInfo((short)1, (short)2, (short)255, (byte)0x30, (byte)40);
-                c523.Transactions[2] = new CondensedStatusTransactionInfo((short)2, (short)2, (short)255, (byte)0x58, (byte)24);
-                c523.Transactions[3] = new CondensedStatusTransactionInfo((short)3, (short)2, (short)255, (byte)0x70, (byte)40);
-                c523.Transactions[4] = new CondensedStatusTransactionInfo((short)4, (short)2, (short)255, (byte)0x98, (byte)32);
+                c523.Transactions[0] = new CondensedStatusTransactionInfo(0, 2, 255, 0x00, 48);
+                c523.Transactions[1] = new CondensedStatusTransactionInfo(1, 2, 255, 0x30, 40);
+                c523.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 255, 0x58, 24);
+                c523.Transactions[3] = new CondensedStatusTransactionInfo(3, 2, 255, 0x70, 40);
+                c523.Transactions[4] = new CondensedStatusTransactionInfo(4, 2, 255, 0x98, 32);
                 // CommandList receives 523 first and 524 second. Both are added only if every
                 // earlier step in the try block succeeded.
                 this.CommunicationSetting.CommandList.Add(c523);
@@ -106,12 +106,12 @@ namespace Welbetor.Dtm.QualeNor._371201.CondensedStatusConfig
                 // The write command 524 uses exactly the same five transaction blocks as the read
                 // command 523, so a value read in one block is written back to the same place. Any
                 // change to one table has to be made to the other as well.
-                CondensedStatusCommandInfo c524 = new CondensedStatusCommandInfo((short)524, CondensedStatusOperation.WRITE, (short)5);
-                c524.Transactions[0] = new CondensedStatusTransactionInfo((short)0, (short)2, (short)255, (byte)0x00, (byte)48);
-                c524.Transactions[1] = new CondensedStatusTransactionInfo((short)1, (short)2, (short)255, (byte)0x30, (byte)40);
-                c524.Transactions[2] = new CondensedStatusTransactionInfo((short)2, (short)2, (short)255, (byte)0x58, (byte)24);
-                c524.Transactions[3] = new CondensedStatusTransactionInfo((short)3, (short)2, (short)255, (byte)0x70, (byte)40);
-                c524.Transactions[4] = new CondensedStatusTransactionInfo((short)4, (short)2, (short)255, (byte)0x98, (byte)32);
+                CondensedStatusCommandInfo c524 = new CondensedStatusCommandInfo(524, CondensedStatusOperation.WRITE, 5);
+                c524.Transactions[0] = new CondensedStatusTransactionInfo(0, 2, 255, 0x00, 48);
+                c524.Transactions[1] = new CondensedStatusTransactionInfo(1, 2, 255, 0x30, 40);
+                c524.Transactions[2] = new CondensedStatusTransactionInfo(2, 2, 255, 0x58, 24);
+                c524.Transactions[3] = new CondensedStatusTransactionInfo(3, 2, 255, 0x70, 40);
+                c524.Transactions[4] = new CondensedStatusTransactionInfo(4, 2, 255, 0x98, 32);
                 this.CommunicationSetting.CommandList.Add(c524);
             }
             catch
