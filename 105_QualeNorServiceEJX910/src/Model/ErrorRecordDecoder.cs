@@ -154,11 +154,11 @@ namespace QualeNor.Service.EJX910.Model
                 tt = rec.Interval[tp];
 
                 // The low 14 bits hold the count, so it ranges from 0 to 16383.
-                tme = (ulong)(tt & (int)0x3fff);
+                tme = (ulong)(tt & 0x3fff);
 
                 // Bit 15 set marks the interval type that suppresses the "(with Turn-off)" suffix
                 // below.
-                if (recNo != 0 && ((tt & (int)0x8000) != 0))
+                if (recNo != 0 && ((tt & 0x8000) != 0))
                 {
                     log_interval_type = 1;
                 }
@@ -166,7 +166,7 @@ namespace QualeNor.Service.EJX910.Model
                 // Bit 14 changes the unit of the count from seconds to 8-hour samples. For
                 // example, tt = 0x4003 gives 3 × 8 × 3600 = 86400 s, which prints as "1day 0hour
                 // 0min 0sec (sample: 8 hours)".
-                if ((tt & (int)0x4000) != 0)
+                if ((tt & 0x4000) != 0)
                 {
                     hour_sampling = 1;
                     tme = tme * 8 * 3600;
