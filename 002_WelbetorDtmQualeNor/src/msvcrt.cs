@@ -57,8 +57,7 @@ namespace Welbetor.Dtm.QualeNor
 
         public static int swprintf(StringBuilder buffer, string format, string s1)
         {
-            int r = Msvcrt.wrap_msvcrt.swprintf(buffer, format, s1);
-            return r;
+            return Msvcrt.wrap_msvcrt.swprintf(buffer, format, s1);
         }
 
         /// <summary>

@@ -89,8 +89,7 @@ namespace Welbetor.Dtm.QualeNor.Service
             }
             
             double dval = Convert.ToDouble(fVal);
-            string str = string.Format("{0:" + sformat + "}", dval); 
-            return str;
+            return string.Format("{0:" + sformat + "}", dval);
 		}
 
 		/// <summary>

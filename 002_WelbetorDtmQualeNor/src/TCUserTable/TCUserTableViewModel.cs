@@ -186,8 +186,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
         {
             get
             {
-                var values = new Dictionary<string, byte[]>();
-                return values;
+                return new Dictionary<string, byte[]>();
             }
         }
 

@@ -1048,8 +1048,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
         /// </summary>
         public virtual byte[] CommunicationDevice(short cmd, byte[] Reqeust) 
         {
-            byte[] ret = null;
-            return ret;
+            return null;
         }
 
         public virtual int CommunincationRead(string blockTag, string paramName, string elementName, ref byte[] responseData, ref short[] dataLength)
@@ -1066,14 +1065,12 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 
         public virtual Dictionary<string, byte[]> GetItemValue(List<string> symNames)
         {
-            Dictionary<string, byte[]> ret = null;
-            return ret;
+            return null;
         }
 
         public virtual bool ShowMessageBox(string message, string caption, System.Windows.MessageBoxButton button, System.Windows.MessageBoxImage icon, Action<MessageBoxResult> callbackAction)
         {
-            var ret = false;
-            return ret;
+            return false;
         }
     }
 }

@@ -20,8 +20,7 @@ namespace QualeNor.TORSADEX.EJX910.ViewModel
             if (list != null && ulong.TryParse(parameter.ToString(), NumberStyles.HexNumber, null, out mask))
             {
                 // Returns null when no item has exactly this mask.
-                var item = list.FirstOrDefault(b => b.Mask == mask);
-                return item;
+                return list.FirstOrDefault(b => b.Mask == mask);
             }
 
             return null;

@@ -20,8 +20,7 @@ namespace QualeNor.TORSADEX.EJX910.ViewModel
             if (list != null && ulong.TryParse(parameter.ToString(), NumberStyles.HexNumber, null, out mask))
             {
                 // Matches the whole mask value exactly; returns null when none matches.
-                var item = list.FirstOrDefault(b => b.Mask == mask);
-                return item;
+                return list.FirstOrDefault(b => b.Mask == mask);
             }
 
             return null;

@@ -1255,9 +1255,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
         /// <param name="Reqeust">Reqeust</param>
         public virtual byte[] CommunicationDevice(short cmd, byte[] Reqeust)
         {
-            byte[] responseData = null;
-
-            return responseData;
+            return null;
         }
 
         /// <summary>
@@ -1294,9 +1292,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
         /// </summary>
         public virtual Dictionary<string, byte[]> GetItemValue(List<string> symNames)
         {
-            Dictionary<string, byte[]> returnValues = null;
-
-            return returnValues;
+            return null;
         }
 
         public virtual bool ShowMessageBox(string message,
@@ -1305,9 +1301,7 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
             MessageBoxImage icon,
             Action<MessageBoxResult> callbackAction)
         {
-            bool isButtonClick = false;
-
-            return isButtonClick;
+            return false;
         }
         #endregion
     }
