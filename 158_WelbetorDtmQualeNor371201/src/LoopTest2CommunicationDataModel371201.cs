@@ -65,12 +65,12 @@ namespace Welbetor.Dtm.QualeNor._371201
             // Read command. Its response supplies the simulate slots that every write command
             // sends back unchanged. The read must succeed before any write, or MakeCommand140
             // receives null slots and Concat throws.
-            var cmd130 = new LoopTestCommunicationData(ViewConstants.NV_CMD_READ_IO_4AO_SIMULATE_INFO, (short)Constants.CMD_130,
+            var cmd130 = new LoopTestCommunicationData(ViewConstants.NV_CMD_READ_IO_4AO_SIMULATE_INFO, Constants.CMD_130,
                 0u, 2u);
             cmd130.Data = new byte[]
             {
-                (byte)0x00,
-                (byte)0x01
+                0x00,
+                0x01
             };
             // A null response leaves the cached slots as they were.
             cmd130.CheckResponseData = ((resp) =>
@@ -91,7 +91,7 @@ namespace Welbetor.Dtm.QualeNor._371201
                 UpdateTestMode();
                 return true;
             });
-            var cmd140_testmode = new LoopTestCommunicationData(ViewConstants.NV_CMD_READ_IO_4AO_SIMULATE_INFO, (short)Constants.CMD_140,
+            var cmd140_testmode = new LoopTestCommunicationData(ViewConstants.NV_CMD_READ_IO_4AO_SIMULATE_INFO, Constants.CMD_140,
                 0u, 22u);
             // Turning the test on writes the float 4 and turning it off writes four zero bytes.
             // Both are flipped to big-endian so they go out in the same byte order that
@@ -118,7 +118,7 @@ namespace Welbetor.Dtm.QualeNor._371201
                 // bytes.
                 cmd140_testmode.Data = MakeCommand140(testmode);
             });
-            var cmd140_testvalue = new LoopTestCommunicationData(ViewConstants.NV_CMD_READ_IO_4AO_SIMULATE_INFO, (short)Constants.CMD_140,
+            var cmd140_testvalue = new LoopTestCommunicationData(ViewConstants.NV_CMD_READ_IO_4AO_SIMULATE_INFO, Constants.CMD_140,
                 0u, 22u);
             cmd140_testvalue.CreateRequestData = ((data) =>
             {

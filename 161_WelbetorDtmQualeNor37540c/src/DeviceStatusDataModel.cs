@@ -190,11 +190,11 @@ namespace Welbetor.Dtm.QualeNor._37540c
       this.configurationStatusItems.Add(new StatusItem("device_specific_status_14", 4, "External Temp Fixed Mode", "", "Under external temperature fixed mode.\n[Action]: Check settings and leave from fixed mode as needed.", WARN));
 
       // Set communication data
-      this.commDataList.Add(new CommunicationData("__DEVICE_STATUS", (short)0, 1, 1));
+      this.commDataList.Add(new CommunicationData("__DEVICE_STATUS", 0, 1, 1));
       // These are the registers to poll. Each name must match, character for character, the
       // register strings used in the StatusItem entries above, since the strings are the only
       // link. The third argument follows register N as N + 2: status_0 gives 2, status_5 gives 7,
-      // status_14 gives 16 and status_18 gives 20. __DEVICE_STATUS takes 1 and the cast 0 as its
+      // status_14 gives 16 and status_18 gives 20. __DEVICE_STATUS takes 1 and 0 as its
       // second argument, where every other register takes 48.
       this.commDataList.Add(new CommunicationData("device_specific_status_0", 48, 2, 1));
       this.commDataList.Add(new CommunicationData("device_specific_status_1", 48, 3, 1));

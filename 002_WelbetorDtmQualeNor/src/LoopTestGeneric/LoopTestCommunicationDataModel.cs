@@ -120,7 +120,7 @@ namespace Welbetor.Dtm.QualeNor.LoopTestGeneric
         /// </summary>
         protected virtual void CreateCommunicationDataDict()
         {
-            LoopTestCommunicationData cmdWt40 = new LoopTestCommunicationData("", (short)40, 0, 4);
+            LoopTestCommunicationData cmdWt40 = new LoopTestCommunicationData("", 40, 0, 4);
             cmdWt40.CreateRequestData = (data) => {
                 cmdWt40.Data = data;
             };
