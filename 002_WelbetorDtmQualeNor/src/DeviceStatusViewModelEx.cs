@@ -92,22 +92,22 @@ namespace Welbetor.Dtm.QualeNor
         protected bool CreateQualeNorDeviceVariablesAssignment(out QualeNorDeviceVariablesAssignment dva)
         {
             dva = null;
-            object dvcl;
-            if (!LoadVariableList(out dvcl, "DeviceVariableCodeList")) { return false; }
-            Dictionary<string, string> _dvcl = dvcl as Dictionary<string, string>;
+            object loadedDeviceVariableCodes;
+            if (!LoadVariableList(out loadedDeviceVariableCodes, "DeviceVariableCodeList")) { return false; }
+            Dictionary<string, string> deviceVariableCodes = loadedDeviceVariableCodes as Dictionary<string, string>;
 
-            object pgunt;
-            if (!LoadVariableList(out pgunt, "PreReadVariableList")) { return false; }
-            Dictionary<string, string> _pgunt = pgunt as Dictionary<string, string>;
+            object loadedUnits;
+            if (!LoadVariableList(out loadedUnits, "PreReadVariableList")) { return false; }
+            Dictionary<string, string> units = loadedUnits as Dictionary<string, string>;
 
-            object wgunt;
-            if (!LoadVariableList(out wgunt, "VariableList")) { return false; }
-            Dictionary<string, string> _wgunt = wgunt as Dictionary<string, string>;
+            object loadedVariables;
+            if (!LoadVariableList(out loadedVariables, "VariableList")) { return false; }
+            Dictionary<string, string> variables = loadedVariables as Dictionary<string, string>;
 
             dva = new QualeNorDeviceVariablesAssignment(mainWindow);
-            dva.RequestDeviceVariableCodeList = _dvcl;
-            dva.RequestUnitList = _pgunt;
-            dva.RequestVariableList = _wgunt;
+            dva.RequestDeviceVariableCodeList = deviceVariableCodes;
+            dva.RequestUnitList = units;
+            dva.RequestVariableList = variables;
             return true;
         }
         private void UploadVariableData(List<IItemBaseInformation> varItems, bool doUpdateAction)
@@ -120,8 +120,8 @@ namespace Welbetor.Dtm.QualeNor
                 {
                     IEddlBaseItem eddlItem;
                     if (varItem.sym_name != variable.Value) { continue; }
-                    var cfwm = new ClassFactoryEddlViewModel();
-                    eddlItem = cfwm.CreateInstance(varItem) as IEddlBaseItem;
+                    var factory = new ClassFactoryEddlViewModel();
+                    eddlItem = factory.CreateInstance(varItem) as IEddlBaseItem;
                     ContentControl _contentControl = this.mainWindow as ContentControl;
                     eddlItem.Create(ref _commDataModel, ref _contentControl);
                     eddlItem.Upload(true);
