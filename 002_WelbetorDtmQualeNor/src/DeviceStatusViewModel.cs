@@ -627,13 +627,13 @@ namespace Welbetor.Dtm.QualeNor
                     // Several keys with the same symbol all get separate view models.
                     if (itemInfo.sym_name == item.Value)
                     {
-                        ClassFactoryEddlViewModel eddlViewModel = new ClassFactoryEddlViewModel();
-                        IEddlBaseItem eddlItem = eddlViewModel.CreateInstance(itemInfo);
+                        ClassFactoryEddlViewModel factory = new ClassFactoryEddlViewModel();
+                        IEddlBaseItem eddlItem = factory.CreateInstance(itemInfo);
 
                         IWpfEddlCommunicateFunction parent = mainWindow as IWpfEddlCommunicateFunction;
 
-                        ContentControl dd = mainWindow as ContentControl;
-                        eddlItem.Create(ref parent, ref dd);
+                        ContentControl view = mainWindow as ContentControl;
+                        eddlItem.Create(ref parent, ref view);
                         eddlItem.Upload();
 
                         // The indexer overwrites, so a repeated load replaces entries instead of
@@ -848,8 +848,8 @@ namespace Welbetor.Dtm.QualeNor
 
                 IWpfEddlCommunicateFunction parent = mainWindow as IWpfEddlCommunicateFunction;
 
-                ContentControl dd = mainWindow as ContentControl;
-                item.Value.Create(ref parent, ref dd);
+                ContentControl view = mainWindow as ContentControl;
+                item.Value.Create(ref parent, ref view);
             }
         }
         #endregion
