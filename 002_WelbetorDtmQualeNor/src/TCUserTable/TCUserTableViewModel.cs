@@ -147,9 +147,9 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
                         {
                             if (itemInfo.sym_name == preRead.Value)
                             {
-                                var model1k = new ClassFactoryEddlViewModel();
+                                var factory = new ClassFactoryEddlViewModel();
 
-                                IEddlBaseItem preReadVariable = model1k.CreateInstance(itemInfo);
+                                IEddlBaseItem preReadVariable = factory.CreateInstance(itemInfo);
                                 ContentControl userControl = (ContentControl)_mainWindow;
                                 preReadVariable.Create(ref _mainWindow, ref userControl);
                                 ((EddlVariableViewModelBase)preReadVariable).ItemValue = ((Welbetor.DragonX.Hart.IValueAccessable)itemInfo).value;

@@ -416,8 +416,8 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
                 {
                     if (itemInfo.sym_name == kvp.Value)
                     {
-                        ClassFactoryEddlViewModel cf = new ClassFactoryEddlViewModel();
-                        IEddlBaseItem item = cf.CreateInstance(itemInfo);
+                        ClassFactoryEddlViewModel factory = new ClassFactoryEddlViewModel();
+                        IEddlBaseItem item = factory.CreateInstance(itemInfo);
                         ContentControl view = (ContentControl)(object)mainWindow;
                         item.Create(ref mainWindow, ref view);
                         // A value the user entered or downloaded is kept as is, so a refresh never

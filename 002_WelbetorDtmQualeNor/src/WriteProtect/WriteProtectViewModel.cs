@@ -149,8 +149,8 @@ namespace Welbetor.Dtm.QualeNor.WriteProtect
                 {
                     if (vardata.sym_name == vars.Value)
                     {
-                        var viewmodel = new ClassFactoryEddlViewModel();
-                        IEddlBaseItem variable = viewmodel.CreateInstance(vardata);
+                        var factory = new ClassFactoryEddlViewModel();
+                        IEddlBaseItem variable = factory.CreateInstance(vardata);
 
                         ContentControl container = (ContentControl)mainWindow;
                         variable.Create(ref mainWindow, ref container);
