@@ -63,11 +63,11 @@ namespace Welbetor.Dtm.QualeNor._371c02
         protected override void CreateCommunicationDataDict()
         {
 
-            LoopTestCommunicationData cmd051 = new LoopTestCommunicationData("", 0x88, 0, 2);
-            cmd051.Data = new byte[] { 0x33, 0x2F };
+            LoopTestCommunicationData cmd136 = new LoopTestCommunicationData("", 0x88, 0, 2);
+            cmd136.Data = new byte[] { 0x33, 0x2F };
             // Bytes 4 to 7 of the response are kept as the test-mode word. A shorter response
             // yields fewer bytes, and the ToInt32 in the write command then throws.
-            cmd051.CheckResponseData = delegate(byte[] resp)
+            cmd136.CheckResponseData = delegate(byte[] resp)
             {
                 if (resp == null)
                 {
@@ -109,24 +109,24 @@ namespace Welbetor.Dtm.QualeNor._371c02
                 cmd178.Data = cmd178.Data.Concat(CurrentTestMode).ToArray<byte>();
             };
 
-            LoopTestCommunicationData cmd08c = new LoopTestCommunicationData("", 0x8C, 0, 2);
-            cmd08c.CreateRequestData = delegate(byte[] data)
+            LoopTestCommunicationData cmd140 = new LoopTestCommunicationData("", 0x8C, 0, 2);
+            cmd140.CreateRequestData = delegate(byte[] data)
             {
-                cmd08c.Data = new byte[] { 0x33, 0x97 };
+                cmd140.Data = new byte[] { 0x33, 0x97 };
             };
 
-            LoopTestCommunicationData cmd0b6 = new LoopTestCommunicationData("", 0xB6, 0, 6);
-            cmd0b6.CreateRequestData = delegate(byte[] data)
+            LoopTestCommunicationData cmd182 = new LoopTestCommunicationData("", 0xB6, 0, 6);
+            cmd182.CreateRequestData = delegate(byte[] data)
             {
-                cmd0b6.Data = new byte[] { 0x33, 0x97 };
+                cmd182.Data = new byte[] { 0x33, 0x97 };
                 // The 6 passed above matches this length only when data holds 4 bytes.
-                cmd0b6.Data = cmd0b6.Data.Concat(data).ToArray<byte>();
+                cmd182.Data = cmd182.Data.Concat(data).ToArray<byte>();
             };
 
             // Dictionary.Add throws on a repeated key, so this dictionary may be filled only once.
-            _communicationDataDict.Add(LoopTestCommunicationDataModel.KeyReadTestValue, cmd08c);
-            _communicationDataDict.Add(LoopTestCommunicationDataModel.KeyWriteTestValue, cmd0b6);
-            _communicationDataDict.Add(LoopTestCommunicationDataModel.KeyReadTestMode, cmd051);
+            _communicationDataDict.Add(LoopTestCommunicationDataModel.KeyReadTestValue, cmd140);
+            _communicationDataDict.Add(LoopTestCommunicationDataModel.KeyWriteTestValue, cmd182);
+            _communicationDataDict.Add(LoopTestCommunicationDataModel.KeyReadTestMode, cmd136);
             _communicationDataDict.Add(LoopTestCommunicationDataModel.KeyWriteTestMode, cmd178);
 
         }
