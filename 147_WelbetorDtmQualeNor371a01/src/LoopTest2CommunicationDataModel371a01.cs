@@ -72,32 +72,32 @@ namespace Welbetor.Dtm.QualeNor._371a01
         protected override void CreateCommunicationDataDict()
         {
             #region Read Test Mode
-            // The request is just the two fixed bytes. This read must run before l178 builds its
+            // The request is just the two fixed bytes. This read must run before cmd178 builds its
             // request, because that request needs CurrentTestMode.
-            LoopTestCommunicationData l136 = new LoopTestCommunicationData("", 136, 0, 2);
-            l136.Data = new byte[] { 0x33, 0x2F };
-            l136.CheckResponseData = (resp) =>
+            LoopTestCommunicationData cmd136 = new LoopTestCommunicationData("", 136, 0, 2);
+            cmd136.Data = new byte[] { 0x33, 0x2F };
+            cmd136.CheckResponseData = (resp) =>
             {
                 if (resp == null) return false;
                 // Bytes 4 to 7 of the response hold the test mode word.
                 this.CurrentTestMode = resp.Skip(4).Take(4).ToArray();
                 // Only the first read sets PreviousTestMode, so it keeps the state from before any
-                // write. Both names share one array at first, but l178 and later reads assign new
+                // write. Both names share one array at first, but cmd178 and later reads assign new
                 // arrays and leave PreviousTestMode untouched.
                 if (this.PreviousTestMode == null)
                     this.PreviousTestMode = this.CurrentTestMode;
                 return true;
             };
 
-            LoopTestCommunicationData l178 = new LoopTestCommunicationData("", 178, 0, 6);
-            l178.CreateRequestData = (data) =>
+            LoopTestCommunicationData cmd178 = new LoopTestCommunicationData("", 178, 0, 6);
+            cmd178.CreateRequestData = (data) =>
             {
                 // Throws if CurrentTestMode is still null. ToInt32 and GetBytes use the same byte
                 // order, so all other bits go back unchanged. Example: bytes 00 00 00 00 give 0,
                 // setting the bit gives 0x800, and that is written back as 00 08 00 00 on a
                 // little-endian machine.
                 int currentTestMode = BitConverter.ToInt32(this.CurrentTestMode, 0);
-                l178.Data = new byte[] {0x33, 0x2F};
+                cmd178.Data = new byte[] {0x33, 0x2F};
                 if (this.CheckTestMode(data))
                     currentTestMode = currentTestMode | _targetTestModeBit;
                 else
@@ -105,29 +105,29 @@ namespace Welbetor.Dtm.QualeNor._371a01
 
                 this.CurrentTestMode = BitConverter.GetBytes(currentTestMode);
                 // The 2 fixed bytes plus 4 mode bytes make the 6 passed to the constructor.
-                l178.Data = l178.Data.Concat(this.CurrentTestMode).ToArray();
+                cmd178.Data = cmd178.Data.Concat(this.CurrentTestMode).ToArray();
             };
 
-            LoopTestCommunicationData l140 = new LoopTestCommunicationData("", 140, 0, 2);
-            l140.CreateRequestData = (data) =>
+            LoopTestCommunicationData cmd140 = new LoopTestCommunicationData("", 140, 0, 2);
+            cmd140.CreateRequestData = (data) =>
             {
-                l140.Data = new byte[] {0x33, 0x97};
+                cmd140.Data = new byte[] {0x33, 0x97};
             };
 
-            LoopTestCommunicationData l182 = new LoopTestCommunicationData("", 182, 0, 6);
-            l182.CreateRequestData = (data) =>
+            LoopTestCommunicationData cmd182 = new LoopTestCommunicationData("", 182, 0, 6);
+            cmd182.CreateRequestData = (data) =>
             {
-                l182.Data = new byte[] { 0x33, 0x97 };
+                cmd182.Data = new byte[] { 0x33, 0x97 };
                 // Two fixed bytes plus data, so the 6 in the constructor matches 4 bytes of data.
-                l182.Data = l182.Data.Concat(data).ToArray();
+                cmd182.Data = cmd182.Data.Concat(data).ToArray();
             };
 
             // Each key may be added only once, so running this twice on the same dictionary
             // throws.
-            this._communicationDataDict.Add(LoopTestCommunicationDataModel.KeyReadTestValue, l140);
-            this._communicationDataDict.Add(LoopTestCommunicationDataModel.KeyWriteTestValue, l182);
-            this._communicationDataDict.Add(LoopTestCommunicationDataModel.KeyReadTestMode, l136);
-            this._communicationDataDict.Add(LoopTestCommunicationDataModel.KeyWriteTestMode, l178);
+            this._communicationDataDict.Add(LoopTestCommunicationDataModel.KeyReadTestValue, cmd140);
+            this._communicationDataDict.Add(LoopTestCommunicationDataModel.KeyWriteTestValue, cmd182);
+            this._communicationDataDict.Add(LoopTestCommunicationDataModel.KeyReadTestMode, cmd136);
+            this._communicationDataDict.Add(LoopTestCommunicationDataModel.KeyWriteTestMode, cmd178);
             #endregion
         }
         /// <summary>
