@@ -69,12 +69,12 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT3
 
             // The same name serves as the module file name, the namespace of LoopTestDataModel,
             // and the DLL name.
-            string strVar = "Welbetor.Dtm.QualeNor._" + deviceTypeInt.ToString("x4") + deviceRev;
-            string strPath2 = strProjectPath.Trim() + strPath + "\\" + deviceTypeInt.ToString("x4") + "\\" + strVar + ".dll";
+            string fileName = "Welbetor.Dtm.QualeNor._" + deviceTypeInt.ToString("x4") + deviceRev;
+            string asmPath = strProjectPath.Trim() + strPath + "\\" + deviceTypeInt.ToString("x4") + "\\" + fileName + ".dll";
             try
             {
                 //Assemblyをファイルから読み込む
-                asm = Assembly.LoadFrom(strPath2);
+                asm = Assembly.LoadFrom(asmPath);
             }
             catch (FileNotFoundException)
             {
@@ -82,9 +82,9 @@ namespace Welbetor.Dtm.QualeNor.LoopTestRCCT3
             }
             // The module is looked up by the same file name used to load it. A renamed DLL would
             // not be found here.
-            Module md = asm.GetModule(strVar + ".dll");
+            Module module = asm.GetModule(fileName + ".dll");
 
-            Type type = md.GetType(strVar + ".LoopTestDataModel");
+            Type type = module.GetType(fileName + ".LoopTestDataModel");
 
             // The data model constructor must accept the function id as its single argument.
             deviceDataModel = Activator.CreateInstance(type, new object[] { functionId });
