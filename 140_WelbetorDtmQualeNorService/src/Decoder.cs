@@ -163,18 +163,17 @@ namespace Welbetor.Dtm.QualeNor.Service
 		/// </summary>
 		public void calcTime(ulong tme, ref int days, ref int hours, ref int mins, ref int secs)
 		{
-			ulong tmp, tmp1;
+			ulong tmp, day;
 
 			tmp = tme;
-			tmp1 = tmp / ((ulong)24 * 3600);	// days
-			tmp -= tmp1 * ((ulong)24 * 3600);	// time
+			day = tmp / ((ulong)24 * 3600);	// days
+			tmp -= day * ((ulong)24 * 3600);	// time
 			ulong h = tmp / 3600;					// hour
-			ulong tmp2 = tmp % 3600;
-			ulong m = tmp2 / 60;					// min
-			ulong tmp3 = tmp2 % 60;
-			ulong s = tmp3;							// sec
+			ulong nonHour = tmp % 3600;
+			ulong m = nonHour / 60;					// min
+			ulong s = nonHour % 60;							// sec
 
-			days = (int)tmp1;
+			days = (int)day;
 			hours = (int)h;
 			mins = (int)m;
 			secs = (int)s;
