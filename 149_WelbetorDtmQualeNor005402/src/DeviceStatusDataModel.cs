@@ -282,21 +282,21 @@ namespace Welbetor.Dtm.QualeNor._005402
 
             // CommDataList holds one read entry per status variable used by the item lists; a
             // variable added to an item list without an entry here is not read.
-            commDataList.Add(new CommunicationData("__DEVICE_STATUS", 0, 0x01, WARN));
+            commDataList.Add(new CommunicationData("__DEVICE_STATUS", 0, 0x01, 1));
 
-            // The numeric arguments differ per variable while the severity is the same WARN for
+            // The numeric arguments differ per variable while the size is the same 1 byte for
             // all; note the third value jumps from 0x07 to 0x10, so these values are not a simple
             // running index.
-            commDataList.Add(new CommunicationData("xmtr_specific_status_0", 0x30, 0x02, WARN));
-            commDataList.Add(new CommunicationData("xmtr_specific_status_1", 0x30, 0x03, WARN));
-            commDataList.Add(new CommunicationData("xmtr_specific_status_2", 0x30, 0x04, WARN));
-            commDataList.Add(new CommunicationData("xmtr_specific_status_3", 0x30, 0x05, WARN));
-            commDataList.Add(new CommunicationData("xmtr_specific_status_4", 0x30, 0x06, WARN));
-            commDataList.Add(new CommunicationData("xmtr_specific_status_5", 0x30, 0x07, WARN));
-            commDataList.Add(new CommunicationData("xmtr_specific_status_6", 0x30, 0x10, WARN));
-            commDataList.Add(new CommunicationData("xmtr_specific_status_7", 0x30, 0x11, WARN));
-            commDataList.Add(new CommunicationData("xmtr_specific_status_8", 0x30, 0x12, WARN));
-            commDataList.Add(new CommunicationData("xmtr_specific_status_9", 0x30, 0x13, WARN));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_0", 0x30, 0x02, 1));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_1", 0x30, 0x03, 1));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_2", 0x30, 0x04, 1));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_3", 0x30, 0x05, 1));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_4", 0x30, 0x06, 1));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_5", 0x30, 0x07, 1));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_6", 0x30, 0x10, 1));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_7", 0x30, 0x11, 1));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_8", 0x30, 0x12, 1));
+            commDataList.Add(new CommunicationData("xmtr_specific_status_9", 0x30, 0x13, 1));
 
             return true;
         }

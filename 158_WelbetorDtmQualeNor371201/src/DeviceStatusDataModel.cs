@@ -126,7 +126,7 @@ namespace Welbetor.Dtm.QualeNor._371201
 					this.commDataList = new List<ICommunicationData>();
 					// The fallback is used only when the file gives no communication data at all.
 					// An empty list from the file is kept as it is and gets no default entry.
-					this.commDataList.Add(new CommunicationData("__DEVICE_STATUS", 0x0000, WARN, WARN));
+					this.commDataList.Add(new CommunicationData("__DEVICE_STATUS", 0x0000, 1, 1));
 				}
 
 			}
