@@ -418,7 +418,7 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
                     {
                         ClassFactoryEddlViewModel factory = new ClassFactoryEddlViewModel();
                         IEddlBaseItem item = factory.CreateInstance(itemInfo);
-                        ContentControl view = (ContentControl)(object)mainWindow;
+                        ContentControl view = (ContentControl)mainWindow;
                         item.Create(ref mainWindow, ref view);
                         // A value the user entered or downloaded is kept as is, so a refresh never
                         // overwrites pending edits. Only untouched items are rebuilt and uploaded

@@ -238,7 +238,7 @@ namespace Welbetor.Dtm.QualeNor.WriteProtect
             Type type = deviceDataModel.GetType();
             PropertyInfo propertyInfo = type.GetProperty(property);
             object value = propertyInfo.GetValue(deviceDataModel, null);
-            varlist = (object)value;
+            varlist = value;
 
             if (varlist == null) return false;
 
