@@ -365,7 +365,7 @@ namespace Welbetor.Dtm.QualeNor.Service
             byteCol = offsetIndex;
             
             string str = "";
-            while (byteCol < (int)dwLength + offsetIndex)		// unpack dwLength bytes ...
+            while (byteCol < dwLength + offsetIndex)		// unpack dwLength bytes ...
 			{
                 char[] Input = new char[3];
 

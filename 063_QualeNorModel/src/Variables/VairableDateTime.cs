@@ -26,7 +26,7 @@ namespace QualeNor.Model.Variables
             DateTime time=new DateTime();
             try
             {
-                time = OriginTime.AddMilliseconds((double)totalMilliSeconds);
+                time = OriginTime.AddMilliseconds(totalMilliSeconds);
             }
             catch (ArgumentOutOfRangeException)
             {

@@ -84,7 +84,7 @@ namespace QualeNor.Service.EJX910.Model
             // Word A forms the high 32 bits and word B the low 32 bits. For example, A =
             // 0x80000000 and B = 0 gives bit 63, which is the "C sensor frequency" entry. B =
             // 0x00100000 gives the "P.SPAN trim" entry.
-            ulong ui = (((ulong)uiErrCodeA) << 32) + ((ulong)uiErrCodeB);
+            ulong ui = (uiErrCodeA << 32) + uiErrCodeB;
 
             // Each set bit that has a dictionary key adds one line ending in CRLF. Set bits
             // without a key add nothing, so a non-zero code can still produce an empty buf.
