@@ -119,13 +119,13 @@ namespace QualeNor.Service.EJX910.Model
                 case "ExtTemp Reg Min":
                     uint tempValue = (uint)variable.Value;
                     byte[] tempArray = new byte[4];
-                    float _l = 0;
+                    float floatValue = 0;
                     // The raw 32-bit pattern is reinterpreted as an IEEE float, e.g. 0x3F800000
                     // becomes 1.0; both calls use machine byte order, so the bits keep their
                     // meaning.
                     tempArray = BitConverter.GetBytes(tempValue);
-                    _l = BitConverter.ToSingle(tempArray, 0);
-                    buf = string.Format("{0,-35:s}\t, {1:s}\r\n", label, DataUtility.Float2String(_l));
+                    floatValue = BitConverter.ToSingle(tempArray, 0);
+                    buf = string.Format("{0,-35:s}\t, {1:s}\r\n", label, DataUtility.Float2String(floatValue));
                     break;
                 default:
                     if (variable.Type == TValueType.VALTYPE_BYTE) // HEX8
