@@ -61,18 +61,18 @@ namespace Welbetor.IA.Fcw.Common.Utility
                 return null;
             }
 
-            object resource1 = null;
+            object resourceValue = null;
             try
             {
                 // A lookup failure is swallowed and gives null. Callers cannot tell a missing key
                 // from an error.
-                resource1 = resSet.GetObject(key);
+                resourceValue = resSet.GetObject(key);
             }
             catch (Exception)
             {
             }
 
-            return resource1;
+            return resourceValue;
         }
 
         /// <summary>
