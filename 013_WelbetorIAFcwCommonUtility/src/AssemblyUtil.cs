@@ -24,7 +24,6 @@ namespace Welbetor.IA.Fcw.Common.Utility
                 throw new ArgumentNullException("args");
             }
 
-            Assembly assembly = null;
             string assemblyNameRequest = args.Name.IndexOf(',') < 0 ? args.Name : args.Name.Substring(0, args.Name.IndexOf(','));
 
             if (args.Name.StartsWith(assemblyNameRequest, StringComparison.OrdinalIgnoreCase))
@@ -42,7 +41,7 @@ namespace Welbetor.IA.Fcw.Common.Utility
 
             // Returning null lets the runtime go on with its normal failure for an assembly it
             // cannot find.
-            return assembly;
+            return null;
         }
 
         /// <summary>

@@ -77,16 +77,14 @@ namespace Welbetor.IA.Fcw.Common.Utility
             FcwDataTypeInfoValue fcwDataTypeInfo = new FcwDataTypeInfoValue(new Calculations.Datatypes.Parameter.DatatypeInfo(Calculations.Datatypes.Parameter.ParameterDataValueType.UInt));
             List<FcwEnumEntry> entries = new List<FcwEnumEntry>();
 
-            var enumerator = datatypeInfoValue;
-
             // With no enumerator or entry list, the result still carries the UInt type info but no
             // enumerator, never null.
-            if (enumerator == null || enumerator.Enumerator == null || enumerator.Enumerator.EnumEntries == null)
+            if (datatypeInfoValue == null || datatypeInfoValue.Enumerator == null || datatypeInfoValue.Enumerator.EnumEntries == null)
             {
                 return fcwDataTypeInfo;
             }
 
-            foreach (Fdt.Datatypes.EnumEntry entry in enumerator.Enumerator.EnumEntries)
+            foreach (Fdt.Datatypes.EnumEntry entry in datatypeInfoValue.Enumerator.EnumEntries)
             {
                 // Entries with null, empty or whitespace-only labels are dropped. Their index
                 // numbers are still skipped, so the indexes that remain can have gaps.
