@@ -78,8 +78,8 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.DtmMessageHandlers
             {
                 // Begin and End are called back to back, so the read blocks this thread until it
                 // completes.
-                var asyncReadDatatype = FunctionAdaptor.InstanceDataAccess.BeginRead(readRequestInfos, null, null, null);
-                var transactionResponseInfos = FunctionAdaptor.InstanceDataAccess.EndRead(asyncReadDatatype) as List<TransactionResponseInfo>;
+                var asyncReadResult = FunctionAdaptor.InstanceDataAccess.BeginRead(readRequestInfos, null, null, null);
+                var transactionResponseInfos = FunctionAdaptor.InstanceDataAccess.EndRead(asyncReadResult) as List<TransactionResponseInfo>;
 
                 // A result that is not a List of TransactionResponseInfo leaves the response null.
                 if (transactionResponseInfos != null)

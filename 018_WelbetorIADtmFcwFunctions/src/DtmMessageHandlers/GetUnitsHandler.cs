@@ -85,8 +85,8 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.DtmMessageHandlers
             try
             {
                 // The read blocks this thread until it completes.
-                var asyncReadDatatype = FunctionAdaptor.InstanceDataAccess.BeginRead(readRequestInfos, null, null, null);
-                var transactionResponseInfos = FunctionAdaptor.InstanceDataAccess.EndRead(asyncReadDatatype) as List<TransactionResponseInfo>;
+                var asyncReadResult = FunctionAdaptor.InstanceDataAccess.BeginRead(readRequestInfos, null, null, null);
+                var transactionResponseInfos = FunctionAdaptor.InstanceDataAccess.EndRead(asyncReadResult) as List<TransactionResponseInfo>;
 
                 if (transactionResponseInfos != null)
                 {

@@ -73,8 +73,8 @@ namespace Welbetor.IA.Dtm.Fcw.Functions.DtmMessageHandlers
             try
             {
                 // Begin and End are called back to back, so the write blocks this thread.
-                var asyncReadDatatype = FunctionAdaptor.InstanceDataAccess.BeginWrite(writeRequestInfos, null, null, null);
-                var transactionResponseInfos = FunctionAdaptor.InstanceDataAccess.EndWrite(asyncReadDatatype) as List<TransactionResponseInfo>;
+                var asyncWriteResult = FunctionAdaptor.InstanceDataAccess.BeginWrite(writeRequestInfos, null, null, null);
+                var transactionResponseInfos = FunctionAdaptor.InstanceDataAccess.EndWrite(asyncWriteResult) as List<TransactionResponseInfo>;
 
                 // A response is made only when the write returns at least one result. An empty
                 // result list gives null.
