@@ -64,8 +64,7 @@ namespace Welbetor.IA.Fcw.Common.Utility
             string commonFolderPath = GetCommonFilesPath();
             // Path.Combine is fine here because the file name has no leading separator; the result
             // is only a path and the file is not checked for existence.
-            string path = Path.Combine(commonFolderPath, EXPAND_FCW_UI);
-            return path;
+            return Path.Combine(commonFolderPath, EXPAND_FCW_UI);
         }
 
         /// <summary>
@@ -76,8 +75,7 @@ namespace Welbetor.IA.Fcw.Common.Utility
         {
             string commonFolderPath = GetCommonFilesPath();
             // Same folder as the UI library, so both always resolve side by side.
-            string path = Path.Combine(commonFolderPath, FCW_CALC);
-            return path;
+            return Path.Combine(commonFolderPath, FCW_CALC);
         }
     }
 }

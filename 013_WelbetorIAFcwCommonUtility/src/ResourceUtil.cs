@@ -98,8 +98,7 @@ namespace Welbetor.IA.Fcw.Common.Utility
             ResourceManager resManager = new ResourceManager(resource);
             // Parent fallback is on here too. The set is returned as object, so callers must cast
             // it to ResourceSet.
-            ResourceSet resSet = resManager.GetResourceSet(culture, true, true);
-            return resSet;
+            return resManager.GetResourceSet(culture, true, true);
         }
     }
 }

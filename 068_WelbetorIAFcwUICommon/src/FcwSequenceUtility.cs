@@ -163,8 +163,7 @@ namespace Welbetor.IA.Fcw.UI.Common
                     // LoadFrom loads into the load-from context; repeated calls with the same path
                     // reuse the already loaded assembly.
                     Assembly assemblyView = Assembly.LoadFrom(assemblyPath);
-                    Type type = assemblyView.GetType(className);
-                    return type;
+                    return assemblyView.GetType(className);
                 }
                 catch (Exception)
                 {

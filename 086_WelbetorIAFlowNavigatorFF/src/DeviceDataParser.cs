@@ -176,8 +176,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                 dataString += hexaNumber;
             }
             
-            StringValue strValue = new StringValue(dataString);            
-            return strValue;
+            return new StringValue(dataString);
         }
         private static DateTimeValue ParseDateTimeData(byte[] data, int counter)
         {
@@ -190,8 +189,7 @@ namespace Welbetor.IA.FlowNavigator.FF
             // 10000 ticks, which is one millisecond after 0001-01-01.
             UInt64 tmp = (UInt64)(((UInt64)data[counter + 6] << 48) + ((UInt64)data[counter + 5] << 40) + ((UInt64)data[counter + 4] << 32) + ((UInt64)data[counter + 3] << 24) + ((UInt64)data[counter + 2] << 16) + ((UInt64)data[counter + 1] << 8) + data[counter]);
             
-            DateTimeValue dtValue = new DateTimeValue(new DateTime((long)tmp));            
-            return dtValue;
+            return new DateTimeValue(new DateTime((long)tmp));
         }
         private static DateTimeValue ParseDateData(byte[] data, int counter)
         {
@@ -203,8 +201,7 @@ namespace Welbetor.IA.FlowNavigator.FF
             // result always falls within the first two seconds of 0001-01-01.
             UInt32 tmp = (UInt32)((data[counter + 2] << 16) + (data[counter + 1] << 8) + data[counter]);
 
-            DateTimeValue dtValue = new DateTimeValue(new DateTime((long)tmp));
-            return dtValue;
+            return new DateTimeValue(new DateTime((long)tmp));
         }
         private static float ByteArrayToFloat(byte[] byteArray, int startIndex)
         {

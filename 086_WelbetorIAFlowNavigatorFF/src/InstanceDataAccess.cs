@@ -243,8 +243,7 @@ namespace Welbetor.IA.FlowNavigator.FF
             {
                 if (datatypeInfoBuilder == null)
                 {
-                    var readRespInfo = new ReadResponseInfo(item.ID, item.Parameter, new DataAccessErrorInfo(DataAccessError.OtherFailure) { Descriptor = Resources.DatatypeInfoNotFound });
-                    return readRespInfo;
+                    return new ReadResponseInfo(item.ID, item.Parameter, new DataAccessErrorInfo(DataAccessError.OtherFailure) { Descriptor = Resources.DatatypeInfoNotFound });
                 }
                 else
                 {
@@ -406,8 +405,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                         return null;
                     }
 
-                    var response = new ReadResponseInfo(s.ID, s.Parameter);
-                    return response;
+                    return new ReadResponseInfo(s.ID, s.Parameter);
                 });
             }
 
@@ -510,8 +508,7 @@ namespace Welbetor.IA.FlowNavigator.FF
 
             parameterList.Add(param);
 
-            var writeResp = new WriteResponseInfo(item.ID, item.Parameter);
-            return writeResp;
+            return new WriteResponseInfo(item.ID, item.Parameter);
         }
 
 
@@ -548,8 +545,7 @@ namespace Welbetor.IA.FlowNavigator.FF
 
             parameterList.Add(item);
 
-            var writeRespInfo = new WriteResponseInfo(request.ID, request.Parameter);
-            return writeRespInfo;
+            return new WriteResponseInfo(request.ID, request.Parameter);
         }
 
         /// <summary>
@@ -582,8 +578,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                     }
                     case Datatype.Float:
                         {
-                            var val = InstanceDataParser.ToDataSetFloatValue(dataValue as FloatValue);
-                            return val;
+                            return InstanceDataParser.ToDataSetFloatValue(dataValue as FloatValue);
                         }
                     default:
                         // Other types use their own ToString. For int and double that uses the

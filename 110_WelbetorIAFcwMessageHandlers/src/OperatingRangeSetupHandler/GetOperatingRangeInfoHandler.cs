@@ -107,8 +107,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.OperatingRangeSetupHandler
                 fluidInformation.DipprInfo.DipprTmin = operatingRangeInfo.DipprInfo.DipprTmin;
             }
 
-            GetOperatingRangeSetupInfoResponseMessage getOperatingRangeInfoResponse = new GetOperatingRangeSetupInfoResponseMessage(fluidInformation);
-            return getOperatingRangeInfoResponse;
+            return new GetOperatingRangeSetupInfoResponseMessage(fluidInformation);
         }
     }
 }

@@ -44,9 +44,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.OperatingRangeSetupHandler
             // The limits come back through the ref arguments rather than a return value.
             FcwCalculations.LiquidTempRangeCheck(liquidTempRangeCheckRequest.FluidName, ref minTemperature, ref maxTemperature);
 
-            LiquidTempRangeCheckResponseMessage liquidTempCheckResponse = new LiquidTempRangeCheckResponseMessage(minTemperature, maxTemperature);
-
-            return liquidTempCheckResponse;
+            return new LiquidTempRangeCheckResponseMessage(minTemperature, maxTemperature);
         }
     }
 }

@@ -116,8 +116,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.OperatingRangeSetupHandler
                 }
             }
 
-            SetOperatingRangeInfoResponseMessage setOperatingRangeInfoResponse = new SetOperatingRangeInfoResponseMessage(extraMesssage, operatingRangeInfoUIresult);
-            return setOperatingRangeInfoResponse;
+            return new SetOperatingRangeInfoResponseMessage(extraMesssage, operatingRangeInfoUIresult);
         }
 
         /// <summary>
