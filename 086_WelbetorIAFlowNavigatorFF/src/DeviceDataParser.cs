@@ -42,8 +42,8 @@ namespace Welbetor.IA.FlowNavigator.FF
                     
 
                 case ParameterValueType.Float:
-                    var v = ByteArrayToFloat(byteArray, byteCounter);
-                    dValue = new FloatValue(v);
+                    var floatValue = ByteArrayToFloat(byteArray, byteCounter);
+                    dValue = new FloatValue(floatValue);
                     break;
                 case ParameterValueType.String:
                     return ParseStringData(byteArray, byteCounter);
@@ -161,7 +161,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                 return null;
             }
             string dataString = string.Empty;
-            string hexaNumber = string.Empty;
+            string character = string.Empty;
 
             // Reading stops at the first zero byte or at the end of the array, and each byte is
             // decoded as ASCII on its own.
@@ -172,8 +172,8 @@ namespace Welbetor.IA.FlowNavigator.FF
                 {
                     break;
                 }
-                hexaNumber = Encoding.ASCII.GetString(data, counter + i, 1);
-                dataString += hexaNumber;
+                character = Encoding.ASCII.GetString(data, counter + i, 1);
+                dataString += character;
             }
             
             return new StringValue(dataString);
@@ -187,9 +187,9 @@ namespace Welbetor.IA.FlowNavigator.FF
             // Seven bytes are read least-significant first, from counter to counter + 6, and the
             // result is used directly as DateTime ticks. Bytes {0x10, 0x27, 0, 0, 0, 0, 0} give
             // 10000 ticks, which is one millisecond after 0001-01-01.
-            UInt64 tmp = (UInt64)(((UInt64)data[counter + 6] << 48) + ((UInt64)data[counter + 5] << 40) + ((UInt64)data[counter + 4] << 32) + ((UInt64)data[counter + 3] << 24) + ((UInt64)data[counter + 2] << 16) + ((UInt64)data[counter + 1] << 8) + data[counter]);
+            UInt64 ticks = (UInt64)(((UInt64)data[counter + 6] << 48) + ((UInt64)data[counter + 5] << 40) + ((UInt64)data[counter + 4] << 32) + ((UInt64)data[counter + 3] << 24) + ((UInt64)data[counter + 2] << 16) + ((UInt64)data[counter + 1] << 8) + data[counter]);
             
-            return new DateTimeValue(new DateTime((long)tmp));
+            return new DateTimeValue(new DateTime((long)ticks));
         }
         private static DateTimeValue ParseDateData(byte[] data, int counter)
         {
@@ -199,9 +199,9 @@ namespace Welbetor.IA.FlowNavigator.FF
             }
             // Three bytes are read least-significant first and treated as DateTime ticks, so the
             // result always falls within the first two seconds of 0001-01-01.
-            UInt32 tmp = (UInt32)((data[counter + 2] << 16) + (data[counter + 1] << 8) + data[counter]);
+            UInt32 ticks = (UInt32)((data[counter + 2] << 16) + (data[counter + 1] << 8) + data[counter]);
 
-            return new DateTimeValue(new DateTime((long)tmp));
+            return new DateTimeValue(new DateTime((long)ticks));
         }
         private static float ByteArrayToFloat(byte[] byteArray, int startIndex)
         {
