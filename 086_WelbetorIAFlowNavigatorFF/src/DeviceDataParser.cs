@@ -187,7 +187,7 @@ namespace Welbetor.IA.FlowNavigator.FF
             // Seven bytes are read least-significant first, from counter to counter + 6, and the
             // result is used directly as DateTime ticks. Bytes {0x10, 0x27, 0, 0, 0, 0, 0} give
             // 10000 ticks, which is one millisecond after 0001-01-01.
-            UInt64 ticks = (UInt64)(((UInt64)data[counter + 6] << 48) + ((UInt64)data[counter + 5] << 40) + ((UInt64)data[counter + 4] << 32) + ((UInt64)data[counter + 3] << 24) + ((UInt64)data[counter + 2] << 16) + ((UInt64)data[counter + 1] << 8) + data[counter]);
+            UInt64 ticks = ((UInt64)data[counter + 6] << 48) + ((UInt64)data[counter + 5] << 40) + ((UInt64)data[counter + 4] << 32) + ((UInt64)data[counter + 3] << 24) + ((UInt64)data[counter + 2] << 16) + ((UInt64)data[counter + 1] << 8) + data[counter];
             
             return new DateTimeValue(new DateTime((long)ticks));
         }
@@ -232,9 +232,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                 return 0.0f;
             }
 
-            float value = 0.0f;
-            value = BitConverter.ToSingle(byteFloat, 0);
-            return value;
+            return BitConverter.ToSingle(byteFloat, 0);
         }
   
     }
