@@ -571,7 +571,7 @@ namespace Welbetor.IA.FlowNavigator.FF
                 {
                     case Datatype.Opaque:
                     {
-                        var data = ((BinaryByteArrayValue)(dataValue as BinaryByteArrayValue)).Value;
+                        var data = (dataValue as BinaryByteArrayValue).Value;
                         // Binary data is kept as Base64 so the read path can decode it with
                         // Convert.FromBase64String.
                         return data != null? Convert.ToBase64String(data, 0, data.Length): noValue;
