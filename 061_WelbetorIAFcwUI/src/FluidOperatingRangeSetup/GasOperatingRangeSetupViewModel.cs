@@ -707,7 +707,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
         private void ValidateReferenceTemperatureDataValue()
         {
             //// for Atmospheric pressure method reference temperature value is not required
-            if (this.operatingRangeInfo.FluidNameMethodCode == -102)
+            if (this.operatingRangeInfo.FluidNameMethodCode == (int)Fcw.Datatypes.FluidTypeSetup.SteamMethod.SaturatedSteam)
             {
                 return;
             }
@@ -767,7 +767,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
         private void ValidateMaximumTemperature()
         {
             //// for Atmospheric pressure method Temperature Maximum value is not required
-            if (this.operatingRangeInfo.FluidNameMethodCode == -102)
+            if (this.operatingRangeInfo.FluidNameMethodCode == (int)Fcw.Datatypes.FluidTypeSetup.SteamMethod.SaturatedSteam)
             {
                 return;
             }
@@ -802,7 +802,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
         private void ValidateMinimumTemperature()
         {
             //// for Atmospheric pressure method Temperature Minimum value is not required
-            if (this.operatingRangeInfo.FluidNameMethodCode == -102)
+            if (this.operatingRangeInfo.FluidNameMethodCode == (int)Fcw.Datatypes.FluidTypeSetup.SteamMethod.SaturatedSteam)
             {
                 return;
             }

@@ -84,7 +84,7 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
         public bool IsSaturatedSteam
         {
             // This is true only for the method code -102.
-            get { return methodCode == -102; }
+            get { return methodCode == (int)FT.SteamMethod.SaturatedSteam; }
         }
 
         public FluidStaticPressureUnits FluidStaticPressureUnit

@@ -271,7 +271,7 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
                 this.fluidSetupInformation.Gbl_OperatingRangeSetupLiquid = methodName;
             }
             else if (this.SelectedFluidType.FluidType == FluidTypeSetup.FluidType.Gas
-                    || selectedCategoryMethodID != -102)
+                    || selectedCategoryMethodID != (int)FluidTypeSetup.SteamMethod.SaturatedSteam)
             {
                 this.fluidSetupInformation.Gbl_OperatingRangeSetupCategory
                     = this.SelectedFluidTypeCategory.Category.ToEnumString(true);
@@ -279,7 +279,7 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
             }
 
             // Method codes -1 and -4 also store the name as the AGA8 detail method.
-            if (selectedCategoryMethodID == -1 || selectedCategoryMethodID == -4)
+            if (selectedCategoryMethodID == (int)FluidTypeSetup.NaturalGasMethod.AGA8DetailCharacterization || selectedCategoryMethodID == (int)FluidTypeSetup.NaturalGasMethod.ISO12213MolarCompositionAnalysis)
             {
                 this.fluidSetupInformation.Gbl_Aga8DetailMethodName = methodName;
             }

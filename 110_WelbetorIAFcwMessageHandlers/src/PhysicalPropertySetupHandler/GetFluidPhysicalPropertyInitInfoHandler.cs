@@ -178,7 +178,7 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
             FluidDensityInfoCollection densityInfoCollection = null;
             // Method code -102 with more than 4 points takes the grid layout. Otherwise the
             // pressure and temperature arrays are read one entry per point.
-            if (totalDensity>4 && physicalPropertySetupInfo.UI_FluidNameMethodCode == -102)
+            if (totalDensity>4 && physicalPropertySetupInfo.UI_FluidNameMethodCode == (int)SteamMethod.SaturatedSteam)
             {
                 densityInfoCollection = GetStandardFluidDensityInfoCollectionForGasSaturatedSteam(physicalPropertySetupInfo,
                                     totalDensity);

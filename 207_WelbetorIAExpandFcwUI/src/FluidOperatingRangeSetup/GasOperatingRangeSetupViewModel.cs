@@ -840,7 +840,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         private void ValidateReferenceTemperatureDataValue()
         {
             // For dependent fluid.
-            if (this.operatingRangeInfo.FluidNameMethodCode != -102)
+            if (this.operatingRangeInfo.FluidNameMethodCode != (int)Fcw.Datatypes.FluidTypeSetup.SteamMethod.SaturatedSteam)
             {
                 if (string.IsNullOrEmpty(this.referenceTemperatureDataValue))
                 {
@@ -891,7 +891,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         private void ValidateMaximumTemperature()
         {
             // For dependent fluid operation range setup validates based on reference temperature.
-            if (this.operatingRangeInfo.FluidNameMethodCode == -102)
+            if (this.operatingRangeInfo.FluidNameMethodCode == (int)Fcw.Datatypes.FluidTypeSetup.SteamMethod.SaturatedSteam)
             {
                 return;
             }
@@ -924,7 +924,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
         private void ValidateMinimumTemperature()
         {
             // For dependent fluid operation range setup validates based on reference temperature.
-            if (this.operatingRangeInfo.FluidNameMethodCode == -102)
+            if (this.operatingRangeInfo.FluidNameMethodCode == (int)Fcw.Datatypes.FluidTypeSetup.SteamMethod.SaturatedSteam)
             {
                 return;
             }

@@ -221,7 +221,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             get
             {
                 // -102 is the method code this screen treats as saturated steam.
-                return this.methodCode == -102;
+                return this.methodCode == (int)FluidTypeSetup.SteamMethod.SaturatedSteam;
             }
         }
 

@@ -254,12 +254,12 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidTypeSetup
                 fluidSetupInformation.Gbl_OperatingRangeSetupLiquidCategory = EnumUtil.ToEnumString(SelectedFluidTypeCategory.Category, true);
                 fluidSetupInformation.Gbl_OperatingRangeSetupLiquid = category_method;
             }
-            else if (SelectedFluidType.FluidType == FluidType.Gas || selected_category_method_id != -102)
+            else if (SelectedFluidType.FluidType == FluidType.Gas || selected_category_method_id != (int)SteamMethod.SaturatedSteam)
             {
                 fluidSetupInformation.Gbl_OperatingRangeSetupCategory = EnumUtil.ToEnumString(SelectedFluidTypeCategory.Category, true);
                 fluidSetupInformation.Gbl_OperatingRangeSetupMethod = category_method;
             }
-            if (selected_category_method_id == -1 || selected_category_method_id == -4)
+            if (selected_category_method_id == (int)NaturalGasMethod.AGA8DetailCharacterization || selected_category_method_id == (int)NaturalGasMethod.ISO12213MolarCompositionAnalysis)
             {
                 fluidSetupInformation.Gbl_Aga8DetailMethodName = category_method;
             }
