@@ -74,8 +74,8 @@ namespace Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler
             fluidPhysicalPropertySetupInitInfo.FluidType = (FluidType)physicalPropertySetupInfo.UI_FluidType;
             // -999999 is the stored "no value" marker; it is shown as 0 so it never reaches the
             // display as a number.
-            fluidPhysicalPropertySetupInitInfo.MolecularWeight = (molecularWeight == -999999) ? 0 : molecularWeight;
-            fluidPhysicalPropertySetupInitInfo.IsentropicExponent = (physicalPropertySetupInfo.UI_IsenExpValue == -999999) ? 0 : physicalPropertySetupInfo.UI_IsenExpValue;
+            fluidPhysicalPropertySetupInitInfo.MolecularWeight = (molecularWeight == InitialValues.InitialValueForNumber) ? 0 : molecularWeight;
+            fluidPhysicalPropertySetupInitInfo.IsentropicExponent = (physicalPropertySetupInfo.UI_IsenExpValue == InitialValues.InitialValueForNumber) ? 0 : physicalPropertySetupInfo.UI_IsenExpValue;
 
             // Density depends on the fluid type already set above, because gas tables are pressure
             // by temperature while liquid tables are temperature only.
