@@ -30,13 +30,13 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
             if (allProps == null)
                 return new DataErrorInfoValidationResult(true, Resource.DataErrorInfoValidationUtil_DataErrorInfoValidationResult_NoProperties);
 
-            foreach (var listProp in allProps)
+            foreach (var property in allProps)
             {
-                if (listProp != null)
+                if (property != null)
                 {
                     // Only the exact ValidateAttribute type is matched, and only the first such
                     // attribute on a property is used.
-                    var attributes = listProp.GetCustomAttributes(true).Where(a => a.GetType() == typeof(ValidateAttribute)).ToList();
+                    var attributes = property.GetCustomAttributes(true).Where(a => a.GetType() == typeof(ValidateAttribute)).ToList();
                     if (attributes != null && attributes.Count >= 1)
                     {
                         var attribute = attributes.First() as ValidateAttribute; ;

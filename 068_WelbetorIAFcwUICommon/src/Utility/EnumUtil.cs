@@ -112,10 +112,10 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
                 }
             }
 
-            var result = string.Format(CultureInfo.CurrentCulture, "The string:[{0}] is not a description or value of the specified enum: [{1}].", value, enumType.Name);
+            var message = string.Format(CultureInfo.CurrentCulture, "The string:[{0}] is not a description or value of the specified enum: [{1}].", value, enumType.Name);
             // Thrown when no member's display text equals the value; a null value never matches,
             // so it always ends here.
-            throw new ArgumentException(result);
+            throw new ArgumentException(message);
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
                 throw new ArgumentNullException("xml");
             }
             
-            T report = default(T);
+            T result = default(T);
             // The XML is encoded as UTF-8 bytes before reading.
             using (MemoryStream memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
             {
@@ -86,7 +86,7 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
                 {
                     // Only SerializationException is caught; it shows a message box, which needs a
                     // UI thread, and default(T) is returned. Other exceptions propagate.
-                    report = (T)serializer.ReadObject(memoryStream);
+                    result = (T)serializer.ReadObject(memoryStream);
                 }
                 catch (SerializationException se)
                 {
@@ -94,7 +94,7 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
                 }
             }
 
-            return report;
+            return result;
         }
     }
 }
