@@ -72,27 +72,27 @@ namespace Welbetor.IA.Fcw.MessageHandlers.ActionHandler
         /// </summary>
         private List<Parameter> GetUnits()
         {
-            List<Parameter> parameter = new List<Parameter>();
+            List<Parameter> parameters = new List<Parameter>();
 
-            FcwDataTypeInfoValue staticPressureUnitsBooleanValue = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.Enumerator));
+            FcwDataTypeInfoValue staticPressureUnitsTypeInfo = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.Enumerator));
             // The unit enums are given number enumeration info so the host can describe
             // their values.
-            staticPressureUnitsBooleanValue.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.Enumerator, null);
-            parameter.Add(new Parameter("static_pressure_units", staticPressureUnitsBooleanValue));
+            staticPressureUnitsTypeInfo.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.Enumerator, null);
+            parameters.Add(new Parameter("static_pressure_units", staticPressureUnitsTypeInfo));
 
-            FcwDataTypeInfoValue expectedTemperatureUnitsBooleanValue = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.Enumerator));
-            expectedTemperatureUnitsBooleanValue.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.Enumerator, null);
-            parameter.Add(new Parameter("et_units", expectedTemperatureUnitsBooleanValue));
+            FcwDataTypeInfoValue expectedTemperatureUnitsTypeInfo = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.Enumerator));
+            expectedTemperatureUnitsTypeInfo.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.Enumerator, null);
+            parameters.Add(new Parameter("et_units", expectedTemperatureUnitsTypeInfo));
 
             // Empty strings only give these entries a string type; the host supplies the real
             // values.
-            parameter.Add(new Parameter("tag", new StringValue(String.Empty)));
+            parameters.Add(new Parameter("tag", new StringValue(String.Empty)));
 
-            parameter.Add(new Parameter("DDC__FDTUserLevel", new StringValue(String.Empty)));
+            parameters.Add(new Parameter("DDC__FDTUserLevel", new StringValue(String.Empty)));
 
-            parameter.Add(new Parameter("DDC__FDTUserName", new StringValue(String.Empty)));
+            parameters.Add(new Parameter("DDC__FDTUserName", new StringValue(String.Empty)));
 
-            return parameter;
+            return parameters;
         }
     }
 }
