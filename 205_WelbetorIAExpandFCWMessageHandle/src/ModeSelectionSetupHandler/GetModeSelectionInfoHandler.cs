@@ -71,9 +71,9 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.ModeSelectionSetupHandler
             staticPressure.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.String, null);
             parameterList.Add(new Parameter("static_pressure_units", staticPressure));
 
-            FcwDataTypeInfoValue et = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.String));
-            et.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.String, null);
-            parameterList.Add(new Parameter("et_units", et));
+            FcwDataTypeInfoValue expectedTemperature = new FcwDataTypeInfoValue(new DatatypeInfo(ParameterDataValueType.String));
+            expectedTemperature.Value.Enumerator = new FcwEnumInfo(FcwEnumType.NumberEnumerator, ParameterDataValueType.String, null);
+            parameterList.Add(new Parameter("et_units", expectedTemperature));
 
             // Bus ids compare exactly; any other value requests only the units and the user level.
             if (busID == "HART")
