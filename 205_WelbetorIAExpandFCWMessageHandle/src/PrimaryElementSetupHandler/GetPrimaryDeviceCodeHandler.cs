@@ -31,12 +31,12 @@ namespace Welbetor.IA.ExpandFcw.MessageHandlers.PrimaryElementSetupHandler
 
                 int modeSel = this.FcwCalculations.GetModeSelectionInfo().Xmtr_SimpleFlowCalcMode;
 
-                PrimaryElementSetupInformation t = this.FcwCalculations.GetPrimaryElementSetupInfo();
+                PrimaryElementSetupInformation primaryElementSetupInfo = this.FcwCalculations.GetPrimaryElementSetupInfo();
 
                 bool isUserDefinedMaterial = false;
                 // Ordinal, case sensitive match on the display text; either the primary element
                 // material or the pipe material being user defined sets the flag.
-                if (string.Compare(t.UI_PEMaterial, "User defined material") == 0 || string.Compare(t.UI_PipeMaterial, "User defined material") == 0)
+                if (string.Compare(primaryElementSetupInfo.UI_PEMaterial, "User defined material") == 0 || string.Compare(primaryElementSetupInfo.UI_PipeMaterial, "User defined material") == 0)
                 {
                     isUserDefinedMaterial = true;
                 }

@@ -97,14 +97,14 @@ namespace Welbetor.IA.ExpandFCW
             // both could match is answered here first.
             physicalPropertySetupHandler.GetMessageHandler(operatingRangeSetupHandler.LastHandler, this.fcwCalculations, this.externalMessageHandler);
 
-            Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler.PhysicalPropertySetupHandlerCreator physicalPropertySetupHandler1 = new Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler.PhysicalPropertySetupHandlerCreator();
+            Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler.PhysicalPropertySetupHandlerCreator fcwPhysicalPropertySetupHandler = new Welbetor.IA.Fcw.MessageHandlers.PhysicalPropertySetupHandler.PhysicalPropertySetupHandlerCreator();
             // Placed after the extended creator, the base physical property handlers only see
             // requests the extended handler passed on.
-            physicalPropertySetupHandler1.GetMessageHandler(physicalPropertySetupHandler.LastHandler, this.fcwCalculations, this.externalMessageHandler);
+            fcwPhysicalPropertySetupHandler.GetMessageHandler(physicalPropertySetupHandler.LastHandler, this.fcwCalculations, this.externalMessageHandler);
 
             // save and download handler
             SaveAndDownloadHandlerCreator saveAndDownloadHandler = new SaveAndDownloadHandlerCreator();
-            saveAndDownloadHandler.GetMessageHandler(physicalPropertySetupHandler1.LastHandler, this.fcwCalculations, this.externalMessageHandler);
+            saveAndDownloadHandler.GetMessageHandler(fcwPhysicalPropertySetupHandler.LastHandler, this.fcwCalculations, this.externalMessageHandler);
         }
     }
 }
