@@ -83,14 +83,14 @@ namespace Welbetor.IA.Fcw.MessageHandlers.OperatingRangeSetupHandler
             string extraMesssage = string.Empty;
 
             // checking what is the fluid category, based on which the corresponding calculation to be done
-            if (setOperatingRangeInfoRequest.OperatingRangeInfo.FluidCat == 3)
+            if (setOperatingRangeInfoRequest.OperatingRangeInfo.FluidCat == (int)Datatypes.FluidTypeSetup.CategoryType.LiquidCustomDataTable)
             {
                 // Category 3 fills the liquid data and category 7 the gas data; every other
                 // category goes through CalcUiPhysical.
                 FcwCalculations.FillGlobalVariableForLiquid(info);
                 FcwCalculations.FillCustomLiquid(info);
             }
-            else if (setOperatingRangeInfoRequest.OperatingRangeInfo.FluidCat == 7)
+            else if (setOperatingRangeInfoRequest.OperatingRangeInfo.FluidCat == (int)Datatypes.FluidTypeSetup.CategoryType.GasCustomDataTable)
             {
                 FcwCalculations.FillGlobalVariableForGas(info);
                 FcwCalculations.FillCustomGas(info);
