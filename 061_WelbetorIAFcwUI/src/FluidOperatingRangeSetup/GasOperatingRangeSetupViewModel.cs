@@ -731,7 +731,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
             }
 
             // When FluidCat is 7, only the format of the value is checked; no range check is made.
-            if (this.operatingRangeInfo.FluidCat == 7)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasCustomDataTable)
             {
                 return;
             }
@@ -923,7 +923,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                 //// Due to Dippr error code and web service error code time difference values in validation 
                 ////TemperatureRange.Implementation of Dippr validation should not break web service exception.
                 ////so Dippr validations are overridden returning the respective error message
-                if (this.operatingRangeInfo.FluidCat != 7)
+                if (this.operatingRangeInfo.FluidCat != (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasCustomDataTable)
                 {
                     errorMessage = this.ValidateTemperatureRange(minTemp, maxTemp, isMaxTemperature);
                 }
@@ -956,7 +956,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
             string error = null;
             // When FluidCat is 6, the limits come from DipprInfo in operatingRangeInfo. Otherwise
             // they come from the fixed table in GetTemperatureRange.
-            if (this.operatingRangeInfo.FluidCat == 6)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasDippr)
             {
                 error = Validator.CheckRefTemperatureRange(
                     this.referenceTemperatureData.DataValue.Unit,
@@ -992,7 +992,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
             string error = null;
             // When FluidCat is 6, the DipprInfo limits are used; otherwise the fixed table is
             // used.
-            if (this.operatingRangeInfo.FluidCat == 6)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasDippr)
             {
                 error = Validator.CheckTemperatureRange(
                     this.temperatureData.DataValue.Unit,
@@ -1069,7 +1069,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
         {
             // For FluidCat 4, the limits are looked up by exact, case-sensitive fluid name. An
             // unknown name leaves the caller's values unchanged.
-            if (this.operatingRangeInfo.FluidCat == 4)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.NaturalGas)
             {
                 switch (this.operatingRangeInfo.FluidName)
                 {
@@ -1122,7 +1122,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
         {
             // FluidCat 4 limits are looked up by exact fluid name. An unmatched name leaves the
             // caller's values unchanged.
-            if (this.operatingRangeInfo.FluidCat == 4)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.NaturalGas)
             {
                 switch (this.operatingRangeInfo.FluidName)
                 {
@@ -1155,7 +1155,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                         break;
                 }
             }
-            else if (this.operatingRangeInfo.FluidCat == 5 && this.operatingRangeInfo.FluidName == "Superheated and Saturated Steam")
+            else if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.Steam && this.operatingRangeInfo.FluidName == "Superheated and Saturated Steam")
             {
                 minTemperature = 273.15;
                 maxTemperature = 2273.15;

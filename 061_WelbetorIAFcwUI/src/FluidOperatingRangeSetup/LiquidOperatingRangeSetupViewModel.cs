@@ -394,7 +394,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
                     {
                         // Only fluid category 1 is checked against the database limits; other
                         // categories accept any parsable reference temperature.
-                        if (this.operatingRangeInfo.FluidCat == 1)
+                        if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.LiquidDippr)
                         {
                             temperature = Convert.ToDouble(this.referenceTemperatureDataValue);
                             this.error = Validator.CheckRefTemperatureRange(this.ReferenceTemperatureData.DataValue.Unit, temperature, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax, this.cultureID);
@@ -428,7 +428,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
             result = Validator.CheckTemperature(minTemp, maxTemp, this.cultureID);
             // The database range check only runs once the min/max order check passes, so the user
             // sees one message at a time, ordering errors first.
-            if (string.IsNullOrEmpty(result) && this.operatingRangeInfo.FluidCat == 1)
+            if (string.IsNullOrEmpty(result) && this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.LiquidDippr)
             {
                 result = Validator.CheckTemperatureRange(this.TemperatureData.DataValue.Unit, minTemp, maxTemp, this.operatingRangeInfo.DipprInfo.DipprTmin, this.operatingRangeInfo.DipprInfo.DipprTmax, isMaxTemperature, this.cultureID);
             }

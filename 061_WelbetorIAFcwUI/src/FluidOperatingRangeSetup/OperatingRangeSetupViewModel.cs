@@ -371,7 +371,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
         {
             // Categories 1 and 3 take the liquid path; every other value, including unknown ones,
             // takes the gas path.
-            if (this.operatingRangeInfo.FluidCat == 1 || this.operatingRangeInfo.FluidCat == 3)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.LiquidDippr || this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.LiquidCustomDataTable)
             {
                 this.UpdateLiquidOperatingRangeViewModel();
             }
@@ -402,7 +402,7 @@ namespace Welbetor.IA.Fcw.UI.FluidOperatingRangeSetup
 
             bool isValid = true;
             // Categories 6 and 7 skip the pressure-range prompts entirely.
-            if (this.operatingRangeInfo.FluidCat != 6 && this.operatingRangeInfo.FluidCat != 7)
+            if (this.operatingRangeInfo.FluidCat != (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasDippr && this.operatingRangeInfo.FluidCat != (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasCustomDataTable)
             {
                 // Checks run in order lower, upper, reference; the first one the user declines
                 // stops the rest, so at most one question is answered No.

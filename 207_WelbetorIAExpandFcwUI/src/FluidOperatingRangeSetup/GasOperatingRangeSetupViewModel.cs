@@ -858,7 +858,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                 }
 
                 // If Assumed steam then no need to add gas coefficient.
-                if (this.operatingRangeInfo.FluidCat != 7)
+                if (this.operatingRangeInfo.FluidCat != (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasCustomDataTable)
                 {
                     this.Error = this.ValidateReferenceTemperatureRange(referenceTemperatureValue);
                 }
@@ -1045,7 +1045,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             {
                 // Category 7 skips the fluid-specific limits and keeps only Validator's min/max
                 // comparison.
-                if (this.operatingRangeInfo.FluidCat != 7)
+                if (this.operatingRangeInfo.FluidCat != (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasCustomDataTable)
                 {
                     result = this.ValidateTemperatureRange(minTemp, maxTemp, isMaxTemperature);
                 }
@@ -1083,7 +1083,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             string result;
 
             // CO2 particle
-            if (this.operatingRangeInfo.FluidCat == 6)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasDippr)
             {
                 // Category 6 takes its limits from the fluid's DIPPR data instead of the table in
                 // GetTemperatureRange. DipprInfo must therefore be non-null for this category.
@@ -1122,7 +1122,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             string result;
 
             // CO2 particle
-            if (this.operatingRangeInfo.FluidCat == 6)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.GasDippr)
             {
                 // Category 6 uses the DIPPR Tmin/Tmax; the other categories use
                 // GetTemperatureRange. The limits are passed with the selected unit so Validator
@@ -1198,7 +1198,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             // Category 4 picks limits by exact, case-sensitive fluid name. A name not in the list
             // hits the default case and leaves both ref arguments as the caller set them, which is
             // 0 in every caller here.
-            if (this.operatingRangeInfo.FluidCat == 4)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.NaturalGas)
             {
                 switch (this.operatingRangeInfo.FluidName)
                 {
@@ -1247,7 +1247,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
             // The temperature limits here differ from the DIPPR limits that category 6 uses
             // instead. For example, the ISO12213 physical-properties method gives 250.15 to
             // 338.15.
-            if (this.operatingRangeInfo.FluidCat == 4)
+            if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.NaturalGas)
             {
                 switch (this.operatingRangeInfo.FluidName)
                 {
@@ -1277,7 +1277,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidOperatingRangeSetup
                 // Only category 5 with this exact, case-sensitive fluid name gets a range of
                 // 273.15 to 2273.15. Every other non-4 category keeps the caller's zeros, so
                 // Validator receives a 0 to 0 range.
-                if (this.operatingRangeInfo.FluidCat == 5 && this.operatingRangeInfo.FluidName == "Superheated and Saturated Steam")
+                if (this.operatingRangeInfo.FluidCat == (int)Fcw.Datatypes.FluidTypeSetup.CategoryType.Steam && this.operatingRangeInfo.FluidName == "Superheated and Saturated Steam")
                 {
                     minTemperature = 273.15;
                     maxTemperature = 2273.15;
