@@ -755,7 +755,7 @@ namespace Welbetor.IA.Fcw.UI.Wizard
                         {
                             // A value of 1 selects Simple. Any other value, including 0, selects
                             // Normal.
-                            var mode = response.ModeSelectionInfo.Xmtr_SimpleFlowCalcMode == 1 ? FlowConfigModeType.Basic : FlowConfigModeType.Auto;
+                            var mode = response.ModeSelectionInfo.Xmtr_SimpleFlowCalcMode == (int)FlowConfigModeType.Basic ? FlowConfigModeType.Basic : FlowConfigModeType.Auto;
                             if (this.fcwWizardViewModel != null && this.fcwWizardViewModel.CurrentSequence != null && this.fcwWizardViewModel.CurrentSequence.Content != null)
                             {
                                 // Only a page whose DataContext implements ISequence receives the

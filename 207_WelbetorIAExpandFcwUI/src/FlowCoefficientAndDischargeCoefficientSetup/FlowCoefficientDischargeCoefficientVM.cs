@@ -326,7 +326,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
 
                 // PE types 6 and 4 label the column as flow coefficient; all other types label it
                 // as discharge coefficient.
-                if( flowCoefficientSetupInfo.UI_PEType == 6 || flowCoefficientSetupInfo.UI_PEType == 4 )
+                if( flowCoefficientSetupInfo.UI_PEType == (int)ExpandFcw.Datatypes.PrimaryDeviceAndPipeSetup.PrimaryDeviceType.UserDefinedMode2 || flowCoefficientSetupInfo.UI_PEType == (int)ExpandFcw.Datatypes.PrimaryDeviceAndPipeSetup.PrimaryDeviceType.PitotTube )
                 {
                     Header = Resources.FlowCoe;
                 }

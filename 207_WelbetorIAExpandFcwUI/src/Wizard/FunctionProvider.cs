@@ -666,7 +666,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                                     // above 20, or a user-defined material, allows only XMV2.
                                     // Every other device can choose either, with XMV2 first. For
                                     // example, DeviceCode 25 with SelectedMode 0 gives XMV2 only.
-                                    if (primaryDeviceResponseMessage.SelectedMode == 1)
+                                    if (primaryDeviceResponseMessage.SelectedMode == (int)FlowConfigModeType.Basic)
                                     {
                                         saveUiFileDialog.Filter = "XMV File (*.XMV)|*.XMV";
                                         saveUiFileDialog.DefaultExt = ".XMV";
@@ -699,7 +699,7 @@ namespace Welbetor.IA.ExpandFcw.UI.Wizard
                                     // With debug mode on, the same format rules apply, but the UI,
                                     // XMTR and CALC exports are added to the filter.
                                     if (isDebugModeOn &&
-                                        primaryDeviceResponseMessage.SelectedMode == 1)
+                                        primaryDeviceResponseMessage.SelectedMode == (int)FlowConfigModeType.Basic)
                                     {
                                         saveUiFileDialog.Filter = "XMV File (*.XMV)|*.XMV| UI File (*.UI) | *.UI| XMTR File (*.XMTR) | *.XMTR| CALC File (*.CALC) | *.CALC";
                                         saveUiFileDialog.DefaultExt = ".XMV";
