@@ -19,7 +19,7 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
         List<FcwStandardActionItem> standardActions;
         GasExpansionSetupInfo gasExpansionSetupInfo = null;
         bool isLiquid;
-        DetailContentVM1 contentVM = null;
+        DetailContentVM contentVM = null;
         string primaryDeviceAndDescription;
 
         public GasExpansionFactorSetupVM()
@@ -47,7 +47,7 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
             }
         }
 
-        public DetailContentVM1 ContentVM
+        public DetailContentVM ContentVM
         {
             get
             {
@@ -55,7 +55,7 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
                 // available before the view first binds to this property.
                 if (this.contentVM == null)
                 {
-                    this.contentVM = new DetailContentVM1(this.Context.CultureID);
+                    this.contentVM = new DetailContentVM(this.Context.CultureID);
                 }
 
                 return this.contentVM;

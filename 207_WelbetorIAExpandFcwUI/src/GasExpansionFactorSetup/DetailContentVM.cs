@@ -15,7 +15,7 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
   /// Holds the two expansion-factor coefficients as text, so the user's input is kept as typed
   /// until it validates.
   /// </summary>
-  public class DetailContentVM1 : ViewModelBase, IDataErrorInfo
+  public class DetailContentVM : ViewModelBase, IDataErrorInfo
   {
     private string c1Value;
 
@@ -98,7 +98,7 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
       }
     }
 
-    public DetailContentVM1(int cultureId)
+    public DetailContentVM(int cultureId)
     {
       this.cultureID = cultureId;
     }
