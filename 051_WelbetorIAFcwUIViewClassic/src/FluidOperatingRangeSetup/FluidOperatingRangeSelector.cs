@@ -18,8 +18,8 @@ namespace Welbetor.IA.Fcw.UI.ViewClassic.FluidOperatingRangeSetup
             if(item != null)
             {
                 // Parse throws when the text names no CategoryType member.
-                Datatypes.FluidTypeSetup.CategoryType data = (CategoryType)CategoryType.Parse(typeof(CategoryType), item.ToString());
-                switch(data)
+                Datatypes.FluidTypeSetup.CategoryType category = (CategoryType)CategoryType.Parse(typeof(CategoryType), item.ToString());
+                switch(category)
                 {
                     case CategoryType.LiquidDippr:
                     case CategoryType.LiquidCustomDataTable:
