@@ -79,14 +79,14 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
 
             // The read is started and then awaited at once, so this handler blocks until the
             // device answers.
-            IAsyncResult ia = functionAdaptor.InstanceDataAccess.BeginRead(readRequests, null, null, null);
+            IAsyncResult asyncResult = functionAdaptor.InstanceDataAccess.BeginRead(readRequests, null, null, null);
             List<TransactionResponseInfo> results = null;
 
             // Any failure in EndRead leaves results null, which makes the whole request answer
             // null instead of throwing up the chain.
             try
             {
-                results = functionAdaptor.InstanceDataAccess.EndRead(ia) as List<TransactionResponseInfo>;
+                results = functionAdaptor.InstanceDataAccess.EndRead(asyncResult) as List<TransactionResponseInfo>;
             }
             catch (Exception)
             {
@@ -114,14 +114,14 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
             // device.
             if (null != ffAdvanceFunctionAdaptor)
             {
-                Parameter pd_tag_param = readParameters.Find(p => p.VarName == "PD_TAG");
-                int iPd_tag_param = readParameters.FindIndex(p => p.VarName == "PD_TAG");
+                Parameter pdTagParameter = readParameters.Find(p => p.VarName == "PD_TAG");
+                int pdTagIndex = readParameters.FindIndex(p => p.VarName == "PD_TAG");
                 //It is to handle Ff compare where listbox cannot handle null elements. Add the tag only if it is null.
-                if (null != pd_tag_param && null == pd_tag_param.Value)
+                if (null != pdTagParameter && null == pdTagParameter.Value)
                 {
                     // The tag falls back to an empty string so the list never gets a null value
                     // here; the index is valid because Find above found the same entry.
-                    readParameters[iPd_tag_param] = new Parameter("PD_TAG", new StringValue((ffAdvanceFunctionAdaptor.DeviceTag ?? string.Empty)));
+                    readParameters[pdTagIndex] = new Parameter("PD_TAG", new StringValue((ffAdvanceFunctionAdaptor.DeviceTag ?? string.Empty)));
                 }
             }            
 
@@ -133,19 +133,19 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
                 Parameter userName = readParameters.Find(p => p.VarName == "FLOW_TRANSDUCER_BLOCK.0.CONFIG_WHO");
                 // Find and FindIndex both return the first match, so the index points at the entry
                 // checked on the next line.
-                int iuserName = readParameters.FindIndex(p => p.VarName == "FLOW_TRANSDUCER_BLOCK.0.CONFIG_WHO");
+                int userNameIndex = readParameters.FindIndex(p => p.VarName == "FLOW_TRANSDUCER_BLOCK.0.CONFIG_WHO");
                 if (null != userName && userName.Value == null)
                 {
                     // An empty CONFIG_WHO entry is replaced in place by one named DDC__FDTUserName
                     // that holds the current user's name.
-                    readParameters[iuserName] = new Parameter("DDC__FDTUserName", new StringValue(functionAdaptor.UserInfo.Name));
+                    readParameters[userNameIndex] = new Parameter("DDC__FDTUserName", new StringValue(functionAdaptor.UserInfo.Name));
                 }
 
                 Parameter userLevel = readParameters.Find(p => p.VarName == "DDC__FDTUserLevel");
-                int iuserLevel = readParameters.FindIndex(p => p.VarName == "DDC__FDTUserLevel");
+                int userLevelIndex = readParameters.FindIndex(p => p.VarName == "DDC__FDTUserLevel");
                 if (null != userLevel && userLevel.Value == null)
                 {
-                    readParameters[iuserLevel] = new Parameter("DDC__FDTUserLevel", new Welbetor.IA.Fcw.Calculations.Datatypes.Parameter.IntValue((int)functionAdaptor.UserInfo.Level));
+                    readParameters[userLevelIndex] = new Parameter("DDC__FDTUserLevel", new Welbetor.IA.Fcw.Calculations.Datatypes.Parameter.IntValue((int)functionAdaptor.UserInfo.Level));
 
                 }
 

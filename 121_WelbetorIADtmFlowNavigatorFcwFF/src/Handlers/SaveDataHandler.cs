@@ -61,8 +61,8 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
 
             // The write is awaited at once; any exception from EndWrite is not caught here and
             // reaches the caller.
-            IAsyncResult ia = functionAdaptor.InstanceDataAccess.BeginWrite(writeRequests, null, null, null);
-            functionAdaptor.InstanceDataAccess.EndWrite(ia);
+            IAsyncResult asyncResult = functionAdaptor.InstanceDataAccess.BeginWrite(writeRequests, null, null, null);
+            functionAdaptor.InstanceDataAccess.EndWrite(asyncResult);
             
             // The response carries no per-parameter result, so success only means EndWrite
             // returned.
