@@ -30,7 +30,6 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
         public override FcwResponseMessage ProcessDtmMessage(FcwRequestMessage requestMessage)
         {
             SaveDataToDatasetRequestMessage saveDataToDatasetRequestMessage = requestMessage as SaveDataToDatasetRequestMessage;
-            FcwResponseMessage response = null;
 
             // A request of any other type goes to the successor; as the last link of the chain
             // this handler normally has none and answers null.
@@ -66,8 +65,7 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
             
             // The response carries no per-parameter result, so success only means EndWrite
             // returned.
-            response = new SaveDataToDatasetResponseMessage();
-            return response;
+            return new SaveDataToDatasetResponseMessage();
         }
 
         #region PrivateMethods
