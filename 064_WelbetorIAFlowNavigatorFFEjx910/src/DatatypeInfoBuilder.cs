@@ -174,7 +174,8 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
         /// </summary>
         private DatatypeInfo GetSIFlowUnitCodes()
         {
-            DatatypeInfo info_flowUnit = new DatatypeInfo
+            // The same instance is not cached, so each caller gets its own list.
+            return new DatatypeInfo
             {
                 Datatype = Datatype.Enumerator,
                 Enumerator = new EnumInfo
@@ -242,8 +243,6 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                      }            
                 }
             };
-            // The same instance is not cached, so each caller gets its own list.
-            return info_flowUnit;
         }
 
         /// <summary>
@@ -253,7 +252,8 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
         /// </summary>
         private DatatypeInfo GetFlowUnitCodes()
         {
-            DatatypeInfo info_flowUnit = new DatatypeInfo
+            // A new instance is returned on each call.
+            return new DatatypeInfo
             {
                 Datatype = Datatype.Enumerator,
                 Enumerator = new EnumInfo
@@ -320,8 +320,6 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                      }
                 }
             };
-            // A new instance is returned on each call.
-            return info_flowUnit;
         }
 
         /// <summary>
@@ -331,7 +329,8 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
         /// </summary>
         private DatatypeInfo GetSITemperatureUnitCodes()
         {
-            DatatypeInfo info_temperatureUnit = new DatatypeInfo
+            // A new instance is returned on each call.
+            return new DatatypeInfo
             {
                 Datatype = Datatype.Enumerator,
                 Enumerator = new EnumInfo
@@ -345,8 +344,6 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                     }
                 }
             };
-            // A new instance is returned on each call.
-            return info_temperatureUnit;
         }
 
         /// <summary>
@@ -355,7 +352,7 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
         /// </summary>
         private DatatypeInfo GetTemperatureUnitCodes()
         {
-            DatatypeInfo info_temperatureUnit = new DatatypeInfo
+            return new DatatypeInfo
             {
                 Datatype = Datatype.Enumerator,
                 Enumerator = new EnumInfo
@@ -369,7 +366,6 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                     }
                 }
             };
-            return info_temperatureUnit;
         }
 
 
@@ -381,7 +377,7 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
         /// </summary>
         private DatatypeInfo GetSIPressureUnitCodes()
         {
-            DatatypeInfo info_pressureUnit = new DatatypeInfo
+            return new DatatypeInfo
             {
                 Datatype = Datatype.Enumerator,
                 Enumerator = new EnumInfo
@@ -470,7 +466,6 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                         }
                 }
             };
-            return info_pressureUnit;
         }
 
         /// <summary>
@@ -480,7 +475,8 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
         /// </summary>
         private DatatypeInfo GetPressureUnitCodes()
         {
-            DatatypeInfo info_pressureUnit = new DatatypeInfo
+            // A new instance is returned on each call.
+            return new DatatypeInfo
             {
                 Datatype = Datatype.Enumerator,
                 Enumerator = new EnumInfo
@@ -569,8 +565,6 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                         }
                 }
             };
-            // A new instance is returned on each call.
-            return info_pressureUnit;
         }
 
         /// <summary>
@@ -579,7 +573,8 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
         /// </summary>
         private DatatypeInfo GetSIDensityUnitCodes()
         {
-            DatatypeInfo info = new DatatypeInfo
+            // A new instance is returned on each call.
+            return new DatatypeInfo
             {
                 Datatype = Datatype.Enumerator,
                 Enumerator = new EnumInfo
@@ -592,8 +587,6 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                         }
                 }
             };
-            // A new instance is returned on each call.
-            return info;
         }
 
         /// <summary>
@@ -601,7 +594,8 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
         /// </summary>
         private DatatypeInfo GetDensityUnitCodes()
         {
-            DatatypeInfo info = new DatatypeInfo
+            // A new instance is returned on each call.
+            return new DatatypeInfo
             {
                 Datatype = Datatype.Enumerator,
                 Enumerator = new EnumInfo
@@ -614,8 +608,6 @@ namespace Welbetor.IA.FlowNavigator.FF.Ejx910
                         }
                 }
             };
-            // A new instance is returned on each call.
-            return info;
         }
 
     }

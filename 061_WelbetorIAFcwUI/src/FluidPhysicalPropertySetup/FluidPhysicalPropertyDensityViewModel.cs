@@ -366,14 +366,12 @@ namespace Welbetor.IA.Fcw.UI.FluidPhysicalPropertySetup
                 return null;
             }
 
-            DensityItemCollectionInitInfo densityItemCollectionInitInfo = new DensityItemCollectionInitInfo(GetFluidPhysicalSetupDensityItemModelList(fluidDensityInitInfo.FluidDensityInfoCollection), fluidDensityInitInfo.StandardAtmosphericPressure)
+            return new DensityItemCollectionInitInfo(GetFluidPhysicalSetupDensityItemModelList(fluidDensityInitInfo.FluidDensityInfoCollection), fluidDensityInitInfo.StandardAtmosphericPressure)
             {
                 DensityUnit             = fluidDensityInitInfo.FluidDensityInfoCollection.DensityUnit,
                 TemperatureUnit         = fluidDensityInitInfo.FluidDensityInfoCollection.TemperatureUnit,
                 FluidStaticPressureUnit = fluidDensityInitInfo.FluidDensityInfoCollection.FluidStaticPressureUnit
             };
-
-            return densityItemCollectionInitInfo;
         }
 
         /// <summary>

@@ -406,14 +406,12 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidPhysicalPropertySetup
             // Reads the unit fields of FluidDensityInfoCollection directly, so a null
             // FluidDensityInfoCollection throws here, even though the item list helper accepts
             // null.
-            DensityItemCollectionInitInfo densityItemCollectionModel = new DensityItemCollectionInitInfo(GetFluidPhysicalSetupDensityItemModelList(fluidDensityInitInfo.FluidDensityInfoCollection), fluidDensityInitInfo.StandardAtmosphericPressure)
+            return new DensityItemCollectionInitInfo(GetFluidPhysicalSetupDensityItemModelList(fluidDensityInitInfo.FluidDensityInfoCollection), fluidDensityInitInfo.StandardAtmosphericPressure)
             {
                 DensityUnit = fluidDensityInitInfo.FluidDensityInfoCollection.DensityUnit,
                 TemperatureUnit = fluidDensityInitInfo.FluidDensityInfoCollection.TemperatureUnit,
                 FluidStaticPressureUnit = fluidDensityInitInfo.FluidDensityInfoCollection.FluidStaticPressureUnit
             };
-
-            return densityItemCollectionModel;
         }
 
         /// <summary>
