@@ -349,39 +349,39 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
 		/// <returns>validate value.</returns>
 		private bool ValidateValues()
 		{
-			bool flag = true;
+			bool isValid = true;
 
 			string warningMessage = string.Empty;
             // Indices 10 and 11 are summed against the butane limits, and indices 12 and 13
             // against the pentane limits. For example, 4 + 2.5 = 6.5, which exceeds the limit of 6
             // under the AGA8 detail method.
-            double sum1 = y21[10] + y21[11];
-            double sum2 = y21[12] + y21[13];
+            double butaneSum = y21[10] + y21[11];
+            double pentaneSum = y21[12] + y21[13];
 
             // The method name must match exactly. Any other name skips these limits entirely.
             if (this.methodName == "AGA8 Detail Characterization Method")
             {
                 // Because of the else-if, only the butane warning is shown when both the butane
                 // and pentane limits are exceeded.
-                if (sum1 > 6)
+                if (butaneSum > 6)
 				{
                     warningMessage = string.Format(
                         CultureInfo.CurrentCulture,
                         "{0} {1}{2}",
                         ResourceUtil.GetResource(typeof(Errors), "IsoAndNButaneInvalidRangeAGAMessage47", cultureID) as string,
-                        sum1.ToString("##0.#######", CultureInfo.CurrentCulture),
+                        butaneSum.ToString("##0.#######", CultureInfo.CurrentCulture),
                         ResourceUtil.GetResource(typeof(Errors), "Percent", cultureID) as string);
 
                     fcwContext.FcwUiFunction.ShowFrameMessageBox(warningMessage, ResourceUtil.GetResource(typeof(Resources), "FCWizard", cultureID) as string, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
                     
 				}
-                else if (sum2 > 4)
+                else if (pentaneSum > 4)
 				{
                     warningMessage = string.Format(
                         CultureInfo.CurrentCulture,
                         "{0} {1}{2}",
                         ResourceUtil.GetResource(typeof(Errors), "IsoAndNPentaneInvalidRangeAGAMessage48", cultureID) as string,
-                        sum2.ToString("##0.#######", CultureInfo.CurrentCulture),
+                        pentaneSum.ToString("##0.#######", CultureInfo.CurrentCulture),
                         ResourceUtil.GetResource(typeof(Errors), "Percent", cultureID) as string);
 
                     fcwContext.FcwUiFunction.ShowFrameMessageBox(warningMessage, ResourceUtil.GetResource(typeof(Resources), "FCWizard", cultureID) as string, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
@@ -391,24 +391,24 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
             {
                 // The ISO 12213 limits are tighter: butane above 1.5 and pentane above 0.5 are
                 // rejected.
-                if (sum1 > 1.5)
+                if (butaneSum > 1.5)
 				{
                     warningMessage = string.Format(
                         CultureInfo.CurrentCulture,
                         "{0} {1}{2}",
 						ResourceUtil.GetResource(typeof(Errors), "IsoAndNButaneInvalidRangeAGAMessage13", cultureID) as string, 
-						sum1.ToString("##0.#######", CultureInfo.CurrentCulture),
+						butaneSum.ToString("##0.#######", CultureInfo.CurrentCulture),
 						ResourceUtil.GetResource(typeof(Errors), "Percent", cultureID) as string);
 
                     fcwContext.FcwUiFunction.ShowFrameMessageBox(warningMessage, ResourceUtil.GetResource(typeof(Resources), "FCWizard", cultureID) as string, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
 				}
-                else if (sum2 > 0.5)
+                else if (pentaneSum > 0.5)
 				{
                     warningMessage = string.Format(
                         CultureInfo.CurrentCulture, 
                         "{0} {1}{2}",
                         ResourceUtil.GetResource(typeof(Errors), "IsoAndNPentaneInvalidRangeAGAMessage16", cultureID) as string, 
-                        sum2.ToString("##0.#######", CultureInfo.CurrentCulture),
+                        pentaneSum.ToString("##0.#######", CultureInfo.CurrentCulture),
 						ResourceUtil.GetResource(typeof(Errors), "Percent", cultureID) as string);
 
                     fcwContext.FcwUiFunction.ShowFrameMessageBox(warningMessage, ResourceUtil.GetResource(typeof(Resources), "FCWizard", cultureID) as string, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
@@ -423,17 +423,17 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
                 {
                     if (!string.IsNullOrEmpty(item.Error))
                     {
-                        flag = false;
+                        isValid = false;
                         break;
                     }
                 }
             }
             else
             {
-                flag = false;
+                isValid = false;
             }
 
-			return flag;
+			return isValid;
 		}
 
 		/// <summary>
