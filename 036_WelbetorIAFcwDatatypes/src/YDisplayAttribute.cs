@@ -116,13 +116,13 @@ namespace Welbetor.IA.Fcw.Datatypes
 
             // Name must be set whenever ResourceType is set. A blank or missing entry falls back
             // to the default text.
-            string str = rs.GetString(name);
-            if (string.IsNullOrEmpty(str) || str.Trim().Length < 1)
+            string displayText = rs.GetString(name);
+            if (string.IsNullOrEmpty(displayText) || displayText.Trim().Length < 1)
             {
-                str = defaultDisplay;
+                displayText = defaultDisplay;
             }
 
-            return str;
+            return displayText;
         }
 
         ResourceSet GetResourceSet(bool getDefaultDisplay)

@@ -117,41 +117,41 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
     /// </summary>
     string PerformValidation(string propertyName)
     {
-      string str = string.Empty;
+      string errorMessage = string.Empty;
       switch (propertyName)
       {
         case "C1Value":
           if (string.IsNullOrEmpty(this.C1Value))
           {
-            str = ResourceUtil.GetResource(typeof(Errors), "C1IsNull", this.cultureID) as string;
+            errorMessage = ResourceUtil.GetResource(typeof(Errors), "C1IsNull", this.cultureID) as string;
           }
           else
           {
             float num;
             if (!float.TryParse(this.C1Value, NumberStyles.Float, CultureInfo.CurrentCulture, out num))
             {
-              str = ResourceUtil.GetResource(typeof(Errors), "C1IsNotNumber", this.cultureID) as string;
+              errorMessage = ResourceUtil.GetResource(typeof(Errors), "C1IsNotNumber", this.cultureID) as string;
             }
           }
           break;
         case "C2Value":
           if (string.IsNullOrEmpty(this.C2Value))
           {
-            str = ResourceUtil.GetResource(typeof(Errors), "C2IsNull", this.cultureID) as string;
+            errorMessage = ResourceUtil.GetResource(typeof(Errors), "C2IsNull", this.cultureID) as string;
           }
           else
           {
             float num;
             if (!float.TryParse(this.C2Value, NumberStyles.Float, CultureInfo.CurrentCulture, out num))
             {
-              str = ResourceUtil.GetResource(typeof(Errors), "C2IsNotNumber", this.cultureID) as string;
+              errorMessage = ResourceUtil.GetResource(typeof(Errors), "C2IsNotNumber", this.cultureID) as string;
             }
           }
           break;
         default:
           break;
       }
-      return str;
+      return errorMessage;
     }
 
     public bool IsValid
