@@ -1728,8 +1728,8 @@ public class Command : IItemBaseInformation, ICommand, global::System.IDisposabl
 		transactions = new TRANSACTION[*(ushort*)((byte*)pFlat + 12L)];
 		// Each transaction record is 28 bytes: +0 number, +4 index count, +8 index array, +12
 		// request count, +16 request array, +20 reply count, +24 reply array.
-		__MIDL___MIDL_itf_yddsH_0001_0064_0058* ptr = (__MIDL___MIDL_itf_yddsH_0001_0064_0058*)(*(int*)((byte*)pFlat + 16L));
-		int num = 0;
+		__MIDL___MIDL_itf_yddsH_0001_0064_0058* transactionRecord = (__MIDL___MIDL_itf_yddsH_0001_0064_0058*)(*(int*)((byte*)pFlat + 16L));
+		int transactionIndex = 0;
 		// The do-while below would run once even with a count of zero, so this guard stops it from
 		// touching the array pointer when there are no transactions.
 		if (0 >= *(ushort*)((byte*)pFlat + 12L))
@@ -1738,71 +1738,71 @@ public class Command : IItemBaseInformation, ICommand, global::System.IDisposabl
 		}
 		do
 		{
-			transactions[num] = new TRANSACTION();
-			transactions[num].transaction = (uint)(*(int*)ptr);
-			transactions[num].indexes = new INDEX[*(ushort*)((byte*)ptr + 4L)];
-			__MIDL___MIDL_itf_yddsH_0001_0064_0051* ptr2 = (__MIDL___MIDL_itf_yddsH_0001_0064_0051*)(*(int*)((byte*)ptr + 8L));
-			int num2 = 0;
-			if (0 < *(ushort*)((byte*)ptr + 4L))
+			transactions[transactionIndex] = new TRANSACTION();
+			transactions[transactionIndex].transaction = (uint)(*(int*)transactionRecord);
+			transactions[transactionIndex].indexes = new INDEX[*(ushort*)((byte*)transactionRecord + 4L)];
+			__MIDL___MIDL_itf_yddsH_0001_0064_0051* indexArray = (__MIDL___MIDL_itf_yddsH_0001_0064_0051*)(*(int*)((byte*)transactionRecord + 8L));
+			int indexEntryIndex = 0;
+			if (0 < *(ushort*)((byte*)transactionRecord + 4L))
 			{
 				// Index entries are 8 bytes each: var_id, then a signed value. For example, the
 				// third entry starts at byte 16.
-				__MIDL___MIDL_itf_yddsH_0001_0064_0051* ptr3 = ptr2;
+				__MIDL___MIDL_itf_yddsH_0001_0064_0051* indexEntry = indexArray;
 				do
 				{
-					transactions[num].indexes[num2] = new INDEX();
-					transactions[num].indexes[num2].var_id = (uint)(*(int*)ptr3);
-					transactions[num].indexes[num2].value = *(int*)((byte*)ptr3 + 4L);
-					ptr3 = (__MIDL___MIDL_itf_yddsH_0001_0064_0051*)((byte*)ptr3 + 8L);
-					num2++;
+					transactions[transactionIndex].indexes[indexEntryIndex] = new INDEX();
+					transactions[transactionIndex].indexes[indexEntryIndex].var_id = (uint)(*(int*)indexEntry);
+					transactions[transactionIndex].indexes[indexEntryIndex].value = *(int*)((byte*)indexEntry + 4L);
+					indexEntry = (__MIDL___MIDL_itf_yddsH_0001_0064_0051*)((byte*)indexEntry + 8L);
+					indexEntryIndex++;
 				}
-				while (num2 < *(ushort*)((byte*)ptr + 4L));
+				while (indexEntryIndex < *(ushort*)((byte*)transactionRecord + 4L));
 			}
-			transactions[num].requests = new PACKET[*(ushort*)((byte*)ptr + 12L)];
-			__MIDL___MIDL_itf_yddsH_0001_0064_0056* ptr4 = (__MIDL___MIDL_itf_yddsH_0001_0064_0056*)(*(int*)((byte*)ptr + 16L));
-			int num3 = 0;
-			if (0 < *(ushort*)((byte*)ptr + 12L))
+			transactions[transactionIndex].requests = new PACKET[*(ushort*)((byte*)transactionRecord + 12L)];
+			__MIDL___MIDL_itf_yddsH_0001_0064_0056* requestArray = (__MIDL___MIDL_itf_yddsH_0001_0064_0056*)(*(int*)((byte*)transactionRecord + 16L));
+			int requestIndex = 0;
+			if (0 < *(ushort*)((byte*)transactionRecord + 12L))
 			{
 				// Packet entries are 16 bytes each: type, var_id, iconst, mask_width. The same
 				// stride is used for replies below.
-				__MIDL___MIDL_itf_yddsH_0001_0064_0056* ptr5 = ptr4;
+				__MIDL___MIDL_itf_yddsH_0001_0064_0056* requestEntry = requestArray;
 				do
 				{
-					transactions[num].requests[num3] = new PACKET();
-					transactions[num].requests[num3].type = (CommandDataType)(*(int*)ptr5);
-					transactions[num].requests[num3].var_id = (uint)(*(int*)((byte*)ptr5 + 4L));
-					transactions[num].requests[num3].iconst = (uint)(*(int*)((byte*)ptr5 + 8L));
-					transactions[num].requests[num3].mask_width = (uint)(*(int*)((byte*)ptr5 + 12L));
-					ptr5 = (__MIDL___MIDL_itf_yddsH_0001_0064_0056*)((byte*)ptr5 + 16L);
-					num3++;
+					transactions[transactionIndex].requests[requestIndex] = new PACKET();
+					transactions[transactionIndex].requests[requestIndex].type = (CommandDataType)(*(int*)requestEntry);
+					transactions[transactionIndex].requests[requestIndex].var_id = (uint)(*(int*)((byte*)requestEntry + 4L));
+					transactions[transactionIndex].requests[requestIndex].iconst = (uint)(*(int*)((byte*)requestEntry + 8L));
+					transactions[transactionIndex].requests[requestIndex].mask_width = (uint)(*(int*)((byte*)requestEntry + 12L));
+					requestEntry = (__MIDL___MIDL_itf_yddsH_0001_0064_0056*)((byte*)requestEntry + 16L);
+					requestIndex++;
 				}
-				while (num3 < *(ushort*)((byte*)ptr + 12L));
+				while (requestIndex < *(ushort*)((byte*)transactionRecord + 12L));
 			}
-			transactions[num].replies = new PACKET[*(ushort*)((byte*)ptr + 20L)];
-			__MIDL___MIDL_itf_yddsH_0001_0064_0056* ptr6 = (__MIDL___MIDL_itf_yddsH_0001_0064_0056*)(*(int*)((byte*)ptr + 24L));
-			int num4 = 0;
-			if (0 < *(ushort*)((byte*)ptr + 20L))
+			transactions[transactionIndex].replies = new PACKET[*(ushort*)((byte*)transactionRecord + 20L)];
+			__MIDL___MIDL_itf_yddsH_0001_0064_0056* replyArray = (__MIDL___MIDL_itf_yddsH_0001_0064_0056*)(*(int*)((byte*)transactionRecord + 24L));
+			int replyIndex = 0;
+			if (0 < *(ushort*)((byte*)transactionRecord + 20L))
 			{
-				__MIDL___MIDL_itf_yddsH_0001_0064_0056* ptr7 = ptr6;
+				__MIDL___MIDL_itf_yddsH_0001_0064_0056* replyEntry = replyArray;
 				do
 				{
-					transactions[num].replies[num4] = new PACKET();
-					transactions[num].replies[num4].type = (CommandDataType)(*(int*)ptr7);
-					transactions[num].replies[num4].var_id = (uint)(*(int*)((byte*)ptr7 + 4L));
-					transactions[num].replies[num4].iconst = (uint)(*(int*)((byte*)ptr7 + 8L));
-					transactions[num].replies[num4].mask_width = (uint)(*(int*)((byte*)ptr7 + 12L));
-					ptr7 = (__MIDL___MIDL_itf_yddsH_0001_0064_0056*)((byte*)ptr7 + 16L);
-					num4++;
+					transactions[transactionIndex].replies[replyIndex] = new PACKET();
+					transactions[transactionIndex].replies[replyIndex].type = (CommandDataType)(*(int*)replyEntry);
+					transactions[transactionIndex].replies[replyIndex].var_id = (uint)(*(int*)((byte*)replyEntry + 4L));
+					transactions[transactionIndex].replies[replyIndex].iconst = (uint)(*(int*)((byte*)replyEntry + 8L));
+					transactions[transactionIndex].replies[replyIndex].mask_width = (uint)(*(int*)((byte*)replyEntry + 12L));
+					replyEntry = (__MIDL___MIDL_itf_yddsH_0001_0064_0056*)((byte*)replyEntry + 16L);
+					replyIndex++;
 				}
-				while (num4 < *(ushort*)((byte*)ptr + 20L));
+				while (replyIndex < *(ushort*)((byte*)transactionRecord + 20L));
 			}
 			// Steps to the next 28-byte transaction record. The count is read again from pFlat on
 			// every pass, so the native record must stay valid and unchanged until the copy
 			// finishes.
-			ptr = (__MIDL___MIDL_itf_yddsH_0001_0064_0058*)((byte*)ptr + 28L);
-			num++;
+			transactionRecord = (__MIDL___MIDL_itf_yddsH_0001_0064_0058*)((byte*)transactionRecord + 28L);
+			transactionIndex++;
 		}
-		while (num < *(ushort*)((byte*)pFlat + 12L));
+		while (transactionIndex < *(ushort*)((byte*)pFlat + 12L));
 	}
 
 	public virtual uint id
@@ -1975,8 +1975,8 @@ public class CommandOfVariable : ICommandOfVariable, global::System.IDisposable
 			return;
 		}
 		commands = new COMMAND[*(ushort*)((byte*)pStruct + 4L)];
-		__MIDL___MIDL_itf_yddsH_0001_0064_0053* ptr = (__MIDL___MIDL_itf_yddsH_0001_0064_0053*)(*(int*)((byte*)pStruct + 8L));
-		int num = 0;
+		__MIDL___MIDL_itf_yddsH_0001_0064_0053* commandRecord = (__MIDL___MIDL_itf_yddsH_0001_0064_0053*)(*(int*)((byte*)pStruct + 8L));
+		int commandIndex = 0;
 		// Guards the do-while so that a zero count never dereferences the array pointer. The array
 		// has already been created empty at this point.
 		if (0 >= *(ushort*)((byte*)pStruct + 4L))
@@ -1985,30 +1985,30 @@ public class CommandOfVariable : ICommandOfVariable, global::System.IDisposable
 		}
 		do
 		{
-			commands[num] = new COMMAND();
-			commands[num].command = (uint)(*(int*)ptr);
-			commands[num].transaction = (uint)(*(int*)((byte*)ptr + 4L));
-			commands[num].type = (CommandType)(*(int*)((byte*)ptr + 8L));
-			commands[num].indexes = new INDEX[*(ushort*)((byte*)ptr + 12L)];
-			__MIDL___MIDL_itf_yddsH_0001_0064_0051* ptr2 = (__MIDL___MIDL_itf_yddsH_0001_0064_0051*)(*(int*)((byte*)ptr + 16L));
-			int num2 = 0;
-			if (0 < *(ushort*)((byte*)ptr + 12L))
+			commands[commandIndex] = new COMMAND();
+			commands[commandIndex].command = (uint)(*(int*)commandRecord);
+			commands[commandIndex].transaction = (uint)(*(int*)((byte*)commandRecord + 4L));
+			commands[commandIndex].type = (CommandType)(*(int*)((byte*)commandRecord + 8L));
+			commands[commandIndex].indexes = new INDEX[*(ushort*)((byte*)commandRecord + 12L)];
+			__MIDL___MIDL_itf_yddsH_0001_0064_0051* indexArray = (__MIDL___MIDL_itf_yddsH_0001_0064_0051*)(*(int*)((byte*)commandRecord + 16L));
+			int indexEntryIndex = 0;
+			if (0 < *(ushort*)((byte*)commandRecord + 12L))
 			{
-				__MIDL___MIDL_itf_yddsH_0001_0064_0051* ptr3 = ptr2;
+				__MIDL___MIDL_itf_yddsH_0001_0064_0051* indexEntry = indexArray;
 				do
 				{
-					commands[num].indexes[num2] = new INDEX();
-					commands[num].indexes[num2].var_id = (uint)(*(int*)ptr3);
-					commands[num].indexes[num2].value = *(int*)((byte*)ptr3 + 4L);
-					ptr3 = (__MIDL___MIDL_itf_yddsH_0001_0064_0051*)((byte*)ptr3 + 8L);
-					num2++;
+					commands[commandIndex].indexes[indexEntryIndex] = new INDEX();
+					commands[commandIndex].indexes[indexEntryIndex].var_id = (uint)(*(int*)indexEntry);
+					commands[commandIndex].indexes[indexEntryIndex].value = *(int*)((byte*)indexEntry + 4L);
+					indexEntry = (__MIDL___MIDL_itf_yddsH_0001_0064_0051*)((byte*)indexEntry + 8L);
+					indexEntryIndex++;
 				}
-				while (num2 < *(ushort*)((byte*)ptr + 12L));
+				while (indexEntryIndex < *(ushort*)((byte*)commandRecord + 12L));
 			}
-			ptr = (__MIDL___MIDL_itf_yddsH_0001_0064_0053*)((byte*)ptr + 20L);
-			num++;
+			commandRecord = (__MIDL___MIDL_itf_yddsH_0001_0064_0053*)((byte*)commandRecord + 20L);
+			commandIndex++;
 		}
-		while (num < *(ushort*)((byte*)pStruct + 4L));
+		while (commandIndex < *(ushort*)((byte*)pStruct + 4L));
 	}
 
 	public virtual COMMAND[] commands
