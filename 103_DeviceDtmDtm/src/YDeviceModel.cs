@@ -1903,12 +1903,12 @@ namespace DeviceDtm.Dtm
                     datasets = dataset.OfflineVariables;
                 }
 
-                IVariable item1 = (IVariable)communicationController.ReadEddlItem(requestMessage.FunctionId, item.Key);
+                IVariable eddlVariable = (IVariable)communicationController.ReadEddlItem(requestMessage.FunctionId, item.Key);
                 // Bit 0 of handling decides the audit rule below. When it is clear, the item
                 // counts as editable and is always logged with the requested value. When it is
                 // set, the item is logged only if the value read back differs from the value held
                 // before the write.
-                bool editable = ((int)item1.handling & 0x01) == 0;
+                bool editable = ((int)eddlVariable.handling & 0x01) == 0;
                 {
                     List<CustomItem> CustomItems = this._customInfo.CustomItems;
                     // Items listed in FunctionInfo.xml with readback="false" are left out of both
@@ -1960,17 +1960,17 @@ namespace DeviceDtm.Dtm
                             }
                         }
 
-                        var str1 = uploadValue[item.Key].Trim();
-                        var str2 = newValue[item.Key].value.Trim();
+                        var expectedText = uploadValue[item.Key].Trim();
+                        var readBackText = newValue[item.Key].value.Trim();
 
-                        PrintDebug.WriteLine(DateTime.Now, "[compare expect,current][{0}],[{1}]", str1, str2);
+                        PrintDebug.WriteLine(DateTime.Now, "[compare expect,current][{0}],[{1}]", expectedText, readBackText);
                         // Only non-editable items are reported when the expected text and the
                         // read-back text differ. Both strings are trimmed first, so padding
                         // differences do not count. Example: "1.5" against "1.50" is still
                         // reported.
-                        if (str1 != str2 && !editable)
+                        if (expectedText != readBackText && !editable)
                         {
-                            string moMessage = string.Format("{0} ( {1} -> {2} )", datasets[item.Key].Label, str1, str2);
+                            string moMessage = string.Format("{0} ( {1} -> {2} )", datasets[item.Key].Label, expectedText, readBackText);
                             moSymNames.Add(moMessage);
                         }
                     }
