@@ -276,10 +276,10 @@ namespace Welbetor.Dtm.EddlViewControl
                     {
                         if (item != null)
                         {
-                            var item1 = item.DataContext as EddlMenuViewModelBase;
-                            if (item1 != null)
+                            var pageViewModel = item.DataContext as EddlMenuViewModelBase;
+                            if (pageViewModel != null)
                             {
-                                item1.IsFocus = false;
+                                pageViewModel.IsFocus = false;
                             }
                         }
                     }

@@ -345,8 +345,8 @@ namespace Welbetor.Dtm.EddlViewControl
                             var createView = editVar.View as ContentControl;
                             ((EddlOfflineVariableViewModelBase)editVar).Create(ref createMainFrame, ref createView);
                         }
-                        IEddlViewBase item2 = View as IEddlViewBase;
-                        item2.UpdateData(childItems);
+                        IEddlViewBase eddlView = View as IEddlViewBase;
+                        eddlView.UpdateData(childItems);
 
 
                         return;

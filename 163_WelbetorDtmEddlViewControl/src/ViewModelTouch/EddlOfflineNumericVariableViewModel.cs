@@ -445,10 +445,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     resultList.TryGetValue(symName, out bytesData1);
                     byte[] bytesData2;
                     DownloadItem.TryGetValue(symName, out bytesData2);
-                    string str1 = ConvertBytesToFloat(ref bytesData1);
-                    string str2 = ConvertBytesToFloat(ref bytesData2);
+                    string resultText = ConvertBytesToFloat(ref bytesData1);
+                    string downloadText = ConvertBytesToFloat(ref bytesData2);
 
-                    if (str1 != str2)
+                    if (resultText != downloadText)
                     {
                         InputDataStatus = inputDataStates.Modified;
                         return true;

@@ -153,9 +153,9 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         {
             // Arrays count as equal when they decode to the same trimmed text. Bytes after the
             // first zero and trailing blanks are ignored, for example "AB\0x" equals "AB  ".
-            string str1 = ConvertBytesToStr(ref x, 1).Trim();
-            string str2 = ConvertBytesToStr(ref y, 1).Trim();
-            return (str1 == str2);
+            string xText = ConvertBytesToStr(ref x, 1).Trim();
+            string yText = ConvertBytesToStr(ref y, 1).Trim();
+            return (xText == yText);
         }
 
         /// <summary>

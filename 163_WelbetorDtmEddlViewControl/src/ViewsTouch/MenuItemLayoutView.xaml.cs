@@ -92,10 +92,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
             int columnCounter = 0;
             int rowCounter = 0; //start = 0
 
-            // flag marks a layout qualifier for the current entry; flag2 records whether the
+            // isLayoutEntry marks a layout qualifier for the current entry; isPanelPlaced records whether the
             // current StackPanel has already been placed in the grid.
-            bool flag;
-            bool flag2 = false;
+            bool isLayoutEntry;
+            bool isPanelPlaced = false;
             ClassFactoryEddlView factory = ClassFactoryEddlView.CreateClassFactoryEddlView();
 
             foreach (var item in menu.items)
@@ -108,7 +108,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                         GridForMenuItemLayout.RowDefinitions.Add(new RowDefinition());
                         rowCounter++;
                         columnCounter = 0;
-                        flag = true;
+                        isLayoutEntry = true;
                         break;
 
                     // Group start and member each open a new column in the current row, so column
@@ -116,20 +116,20 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                     case Welbetor.Dds.Hart.QualifierType.COLUMNBREAK_ITEM:
                         GridForMenuItemLayout.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
                         columnCounter++;
-                        flag = true;
+                        isLayoutEntry = true;
                         break;
 
                     default:
-                        flag = false;
+                        isLayoutEntry = false;
                         break;
                 }
 
                 // Layout entries produce no view; they only start a fresh StackPanel for the
                 // entries that follow.
-                if (flag)
+                if (isLayoutEntry)
                 {
                     targetChild = new StackPanel();
-                    flag2 = false;
+                    isPanelPlaced = false;
                     continue;
                 }
 
@@ -148,10 +148,10 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 targetChild.Children.Add(childView);
                 // The panel is added to the grid only with its first child, so a group with no
                 // shown entries leaves its column or row empty rather than adding an empty panel.
-                if (!flag2)
+                if (!isPanelPlaced)
                 {
                     GridForMenuItemLayout.AddChild(targetChild, rowCounter, columnCounter, 1, 1);
-                    flag2 = true;
+                    isPanelPlaced = true;
                 }
             }
 
