@@ -576,12 +576,12 @@ namespace DeviceDtm.Gui
                 FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 // A single Read call is assumed to fill the whole buffer; the file length has to
                 // fit into an int-sized array.
-                byte[] b1 = new Byte[fs.Length];
+                byte[] fileBytes = new Byte[fs.Length];
 
-                fs.Read(b1, 0, b1.Length);
+                fs.Read(fileBytes, 0, fileBytes.Length);
                 fs.Close();
 
-                return (b1);
+                return (fileBytes);
             }
             catch (Exception)
             {

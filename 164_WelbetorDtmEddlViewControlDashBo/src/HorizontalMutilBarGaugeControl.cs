@@ -267,10 +267,10 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
             {
                 foreach (var item in this.Sources)
                 {
-                    var item2 = item.Scale;
+                    var currentScale = item.Scale;
                     // A bar already holding the current scale is left as is, so a repeated scale
                     // change doesn't make every bar redraw.
-                    if (item2 != s)
+                    if (currentScale != s)
                     {
                         // Clearing the scale before assigning it makes the bar see a real change
                         // even if its property callback would skip a same-value set, so each bar

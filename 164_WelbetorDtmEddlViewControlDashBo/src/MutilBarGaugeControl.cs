@@ -561,8 +561,8 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
             // so no registration is lost.
             add
             {
-                PropertyChangedEventHandler propertyChangedEventHandler = this.propertyChanged;
-                PropertyChangedEventHandler propertyChangedEventHandler2;
+                PropertyChangedEventHandler currentHandler = this.propertyChanged;
+                PropertyChangedEventHandler snapshotHandler;
 
                 //Register event handler to the event,why this place use the while block?
                 //it is just avoid this:using lock block,a thread-synchronization mechinism,becaus it will
@@ -571,15 +571,15 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 {
                     // This snapshot is the value CompareExchange expects to find. When the
                     // returned value differs from it, another thread won the race.
-                    propertyChangedEventHandler2 = propertyChangedEventHandler;
-                    PropertyChangedEventHandler value2 =
-                        (PropertyChangedEventHandler)Delegate.Combine(propertyChangedEventHandler2, value);
+                    snapshotHandler = currentHandler;
+                    PropertyChangedEventHandler updatedHandler =
+                        (PropertyChangedEventHandler)Delegate.Combine(snapshotHandler, value);
 
                     //use CompareExchange,not lock block
-                    propertyChangedEventHandler = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChanged, value2, propertyChangedEventHandler2);
+                    currentHandler = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChanged, updatedHandler, snapshotHandler);
 
 
-                } while (propertyChangedEventHandler != propertyChangedEventHandler2);
+                } while (currentHandler != snapshotHandler);
             }
             // Mirror of add. Delegate.Remove returns the chain without the handler (or null when
             // the chain becomes empty), and it is published only if the field is unchanged since
@@ -589,21 +589,21 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 //Unregister event handler to the event,why this place use the while block?
                 //it is just avoid this:using lock block,a thread-synchronization mechinism,becaus it will
                 //have to enter the block everytime of the unregister operation. 
-                PropertyChangedEventHandler propertyChangedEventHandler = this.propertyChanged;
-                PropertyChangedEventHandler propertyChangedEventHandler2;
+                PropertyChangedEventHandler currentHandler = this.propertyChanged;
+                PropertyChangedEventHandler snapshotHandler;
                 do
                 {
-                    propertyChangedEventHandler2 = propertyChangedEventHandler;
-                    PropertyChangedEventHandler value2 =
-                        (PropertyChangedEventHandler)Delegate.Remove(propertyChangedEventHandler2, value);
+                    snapshotHandler = currentHandler;
+                    PropertyChangedEventHandler updatedHandler =
+                        (PropertyChangedEventHandler)Delegate.Remove(snapshotHandler, value);
 
                     //use CompareExchange,not lock block
-                    propertyChangedEventHandler = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChanged, value2, propertyChangedEventHandler2);
+                    currentHandler = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChanged, updatedHandler, snapshotHandler);
 
 
 
                 }
-                while (propertyChangedEventHandler != propertyChangedEventHandler2);
+                while (currentHandler != snapshotHandler);
             }
         }
 
