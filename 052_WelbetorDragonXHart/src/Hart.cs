@@ -519,7 +519,7 @@ namespace Welbetor.DragonX.Hart
         }
         public static byte[] Convert(byte[] ByteArray, ValueType Type)
         {
-            bool flag = true;
+            bool needsByteOrderChange = true;
             switch (Type)
             {
                 case ValueType.BIT_ENUMERATED:
@@ -535,10 +535,10 @@ namespace Welbetor.DragonX.Hart
                 case ValueType.OCTETSTRING:
                 case ValueType.VISIBLESTRING:
                 case ValueType.TIME_VALUE:
-                    flag = false;
+                    needsByteOrderChange = false;
                     break;
             }
-            if (flag)
+            if (needsByteOrderChange)
             {
                 return Convert(ByteArray);
             }

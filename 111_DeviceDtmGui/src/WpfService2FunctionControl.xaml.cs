@@ -184,10 +184,10 @@ namespace DeviceDtm.Gui
                 // The model name is the part of the manufacturer ID before the first "-", or
                 // before the first space if there is no "-". For example "EJX-A HART7" gives
                 // "EJX", and the default "EJX HART7" gives "EJX".
-                int num = manufacturerId.IndexOf("-");
-                if (num != -1)
+                int dashIdx = manufacturerId.IndexOf("-");
+                if (dashIdx != -1)
                 {
-                    model = manufacturerId.Remove(num);
+                    model = manufacturerId.Remove(dashIdx);
                 }
                 else
                 {

@@ -1722,15 +1722,15 @@ namespace Welbetor.Dtm.EddlViewControl
                 return;
             }
 
-            var flag = inputDataStates.None;
+            var compareState = inputDataStates.None;
             this.displayValueEnum = inputData;
             this.displayValue = this.displayValueEnum.ToString();
 
-            flag = this.CompareData(inputData.ToString());
+            compareState = this.CompareData(inputData.ToString());
 
-            if (flag.Equals(inputDataStates.None))
+            if (compareState.Equals(inputDataStates.None))
             {
-                InputDataStatus = flag;
+                InputDataStatus = compareState;
                 return;
             }
 
