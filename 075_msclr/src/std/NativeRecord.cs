@@ -10,15 +10,15 @@ namespace std
     {
         public static unsafe void CopyFrom(NativeRecord* target, NativeRecord* source)
         {
-            Module1.go(target, source);
+            NativeHelpers.CopyRecord(target, source);
         }
 
         /// <summary>
-        /// Passes the record to Module1.gp; the pointer should not be used again afterwards.
+        /// Passes the record to NativeHelpers.ClearRecord; the pointer should not be used again afterwards.
         /// </summary>
         public static unsafe void Release(NativeRecord* target)
         {
-            Module1.gp(target);
+            NativeHelpers.ClearRecord(target);
         }
     }
 }

@@ -51,9 +51,9 @@ namespace msclr.interop
         private unsafe void FreeBuffer()
         {
             sbyte* ptr = _ptr;
-            // A null pointer means nothing was allocated, so Module1.gr is not called.
+            // A null pointer means nothing was allocated, so NativeHelpers.FreeNativeBuffer is not called.
             if (ptr != null)
-                Module1.gr(ptr);
+                NativeHelpers.FreeNativeBuffer(ptr);
         }
 
         protected virtual unsafe void Dispose(bool disposing)
@@ -62,7 +62,7 @@ namespace msclr.interop
             {
                 sbyte* ptr = _ptr;
                 if (ptr != null)
-                    Module1.gr(ptr);
+                    NativeHelpers.FreeNativeBuffer(ptr);
             }
             else
             {
@@ -73,7 +73,7 @@ namespace msclr.interop
         public void Dispose()
         {
             Dispose(true);
-            // Prevents the finalizer from passing the same pointer to Module1.gr again.
+            // Prevents the finalizer from passing the same pointer to NativeHelpers.FreeNativeBuffer again.
             GC.SuppressFinalize(this);
         }
     }

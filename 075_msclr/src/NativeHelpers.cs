@@ -5,12 +5,12 @@ using std;
 /// <summary>
 /// Module-level helper functions of this assembly for the native records and buffers it hands out.
 /// </summary>
-internal static class Module1
+internal static class NativeHelpers
 {
     /// <summary>
     /// Copies the whole 28-byte record from source to target.
     /// </summary>
-    public static unsafe void go(NativeRecord* target, NativeRecord* source)
+    public static unsafe void CopyRecord(NativeRecord* target, NativeRecord* source)
     {
         *target = *source;
     }
@@ -18,7 +18,7 @@ internal static class Module1
     /// <summary>
     /// Releases a record: its bytes are cleared, so nothing read from it afterwards is valid.
     /// </summary>
-    public static unsafe void gp(NativeRecord* target)
+    public static unsafe void ClearRecord(NativeRecord* target)
     {
         *target = default(NativeRecord);
     }
@@ -26,7 +26,7 @@ internal static class Module1
     /// <summary>
     /// Frees a native buffer allocated on the unmanaged heap (Marshal.AllocHGlobal).
     /// </summary>
-    public static unsafe void gr(sbyte* ptr)
+    public static unsafe void FreeNativeBuffer(sbyte* ptr)
     {
         Marshal.FreeHGlobal((IntPtr)ptr);
     }
