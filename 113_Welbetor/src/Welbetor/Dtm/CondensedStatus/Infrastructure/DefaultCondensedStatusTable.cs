@@ -9,7 +9,7 @@ namespace Welbetor.Dtm.CondensedStatus.Infrastructure
     /// located by a byte index and a single-bit mask. CreateConfigData must run before ConfigData
     /// is read.
     /// </summary>
-    public class Test1
+    public class DefaultCondensedStatusTable
     {
         ObservableCollection<CondensedStatus> configData;
         public void CreateConfigData()
