@@ -42,7 +42,7 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM
 
         public static object GetBehavior(DependencyObject obj)
         {
-            return (object)obj.GetValue(BehaviorProperty);
+            return obj.GetValue(BehaviorProperty);
         }
 
         public static void SetBehavior(DependencyObject obj, object value)

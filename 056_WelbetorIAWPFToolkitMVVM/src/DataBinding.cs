@@ -15,7 +15,7 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM
 
         public static object GetData(DependencyObject obj)
         {
-            return (object)obj.GetValue(DataProperty);
+            return obj.GetValue(DataProperty);
         }
 
         public static void SetData(DependencyObject obj, object value)

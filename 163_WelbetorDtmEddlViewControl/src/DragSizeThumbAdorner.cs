@@ -329,7 +329,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         new FrameworkPropertyMetadata(null, new PropertyChangedCallback(OnDragWidthChanged)));
         public static object GetDragWidth(DependencyObject obj)
         {
-            return (object)obj.GetValue(DragWidthProperty);
+            return obj.GetValue(DragWidthProperty);
         }
         public static void SetDragWidth(DependencyObject obj, object value)
         {
@@ -347,7 +347,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         new FrameworkPropertyMetadata(null, new PropertyChangedCallback(OnDragHeightChanged)));
         public static object GetDragHeight(DependencyObject obj)
         {
-            return (object)obj.GetValue(DragHeightProperty);
+            return obj.GetValue(DragHeightProperty);
         }
         public static void SetDragHeight(DependencyObject obj, object value)
         {
@@ -369,7 +369,7 @@ namespace Welbetor.Dtm.EddlViewControl
                         new FrameworkPropertyMetadata(null, new PropertyChangedCallback(OnDragSizeAdornerChanged)));
         public static object GetDragSizeAdorner(DependencyObject obj)
         {
-            return (object)obj.GetValue(DragSizeAdornerProperty);
+            return obj.GetValue(DragSizeAdornerProperty);
         }
         public static void SetDragSizeAdorner(DependencyObject obj, object value)
         {

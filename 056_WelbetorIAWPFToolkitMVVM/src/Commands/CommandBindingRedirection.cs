@@ -18,7 +18,7 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
 
         public static object GetRedirections(DependencyObject obj)
         {
-            return (object)obj.GetValue(RedirectionsProperty);
+            return obj.GetValue(RedirectionsProperty);
         }
 
         public static void SetRedirections(DependencyObject obj, object value)
@@ -93,7 +93,7 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
 
         public static object GetCommand(DependencyObject obj)
         {
-            return (object)obj.GetValue(CommandProperty);
+            return obj.GetValue(CommandProperty);
         }
 
         public static void SetCommand(DependencyObject obj, object value)
@@ -114,7 +114,7 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
 
         public static object GetTargetCommand(DependencyObject obj)
         {
-            return (object)obj.GetValue(TargetCommandProperty);
+            return obj.GetValue(TargetCommandProperty);
         }
 
         public static void SetTargetCommand(DependencyObject obj, object value)
@@ -135,7 +135,7 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
 
         public static object GetCommandParameter(DependencyObject obj)
         {
-            return (object)obj.GetValue(CommandParameterProperty);
+            return obj.GetValue(CommandParameterProperty);
         }
 
         public static void SetCommandParameter(DependencyObject obj, object value)

@@ -20,7 +20,7 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
 
         public static object GetRedirection(DependencyObject obj)
         {
-            return (object)obj.GetValue(RedirectionProperty);
+            return obj.GetValue(RedirectionProperty);
         }
 
         public static void SetRedirection(DependencyObject obj, object value)
@@ -79,7 +79,7 @@ namespace Welbetor.IA.WPF.Toolkit.MVVM.Commands
 
         public static object GetCommand(DependencyObject obj)
         {
-            return (object)obj.GetValue(CommandProperty);
+            return obj.GetValue(CommandProperty);
         }
 
         public static void SetCommand(DependencyObject obj, object value)

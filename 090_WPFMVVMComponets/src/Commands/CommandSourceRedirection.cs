@@ -71,7 +71,7 @@ namespace WPF.MVVM.Componets.Commands
         /// </summary>
         static public object GetCommand(DependencyObject obj)
         {
-            return (object)obj.GetValue(CommandProperty);
+            return obj.GetValue(CommandProperty);
         }
 
         static public void SetCommand(DependencyObject obj, object value)

@@ -1460,11 +1460,11 @@ namespace DeviceDtm.Gui.TouchViews
                     // The header lines must keep these prefixes. Import checks them through
                     // CheckFileHeader, and the data rows start after the blank line.
                     streamWriter.WriteLine("# WelbetorDeviceDTMPersistentDataFormatVersion=\"{0}\"", (object)"2.0");
-                    streamWriter.WriteLine("# ManufuctureID=\"{0}\"", (object)manufuctureID);
-                    streamWriter.WriteLine("# DeviceType=\"{0}\"", (object)deviceType);
-                    streamWriter.WriteLine("# DeviceRevision=\"{0}\"", (object)deviceRevision);
-                    streamWriter.WriteLine("# DeviceTag=\"{0}\"", (object)deviceTag);
-                    streamWriter.WriteLine("# DeviceID=\"{0}\"", (object)deviceID);
+                    streamWriter.WriteLine("# ManufuctureID=\"{0}\"", manufuctureID);
+                    streamWriter.WriteLine("# DeviceType=\"{0}\"", deviceType);
+                    streamWriter.WriteLine("# DeviceRevision=\"{0}\"", deviceRevision);
+                    streamWriter.WriteLine("# DeviceTag=\"{0}\"", deviceTag);
+                    streamWriter.WriteLine("# DeviceID=\"{0}\"", deviceID);
                     streamWriter.WriteLine("");
                     Dictionary<string, PersistentData> linkedHashMap = new Dictionary<string, PersistentData>();
                     EddlOfflineBlockViewModel dataContext1 = (EddlOfflineBlockViewModel)this.stackpanel.DataContext;
@@ -1472,7 +1472,7 @@ namespace DeviceDtm.Gui.TouchViews
                     // by symbol, not by position.
                     dataContext1.SavePersistentData(linkedHashMap);
                     foreach (KeyValuePair<string, PersistentData> keyValuePair in linkedHashMap)
-                        streamWriter.WriteLine("\"{0}\",\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\"", (object)keyValuePair.Value.BlockIdentity, (object)keyValuePair.Value.ParentSymbol, (object)keyValuePair.Value.SymName, (object)keyValuePair.Value.ElementId, (object)keyValuePair.Value.Label, (object)keyValuePair.Value.DeviceValue, (object)keyValuePair.Value.Unit, (object)keyValuePair.Value.UserInputValue);
+                        streamWriter.WriteLine("\"{0}\",\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\"", keyValuePair.Value.BlockIdentity, keyValuePair.Value.ParentSymbol, keyValuePair.Value.SymName, keyValuePair.Value.ElementId, keyValuePair.Value.Label, keyValuePair.Value.DeviceValue, keyValuePair.Value.Unit, keyValuePair.Value.UserInputValue);
                 }
                 catch (IOException ex)
                 {

@@ -362,7 +362,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
 
         public static object GetDragSizeAdorner(DependencyObject obj)
         {
-            return (object)obj.GetValue(DragSizeAdornerProperty);
+            return obj.GetValue(DragSizeAdornerProperty);
         }
 
         public static void SetDragSizeAdorner(DependencyObject obj, object value)
