@@ -2501,7 +2501,7 @@ namespace DeviceDtm.Dtm
                     progress.Invoke(new ProgressInfo((int)((float)100 / menu.items.Count() * w.index)), asyncState);
                 }
             }
-            progress.Invoke(new ProgressInfo((int)100), asyncState);
+            progress.Invoke(new ProgressInfo(100), asyncState);
 
             ApplyActionRequestMessage applyRequestMsg = new ApplyActionRequestMessage(functionId);
 
@@ -2589,7 +2589,7 @@ namespace DeviceDtm.Dtm
                 }
             }
 
-            progress.Invoke(new ProgressInfo((int)100), asyncState);
+            progress.Invoke(new ProgressInfo(100), asyncState);
 
             return result;
         }
