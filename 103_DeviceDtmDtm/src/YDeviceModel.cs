@@ -1691,8 +1691,7 @@ namespace DeviceDtm.Dtm
             Dictionary<string, Guid> res1 = requestMessage.Ids;
             var msg = requestMessage as DeviceDtm.Dtm.Messages.SetItemValueRequestMessage;
             var res = this.SetItemValue(msg);
-            var request = new SetItemValueResponseMessageAFP(res1, res.Result, res.ResultData, res.CommunicationError.IsCommunicationError);
-            return request;
+            return new SetItemValueResponseMessageAFP(res1, res.Result, res.ResultData, res.CommunicationError.IsCommunicationError);
         }
 
         internal SetItemValueResponseMessage SetItemValue(SetItemValueRequestMessage requestMessage)

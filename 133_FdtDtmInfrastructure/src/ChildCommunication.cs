@@ -465,8 +465,7 @@ namespace Fdt.Dtm.Infrastructure
 		public DisconnectResponse EndDisconnect(IAsyncResult asyncResult)
 		{
 			Logger.LogVerbose(this, "EndDisconnect... ({0})", GetCommunicationState());
-			var res = ((DtmOperation<DisconnectResponse>)asyncResult).GetResult();
-			return res;
+			return ((DtmOperation<DisconnectResponse>)asyncResult).GetResult();
 		}
 
 		#endregion

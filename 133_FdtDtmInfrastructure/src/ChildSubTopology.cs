@@ -135,8 +135,7 @@ namespace Fdt.Dtm.Infrastructure
                         _ChannelChildDtms[channelConfig.Id].Count < MaxChildDtmsPerChannel);
             }
 
-            var channelReference = new ChannelReference(_DtmComponent.RuntimeInformation.DtmSystemTag, channelConfiguration.Id);
-            return channelReference;
+            return new ChannelReference(_DtmComponent.RuntimeInformation.DtmSystemTag, channelConfiguration.Id);
         }
         
         private void OnTopologyChanged()

@@ -962,8 +962,7 @@ namespace Fdt.Dtm.Infrastructure
 
         protected ITypeConfiguration GetActiveTypeConfiguration()
         {
-            var config = DtmComponent.RuntimeInformation.GetDeviceType(DtmComponent.RuntimeInformation.ActiveDeviceType);
-            return config;
+            return DtmComponent.RuntimeInformation.GetDeviceType(DtmComponent.RuntimeInformation.ActiveDeviceType);
         }
 
         protected bool IsCommunicationAllowed

@@ -53,8 +53,7 @@ namespace Fdt.Dtm.Infrastructure
                             var deviceId = xe.Attributes.GetNamedItem("deviceId").Value;
                             // Characters 2..5 of deviceId name the subfolder; a deviceId shorter
                             // than 6 characters throws. Example: "0x1234AB" gives "1234".
-                            var cfgFile = Path.Combine(workingFolder, "000037", deviceId.Substring(2, 4), "ProcessData.cfg");
-                            return cfgFile;
+                            return Path.Combine(workingFolder, "000037", deviceId.Substring(2, 4), "ProcessData.cfg");
                         }
                     }
                 }

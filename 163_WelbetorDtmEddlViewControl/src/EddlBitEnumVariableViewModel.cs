@@ -20,8 +20,7 @@ namespace Welbetor.Dtm.EddlViewControl
         #endregion // Private Member
         public new static IEddlBaseItem CreateInstance(IItemBaseInformation _item)
         {
-            var model = new EddlBitEnumVariableViewModel() { BaseItem = _item };
-            return model;
+            return new EddlBitEnumVariableViewModel() { BaseItem = _item };
         }
         public ObservableCollection<EddlBitEnumVariableView.SelectableObject<ENUM_VALUE>> BitEnumValues
         {
@@ -114,8 +113,7 @@ namespace Welbetor.Dtm.EddlViewControl
             }
             tmporgValue = tmporgValue | dispValEnum;
             // The byteSize argument is not used here; the size comes from Type_size.
-            var dData = StringConverterToByteData(tmporgValue.ToString(), (Int32)Type_size.size);
-            return dData;
+            return StringConverterToByteData(tmporgValue.ToString(), (Int32)Type_size.size);
         }
 
         /// <summary>

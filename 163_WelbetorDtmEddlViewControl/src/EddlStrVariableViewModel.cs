@@ -17,8 +17,7 @@ namespace Welbetor.Dtm.EddlViewControl
 
         public new static IEddlBaseItem CreateInstance(IItemBaseInformation _item)
         {
-            var model = new EddlStrVariableViewModel() { BaseItem = _item };
-            return model;
+            return new EddlStrVariableViewModel() { BaseItem = _item };
         }
 
         public override bool Upload(bool all_parameter = true)
@@ -91,8 +90,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 }
             }
             var wStr = new string(sblist);
-            var wString = wStr.Trim(new[] { '\0' });
-            return wString;
+            return wStr.Trim(new[] { '\0' });
         }
 
         protected new byte[] StringConverterToByteData(String str, Int32 byteSize)

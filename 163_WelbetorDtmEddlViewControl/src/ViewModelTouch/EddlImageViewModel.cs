@@ -95,16 +95,14 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             get
             {
                 // The size is in pixels of the image; with no image it is 1 by 1.
-                var width = ImageSource != null ? ImageSource.PixelWidth : 1;
-                return width;
+                return ImageSource != null ? ImageSource.PixelWidth : 1;
             }
         }
         public double ImageDisplayHeight
         {
             get
             {
-                var height = ImageSource != null ? ImageSource.PixelHeight : 1;
-                return height;
+                return ImageSource != null ? ImageSource.PixelHeight : 1;
             }
         }
         public MASKS Masks

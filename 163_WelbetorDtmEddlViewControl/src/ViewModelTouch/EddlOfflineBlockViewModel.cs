@@ -87,8 +87,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         /// <remarks>Used internally to delay the task of creating an instance until the object is actually created.</remarks>
         public static IEddlBaseItem CreateInstance(IItemBaseInformation _item)
         {
-            var ret = new EddlOfflineBlockViewModel { BaseItem = _item };
-            return ret;
+            return new EddlOfflineBlockViewModel { BaseItem = _item };
         }
 
         /// <summary>

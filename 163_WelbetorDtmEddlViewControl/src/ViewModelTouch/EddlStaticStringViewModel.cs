@@ -97,16 +97,14 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             {
                 // The width is 20 per character, for example 5 characters give 100; with no text
                 // the size is 1 by 1 rather than 0.
-                var width = StaticStringSource != null ? StaticStringSource.Length *20 : 1;
-                return width;
+                return StaticStringSource != null ? StaticStringSource.Length *20 : 1;
             }
         }
         public double StaticStringDisplayHeight
         {
             get
             {
-                var height = StaticStringSource != null ?20 : 1;
-                return height;
+                return StaticStringSource != null ?20 : 1;
             }
         }
 
