@@ -2568,8 +2568,8 @@ namespace DeviceDtm.Dtm
 
             foreach (var dd in editedData.Select((value, index) => new { value, index }))
             {
-                var msg1 = new ReadEddlItemInformationRequestMessage(KnownFunctions.OfflineParameters.Id, 0, dd.value.Key);
-                var res = this.ProcessReadEddlItem(msg1);
+                var readMessage = new ReadEddlItemInformationRequestMessage(KnownFunctions.OfflineParameters.Id, 0, dd.value.Key);
+                var res = this.ProcessReadEddlItem(readMessage);
                 var variable = res.BaseItem as IVariable;
                 // Bit 1 of handling must be set for an item to be written. Items are written one
                 // at a time, each through the full SetItemValue audit path.
@@ -2578,8 +2578,8 @@ namespace DeviceDtm.Dtm
                     var editDataSet = new Dictionary<string, byte[]>();
                     editDataSet.Add(dd.value.Key, dd.value.Value.EditByte);
 
-                    var msg2 = new SetItemValueRequestMessage(KnownFunctions.OfflineParameters.Id, editDataSet);
-                    var ress = this.SetItemValue(msg2);
+                    var writeMessage = new SetItemValueRequestMessage(KnownFunctions.OfflineParameters.Id, editDataSet);
+                    var ress = this.SetItemValue(writeMessage);
                     bool error = ress.CommunicationError.IsCommunicationError;
 
                     // Progress only advances for written items. Example: with 4 edited items, the

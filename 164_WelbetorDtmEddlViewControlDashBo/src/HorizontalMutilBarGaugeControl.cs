@@ -305,12 +305,12 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
             {
                 if (e.OldValue != null)
                 {
-                    var ncc1 = e.OldValue as INotifyCollectionChanged;
-                    if (ncc1 != null)
+                    var oldCollection = e.OldValue as INotifyCollectionChanged;
+                    if (oldCollection != null)
                     {
                         // Detaching from the old collection stops its later additions from being
                         // given this control's scale.
-                        ncc1.CollectionChanged -= new NotifyCollectionChangedEventHandler(ctrl.Sources_CollectionChanged);
+                        oldCollection.CollectionChanged -= new NotifyCollectionChangedEventHandler(ctrl.Sources_CollectionChanged);
                     }
                     var list = e.OldValue as IList<HorizontalBarGaugePointer>;
                     if (list != null)
@@ -330,10 +330,10 @@ namespace Welbetor.Dtm.EddlViewControl.DashBoard
                 }
                 if (e.NewValue != null)
                 {
-                    var ncc2 = e.NewValue as INotifyCollectionChanged;
-                    if (ncc2 != null)
+                    var newCollection = e.NewValue as INotifyCollectionChanged;
+                    if (newCollection != null)
                     {
-                        ncc2.CollectionChanged += new NotifyCollectionChangedEventHandler(ctrl.Sources_CollectionChanged);
+                        newCollection.CollectionChanged += new NotifyCollectionChangedEventHandler(ctrl.Sources_CollectionChanged);
                     }
                     var list = e.NewValue as IList<HorizontalBarGaugePointer>;
                     // The new value is expected to be a list of HorizontalBarGaugePointer, as the
