@@ -901,23 +901,23 @@ namespace CondensedStatus.UI
                     CreateDeviceInformation();
                     try
                     {
-                        using (StreamWriter sr = new StreamWriter(dlg.FileName, false))
+                        using (StreamWriter writer = new StreamWriter(dlg.FileName, false))
                         {
-                            sr.WriteLine(Constants.ExportDataHeader);
+                            writer.WriteLine(Constants.ExportDataHeader);
 
                             // The format version is written as "1.01", but import does not check
                             // it. Import only checks the header line and the section headers.
                             string str = string.Format("FormatVersion,{0}", "1.01");
-                            sr.WriteLine(str);
+                            writer.WriteLine(str);
 
                             str = string.Format("DateTime,{0}", DateTime.Now.ToString());
-                            sr.WriteLine(str);
-                            sr.WriteLine();
+                            writer.WriteLine(str);
+                            writer.WriteLine();
 
-                            WriteDeviceInformation(sr);
-                            sr.WriteLine();
+                            WriteDeviceInformation(writer);
+                            writer.WriteLine();
 
-                            WriteMappingData(sr);
+                            WriteMappingData(writer);
                         }
                     }
                     catch (IOException ex)
@@ -931,25 +931,25 @@ namespace CondensedStatus.UI
                 }
             }
 
-            private void WriteMappingData(StreamWriter sr)
+            private void WriteMappingData(StreamWriter writer)
             {
-                sr.WriteLine("[Condensed Status Data]");
+                writer.WriteLine("[Condensed Status Data]");
 
                 foreach (var item in viewModel.StatusTreeList)
                 {
                     // Only the label is quoted, because labels can contain commas. The status is
                     // written by enum name, which is the form Enum.Parse needs on import.
-                    sr.WriteLine(string.Format("{0},{1},\"{2}\",{3},{4}", item.StatusByte, item.StatusBit, item.Label, item.Alarm, item.Status));
+                    writer.WriteLine(string.Format("{0},{1},\"{2}\",{3},{4}", item.StatusByte, item.StatusBit, item.Label, item.Alarm, item.Status));
                 }
             }
 
-            private void WriteDeviceInformation(StreamWriter sr)
+            private void WriteDeviceInformation(StreamWriter writer)
             {
-                sr.WriteLine("[Device Information]");
+                writer.WriteLine("[Device Information]");
 
                 foreach (KeyValuePair<string, string> kvp in deviceInformation)
                 {
-                    sr.WriteLine(string.Format("{0},{1}", kvp.Key, kvp.Value));
+                    writer.WriteLine(string.Format("{0},{1}", kvp.Key, kvp.Value));
                 }
             }
 
