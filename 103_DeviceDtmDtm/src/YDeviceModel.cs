@@ -1342,14 +1342,14 @@ namespace DeviceDtm.Dtm
             else
             {
                 this.IsCommunicationError = false;
-                byte byte1, byte2;
+                byte responseCode, deviceStatus;
                 byte[] varByte;
                 foreach (var symName in requestMessage.SymName)
                 {
-                    varByte = communicationController.GetItemValueConcatenate(symName, out byte1, out byte2);
+                    varByte = communicationController.GetItemValueConcatenate(symName, out responseCode, out deviceStatus);
                     varsByte.Add(symName, varByte);
-                    codes.Add(symName, byte1);
-                    devices.Add(symName, byte2);
+                    codes.Add(symName, responseCode);
+                    devices.Add(symName, deviceStatus);
                 }
             }
 
@@ -1376,9 +1376,9 @@ namespace DeviceDtm.Dtm
         internal GetItemValueResponseConcatenateMessage GetItemValueConcatenate(GetItemValueRequestConcatenateMessage requestMessage)
         {
             this.IsCommunicationError = false;
-            byte byte1, byte2;
+            byte responseCode, deviceStatus;
             YCommunicationController communicationController = this.CommunicationControllerInternal;
-            byte[] varByte = communicationController.GetItemValueConcatenate(requestMessage.SymName, out byte1, out byte2);
+            byte[] varByte = communicationController.GetItemValueConcatenate(requestMessage.SymName, out responseCode, out deviceStatus);
             this.StoreToDataSet(requestMessage.FunctionId, requestMessage.SymName, varByte);
             YDeviceDataset dataset = this.Dataset as YDeviceDataset;
             GetItemValueResponseConcatenateMessage responseMessage = new GetItemValueResponseConcatenateMessage(requestMessage.SymName, varByte, this.IsCommunicationError);
@@ -1390,9 +1390,9 @@ namespace DeviceDtm.Dtm
         {
             YCommunicationController communicationController = this.CommunicationControllerInternal;
             this.IsCommunicationError = false;
-            byte byte1, byte2;
-            byte[] bytes = communicationController.GetItemValueCommand(requestMessage.Cmd, requestMessage.RequestByte, out byte1, out byte2);
-            GetItemValueResponseCommandMessage responseMessage = new GetItemValueResponseCommandMessage(bytes, byte1, byte2, this.IsCommunicationError);
+            byte responseCode, deviceStatus;
+            byte[] bytes = communicationController.GetItemValueCommand(requestMessage.Cmd, requestMessage.RequestByte, out responseCode, out deviceStatus);
+            GetItemValueResponseCommandMessage responseMessage = new GetItemValueResponseCommandMessage(bytes, responseCode, deviceStatus, this.IsCommunicationError);
             return responseMessage;
         }
 
@@ -1400,9 +1400,9 @@ namespace DeviceDtm.Dtm
         {
             YCommunicationController communicationController = this.CommunicationControllerInternal;
             this.IsCommunicationError = false;
-            byte byte1, byte2;
-            byte[] bytes = communicationController.GetItemValueCommand(requestMessage.Cmd, requestMessage.RequestByte, out byte1, out byte2);
-            GetItemValueResponseCommandMessageAFP responseMessage = new GetItemValueResponseCommandMessageAFP(requestMessage.Ids, bytes, byte1, byte2, this.IsCommunicationError);
+            byte responseCode, deviceStatus;
+            byte[] bytes = communicationController.GetItemValueCommand(requestMessage.Cmd, requestMessage.RequestByte, out responseCode, out deviceStatus);
+            GetItemValueResponseCommandMessageAFP responseMessage = new GetItemValueResponseCommandMessageAFP(requestMessage.Ids, bytes, responseCode, deviceStatus, this.IsCommunicationError);
             return responseMessage;
         }
 
@@ -1452,7 +1452,7 @@ namespace DeviceDtm.Dtm
             YCommunicationController communicationController = this.CommunicationControllerInternal;
             Dictionary<string, byte[]>  astores = new Dictionary<string, byte[]>();
             Dictionary<string, byte[]>  estores = new Dictionary<string, byte[]>();
-            Dictionary<string, System.Guid> afp1 = new Dictionary<string, System.Guid>();
+            Dictionary<string, System.Guid> ids = new Dictionary<string, System.Guid>();
             Dictionary<string, ItemValueDataSet> datasets = new Dictionary<string, ItemValueDataSet>();
             Dictionary<string, ItemValueDataSet> afps = new Dictionary<string, ItemValueDataSet>();
 
@@ -1473,13 +1473,13 @@ namespace DeviceDtm.Dtm
                 {
                     astores.Add(symName, datasets[symName].Byte);
                     estores.Add(symName, datasets[symName].EditByte);
-                    afp1.Add(symName, requestMessage.Ids[symName]);
+                    ids.Add(symName, requestMessage.Ids[symName]);
                 }
                 else if (afps.ContainsKey(symName))
                 {
                     astores.Add(symName, afps[symName].Byte);
                     estores.Add(symName, afps[symName].EditByte);
-                    afp1.Add(symName, requestMessage.Ids[symName]);
+                    ids.Add(symName, requestMessage.Ids[symName]);
                 }
                 else
                 {
@@ -1487,11 +1487,11 @@ namespace DeviceDtm.Dtm
                     // that every requested id gets an entry.
                     astores.Add(symName, null);
                     estores.Add(symName, null);
-                    afp1.Add(symName, requestMessage.Ids[symName]);
+                    ids.Add(symName, requestMessage.Ids[symName]);
                 }
             }
 
-            GetDatasetValueResponseMessageAFP responseMessage = new GetDatasetValueResponseMessageAFP(afp1, astores, estores);
+            GetDatasetValueResponseMessageAFP responseMessage = new GetDatasetValueResponseMessageAFP(ids, astores, estores);
 
             return responseMessage;
         }

@@ -489,7 +489,7 @@ namespace DeviceDtm.Dtm
             var enum_values = obj.EnumValues;
 
 
-            StringBuilder work1 = new StringBuilder();
+            StringBuilder formatBuffer = new StringBuilder();
             switch (tmptype)
             {
                 case (UInt32)DDLBuiltInVariableTypes.FLOAT:
@@ -498,8 +498,8 @@ namespace DeviceDtm.Dtm
                     {
                         display = "g";
                     }
-                    Msvcrt.swprintf(work1, ('%' + display), temp_float);
-                    strVal = work1.ToString();
+                    Msvcrt.swprintf(formatBuffer, ('%' + display), temp_float);
+                    strVal = formatBuffer.ToString();
                     break;
                 case (UInt32)DDLBuiltInVariableTypes.DOUBLE:
                     {
@@ -508,8 +508,8 @@ namespace DeviceDtm.Dtm
                         {
                             display = "g";
                         }
-                        Msvcrt.swprintf(work1, ('%' + display), cnv);
-                        strVal = work1.ToString();
+                        Msvcrt.swprintf(formatBuffer, ('%' + display), cnv);
+                        strVal = formatBuffer.ToString();
                         break;
                     }
                 case (UInt32)DDLBuiltInVariableTypes.INTEGER:
@@ -536,11 +536,11 @@ namespace DeviceDtm.Dtm
                             {
                                 if (elements.value == (ulong)value)
                                 {
-                                    work1.AppendFormat("{0}", elements.desc);
+                                    formatBuffer.AppendFormat("{0}", elements.desc);
                                     break;
                                 }
                             }
-                            strVal = work1.ToString().Trim().TrimEnd(',');
+                            strVal = formatBuffer.ToString().Trim().TrimEnd(',');
                         }
                         catch (Exception)
                         {
@@ -560,10 +560,10 @@ namespace DeviceDtm.Dtm
                             {
                                 if ((elements.value & (ulong)tmpValue) != 0)
                                 {
-                                    work1.AppendFormat("{0} + ", elements.desc);
+                                    formatBuffer.AppendFormat("{0} + ", elements.desc);
                                 }
                             }
-                            strVal = work1.ToString().Trim().TrimEnd('+', ' ');
+                            strVal = formatBuffer.ToString().Trim().TrimEnd('+', ' ');
                         }
                         catch (Exception)
                         {

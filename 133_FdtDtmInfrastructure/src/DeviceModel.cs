@@ -420,7 +420,7 @@ namespace Fdt.Dtm.Infrastructure
             // recognised the message.
             var op =
                 new DtmOperation<IEnumerable<DtmResponseMessage>>("DeviceModel.ProcessUiMessages",
-                    (op1, cancellationToken) =>
+                    (operation, cancellationToken) =>
                     {
                         // process all messages
                         var responseMessages = new List<DtmResponseMessage>();
@@ -429,7 +429,7 @@ namespace Fdt.Dtm.Infrastructure
                         {
                             // process messages
                             var responseMessage = ProcessDemoUiMessage(requestMessage, progressCallback, cancellationToken) ??
-                                                  ProcessUiMessage(requestMessage, progressCallback, op1, cancellationToken);
+                                                  ProcessUiMessage(requestMessage, progressCallback, operation, cancellationToken);
 
                             // add new response message
                             responseMessages.Add(responseMessage);
@@ -519,7 +519,7 @@ namespace Fdt.Dtm.Infrastructure
         {
             var op =
                 new DtmOperation<IEnumerable<DtmResponseMessage>>("DeviceModel.ProcessDtmMessages",
-                    (op1, cancellationToken) =>
+                    (operation, cancellationToken) =>
                     {
                         // process all messages
                         var responseMessages = new List<DtmResponseMessage>();
@@ -527,7 +527,7 @@ namespace Fdt.Dtm.Infrastructure
                         foreach (var requestMessage in requestMessages)
                         {
                             // process messages
-                            var responseMessage = ProcessDtmMessage(requestMessage, progressCallback, op1, cancellationToken);
+                            var responseMessage = ProcessDtmMessage(requestMessage, progressCallback, operation, cancellationToken);
 
                             // add new response message
                             responseMessages.Add(responseMessage);
@@ -588,7 +588,7 @@ namespace Fdt.Dtm.Infrastructure
 
         IAsyncResult ICommandFunction.BeginExecute(int functionId, FdtList<FunctionArgument> parameters, ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
-            var op = new DtmOperation<FunctionResult>("DeviceModel.ExecuteCommandFunction", (op1, cancellationToken) =>
+            var op = new DtmOperation<FunctionResult>("DeviceModel.ExecuteCommandFunction", (operation, cancellationToken) =>
             {
                 Action<string, int> progressCallback = (message, percent) =>
                 {
@@ -600,8 +600,8 @@ namespace Fdt.Dtm.Infrastructure
 
                 // A demo result takes precedence. The abstract ExecuteCommandFunction runs only
                 // when the demo returns null.
-                var result = ExecuteDemoCommandFunction(functionId, parameters, progressCallback, op1, cancellationToken) ??
-                             ExecuteCommandFunction(functionId, parameters, progressCallback, op1, cancellationToken);
+                var result = ExecuteDemoCommandFunction(functionId, parameters, progressCallback, operation, cancellationToken) ??
+                             ExecuteCommandFunction(functionId, parameters, progressCallback, operation, cancellationToken);
                 // A null result is a contract violation and fails the operation. Implementations
                 // without any work should return FunctionResult.Success.
                 if (result == null)
@@ -680,7 +680,7 @@ namespace Fdt.Dtm.Infrastructure
         /// </remarks>
         IAsyncResult Functions.IStaticFunction.BeginExecute(int functionId, FdtList<FunctionArgument> parameters, ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
-            var op = new DtmOperation<FunctionResult>("DeviceModel.ExecuteStaticFunction", (op1, cancellationToken) =>
+            var op = new DtmOperation<FunctionResult>("DeviceModel.ExecuteStaticFunction", (operation, cancellationToken) =>
             {
                 Action<string, int> progressCallback = (message, percent) =>
                 {
@@ -690,8 +690,8 @@ namespace Fdt.Dtm.Infrastructure
 
                 // Same order as for command functions: the demo goes first, the abstract
                 // implementation only when the demo returns null.
-                var result = ExecuteDemoStaticFunction(functionId, parameters, progressCallback, op1, cancellationToken) ??
-                             ExecuteStaticFunction(functionId, parameters, progressCallback, op1, cancellationToken);
+                var result = ExecuteDemoStaticFunction(functionId, parameters, progressCallback, operation, cancellationToken) ??
+                             ExecuteStaticFunction(functionId, parameters, progressCallback, operation, cancellationToken);
                 if (result == null)
                 {
                     throw new FdtInvalidDataObjectException(string.Format("The static function id={0} has returned invalid result. The result is null.", functionId));

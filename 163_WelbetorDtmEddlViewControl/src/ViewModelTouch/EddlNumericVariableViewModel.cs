@@ -466,21 +466,21 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     MsvcrtHandler.swprintf(buff, "%" + Edit, data);
 
                     // 表示できた値はスペースを含む可能性があるためスペースを削除する
-                    string buff2 = buff.ToString();
+                    string formatted = buff.ToString();
                     // Leading padding from a width such as "%5d" is stripped so the text parses
                     // back.
-                    for (int i = 0; i < buff2.Length; i++)
+                    for (int i = 0; i < formatted.Length; i++)
                     {
-                        if (buff2[i] != ' ')
+                        if (formatted[i] != ' ')
                         {
-                            buff2 = buff2.Substring(i);
+                            formatted = formatted.Substring(i);
                             break;
                         }
                     }
 
                     // 値をIntパースして入力値と比較し、ずれていたらFormatエラー
-                    long num = long.Parse(buff2);
-                    if (unchecked((uint)data != (uint)num))
+                    long reparsed = long.Parse(formatted);
+                    if (unchecked((uint)data != (uint)reparsed))
                     {
                         return inputDataStates.FormatError;
                     }
@@ -507,12 +507,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     // 値をStringに変換
                     MsvcrtHandler.swprintf(buff, "%" + Edit, data);
 
-                    string buff2 = buff.ToString();
-                    for (int i = 0; i < buff2.Length; i++)
+                    string formatted = buff.ToString();
+                    for (int i = 0; i < formatted.Length; i++)
                     {
-                        if (buff2[i] != ' ')
+                        if (formatted[i] != ' ')
                         {
-                            buff2 = buff2.Substring(i);
+                            formatted = formatted.Substring(i);
                             break;
                         }
                     }
@@ -522,12 +522,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     if (input.Contains(','))
                     {
                         // ドイツ語の場合はカンマが
-                        buff2 = buff2.Replace('.', ',');
+                        formatted = formatted.Replace('.', ',');
                     }
 
-                    double num;
+                    double reparsed;
                     // 数値->String->Doubleしたもの→元のDouble値が違う場合はFormatエラーとする
-                    if (!double.TryParse(buff2, out num))
+                    if (!double.TryParse(formatted, out reparsed))
                     {
                         return inputDataStates.FormatError;
                     }
@@ -535,7 +535,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     {
                         // Exact comparison: input with more decimals than the edit format keeps
                         // fails, for example 1.234 printed as "%.2f" gives 1.23 and is rejected.
-                        if (data != num)
+                        if (data != reparsed)
                         {
                             return inputDataStates.FormatError;
                         }

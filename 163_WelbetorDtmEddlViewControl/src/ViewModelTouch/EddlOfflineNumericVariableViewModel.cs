@@ -185,7 +185,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
           
             // The buffer is shared by the device-side and edit-side formatting and is cleared in
             // between. Otherwise the edit text would be appended to the device text.
-            var strBuf1 = new StringBuilder();
+            var formatBuffer = new StringBuilder();
             if (ItemValue == null)
             {
                 orgValue = "";
@@ -207,8 +207,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     {
                         Display = "g";
                     }
-                    MsvcrtHandler.swprintf(strBuf1, "%" + Display, buf);
-                    orgValue = strBuf1.ToString();
+                    MsvcrtHandler.swprintf(formatBuffer, "%" + Display, buf);
+                    orgValue = formatBuffer.ToString();
                     DisplayValue = orgValue;
                 }
                 if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE))
@@ -218,8 +218,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     {
                         Display = "g";
                     }
-                    MsvcrtHandler.swprintf(strBuf1, "%" + Display, buf);
-                    orgValue = strBuf1.ToString();
+                    MsvcrtHandler.swprintf(formatBuffer, "%" + Display, buf);
+                    orgValue = formatBuffer.ToString();
                     DisplayValue = orgValue;
                 }
                 if (Type_size.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER))
@@ -245,7 +245,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             orgValueEnumOffline = orgValueEnum;
             displayValueOffline = displayValue;
 
-            strBuf1.Clear();
+            formatBuffer.Clear();
 
             if (ItemValueOffline != null)
             {
@@ -258,16 +258,16 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     {
                         DisplayOffline = "g";
                     }
-                    MsvcrtHandler.swprintf(strBuf1, "%" + DisplayOffline, buf);
+                    MsvcrtHandler.swprintf(formatBuffer, "%" + DisplayOffline, buf);
                     // The previous CurrentEditValue is moved into DisplayValueOffline before
                     // CurrentEditValue is overwritten. An edit that is still pending therefore
                     // stays on display, and the newly read value is used only when no edit text
                     // existed.
                     DisplayValueOffline = CurrentEditValue;
-                    CurrentEditValue = strBuf1.ToString();
+                    CurrentEditValue = formatBuffer.ToString();
                     if (string.IsNullOrEmpty(DisplayValueOffline))
                     {
-                        DisplayValueOffline = strBuf1.ToString();
+                        DisplayValueOffline = formatBuffer.ToString();
                     }
                 }
                 if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.DOUBLE))
@@ -277,12 +277,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     {
                         DisplayOffline = "g";
                     }
-                    MsvcrtHandler.swprintf(strBuf1, "%" + DisplayOffline, buf);
+                    MsvcrtHandler.swprintf(formatBuffer, "%" + DisplayOffline, buf);
                     DisplayValueOffline = CurrentEditValue;
-                    CurrentEditValue = strBuf1.ToString();
+                    CurrentEditValue = formatBuffer.ToString();
                     if (string.IsNullOrEmpty(DisplayValueOffline))
                     {
-                        DisplayValueOffline = strBuf1.ToString();
+                        DisplayValueOffline = formatBuffer.ToString();
                     }
                 }
                 if (Type_sizeOffline.type.Equals((uint)Welbetor.Dds.Hart.ValueType.INTEGER))

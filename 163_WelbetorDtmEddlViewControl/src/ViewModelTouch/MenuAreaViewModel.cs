@@ -200,11 +200,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                             // req captured here.
                             mainWindow.GetItemValue(request, (responses, responseCodes, deviceStatuses, commError) =>
                             {
-                                foreach (var vm2 in viewModels)
+                                foreach (var itemViewModel in viewModels)
                                 {
-                                    if (vm2 is EddlVariableViewModelBase)
+                                    if (itemViewModel is EddlVariableViewModelBase)
                                     {
-                                        EddlVariableViewModelBase variableViewModel = vm2 as EddlVariableViewModelBase;
+                                        EddlVariableViewModelBase variableViewModel = itemViewModel as EddlVariableViewModelBase;
                                         if (all_parameter)
                                         {
                                             if (responses.ContainsKey(variableViewModel.SymName))
@@ -212,33 +212,33 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                                 if (postReadActionList.Count > 0)
                                                 {
                                                     // Post Read Actionを実行する
-                                                    ExecutePostAction(postReadActionList, variableViewModel, vm2);
+                                                    ExecutePostAction(postReadActionList, variableViewModel, itemViewModel);
                                                 }
 
-                                                ((EddlVariableViewModelBase)vm2).ItemValue = responses[variableViewModel.SymName];
+                                                ((EddlVariableViewModelBase)itemViewModel).ItemValue = responses[variableViewModel.SymName];
                                                 // A value the user has modified is set but not
                                                 // pushed to the view, so the edit stays visible.
-                                                if (((EddlVariableViewModelBase)vm2).InputDataStatus != inputDataStates.Modified)
+                                                if (((EddlVariableViewModelBase)itemViewModel).InputDataStatus != inputDataStates.Modified)
                                                 {
-                                                    ((EddlVariableViewModelBase)vm2).Upload();
+                                                    ((EddlVariableViewModelBase)itemViewModel).Upload();
                                                 }
                                             }
                                         }
                                         else
                                         {
-                                            if (((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.None)
+                                            if (((EddlVariableViewModelBase)itemViewModel).InputDataStatus == inputDataStates.None)
                                             {
                                                 if (responses.ContainsKey(variableViewModel.SymName))
                                                 {
                                                     if (postReadActionList.Count > 0)
                                                     {
                                                         // Post Read Actionを実行する
-                                                        ExecutePostAction(postReadActionList, variableViewModel, vm2);
+                                                        ExecutePostAction(postReadActionList, variableViewModel, itemViewModel);
                                                     }
-                                                    ((EddlVariableViewModelBase)vm2).ItemValue = responses[variableViewModel.SymName];
-                                                    if (((EddlVariableViewModelBase)vm2).InputDataStatus != inputDataStates.Modified)
+                                                    ((EddlVariableViewModelBase)itemViewModel).ItemValue = responses[variableViewModel.SymName];
+                                                    if (((EddlVariableViewModelBase)itemViewModel).InputDataStatus != inputDataStates.Modified)
                                                     {
-                                                        ((EddlVariableViewModelBase)vm2).Upload();
+                                                        ((EddlVariableViewModelBase)itemViewModel).Upload();
                                                     }
                                                 }
                                             }
@@ -299,11 +299,11 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
                 mainWindow.GetItemValue(request, (responses, responseCodes, deviceStatuses, commError) =>
                 {
-                    foreach (var vm2 in viewModels)
+                    foreach (var itemViewModel in viewModels)
                     {
-                        if (vm2 is EddlVariableViewModelBase)
+                        if (itemViewModel is EddlVariableViewModelBase)
                         {
-                            EddlVariableViewModelBase variableViewModel = vm2 as EddlVariableViewModelBase;
+                            EddlVariableViewModelBase variableViewModel = itemViewModel as EddlVariableViewModelBase;
                             if (all_parameter)
                             {
                                 if (responses.ContainsKey(variableViewModel.SymName))
@@ -311,31 +311,31 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                     if (postReadActionList.Count > 0)
                                     {
                                         // Post Read Actionを実行する
-                                        ExecutePostAction(postReadActionList, variableViewModel, vm2);
+                                        ExecutePostAction(postReadActionList, variableViewModel, itemViewModel);
                                     }
 
-                                    ((EddlVariableViewModelBase)vm2).ItemValue = responses[variableViewModel.SymName];
-                                    if (((EddlVariableViewModelBase)vm2).InputDataStatus != inputDataStates.Modified)
+                                    ((EddlVariableViewModelBase)itemViewModel).ItemValue = responses[variableViewModel.SymName];
+                                    if (((EddlVariableViewModelBase)itemViewModel).InputDataStatus != inputDataStates.Modified)
                                     {
-                                        ((EddlVariableViewModelBase)vm2).Upload();
+                                        ((EddlVariableViewModelBase)itemViewModel).Upload();
                                     }
                                 }
                             }
                             else
                             {
-                                if (((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.None)
+                                if (((EddlVariableViewModelBase)itemViewModel).InputDataStatus == inputDataStates.None)
                                 {
                                     if (responses.ContainsKey(variableViewModel.SymName))
                                     {
                                         if (postReadActionList.Count > 0)
                                         {
                                             // Post Read Actionを実行する
-                                            ExecutePostAction(postReadActionList, variableViewModel, vm2);
+                                            ExecutePostAction(postReadActionList, variableViewModel, itemViewModel);
                                         }
-                                        ((EddlVariableViewModelBase)vm2).ItemValue = responses[variableViewModel.SymName];
-                                        if (((EddlVariableViewModelBase)vm2).InputDataStatus != inputDataStates.Modified)
+                                        ((EddlVariableViewModelBase)itemViewModel).ItemValue = responses[variableViewModel.SymName];
+                                        if (((EddlVariableViewModelBase)itemViewModel).InputDataStatus != inputDataStates.Modified)
                                         {
-                                            ((EddlVariableViewModelBase)vm2).Upload();
+                                            ((EddlVariableViewModelBase)itemViewModel).Upload();
                                         }
                                     }
                                 }
@@ -427,27 +427,27 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
                 mainWindow.GetItemValue(request, (responses, responseCodes, deviceStatuses, commError) =>
                 {
-                    foreach (var vm2 in viewModels)
+                    foreach (var itemViewModel in viewModels)
                     {
-                        if (vm2 is EddlVariableViewModelBase)
+                        if (itemViewModel is EddlVariableViewModelBase)
                         {
-                            EddlVariableViewModelBase variableViewModel = vm2 as EddlVariableViewModelBase;
+                            EddlVariableViewModelBase variableViewModel = itemViewModel as EddlVariableViewModelBase;
                             if (all_parameter)
                             {
                                 if (responses.ContainsKey(variableViewModel.SymName))
                                 {
-                                    ((EddlVariableViewModelBase)vm2).ItemValue = responses[variableViewModel.SymName];
-                                    ((EddlVariableViewModelBase)vm2).Upload();
+                                    ((EddlVariableViewModelBase)itemViewModel).ItemValue = responses[variableViewModel.SymName];
+                                    ((EddlVariableViewModelBase)itemViewModel).Upload();
                                 }
                             }
                             else
                             {
-                                if (((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.None)
+                                if (((EddlVariableViewModelBase)itemViewModel).InputDataStatus == inputDataStates.None)
                                 {
                                     if (responses.ContainsKey(variableViewModel.SymName))
                                     {
-                                        ((EddlVariableViewModelBase)vm2).ItemValue = responses[variableViewModel.SymName];
-                                        ((EddlVariableViewModelBase)vm2).Upload();
+                                        ((EddlVariableViewModelBase)itemViewModel).ItemValue = responses[variableViewModel.SymName];
+                                        ((EddlVariableViewModelBase)itemViewModel).Upload();
                                     }
                                 }
                             }

@@ -172,15 +172,15 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
 
                     MainFrame.GetItemValue(request, (responses, responseCodes, deviceStatuses, commError) =>
                     {
-                        foreach (var vm2 in childItems)
+                        foreach (var itemViewModel in childItems)
                         {
-                            if (vm2 is EddlVariableViewModelBase)
+                            if (itemViewModel is EddlVariableViewModelBase)
                             {
                                 // A partial read applies a response only to a variable the user
                                 // has not edited.
-                                if (all_parameter || ((EddlVariableViewModelBase)vm2).InputDataStatus == inputDataStates.None)
+                                if (all_parameter || ((EddlVariableViewModelBase)itemViewModel).InputDataStatus == inputDataStates.None)
                                 {
-                                    EddlVariableViewModelBase variableViewModel = vm2 as EddlVariableViewModelBase;
+                                    EddlVariableViewModelBase variableViewModel = itemViewModel as EddlVariableViewModelBase;
                                     if (responses.ContainsKey(variableViewModel.SymName))
                                     {
                                         // Post actions are picked by req, the symbol this request
@@ -205,8 +205,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                                                 MainFrame.ExecuteMethod(postActionList.ToArray());
                                             }
                                         }
-                                        ((EddlVariableViewModelBase)vm2).ItemValue = responses[variableViewModel.SymName];
-                                        ((EddlVariableViewModelBase)vm2).Upload();
+                                        ((EddlVariableViewModelBase)itemViewModel).ItemValue = responses[variableViewModel.SymName];
+                                        ((EddlVariableViewModelBase)itemViewModel).Upload();
                                     }
                                 }
                             }

@@ -324,12 +324,12 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 return;
             }
 
-            foreach (Welbetor.Dtm.EddlViewControl.ViewModelTouch.MenuTreeViewModel viewModel2 in viewModel.Children)
+            foreach (Welbetor.Dtm.EddlViewControl.ViewModelTouch.MenuTreeViewModel childViewModel in viewModel.Children)
             {
-                if (viewModel2.BaseItem != null)
+                if (childViewModel.BaseItem != null)
                 {
-                    viewModel2.IsSelected = this.IsSelectedItem(currentItem, viewModel2);
-                    UpdateChildTreeViewIsSelectedProperty(currentItem, viewModel2);
+                    childViewModel.IsSelected = this.IsSelectedItem(currentItem, childViewModel);
+                    UpdateChildTreeViewIsSelectedProperty(currentItem, childViewModel);
                 }
             }
         }
@@ -361,13 +361,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewsTouch
                 return;
             }
 
-            foreach (Welbetor.Dtm.EddlViewControl.ViewModelTouch.MenuTreeViewModel viewModel2 in viewModel.Children)
+            foreach (Welbetor.Dtm.EddlViewControl.ViewModelTouch.MenuTreeViewModel childViewModel in viewModel.Children)
             {
-                if (this.HasSelectedChild(viewModel2))
+                if (this.HasSelectedChild(childViewModel))
                 {
-                    viewModel2.IsExpanded = true;
+                    childViewModel.IsExpanded = true;
                 }
-                this.ExpandTreeViewIfChildIsSelected(viewModel2);
+                this.ExpandTreeViewIfChildIsSelected(childViewModel);
             }
         }
 
