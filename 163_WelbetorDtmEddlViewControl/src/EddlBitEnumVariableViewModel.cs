@@ -64,7 +64,7 @@ namespace Welbetor.Dtm.EddlViewControl
             orgValueEnum = UInt32.Parse(ConvertBytesToEnum(ref rData));
             DisplayValueEnum = orgValueEnum;
             var sb = new StringBuilder();
-            var sb2 = new StringBuilder();
+            var toolTipBuilder = new StringBuilder();
             foreach (var v in BitEnumValues)
             {
                 // A flag counts as selected when any of its bits is set in the device value, so a
@@ -73,7 +73,7 @@ namespace Welbetor.Dtm.EddlViewControl
                 {
                     v.IsSelected = true;
                     sb.AppendFormat("{0}, ", v.ObjectData.desc);
-                    sb2.AppendFormat("+{0}\n", v.ObjectData.desc);
+                    toolTipBuilder.AppendFormat("+{0}\n", v.ObjectData.desc);
                 }
                 else
                 {
@@ -86,7 +86,7 @@ namespace Welbetor.Dtm.EddlViewControl
             DisplayValue = orgValue;
             // The tooltip lists one "+desc" per line. The final newline is removed so the tooltip
             // has no empty last row.
-            DisplayValueToolTip = sb2.ToString().Trim().TrimEnd('\n');
+            DisplayValueToolTip = toolTipBuilder.ToString().Trim().TrimEnd('\n');
             InputDataStatus = inputDataStates.None;
             RunningUpload = Visibility.Hidden;
             return true;

@@ -527,11 +527,11 @@ namespace Welbetor.Dtm.EddlViewControl
             }
 
             List<string> requests = new List<string>();
-            foreach (EddlNumericVariableViewModel varViewModels1 in varViewModels)
+            foreach (EddlNumericVariableViewModel varViewModel in varViewModels)
             {
-                if (varViewModels1 != null)
+                if (varViewModel != null)
                 {
-                    var var = varViewModels1 as EddlVariableViewModelBase;
+                    var var = varViewModel as EddlVariableViewModelBase;
                     // Only variables with READ handling are reset and asked for. Others keep their
                     // last value.
                     if ((var.Handling & Handling.READ) == Handling.READ)
@@ -552,16 +552,16 @@ namespace Welbetor.Dtm.EddlViewControl
                             requests,
                             (responses, responseCodes, deviceStatuses, commError) =>
                             {
-                                foreach (EddlNumericVariableViewModel varViewModels1 in varViewModels)
+                                foreach (EddlNumericVariableViewModel varViewModel in varViewModels)
                                 {
-                                    if (varViewModels1 != null)
+                                    if (varViewModel != null)
                                     {
-                                        var var = varViewModels1 as EddlVariableViewModelBase;
+                                        var var = varViewModel as EddlVariableViewModelBase;
                                         // A variable missing from the reply keeps the value set by
                                         // ResetValues.
                                         if (responses.ContainsKey(var.SymName))
                                         {
-                                            varViewModels1.ItemValue = responses[var.SymName];
+                                            varViewModel.ItemValue = responses[var.SymName];
                                         }
                                     }
                                 }

@@ -66,9 +66,9 @@ namespace Welbetor.Dtm.EddlViewControl
 				}
 			}
 			
-			IDisposable valueToDispose2 = this.DataContext as System.IDisposable;
-			if (valueToDispose2 != null) {
-				valueToDispose2.Dispose();
+			IDisposable dataContextToDispose = this.DataContext as System.IDisposable;
+			if (dataContextToDispose != null) {
+				dataContextToDispose.Dispose();
 			}
 		}
 	}

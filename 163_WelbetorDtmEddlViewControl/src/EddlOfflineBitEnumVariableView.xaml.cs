@@ -57,7 +57,7 @@ namespace Welbetor.Dtm.EddlViewControl
 				
 			model.DisplayValueEnum = 0;			
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
-			System.Text.StringBuilder sb2 = new System.Text.StringBuilder();
+			System.Text.StringBuilder toolTipBuilder = new System.Text.StringBuilder();
 			// Values are OR-ed, so two checked items sharing a bit count it once. Example: 0x01 | 0x04
 			// gives 0x05.
 			foreach (EddlBitEnumVariableView.SelectableObject<ENUM_VALUE> column in ViewEnumValue.Items)
@@ -66,14 +66,14 @@ namespace Welbetor.Dtm.EddlViewControl
 				{
 					sb.AppendFormat("{0}, ", column.ObjectData.desc);
 					model.DisplayValueEnum |= column.ObjectData.value;
-					sb2.AppendFormat("+{0}\n", column.ObjectData.desc);
+					toolTipBuilder.AppendFormat("+{0}\n", column.ObjectData.desc);
 				}
 			}
 			// "A, B, " trims to "A, B,", and the trailing comma is then removed, giving "A, B".
 			// With nothing checked the result is empty and the value is 0.
 			model.DisplayValue = sb.ToString().Trim().TrimEnd(new char[] { ',' });
 			// Builds one "+desc" line per checked item and drops the final line break.
-			model.DisplayValueToolTip = sb2.ToString().Trim().TrimEnd(new char[]{'\n'});
+			model.DisplayValueToolTip = toolTipBuilder.ToString().Trim().TrimEnd(new char[]{'\n'});
 			
 			model.CheckValidation(model.DisplayValueEnum);
 		}
@@ -90,18 +90,18 @@ namespace Welbetor.Dtm.EddlViewControl
 				
 			model.DisplayValueEnumOffline = 0;
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
-			System.Text.StringBuilder sb2 = new System.Text.StringBuilder();
+			System.Text.StringBuilder toolTipBuilder = new System.Text.StringBuilder();
 			foreach (EddlBitEnumVariableView.SelectableObject<ENUM_VALUE> column in ViewUserEnumValue.Items)
 			{
 				if (column.IsSelected == true)
 				{
 					sb.AppendFormat("{0}, ", column.ObjectData.desc);
 					model.DisplayValueEnumOffline |= column.ObjectData.value;
-					sb2.AppendFormat("+{0}\n", column.ObjectData.desc);
+					toolTipBuilder.AppendFormat("+{0}\n", column.ObjectData.desc);
 				}
 			}
 			model.DisplayValueOffline = sb.ToString().Trim().TrimEnd(new char[] { ',' });
-			model.DisplayValueToolTipOffline = sb2.ToString().Trim().TrimEnd(new char[]{'\n'});
+			model.DisplayValueToolTipOffline = toolTipBuilder.ToString().Trim().TrimEnd(new char[]{'\n'});
 			
 			model.CheckValidation(model.DisplayValueEnumOffline);
 			model.UploadDragonXData();
@@ -132,18 +132,18 @@ namespace Welbetor.Dtm.EddlViewControl
 			
 			model.DisplayValueEnumOffline = 0;
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
-			System.Text.StringBuilder sb2 = new System.Text.StringBuilder();
+			System.Text.StringBuilder toolTipBuilder = new System.Text.StringBuilder();
 			foreach (EddlBitEnumVariableView.SelectableObject<ENUM_VALUE> column in ViewUserEnumValue.Items)
 			{
 				if (column.IsSelected == true)
 				{
 					sb.AppendFormat("{0}, ", column.ObjectData.desc);
 					model.DisplayValueEnumOffline |= column.ObjectData.value;
-					sb2.AppendFormat("+{0}\n", column.ObjectData.desc);
+					toolTipBuilder.AppendFormat("+{0}\n", column.ObjectData.desc);
 				}
 			}
 			model.DisplayValueOffline = sb.ToString().Trim().TrimEnd(new char[] { ',' });
-			model.DisplayValueToolTipOffline = sb2.ToString().Trim().TrimEnd(new char[]{'\n'});
+			model.DisplayValueToolTipOffline = toolTipBuilder.ToString().Trim().TrimEnd(new char[]{'\n'});
 			
 			model.CheckValidation(model.DisplayValueEnumOffline);
 			if (model.InputDataStatus != inputDataStates.None)

@@ -1981,11 +1981,11 @@ namespace DeviceDtm.Gui.TouchViews
 
                 this.DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>((DtmRequestMessage)requestStartMethod), null, asyncSendMessages =>
                 {
-                    FdtList<DtmResponseMessage> fdtList2 = new FdtList<DtmResponseMessage>();
+                    FdtList<DtmResponseMessage> responseMessages = new FdtList<DtmResponseMessage>();
                     try
                     {
-                        fdtList2 = this.DtmUiMessaging.EndSendMessages(asyncSendMessages);
-                        if (fdtList2 == null)
+                        responseMessages = this.DtmUiMessaging.EndSendMessages(asyncSendMessages);
+                        if (responseMessages == null)
                         {
                             return;
                         }
@@ -2109,10 +2109,10 @@ namespace DeviceDtm.Gui.TouchViews
 
                 this.DtmUiMessaging.BeginSendMessages(new FdtList<DtmRequestMessage>((DtmRequestMessage)requestStartMethod), null, asyncSendMessages =>
                 {
-                    FdtList<DtmResponseMessage> fdtList2 = new FdtList<DtmResponseMessage>();
+                    FdtList<DtmResponseMessage> responseMessages = new FdtList<DtmResponseMessage>();
                     try
                     {
-                        fdtList2 = this.DtmUiMessaging.EndSendMessages(asyncSendMessages);
+                        responseMessages = this.DtmUiMessaging.EndSendMessages(asyncSendMessages);
                     }
                     catch (Exception)
                     {
