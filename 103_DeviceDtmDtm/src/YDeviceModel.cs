@@ -1930,9 +1930,9 @@ namespace DeviceDtm.Dtm
 
                             string uploadedValue = uploadValue[item.Key];
                             string label = datasets[item.Key].Label;
-                            var parameterName = new ParameterDescription(label, currentValue, oldValue[item.Key].unit);
-                            var parameterValue = new ParameterDescription(label, uploadedValue, newValue[item.Key].unit);
-                            var changeNotification = new ParameterChangeNotification(parameterName, parameterValue);
+                            var oldParameter = new ParameterDescription(label, currentValue, oldValue[item.Key].unit);
+                            var newParameter = new ParameterDescription(label, uploadedValue, newValue[item.Key].unit);
+                            var changeNotification = new ParameterChangeNotification(oldParameter, newParameter);
                             this.DtmComponent.FrameApplication.AuditTrail.Notify(new FdtList<AuditTrailNotification>(changeNotification), "change value", true);
                         }
                         else
@@ -1952,9 +1952,9 @@ namespace DeviceDtm.Dtm
                                 }
 
                                 string label = datasets[item.Key].Label;
-                                var parameterName = new ParameterDescription(label, oldValue1, oldValue[item.Key].unit);
-                                var parameterValue = new ParameterDescription(label, newValue1, newValue[item.Key].unit);
-                                var changeNotification = new ParameterChangeNotification(parameterName, parameterValue);
+                                var oldParameter = new ParameterDescription(label, oldValue1, oldValue[item.Key].unit);
+                                var newParameter = new ParameterDescription(label, newValue1, newValue[item.Key].unit);
+                                var changeNotification = new ParameterChangeNotification(oldParameter, newParameter);
                                 this.DtmComponent.FrameApplication.AuditTrail.Notify(new FdtList<AuditTrailNotification>(changeNotification), "change value", true);
                             }
                         }
