@@ -182,7 +182,7 @@ namespace DTMEjxTORSADEXModule.DG6ConfigParam
                         m_nNumberOfRespParams = 1;
                         // Writes 0, the "STOP" entry of the diag_mode enum, and reads the mode
                         // back in the reply.
-                        alRequesPacket.Add(WriteParam(m_parList.GetItemByID("diag_mode"), (object)0));
+                        alRequesPacket.Add(WriteParam(m_parList.GetItemByID("diag_mode"), 0));
                         alReplyPacket.Add(m_parList.GetItemByID("diag_mode"));
                         SendHARTCommand(m_nCommandNumber, alRequesPacket, alReplyPacket);
 					}
@@ -194,8 +194,8 @@ namespace DTMEjxTORSADEXModule.DG6ConfigParam
                         m_nNumberOfRespParams = 4;
                         // A one-byte field set to 1 goes before the option value; the reply
                         // mirrors this layout with a one-byte placeholder.
-                        alRequesPacket.Add(WriteParam(DummyParam(1), (object)1));
-                        alRequesPacket.Add(WriteParam(m_parList.GetItemByID("diag_option"), (object)m_nWrireDiagOptionValue));
+                        alRequesPacket.Add(WriteParam(DummyParam(1), 1));
+                        alRequesPacket.Add(WriteParam(m_parList.GetItemByID("diag_option"), m_nWrireDiagOptionValue));
                         alReplyPacket.Add(DummyParam(1));
                         alReplyPacket.Add(m_parList.GetItemByID("diag_option"));
                         SendHARTCommand(m_nCommandNumber, alRequesPacket, alReplyPacket);
