@@ -109,8 +109,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Activation
             {
                 try
                 {
-                    string bloodybloodyString = System.IO.File.ReadAllText(source);
-                    LicenseAgreement = bloodybloodyString;
+                    LicenseAgreement = System.IO.File.ReadAllText(source);
                 }
                 catch
                 {

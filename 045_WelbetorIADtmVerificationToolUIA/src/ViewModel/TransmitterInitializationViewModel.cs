@@ -210,8 +210,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
                 // change.
                 if (double.TryParse(spanValue, out doubleSpanValue))
                 {
-                    var ddddd = Math.Round(doubleSpanValue, 2, MidpointRounding.AwayFromZero);
-                    doubleSpanValue = ddddd;
+                    doubleSpanValue = Math.Round(doubleSpanValue, 2, MidpointRounding.AwayFromZero);
                     spanValue = value;
                     float inputSpanValue = 0f;
                     if (float.TryParse(value, out inputSpanValue))
