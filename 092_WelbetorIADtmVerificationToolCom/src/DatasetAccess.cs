@@ -194,8 +194,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.Common
         private IEnumerable<TransactionResponseInfo> WriteParameter(List<WriteRequestInfo> writeRequests)
         {
             var asyncResult = this.FunctionAdaptor.InstanceDataAccess.BeginWrite(writeRequests, null, null, null);
-            var result = this.FunctionAdaptor.InstanceDataAccess.EndWrite(asyncResult);
-            return result;
+            return this.FunctionAdaptor.InstanceDataAccess.EndWrite(asyncResult);
         }
 
         /// <summary>
@@ -204,8 +203,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.Common
         private IEnumerable<TransactionResponseInfo> ReadParameter(List<ReadRequestInfo> readRequests)
         {
             var asyncResult = this.FunctionAdaptor.InstanceDataAccess.BeginRead(readRequests, null, null, null);
-            var result = this.FunctionAdaptor.InstanceDataAccess.EndRead(asyncResult);
-            return result;
+            return this.FunctionAdaptor.InstanceDataAccess.EndRead(asyncResult);
         }
 
 

@@ -25,8 +25,7 @@ namespace Welbetor.IA.Dtm.EJX.Service.BL.HART
             var strem = SerializeUtility.LoadAssemblyResource(typeof(ServiceDtmFunction),
                typeof(ServiceDtmFunction).Namespace, @"xml.CommandParameter.xml");
 
-            var result = SerializeUtility.DeserializeXmlStream<Welbetor.IA.Dtm.EJX.Service.BL.HART.xml.CommandParameter>(strem);
-            return result;
+            return SerializeUtility.DeserializeXmlStream<Welbetor.IA.Dtm.EJX.Service.BL.HART.xml.CommandParameter>(strem);
         }
 
         /// <summary>

@@ -19,8 +19,7 @@ namespace Welbetor.IA.Dtm.EJX910.Service.BL.Hart.MessageHandlers
 
             if (RequestHandlers.ContainsKey(requestType))
             {
-                var ret = RequestHandlers[requestType].ProcessDtmMessage(request);
-                return ret;
+                return RequestHandlers[requestType].ProcessDtmMessage(request);
             }
 
             // Null means no handler is registered for this request type.

@@ -142,8 +142,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             }
 
             // Bytes are read in machine byte order.
-            uint value = BitConverter.ToUInt32(byteArray, 0);
-            return value;
+            return BitConverter.ToUInt32(byteArray, 0);
         }
 
         /// <summary>
@@ -231,8 +230,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         {
             // This gives hex pairs joined by dashes, such as {0x01, 0xAB} becoming "01-AB", not
             // decoded text.
-            string result = BitConverter.ToString(byteValue);
-            return result;
+            return BitConverter.ToString(byteValue);
         }
 
         /// <summary>
@@ -279,8 +277,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 byteList.Add(0x00);
             }
 
-            float value = BitConverter.ToSingle(byteList.ToArray(), 0);
-            return value;
+            return BitConverter.ToSingle(byteList.ToArray(), 0);
         }
 
         /// <summary>
@@ -291,8 +288,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         public static sbyte DecodeSByte(byte[] byteValue)
         {
             // The byte is reinterpreted, so 0xFF gives -1. An empty array throws.
-            sbyte value = (sbyte)byteValue.First();
-            return value;
+            return (sbyte)byteValue.First();
         }
 
         /// <summary>
@@ -302,8 +298,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         /// <returns>Decoded value.</returns>
         public static byte DecodeByte(byte[] byteValue)
         {
-            byte value = byteValue.First();
-            return value;
+            return byteValue.First();
         }
 
         /// <summary>
@@ -338,8 +333,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             // Needs at least 2 bytes, read in machine byte order, and any extra bytes are ignored.
             // For example, {0x34, 0x12} gives 0x1234 on a little-endian machine.
             byte[] byteArray = byteValue.ToArray();
-            ushort value = BitConverter.ToUInt16(byteArray, 0);
-            return value;
+            return BitConverter.ToUInt16(byteArray, 0);
         }
 
         /// <summary>
@@ -372,8 +366,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             // Needs at least 4 bytes, read in machine byte order. Fewer bytes throw
             // ArgumentException.
             byte[] byteArray = byteValue.ToArray();
-            uint value = BitConverter.ToUInt32(byteArray, 0);
-            return value;
+            return BitConverter.ToUInt32(byteArray, 0);
         }
 
         /// <summary>
@@ -427,8 +420,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 day = 1;
             }
 
-            DateTime dt = new DateTime((int)year + 1900, (int)month, (int)day);
-            return dt;
+            return new DateTime((int)year + 1900, (int)month, (int)day);
         }
 
         /// <summary>

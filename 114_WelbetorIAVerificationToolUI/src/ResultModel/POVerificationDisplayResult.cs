@@ -223,8 +223,7 @@ namespace Welbetor.IA.VerificationTool.UI.ResultModel
 
         private double ConvertMeasureValuePPSTOCPM(double measureValue)
         {
-            double result = measureValue *  60;
-            return result;
+            return measureValue *  60;
 
         }
 

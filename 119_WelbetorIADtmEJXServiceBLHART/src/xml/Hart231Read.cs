@@ -14,8 +14,7 @@ namespace Welbetor.IA.Dtm.EJX.Service.BL.HART.xml
 
         public override ReadCommand CreateCommand()
         {
-            var command = new Hart231ReadCommand(ExecuteCommand, RecordIndex);
-            return command;
+            return new Hart231ReadCommand(ExecuteCommand, RecordIndex);
         }
 
     }

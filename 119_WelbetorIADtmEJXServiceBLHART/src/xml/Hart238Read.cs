@@ -32,8 +32,7 @@ namespace Welbetor.IA.Dtm.EJX.Service.BL.HART.xml
             else { 
                 uint.TryParse(Address.ToUpper().Replace("0X",""), out IAddress);
             }
-            var command = new Hart238ReadCommand(ExecuteCommand, IAddress, Length);
-            return command;
+            return new Hart238ReadCommand(ExecuteCommand, IAddress, Length);
         }
 
     }

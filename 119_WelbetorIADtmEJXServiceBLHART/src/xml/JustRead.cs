@@ -10,8 +10,7 @@ namespace Welbetor.IA.Dtm.EJX.Service.BL.HART.xml
     {
         public override ReadCommand CreateCommand()
         {
-            var command = new JustReadCommand(ExecuteCommand);
-            return command;
+            return new JustReadCommand(ExecuteCommand);
         }
     }
 }

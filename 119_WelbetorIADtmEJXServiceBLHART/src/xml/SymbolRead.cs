@@ -10,8 +10,7 @@ namespace Welbetor.IA.Dtm.EJX.Service.BL.HART.xml
     {
         public override ReadCommand CreateCommand()
         {
-            var command = new SymbolReadCommand(ExecuteCommand);
-            return command;
+            return new SymbolReadCommand(ExecuteCommand);
         }
     }
 }
