@@ -445,22 +445,22 @@ namespace Welbetor.IA.EJX910.Service.UI.Model
         {
             foreach (KeyValuePair<string, ServiceDiaplyVariable> item in items)
             {
-                ServiceDiaplyVariable item1 = item.Value;
-                string label = item1.Label;
+                ServiceDiaplyVariable variable = item.Value;
+                string label = variable.Label;
                 // IsNullOrEmpty treats a null label and an empty label the same way, so either one
                 // falls back to Index.
-                if (string.IsNullOrEmpty(item1.Label))
+                if (string.IsNullOrEmpty(variable.Label))
                 {
-                    label = item1.Index;
+                    label = variable.Index;
                 }
-                else if (!string.IsNullOrEmpty(item1.Index))
+                else if (!string.IsNullOrEmpty(variable.Index))
                 {
-                    label = $"{item1.Label} {item1.Index}";
+                    label = $"{variable.Label} {variable.Index}";
                 }
 
                 // The label is left-aligned and padded to 25 characters so the values line up.
                 // Longer labels are not cut, and they push their value further to the right.
-                output.AppendLine($"{label,-25}, {item1.DisplayValue}");
+                output.AppendLine($"{label,-25}, {variable.DisplayValue}");
             }
         }
 

@@ -517,14 +517,14 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 IsLCDTestExecute = ret;
                 if (ret)
                 {
-                    var ret2 = 0;
+                    var lcdTestState = 0;
 
                     var value = DataValueConverter.Convert(StandardVariables.GetVariablesValue("LCD test"), Datatype.S8);
                     if (value != null)
                     {
-                        ret2 = (value as SignedByteValue).Value;
+                        lcdTestState = (value as SignedByteValue).Value;
 
-                        if (ret2 == 0)
+                        if (lcdTestState == 0)
                         {
                             IsLCDTestNotExecute = true;
                         }
@@ -801,25 +801,25 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                                                    // into hex strings here, but those strings are never
                                                    // used; only SaveServiceParemeterToDatabase has any
                                                    // effect. A value that is not a BinaryByteArrayValue
-                                                   // makes value1 or value2 null and throws.
-                                                   var value1 = DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("VF Module Status"), Datatype.Byte) as BinaryByteArrayValue;
-                                                   var ret = value1.Value;
-                                                   var str = "";
-                                                   if (ret != null && ret.Count() > 0)
+                                                   // makes moduleStatusValue or indicatorStatusValue null and throws.
+                                                   var moduleStatusValue = DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("VF Module Status"), Datatype.Byte) as BinaryByteArrayValue;
+                                                   var moduleStatusBytes = moduleStatusValue.Value;
+                                                   var moduleStatusHex = "";
+                                                   if (moduleStatusBytes != null && moduleStatusBytes.Count() > 0)
                                                    {
-                                                       str = string.Empty;
-                                                       foreach (var item in ret)
-                                                           str += item.ToString("X2");
+                                                       moduleStatusHex = string.Empty;
+                                                       foreach (var item in moduleStatusBytes)
+                                                           moduleStatusHex += item.ToString("X2");
                                                    }
 
-                                                   var value2 = DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Indicator status"), Datatype.Byte) as BinaryByteArrayValue;
-                                                   var ret2 = value2.Value;
-                                                   var str2 = "";
-                                                   if (ret2 != null && ret2.Count() > 0)
+                                                   var indicatorStatusValue = DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Indicator status"), Datatype.Byte) as BinaryByteArrayValue;
+                                                   var indicatorStatusBytes = indicatorStatusValue.Value;
+                                                   var indicatorStatusHex = "";
+                                                   if (indicatorStatusBytes != null && indicatorStatusBytes.Count() > 0)
                                                    {
-                                                       str2 = string.Empty;
-                                                       foreach (var item in ret2)
-                                                           str2 += item.ToString("X2");
+                                                       indicatorStatusHex = string.Empty;
+                                                       foreach (var item in indicatorStatusBytes)
+                                                           indicatorStatusHex += item.ToString("X2");
                                                    }
 
                                                    SaveServiceParemeterToDatabase();

@@ -387,9 +387,9 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput
         /// <param name="enabled">if set to <c>true</c> [enabled].</param>
         private void EnableButton(CustomActionIds actionId, bool enabled)
         {
-            YApplicationSpecificActionItemCustom item = this.specificActions.Find(delegate(YApplicationSpecificActionItemCustom item1)
+            YApplicationSpecificActionItemCustom item = this.specificActions.Find(delegate(YApplicationSpecificActionItemCustom candidate)
             {
-                return item1.ID == (int)actionId;
+                return candidate.ID == (int)actionId;
             });
 
             if (item != null)

@@ -170,9 +170,9 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
         private void EnableDisableButton(CustomActionIds actionId, bool enabled)
         {
             // Ids that are not in the action list are ignored silently.
-            var item = specificActions.Find((item1) =>
+            var item = specificActions.Find((candidate) =>
             {
-                return item1.ID == (int)actionId;
+                return candidate.ID == (int)actionId;
             });
 
             if (item != null)
