@@ -178,7 +178,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.Common
                 ParameterData pValue = new ParameterData();
                 // Only the ID is kept from the response parameter; the second constructor argument
                 // is always an empty string here.
-                pValue.Parameter = new Parameter(((TransactionResponseInfo)readResponseInfo).Parameter.ID, "");
+                pValue.Parameter = new Parameter(readResponseInfo.Parameter.ID, "");
                 pValue.Value = readResponseInfo.DataValue;
                 pData = pValue;
                 isSucceed = true;

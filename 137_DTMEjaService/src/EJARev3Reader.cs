@@ -42,7 +42,7 @@ namespace DTMEjaService
 
 		protected override void PreReadActions()
 		{
-			EnumServiceState stat = (EnumServiceState)_state;
+			EnumServiceState stat = _state;
 			if(stat == EnumServiceState.SVCSTATE_READ_PARAM)
 			{
 				// Step count is one higher than the base class because the recover-count read is
@@ -59,7 +59,7 @@ namespace DTMEjaService
 		{
 			bool doneProc = true;
 			m_comModule.ReverseByteOrder = false;
-			EnumServiceState stat = (EnumServiceState)_state;
+			EnumServiceState stat = _state;
 			// Recover-count clear is handled here because the base ReadVarNext only knows the read
 			// and trim-clear states.
 			if(stat == EnumServiceState.SVCSTATE_CLEAR_RECOVER_COUNT)
@@ -91,7 +91,7 @@ namespace DTMEjaService
 			ArrayList commArguments = new ArrayList();
 			m_replyPacket = new ArrayList();
 			ParInfo pInfo;
-			switch ((int)m_readPointer)
+			switch (m_readPointer)
 			{
 				case 0:
 				case 1:
@@ -189,7 +189,7 @@ namespace DTMEjaService
 			ParInfo pInfo;
 
 			bool doneProc = false;
-			switch ((int)m_readPointer)
+			switch (m_readPointer)
 			{
 				case 0: // cmd 186 (0xBA) Recover Count Clear
 					commArguments = null;

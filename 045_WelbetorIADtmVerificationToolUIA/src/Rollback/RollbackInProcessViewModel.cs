@@ -185,7 +185,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Rollback
                 // window's dispatcher.
                 wnd.Dispatcher.Invoke(new Action(() =>
                 {
-                    SystemMenuUtility.EnableSystemMenu((Window)wnd, SystemMenus.SC_CLOSE, false);
+                    SystemMenuUtility.EnableSystemMenu(wnd, SystemMenus.SC_CLOSE, false);
                 }), null);
             }
         }
@@ -196,7 +196,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.Rollback
             {
                 wnd.Dispatcher.Invoke(new Action(() =>
                 {
-                    SystemMenuUtility.EnableSystemMenu((Window)wnd, SystemMenus.SC_CLOSE, true);
+                    SystemMenuUtility.EnableSystemMenu(wnd, SystemMenus.SC_CLOSE, true);
                 }), null);
             }
         }

@@ -437,7 +437,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
             YApplicationSpecificActionItemCustom itemCustom = this.specificActions.Find(item =>
             {
                 return item.ID == 1;
-            }) as YApplicationSpecificActionItemCustom;
+            });
 
             if (itemCustom != null)
             {

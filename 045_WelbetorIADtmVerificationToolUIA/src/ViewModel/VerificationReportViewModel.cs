@@ -158,10 +158,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         {
             // The placeholder items with ID 0 never match Back or Refresh. An ID with no matching
             // item is ignored.
-            var action = specificActions.Find(item => ((YApplicationSpecificActionItem)item).ID == (int)actionId);
+            var action = specificActions.Find(item => item.ID == (int)actionId);
             if (action != null)
             {
-                ((YApplicationSpecificActionItem)action).Enabled = enabled;
+                action.Enabled = enabled;
             }
         }
         #endregion

@@ -167,7 +167,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         /// </summary>
         public bool IsDisplayIntalled()
         {
-            int result= (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Disp install"), Datatype.SignedByte) as SignedByteValue).Value);
+            int result= (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Disp install"), Datatype.SignedByte) as SignedByteValue).Value;
             return result==0?false:true;
         }
        
@@ -194,7 +194,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         public EnhancedVerificationTypeValid GetIOTypAnalogOutput1Type()
         {
             EnhancedVerificationTypeValid result = EnhancedVerificationTypeValid.Unspecified_IO1;
-            int ioType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type AO1"), Datatype.SignedByte) as SignedByteValue).Value);
+            int ioType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type AO1"), Datatype.SignedByte) as SignedByteValue).Value;
             if (ioType == 1)
             {
                 result = EnhancedVerificationTypeValid.Invalid_IO1;
@@ -215,7 +215,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         public EnhancedVerificationTypeValid GetIOTypAnalogOutput2Type()
         {
             EnhancedVerificationTypeValid result = EnhancedVerificationTypeValid.Unspecified_IO1;
-            int ioType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type AO2"), Datatype.SignedByte) as SignedByteValue).Value);
+            int ioType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type AO2"), Datatype.SignedByte) as SignedByteValue).Value;
             if (ioType == 1)
             {
                 result = EnhancedVerificationTypeValid.Invalid_IO1;
@@ -281,10 +281,10 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         {
 
             EnhancedVerificationTypeValid result = EnhancedVerificationTypeValid.Unspecified_IO1;
-            int ioType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 1 mod"), Datatype.SignedByte) as SignedByteValue).Value);
+            int ioType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 1 mod"), Datatype.SignedByte) as SignedByteValue).Value;
             if (ioType != 0)
             {
-                int pulseType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type PLS1"), Datatype.SignedByte) as SignedByteValue).Value);
+                int pulseType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type PLS1"), Datatype.SignedByte) as SignedByteValue).Value;
                 if (pulseType == 1)
                 {
                     result = EnhancedVerificationTypeValid.Invalid_IO1;
@@ -318,10 +318,10 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         public EnhancedVerificationTypeValid GetIOTypePulseOutput2Type()
         {
             EnhancedVerificationTypeValid result = EnhancedVerificationTypeValid.Unspecified_IO1;
-            int ioType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 2 mod"), Datatype.SignedByte) as SignedByteValue).Value);
+            int ioType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 2 mod"), Datatype.SignedByte) as SignedByteValue).Value;
             if (ioType != 0)
             {
-                int pulseType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type PLS2"), Datatype.SignedByte) as SignedByteValue).Value);
+                int pulseType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type PLS2"), Datatype.SignedByte) as SignedByteValue).Value;
                 if (pulseType == 1)
                 {
                     result = EnhancedVerificationTypeValid.Invalid_IO1;
@@ -330,7 +330,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 {
                     // The active pulse mode is read only for type 2. It is what separates the 2
                     // pps case (mode 1) from the 100 pps case.
-                    int activePulse = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status out 2 active pulse mode"), Datatype.SignedByte) as SignedByteValue).Value);
+                    int activePulse = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status out 2 active pulse mode"), Datatype.SignedByte) as SignedByteValue).Value;
                     if (activePulse == 1)
                     {
                         result = EnhancedVerificationTypeValid.InvalidActivePulse_IO1_2;
@@ -429,7 +429,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         public EnhancedVerificationTypeValid GetIOTypAnalogInputType()
         {
             EnhancedVerificationTypeValid result = EnhancedVerificationTypeValid.Unspecified_IO1;
-            int ioType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type AI"), Datatype.SignedByte) as SignedByteValue).Value);
+            int ioType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type AI"), Datatype.SignedByte) as SignedByteValue).Value;
             if (ioType == 1)
             {
                 result = EnhancedVerificationTypeValid.Invalid_IO1;
@@ -449,8 +449,8 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         public bool  GetIOTypeAnalogInputValid()
         {
             bool result = false;
-            int ioType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type AI"), Datatype.SignedByte) as SignedByteValue).Value);
-            int AIFunction = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("AI function"), Datatype.SignedByte) as SignedByteValue).Value);
+            int ioType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type AI"), Datatype.SignedByte) as SignedByteValue).Value;
+            int AIFunction = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("AI function"), Datatype.SignedByte) as SignedByteValue).Value;
             if (ioType == 1||ioType==2)
             {
                 if (AIFunction==0)
@@ -471,7 +471,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         public EnumTransmitterType GetTransmitterType()
         {           
             EnumTransmitterType result = EnumTransmitterType.TransmitterTypeTransmitter;
-            int trans = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Transmitter type"), Datatype.SignedByte) as SignedByteValue).Value);
+            int trans = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("Transmitter type"), Datatype.SignedByte) as SignedByteValue).Value;
             if (trans == 1)
             {
                 result = EnumTransmitterType.TransmitterTypeTransceiver;
@@ -491,10 +491,10 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         /// </summary>
         public string GetAXG1AInputOutputTerminalMessage()
         {
-            int ioType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type"), Datatype.SignedByte) as SignedByteValue).Value);
+            int ioType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type"), Datatype.SignedByte) as SignedByteValue).Value;
             // "IO8 Switch" values other than 1 and 2 give the not-defined text rather than an
             // empty string.
-            int io8Switch = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO8 Switch"), Datatype.SignedByte) as SignedByteValue).Value);
+            int io8Switch = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO8 Switch"), Datatype.SignedByte) as SignedByteValue).Value;
             string result = string.Empty;
              result = Resources.Resources.Str_IO1 + GetAXG1AIO1TerminalMessage(ioType) + "\r\n";
             result +=Resources.Resources.Str_IO2 + GetAXG1AIO2TerminalMessage(ioType) + "\r\n";
@@ -524,8 +524,8 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         /// </summary>
         public string GetAXG4AInputOutputTerminalMessage()
         {
-            int ioType = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type"), Datatype.SignedByte) as SignedByteValue).Value);
-            int io8Switch = (int)((DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO8 Switch"), Datatype.SignedByte) as SignedByteValue).Value);
+            int ioType = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO Type"), Datatype.SignedByte) as SignedByteValue).Value;
+            int io8Switch = (DataValueConverter.Convert(ReadWriteUtility.StandardVariables.GetVariablesValue("IO8 Switch"), Datatype.SignedByte) as SignedByteValue).Value;
             string result = string.Empty;
             result = Resources.Resources.Str_IO1 + GetAXG4AIO1TerminalMessage(ioType) + "\r\n";
             result +=Resources.Resources.Str_IO2 + GetAXG4AIO2TerminalMessage(ioType) + "\r\n";

@@ -135,7 +135,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                  return 0;
              }
 
-             return (byte)val.Value[0];
+             return val.Value[0];
          }
 
          /// <summary>
@@ -154,7 +154,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                  {
                      foreach (var character in result)
                      {
-                         convertString += ((byte)character).ToString("X2");
+                         convertString += character.ToString("X2");
                      }
                  }
                  else

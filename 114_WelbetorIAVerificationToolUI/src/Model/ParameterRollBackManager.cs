@@ -206,7 +206,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                         // read before it.
                         int length = binReader.ReadInt32();
                         rollbackParameter.Value = binReader.ReadBytes(length);
-                        rollbackParameter.ValueType = (int)binReader.ReadInt32();
+                        rollbackParameter.ValueType = binReader.ReadInt32();
                         rollBackParameterList.Add(rollbackParameter);
                         rollbackParameter = null;
                     }

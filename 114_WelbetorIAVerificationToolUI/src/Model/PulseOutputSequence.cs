@@ -212,7 +212,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             // This requires that the preceding read filled "Test release time" and that it
             // converts to a SignedByteValue. Otherwise the "as" cast yields null and reading
             // .Value throws.
-            int iTestReleaseTime = (int)(dataValue as SignedByteValue).Value;
+            int iTestReleaseTime = (dataValue as SignedByteValue).Value;
             // "Test release time" is written only when it differs from 4. The rollback file still
             // stores the value that was read, whichever branch runs.
             if (iTestReleaseTime != 4)
@@ -313,7 +313,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             DataValue dataValue = DataValueConverter.Convert(
                       ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time"),
                       Datatype.SignedByte);
-            int iTestReleaseTime = (int)(dataValue as SignedByteValue).Value;
+            int iTestReleaseTime = (dataValue as SignedByteValue).Value;
             if (iTestReleaseTime != 4)
             {
                 dicParameters.Add("Test release time", new BinaryByteArrayValue(new byte[] { 
@@ -413,7 +413,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
             DataValue dataValue = DataValueConverter.Convert(
                       ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time"),
                       Datatype.SignedByte);
-            int iTestReleaseTime = (int)(dataValue as SignedByteValue).Value;
+            int iTestReleaseTime = (dataValue as SignedByteValue).Value;
             // Unlike the higher-rate path, this one writes a different output mode value and also
             // sets the pulse width.
             if (iTestReleaseTime != 4)
@@ -881,25 +881,25 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                     // BinaryByteArrayValue. Any other type throws InvalidCastException before
                     // anything is saved.
                     ParameterName = "Test release time",
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time")).Value, 
                     ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Test mode",
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test mode")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test mode")).Value, 
                     ValueType =(int)VariableDataTypes.FloatingPoint2
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "Pulse status output 1 mod", 
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 1 mod")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 1 mod")).Value, 
                     ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "P1 test value", 
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("P1 test value")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("P1 test value")).Value, 
                     ValueType =(int)VariableDataTypes.Short
                 }
             };
@@ -914,25 +914,25 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Test release time",
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time")).Value, 
                     ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Test mode",
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test mode")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test mode")).Value, 
                     ValueType =(int)VariableDataTypes.FloatingPoint2
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "Pulse status output 2 mod", 
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 2 mod")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 2 mod")).Value, 
                     ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "P2 test value", 
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("P2 test value")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("P2 test value")).Value, 
                     ValueType =(int)VariableDataTypes.Short
                 }
             };
@@ -946,31 +946,31 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Test release time",
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test release time")).Value, 
                     ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Test mode",
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test mode")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Test mode")).Value, 
                     ValueType =(int)VariableDataTypes.FloatingPoint2
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "Pulse status output 2 mod", 
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 2 mod")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse status output 2 mod")).Value, 
                     ValueType =(int)VariableDataTypes.Binary
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "P2 test value", 
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("P2 test value")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("P2 test value")).Value, 
                     ValueType =(int)VariableDataTypes.Short
                 },
                 new VerificationToolRollbackParameter()
                 { 
                     ParameterName = "Pulse output 2 width", 
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse output 2 width")).Value, 
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse output 2 width")).Value, 
                     ValueType =(int)VariableDataTypes.Binary
                 }
             };
@@ -985,14 +985,14 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Pulse output 2 rate unit",
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse output 2 rate unit")).Value,
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse output 2 rate unit")).Value,
                     ValueType = (int)VariableDataTypes.Binary
                 };
             VerificationToolRollbackParameter rateValuePara =
                 new VerificationToolRollbackParameter()
                 {
                     ParameterName = "Pulse output 2 rate value",
-                    Value = (byte[])((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse output 2 rate value")).Value,
+                    Value = ((BinaryByteArrayValue)ReadWriteUtility.StandardVariables.GetVariablesValue("Pulse output 2 rate value")).Value,
                     ValueType = (int)VariableDataTypes.Float
                 };
             List<VerificationToolRollbackParameter> paras = new List<VerificationToolRollbackParameter>();

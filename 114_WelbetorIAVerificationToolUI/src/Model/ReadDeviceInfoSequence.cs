@@ -217,7 +217,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
                 var messages = new List<AdvanceFunctionRequestMessage>
                 {
-                    (AdvanceFunctionRequestMessage) CreateReadRequestMessage(ParameterIndex + 1)
+                    CreateReadRequestMessage(ParameterIndex + 1)
                 };
 
                 if (acoReaded == null)
@@ -253,7 +253,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
         private bool ReadSensorType(Action<bool> onReaded)
         {
             var messages = new List<AdvanceFunctionRequestMessage>();
-            messages.Add((AdvanceFunctionRequestMessage)CreateReadRequestMessage(new List<string> { "Sensor type", "DC noise cut" }));
+            messages.Add(CreateReadRequestMessage(new List<string> { "Sensor type", "DC noise cut" }));
             ReadWriteUtility.ReadParameter(messages, delegate(bool result, string error)
             {
                 if (onReaded != null) onReaded(result);

@@ -47,7 +47,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
             List<AdvanceFunctionRequestMessage> requests = new List<AdvanceFunctionRequestMessage>();
 
-            requests.Add(new VerificationResultReadRequestMessage() as AdvanceFunctionRequestMessage);
+            requests.Add(new VerificationResultReadRequestMessage());
 
             this.DataAccessAgent.ProcessMessage(requests, (responses) =>
                 {
@@ -91,7 +91,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
             List<AdvanceFunctionRequestMessage> requests = new List<AdvanceFunctionRequestMessage>();
 
-            requests.Add(new VerificationResultReadRequestMessage() as AdvanceFunctionRequestMessage);
+            requests.Add(new VerificationResultReadRequestMessage());
 
             // The callback is asynchronous; onLoaded receives true only when a read response
             // arrives, reports success and deserializes. The error string is always null.
@@ -129,7 +129,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 : VerificationToolResult.GetSericalizedVerificationResult();
 
             List<AdvanceFunctionRequestMessage> requests = new List<AdvanceFunctionRequestMessage>();
-            requests.Add(request as AdvanceFunctionRequestMessage);
+            requests.Add(request);
 
 
             agent.ProcessMessage(requests, (responses) =>

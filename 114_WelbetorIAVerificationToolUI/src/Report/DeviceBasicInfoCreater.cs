@@ -57,7 +57,7 @@ namespace Welbetor.IA.VerificationTool.UI.Report
             try
             {
                 // Cast to int from a byte read, so a missing variable yields 0, not an exception.
-                devInfo.TransmitterType = (int)this.GetByteVairalbeValue("Transmitter type");
+                devInfo.TransmitterType = this.GetByteVairalbeValue("Transmitter type");
             }
             catch { isSucceed = false; }
 

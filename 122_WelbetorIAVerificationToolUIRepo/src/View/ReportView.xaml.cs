@@ -176,7 +176,7 @@ namespace Welbetor.IA.VerificationTool.UI.Report.View
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     var pdfName = "PDF";
-                    var extensions = ((LocalReport)reportViewer.LocalReport).ListRenderingExtensions();
+                    var extensions = reportViewer.LocalReport.ListRenderingExtensions();
 
                     foreach (var extension in extensions)
                     {

@@ -135,7 +135,7 @@ namespace DTMEjxTORSADEXModule.DG6ConfigParam
 			{
 				// Falls back to a length of 1 if the data set has no such parameter or is not yet
 				// assigned.
-				ParInfo tmpInfo = ((ParList)m_DataSet).GetItemByID(sParamName);
+				ParInfo tmpInfo = m_DataSet.GetItemByID(sParamName);
 				nLen = tmpInfo.ByteLength;;
 			}
 			catch{}//Ignore Exception

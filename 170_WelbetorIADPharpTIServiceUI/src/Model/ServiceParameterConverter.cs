@@ -351,7 +351,7 @@ namespace Welbetor.IA.DPharpTI.Service.UI.Model
             bool IsTurnOff = ((UInt16)(interval & 0x8000) == 0); // 0:Turn-off, 1:Normal
             bool IsViewModify = ((UInt16)(interval & 0x4000) > 0);// 0:Normal, 1:Modify for view
             // The lower 14 bits hold the count, so the largest count is 16383.
-            interval = (UInt16)((UInt16)interval & 0x3FFF);
+            interval = (UInt16)(interval & 0x3FFF);
             if (IsViewModify)
             {
                 //Exception Display "8 hours / "3Day 8 Hours" 
@@ -386,9 +386,9 @@ namespace Welbetor.IA.DPharpTI.Service.UI.Model
         {
             IsTurnOff = false;
             var builder = new StringBuilder();
-            IsTurnOff = ((int)(interval & 0x8000) == 0); // 0:Turn-off, 1:Normal
-            bool IsViewModify = ((int)(interval & 0x4000) > 0);// 0:Normal, 1:Modify for view
-            interval = (int)((int)interval & 0x3FFF);
+            IsTurnOff = ((interval & 0x8000) == 0); // 0:Turn-off, 1:Normal
+            bool IsViewModify = ((interval & 0x4000) > 0);// 0:Normal, 1:Modify for view
+            interval = interval & 0x3FFF;
             if (IsViewModify)
             {
                 //Exception Display "8 hours / "3Day 8 Hours" 
@@ -460,7 +460,7 @@ namespace Welbetor.IA.DPharpTI.Service.UI.Model
         public static TimeSpan DecodeIntervalTimeToTimeSpan(UInt16 interval)
         {
             bool IsViewModify = ((UInt16)(interval & 0x4000) > 0);// 0:Normal, 1:Modify for view
-            interval = (UInt16)((UInt16)interval & 0x3FFF);
+            interval = (UInt16)(interval & 0x3FFF);
             TimeSpan ts;
             if (IsViewModify)
             {

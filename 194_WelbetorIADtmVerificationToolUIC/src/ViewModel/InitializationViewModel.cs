@@ -563,8 +563,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             Func<bool> asynTask = () =>
             {
                 CultureInfo currentCulture = Thread.CurrentThread.CurrentUICulture;
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo(((FunctionContext)this.VerificationContext).Dispatcher.Thread.CurrentUICulture.Name);
-                if (((FunctionContext)this.VerificationContext).UIFrame.ShowMessageBox(Resources.Message_Set_Tamper_Proof, Resources.Label_Data_Lock,
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo(this.VerificationContext.Dispatcher.Thread.CurrentUICulture.Name);
+                if (this.VerificationContext.UIFrame.ShowMessageBox(Resources.Message_Set_Tamper_Proof, Resources.Label_Data_Lock,
                     System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Asterisk) == System.Windows.MessageBoxResult.OK)
                 {
                     // Only a confirmed OK turns locking on and saves it. Cancel reverts the

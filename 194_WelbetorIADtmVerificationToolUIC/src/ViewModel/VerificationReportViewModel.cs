@@ -48,7 +48,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                     reportViewModel = new CAReportViewModel();
                     // The report uses the UI culture of the context's dispatcher thread;
                     // VerificationContext must be a FunctionContext or the cast throws.
-                    reportViewModel.UICultureInfo = ((Welbetor.IA.Device.AdvFunc.UI.FunctionContext)this.VerificationContext).Dispatcher.Thread.CurrentUICulture;
+                    reportViewModel.UICultureInfo = this.VerificationContext.Dispatcher.Thread.CurrentUICulture;
                 }
                 return this.reportViewModel;
             }
@@ -240,7 +240,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         /// </summary>
         public void RefreshReport()
         {
-            (this.VerificationContext as Welbetor.IA.Device.AdvFunc.UI.FunctionContext).Dispatcher.BeginInvoke(new Action(() =>
+            this.VerificationContext.Dispatcher.BeginInvoke(new Action(() =>
             {
                 this.UpdateReportData();
                 this.ReportViewModel.OnRefresh();

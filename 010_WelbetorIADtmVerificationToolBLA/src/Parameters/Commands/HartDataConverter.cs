@@ -25,7 +25,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Parameters.Commands
 				switch (nibbleCount)
 				{
 					case 0:
-						inbuf = (int)pbyData[i];
+						inbuf = pbyData[i];
 						pbyPackedAscii[0] = (char)((inbuf & 0xFC) >> 2);
 						inbuf = (pbyData[i] & 0x03) << 4;
 						if ((pbyPackedAscii[0] & 0x20) == 0)
@@ -37,7 +37,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Parameters.Commands
 						nibbleCount++;
 						break;
 					case 1:
-						inbuf |= (int)((pbyData[i] & 0xF0) >> 4);
+						inbuf |= (pbyData[i] & 0xF0) >> 4;
 						pbyPackedAscii[0] = (char)(inbuf & 0x3F);
 						inbuf = (pbyData[i] & 0x0F) << 2;
 						if ((pbyPackedAscii[0] & 0x20) == 0)
@@ -49,7 +49,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Parameters.Commands
 						nibbleCount++;
 						break;
 					case 2:
-						inbuf |= (int)((pbyData[i] & 0xC0) >> 6);
+						inbuf |= (pbyData[i] & 0xC0) >> 6;
 						pbyPackedAscii[0] = (char)(inbuf & 0x3F);
 						pbyPackedAscii[1] = (char)(pbyData[i] & 0x3F);
 						pbyPackedAscii[2] = (char)0;

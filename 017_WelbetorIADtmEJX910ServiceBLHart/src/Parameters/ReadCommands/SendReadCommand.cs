@@ -45,7 +45,7 @@ namespace Welbetor.IA.Dtm.EJX910.Service.BL.Hart.Parameters.ReadCommands
                 {
                     // If the reply is shorter than offset plus size, Skip and Take return fewer
                     // bytes, and no exception is raised.
-                    return new BinaryByteArrayValue(binaryByteArrayValue.Value.Skip(this.ByteOffset).Take((int)this.ByteSize).ToArray());
+                    return new BinaryByteArrayValue(binaryByteArrayValue.Value.Skip(this.ByteOffset).Take(this.ByteSize).ToArray());
                 }
             }
             catch (Exception ex)

@@ -327,7 +327,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput
                 if (this.displayAO == null)
                 {
                     this.displayAO = new AOVerificationDisplayResult();
-                    ((ObservableObject)this.displayAO).PropertyChanged += this.OnDisplayAOPropertyChanged;
+                    this.displayAO.PropertyChanged += this.OnDisplayAOPropertyChanged;
                 }
 
                 if (this.displayAO.ResultData != this.AO)

@@ -287,7 +287,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
                     // and 30 s elapsed, 100000 * 30 / 120 = 25000, which is shown as 25.000 %.
                     // progressMaxtime starts at 1, so the value is only meaningful after the first
                     // device response sets it.
-                    Int32 progress = (Int32)((UInt32)100000 * timeoffset / progressMaxtime);
+                    Int32 progress = (Int32)(100000 * timeoffset / progressMaxtime);
                     // Once the device reports 100 % itself, the bar jumps to full at once,
                     // whatever the elapsed time says.
                     if (VerificattingProgressPercentage < 100f)
