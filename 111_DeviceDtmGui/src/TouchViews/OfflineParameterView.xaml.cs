@@ -1459,7 +1459,7 @@ namespace DeviceDtm.Gui.TouchViews
                     streamWriter = new StreamWriter(sfd.FileName, false, Encoding.GetEncoding("Shift-JIS"));
                     // The header lines must keep these prefixes. Import checks them through
                     // CheckFileHeader, and the data rows start after the blank line.
-                    streamWriter.WriteLine("# WelbetorDeviceDTMPersistentDataFormatVersion=\"{0}\"", (object)"2.0");
+                    streamWriter.WriteLine("# WelbetorDeviceDTMPersistentDataFormatVersion=\"{0}\"", "2.0");
                     streamWriter.WriteLine("# ManufuctureID=\"{0}\"", manufuctureID);
                     streamWriter.WriteLine("# DeviceType=\"{0}\"", deviceType);
                     streamWriter.WriteLine("# DeviceRevision=\"{0}\"", deviceRevision);
