@@ -1467,10 +1467,10 @@ namespace DeviceDtm.Gui.TouchViews
                     streamWriter.WriteLine("# DeviceID=\"{0}\"", deviceID);
                     streamWriter.WriteLine("");
                     Dictionary<string, PersistentData> linkedHashMap = new Dictionary<string, PersistentData>();
-                    EddlOfflineBlockViewModel dataContext1 = (EddlOfflineBlockViewModel)this.stackpanel.DataContext;
+                    EddlOfflineBlockViewModel panelViewModel = (EddlOfflineBlockViewModel)this.stackpanel.DataContext;
                     // Rows are written in the dictionary's enumeration order. Import matches rows
                     // by symbol, not by position.
-                    dataContext1.SavePersistentData(linkedHashMap);
+                    panelViewModel.SavePersistentData(linkedHashMap);
                     foreach (KeyValuePair<string, PersistentData> keyValuePair in linkedHashMap)
                         streamWriter.WriteLine("\"{0}\",\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\"", keyValuePair.Value.BlockIdentity, keyValuePair.Value.ParentSymbol, keyValuePair.Value.SymName, keyValuePair.Value.ElementId, keyValuePair.Value.Label, keyValuePair.Value.DeviceValue, keyValuePair.Value.Unit, keyValuePair.Value.UserInputValue);
                 }
