@@ -746,15 +746,15 @@ namespace Welbetor.Dtm.QualeNor.TORSADEX
             for (int i = 1; i < 4; i++) 
             {
                 Dictionary<string, float> _table = LoadTable(i);
-                bool flag = true;
+                bool allMatch = true;
                 if (_table == null) break;
                 foreach (KeyValuePair<string, float> table in _table)
                 {
                     // The exact float comparison depends on display values being two-decimal text,
                     // as LoadThresholdTable writes them.
-                    if (Convert.ToSingle(VariableData[table.Key].DisplayValue) != table.Value) flag = false;
+                    if (Convert.ToSingle(VariableData[table.Key].DisplayValue) != table.Value) allMatch = false;
                 }
-                if (flag) return SensitivityComboBoxIndex = i; 
+                if (allMatch) return SensitivityComboBoxIndex = i; 
             }
             return SensitivityComboBoxIndex = 0;
         }

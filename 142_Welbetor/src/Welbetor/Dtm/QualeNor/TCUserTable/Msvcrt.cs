@@ -113,14 +113,14 @@ namespace Welbetor.Dtm.QualeNor.TCUserTable
 				{
 					// For e and f only digits after the dot are kept, so "%10.2f" becomes "{0:f2}"
 					// and the width is dropped; with no dot C's 6 digits are kept.
-					bool flag = false;
+					bool afterDot = false;
 					foreach (char c in printf_format)
 					{
 						if (c == code) { break; }
-						if (c == '.') { flag = true; }
-						else if (flag && char.IsNumber(c)) { format += c; }
+						if (c == '.') { afterDot = true; }
+						else if (afterDot && char.IsNumber(c)) { format += c; }
 					}
-					if (!flag) { format += "6"; }
+					if (!afterDot) { format += "6"; }
 				}
 				format += "}";
 
