@@ -57,7 +57,7 @@ namespace Welbetor.Dtm.QualeNor
       public static byte[] UnPackAscii(ref byte[] packedData)
       {
          // Three packed bytes give four characters; leftover bytes are ignored.
-         byte[] working = new byte[(int)(packedData.Length / 3 * 4)];
+         byte[] working = new byte[packedData.Length / 3 * 4];
 
          byte[] temp = new byte[packedData.Length];
 
@@ -68,7 +68,7 @@ namespace Welbetor.Dtm.QualeNor
          }
 
          Array.Copy(packedData, temp, packedData.Length);
-         for (int i = 0; i < (int)(working.Length / 4); i++)
+         for (int i = 0; i < working.Length / 4; i++)
          {
             working[4 * i] = (byte)(temp[3 * i] >> 2);
             working[4 * i + 1] = (byte)(((temp[3 * i] & 0b0011) << 4) | ((temp[3 * i + 1] & 0b1111_0000) >> 4));
@@ -82,7 +82,7 @@ namespace Welbetor.Dtm.QualeNor
             // Codes below 0x20 map to 0x40-0x5F, e.g. 0x01 becomes 'A'.
             if (working2 < 0x20)
             {
-               working2 |= (byte)0x40;
+               working2 |= 0x40;
             }
             working[i] = working2;
          }
