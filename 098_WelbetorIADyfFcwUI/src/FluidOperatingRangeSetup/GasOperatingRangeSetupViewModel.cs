@@ -8,6 +8,7 @@ using Welbetor.IA.Dyf.Fcw.Datatypes.FluidOperatingRangeSetup;
 using Welbetor.IA.Dyf.Fcw.Datatypes.Units;
 using SI = Welbetor.IA.Dyf.Fcw.Datatypes.Units.SI;
 using Welbetor.IA.Dyf.Fcw.Resource.Properties;
+using Welbetor.IA.Dyf.Fcw.UI.Common;
 using Welbetor.IA.Dyf.Fcw.UI.Common.Attributes;
 using Welbetor.IA.Dyf.Fcw.UI.Data;
 using Welbetor.IA.Dyf.Fcw.UI.ViewModel.Data;
@@ -969,28 +970,28 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
                         // All category 4 methods share the same lower limit of 0.0000005, and only
                         // the upper limit differs. For example, the Detail method allows up to
                         // 275000 while Gross 1 and 2 allow up to 12000.
-                        minPressure = 0.0000005;
-                        maxPressure = 12000;
+                        minPressure = Constants.Pressure_Gross1Min;
+                        maxPressure = Constants.Pressure_Gross1Max;
                         break;
 
                     case "AGA8 Gross Characterization Method 2":
-                        minPressure = 0.0000005;
-                        maxPressure = 12000;
+                        minPressure = Constants.Pressure_Gross2Min;
+                        maxPressure = Constants.Pressure_Gross2Max;
                         break;
 
                     case "AGA8 Detail Characterization Method":
-                        minPressure = 0.0000005;
-                        maxPressure = 275000;
+                        minPressure = Constants.Pressure_AgaDetailMin;
+                        maxPressure = Constants.Pressure_AgaDetailMax;
                         break;
 
                     case "ISO12213 molar-composition analysis":
-                        minPressure = 0.0000005;
-                        maxPressure = 65000;
+                        minPressure = Constants.Pressure_IsoMolarMin;
+                        maxPressure = Constants.Pressure_IsoMolarMax;
                         break;
 
                     case "ISO12213 physical properties":
-                        minPressure = 0.0000005;
-                        maxPressure = 12000;
+                        minPressure = Constants.Pressure_IsoPhysicalMin;
+                        maxPressure = Constants.Pressure_IsoPhysicalMax;
                         break;
                 }
             }
@@ -1016,28 +1017,28 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
                 switch (this.operatingRangeInfo.FluidName)
                 {
                     case "AGA8 Gross Characterization Method 1":
-                        minTemperature = 263;
-                        maxTemperature = 338;
+                        minTemperature = Constants.Temp_Gross1Min;
+                        maxTemperature = Constants.Temp_Gross1Max;
                         break;
 
                     case "AGA8 Gross Characterization Method 2":
-                        minTemperature = 263;
-                        maxTemperature = 338;
+                        minTemperature = Constants.Temp_Gross2Min;
+                        maxTemperature = Constants.Temp_Gross2Max;
                         break;
 
                     case "AGA8 Detail Characterization Method":
-                        minTemperature = 0;
-                        maxTemperature = 10000;
+                        minTemperature = Constants.Temp_AgaDetailMin;
+                        maxTemperature = Constants.Temp_AgaDetailMax;
                         break;
 
                     case "ISO12213 molar-composition analysis":
-                        minTemperature = 225;
-                        maxTemperature = 350;
+                        minTemperature = Constants.Temp_IsoMolarMin;
+                        maxTemperature = Constants.Temp_IsoMolarMax;
                         break;
 
                     case "ISO12213 physical properties":
-                        minTemperature = 250.15;
-                        maxTemperature = 338.15;
+                        minTemperature = Constants.Temp_IsoPhysicalMin;
+                        maxTemperature = Constants.Temp_IsoPhysicalMax;
                         break;
                 }
             }
@@ -1047,8 +1048,8 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidOperatingRangeSetup
                 // 273.15 to 2273.15, a width of 2000.
                 if (this.operatingRangeInfo.FluidName == "Superheated and Saturated Steam")
                 {
-                    minTemperature = 273.15;
-                    maxTemperature = 2273.15;
+                    minTemperature = Constants.Temp_SuperheatedSteamMin;
+                    maxTemperature = Constants.Temp_SuperheatedSteamMax;
                 }
             }
         }
