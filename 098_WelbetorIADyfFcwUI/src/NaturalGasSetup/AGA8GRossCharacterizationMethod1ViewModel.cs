@@ -4,6 +4,7 @@ using System.Linq;
 using Welbetor.IA.Dyf.Fcw.Datatypes;
 using Welbetor.IA.Dyf.Fcw.Datatypes.Messages;
 using Welbetor.IA.Dyf.Fcw.Interfaces;
+using Welbetor.IA.Dyf.Fcw.UI.Common;
 using Welbetor.IA.Dyf.Fcw.UI.Common.Attributes;
 using Welbetor.IA.Dyf.Fcw.UI.Common.Utility;
 using System.Collections.Generic;
@@ -383,7 +384,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 {
                     error = Errors.InvalidValueErrorMessage20;
                 }
-                else if (parseValue < 0 || parseValue > 3)
+                else if (parseValue < Constants.COMOLE_MIN || parseValue > Constants.COMOLE_MAX)
                 {
                     error = Errors.CarbonMonoxideInvalidRangeErrorMessage113;
                 }
@@ -403,7 +404,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 {
                     error = Errors.InvalidValueErrorMessage20;
                 }
-                else if (parseValue < 0 || parseValue > 10)
+                else if (parseValue < Constants.H2MOLE_MIN || parseValue > Constants.H2MOLE_MAX)
                 {
                     error = Errors.HydrogenInvalidRangeErrorMessage87;
                 }
@@ -431,7 +432,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 // so any parsed number passes.
                 if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter)
                 {
-                    if (parseValue < 17.76 || parseValue > 42.87)
+                    if (parseValue < Constants.VOLGRHV_MIN_MJ || parseValue > Constants.VOLGRHV_MAX_MJ)
                     {
                         error = Errors.VolumetricGrossHeatingValueInvalidRangeErrorMessage110;
                         return;
@@ -439,7 +440,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 }
                 if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTUPerCubicMeter)
                 {
-                    if (parseValue < 476.66 || parseValue > 1150.59)
+                    if (parseValue < Constants.VOLGRHV_MIN_BTU || parseValue > Constants.VOLGRHV_MAX_BTU)
                     {
                         error = Errors.VolumetricGrossHeatingValueInvalidRangeErrorMessage111;
                         return;
@@ -462,7 +463,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 {
                     error = Errors.InvalidValueErrorMessage20;
                 }
-                else if (parseValue < 0 || parseValue > 30)
+                else if (parseValue < Constants.CO2MOLE_MIN || parseValue > Constants.CO2MOLE_MAX)
                 {
                     error = Fcw.Resource.Properties.Errors.CarbonDioxideInvalidRangeErrorMessage81;
                 }
@@ -482,7 +483,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 {
                     error = Errors.InvalidValueErrorMessage20;
                 }
-                else if (parseValue < 0.554 || parseValue > 0.87)
+                else if (parseValue < Constants.REALGASDENS_MIN || parseValue > Constants.REALGASDENS_MAX)
                 {
                     error = Fcw.Resource.Properties.Errors.RealGasDensityInvalidRangeErrorMessage79;
                 }

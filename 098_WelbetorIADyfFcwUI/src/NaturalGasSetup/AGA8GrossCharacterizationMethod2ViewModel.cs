@@ -14,6 +14,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
 
     using Resource.Properties;
 
+    using Welbetor.IA.Dyf.Fcw.UI.Common;
     using Welbetor.IA.Dyf.Fcw.UI.Common.Attributes;
     using Welbetor.IA.Dyf.Fcw.UI.Common.Utility;
 
@@ -381,7 +382,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
             }
 
             // The allowed carbon monoxide range is 0 to 3 inclusive.
-            if (carbonMonoxideMole < 0 || carbonMonoxideMole > 3)
+            if (carbonMonoxideMole < Constants.COMOLE_MIN || carbonMonoxideMole > Constants.COMOLE_MAX)
             {
                 this.error = Errors.CarbonMonoxideInvalidRangeErrorMessage113;
             }
@@ -406,7 +407,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
             }
 
             // The allowed hydrogen range is 0 to 10 inclusive.
-            if (hydrogenMole < 0 || hydrogenMole > 10)
+            if (hydrogenMole < Constants.H2MOLE_MIN || hydrogenMole > Constants.H2MOLE_MAX)
             {
                 this.error = Errors.HydrogenInvalidRangeErrorMessage87;
             }
@@ -431,7 +432,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
             }
 
             // The allowed nitrogen range is 0 to 50 inclusive.
-            if (nitrogenMole < 0 || nitrogenMole > 50)
+            if (nitrogenMole < Constants.N2MOLE_MIN || nitrogenMole > Constants.N2MOLE_MAX)
             {
                 this.error = Errors.NitrogenInvalidRangeErrorMessage119;
             }
@@ -456,7 +457,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
             }
 
             // The allowed carbon dioxide range is 0 to 30 inclusive.
-            if (carbonDioxideMole < 0 || carbonDioxideMole > 30)
+            if (carbonDioxideMole < Constants.CO2MOLE_MIN || carbonDioxideMole > Constants.CO2MOLE_MAX)
             {
                 this.error = Errors.CarbonDioxideInvalidRangeErrorMessage81;
             }
@@ -482,7 +483,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
 
             // The allowed real gas relative density range is 0.554 to 0.87 inclusive, which is
             // narrower than the 0.55 to 0.9 range the ISO12213 screen uses.
-            if (realGasDensity < 0.554 || realGasDensity > 0.87)
+            if (realGasDensity < Constants.REALGASDENS_MIN || realGasDensity > Constants.REALGASDENS_MAX)
             {
                 this.error = Errors.RealGasDensityInvalidRangeErrorMessage79;
             }

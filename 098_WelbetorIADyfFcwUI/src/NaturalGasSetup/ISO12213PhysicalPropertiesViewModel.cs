@@ -17,6 +17,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
 
     using Resource.Properties;
 
+    using Welbetor.IA.Dyf.Fcw.UI.Common;
     using Welbetor.IA.Dyf.Fcw.UI.Common.Attributes;
     using Welbetor.IA.Dyf.Fcw.UI.Common.Utility;
 
@@ -472,7 +473,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 return;
             }
 
-            if (hydrogenMole < 0 || hydrogenMole > 10)
+            if (hydrogenMole < Constants.H2MOLE_MIN || hydrogenMole > Constants.H2MOLE_MAX)
             {
                 this.error = Errors.HydrogenInvalidRangeErrorMessage87;
             }
@@ -500,7 +501,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
             // 1288.28 for BTU per cubic foot. With any other unit, only the parse check applies.
             if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.MegaJoulesPerCubicMeter)
             {
-                if (volumetricGrossHeatingValue < 20 || volumetricGrossHeatingValue > 48)
+                if (volumetricGrossHeatingValue < Constants.ISO_VOLGRHV_MIN_MJ || volumetricGrossHeatingValue > Constants.ISO_VOLGRHV_MAX_MJ)
                 {
                     this.error = Errors.IsoVolumetricGrossHeatingValueInvalidRangeErrorMessage83;
                     return;
@@ -509,7 +510,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
 
             if (this.VolumetricGrossHeatingData.DataValue.Unit == VolumetricGrossHeatingValueUnits.BTUPerCubicMeter)
             {
-                if (volumetricGrossHeatingValue < 536.78 || volumetricGrossHeatingValue > 1288.28)
+                if (volumetricGrossHeatingValue < Constants.ISO_VOLGRHV_MIN_BTU || volumetricGrossHeatingValue > Constants.ISO_VOLGRHV_MAX_BTU)
                 {
                     this.error = Errors.IsoVolumetricGrossHeatingValueInvalidRangeErrorMessage84;
                 }
@@ -534,7 +535,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
                 return;
             }
 
-            if (carbonDioxideMole < 0 || carbonDioxideMole > 30)
+            if (carbonDioxideMole < Constants.CO2MOLE_MIN || carbonDioxideMole > Constants.CO2MOLE_MAX)
             {
                 this.error = Errors.CarbonDioxideInvalidRangeErrorMessage81;
             }
@@ -559,7 +560,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.NaturalGasSetup
             }
 
             // The allowed real gas relative density range here is 0.55 to 0.9 inclusive.
-            if (realGasDensity < 0.55 || realGasDensity > 0.9)
+            if (realGasDensity < Constants.ISO_REALGASDENS_MIN || realGasDensity > Constants.ISO_REALGASDENS_MAX)
             {
                 this.error = Errors.IsoRealGasDensityInvalidRangeErrorMessage114;
             }
