@@ -409,7 +409,7 @@ namespace Welbetor.IA.DRS.Service.UI.ViewModel
                     = new ReadMemoryRequestMessage()
                     {
                         Address = this.ReadMemoryInfo.Address,
-                        Length = (uint)(this.ReadMemoryInfo.Length)
+                        Length = this.ReadMemoryInfo.Length
                     };
 
                 // The address and length text is captured before the request is sent. The report
