@@ -105,8 +105,6 @@ namespace Welbetor.IA.AdvFunc.FF
                 throw new ArgumentNullException("adaptor");
             }
 
-            // The cast requires GetParameterInfo to return this exact dictionary type, or an
-            // InvalidCastException is thrown before any field is set.
             IDictionary<string, Datatypes.FFParameterInfo> tempParams = parameterInfoBuilder.GetParameterInfo();
             if (null == tempParams)
             {
