@@ -56,12 +56,12 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF.MessageHandlers.SimulationHandler
              * 3. Communication Read and/or Communication Write if you need
              * 4. return response message
              */
-            var aList = OfcFunctionAdaptor.GetWriteRequestInfo(openSimulationRequestMessage.RequestId);
+            var writeRequestInfos = OfcFunctionAdaptor.GetWriteRequestInfo(openSimulationRequestMessage.RequestId);
 
             // The nine entries are filled by position, so their order must match the order the
             // write request info is defined for this request id; fewer than nine entries makes the
             // indexing below throw.
-            var requestInfo = new List<WriteRequestInfo>(aList);
+            var requestInfo = new List<WriteRequestInfo>(writeRequestInfos);
             // Taking the block out of service comes first so the simulated values and units below
             // are accepted before simulation is switched on.
             requestInfo[0].Value = new BinaryByteArrayValue(new byte[] { OOS });
