@@ -31,7 +31,7 @@ namespace Welbetor.IA.Ofc.Common.Utility
         {
             // Stays null unless a matching DLL is found, so returning null lets the runtime try
             // other resolve handlers or fail as usual.
-            Assembly securedAssembly = null;
+            Assembly resolvedAssembly = null;
             if (args != null)
             {
                 // Parse name from resolve event arguments
@@ -52,12 +52,12 @@ namespace Welbetor.IA.Ofc.Common.Utility
                     {
                         // LoadFrom uses the load-from context, so a later load of the same file by
                         // path returns this same assembly.
-                        securedAssembly = Assembly.LoadFrom(loadAssemblyFilePath);
+                        resolvedAssembly = Assembly.LoadFrom(loadAssemblyFilePath);
                     }
                 }
             }
 
-            return securedAssembly;
+            return resolvedAssembly;
         }
         #endregion
 
