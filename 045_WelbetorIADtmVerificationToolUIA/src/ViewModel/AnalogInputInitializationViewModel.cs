@@ -151,9 +151,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
                                                             FunctionContext.EndBusy();
                                                             if (isReleased.Result == SequenceResultType.Completed)
                                                             {
-                                                                // 12 is the wizard page ID passed to GoNext for the
-                                                                // analog input check.
-                                                                Wizard.GoNext(12);
+                                                                Wizard.GoNext((int)VerificationSteps.AnalogInput);
                                                             }
                                                             else if (isReleased.Result == SequenceResultType.Cancel)
                                                             {

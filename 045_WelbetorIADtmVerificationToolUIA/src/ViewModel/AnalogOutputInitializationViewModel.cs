@@ -422,12 +422,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         {
             if (aoType == AOTypes.AO1)
             {
-                // 6 and 7 are the wizard page IDs for the AO1 and AO2 checks.
-                Wizard.GoNext(6);
+                Wizard.GoNext((int)VerificationSteps.AnalogOutput1);
             }
             else
             {
-                Wizard.GoNext(7);
+                Wizard.GoNext((int)VerificationSteps.AnalogOutput2);
             }
         }
 

@@ -69,8 +69,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
             this.EnableDisableButton(CustomActionIds.Back, true);
             this.RaiseFunctionChanged();
 
-            // After saving, the wizard always returns to page 3.
-            this.Wizard.GoBackTo(3);
+            // After saving, the wizard always returns to the initialization page.
+            this.Wizard.GoBackTo((int)VerificationSteps.Initialization);
         }
 
         /// <summary>

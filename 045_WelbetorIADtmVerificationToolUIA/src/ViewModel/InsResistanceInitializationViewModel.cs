@@ -126,15 +126,15 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         {
             if (type == ResistanceTypes.EXCType)
             {
-                this.Wizard.GoNext(14);
+                this.Wizard.GoNext((int)VerificationSteps.InsResistanceEX1C);
             }
             else if (type == ResistanceTypes.ACType)
             {
-                this.Wizard.GoNext(15);
+                this.Wizard.GoNext((int)VerificationSteps.InsResistanceAC);
             }
             else
             {
-                this.Wizard.GoNext(16);
+                this.Wizard.GoNext((int)VerificationSteps.InsResistanceBC);
             }
         }
         

@@ -498,7 +498,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         /// <param name="aoType"></param>
         public void GoNextPage(AOTypes aoType)
         {
-            this.Wizard.GoNext(18);
+            this.Wizard.GoNext((int)VerificationSteps.TransmitterAO1);
         }
         /// <summary>
         /// Refresh the user interface for buttons' state.

@@ -246,7 +246,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                             CommandAction = p =>
                             {
                                 // The analog output check first rolls back device parameters. It
-                                // opens page 5 only after the rollback succeeds.
+                                // opens the next page only after the rollback succeeds.
                                 base.VerificationContext.StartBusy();
 
                                 // Assigning the handler replaces any earlier one, so only the
@@ -256,7 +256,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                                     base.VerificationContext.EndBusy();
                                     if (e.Result == SequenceResultType.Success)
                                     {
-                                        base.Wizard.GoNext(5);
+                                        base.Wizard.GoNext((int)VerificationSteps.AnalogOutputInitialization);
                                     }
                                     else if (e.Result != SequenceResultType.Cancel)
                                     {
@@ -280,7 +280,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                             LastTime = GetDateTimeToString(this.PulseOutputVerificationResult.Result, this.PulseOutputVerificationResult.LastTime),
                             CommandAction = p =>
                             {
-                                base.Wizard.GoNext(8);
+                                base.Wizard.GoNext((int)VerificationSteps.PulseOutputInitialization);
                             }
                         });
                 }
@@ -296,7 +296,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                             LastTime = GetDateTimeToString(this.AnalogInputVerificationResult.Result, this.AnalogInputVerificationResult.LastTime),
                             CommandAction = p =>
                             {
-                                base.Wizard.GoNext(11);
+                                base.Wizard.GoNext((int)VerificationSteps.AnalogInputInitialization);
                             }
                         });
                 }
@@ -314,7 +314,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                             LastTime = GetDateTimeToString(this.TransmitterVerificationResult.Result, this.TransmitterVerificationResult.LastTime),
                             CommandAction = p =>
                             {
-                                base.Wizard.GoNext(17);
+                                base.Wizard.GoNext((int)VerificationSteps.TransmitterInitialization);
                             }
                         });
                 }
@@ -330,7 +330,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
                             LastTime = GetDateTimeToString(this.InsResistanceVerificationResult.Result, this.InsResistanceVerificationResult.LastTime),
                             CommandAction = p =>
                             {
-                                base.Wizard.GoNext(13);
+                                base.Wizard.GoNext((int)VerificationSteps.InsResistanceInitialization);
                             }
                         });
                 }
@@ -494,7 +494,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
         private void OnStartStandardCommand(object p)
         {
-            base.Wizard.GoNext(4);
+            base.Wizard.GoNext((int)VerificationSteps.Standard);
         }
 
         public ICommand GenerateTestReportCommand
@@ -502,7 +502,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             get
             {
                 // A new command object is returned on every read.
-                return new RelayCommand(p => { base.Wizard.GoNext(19); });
+                return new RelayCommand(p => { base.Wizard.GoNext((int)VerificationSteps.GeneralReport); });
             }
         }
 

@@ -109,21 +109,21 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         }
 
         /// <summary>
-        /// EXC goes to page 14 and AC to page 15. Every other type goes to page 16.
+        /// EXC goes to the EX1-C check and AC to the AC check. Every other type goes to the BC check.
         /// </summary>
         public void GoNextPage(ResistanceTypes type)
         {
             if (type == ResistanceTypes.EXC)
             {
-                base.Wizard.GoNext(14);
+                base.Wizard.GoNext((int)VerificationSteps.InsResistanceEX1C);
             }
             else if (type == ResistanceTypes.AC)
             {
-                base.Wizard.GoNext(15);
+                base.Wizard.GoNext((int)VerificationSteps.InsResistanceAC);
             }
             else
             {
-                base.Wizard.GoNext(16);
+                base.Wizard.GoNext((int)VerificationSteps.InsResistanceBC);
             }
         }
 

@@ -57,8 +57,8 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
         public void GoNextPage(AOTypes aoType)
         {
-            // Always jumps to page 18 whatever aoType is passed.
-            this.Wizard.GoNext(18);
+            // Always jumps to the AO1 check whatever aoType is passed.
+            this.Wizard.GoNext((int)VerificationSteps.TransmitterAO1);
         }
 
         public void RefreshButton()
