@@ -25,11 +25,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         public AnalogInputInitializationViewModel(Wizard wizard, int id)
             : base(wizard, id)
         {
-            // Action 1 is the Back button; RefreshButton in the output page finds its own copy by
-            // this same ID, so keep the IDs in step.
+            // RefreshButton in the output page finds its own copy of the Back button by this same
+            // ID, so keep the IDs in step.
             specificActions = new List<YApplicationSpecificActionItemCustom>
                                   {
-                                      new YApplicationSpecificActionItemCustom(1, Resources.Label_Back, Resources.Label_Back, true, true)
+                                      new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back, Resources.Label_Back, Resources.Label_Back, true, true)
                                   };
         }
 

@@ -432,10 +432,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
 
         public void RefreshButton()
         {
-            // Action ID 1 is the Back button created in the constructor.
+            // The Back button is created in the constructor.
             YApplicationSpecificActionItemCustom itemCustom = this.specificActions.Find(item =>
             {
-                return item.ID == 1;
+                return item.ID == (int)CustomActionIds.Back;
             });
 
             if (itemCustom != null)
@@ -453,7 +453,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         {
             specificActions = new List<YApplicationSpecificActionItemCustom>
                                   {
-                                      new YApplicationSpecificActionItemCustom(1, Resources.Label_Back, Resources.Label_Back, true, true)
+                                      new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back, Resources.Label_Back, Resources.Label_Back, true, true)
                                   };
         }
     }

@@ -24,7 +24,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         {
             this.specificActions = new List<YApplicationSpecificActionItemCustom>()
             {
-                new YApplicationSpecificActionItemCustom(1,Resources.Label_Back,Resources.Label_Back, true, true),
+                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back,Resources.Label_Back,Resources.Label_Back, true, true),
             };
         }
 
@@ -98,11 +98,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
 
         private void RefreshButton()
         {
-            // Looks up the action by ID 1, the Back item added in the constructor.
+            // Looks up the Back item added in the constructor.
             YApplicationSpecificActionItemCustom backAction = this.specificActions.Find(
                 delegate(YApplicationSpecificActionItemCustom item)
                 {
-                    return item.ID == 1;
+                    return item.ID == (int)CustomActionIds.Back;
                 });
             if (backAction != null)
             {

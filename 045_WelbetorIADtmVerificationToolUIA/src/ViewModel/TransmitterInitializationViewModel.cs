@@ -487,9 +487,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         public TransmitterInitializationViewModel(Wizard wizard, int id)
               : base(wizard, id)
         {
-            // The ID 1 given here is the key that RefreshButton uses to find the Back action.
+            // The ID given here is the key that RefreshButton uses to find the Back action.
             this.specificActions = new List<YApplicationSpecificActionItemCustom>(){ 
-                    new YApplicationSpecificActionItemCustom(1, Resources.Label_Back, Resources.Label_Back, true, true)          
+                    new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back, Resources.Label_Back, Resources.Label_Back, true, true)          
                 };
         }
         /// <summary>
@@ -505,7 +505,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.AXG.HART.ViewModel
         /// </summary>
         public void RefreshButton()
         {
-            var backAction = specificActions.Find(item => item.ID == 1);
+            var backAction = specificActions.Find(item => item.ID == (int)CustomActionIds.Back);
             if (backAction != null)
             {
                 // Back is blocked while a sequence runs or while an input is invalid.
