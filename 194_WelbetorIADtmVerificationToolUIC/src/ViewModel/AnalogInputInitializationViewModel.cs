@@ -34,11 +34,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
             int id)
             : base(wizard, id)
         {
-            // Only the Back action is offered; its id 1 matches CustomActionIds.Back, which routes
-            // it to the rollback and save in the base page.
+            // Only the Back action is offered; CustomActionIds.Back routes it to the rollback and
+            // save in the base page.
             specificActions = new List<YApplicationSpecificActionItemCustom> 
                 { 
-                    new YApplicationSpecificActionItemCustom(1
+                    new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back
                                                , Resources.Label_Back
                                                , Resources.Label_Back
                                                , true

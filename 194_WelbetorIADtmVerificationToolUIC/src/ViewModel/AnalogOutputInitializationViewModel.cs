@@ -437,7 +437,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         {
             specificActions = new List<YApplicationSpecificActionItemCustom> 
                 { 
-                    new YApplicationSpecificActionItemCustom(1
+                    new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back
                                                , Resources.Label_Back
                                                , Resources.Label_Back
                                                , true

@@ -27,10 +27,10 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         public InsResistanceInitializationViewModel(Wizard wizard, int id)
             : base(wizard, id)
         {
-            // The action with ID 1 is the Back button. RefreshButton finds it by this ID.
+            // The only action is the Back button. RefreshButton finds it by this ID.
             this.specificActions = new List<YApplicationSpecificActionItemCustom>()
             {  
-                new YApplicationSpecificActionItemCustom(1, Resources.Label_Back, Resources.Label_Back,  true, true)
+                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back, Resources.Label_Back, Resources.Label_Back,  true, true)
             };
         }
 
@@ -129,7 +129,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
         private void RefreshButton()
         {
-            var backButton = this.specificActions.Find((item) => { return item.ID == 1; });
+            var backButton = this.specificActions.Find((item) => { return item.ID == (int)CustomActionIds.Back; });
             if (backButton != null)
             {
                 // Back stays disabled while a measurement is running or while any input has an

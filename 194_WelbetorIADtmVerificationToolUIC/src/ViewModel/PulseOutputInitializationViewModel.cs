@@ -23,9 +23,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         public PulseOutputInitializationViewModel(Wizard wizard, int id)
             : base(wizard, id)
         {
-            // ID 1 is the Back button; RefreshButton looks it up by this ID.
+            // The only action is the Back button; RefreshButton looks it up by this ID.
             this.specificActions = new List<YApplicationSpecificActionItemCustom>(){
-                  new YApplicationSpecificActionItemCustom(1, Resources.Label_Back, Resources.Label_Back, true, true)
+                  new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back, Resources.Label_Back, Resources.Label_Back, true, true)
                };
         }
 
@@ -114,7 +114,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         /// </summary>
         private void RefreshButton()
         {
-            YApplicationSpecificActionItemCustom buttonBack = this.specificActions.Find((item) => { return item.ID == 1; });
+            YApplicationSpecificActionItemCustom buttonBack = this.specificActions.Find((item) => { return item.ID == (int)CustomActionIds.Back; });
 
             if (buttonBack != null)
             {

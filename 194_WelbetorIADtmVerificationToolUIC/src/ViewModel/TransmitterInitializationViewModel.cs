@@ -17,9 +17,9 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
         public TransmitterInitializationViewModel(Wizard wizard, int id)
             : base(wizard, id)
         {
-            // Back is the only page-specific action; RefreshButton looks it up by ID 1.
+            // Back is the only page-specific action; RefreshButton looks it up by its ID.
             specificActions = new List<YApplicationSpecificActionItemCustom> {
-                                new YApplicationSpecificActionItemCustom(1, Resources.Resources.Label_Back, Resources.Resources.Label_Back,true,true) 
+                                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back, Resources.Resources.Label_Back, Resources.Resources.Label_Back,true,true) 
                             };
         }
         public TransmitterGroupModel TransmitterAO1
@@ -63,7 +63,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.UI.CA.HART.ViewModel
 
         public void RefreshButton()
         {
-            YApplicationSpecificActionItemCustom backItem = this.specificActions.Find(item => item.ID == 1);
+            YApplicationSpecificActionItemCustom backItem = this.specificActions.Find(item => item.ID == (int)CustomActionIds.Back);
             if (null != backItem)
             {
                 // Back is disabled while a sequence runs or any input is invalid.

@@ -12,8 +12,8 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
     public class ConnectionViewModel : WizardPageBase
     {
         /// <summary>
-        /// Values count up from None = 0, so Back = 1 up to Abort = 5 match the ids given to the
-        /// buttons in the constructor; keep both in step.
+        /// Values count up from None = 0, so Back = 1 up to Abort = 5; the constructor gives the
+        /// buttons these ids.
         /// </summary>
         [Flags]
         public enum CustomActionIds
@@ -31,11 +31,11 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
             // Only Next and Abort start out enabled; Back, Skip and Done are shown but disabled.
             specificActions = new List<YApplicationSpecificActionItemCustom>()
             {
-                new YApplicationSpecificActionItemCustom(1,Resources.Resources.Label_Back, Resources.Resources.Label_Back,false,true),
-                new YApplicationSpecificActionItemCustom(2,Resources.Resources.Label_Next, Resources.Resources.Label_Next,true,true),
-                new YApplicationSpecificActionItemCustom(3,Resources.Resources.Label_Skip, Resources.Resources.Label_Skip,false,true),
-                new YApplicationSpecificActionItemCustom(4,Resources.Resources.Label_Done, Resources.Resources.Label_Done,false,true),
-                new YApplicationSpecificActionItemCustom(5,Resources.Resources.Label_Abort, Resources.Resources.Label_Abort,true,true)
+                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Back,Resources.Resources.Label_Back, Resources.Resources.Label_Back,false,true),
+                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Next,Resources.Resources.Label_Next, Resources.Resources.Label_Next,true,true),
+                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Skip,Resources.Resources.Label_Skip, Resources.Resources.Label_Skip,false,true),
+                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Done,Resources.Resources.Label_Done, Resources.Resources.Label_Done,false,true),
+                new YApplicationSpecificActionItemCustom((int)CustomActionIds.Abort,Resources.Resources.Label_Abort, Resources.Resources.Label_Abort,true,true)
             };
         }
 
