@@ -37,9 +37,7 @@ namespace Welbetor.IA.Dtm.EJX910.ErrorLogView.BL.HART
 					typeof(ServiceDtmFunction),
 					typeof(ServiceDtmFunction).Namespace,
 					@"xml.CommandParameter.xml");
-			CommandParameter param = SerializeUtility.DeserializeXmlStream<CommandParameter>(stream);
-
-			return param;
+			return SerializeUtility.DeserializeXmlStream<CommandParameter>(stream);
 		}
 		/// <summary>
 		/// Parses the embedded XML on first access and then returns the same instance.

@@ -670,10 +670,8 @@ namespace Welbetor.IA.VerificationTool.UI.Model
 
         private string GetStringtemValue(string strNAame, string strValue)
         {
-            string temSTring = string.Empty;
             //new Style Output
-            temSTring = $"{strNAame}\t{strValue}\t({strNAame})";
-            return temSTring;
+            return $"{strNAame}\t{strValue}\t({strNAame})";
         }
 
         #endregion

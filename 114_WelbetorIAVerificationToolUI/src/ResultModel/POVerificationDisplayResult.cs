@@ -229,9 +229,7 @@ namespace Welbetor.IA.VerificationTool.UI.ResultModel
 
         private double ConvertMeasureValueCPMTOPPS(double measureValue)
         {
-            double result = measureValue / 60;
-
-            return result;
+            return measureValue / 60;
         }
         private void CalculateResult()
         {
