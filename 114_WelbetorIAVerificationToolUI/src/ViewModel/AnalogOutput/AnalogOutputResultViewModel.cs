@@ -10,8 +10,8 @@ using Welbetor.IA.VerificationTool.Resources;
 namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput
 {
     /// <summary>
-    /// One page type serves two roles: ID 7 is the summary page listing results, and every other ID
-    /// is a step that writes one analog output test value to the device.
+    /// One page type serves two roles: the Completed step is the summary page listing results, and
+    /// every other ID is a step that writes one analog output test value to the device.
     /// </summary>
     public class AnalogOutputResultViewModel : VerificationResultPage
     {
@@ -28,9 +28,9 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput
         public AnalogOutputResultViewModel(Wizard wizard, int id)
             : base(wizard, id)
         {
-            // Step pages start with Back, Next and Abort enabled. The result page (ID 7) keeps
+            // Step pages start with Back, Next and Abort enabled. The result page (Completed) keeps
             // only Back and Done enabled, and its Done item shows the Back label.
-            if (ID != 7)
+            if (ID != (int)AnalogOutputVerificationSteps.Completed)
             {
 
                 specificActions = new List<YApplicationSpecificActionItemCustom> 
@@ -97,7 +97,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput
             base.OnNext(from);
             // Skip starts disabled and is enabled here only when this step already holds a non-NG
             // result. Nothing here disables it again, so it stays enabled for later visits.
-            if (ID != 7)
+            if (ID != (int)AnalogOutputVerificationSteps.Completed)
             {
                 bool hasResult = JudgeCurrentItemHasResult();
                 if (hasResult)
@@ -111,7 +111,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput
         public override void OnBack(IWizardPage from)
         {
             base.OnBack(from);
-            if (ID != 7)
+            if (ID != (int)AnalogOutputVerificationSteps.Completed)
             {
                 bool hasResult = JudgeCurrentItemHasResult();
                 if (hasResult)
@@ -148,7 +148,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogOutput
         {
             get
             {
-                if (ID == 7)
+                if (ID == (int)AnalogOutputVerificationSteps.Completed)
                 {
                     return string.Format(Resources.Resources.Step_Result);
                 }

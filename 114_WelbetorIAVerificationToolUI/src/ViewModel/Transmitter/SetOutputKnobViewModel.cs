@@ -118,8 +118,8 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
         public override void OnNext(IWizardPage from)
         {
             base.OnNext(from);
-            // Page 23 never enables Skip, whatever results already exist.
-            if (ID != 23)
+            // The Completed page never enables Skip, whatever results already exist.
+            if (ID != (int)TransmitterSteps.Completed)
             {
                 // Skip is only turned on here, never turned off, so once enabled it stays enabled
                 // on this page.
@@ -135,7 +135,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
         public override void OnBack(IWizardPage from)
         {
             base.OnBack(from);
-            if (ID != 23)
+            if (ID != (int)TransmitterSteps.Completed)
             {
                 bool result = JudgeCurrentItemHasResult();
                 if (result)

@@ -20,9 +20,9 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
         public VerificationResultViewModel(Wizard wizard, int id)
             : base(wizard, id)
         {
-            // The page with ID 23 differs from the others only in the fourth flag of Next, Done
+            // The Completed page differs from the others only in the fourth flag of Next, Done
             // and Abort. Skip's fourth flag is false on every page.
-            if (ID != 23)
+            if (ID != (int)TransmitterSteps.Completed)
             {
                 specificActions = new List<YApplicationSpecificActionItemCustom>
                 {
@@ -85,19 +85,19 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
             // value, including null, falls back to the previous page.
             if (TargetValue == Welbetor.IA.VerificationTool.Resources.Resources.Tramsmitter_Result_Name_25)
             {
-                GoBackTo(3);
+                GoBackTo((int)TransmitterSteps.VerificationResultOutputKnob0);
             }
             else if (TargetValue == Welbetor.IA.VerificationTool.Resources.Resources.Tramsmitter_Result_Name_50)
             {
-                GoBackTo(7);
+                GoBackTo((int)TransmitterSteps.VerificationResultOutputKnob25);
             }
             else if (TargetValue == Welbetor.IA.VerificationTool.Resources.Resources.Tramsmitter_Result_Name_75)
             {
-                GoBackTo(11);
+                GoBackTo((int)TransmitterSteps.VerificationResultOutputKnob50);
             }
             else if (TargetValue == Welbetor.IA.VerificationTool.Resources.Resources.Tramsmitter_Result_Name_100)
             {
-                GoBackTo(15);
+                GoBackTo((int)TransmitterSteps.VerificationResultOutputKnob75);
             }
             else
             {
@@ -110,8 +110,8 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
             // The base handling runs first. Then Skip is enabled only if the current point already
             // has a tested result. Nothing here disables Skip again.
             base.OnNext(from);
-            // The page with ID 23 never has Skip enabled by navigation.
-            if (ID != 23)
+            // The Completed page never has Skip enabled by navigation.
+            if (ID != (int)TransmitterSteps.Completed)
             {
                 bool hasResult = JudgeCurrentItemHasResult();
                 if (hasResult)
@@ -126,7 +126,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.Transmitter
         {
             base.OnBack(from);
             // This is the same rule as OnNext, applied when the page is reached by going back.
-            if (ID != 23)
+            if (ID != (int)TransmitterSteps.Completed)
             {
                 bool hasResult = JudgeCurrentItemHasResult();
                 if (hasResult)
