@@ -226,19 +226,19 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel
 
                 // Some rows are rebuilt with a report-specific label resource but keep the device
                 // value. The other rows keep the name that came with the device information.
-                var item2 = new Common.DataTypes.Verification.DeviceInformationModel(Resources.New_TransmitterSerialNumber, vfResult.DeviceInfoItems.TransmitterSerialNumber.Value);
-                model.TransmitterSerialNumber = ConvertorDeviceInformationModelToVerificationItem(item2);
-                var item3 = new Common.DataTypes.Verification.DeviceInformationModel(Resources.New_MainSoftwareRevision, vfResult.DeviceInfoItems.MainSoftwareRevision.Value);
+                var transmitterSerialNumberModel = new Common.DataTypes.Verification.DeviceInformationModel(Resources.New_TransmitterSerialNumber, vfResult.DeviceInfoItems.TransmitterSerialNumber.Value);
+                model.TransmitterSerialNumber = ConvertorDeviceInformationModelToVerificationItem(transmitterSerialNumberModel);
+                var mainSoftwareRevisionModel = new Common.DataTypes.Verification.DeviceInformationModel(Resources.New_MainSoftwareRevision, vfResult.DeviceInfoItems.MainSoftwareRevision.Value);
 
-                model.MainSoftwareRevision = ConvertorDeviceInformationModelToVerificationItem(item3);
+                model.MainSoftwareRevision = ConvertorDeviceInformationModelToVerificationItem(mainSoftwareRevisionModel);
                 model.IndicatiorSoftwareRevision = ConvertorDeviceInformationModelToVerificationItem(vfResult.DeviceInfoItems.IndicatiorSoftwareRevision);
                 model.Tag = ConvertorDeviceInformationModelToVerificationItem(vfResult.DeviceInfoItems.Tag);
 
-                var item4 = new Common.DataTypes.Verification.DeviceInformationModel(Resources.New_OperationTime, vfResult.DeviceInfoItems.Operationtime.Value);
+                var operationtimeModel = new Common.DataTypes.Verification.DeviceInformationModel(Resources.New_OperationTime, vfResult.DeviceInfoItems.Operationtime.Value);
 
-                model.Operationtime = ConvertorDeviceInformationModelToVerificationItem(item4);
-                var item5 = new Common.DataTypes.Verification.DeviceInformationModel(Resources.New_SensorSerialNumber, vfResult.DeviceInfoItems.SensorSerialNumber.Value);
-                model.SensorSerialNumber = ConvertorDeviceInformationModelToVerificationItem(item5);
+                model.Operationtime = ConvertorDeviceInformationModelToVerificationItem(operationtimeModel);
+                var sensorSerialNumberModel = new Common.DataTypes.Verification.DeviceInformationModel(Resources.New_SensorSerialNumber, vfResult.DeviceInfoItems.SensorSerialNumber.Value);
+                model.SensorSerialNumber = ConvertorDeviceInformationModelToVerificationItem(sensorSerialNumberModel);
                 model.SensorSoftwareRevision = ConvertorDeviceInformationModelToVerificationItem(vfResult.DeviceInfoItems.SensorSoftwareRevision);
                 model.SK20 = ConvertorSensorConstantModelToVerificationItemNoTuhc(vfResult.DeviceInfoItems.SK20);
                 model.KD = ConvertorSensorConstantModelToVerificationItemNoTuhc(vfResult.DeviceInfoItems.KD);
