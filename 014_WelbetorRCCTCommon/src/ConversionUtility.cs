@@ -106,7 +106,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertInternalToDisplayUnit(temp, convDetail));
             }
             return result;
@@ -120,7 +120,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertDisplayToInternalUnit(temp, convDetail));
             }
             return result;
@@ -136,7 +136,7 @@ namespace Welbetor.RCCT.Common
             float temp, tempVal;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 tempVal = ConvertDisplayToInternalUnit(temp, fromConvDetail);
                 result.Add(ConvertInternalToDisplayUnit(tempVal, toConvDetail));
             }
@@ -267,7 +267,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertInternalToDisplayUnit(temp, convDetail));
             }
             return result;
@@ -282,7 +282,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertDisplayToInternalUnit(temp, convDetail));
             }
             return result;
@@ -298,7 +298,7 @@ namespace Welbetor.RCCT.Common
             float temp, tempVal;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 tempVal = ConvertDisplayToInternalUnit(temp, fromConvDetail);
                 result.Add(ConvertInternalToDisplayUnit(tempVal, toConvDetail));
             }
@@ -529,7 +529,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertInternalToDisplayUnit(temp, convDetail));
             }
             return result;
@@ -549,7 +549,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertDisplayToInternalUnit(temp, convDetail));
             }
             return result;
@@ -572,7 +572,7 @@ namespace Welbetor.RCCT.Common
             float temp, tempVal;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 tempVal = ConvertDisplayToInternalUnit(temp, fromConvDetail);
                 result.Add(ConvertInternalToDisplayUnit(tempVal, toConvDetail));
             }
@@ -685,7 +685,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertInternalToDisplayUnit(temp, convDetail));
             }
             return result;
@@ -705,7 +705,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertDisplayToInternalUnit(temp, convDetail));
             }
             return result;
@@ -728,7 +728,7 @@ namespace Welbetor.RCCT.Common
             float temp, tempVal;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 tempVal = ConvertDisplayToInternalUnit(temp, fromConvDetail);
                 result.Add(ConvertInternalToDisplayUnit(tempVal, toConvDetail));
             }
@@ -998,7 +998,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertCoeffInternalToDisplayUnit(temp, convDetail, coeffLevel));
             }
             return result;
@@ -1019,7 +1019,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertCoeffDisplayToInternalUnit(temp, convDetail, coeffLevel));
             }
             return result;
@@ -1045,7 +1045,7 @@ namespace Welbetor.RCCT.Common
             float temp, tempVal;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 tempVal = ConvertCoeffDisplayToInternalUnit(temp, fromConvDetail, coeffLevel);
                 result.Add(ConvertCoeffInternalToDisplayUnit(tempVal, toConvDetail, coeffLevel));
             }
@@ -1067,7 +1067,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertCoeffInternalToDisplayUnit(temp, convDetail, coeffLevel));
             }
             return result;
@@ -1088,7 +1088,7 @@ namespace Welbetor.RCCT.Common
             float temp;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 result.Add(ConvertCoeffDisplayToInternalUnit(temp, convDetail, coeffLevel));
             }
             return result;
@@ -1113,7 +1113,7 @@ namespace Welbetor.RCCT.Common
             float temp, tempVal;
             foreach (float t in value)
             {
-                temp = (float)t;
+                temp = t;
                 tempVal = ConvertCoeffDisplayToInternalUnit(temp, fromConvDetail, coeffLevel);
                 result.Add(ConvertCoeffInternalToDisplayUnit(tempVal, toConvDetail, coeffLevel));
             }
