@@ -330,7 +330,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                     carrierDensityTalbeModel.DataCollection.AssignNew(carrierDensityTalbeModel.DataCollection.ToCollectionPairAnotherDisplayUnit(densityUnit.OldUnit, densityUnit.NewUnit,(int)CommonProperty.PropertyList.Y));
                     if (carrierDensityTalbeModel.ReferenceDensity != null)
                     {
-                        carrierDensityTalbeModel.ReferenceDensity = ((decimal)(carrierDensityTalbeModel.ReferenceDensity).Value).ToAnotherDisplayUnit(densityUnit.OldUnit, densityUnit.NewUnit);
+                        carrierDensityTalbeModel.ReferenceDensity = carrierDensityTalbeModel.ReferenceDensity.Value.ToAnotherDisplayUnit(densityUnit.OldUnit, densityUnit.NewUnit);
                     }
                 }
             }
@@ -353,7 +353,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard
                     productVM.DataCollection.AssignNew(productVM.DataCollection.ToCollectionPairAnotherDisplayUnit(densityUnit.OldUnit, densityUnit.NewUnit, (int)CommonProperty.PropertyList.Y));
                     if (productVM.ReferenceDensity != null)
                     {
-                        productVM.ReferenceDensity = ((decimal)(productVM.ReferenceDensity).Value).ToAnotherDisplayUnit(densityUnit.OldUnit, densityUnit.NewUnit);
+                        productVM.ReferenceDensity = productVM.ReferenceDensity.Value.ToAnotherDisplayUnit(densityUnit.OldUnit, densityUnit.NewUnit);
                     }
                 }
             }
