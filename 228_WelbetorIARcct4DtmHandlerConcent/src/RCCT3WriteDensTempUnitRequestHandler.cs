@@ -51,8 +51,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
                         // FirstOrDefault returns null when the unit is not in the temperature
                         // list, and reading UnitDescription then throws into the catch.
                         string description = UnitDetail.GetTemperatureUnits().FirstOrDefault(a => a.UnitKey == writeDensTempUnitMessage.TemperatureUnit).UnitDescription;
-                        // Parameter 9032 carries the temperature unit here, matching the first
-                        // read in ReadDeviceUnitRequestHandler, which reads 9032 as temperature.
+                        // Parameter 9032 carries the temperature unit here, matching the temperature
+                        // read in RCCT3ReadDeviceUnitRequestHandler, which reads 9032 as temperature.
                         requestInforList.Add(new WriteRequestInfo(requestIdForWrite, Parameter.GetSpecificParameter(DD4Parameter.TemperatureUnit))
              	          { Value = new EnumValue(new EnumEntry(unitIndex, description))});
                     }
