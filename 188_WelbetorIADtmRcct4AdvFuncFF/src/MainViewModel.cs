@@ -100,7 +100,7 @@ namespace Welbetor.IA.Dtm.Rcct4.AdvFunc.FF
                     CloseRequest = (int id) => { this.AdvanceFunctionAdaptor.Close(); },
                 };
 
-                //  #21043 Following system stop event, advancde function stop and update shared resource
+                // Following system stop event, advancde function stop and update shared resource
                 AdvanceFunctionAdaptor.Closing += (s, e) => 
                 {
                     // Stops the view first and then the service, so the UI is no longer showing
