@@ -290,34 +290,34 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters
         private static void SetRestorationSchemaInformation(AdvancedFunctionDtmResponseMessage response, BackupParametersData restoredData)
         {
             // Firmware Revision
-            RcctConfigParametersInfo firmwareRevision = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == RcctConstantValues.FIRMWAREREVISION);
+            RcctConfigParametersInfo firmwareRevision = restoredData.UserParameters.Find(a => a.ItemId == RcctConstantValues.FIRMWAREREVISION);
 
             // Hardware Revision
-            RcctConfigParametersInfo hardwareRevision = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == RcctConstantValues.HARDWAREREVISION);
+            RcctConfigParametersInfo hardwareRevision = restoredData.UserParameters.Find(a => a.ItemId == RcctConstantValues.HARDWAREREVISION);
 
             // IO Configuration
-            RcctConfigParametersInfo ioConfiguration = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == RcctConstantValues.SENSORTYPE);
+            RcctConfigParametersInfo ioConfiguration = restoredData.UserParameters.Find(a => a.ItemId == RcctConstantValues.SENSORTYPE);
 
             // Block 1 Output
-            RcctConfigParametersInfo block1Output = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == RcctConstantValues.BLOCK1OUTPUT);
+            RcctConfigParametersInfo block1Output = restoredData.UserParameters.Find(a => a.ItemId == RcctConstantValues.BLOCK1OUTPUT);
 
-            RcctConfigParametersInfo pulse1OutputType = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 536);
-            RcctConfigParametersInfo pulse2OutputType = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 534);
+            RcctConfigParametersInfo pulse1OutputType = restoredData.UserParameters.Find(a => a.ItemId == 536);
+            RcctConfigParametersInfo pulse2OutputType = restoredData.UserParameters.Find(a => a.ItemId == 534);
 
-            RcctConfigParametersInfo pulse1Duration = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 542);
+            RcctConfigParametersInfo pulse1Duration = restoredData.UserParameters.Find(a => a.ItemId == 542);
             // Both pulse outputs share the item found for pulse 1. The same object appears twice
             // in the I/O information list below.
             RcctConfigParametersInfo pulse2Duration = pulse1Duration;
 
-            RcctConfigParametersInfo pulse1Contact = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 544);
-            RcctConfigParametersInfo pulse2Contact = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 551);
+            RcctConfigParametersInfo pulse1Contact = restoredData.UserParameters.Find(a => a.ItemId == 544);
+            RcctConfigParametersInfo pulse2Contact = restoredData.UserParameters.Find(a => a.ItemId == 551);
 
-            RcctConfigParametersInfo pulse1DensityInterval = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 559);
-            RcctConfigParametersInfo pulse2DensityInterval = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 561);
+            RcctConfigParametersInfo pulse1DensityInterval = restoredData.UserParameters.Find(a => a.ItemId == 559);
+            RcctConfigParametersInfo pulse2DensityInterval = restoredData.UserParameters.Find(a => a.ItemId == 561);
 
-            RcctConfigParametersInfo alarmOutputContact = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 566);
-            RcctConfigParametersInfo additionalIOInformation = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 519);
-            RcctConfigParametersInfo batteryRemindingMinute = (RcctConfigParametersInfo)restoredData.UserParameters.Find(a => a.ItemId == 577);
+            RcctConfigParametersInfo alarmOutputContact = restoredData.UserParameters.Find(a => a.ItemId == 566);
+            RcctConfigParametersInfo additionalIOInformation = restoredData.UserParameters.Find(a => a.ItemId == 519);
+            RcctConfigParametersInfo batteryRemindingMinute = restoredData.UserParameters.Find(a => a.ItemId == 577);
 
             // The list keeps a fixed order and may hold null entries for items that the backup
             // does not contain.
