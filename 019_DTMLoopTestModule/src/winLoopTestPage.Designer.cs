@@ -116,7 +116,6 @@ namespace DTMLoopTestModule
 			System.Drawing.Bitmap oPicture = null;
 			ParInfo oParInfo = argDataSet.GetItemByID("device_type");
 
-			// Implemented Changes from SSR # 3 ( BIS Changes)- START
 
 			switch (oParInfo.Label)
 			{
@@ -166,7 +165,7 @@ namespace DTMLoopTestModule
 					oPicture = new System.Drawing.Bitmap((Assembly.GetExecutingAssembly()).GetManifestResourceStream("DTMLoopTestModule.EJX.bmp"));
 					break;
 				}
-			}				// Implemented Changes from SSR # 3 ( BIS Changes) - END
+			}
 			
 			if (oPicture != null)
 			{
@@ -467,11 +466,11 @@ namespace DTMLoopTestModule
 			{
 				ParInfo pTestoutput = m_parList.GetItemByID("test_output_value");
 
-				//Validation check for Loop Test output value. // IUS_TN_MOJO_00431386 - Start
+				//Validation check for Loop Test output value.
 				if(!testOutputValue.ValidTestOutputVal())
 				{
 					return;
-				}	//// IUS_TN_MOJO_00431386 - Stop
+				}
 
 				if (pTestoutput.IsValidInput(testOutputValue.nummAToPer.Text))
 				{
@@ -512,7 +511,7 @@ namespace DTMLoopTestModule
 				comboBoxAutoPer.Enabled = false;
 				labelAuto1.Enabled = false;
 				labelAuto2.Enabled = false;
-				nTestTimerInterval = 300000;			// IUS_TN_MOJO_00431386
+				nTestTimerInterval = 300000;
 			}
 		}
 
@@ -669,7 +668,6 @@ namespace DTMLoopTestModule
 		
 		private void timerAutoTest_Tick(object sender, System.EventArgs e)
 		{
-			// Adding try catch as a part of IUS_TN_MOJO_00384122 in review comment//
 			ParInfo pTestoutput = m_parList.GetItemByID("test_output_value");
 			try
 			{
@@ -686,7 +684,6 @@ namespace DTMLoopTestModule
 					paramAutoTest = paramAutoTest + mA2Per;
 				}
 
-				//SSR # 3 Changes ( BIS Changes) - START
 				if (paramAutoTest + mA2Per > 20)
 				{
 					bMinusPlus = true;
@@ -695,7 +692,6 @@ namespace DTMLoopTestModule
 				{
 					bMinusPlus = false;
 				}
-				//SSR # 3 Changes ( BIS Changes) - END
 
 				if (paramAutoTest >= 4 && paramAutoTest <= 20)
 				{
