@@ -488,15 +488,15 @@ namespace BelneDor
                         {
                             // int.Parse throws if the text between the dot and the 'f' is not a
                             // number.
-                            int num = int.Parse(guiPrecisionChar);
-                            if (num == 0)
+                            int precision = int.Parse(guiPrecisionChar);
+                            if (precision == 0)
                             {
                                 pInfo.DisplayFormat = ":0";
                             }
                             else
                             {
                                 pInfo.DisplayFormat = ":0.";
-                                for (int i = 0; i < num; i++)
+                                for (int i = 0; i < precision; i++)
                                 {
                                     pInfo.DisplayFormat += "0";
                                 }
