@@ -129,7 +129,7 @@ namespace DTMPulseStatusLoopTest
             if (IsBusy())
             {
                 // -1 tells listeners the request was refused because another one is in progress.
-                ActionFinishEvent(this, new ReaderEventArgs((object)-1));
+                ActionFinishEvent(this, new ReaderEventArgs(-1));
                 return;
             }
 
@@ -155,7 +155,7 @@ namespace DTMPulseStatusLoopTest
             // in case the reader is busy now
             if (IsBusy())
             {
-                ActionFinishEvent(this, new ReaderEventArgs((object)-1));
+                ActionFinishEvent(this, new ReaderEventArgs(-1));
                 return;
             }
 
