@@ -308,12 +308,12 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
 
         public void ReadCustomerParameter()
         {
-            var names2 = new List<string>();
+            var names = new List<string>();
             // The new list above is discarded; the request carries the shared cached list itself.
-            names2 = GetCustomerVFVariables();
+            names = GetCustomerVFVariables();
             var reqGroup = new ReadVFParameterRequestMessage()
             {
-                Parameters = names2
+                Parameters = names
             };
             var messages = new List<ReadVFParameterRequestMessage>() { reqGroup };
             this.ReadWriteUtility.ReadVFParameter(messages, (retResult, error) =>
@@ -333,11 +333,11 @@ namespace Welbetor.IA.Dtm.SELVATRA.Verification.UI.HART.ViewModel
 
         public void ReadServiceParameter()
         {
-            var names2 = new List<string>();
-            names2 = GetServiceVFVariables();
+            var names = new List<string>();
+            names = GetServiceVFVariables();
             var reqGroup = new ReadVFParameterRequestMessage()
             {
-                Parameters = names2
+                Parameters = names
             };
             var messages = new List<ReadVFParameterRequestMessage>() { reqGroup };
             this.ReadWriteUtility.ReadVFParameter(messages, (retResult, error) =>
