@@ -58,10 +58,10 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                         // Fixed-point format, for example 2 decimal places turns "3.14159" into
                         // "3.14" and "5" into "5.00".
                         textBox.Text = value.ToString(string.Format("F{0}", digitLimit));
-                        var bindingExpression1 = textBox.GetBindingExpression(TextBox.TextProperty);
-                        if (bindingExpression1 != null)
+                        var bindingExpression = textBox.GetBindingExpression(TextBox.TextProperty);
+                        if (bindingExpression != null)
                         {
-                            bindingExpression1.UpdateSource();
+                            bindingExpression.UpdateSource();
                         }
                         // Moves the caret past the added decimal part; a value past the end of the
                         // text is clamped by the TextBox.
@@ -71,10 +71,10 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                     {
                         //user input text
                         int position = textBox.CaretIndex;
-                        var bindingExpression1 = textBox.GetBindingExpression(TextBox.TextProperty);
-                        if (bindingExpression1 != null)
+                        var bindingExpression = textBox.GetBindingExpression(TextBox.TextProperty);
+                        if (bindingExpression != null)
                         {
-                            bindingExpression1.UpdateSource();
+                            bindingExpression.UpdateSource();
                         }
                         textBox.CaretIndex = position + digitLimit + 1;
                     }
@@ -82,10 +82,10 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.ViewModel
                 else
                 {
                     //user wants to remove value
-                    var bindingExpression2 = textBox.GetBindingExpression(TextBox.TextProperty);
-                    if (bindingExpression2 != null)
+                    var bindingExpression = textBox.GetBindingExpression(TextBox.TextProperty);
+                    if (bindingExpression != null)
                     {
-                        bindingExpression2.UpdateSource();
+                        bindingExpression.UpdateSource();
                     }
                 }
             }
