@@ -174,7 +174,7 @@ namespace DTMLoopTestModule
 			// Don't need to write out the new value for the header
 			if(((int) (parInfo.Status & (TStatusType)4)) > 0) return;
 			// Nothing changed so don't write anything
-			if(((int) (parInfo.Status & (TStatusType)2)) == 0) return;
+			if(((int) (parInfo.Status & TStatusType.stsEdited)) == 0) return;
 
 			InitExclusiveComm(EnumServiceState.SVCSTATE_REQ_WRITE);
 		}
@@ -201,7 +201,7 @@ namespace DTMLoopTestModule
 		{
 			ParInfo parInfo = (ParInfo) m_parList.GetItemByID("test_output_value");
 			parInfo.EditValue = 0;
-			parInfo.Status |= (TStatusType)2;
+			parInfo.Status |= TStatusType.stsEdited;
 			InitExclusiveComm(EnumServiceState.SVCSTATE_REQ_WRITE);
 		}
 
@@ -462,7 +462,7 @@ namespace DTMLoopTestModule
 			if(((int) (parInfo.Status & (TStatusType)4)) > 0) return;
 
 			// Nothing changed so don't write anything
-			if(((int) (parInfo.Status & (TStatusType)2)) == 0) return;
+			if(((int) (parInfo.Status & TStatusType.stsEdited)) == 0) return;
 		
 			ArrayList reqPacket = new ArrayList();
 			m_replyPacket = new ArrayList();
