@@ -196,7 +196,7 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode
  
                     // Code 1 means Basic; any other value means Auto. Setting the mode also raises
                     // OnSequenceChanged during initialization.
-                    FlowConfigModeType flowModeType = ((Fcw.Calculations.Datatypes.ModeSelectionInformation)message.ModeSelectionInfo).Xmtr_SimpleFlowCalcMode == 1 ?
+                    FlowConfigModeType flowModeType = message.ModeSelectionInfo.Xmtr_SimpleFlowCalcMode == (int)FlowConfigModeType.Basic ?
                         FlowConfigModeType.Basic : FlowConfigModeType.Auto;
                     this.SetSelectedMode(flowModeType);
                     this.OnInitializeCompleted_Handler(WizardResultCode.Next);
