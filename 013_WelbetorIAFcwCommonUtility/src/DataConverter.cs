@@ -48,8 +48,7 @@ namespace Welbetor.IA.Fcw.Common.Utility
                     int intValue = (int)parameterDataValue.Value;
                     return new IntValue(intValue);
                 case ParameterDataValueType.String:
-                    string stringValue = string.Empty;
-                    stringValue = parameterDataValue.Value.ToString();
+                    string stringValue = parameterDataValue.Value.ToString();
                     return new StringValue(stringValue);
                 default:
                     // Value types with no case here, for example UInt, give null just as a missing
