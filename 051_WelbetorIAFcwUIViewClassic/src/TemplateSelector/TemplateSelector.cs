@@ -11,7 +11,6 @@ namespace Welbetor.IA.Fcw.UI.ViewClassic.TemplateSelector
         /// </summary>
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
         {
-            DataTemplate selectedTemplate = null;
             FrameworkElement element = container as FrameworkElement;
 
             if (element == null)
@@ -19,7 +18,7 @@ namespace Welbetor.IA.Fcw.UI.ViewClassic.TemplateSelector
                 return null;
             }
 
-            return selectedTemplate;
+            return null;
         }
     }
 
