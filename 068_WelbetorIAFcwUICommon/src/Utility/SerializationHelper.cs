@@ -32,14 +32,12 @@ namespace Welbetor.IA.Fcw.UI.Common.Utility
             }
 
             // Get xml string data from resource file
-            var xml = string.Empty;
             object data = ResourceUtil.GetResource(resource, resourceKey, isInvariantCulture);
             // Throws NullReferenceException if ResourceUtil returns null for a missing key.
             var dataType = data.GetType();
             if (dataType == typeof(string))
             {
-                xml = (string)data;
-                return DeserializeDataContract<T>(xml);
+                return DeserializeDataContract<T>((string)data);
             }
 
             return default(T);
