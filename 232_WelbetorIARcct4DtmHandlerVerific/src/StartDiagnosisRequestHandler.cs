@@ -146,19 +146,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     // CreateResultModel got.
                     responsemsg = new StartDiagnosisDtmResponseMessage(reportModel, false,new ErrorInformation(e.Message, e.StackTrace));
                     LoggerUtility.Log(e.Message, e.StackTrace);
-                    try
-                    {
-                        List<WriteRequestInfo> wrReset = new List<WriteRequestInfo>()
-                        {
-                            new WriteRequestInfo(Guid.NewGuid(), new Parameter("PROTECTION_key_code","")){ Value = new UIntValue(0),}
-                        };
-                        var asyncResultReset = this.Adaptor.DeviceDataAccess.BeginWrite(wrReset, null, null, null);
-                        this.Adaptor.DeviceDataAccess.EndWrite(asyncResultReset).ToList();
-                    }
-                    catch (Exception resetError)
-                    {
-                        LoggerUtility.Log(resetError.Message, resetError.StackTrace);
-                    }
+                    ServiceFactoryModeUtility.DisableServiceFactoryFunctionsAfterFailure(this.Adaptor);
                 }
                 finally
                 {
