@@ -12,7 +12,7 @@ namespace Welbetor.Tests
     /// verification tool's catalogue (114's VerificationToolVariables). Part 114: a verification
     /// result travels to the DTM's dataset as serialized bytes and is restored from them.
     /// (VerificationResultsAccess itself needs a FunctionContext, whose WPF members do not load
-    /// under Mono.) Part 010: the simulate file of the AXG function's simulate mode.
+    /// under Mono.) Part 010: the simulate file of the AXG function's simulate mode and its backup file.
     /// </summary>
     public class VerificationToolAxgTests
     {
@@ -159,6 +159,20 @@ namespace Welbetor.Tests
             DataValue mode;
             Assert.True(simulator.LoadParemeterFromDataset("Test_mode", out mode));
             Assert.Equal(new byte[] { 0, 2 }, Assert.IsType<BinaryByteArrayValue>(mode).Value);
+        }
+
+        [Fact]
+        public void ABackupFileGivesBackItsParameterButNoValueOfAnotherType()
+        {
+            var path = System.IO.Path.GetTempFileName();
+            var parameter = new Welbetor.IA.VerificationTool.Datatypes.Parameters.VerificationToolParameterInfo("Calorie Span") { Value = 1.5f };
+            Assert.True(Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities.SerializationHelper.SerializeBackupData(path, parameter));
+            Assert.Equal(1.5f, Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities.SerializationHelper.DeserializeBackupData<Welbetor.IA.VerificationTool.Datatypes.Parameters.VerificationToolParameterInfo>(path).Value);
+
+            parameter.Value = new System.Text.StringBuilder("1.5");
+            Assert.True(Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities.SerializationHelper.SerializeBackupData(path, parameter));
+            Assert.Null(Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities.SerializationHelper.DeserializeBackupData<Welbetor.IA.VerificationTool.Datatypes.Parameters.VerificationToolParameterInfo>(path));
+            System.IO.File.Delete(path);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
@@ -116,7 +117,40 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities
 	{
 		public override Type BindToType(string assemblyName, string typeName)
 		{
-			return Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+			Type type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+			// Only the types backup data is built of are created; any other name, or one that does
+			// not resolve, stops the read.
+			if (type == null || !IsAllowedType(type))
+			{
+				throw new SerializationException("Unexpected type in saved data: " + typeName);
+			}
+			return type;
+		}
+
+		private static bool IsAllowedType(Type type)
+		{
+			if (type.IsArray)
+			{
+				return IsAllowedType(type.GetElementType());
+			}
+			if (type.IsGenericType)
+			{
+				Type definition = type.GetGenericTypeDefinition();
+				bool knownDefinition = definition == typeof(Nullable<>)
+					|| definition.Namespace == "System.Collections.Generic"
+					|| definition.Namespace == "System.Collections.ObjectModel"
+					|| IsOwnType(definition);
+				return knownDefinition && type.GetGenericArguments().All(IsAllowedType);
+			}
+			return type.IsPrimitive || type.IsEnum
+				|| type == typeof(string) || type == typeof(decimal)
+				|| type == typeof(DateTime) || type == typeof(TimeSpan)
+				|| type == typeof(Guid) || IsOwnType(type);
+		}
+
+		private static bool IsOwnType(Type type)
+		{
+			return type.Assembly.GetName().Name.StartsWith("Welbetor.", StringComparison.Ordinal);
 		}
 	}
 }
