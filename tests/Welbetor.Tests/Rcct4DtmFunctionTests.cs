@@ -31,8 +31,9 @@ namespace Welbetor.Tests
 {
     /// <summary>
     /// Rcct4 parts 224 (VerificationDtmFunction3), 233 (handler creators), 234 (embedded parameter
-    /// configuration), 230 (event status handler), 227 (backup) and 228 (RCCT3 advanced write), run
-    /// against the parameter memory of StoreAdaptor or of a device that fails (ReadlessStore).
+    /// configuration), 230 (event status handler), 227 (backup), 214 (the backup file) and 228 (RCCT3
+    /// advanced write), run against the parameter memory of StoreAdaptor or of a device that fails
+    /// (ReadlessStore).
     /// </summary>
     public class Rcct4DtmFunctionTests
     {
@@ -139,6 +140,21 @@ namespace Welbetor.Tests
             Assert.False(response.IsSucessuful);
             // Service mode was entered (21325) and left again (0) although the read threw.
             Assert.Equal(0u, adaptor.Device.Values["PROTECTION_key_code"].Value);
+        }
+
+        [Fact]
+        public void ABackupFileGivesBackItsParametersButNoValueOfAnotherType()
+        {
+            var path = System.IO.Path.GetTempFileName();
+            var parameter = new RcctConfigParametersInfo(1, "KD", "KD", Datatype.Float, 1) { Value = 1.25f };
+            var data = new BackupParametersData(new List<RcctConfigParametersInfo> { parameter }, new List<RcctConfigParametersInfo>(), new DateTime(2026, 1, 1));
+            Assert.True(Welbetor.IA.Rcct.Common.Utilities.SerializationHelper.SerializeBackupData(path, data));
+            Assert.Equal(1.25f, Welbetor.IA.Rcct.Common.Utilities.SerializationHelper.DeserializeBackupData<BackupParametersData>(path).UserParameters[0].Value);
+
+            parameter.Value = new System.Text.StringBuilder("1.25");
+            Assert.True(Welbetor.IA.Rcct.Common.Utilities.SerializationHelper.SerializeBackupData(path, data));
+            Assert.Null(Welbetor.IA.Rcct.Common.Utilities.SerializationHelper.DeserializeBackupData<BackupParametersData>(path));
+            System.IO.File.Delete(path);
         }
 
         [Fact]
