@@ -133,6 +133,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.Model
             MemoryStream stream1 = new MemoryStream(bytes);
             //DeSerialize Object from Memory Stream
             BinaryFormatter bformatter1 = new BinaryFormatter();
+            bformatter1.Binder = new Welbetor.IA.Rcct.Common.Utilities.BinderClass();
             return (VFResult)bformatter1.Deserialize(stream1);
         }
         #endregion
