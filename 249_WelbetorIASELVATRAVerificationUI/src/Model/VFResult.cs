@@ -163,6 +163,7 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         {
             MemoryStream ms = new MemoryStream(bytes);
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bi = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            bi.Binder = new VFResultBinder();
 
             return (VFResult)bi.Deserialize(ms);
         }
@@ -802,5 +803,47 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// Restricts reading a stored result to the types a result is built of.
+    /// </summary>
+    internal sealed class VFResultBinder : System.Runtime.Serialization.SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName, false);
+            if (type == null || !IsAllowedType(type))
+            {
+                throw new System.Runtime.Serialization.SerializationException("Unexpected type in saved data: " + typeName);
+            }
+            return type;
+        }
+
+        private static bool IsAllowedType(Type type)
+        {
+            if (type.IsArray)
+            {
+                return IsAllowedType(type.GetElementType());
+            }
+            if (type.IsGenericType)
+            {
+                Type definition = type.GetGenericTypeDefinition();
+                bool knownDefinition = definition == typeof(Nullable<>)
+                    || definition.Namespace == "System.Collections.Generic"
+                    || definition.Namespace == "System.Collections.ObjectModel"
+                    || IsOwnType(definition);
+                return knownDefinition && Array.TrueForAll(type.GetGenericArguments(), IsAllowedType);
+            }
+            return type.IsPrimitive || type.IsEnum
+                || type == typeof(string) || type == typeof(decimal)
+                || type == typeof(DateTime) || type == typeof(TimeSpan)
+                || type == typeof(Guid) || IsOwnType(type);
+        }
+
+        private static bool IsOwnType(Type type)
+        {
+            return type.Assembly.GetName().Name.StartsWith("Welbetor.", StringComparison.Ordinal);
+        }
     }
 }
