@@ -270,6 +270,19 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void ASetWithoutAComponentListKeepsTheStoredComposition()
+        {
+            var y21 = new List<double>(new double[21]);
+            y21[0] = 0.9;
+            y21[1] = 0.1;
+            var handler = new SetNaturalGasSetupAgaInfoHandler(calc, null);
+            handler.ProcessDtmMessage(new SetNaturalGasSetupAgaInfoRequestMessage(y21, 1.0));
+            handler.ProcessDtmMessage(new SetNaturalGasSetupAgaInfoRequestMessage(null, 1.0));
+
+            Near(0.9 * 16.043 + 0.1 * 28.0135, calc.GetPhysicalPropertySetupInfo().UI_MolWeight, 1e-6);
+        }
+
+        [Fact]
         public void AUnitLeftUnselectedKeepsTheOneSetBefore_AndAUnitTheDeviceLacksShowsAsDegC()
         {
             DeviceUnits(DegC, DegF);

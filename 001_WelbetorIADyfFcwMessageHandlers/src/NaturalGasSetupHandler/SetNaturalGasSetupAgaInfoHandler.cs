@@ -39,8 +39,8 @@ namespace Welbetor.IA.Dyf.Fcw.MessageHandlers.NaturalGasSetupHandler
                 return null;
             }
 
-            // A null Y21 list is allowed and still stores the total mole value, with an empty
-            // component list.
+            // A request without a Y21 list (its Y21 reads as an empty list) is allowed and still
+            // stores the total mole value, with the stored component list.
             NaturalGasSetupAgaInformation naturalGasSetupAgaInformation = this.SetValues(message.Y21, message.TotalMole);
 
             FcwCalculations.SetNaturalGasSetupAgaInfo(naturalGasSetupAgaInformation);
@@ -60,15 +60,15 @@ namespace Welbetor.IA.Dyf.Fcw.MessageHandlers.NaturalGasSetupHandler
             // list is replaced below, never appended to.
             NaturalGasSetupAgaInformation naturalGasSetupAgaInfo = FcwCalculations.GetNaturalGasSetupAga();
 
-            naturalGasSetupAgaInfo.Y21 = new List<double>();
             naturalGasSetupAgaInfo.UI_DtlTotalMole = totalMole;
-            // On a null list the per-component mole fields keep their earlier stored values, and
-            // NewAgaSetup is not cleared.
-            if (y21 == null)
+            // On a null or empty list Y21 and the per-component mole fields keep their earlier
+            // stored values, and NewAgaSetup is not cleared.
+            if (y21 == null || y21.Count == 0)
             {
                 return naturalGasSetupAgaInfo;
             }
 
+            naturalGasSetupAgaInfo.Y21 = new List<double>();
             for (int i = 0; i < y21.Count; i++)
             {
                 naturalGasSetupAgaInfo.Y21.Add(y21[i]);

@@ -54,23 +54,23 @@ namespace Welbetor.IA.Fcw.MessageHandlers.NaturalGasSetupHandler
             return new SetNaturalGasSetupAgaInfoResponseMessage();
         }
         /// <summary>
-        /// Copies a 21-entry composition into the engine setup. A null list leaves Y21 empty and
-        /// the mole fields unchanged; a list shorter than 21 throws at indexing after the copy.
+        /// Copies a 21-entry composition into the engine setup. A null or empty list leaves Y21
+        /// and the mole fields unchanged; a list shorter than 21 throws at indexing after the copy.
         /// </summary>
         private NaturalGasSetupAgaInformation SetValues(List<double> y21, double totalMole)
         {
             NaturalGasSetupAgaInformation gasSetupInformation = FcwCalculations.GetNaturalGasSetupAga();
-            // Y21 is replaced with a new list, so references that GetNaturalGasSetupAgaHandler
-            // handed out earlier no longer point at the engine's list.
-            gasSetupInformation.Y21 = new List<double>();
-            // Total mole is stored even when the list is null.
+            // Total mole is stored even when the list is null or empty.
             gasSetupInformation.UI_DtlTotalMole = totalMole;
-            if (y21 == null)
+            if (y21 == null || y21.Count == 0)
             {
                 // This early return leaves NewAgaSetup unchanged.
                 return gasSetupInformation;
             }
 
+            // Y21 is replaced with a new list, so references that GetNaturalGasSetupAgaHandler
+            // handed out earlier no longer point at the engine's list.
+            gasSetupInformation.Y21 = new List<double>();
             for (int i = 0; i < y21.Count; i++)
             {
                 gasSetupInformation.Y21.Add(y21[i]);
