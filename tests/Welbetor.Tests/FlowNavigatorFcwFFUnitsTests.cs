@@ -40,5 +40,19 @@ namespace Welbetor.Tests
             Assert.Equal("DDC__FDTUserLevel", parameters[1].VarName);
             Assert.Equal((int)Fdt.UserInfo.UserLevel.Engineer, Assert.IsType<IntValue>(parameters[1].Value).Value);
         }
+
+        [Fact]
+        public void ASaveWithAParameterTheBlockLacksIsNotAnswered()
+        {
+            CommInterface.StoreDataSet(new ManagedDataSet[0]);
+            var functionAdaptor = new FunctionAdaptor();
+            functionAdaptor.Initialize(new Welbetor.IA.Dtm.FlowNavigator.FF.Functions.AdvanceFunctionAdaptor());
+
+            Assert.Null(new SaveDataHandler(functionAdaptor).ProcessDtmMessage(new SaveDataToDatasetRequestMessage(new List<Parameter>
+            {
+                new Parameter("FLOW_TRANSDUCER_BLOCK.0.REF_STATIC_PRESSURE", new FloatValue(101.325f)),
+                new Parameter("FLOW_TRANSDUCER_BLOCK.0.NO_SUCH_PARAMETER", new FloatValue(1f)),
+            })));
+        }
     }
 }

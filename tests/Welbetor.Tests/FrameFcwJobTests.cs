@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using Welbetor.IA.Dyf.Fcw.Calculations.Datatypes.Parameter;
+using Welbetor.IA.Dyf.Fcw.Datatypes.Messages;
 using Xunit;
 
 namespace Welbetor.Tests
@@ -99,6 +102,21 @@ namespace Welbetor.Tests
             Assert.Contains("), 101.325 (unit ", text);
             Assert.Contains("), density 1.15 (unit 1097), deviation 0.98\n", text);
             Assert.EndsWith("Tag,FT-201\n", text);
+        }
+
+        [Fact]
+        public void ASaveWithAParameterTheBlockLacksIsNotAnswered()
+        {
+            CommInterface.StoreDataSet(new ManagedDataSet[0]);
+            var functionAdaptor = new Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.FunctionAdaptor();
+            functionAdaptor.Initialize(new Welbetor.IA.Dtm.FlowNavigator.FF.Functions.AdvanceFunctionAdaptor());
+
+            Assert.Null(new Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers.SaveDataHandler(functionAdaptor).ProcessDtmMessage(
+                new SaveDataToDatasetRequestMessage(new List<Parameter>
+                {
+                    new Parameter("__ARITHMETIC.0.AR_BASE_DENSITY", new FloatValue(1.15f)),
+                    new Parameter("__ARITHMETIC.0.AR_NO_SUCH_PARAMETER", new FloatValue(1f)),
+                })));
         }
     }
 }

@@ -2,6 +2,7 @@ using Welbetor.IA.Dtm.AdvanceFunction.Interface;
 using Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using System.Collections.Generic;
+using System.Linq;
 using Welbetor.IA.Dyf.Fcw.Datatypes.Messages;
 using System;
 using Welbetor.IA.Dyf.Fcw.Common.Utility;
@@ -57,14 +58,15 @@ namespace Welbetor.IA.Dtm.Dyf.FlowNavigator.Fcw.FF.RequestHandlers
                 IAsyncResult asyncResult = functionAdaptor.InstanceDataAccess.BeginWrite(writeRequestInfos, null, null, null);
                 if (functionAdaptor.InstanceDataAccess.EndWrite(asyncResult) is List<TransactionResponseInfo> transResponses)
                 {
-                    // The response counts are read here but not compared, so the reply does not
-                    // reflect how many writes succeeded.
-                    int successResponse = transResponses.Count;
+                    // The save gets its response only when every write came back without an
+                    // error; otherwise it stays null, which the caller takes for a failed save.
+                    int successResponse = transResponses.Count(r => r != null && r.ErrorInfo == null);
                     int request = writeRequestInfos.Count;
+                    if (successResponse == request)
+                    {
+                        resp = new SaveDataToDatasetResponseMessage();
+                    }
                 }
-
-                // A save request always gets an empty success response once EndWrite returns.
-                resp = new SaveDataToDatasetResponseMessage();
 
             }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Fcw.Calculations.Datatypes.Parameter;
 using Welbetor.IA.Fcw.Common.Utility;
@@ -61,10 +62,12 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Fcw.FF.Handlers
             // The write is awaited at once; any exception from EndWrite is not caught here and
             // reaches the caller.
             IAsyncResult asyncResult = functionAdaptor.InstanceDataAccess.BeginWrite(writeRequests, null, null, null);
-            functionAdaptor.InstanceDataAccess.EndWrite(asyncResult);
+            IEnumerable<TransactionResponseInfo> writeResponses = functionAdaptor.InstanceDataAccess.EndWrite(asyncResult);
             
-            // The response carries no per-parameter result, so success only means EndWrite
-            // returned.
+            // The response carries no per-parameter result: a write that failed or got no answer
+            // leaves the save without a response, which the caller takes for a failed save.
+            if (writeResponses.Any(response => null == response || null != response.ErrorInfo))
+                return null;
             return new SaveDataToDatasetResponseMessage();
         }
 
