@@ -189,15 +189,20 @@ namespace Welbetor.IA.Fcw.UI
                     // Any unit without a case leaves messageResult null.
                     break;
 
-                // No conversion is done here: temp1, temp2 and the limits are compared exactly as
-                // passed in, and the limits are printed unchanged.
+                // Rankine input goes to kelvin for the test (5/9), and the kelvin limits go to
+                // Rankine for the message (9/5).
                 case TemperatureUnits.Rankine:
+                    temOutKelvin = temp1 * 5 / 9;
+                    temInKelvin = temp2 * 5 / 9;
+                    minTemperature = minTemp * 9 / 5;
+                    maxTemperature = maxTemp * 9 / 5;
+
                     // Inlet side for this unit, reported with the same min-temperature key as the
                     // other units.
                     if (isMaxTemp == false)
                     {
                         // The test is inclusive at both ends.
-                        if (temp1 < minTemp || temp1 > maxTemp)
+                        if (temOutKelvin < minTemp || temOutKelvin > maxTemp)
                         {
                             // If the temp1 is greater than max temperature or 
                             // less than mintemperature then display the error message
@@ -205,8 +210,8 @@ namespace Welbetor.IA.Fcw.UI
                             messageResult = string.Format(CultureInfo.CurrentCulture,
                                             ResourceUtil.GetResource(typeof(Errors),
                                             "MinTempRangeError", cultureID) as string,
-                                            minTemp.ToString("##0.########", CultureInfo.CurrentCulture),
-                                            maxTemp.ToString("###.########", CultureInfo.CurrentCulture),
+                                            minTemperature.ToString("##0.########", CultureInfo.CurrentCulture),
+                                            maxTemperature.ToString("###.########", CultureInfo.CurrentCulture),
                                             EnumUtil.ToEnumString(tempUnit, false));
                         }
 
@@ -215,8 +220,8 @@ namespace Welbetor.IA.Fcw.UI
                     // Outlet side for this unit, reported with the max-temperature key.
                     if (isMaxTemp == true)
                     {
-                        // temp2 is compared to the limits with no conversion.
-                        if (temp2 < minTemp || temp2 > maxTemp)
+                        // temp2, converted to kelvin, is compared to the kelvin limits.
+                        if (temInKelvin < minTemp || temInKelvin > maxTemp)
                         {
                             // If the temp2 is greater than max temperature or 
                             // less than mintemperature then display the error message
@@ -224,8 +229,8 @@ namespace Welbetor.IA.Fcw.UI
                             messageResult = string.Format(CultureInfo.CurrentCulture,
                                             ResourceUtil.GetResource(typeof(Errors),
                                             "MaxTempRangeError", cultureID) as string,
-                                            minTemp.ToString("##0.########", CultureInfo.CurrentCulture),
-                                            maxTemp.ToString("###.########", CultureInfo.CurrentCulture),
+                                            minTemperature.ToString("##0.########", CultureInfo.CurrentCulture),
+                                            maxTemperature.ToString("###.########", CultureInfo.CurrentCulture),
                                             EnumUtil.ToEnumString(tempUnit, false));
                         }
                     }
@@ -313,10 +318,15 @@ namespace Welbetor.IA.Fcw.UI
                     // Any unit without a case returns null.
                     break;
 
-                // No conversion for this unit; the value and limits are compared as given.
+                // Rankine input is converted to kelvin for the test, and the limits to Rankine
+                // for the message.
                 case TemperatureUnits.Rankine:
+                    refTempKelvin = refTemperature * 5 / 9;
+                    minTemperature = minTemp * 9 / 5;
+                    maxTemperature = maxTemp * 9 / 5;
+
                     // The bounds are inclusive at both ends.
-                    if (refTemperature < minTemp || refTemperature > maxTemp)
+                    if (refTempKelvin < minTemp || refTempKelvin > maxTemp)
                     {
                         // If the refTemperature is greater than max refTempKelvin or 
                         // less than mintemperature then display the error message
@@ -324,8 +334,8 @@ namespace Welbetor.IA.Fcw.UI
 
                         messageResult = string.Format(CultureInfo.CurrentCulture,
                                         ResourceUtil.GetResource(typeof(Errors), "RefTempRangeError", cultureID) as string,
-                                        minTemp.ToString("##0.########"),
-                                        maxTemp.ToString("###.########"),
+                                        minTemperature.ToString("##0.########"),
+                                        maxTemperature.ToString("###.########"),
                                         EnumUtil.ToEnumString(tempRefUnit, false));
                     }
 

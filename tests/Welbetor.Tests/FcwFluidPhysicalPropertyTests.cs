@@ -10,7 +10,8 @@ namespace Welbetor.Tests
 {
     /// <summary>
     /// Part 061 (FCW wizard UI), the density table of the fluid physical property page: a unit change converts the
-    /// rows from the table's base values, whose pressures are in kPa absolute.
+    /// rows from the table's base values, whose pressures are in kPa absolute. The wizard's Validator, whose temperature
+    /// limits are in kelvin.
     /// </summary>
     public class FcwFluidPhysicalPropertyTests
     {
@@ -34,6 +35,13 @@ namespace Welbetor.Tests
             table.FluidStaticPressureUnit = FluidStaticPressureUnits.BarAbsolute;
 
             Assert.Equal(2.0, table.Items[0].Pressure.Value, 6);
+        }
+
+        [Fact]
+        public void RankineReferenceTemperatureIsCheckedInKelvin()
+        {
+            // 536.67 degR is 298.15 K, inside the 263..338 K limits of the AGA8 gross methods.
+            Assert.Null(Welbetor.IA.Fcw.UI.Validator.CheckRefTemperatureRange(TemperatureUnits.Rankine, 536.67, 263, 338, 1033));
         }
 
         private static T New<T>(params object[] args)
