@@ -359,7 +359,6 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations.Commons.Conversion
                 case 1132:
                 case 1545:
                 case 1546:
-                    // HART code 237 is returned for this group and also for the 1131 group below.
                     return 237;
                 case 1146:
                 case 1147:
@@ -386,11 +385,11 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations.Commons.Conversion
                 case 1553:
                 case 1554:
                     return 241;
-                // This group also yields 237, the same result as the 1132 group above.
+                // Gigapascal has no HART code: 0, as for an unmapped code.
                 case 1131:
                 case 1543:
                 case 1544:
-                    return 237;
+                    return 0;
                 // 0 is the fallback for unknown or unmapped codes and is never a valid mapped
                 // result here.
                 default:

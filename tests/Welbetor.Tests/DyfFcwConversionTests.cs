@@ -51,6 +51,7 @@ namespace Welbetor.Tests
         [InlineData(1139, 13)]   // torr
         [InlineData(1140, 14)]   // atm
         [InlineData(1132, 237)]  // MPa
+        [InlineData(1131, 0)]    // GPa: no HART equivalent
         [InlineData(1147, 238)]  // inH2O @4C
         [InlineData(1150, 239)]  // mmH2O @4C
         [InlineData(1001, 0)]    // degC is no pressure unit: 0 = no HART equivalent
