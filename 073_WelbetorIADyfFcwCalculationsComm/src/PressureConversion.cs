@@ -339,14 +339,8 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations.Commons.Conversion
                 case 1558:
                     return 10;
                 case 1130:
-                case 1134:
-                case 1135:
                 case 1541:
                 case 1542:
-                case 1549:
-                case 1550:
-                case 1551:
-                case 1552:
                     return 11;
                 case 1133:
                 case 1547:
@@ -385,10 +379,17 @@ namespace Welbetor.IA.Dyf.Fcw.Calculations.Commons.Conversion
                 case 1553:
                 case 1554:
                     return 241;
-                // Gigapascal has no HART code: 0, as for an unmapped code.
+                // Gigapascal, millipascal and micropascal have no HART code: 0, as for an unmapped
+                // code.
                 case 1131:
                 case 1543:
                 case 1544:
+                case 1134:
+                case 1549:
+                case 1550:
+                case 1135:
+                case 1551:
+                case 1552:
                     return 0;
                 // 0 is the fallback for unknown or unmapped codes and is never a valid mapped
                 // result here.
