@@ -222,20 +222,20 @@ namespace Welbetor.IA.FlowNavigator.FF
                     if (request != null && parameters.ContainsKey(request.Parameter.ID))
                     {
                         var parameter = parameters[request.Parameter.ID];
-                        // The value is packed to the configured DataLength before the call, and
-                        // that same length is passed to the device.
-                        var writeValue = DeviceDataParser.GetDataArrayFromDataValue(request.Value, parameter.DataLength);
-
-                        var parameterInfo = new ParameterInfo
-                            {
-                                BlockTag = parameter.Block.Name,
-                                ParameterName = parameter.ParameterName,
-                                ElementName = parameter.ParameterElementName
-                            };
-
                         WriteResponse response = null;
                         try
                         {
+                            // The value is packed to the configured DataLength before the call, and
+                            // that same length is passed to the device.
+                            var writeValue = DeviceDataParser.GetDataArrayFromDataValue(request.Value, parameter.DataLength);
+
+                            var parameterInfo = new ParameterInfo
+                                {
+                                    BlockTag = parameter.Block.Name,
+                                    ParameterName = parameter.ParameterName,
+                                    ElementName = parameter.ParameterElementName
+                                };
+
                             response = this.advanceFunctionAdaptor.WriteDeviceData(parameterInfo, writeValue, parameter.DataLength);
                             // A null response from the adaptor counts as success; only a nonzero
                             // result code marks the write as failed.

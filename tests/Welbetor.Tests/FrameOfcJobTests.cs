@@ -1,5 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
+using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Xunit;
+using FF = Welbetor.IA.FlowNavigator.FF;
 
 namespace Welbetor.Tests
 {
@@ -66,6 +71,34 @@ namespace Welbetor.Tests
                 Regex.Replace(FdtFrame.Program.Run("ofcff", "QualeNor 375D", "25", "kPa", "1.5", "MPa", "40", "degC", "DIFF_PRESSURE_UNIT=1133", "STATIC_PRESSURE_UNIT=1132",
                     "EXT_TEMPERATURE_UNIT=1001", "FLOW_VALUE=1250.5", "FLOW_VALUE_UNIT=1349", "DENSITY_UNIT_CODE=1097", "CORRECTION_VALUE_1=10.2",
                     "CORRECTION_VALUE_2=0.605", "CORRECTION_VALUE_3=0.998", "CORRECTION_VALUE_4=250000", "CORRECTION_VALUE_5=0.0000108"), Time, "<time>"));
+        }
+
+        /// <summary>
+        /// A write of a batch that the FF device data access cannot make (a table entry without a block) is answered
+        /// with its error; the other writes of the batch still reach the device and are answered.
+        /// </summary>
+        [Fact]
+        public void OfcFFDeviceDataAccessAnswersEveryWriteOfABatchWithOneItCannotMake()
+        {
+            var access = new FF.DeviceDataAccess();
+            access.Initialize(new FF.Ejx910.ParameterInfoBuilder(false), new FFDevice());
+            var results = access.EndWrite(access.BeginWrite(new[]
+            {
+                new WriteRequestInfo(Guid.NewGuid(), new Parameter("fcwdata")) { Value = new BinaryByteArrayValue(new byte[] { 1 }) },
+                new WriteRequestInfo(Guid.NewGuid(), new Parameter("FLOW_TRANSDUCER_BLOCK.0.REF_STATIC_PRESSURE")) { Value = new FloatValue(101.325f) },
+            }, null, null, null));
+            Assert.Equal(new[] { false, true }, results.Select(r => r.ErrorInfo == null));
+        }
+
+        private class FFDevice : FF.Interfaces.IAdvanceFunctionAdaptor
+        {
+            public FF.Datatypes.UserInfo UserInfo => null;
+            public string DeviceTag => null;
+            public IEnumerable<FF.Interfaces.ParameterInfo> RestorDataSet() => null;
+            public bool StoreDataSet(IEnumerable<FF.Interfaces.ParameterInfo> dataSet) => false;
+            public FF.Datatypes.ReadResponse ReadDeviceData(FF.Interfaces.ParameterInfo parameter) => null;
+            public FF.Datatypes.WriteResponse WriteDeviceData(FF.Interfaces.ParameterInfo parameter, byte[] data, short dataLength) => new FF.Datatypes.WriteResponse(0);
+            public void Close() { }
         }
     }
 }
