@@ -251,20 +251,20 @@ namespace Welbetor.IA.AdvFunc.FF
                     {
                         var parameterInfo = parameters[item.Parameter.ID];
 
-                        // The value is packed into a byte array of the configured DataLength, and
-                        // that same length is passed to the adaptor.
-                        var data = DeviceDataParser.GetDataArrayFromDataValue(item.Value, parameterInfo.DataLength);
-
-                        var ffParameterInfo = new ParameterInfo()
-                        {
-                            BlockTag = parameterInfo.Block.Name,
-                            ParameterName = parameterInfo.ParameterName,
-                            ElementName = parameterInfo.ParameterElementName,
-                            IsReadByIndex = parameterInfo.IsReadByIndex
-                        };
-
                         try
                         {
+                            // The value is packed into a byte array of the configured DataLength, and
+                            // that same length is passed to the adaptor.
+                            var data = DeviceDataParser.GetDataArrayFromDataValue(item.Value, parameterInfo.DataLength);
+
+                            var ffParameterInfo = new ParameterInfo()
+                            {
+                                BlockTag = parameterInfo.Block.Name,
+                                ParameterName = parameterInfo.ParameterName,
+                                ElementName = parameterInfo.ParameterElementName,
+                                IsReadByIndex = parameterInfo.IsReadByIndex
+                            };
+
                             var result = advanceFunctionAdaptor.WriteDeviceData(ffParameterInfo, data, parameterInfo.DataLength);
                             // Success is assumed at first; a null result from the adaptor counts
                             // as success.
