@@ -132,9 +132,9 @@ namespace QualeNor.Service.EJX910.Model
 
         /// <summary>
         /// Each entry reads a raw value from a fixed device address. The size argument must match
-        /// the value type: 4 bytes for DateTime4 and 2 bytes for Unsigned2. The four counters sit 2
-        /// bytes apart, from 0x0040012C up to 0x00400132, so each one takes exactly its own 2
-        /// bytes.
+        /// the value type: 4 bytes for UINT32 (the two ranges, float bits that the report decodes)
+        /// and 2 bytes for UINT16. The four counters sit 2 bytes apart, from 0x0040012C up to
+        /// 0x00400132, so each one takes exactly its own 2 bytes.
         /// </summary>
         public override List<MemoryParameterInfo> MemoryVariablesDefine
         {
