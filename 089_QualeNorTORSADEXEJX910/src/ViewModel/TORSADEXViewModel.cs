@@ -344,7 +344,10 @@ namespace QualeNor.TORSADEX.EJX910.ViewModel
                     {
                         if (result)
                         {
-                            Refresh();
+                            // Only what the polled values feed is refreshed: the diag mode, the
+                            // check boxes and the sensitivity keep the user's pending edits.
+                            RefreshDpavgValues();
+                            RefreshAlerts();
                             ShowCommError = false;
                         }
                         else
