@@ -48,5 +48,19 @@ namespace Welbetor.Tests
             Assert.Equal(new[] { "RCCS34 False: K1 K6", "RCCS34 PH True: K1" }, Rcct4DetectorConfigModel.Instance.GetDetectors("R4")
                 .Select(d => d.DetectorName + " " + d.IsPHSeries + ": " + string.Join(" ", d.Calibrations.Select(c => c.CalibrationName))));
         }
+
+        // Stored results loaded while the error estimation is off (an import on the input page): the rebuilt
+        // coefficient table is announced to the view all the same.
+        [Fact]
+        public void AdvancedOutputAnnouncesTheRebuiltCoefficientTableWithoutErrorEstimation()
+        {
+            var output = new Welbetor.IA.Rcct4.UI.Concentration.Advanced.AdvancedOutputViewModel();
+            output.SetUnits(UnitDetail.GetAllUnits().Find(u => u.UnitKey == EnumUnit.kUnitDegC), null, null);
+            output.IDReferences.Add(new IDReference { ID = 1, Label = "20" });
+            var changed = new List<string>();
+            output.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            output.SetResultModel(new List<Welbetor.IA.Rcct4.UI.Concentration.ConcentrationResultModel> { new Welbetor.IA.Rcct4.UI.Concentration.ConcentrationResultModel { ID = 1 } });
+            Assert.Contains("DataTableCoefficientCollection", changed);
+        }
     }
 }

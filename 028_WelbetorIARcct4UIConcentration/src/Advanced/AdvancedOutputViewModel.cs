@@ -933,8 +933,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Advanced
                     this.PopulateDataRanges();
                     // First() throws if SetIDReferences has not filled IDReferencesVM beforehand.
                     SelectedTemp = IDReferencesVM.First();
-                    OnPropertyChanged("DataTableCoefficientCollection");
                 }
+                OnPropertyChanged("DataTableCoefficientCollection");
             }
         }
 
