@@ -26,8 +26,8 @@ namespace CondensedStatus.UI.Converter
         }
 
         /// <summary>
-        /// Always returns the parameter's member, even when unchecking, so unchecking a button
-        /// still writes its own enum member back.
+        /// Returns the parameter's member when the button is checked; unchecking a button writes
+        /// nothing back.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter,
             System.Globalization.CultureInfo culture)
@@ -36,6 +36,9 @@ namespace CondensedStatus.UI.Converter
 
             if (enumString == null)
                 return System.Windows.DependencyProperty.UnsetValue;
+
+            if (!true.Equals(value))
+                return Binding.DoNothing;
 
             return Enum.Parse(targetType, enumString);
         }
