@@ -1865,7 +1865,7 @@ public class Command : IItemBaseInformation, ICommand, global::System.IDisposabl
 		}
 	}
 
-	public virtual ItemType type => ItemType.MENU;
+	public virtual ItemType type => ItemType.COMMAND;
 
 	public virtual uint command
 	{

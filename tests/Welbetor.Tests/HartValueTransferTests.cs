@@ -128,6 +128,19 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void ACommandOfTheDdComesWithTheCommandItemType()
+        {
+            var manager = new HartManagedManager();
+            manager.Init(NewDd(), HostThredingModel.iamSTA);
+
+            IItemBaseInformation item;
+            manager.GetItemBaseInformation(ReadCmdId, out item);
+
+            Assert.IsAssignableFrom<ICommand>(item);
+            Assert.Equal(ItemType.COMMAND, item.type);
+        }
+
+        [Fact]
         public void AWrittenValueReachesTheDeviceAndIsReadBackFromIt()
         {
             var device = new FieldDevice.Device { FinalAssemblyNumber = 0x000102 };
