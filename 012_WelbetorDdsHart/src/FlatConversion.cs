@@ -380,10 +380,14 @@ namespace Welbetor.Dds.Hart
                         if (r->trail != 0)
                         {
                             YDDSH_RESOLVE_INFO* t = (YDDSH_RESOLVE_INFO*)r->trail;
-                            item.vector.@ref.trail = new H_RESOLVE_INFO();
-                            item.vector.@ref.trail.type = t->type;
-                            item.vector.@ref.trail.id = t->id;
-                            item.vector.@ref.trail.element = t->element;
+                            item.vector.@ref.trail = new H_RESOLVE_INFO[r->trail_count];
+                            for (int i = 0; i < r->trail_count; i++)
+                            {
+                                item.vector.@ref.trail[i] = new H_RESOLVE_INFO();
+                                item.vector.@ref.trail[i].type = t[i].type;
+                                item.vector.@ref.trail[i].id = t[i].id;
+                                item.vector.@ref.trail[i].element = t[i].element;
+                            }
                         }
                     }
                     return item;

@@ -508,7 +508,7 @@ namespace Welbetor.Dds.Hart
         // max identifier number
         private ushort m_trail_limit;
         // Trail info.
-        private H_RESOLVE_INFO m_trail;
+        private H_RESOLVE_INFO[] m_trail;
 
         // Identifier of an item
         public ushort op_id
@@ -631,7 +631,7 @@ namespace Welbetor.Dds.Hart
             }
         }
         // Trail info.
-        public H_RESOLVE_INFO trail
+        public H_RESOLVE_INFO[] trail
         {
             get
             {

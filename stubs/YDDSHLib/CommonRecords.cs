@@ -106,7 +106,7 @@ namespace YDDSHLib
         public ulong element;
     }
 
-    /// <summary>Host reference trail of a grid vector; trail points to one YDDSH_RESOLVE_INFO.</summary>
+    /// <summary>Host reference trail of a grid vector; trail points to trail_count YDDSH_RESOLVE_INFO entries.</summary>
     [StructLayout(LayoutKind.Sequential, Pack = 4)]
     public struct YDDSH_H_OP_REF_TRAIL
     {

@@ -175,6 +175,25 @@ namespace Welbetor.Tests
             }
         }
 
+        [Fact]
+        public void GridCellReferenceKeepsEveryPortionOfItsTrail()
+        {
+            string path = NewDd(withPv: true);
+            var trail = YddsHMemory.List(new YDDSH_RESOLVE_INFO { type = 15, id = 1 }, new YDDSH_RESOLVE_INFO { type = 14, id = 2 });
+            var cell = new YDDSH_VECTOR_ITEM { vector = new YDDSH_VECTOR_UNION { @ref = YddsHMemory.Struct(new YDDSH_H_OP_REF_TRAIL { op_id = (ushort)PvId, trail_count = 2, trail_limit = 2, trail = trail.list }) } };
+            YddsH.DdFiles[path].AddItem(0x4200, "pv_grid", (uint)ItemType.GRID, YddsHMemory.Struct(new __MIDL___MIDL_itf_yddsH_0001_0066_0032
+            {
+                id = 0x4200,
+                vectors = YddsHMemory.List(YddsHMemory.List(cell)),
+            }));
+
+            IItemBaseInformation item;
+            OpenDevice(path).GetItemBaseInformation(0x4200, out item);
+
+            var reference = ((IGrid)item).vectors[0].list[0].vector.@ref;
+            Assert.Equal(new ushort[] { 1, 2 }, reference.trail.Select(t => t.id));
+        }
+
         // ---- rules and error paths ----
 
         [Fact]
