@@ -511,9 +511,9 @@ namespace Welbetor.DragonX.Hart
                         throw new Exception();
                 }
 
-                // match is never reset, so in all-path mode every part after the first match also
-                // resolves its Under tree.
-                if (match)
+                // In all-path mode every If and Select part resolves its Under tree, whatever the
+                // placeholder values of the condition give.
+                if (match || (this.isTryAllPath && ep.Type != ExpressionPartType.Direct))
                 {
                     Result = Resolve(ep.Under);
 

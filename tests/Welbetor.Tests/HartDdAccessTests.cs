@@ -8,6 +8,7 @@ using Welbetor.DragonX.Hart;
 using Xunit;
 using YDDSHLib;
 using DdsVariable = Welbetor.Dds.Hart.IVariable;
+using DragonXConditional = Welbetor.DragonX.Hart.Conditional;
 using DragonXVariable = Welbetor.DragonX.Hart.Variable;
 using ValueType = Welbetor.Dds.Hart.ValueType;
 
@@ -192,6 +193,37 @@ namespace Welbetor.Tests
 
             var reference = ((IGrid)item).vectors[0].list[0].vector.@ref;
             Assert.Equal(new ushort[] { 1, 2 }, reference.trail.Select(t => t.id));
+        }
+
+        [Fact]
+        public void AllPathCheckCollectsTheVariablesOfTheTrueBranchToo()
+        {
+            // if (pv_unit) { if (pv) 1 else 2 } else 3: the check reads no value, so pv_unit counts
+            // as 0, yet the true branch's pv belongs to the variables the expression depends on.
+            var inner = If(UnitId + 1, Direct(1), Direct(2));
+            var resolver = new ConditionalResolver(null, If(UnitId, inner, Direct(3)), true);
+
+            Assert.Equal(new[] { UnitId, UnitId + 1 }, resolver.EvaluationIdList);
+        }
+
+        private static DragonXConditional If(uint varId, DragonXConditional whenTrue, DragonXConditional whenFalse)
+        {
+            return new DragonXConditional
+            {
+                Type = ExpressionType.If,
+                Condition = new[] { new ExpressionElement { Type = ExpressionElementType.VarId, Operand = new Operand { Id = varId } } },
+                Parts = new[]
+                {
+                    new ExpressionPart { Type = ExpressionPartType.If_TruePart, Under = whenTrue },
+                    new ExpressionPart { Type = ExpressionPartType.If_FalsePart, Under = whenFalse },
+                },
+            };
+        }
+
+        private static DragonXConditional Direct(int value)
+        {
+            var constant = new ExpressionElement { Type = ExpressionElementType.Intcst, Operand = new Operand { Int32Const = value } };
+            return new DragonXConditional { Type = ExpressionType.Direct, Parts = new[] { new ExpressionPart { Type = ExpressionPartType.Direct, Condition = new[] { constant } } } };
         }
 
         // ---- rules and error paths ----
