@@ -1,12 +1,12 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 
 using System.Xml.Schema;
 using System.Xml.Serialization;
+using Welbetor.IA.Dtm.AdvanceFunction;
 
 namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities
 {
@@ -120,37 +120,11 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.AXG.HART.Utilities
 			Type type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
 			// Only the types backup data is built of are created; any other name, or one that does
 			// not resolve, stops the read.
-			if (type == null || !IsAllowedType(type))
+			if (type == null || !SavedDataTypes.IsAllowed(type))
 			{
 				throw new SerializationException("Unexpected type in saved data: " + typeName);
 			}
 			return type;
-		}
-
-		private static bool IsAllowedType(Type type)
-		{
-			if (type.IsArray)
-			{
-				return IsAllowedType(type.GetElementType());
-			}
-			if (type.IsGenericType)
-			{
-				Type definition = type.GetGenericTypeDefinition();
-				bool knownDefinition = definition == typeof(Nullable<>)
-					|| definition.Namespace == "System.Collections.Generic"
-					|| definition.Namespace == "System.Collections.ObjectModel"
-					|| IsOwnType(definition);
-				return knownDefinition && type.GetGenericArguments().All(IsAllowedType);
-			}
-			return type.IsPrimitive || type.IsEnum
-				|| type == typeof(string) || type == typeof(decimal)
-				|| type == typeof(DateTime) || type == typeof(TimeSpan)
-				|| type == typeof(Guid) || IsOwnType(type);
-		}
-
-		private static bool IsOwnType(Type type)
-		{
-			return type.Assembly.GetName().Name.StartsWith("Welbetor.", StringComparison.Ordinal);
 		}
 	}
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
+using Welbetor.IA.Dtm.AdvanceFunction;
 
 namespace Welbetor.IA.Rcct.Common.Utilities
 {
@@ -192,37 +193,11 @@ namespace Welbetor.IA.Rcct.Common.Utilities
             }
             // Only the types saved data is built of are created; any other name, or one that does
             // not resolve, stops the read.
-            if (typeToDeserialize == null || !IsAllowedType(typeToDeserialize))
+            if (typeToDeserialize == null || !SavedDataTypes.IsAllowed(typeToDeserialize))
             {
                 throw new SerializationException("Unexpected type in saved data: " + typeName);
             }
             return typeToDeserialize;
-        }
-
-        private static bool IsAllowedType(Type type)
-        {
-            if (type.IsArray)
-            {
-                return IsAllowedType(type.GetElementType());
-            }
-            if (type.IsGenericType)
-            {
-                Type definition = type.GetGenericTypeDefinition();
-                bool knownDefinition = definition == typeof(Nullable<>)
-                    || definition.Namespace == "System.Collections.Generic"
-                    || definition.Namespace == "System.Collections.ObjectModel"
-                    || IsOwnType(definition);
-                return knownDefinition && type.GetGenericArguments().All(IsAllowedType);
-            }
-            return type.IsPrimitive || type.IsEnum
-                || type == typeof(string) || type == typeof(decimal)
-                || type == typeof(DateTime) || type == typeof(TimeSpan)
-                || type == typeof(Guid) || IsOwnType(type);
-        }
-
-        private static bool IsOwnType(Type type)
-        {
-            return type.Assembly.GetName().Name.StartsWith("Welbetor.", StringComparison.Ordinal);
         }
 
         private Type GetTypeIngnoreAssemblyVersion(string assemblyName, string typeName)

@@ -813,37 +813,11 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Model
         public override Type BindToType(string assemblyName, string typeName)
         {
             Type type = Type.GetType(typeName + ", " + assemblyName, false);
-            if (type == null || !IsAllowedType(type))
+            if (type == null || !Welbetor.IA.Dtm.AdvanceFunction.SavedDataTypes.IsAllowed(type))
             {
                 throw new System.Runtime.Serialization.SerializationException("Unexpected type in saved data: " + typeName);
             }
             return type;
-        }
-
-        private static bool IsAllowedType(Type type)
-        {
-            if (type.IsArray)
-            {
-                return IsAllowedType(type.GetElementType());
-            }
-            if (type.IsGenericType)
-            {
-                Type definition = type.GetGenericTypeDefinition();
-                bool knownDefinition = definition == typeof(Nullable<>)
-                    || definition.Namespace == "System.Collections.Generic"
-                    || definition.Namespace == "System.Collections.ObjectModel"
-                    || IsOwnType(definition);
-                return knownDefinition && Array.TrueForAll(type.GetGenericArguments(), IsAllowedType);
-            }
-            return type.IsPrimitive || type.IsEnum
-                || type == typeof(string) || type == typeof(decimal)
-                || type == typeof(DateTime) || type == typeof(TimeSpan)
-                || type == typeof(Guid) || IsOwnType(type);
-        }
-
-        private static bool IsOwnType(Type type)
-        {
-            return type.Assembly.GetName().Name.StartsWith("Welbetor.", StringComparison.Ordinal);
         }
     }
 }
