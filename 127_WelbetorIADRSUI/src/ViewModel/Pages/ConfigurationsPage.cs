@@ -184,8 +184,8 @@ namespace Welbetor.IA.DRS.UI.ViewModel.Pages
 
         private void CreateTankViewMode()
         {
-            // Sets the dispatcher on the current TankViewModel, which is then replaced; this needs
-            // a non-null TankViewModel already.
+            // Sets the dispatcher that every TankViewModel shares (a static of the class), then creates
+            // the one for the parameter.
             TankViewModel.Dispatcher = FunctionContext.Dispatcher;
             TankViewModel = TankViewModelFactory.Create(Parameter);
         }
