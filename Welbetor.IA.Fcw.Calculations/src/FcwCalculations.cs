@@ -159,7 +159,7 @@ namespace Welbetor.IA.Fcw.Calculations
             setup.TemperatureUnits = EntriesOf(parameters, "et_units");
 
             this.state.Tag = TextOf(parameters, busID == "FF" ? "PD_TAG" : "tag", this.state.Tag);
-            setup.Mgt_UserName = TextOf(parameters, busID == "FF" ? Block + "CONFIG_WHO" : "DDC__FDTUserName", setup.Mgt_UserName);
+            setup.Mgt_UserName = TextOf(parameters, busID == "FF" ? Block + "CONFIG_WHO" : "DDC__FDTUserName", TextOf(parameters, "DDC__FDTUserName", setup.Mgt_UserName));
             this.userLevel = (int)NumberOf(parameters, "DDC__FDTUserLevel", this.userLevel);
         }
 

@@ -41,7 +41,7 @@ namespace Welbetor.Tests
                 "FTB.primary_device_ref_temperature = 0\n" +
                 "FTB.pipe_diameter = 0\n" +
                 "FTB.pipe_ref_temperature = 0\n" +
-                "fcwdata = 10543 bytes\n" +
+                "fcwdata = 10554 bytes\n" +
                 "second wizard (FF): Natural gas, flow calculation mode 2, fluid type code 2, units 1133/1001, reference 101.325 kPa 20 degC, base density 0.7167\n" +
                 "Tag,FT-910\n" +
                 "device: REF_STATIC_PRESSURE 0, REF_EXT_TEMPERATURE 0, BASE_DENSITY_FOR_VOLUME_FLOW 0\n",
