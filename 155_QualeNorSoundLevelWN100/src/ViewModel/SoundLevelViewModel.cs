@@ -253,7 +253,7 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
                 // the IDLE/STOP test.
                 return new RelayCommand(
                     obj => this.StartAutoRefresh(),
-                    arg => (FunctionState == FunctionState.IDLE || FunctionState == FunctionState.STOP) && FunctionState != FunctionState.ERROR);
+                    arg => (FunctionState == FunctionState.IDLE || FunctionState == FunctionState.STOP) && FunctionState != FunctionState.ERROR && WN100QualeNorCommunication != null);
             }
         }
         private void StartAutoRefresh()
@@ -320,7 +320,7 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
             {
                 return new RelayCommand(
                     obj => ManualRefresh(),
-                    arg => (FunctionState == FunctionState.IDLE || FunctionState == FunctionState.STOP) && FunctionState != FunctionState.ERROR); ;
+                    arg => (FunctionState == FunctionState.IDLE || FunctionState == FunctionState.STOP) && FunctionState != FunctionState.ERROR && WN100QualeNorCommunication != null); ;
             }
         }
 
