@@ -94,13 +94,13 @@ namespace Welbetor.Dtm.EddlViewControl
         }
         private void OnTaskWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // Cleared before the callback, which runs on another thread and may start the next
+            // command at once.
+            isProcessing = false;
             if (callbackAction != null)
             {
-                // The callback runs on another thread and may find isProcessing still true; the
-                // callback then starts a new pass that may see the task busy and do nothing.
                 callbackAction.BeginInvoke(taskCmd, e.Cancelled, null, null);
             }
-            isProcessing = false;
         }
     }
 }
