@@ -28,8 +28,8 @@ namespace Welbetor.Dtm.EddlViewControl
             try
             {
                 // The data item is copied, so later changes to the caller's instance do not reach
-                // this item.
-                this.DataItem = new DATA_ITEM() { data = dataItem.data, flags = dataItem.flags, type = dataItem.type, width = dataItem.width };
+                // this item. A plain variable has none.
+                this.DataItem = (dataItem == null) ? null : new DATA_ITEM() { data = dataItem.data, flags = dataItem.flags, type = dataItem.type, width = dataItem.width };
                 this.DisplayItem = new DisplayWaveformItem();
                 // Constant: the data item's value is displayed directly and there is no variable
                 // to upload.
@@ -38,7 +38,7 @@ namespace Welbetor.Dtm.EddlViewControl
                     this.DisplayItem.ItemValue = dataItem.data;
                     this.Variable = null;
                 }
-                else if ((dataItem != null) && (dataItem.type == DataItemType.REFERENCE))
+                else if ((dataItem == null) || (dataItem.type == DataItemType.REFERENCE))
                 {
                     // Only numeric variable view models are accepted. Any other kind rejects the
                     // item.

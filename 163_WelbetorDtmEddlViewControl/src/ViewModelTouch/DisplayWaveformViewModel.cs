@@ -129,8 +129,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             foreach (var variable in variables)
             {
                 var itemViewModel = new EddlWaveformItemViewModel();
-                // Plain variables have no data item. EddlWaveformItemViewModel.Create returns
-                // false for a null data item, so none are added here.
+                // Plain variables have no data item; each numeric one is added as a variable item.
                 if (itemViewModel.Create(null, variable))
                 {
                     this.Items.Add(itemViewModel);
@@ -233,9 +232,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         {
             try
             {
-                // The data item is copied here, before the null checks below, so a null data item
-                // throws and is caught, giving false.
-                this.DataItem = new DATA_ITEM 
+                // The data item is copied here; a plain variable has none.
+                this.DataItem = (dataItem == null) ? null : new DATA_ITEM 
                 { 
                     data = dataItem.data, 
                     flags = dataItem.flags, 
@@ -250,7 +248,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                     this.DisplayItem.ItemValue = dataItem.data;
                     this.Variable = null;
                 }
-                else if (dataItem != null && dataItem.type == DataItemType.REFERENCE)
+                else if (dataItem == null || dataItem.type == DataItemType.REFERENCE)
                 {
                     var classFctry = ClassFactoryEddlTouchViewModel.CreateClassFactoryEddlViewModel();
                     var eddlItem = classFctry.CreateInstance(variable);
