@@ -206,8 +206,8 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 RunningUpload = Window.Visibility.Hidden;
             }
 
-            // Offline originals come from the online ones first, as in the date view model, and
-            // are replaced below if offline bytes exist.
+            // Offline originals come from the online ones, as in the date view model; the offline
+            // display value is replaced below if offline bytes exist.
             orgValueOffline = orgValue;
             orgValueEnumOffline = orgValueEnum;
             displayValueOffline = displayValue;
