@@ -137,6 +137,21 @@ namespace Welbetor.Tests
             Assert.Equal(VerificationResults.None, row.Result);
         }
 
+        [Fact]
+        public void APulseOutputConnectionNamesTheTransmitterTypeOfTheResult()
+        {
+            var shared = VerificationToolResult.Instance;
+            try
+            {
+                VerificationToolResult.Instance = new VerificationToolResult { TransmitterType = EnumTransmitterType.Type1A };
+                Assert.Equal(Welbetor.IA.VerificationTool.Resources.Resources.Label_Connection_1A, new Welbetor.IA.VerificationTool.UI.ViewModel.PulseOutput.ConnectionViewModel(null, 1).TransmitterType);
+            }
+            finally
+            {
+                VerificationToolResult.Instance = shared;
+            }
+        }
+
         // ---- 010 ----
 
         private static string SimulateFile(string span, string mode)

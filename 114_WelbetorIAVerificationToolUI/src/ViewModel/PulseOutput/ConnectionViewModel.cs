@@ -92,13 +92,13 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.PulseOutput
         {
             get
             {
-                // Transmitter4A maps to the 1A connection label and Transmitter1A to the 4A label;
+                // Transmitter1A maps to the 1A connection label and Transmitter4A to the 4A label;
                 // any other type gets the not-applicable label.
-                if (VerificationToolResult.TransmitterType == EnumTransmitterType.Transmitter4A)
+                if (VerificationToolResult.TransmitterType == EnumTransmitterType.Transmitter1A)
                 {
                     return Resources.Resources.Label_Connection_1A;
                 }
-                if (VerificationToolResult.TransmitterType == EnumTransmitterType.Transmitter1A)
+                if (VerificationToolResult.TransmitterType == EnumTransmitterType.Transmitter4A)
                 {
                     return Resources.Resources.Label_Connection_4A;
                 }
