@@ -124,11 +124,11 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.AnalogInput
                     Model.ConnectionErrorMessageUtility.CheckAndCloseVerificationTool();
                 }
             });
-            RollBackManager.StartRollBackParameter();
             // Back and Done stay disabled while the rollback runs so Done cannot start twice.
             EnableDisableButton(CustomActionIds.Back, false);
             EnableDisableButton(CustomActionIds.Done, false);
             RaiseFunctionChanged();
+            RollBackManager.StartRollBackParameter();
         }
 
         private void EnableDisableButton(CustomActionIds actionId, bool enabled)
