@@ -177,7 +177,7 @@ namespace Welbetor.IA.VerificationTool.UI.ViewModel.StandardVF
         /// <returns></returns>
         protected DateTime GetMaxLasttime(List<VerificationResult> results, DateTime lastTime)
         {
-            DateTime maxTime = DateTime.MinValue;
+            DateTime maxTime = lastTime;
             if (results.Count > 0)
             {
                 foreach (VerificationResult result in results)
