@@ -519,9 +519,9 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             }
             try
             {
-                // This switch also checks the device-side Type_size, while callers pass the
-                // edit-side Type_sizeOffline.size.
-                switch (Type_size.type)
+                // This switch checks the edit-side Type_sizeOffline, matching the
+                // Type_sizeOffline.size that callers pass.
+                switch (Type_sizeOffline.type)
                 {
                     case (uint)Welbetor.Dds.Hart.ValueType.FLOAT:
                         return ConvertFloatToBytesOffline(str, byteSize);
@@ -778,7 +778,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 if (int.TryParse(input, out writeValue))
                 {
                     // convert the edit format if needed
-                    EditOffline = Welbetor.Dds.Hart.FormatHelper.ConvertIfNotSupportedFormat(EditOffline, (Welbetor.Dds.Hart.ValueType)Type_size.type);
+                    EditOffline = Welbetor.Dds.Hart.FormatHelper.ConvertIfNotSupportedFormat(EditOffline, (Welbetor.Dds.Hart.ValueType)Type_sizeOffline.type);
                     // Generated strings of user input according to a format string.
                     MsvcrtHandler.swprintf(buf, "%" + EditOffline, writeValue);
                     string chkvalue = buf.ToString();
