@@ -30,9 +30,9 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
         AutoResetEvent resetEventAction = new AutoResetEvent(true);
 
         /// <summary>
-        /// Cleared before each action is started and waited on right after; in the shown code only
-        /// an ERROR result sets it again, so any other result leaves the calling thread waiting
-        /// here.
+        /// Cleared before each action is started and waited on right after; the action's callback
+        /// sets it again whatever its result, so the calling thread goes on once the action is
+        /// done.
         /// </summary>
         AutoResetEvent resetEventActionTask = new AutoResetEvent(true);
 
@@ -268,10 +268,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
                 // Releasing the gate here lets the next queued action start as soon as this one
                 // reports back.
                 resetEventAction.Set();
-                if (executeResult.ExecState == ExecutionState.ExceptionOccurred)
-                {
-                    resetEventActionTask.Set();
-                }
+                resetEventActionTask.Set();
             });
             resetEventActionTask.WaitOne();
 
@@ -357,10 +354,7 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             mainWindow.ExecuteAction(postReadActionList.ToArray(), (r) =>
             {
                 resetEventAction.Set();
-                if (r.ExecState == ExecutionState.ExceptionOccurred)
-                {
-                    resetEventActionTask.Set();
-                }
+                resetEventActionTask.Set();
             });
             resetEventActionTask.WaitOne();
             var eddlActionFirstPostRead = System.Threading.Tasks.Task.Factory.StartNew(() =>
