@@ -661,15 +661,15 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModels.ViewModelGridData
                 this.GridHelp = this.gridItem.help;
                 this.GridValidity = this.gridItem.validity;
 
-                // As written, READ handling leaves GridIsReadOnly false and any other handling
-                // makes it true.
+                // READ handling makes GridIsReadOnly true and any other handling leaves it
+                // false.
                 if (this.gridItem.handling == Handling.READ)
                 {
-                    this.GridIsReadOnly = false;
+                    this.GridIsReadOnly = true;
                 }
                 else
                 {
-                    this.GridIsReadOnly = true;
+                    this.GridIsReadOnly = false;
                 }
             }
 
