@@ -133,6 +133,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.Common.Hart {
                 if (null != readResponse && readResponse.ID == id && readResponse.Parameter.ID == readCommand.SymbolID)
                 {
                     result.Value = readCommand.ParseResponseData(readResponse.DataValue);
+                    result.IsSucceed = true;
                 }
             }
 

@@ -120,14 +120,15 @@ namespace Welbetor.IA.Dtm.AdvFunc.Comm.Hart
             if (responseInfo != null && responseInfo.ErrorInfo == null)
             {
                 var readResponse = responseInfo as ReadResponseInfo;
-                // All three checks must pass before the value is parsed: the response is a read
-                // response, its ID equals the request's Guid, and its parameter is the requested
-                // symbol. If any fails, Value stays null while ErrorInfo stays null, so callers
-                // cannot tell a mismatch from a null value.
+                // All three checks must pass before the value is parsed and the read succeeds: the
+                // response is a read response, its ID equals the request's Guid, and its parameter
+                // is the requested symbol. If any fails, Value stays null and IsSucceed false while
+                // ErrorInfo stays null.
                 if (readResponse != null && readResponse.ID == id && readResponse.Parameter.ID == readCommand.SymbolID)
                 {
                     //redCommand update value
                     result.Value = readCommand.ParseResponseData(readResponse.DataValue);
+                    result.IsSucceed = true;
                 }
                 PrintReadResponseDetail(readResponse);
             }

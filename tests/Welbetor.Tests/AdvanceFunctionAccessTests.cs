@@ -256,6 +256,15 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void AHartReadThatComesBackWithoutErrorSucceeds()
+        {
+            var access = HartAccess(new StoreAdaptor());
+            access.Write("Damping", new FloatValue(2.0f));
+
+            Assert.True(access.Read("Damping").IsSucceed);
+        }
+
+        [Fact]
         public void HartCommandsThatAreNotConfiguredAreNotSent()
         {
             var adaptor = new StoreAdaptor();
