@@ -30,6 +30,19 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void VerificationToolCaReadsTheVerificationNumberUnderItsWriteKeyWithTheReadCommand()
+        {
+            var frame = new FdtFrame.Frame("QualeNor 375D");
+            frame.Device.UsePairs(FieldDevice.Device.VerificationToolPairs);
+            frame.Device.SetHartData(128, new byte[] { 0x2C, 0xEE }, new byte[] { 0x2C, 0xEE, 7 });
+            Fdt.Dtm.CommonComponent.Infrastructure.UserInterfaceFunctionComponent ui;
+            var function = (Welbetor.IA.Dtm.VerificationTool.BL.HART.VerificationDtmFunctionBase)frame.OpenOnlineFunction(10006, out ui);
+            var read = ((Welbetor.IA.Dtm.AdvFunc.Comm.Hart.HartParameterAccess)function.HartParameterAccessor.ParameterAccess).Read("CmdWrite_170_11502");
+            frame.CloseFunction(ui);
+            Assert.Equal(new byte[] { 0, 0, 0x2C, 0xEE, 7 }, (read.Value as Welbetor.IA.Dtm.AdvanceFunction.DataTypes.BinaryByteArrayValue)?.Value);
+        }
+
+        [Fact]
         public void SelvatraVerificationReadsWriteProtectAndRoleAndWritesThePin()
         {
             Assert.Equal("function 7201: Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.VerificationDtmFunction\n" +

@@ -26,7 +26,7 @@ namespace Welbetor.IA.Dtm.VerificationTool.BL.CA.HART.Parameters
                 {"CmdRead_128_11500", new ReadByPrameterIdCommand("ExecCommand128", 11500)},
                 {"CmdRead_128_11502", new ReadByPrameterIdCommand("ExecCommand128", 11502)},
                 {"CmdRead_154", new JustReadCommand("ExecCommand154")},
-                {"CmdWrite_170_11502", new ReadByPrameterIdCommand("ExecCommand170", 11502)},
+                {"CmdWrite_170_11502", new ReadByPrameterIdCommand("ExecCommand128", 11502)},
                 {"CmdRead_156", new JustReadCommand("ExecCommand156")},
                 {"CmdRead_140_11337", new ReadByPrameterIdCommand("ExecCommand140", 11337)},
                 {"CmdRead_140_11338", new ReadByPrameterIdCommand("ExecCommand140", 11338)},
