@@ -107,6 +107,20 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void TheGasExpansionPageReportsASaveAnsweredWithAnErrorAsFailed()
+        {
+            var loaded = GasExpansion(2);
+            var wizard = new Wizard { Answer = r => r is SetGasExpansionInfoRequestMessage ? new List<FcwResponseMessage> { new ErrorResponseMessage("not stored") } : loaded(r) };
+            var page = new GasExpansionFactorSetupVM();
+            Start(page, wizard);
+            Result saved = null;
+            page.OnSaveCompleted += (s, e) => saved = e.Result;
+            page.Save();
+
+            Assert.True(saved.HasError);
+        }
+
+        [Fact]
         public void TheGasExpansionPageIsSkippedForAComputedFactorAndFailsWithoutAnAnswer()
         {
             Assert.Equal(WizardResultCode.Skip, Start(new GasExpansionFactorSetupVM(), new Wizard { Answer = GasExpansion(1) }));

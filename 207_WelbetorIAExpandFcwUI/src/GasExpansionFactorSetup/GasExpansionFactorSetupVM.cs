@@ -118,9 +118,9 @@ namespace Welbetor.IA.ExpandFcw.UI.GasExpansionFactorSetup
                     requestMessages,
                     (List<FcwResponseMessage> responses) =>
                     {
-                        // Any non-empty reply counts as success; the content of the response is
-                        // not inspected.
-                        if (responses != null && responses.Count > 0)
+                        // Only the save's own reply counts as success; an error reply or an empty
+                        // slot (the request failed in the DTM) reports the save as failed.
+                        if (responses != null && responses.Count > 0 && responses[0] is SetGasExpansionInfoResponseMessage)
                         {
                             this.OnSaveCompleted_Handler(new Result());
                             return;
