@@ -504,9 +504,9 @@ namespace Welbetor.IA.Fcw.UI.BasicModeSetup
                     requestMessages,
                     (responses) =>
                     {
-                        // A non-empty response signals success; a null or empty reply is
-                        // reported as an error.
-                        if (responses != null && responses.Count > 0)
+                        // Only the save's own reply signals success; a null or empty reply, an
+                        // error reply or an empty slot (failed in the DTM) is reported as an error.
+                        if (responses != null && responses.Count > 0 && responses[0] is SetSetupModeInfoResponseMessage)
                         {
                             this.OnSaveCompleted_Handler(new Result());
                         }

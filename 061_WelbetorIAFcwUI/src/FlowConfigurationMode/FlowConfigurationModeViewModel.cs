@@ -117,9 +117,9 @@ namespace Welbetor.IA.Fcw.UI.FlowConfigurationMode
 
             this.Context.UiDataAccessProxyAgent.ProcessMessage(requests, responses =>
             {
-                // Any non-empty response list counts as a successful save; the response contents
-                // are not inspected.
-                if (responses != null && responses.Count > 0)
+                // Only the save's own reply counts as a successful save; an error reply or an
+                // empty slot (the request failed in the DTM) reports an error.
+                if (responses != null && responses.Count > 0 && responses[0] is SetModeSelectionInfoResponseMessage)
                 {
                     this.OnSaveCompleted_Handler(new Result());
                 }

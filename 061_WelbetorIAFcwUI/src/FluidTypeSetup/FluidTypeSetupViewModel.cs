@@ -184,10 +184,10 @@ namespace Welbetor.IA.Fcw.UI.FluidTypeSetup
                 this.Context.UiDataAccessProxyAgent.ProcessMessage(messageList,
                     responses =>
                     {
-                        // Any non-empty response list counts as success; response contents are not
-                        // inspected.
+                        // Only the save's own reply counts as success; an error reply or an empty
+                        // slot (the request failed in the DTM) reports an error.
                         if (responses != null
-                        && responses.Count > 0)
+                        && responses.Count > 0 && responses[0] is SetFluidSetupInfoResponseMessage)
                         {
                             this.OnSaveCompleted_Handler(new Result());
                         }

@@ -281,11 +281,11 @@ namespace Welbetor.IA.Fcw.UI.PrimaryDeviceAndPipeSetup
                 {
                     new SetPrimaryElementInfoRequestMessage(primaryElementInfo)
                 };
-                // Any non-empty response counts as a successful save. A null or empty response is
-                // reported as an error.
+                // Only the save's own reply counts as a successful save. A null or empty response,
+                // an error reply or an empty slot (failed in the DTM) is reported as an error.
                 Context.UiDataAccessProxyAgent.ProcessMessage(requests, (responses2) =>
                     {
-                        if (responses2 != null && responses2.Count > 0)
+                        if (responses2 != null && responses2.Count > 0 && responses2[0] is SetPrimaryElementInfoResponseMessage)
                         {
                             OnSaveCompleted_Handler(new Result());
                         }
