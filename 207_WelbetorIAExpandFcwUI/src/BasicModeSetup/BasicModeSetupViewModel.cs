@@ -655,9 +655,9 @@ namespace Welbetor.IA.ExpandFcw.UI.BasicModeSetup
                     requestMessages, 
                     (List<FcwResponseMessage> responses) =>
                     {
-                        // Any non-empty reply counts as success; the reply contents are not
-                        // inspected.
-                        if (responses != null && responses.Count > 0)
+                        // Only the save's own reply counts as success; an error reply or an empty
+                        // slot (the request failed in the DTM) reports the save as failed.
+                        if (responses != null && responses.Count > 0 && responses[0] is SetSetupModeInfoResponseMessage)
                         {
                             this.OnSaveCompleted_Handler(new Result());
                         }

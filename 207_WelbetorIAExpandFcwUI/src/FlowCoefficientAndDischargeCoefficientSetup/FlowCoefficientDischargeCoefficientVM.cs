@@ -193,8 +193,8 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowCoefficientAndDischargeCoefficientSetup
             var requestMessage = new List<FcwRequestMessage> { new SetFlowCoefficientSetupInfoRequestMessage(flowCoefficientSetupInfo) };
             Context.UiDataAccessProxyAgent.ProcessMessage(requestMessage, responses2 =>
             {
-                // A null or empty response list counts as a failed save.
-                if (responses2 != null && responses2.Count > 0)
+                // Only the save's own reply counts as success; anything else is a failed save.
+                if (responses2 != null && responses2.Count > 0 && responses2[0] is SetFlowCoefficientSetupInfoResponseMessage)
                 {
                     OnSaveCompleted_Handler(new Result());
                 }

@@ -303,9 +303,9 @@ namespace Welbetor.IA.ExpandFcw.UI.FlowConfigurationMode
 
             this.Context.UiDataAccessProxyAgent.ProcessMessage(messageList, (List<FcwResponseMessage> responses) =>
             {
-                // Any non-empty reply counts as success. Unlike the operating range page, the
-                // content of the reply is not checked.
-                if (responses != null && responses.Count > 0)
+                // Only the save's own reply counts as success; an error reply or an empty slot
+                // (the request failed in the DTM) reports the save as failed.
+                if (responses != null && responses.Count > 0 && responses[0] is Welbetor.IA.ExpandFcw.Datatypes.Messages.SetModeSelectionInfoResponseMessage)
                 {
                     this.OnSaveCompleted_Handler(new Result());
                 }

@@ -151,9 +151,9 @@ namespace Welbetor.IA.ExpandFcw.UI.FluidTypeSetup
                 };
                 Context.UiDataAccessProxyAgent.ProcessMessage(messages, responses =>
                 {
-                    // Any non-empty response list counts as a successful save; its contents are
-                    // not inspected.
-                    if (responses != null && responses.Count > 0)
+                    // Only the save's own reply counts as success; an error reply or an empty
+                    // slot (the request failed in the DTM) reports the save as failed.
+                    if (responses != null && responses.Count > 0 && responses[0] is SetFluidSetupInfoResponseMessage)
                     {
                         OnSaveCompleted_Handler(new Result());
                         return;

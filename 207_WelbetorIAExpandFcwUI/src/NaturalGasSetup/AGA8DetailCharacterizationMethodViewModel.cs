@@ -253,8 +253,8 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                     messages,
                     (List<FcwResponseMessage> responses) =>
                     {
-                        // An empty or missing response list counts as a failure.
-                        callback.Invoke(new Result { HasError = responses == null || responses.Count < 1 });
+                        // Only the save's own reply counts as success; anything else is a failure.
+                        callback.Invoke(new Result { HasError = responses == null || responses.Count < 1 || !(responses[0] is SetNaturalGasSetupAgaInfoResponseMessage) });
                     });
                 return;
             }

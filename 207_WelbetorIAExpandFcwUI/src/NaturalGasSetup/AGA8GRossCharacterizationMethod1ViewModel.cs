@@ -286,9 +286,9 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                 this.fcwContext.UiDataAccessProxyAgent.ProcessMessage(requests,
                     (List<FcwResponseMessage> responses) =>
                     {
-                        // The save counts as failed when no response messages come back; the
-                        // content of the responses is not inspected.
-                        callback.Invoke(new Result { HasError = responses == null || responses.Count < 1 });
+                        // The save counts as failed unless its own reply comes back: no reply,
+                        // an error reply or an empty slot (the request failed in the DTM).
+                        callback.Invoke(new Result { HasError = responses == null || responses.Count < 1 || !(responses[0] is FillXAgaArrayGross1ResponseMessage) });
                     });
             }
             else

@@ -243,9 +243,9 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                 var requestMessage = new List<FcwRequestMessage>() { new FillXAgaArrayGross2RequestMessage(this.naturalGasSetupInfo) };
                 this.fcwContext.UiDataAccessProxyAgent.ProcessMessage(requestMessage, delegate(List<FcwResponseMessage> responses)
                 {                     
-                    // Any non-empty response list counts as success; the response contents are not
-                    // inspected.
-                    callback(new Result() { HasError = (responses == null || responses.Count < 1) });
+                    // Only the save's own reply counts as success; an error reply or an empty
+                    // slot (the request failed in the DTM) reports the save as failed.
+                    callback(new Result() { HasError = (responses == null || responses.Count < 1 || !(responses[0] is FillXAgaArrayGross2ResponseMessage)) });
                 });
             }
             else

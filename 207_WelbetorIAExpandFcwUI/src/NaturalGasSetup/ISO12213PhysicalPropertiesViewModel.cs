@@ -283,9 +283,9 @@ namespace Welbetor.IA.ExpandFcw.UI.NaturalGasSetup
                 requestMessage.Add(new FillXAgaArrayIsoRequestMessage(naturalGasSetupInfo));  
                 this.fcwContext.UiDataAccessProxyAgent.ProcessMessage(requestMessage, delegate(List<FcwResponseMessage> responses)
                 {                    
-                    // Any non-empty response list counts as success; the response contents are not
-                    // inspected.
-                    callback(new Result() { HasError = (responses == null || responses.Count < 1) });
+                    // Only the save's own reply counts as success; an error reply or an empty
+                    // slot (the request failed in the DTM) reports the save as failed.
+                    callback(new Result() { HasError = (responses == null || responses.Count < 1 || !(responses[0] is FillXAgaArrayIsoResponseMessage)) });
                 });
             }
             else

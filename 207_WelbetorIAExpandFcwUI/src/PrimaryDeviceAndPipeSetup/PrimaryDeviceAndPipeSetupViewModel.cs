@@ -390,9 +390,9 @@ namespace Welbetor.IA.ExpandFcw.UI.PrimaryDeviceAndPipeSetup
 
                 this.Context.UiDataAccessProxyAgent.ProcessMessage(requests, (responses2) =>
                 {
-                    // Any non-empty response list counts as a successful save, and the content of
-                    // the responses is not inspected.
-                    if (responses2 != null && responses2.Count > 0)
+                    // Only the save's own reply counts as success; an error reply or an empty
+                    // slot (the request failed in the DTM) reports the save as failed.
+                    if (responses2 != null && responses2.Count > 0 && responses2[0] is Welbetor.IA.ExpandFcw.Datatypes.Messages.SetPrimaryElementInfoResponseMessage)
                     {
                         this.OnSaveCompleted_Handler(new Result());// Ok case
                     }
