@@ -333,8 +333,9 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
 				requests.Add(new SetNaturalGasSetupAgaInfoRequestMessage(y21, Convert.ToDouble(TotalMoles)));
                 this.fcwContext.UiDataAccessProxyAgent.ProcessMessage(requests, responses =>
 				{
-					// A null or empty response list counts as a failed save.
-					callback.Invoke(new Result { HasError = responses == null || responses.Count < 1 });
+					// Only the save's own reply counts as success; a null or empty list or an empty slot (the
+					// request failed in the DTM) counts as a failed save.
+					callback.Invoke(new Result { HasError = responses == null || responses.Count < 1 || !(responses[0] is SetNaturalGasSetupAgaInfoResponseMessage) });
 				});
 			}
 			else

@@ -190,9 +190,9 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
                 this.fcwContext.UiDataAccessProxyAgent.ProcessMessage(requestMessages, (responses) =>
                 {
                     Result result = new Result();
-                    // Success only means at least one response came back. The contents of the
-                    // responses are not examined.
-                    result.HasError = responses == null || responses.Count < 1;
+                    // Success only when the save's own reply comes back; an empty slot (the request
+                    // failed in the DTM) counts as a failed save.
+                    result.HasError = responses == null || responses.Count < 1 || !(responses[0] is FillXAgaArrayGross2ResponseMessage);
                     callback.Invoke(result);
                 });
             }

@@ -219,8 +219,8 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
                messages,
                (responses) =>
                {
-                  // Any non-empty response list counts as success; its contents are not inspected.
-                  callback(new Result() { HasError = responses == null || responses.Count < 1 });
+                  // Only the save's own reply counts as success; an empty slot (failed in the DTM) does not.
+                  callback(new Result() { HasError = responses == null || responses.Count < 1 || !(responses[0] is FillXAgaArrayGross1ResponseMessage) });
                });
          }
          else

@@ -179,10 +179,11 @@ namespace Welbetor.IA.Fcw.UI.NaturalGasSetup
 
                 fcwContext.UiDataAccessProxyAgent.ProcessMessage(request, (responses) =>
                 {
-                    // A response list that is null or empty counts as a failed save.
+                    // A response list that is null or empty, or whose slot is not the save's own reply (the
+                    // request failed in the DTM), counts as a failed save.
                     callback.Invoke(new Result()
                         {
-                            HasError = responses == null || responses.Count < 1,
+                            HasError = responses == null || responses.Count < 1 || !(responses[0] is FillXAgaArrayIsoResponseMessage),
                         });
                 });
             }
