@@ -237,6 +237,36 @@ namespace Welbetor.IA.Fcw.UI
                     // Leaving this case ends the method with null unless a range message was set
                     // above.
                     break;
+
+                // Kelvin input is compared and shown as given, since the limits are in kelvin.
+                case TemperatureUnits.Kelvin:
+                    if (isMaxTemp == false)
+                    {
+                        if (temp1 < minTemp || temp1 > maxTemp)
+                        {
+                            messageResult = string.Format(CultureInfo.CurrentCulture,
+                                            ResourceUtil.GetResource(typeof(Errors),
+                                            "MinTempRangeError", cultureID) as string,
+                                            minTemp.ToString("##0.########", CultureInfo.CurrentCulture),
+                                            maxTemp.ToString("###.########", CultureInfo.CurrentCulture),
+                                            EnumUtil.ToEnumString(tempUnit, false));
+                        }
+                    }
+
+                    if (isMaxTemp == true)
+                    {
+                        if (temp2 < minTemp || temp2 > maxTemp)
+                        {
+                            messageResult = string.Format(CultureInfo.CurrentCulture,
+                                            ResourceUtil.GetResource(typeof(Errors),
+                                            "MaxTempRangeError", cultureID) as string,
+                                            minTemp.ToString("##0.########", CultureInfo.CurrentCulture),
+                                            maxTemp.ToString("###.########", CultureInfo.CurrentCulture),
+                                            EnumUtil.ToEnumString(tempUnit, false));
+                        }
+                    }
+
+                    break;
             }
             // Returns null when in range, otherwise a formatted message with the limits and the
             // unit name.
@@ -340,6 +370,19 @@ namespace Welbetor.IA.Fcw.UI
                     }
 
                     // Leaving this case returns null unless the message was set.
+                    break;
+
+                // Kelvin input is compared and shown as given.
+                case TemperatureUnits.Kelvin:
+                    if (refTemperature < minTemp || refTemperature > maxTemp)
+                    {
+                        messageResult = string.Format(CultureInfo.CurrentCulture,
+                                        ResourceUtil.GetResource(typeof(Errors), "RefTempRangeError", cultureID) as string,
+                                        minTemp.ToString("##0.########"),
+                                        maxTemp.ToString("###.########"),
+                                        EnumUtil.ToEnumString(tempRefUnit, false));
+                    }
+
                     break;
             }
             // Returns null or the formatted reference-range message.

@@ -44,6 +44,13 @@ namespace Welbetor.Tests
             Assert.Null(Welbetor.IA.Fcw.UI.Validator.CheckRefTemperatureRange(TemperatureUnits.Rankine, 536.67, 263, 338, 1033));
         }
 
+        [Fact]
+        public void AKelvinTemperatureOutsideTheLimitsGivesAMessage()
+        {
+            Assert.False(string.IsNullOrEmpty(Welbetor.IA.Fcw.UI.Validator.CheckTemperatureRange(TemperatureUnits.Kelvin, 250, 300, 263, 338, false, 1033)));
+            Assert.False(string.IsNullOrEmpty(Welbetor.IA.Fcw.UI.Validator.CheckRefTemperatureRange(TemperatureUnits.Kelvin, 400, 263, 338, 1033)));
+        }
+
         private static T New<T>(params object[] args)
         {
             return (T)Activator.CreateInstance(typeof(T), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
