@@ -140,6 +140,31 @@ namespace Welbetor.IA.ExpandFcw.UI
                     }
 
                     break;
+                // Rankine input goes to Kelvin for the test (5/9), and the Kelvin limits go to
+                // Rankine for the message (9/5).
+                case TemperatureUnits.Rankine:
+                    temperature = temp1 * 5 / 9;
+                    temperature1 = temp2 * 5 / 9;
+                    minTemperature = minTemp * 9 / 5;
+                    maxTemperature = maxTemp * 9 / 5;
+
+                    if (!isMaxTemp)
+                    {
+                        if (temperature < minTemp || temperature > maxTemp)
+                        {
+                            errorMsg = string.Format(CultureInfo.CurrentCulture, ResourceUtil.GetResource(typeof(Errors), "MinTempRangeError", cultureID) as string, minTemperature.ToString("##0.########", CultureInfo.CurrentCulture), maxTemperature.ToString("###.########", CultureInfo.CurrentCulture), EnumUtil.ToEnumString(tempUnit, false));
+                        }
+                    }
+
+                    if (isMaxTemp)
+                    {
+                        if (temperature1 < minTemp || temperature1 > maxTemp)
+                        {
+                            errorMsg = string.Format(CultureInfo.CurrentCulture, ResourceUtil.GetResource(typeof(Errors), "MaxTempRangeError", cultureID) as string, minTemperature.ToString("##0.########", CultureInfo.CurrentCulture), maxTemperature.ToString("###.########", CultureInfo.CurrentCulture), EnumUtil.ToEnumString(tempUnit, false));
+                        }
+                    }
+
+                    break;
             }
 
             return errorMsg;
@@ -201,6 +226,18 @@ namespace Welbetor.IA.ExpandFcw.UI
                     if ((refTemperature < minTemp) || (refTemperature > maxTemp))
                     {
                         errorMsg = string.Format(CultureInfo.CurrentCulture, ResourceUtil.GetResource(typeof(Errors), "RefTempRangeError", cultureID) as string, minTemp.ToString("##0.########", CultureInfo.CurrentCulture), maxTemp.ToString("###.########", CultureInfo.CurrentCulture), EnumUtil.ToEnumString(tempRefUnit, false));
+                    }
+
+                    break;
+                case TemperatureUnits.Rankine:
+                    temperature = refTemperature * 5 / 9;
+
+                    minTemperature = minTemp * 9 / 5;
+                    maxTemperature = maxTemp * 9 / 5;
+
+                    if ((temperature < minTemp) || (temperature > maxTemp))
+                    {
+                        errorMsg = string.Format(CultureInfo.CurrentCulture, ResourceUtil.GetResource(typeof(Errors), "RefTempRangeError", cultureID) as string, minTemperature.ToString("##0.########", CultureInfo.CurrentCulture), maxTemperature.ToString("###.########", CultureInfo.CurrentCulture), EnumUtil.ToEnumString(tempRefUnit, false));
                     }
 
                     break;

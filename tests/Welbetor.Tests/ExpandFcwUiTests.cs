@@ -177,6 +177,15 @@ namespace Welbetor.Tests
             Assert.False(string.IsNullOrEmpty(Validator.CheckLowerPressureRange(FluidStaticPressureUnits.KPaAbsolute, 600, 50, 500, 1033)));
         }
 
+        [Fact]
+        public void ARankineTemperatureIsCheckedAgainstTheKelvinLimits()
+        {
+            // 600 degR is 333.3 K, inside 273.15 K to 373.15 K; 700 degR is 388.9 K, above it
+            Assert.Null(Validator.CheckTemperatureRange(TemperatureUnits.Rankine, 600, 700, 273.15, 373.15, false, 1033));
+            Assert.False(string.IsNullOrEmpty(Validator.CheckTemperatureRange(TemperatureUnits.Rankine, 600, 700, 273.15, 373.15, true, 1033)));
+            Assert.False(string.IsNullOrEmpty(Validator.CheckRefTemperatureRange(TemperatureUnits.Rankine, 700, 273.15, 373.15, 1033)));
+        }
+
         // The density table converts pressures from its base values, which are in kPa absolute; a row
         // edited while the pressures are shown in bar must not put bar values into the base.
         [Fact]
