@@ -213,6 +213,20 @@ namespace Welbetor.Tests
             Assert.Equal(DyfUnits.TemperatureUnits.Kelvin, row.Temperature.Unit);
         }
 
+        /// <summary>Viscosity temperatures shown in degF when the viscosity unit changes show their degC values after a switch to degC.</summary>
+        [Fact]
+        public void DyfViscosityTemperaturesShownInFahrenheitAcrossAViscosityUnitChangeShowTheirCelsiusValues()
+        {
+            var page = OpenDyfPhysicalPropertyPage(out _);
+            var row = page.ViscosityViewModel.ViscosityItemCollection.ViscosityItems[0];
+
+            page.ViscosityViewModel.TemperatureDisplayUnit = DyfUnits.TemperatureUnits.Fahrenheit;
+            page.ViscosityViewModel.ViscosityDisplayUnit = DyfUnits.ViscosityUnits.LbFtSec;
+            page.ViscosityViewModel.TemperatureDisplayUnit = DyfUnits.TemperatureUnits.Celsius;
+
+            Assert.Equal(26.85, row.Temperature.Value, 6);
+        }
+
         /// <summary>Pressures switched to psi, then the density unit, then back to kPa show their kPa values again.</summary>
         [Fact]
         public void DyfDensityPressuresSwitchedBackToKpaAfterADensityUnitChangeShowTheKpaValues()

@@ -125,6 +125,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
             // Takes the snapshot before converting, so each row is converted from its value in the
             // old unit and not from a value that has already been converted.
             standardViscosityItems = CopyUtil.DeepClone<IList<ViscosityItemModel>>(viscosityItems);
+            ToKelvin(standardViscosityItems);
 
             // Only these two units are handled; any other selected unit leaves the rows unchanged.
             switch (viscosityUnit)
@@ -185,8 +186,7 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
         {
             for (int m = 0; m < standardViscosityItems.Count; m++)
             {
-                // The snapshot value is always treated as Kelvin here, whatever unit the snapshot
-                // was actually taken in.
+                // The snapshot holds its temperatures in Kelvin.
                 this[m].Temperature.Value = TemperatureConversion.ConvertKelvinToCelcius(standardViscosityItems[m].Temperature.Value);
                 this[m].Temperature.Unit = TemperatureUnits.Celsius;
             }
@@ -271,8 +271,40 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
             if (!isComboBoxSelectionChanged)
             {
                 // Any user edit outside a unit change becomes the new reference for later
-                // conversions.
+                // conversions; its temperatures are kept in Kelvin.
                 standardViscosityItems = CopyUtil.DeepClone<IList<ViscosityItemModel>>(viscosityItems);
+                ToKelvin(standardViscosityItems);
+            }
+        }
+
+        // <summary>
+        // Converts the snapshot's temperatures shown in Celsius or Fahrenheit back to Kelvin, the
+        // unit the temperature conversions read them in.
+        // </summary>
+        private static void ToKelvin(IList<ViscosityItemModel> items)
+        {
+            foreach (ViscosityItemModel item in items)
+            {
+                if (item?.Temperature == null)
+                {
+                    continue;
+                }
+
+                switch (item.Temperature.Unit)
+                {
+                    case TemperatureUnits.Celsius:
+                        item.Temperature.Value = TemperatureConversion.ConvertCelciusToKelvin(item.Temperature.Value);
+                        break;
+
+                    case TemperatureUnits.Fahrenheit:
+                        item.Temperature.Value = TemperatureConversion.ConvertFahrenHeitToKelvin(item.Temperature.Value);
+                        break;
+
+                    default:
+                        continue;
+                }
+
+                item.Temperature.Unit = TemperatureUnits.Kelvin;
             }
         }
         #endregion
