@@ -54,7 +54,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         {
             ResultStatus result = ResultStatus.NOT_ACTIVATED;
 
-            // Unlike CreatTuHCResult, code 1 maps to WARNING here, and code 2 along with unknown
+            // Unlike CreatTuHCResult, code 2 maps to WARNING here; code 1 along with unknown
             // codes maps to FAILED.
             switch (tuhcHealthResult)
             {
@@ -73,7 +73,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     result = ResultStatus.NOT_ACTIVATED;
                     break;
                 // WARNING
-                case 0x01:
+                case 0x02:
                     result = ResultStatus.WARNING;
                     break;
                 default:

@@ -8,6 +8,7 @@ using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
 using Welbetor.IA.Rcct.Common;
 using Welbetor.IA.Rcct.Common.DataTypes;
 using Welbetor.IA.Rcct.Common.DataTypes.Download;
+using Welbetor.IA.Rcct.Common.DataTypes.Verification;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Request;
 using Welbetor.IA.Rcct.Dtm.Message.BackupRestore.Response;
 using Welbetor.IA.Rcct.Dtm.Message.Concentration.Request;
@@ -21,6 +22,7 @@ using Welbetor.IA.Rcct4.Dtm.Handler;
 using Welbetor.IA.Rcct4.Dtm.Handler.Concentration;
 using Welbetor.IA.Rcct4.Dtm.Handler.DownloadParameters;
 using Welbetor.IA.Rcct4.Dtm.Handler.EventManagement;
+using Welbetor.IA.Rcct4.Dtm.Handler.Verification;
 using Welbetor.IA.Rcct4.Dtm.HandlerCreator;
 using Welbetor.IA.Rcct4.Dtm.Parameters;
 using Welbetor.IA.Rcct4.Message.Request;
@@ -30,10 +32,10 @@ using BackupParametersRequestHandler = Welbetor.IA.Rcct4.Dtm.Handler.BackUpParam
 namespace Welbetor.Tests
 {
     /// <summary>
-    /// Rcct4 parts 224 (VerificationDtmFunction3), 233 (handler creators), 234 (embedded parameter
-    /// configuration), 230 (event status handler), 227 (backup), 214 (the backup file) and 228 (RCCT3
-    /// advanced write), run against the parameter memory of StoreAdaptor or of a device that fails
-    /// (ReadlessStore).
+    /// Rcct4 parts 224 (VerificationDtmFunction3), 232 (verification handlers), 233 (handler creators),
+    /// 234 (embedded parameter configuration), 230 (event status handler), 227 (backup), 214 (the backup
+    /// file) and 228 (RCCT3 advanced write), run against the parameter memory of StoreAdaptor or of a
+    /// device that fails (ReadlessStore).
     /// </summary>
     public class Rcct4DtmFunctionTests
     {
@@ -155,6 +157,14 @@ namespace Welbetor.Tests
             Assert.True(Welbetor.IA.Rcct.Common.Utilities.SerializationHelper.SerializeBackupData(path, data));
             Assert.Null(Welbetor.IA.Rcct.Common.Utilities.SerializationHelper.DeserializeBackupData<BackupParametersData>(path));
             System.IO.File.Delete(path);
+        }
+
+        [Fact]
+        public void AStiffnessDeviationAlarmFailsAndAWarningWarns()
+        {
+            var items = new CreatTuHCVerificationItems();
+            Assert.Equal(ResultStatus.FAILED, items.CreatStiffnessdeviationResult(1));
+            Assert.Equal(ResultStatus.WARNING, items.CreatStiffnessdeviationResult(2));
         }
 
         [Fact]
