@@ -19,7 +19,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         private const int LastTimeParameterId = 7002243;
 
         /// <summary>
-        /// Stays Error because nothing in this handler assigns it, so every response carries Error.
+        /// Error until the reference date and time have been read from the device, then Pass.
         /// </summary>
         private ResultStatus verificationResult = ResultStatus.Error;
         /// <summary>
@@ -119,6 +119,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             // Needs at least two entries, in request order; fewer throws, which the caller catches
             // and reports as failure.
             lastTime = ParseDateTime.Parse(readResults[0], readResults[1]);
+            verificationResult = ResultStatus.Pass;
         }
     }
 }

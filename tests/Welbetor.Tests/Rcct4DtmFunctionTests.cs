@@ -160,6 +160,23 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void ATakenReferencePassesWithItsDateAndTime()
+        {
+            var adaptor = new StoreAdaptor();
+            adaptor.Store.Values["TUHC_REF_date_ref1"] = new DateTimeValue(new DateTime(2026, 6, 15));
+            // 10:00:00 in 1/32000 s.
+            adaptor.Store.Values["TUHC_REF_time_ref1"] = new UIntValue(1152000000u);
+            var handler = new CheckTakeReferenceResultRequestHandle();
+            handler.Init(adaptor, ParametersConfigUtility.GetParams<RcctParameterConfiguration>(Verification3Resource));
+
+            var response = (CheckTakeReferenceResultResponseMessage)handler.ProcessDtmMessage(new CheckTakeReferenceResultRequestMessage(Guid.NewGuid()));
+
+            Assert.True(response.IsSuccessed);
+            Assert.Equal(ResultStatus.Pass, response.Result);
+            Assert.Equal(new DateTime(2026, 6, 15, 10, 0, 0), response.LastTime);
+        }
+
+        [Fact]
         public void AStiffnessDeviationAlarmFailsAndAWarningWarns()
         {
             var items = new CreatTuHCVerificationItems();
