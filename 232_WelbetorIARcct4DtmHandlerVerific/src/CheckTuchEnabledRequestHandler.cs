@@ -14,8 +14,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
 {
     /// <summary>
     /// Handles CheckTuhcEnabledDtmRequestMessage by writing the start command to parameter 7002000,
-    /// then waiting on tuchEvent until a read of that parameter returns index 0. The UI is told
-    /// through TuCHEnableEventMessage.
+    /// then waiting on tuchEvent until a read of that parameter returns index 0 or fails. The UI is
+    /// told through TuCHEnableEventMessage.
     /// </summary>
     public sealed class CheckTuchEnabledRequestHandler : DtmRequestHandler
     {
@@ -47,7 +47,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                 // cannot release this wait.
                 tuchEvent = new AutoResetEvent(false);
                 // This blocks the calling thread until a timer callback signals tuchEvent. If the
-                // check never reads index 0, the call does not return.
+                // check never reads index 0 and no read fails, the call does not return.
                 StartHealthCheck();
             }
 
@@ -79,6 +79,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     timerTakeReference.Elapsed += new ElapsedEventHandler(OnTakeRefElapsed);
                     timerTakeReference.Start();
                     tuchEvent.WaitOne();//Wait
+                    timerTakeReference.Stop();
                 }
             }
             catch (Exception)
@@ -120,11 +121,12 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
                     else
                     {
                         // The timer polls every 5000 ms on a thread-pool thread. The thread in
-                        // WaitOne below is released only by OnTimerEnableTuhCElapsed.
+                        // WaitOne below is released by OnTimerEnableTuhCElapsed or by a failed read.
                         timerEnableTuhC = new System.Timers.Timer(5000);
                         timerEnableTuhC.Elapsed += new ElapsedEventHandler(OnTimerEnableTuhCElapsed);
                         timerEnableTuhC.Start();
                         tuchEvent.WaitOne();//Wait
+                        timerEnableTuhC.Stop();
                     }
 
                 }
@@ -140,7 +142,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
         /// <summary>
         /// Returns true only when 7002000 reads enum index 0, meaning the check has finished. Any
         /// other index, or an empty response, returns false. On an exception it logs, sends the
-        /// error to the UI and returns false, so the timer keeps polling.
+        /// error to the UI, releases the waiting request and returns false.
         /// </summary>
         private bool ReadTucH()
         {
@@ -168,6 +170,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Verification
             {
                 Welbetor.IA.Rcct.Common.LoggerUtility.Log(ex.Message, ex.StackTrace);
                 Adaptor.SetUiFunctionEvent(new TuCHEnableEventMessage(new Welbetor.IA.Rcct.Common.DataTypes.ErrorInformation(ex.Message, ex.StackTrace)));
+                tuchEvent.Set();
             }
 
             return isChecking;

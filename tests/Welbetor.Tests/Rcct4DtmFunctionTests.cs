@@ -177,6 +177,18 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void TheHealthCheckStartReturnsWhenTheDeviceStopsAnsweringReads()
+        {
+            var adaptor = new DataAccessAdaptor<ReadlessStore>();
+            var handler = new CheckTuchEnabledRequestHandler();
+            handler.Init(adaptor, ParametersConfigUtility.GetParams<RcctParameterConfiguration>(Verification3Resource));
+
+            var call = System.Threading.Tasks.Task.Run(() => handler.ProcessDtmMessage(new CheckTuhcEnabledDtmRequestMessage(Guid.NewGuid())));
+
+            Assert.True(call.Wait(TimeSpan.FromSeconds(10)));
+        }
+
+        [Fact]
         public void AStiffnessDeviationAlarmFailsAndAWarningWarns()
         {
             var items = new CreatTuHCVerificationItems();
