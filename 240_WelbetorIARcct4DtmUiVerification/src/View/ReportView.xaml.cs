@@ -42,15 +42,14 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification.View
             // is only touched on the thread that owns it.
             Dispatcher.BeginInvoke((System.Action)(() =>
             {
-                // Viewer setup runs only once. Later updates just refresh, because the binding
-                // sources keep pointing at the same view model lists, which are cleared and
-                // refilled in place.
+                // Viewer setup runs only once. Every update binds the sources to the lists of the
+                // view model that raised it, so a new data context shows its own data.
                 if (reportBindingSources == null)
                 {
                     InitReport();
                     PrepareReport();
-                    AssignDataSet();
                 }
+                AssignDataSet();
                 reportViewer.RefreshReport();
             }), null);
         }
@@ -131,8 +130,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification.View
         }
 
         /// <summary>
-        /// Each data source binds a view model list that is created once and never replaced, so
-        /// refills show up on the next refresh.
+        /// Each data source binds a list of the current view model; refills of that list show up on
+        /// the next refresh.
         /// </summary>
         private void AssignDataSet()
         {
