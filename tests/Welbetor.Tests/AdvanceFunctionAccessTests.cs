@@ -180,6 +180,20 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void FunctionActionsChangedEventArgsCarryTheirActionItemsThroughTheDataContractSerializer()
+        {
+            var serializer = new DataContractSerializer(typeof(FunctionActionsChangedEventArgs));
+            var stream = new MemoryStream();
+
+            serializer.WriteObject(stream, new FunctionActionsChangedEventArgs(new[] { new StandardActionItem(StandardActionId.Close, "Exit") }, null));
+            stream.Position = 0;
+            var back = (FunctionActionsChangedEventArgs)serializer.ReadObject(stream);
+
+            Assert.Equal("Exit", back.StandardActionItems.Single().Label);
+            Assert.Null(back.ApplicationSpecificActionItems);
+        }
+
+        [Fact]
         public void NoFunctionForAnUnknownIdOrAnEntryWithoutAssembly()
         {
             var provider = LoadedProvider();

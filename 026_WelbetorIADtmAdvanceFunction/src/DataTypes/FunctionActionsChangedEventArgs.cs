@@ -24,10 +24,6 @@ namespace Welbetor.IA.Dtm.AdvanceFunction.DataTypes
 
         }
 
-        /// <summary>
-        /// This property carries DataMember as well as its field, and it has no setter.
-        /// </summary>
-        [DataMember]
         public IEnumerable<ApplicationSpecificActionItem> ApplicationSpecificActionItems
         {
             get { return this.applicationSpecificActionItems; }
