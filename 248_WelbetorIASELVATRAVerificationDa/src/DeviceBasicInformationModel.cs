@@ -55,9 +55,7 @@ namespace Welbetor.IA.SELVATRA.Verification.Datatypes
         /// </summary>
         public EnumNominalSizeType NominalSizeEnum = EnumNominalSizeType.NominalSize_NAN;
         /// <summary>
-        /// BodyType_NAN and BodyType_General_type both have the value 0, so this default cannot be
-        /// told apart from a general body. It also prints as whichever of the two names the runtime
-        /// picks.
+        /// Defaults to BodyType_NAN until the device reports a value.
         /// </summary>
         public EnumBodyTypeType BodyTypeEnum = EnumBodyTypeType.BodyType_NAN;
         /// <summary>

@@ -15,7 +15,7 @@ namespace Welbetor.IA.SELVATRA.Verification.Datatypes
         /// Unkonwn
         /// </summary>
         [EnumMember]
-        BodyType_NAN = 0,
+        BodyType_NAN = 7,
         /// <summary>
         /// General
         /// </summary>

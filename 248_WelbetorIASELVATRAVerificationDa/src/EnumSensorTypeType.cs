@@ -15,7 +15,7 @@ namespace Welbetor.IA.SELVATRA.Verification.Datatypes
         /// NAN
         /// </summary>
         [EnumMember]
-        SensorType_NAN = 0,
+        SensorType_NAN = 8,
 
         /// <summary>
         /// General Type

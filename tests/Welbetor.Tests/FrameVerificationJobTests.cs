@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Welbetor.Tests
@@ -48,6 +49,19 @@ namespace Welbetor.Tests
             Assert.Equal("function 7201: Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.VerificationDtmFunction\n" +
                 "write protect: on\ncurrent role: 2\nPIN: ok (device got command 180 04-D2)\nlicence: refused\n",
                 FdtFrame.Program.Run("selvatraverification", "QualeNor 375D", "1", "2", "1234", "ABCD-1234"));
+        }
+
+        [Fact]
+        public void SelvatraVerificationSendsAGeneralBodyAndSensorTypeUnderTheirOwnNames()
+        {
+            Func<object, string> send = value =>
+            {
+                var stream = new System.IO.MemoryStream();
+                new System.Runtime.Serialization.DataContractSerializer(value.GetType()).WriteObject(stream, value);
+                return System.Xml.Linq.XElement.Parse(System.Text.Encoding.UTF8.GetString(stream.ToArray())).Value;
+            };
+            Assert.Equal("BodyType_General_type", send(Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.EnmuParameterConvertor.BodyTypeConvertor(0)));
+            Assert.Equal("SensorType_GeneralType", send(Welbetor.IA.Dtm.SELVATRA.Verification.BL.HART.EnmuParameterConvertor.SensorTypeConvertor(0)));
         }
 
         [Fact]
