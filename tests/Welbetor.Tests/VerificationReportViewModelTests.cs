@@ -59,6 +59,15 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void TheReportUtilitiesConvertTheWholeAsciiBlockToFullWidthAndLeaveControlCharacters()
+        {
+            const string full = "\uFF34\uFF41\uFF4E\uFF41\uFF4B\uFF41\u3000\uFF01\uFF03\uFF11\uFF12\uFF5E\n";
+            Assert.Equal(full, Welbetor.IA.SELVATRA.Verification.UI.Report.Model.StringUtility.DBCToSBC("Tanaka !#12~\n"));
+            Assert.Equal(full, Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report.StringUtility.DBCToSBC("Tanaka !#12~\n"));
+            Assert.Equal(HalfWidth, Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report.StringUtility.SBCToDBC(FullWidth));
+        }
+
+        [Fact]
         public void SelvatraReportPrintsDrawerAndCommentsInHalfWidth()
         {
             var vm = new SelvatraReport { Drawer = FullWidth, Comments = null };

@@ -24,9 +24,9 @@ namespace Welbetor.IA.SELVATRA.Verification.UI.Report.Model
                     c[i] = (char)(12288);
                     continue;
                 }
-                // Any code below 126, except the space handled above, is shifted by 65248 into the
-                // full-width block, e.g. 'A' (65) becomes 65313.
-                if (c[i] < 126)   //判断是否为半角字符
+                // Codes 33 to 126 are shifted by 65248 into the full-width block, e.g. 'A' (65)
+                // becomes 65313.
+                if (c[i] > 32 && c[i] <= 126)   //判断是否为半角字符
                     c[i] = (char)(c[i] + 65248);
             }
             return new string(c);

@@ -26,9 +26,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report
                     c[i] = (char)12288; // 32 space '　'  
                     continue;
                 }
-                // Because the test is strict, '~' (126) and above stay unchanged, and control
-                // characters below 32 are shifted as well.
-                if (c[i] < 126)
+                if (c[i] > 32 && c[i] <= 126)
                 {
                     c[i] = (char)(c[i] + 65248);
                 }
@@ -55,9 +53,8 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification2.ViewModel.Report
                     charArray[i] = (char)32; // 32 space ' '
                     continue;
                 }
-                // Both bounds are strict, so only 65282 to 65373 are shifted; for example 65313
-                // becomes 'A' (65). Full-width '!' (65281) and '~' (65374) are left unchanged.
-                if ((charArray[i] < 65374) && (charArray[i] > 65281))
+                // 65281 to 65374 are shifted; for example 65313 becomes 'A' (65).
+                if ((charArray[i] <= 65374) && (charArray[i] >= 65281))
                 {
                     charArray[i] = (char)(charArray[i] - 65248);
                 }

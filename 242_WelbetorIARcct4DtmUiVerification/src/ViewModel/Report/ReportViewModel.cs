@@ -1105,7 +1105,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Report
                 {
                     array[i] = (char)12288;
                 }
-                else if (array[i] < 126)
+                else if (array[i] > 32 && array[i] <= 126)
                 {
                     array[i] += (char)65248;
                 }
@@ -1133,10 +1133,10 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Verification3.ViewModel.Report
                     array[i] = (char)32;
                     continue;
                 }
-                // Characters from 65282 to 65373 are shifted down by 65248 to their ASCII forms,
+                // Characters from 65281 to 65374 are shifted down by 65248 to their ASCII forms,
                 // so full-width 'A' (65313) becomes 'A' (65), and full-width '1' (65297) becomes
-                // '1' (49). Values at either bound are left unchanged.
-                if (array[i] > 65281 && array[i] < 65374)
+                // '1' (49).
+                if (array[i] >= 65281 && array[i] <= 65374)
                 {
                     array[i] -= (char)65248;
                 }
