@@ -58,11 +58,13 @@ namespace Welbetor.IA.Dtm.FlowNavigator.Ofc.FF
                 }
                 catch (Exception ex)
                 {
+                    // A failed send answers each request with null, as a handler answers a failed read.
+                    result = new FdtList<DtmResponseMessage>();
+                    requests.ForEach(r => result.Add(new OfcDtmResponseMessage(null)));
                 }
 
                 var ofcResponse = new List<OfcResponseMessage>();
-                // The callback is only called when at least one response came back. After a
-                // failure or an empty result the caller is never notified.
+                // The callback is only called when at least one response came back.
                 if (result != null && result.Count > 0)
                 {
                     result.ForEach(r => ofcResponse.Add((r as OfcDtmResponseMessage).OfcResponseMessage));

@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Fdt;
+using Fdt.Dtm;
 using Welbetor.IA.Dtm.AdvanceFunction.DataTypes;
+using Welbetor.IA.Dtm.AdvanceFunction.Interface;
+using Welbetor.IA.Ofc.Datatypes.Messages;
 using Xunit;
 using FF = Welbetor.IA.FlowNavigator.FF;
 
@@ -88,6 +92,25 @@ namespace Welbetor.Tests
                 new WriteRequestInfo(Guid.NewGuid(), new Parameter("FLOW_TRANSDUCER_BLOCK.0.REF_STATIC_PRESSURE")) { Value = new FloatValue(101.325f) },
             }, null, null, null));
             Assert.Equal(new[] { false, true }, results.Select(r => r.ErrorInfo == null));
+        }
+
+        /// <summary>A request whose send fails on FF is answered with null, as a failed read is, not left unanswered.</summary>
+        [Fact]
+        public void OfcFFAnswersARequestWhoseSendFailsWithNull()
+        {
+            List<OfcResponseMessage> responses = null;
+            new Welbetor.IA.Dtm.FlowNavigator.Ofc.FF.UiDataAccessProxyAgent(new FailingFunction()).ProcessMessage(
+                new List<OfcRequestMessage> { new GetSensorOutputRequestMessage() }, r => responses = r);
+            Assert.Equal(new OfcResponseMessage[] { null }, responses);
+        }
+
+        private class FailingFunction : IYDtmFunction
+        {
+            public void Initialize(IFunctionAdaptor functionComponent) { }
+            public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requestMessages, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback callback, object asyncState) { callback(null); return null; }
+            public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult) { throw new TimeoutException("no answer from the device"); }
+            public void CancelSendMessages(IAsyncResult asyncResult) { }
+            public IEnumerable<ParameterInfo> GetParameterInfoCollection() => null;
         }
 
         private class FFDevice : FF.Interfaces.IAdvanceFunctionAdaptor
