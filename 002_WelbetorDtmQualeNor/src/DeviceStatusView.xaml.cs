@@ -36,8 +36,8 @@ namespace Welbetor.Dtm.QualeNor
         {
             InitializeComponent();
             IWpfEddlCommunicateFunction _mainWindow = mainWindow;
-            // Loading runs off the UI thread. Exceptions are swallowed so that the continuation
-            // below still runs.
+            // Loading runs off the UI thread. A failure is shown through the frame's message box,
+            // and the continuation below still runs.
             Task task1 = Task.Factory.StartNew(() =>
             {
                 try
@@ -52,8 +52,9 @@ namespace Welbetor.Dtm.QualeNor
                         viewModel.LoadData();
                         viewModel.InitData();
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
+                    _mainWindow.ShowMessageBox(ex.Message);
                 }
             }
                 );
