@@ -62,5 +62,27 @@ namespace Welbetor.Tests
             output.SetResultModel(new List<Welbetor.IA.Rcct4.UI.Concentration.ConcentrationResultModel> { new Welbetor.IA.Rcct4.UI.Concentration.ConcentrationResultModel { ID = 1 } });
             Assert.Contains("DataTableCoefficientCollection", changed);
         }
+
+        // The product's fit came back with NaN and was dropped, so the results hold the carrier's alone: the
+        // standard error estimation gives no report instead of failing.
+        [Fact]
+        public void StandardErrorEstimationWithoutTheProductsFitGivesNoReport()
+        {
+            var estimation = new Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel.StandardErrorEstimationViewModel(new List<Welbetor.IA.Rcct4.UI.Concentration.ConcentrationResultModel>
+                { new Welbetor.IA.Rcct4.UI.Concentration.ConcentrationResultModel { ID = 0, CoefficientA = -0.0005f, ReferenceDensity = 1000f } }) { Revision = "R4" };
+            var request = new StandardRequestModel();
+            request.ConcentrationSettings.TemperatureSettings.CommonSettings.Unit = UnitDetail.GetAllUnits().Find(u => u.UnitKey == EnumUnit.kUnitDegC);
+            request.ConcentrationSettings.DensitySettings.Unit = UnitDetail.GetAllUnits().Find(u => u.UnitKey == EnumUnit.kUnitKgCum);
+            request.ConcentrationSettings.TemperatureSettings.TemperatureRange = new Range { Minimum = 10, Maximum = 50 };
+            request.ConcentrationSettings.TemperatureSettings.ReferenceTemperature = 20;
+            estimation.SetRequestModel(request);
+            estimation.ConcSettings = request.ConcentrationSettings;
+            typeof(Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel.StandardErrorEstimationViewModel)
+                .GetProperty("CanCalculateErrorEstimation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(estimation, true);
+
+            estimation.CalculateErrorEstimation();
+
+            Assert.Empty(estimation.StandardAccuracyModel);
+        }
     }
 }

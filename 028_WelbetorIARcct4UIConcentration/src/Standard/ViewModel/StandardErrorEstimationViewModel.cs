@@ -314,8 +314,8 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel {
             List<DataPair> CarrierAccuracyRange = carrierInput == null ? null : carrierInput.FindAll(x => x.XValue.HasValue && (x.XValue.Value >= minimumTemperature && x.XValue.Value <= maximumTemperature));
 
             //Gathering data for calculation.            
-            decimal ProductDeviation = GetDensityFactor(ProductAccuracyRange, _ProductReferenceDensity.Value, _ProductCoeffA.Value, _ProductCoeffB.Value);
-            decimal CarrierDeviation = GetDensityFactor(CarrierAccuracyRange, _CarrierReferenceDensity.Value, _CarrierCoeffA.Value, _CarrierCoeffB.Value);
+            decimal ProductDeviation = _ProductReferenceDensity == null ? 0 : GetDensityFactor(ProductAccuracyRange, _ProductReferenceDensity.Value, _ProductCoeffA.Value, _ProductCoeffB.Value);
+            decimal CarrierDeviation = _CarrierReferenceDensity == null ? 0 : GetDensityFactor(CarrierAccuracyRange, _CarrierReferenceDensity.Value, _CarrierCoeffA.Value, _CarrierCoeffB.Value);
 
             decimal MinimumDensityProduct = 0, MaximumDensityProduct = 0, MinimumDensityCarrier = 0, MaximumDensityCarrier = 0, MinimumDerivativeProduct = 0, MinimumDerivativeCarrier = 0, MaximumDerivativeProduct = 0, MaximumDerivativeCarrier = 0;
             if(_ProductReferenceDensity != null) {
