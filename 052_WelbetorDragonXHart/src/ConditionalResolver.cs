@@ -323,8 +323,8 @@ namespace Welbetor.DragonX.Hart
                         }
 
                         IItemBaseInformation ibInfo = hdxManager.GetItemBaseInformation(ee.Operand.Id);
-                        // A non-variable id pushes nothing, which leaves the next operator one
-                        // operand short.
+                        // A non-variable id, or a variable of a type not listed below (text),
+                        // pushes 0, as in all-path checking.
                         if (ibInfo is IVariable)
                         {
                             IValueAccessable valibi = ibInfo as IValueAccessable;
@@ -343,8 +343,16 @@ namespace Welbetor.DragonX.Hart
                                     // as 2.
                                     stack.Push((int)BytesConverter.FromByteArrayToDouble(valibi.renew));
                                     break;
+
+                                default:
+                                    stack.Push(0);
+                                    break;
                             }
                             EvaluationObjectList.Add(ibInfo);
+                        }
+                        else
+                        {
+                            stack.Push(0);
                         }
                         break;
 

@@ -206,6 +206,21 @@ namespace Welbetor.Tests
             Assert.Equal(new[] { UnitId, UnitId + 1 }, resolver.EvaluationIdList);
         }
 
+        [Fact]
+        public void ConditionOnATextVariableOrAMenuCountsItAsZero()
+        {
+            // if (tag) 1 else 2, and the same on a menu: neither has a number, so the condition is 0.
+            var manager = new HartDragonXManager { dataManager = new DataManager() };
+            typeof(HartDragonXManager).GetField("deviceImage", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, new DeviceImage
+            {
+                MenuList = new[] { new XmlMenu { id = 0x4300 } },
+                VariableList = new[] { new XmlVariable { id = TagId, sym_name = "tag", type_size = new TYPE_SIZE { type = (uint)ValueType.PACKED_ASCII, size = 6 } } },
+            });
+
+            Assert.Equal(2, new ConditionalResolver(manager, If(TagId, Direct(1), Direct(2))).GetInt());
+            Assert.Equal(2, new ConditionalResolver(manager, If(0x4300, Direct(1), Direct(2))).GetInt());
+        }
+
         private static DragonXConditional If(uint varId, DragonXConditional whenTrue, DragonXConditional whenFalse)
         {
             return new DragonXConditional
