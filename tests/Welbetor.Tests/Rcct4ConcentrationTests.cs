@@ -68,8 +68,20 @@ namespace Welbetor.Tests
         [Fact]
         public void StandardErrorEstimationWithoutTheProductsFitGivesNoReport()
         {
-            var estimation = new Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel.StandardErrorEstimationViewModel(new List<Welbetor.IA.Rcct4.UI.Concentration.ConcentrationResultModel>
-                { new Welbetor.IA.Rcct4.UI.Concentration.ConcentrationResultModel { ID = 0, CoefficientA = -0.0005f, ReferenceDensity = 1000f } }) { Revision = "R4" };
+            Assert.Empty(StandardErrorEstimation(0));
+        }
+
+        [Fact]
+        public void StandardErrorEstimationNamesEachDensityRowByItsOwnBound()
+        {
+            Assert.Equal(new[] { "MinimumDensityCarrier", "MaximumDensityCarrier", "MinimumDensityProduct", "MaximumDensityProduct" },
+                StandardErrorEstimation(0, 1).Take(4).Select(r => r.Name));
+        }
+
+        private static IEnumerable<Welbetor.IA.Rcct4.UI.Concentration.Model.StandardAccuracyReportModel> StandardErrorEstimation(params int[] fittedIds)
+        {
+            var estimation = new Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel.StandardErrorEstimationViewModel(fittedIds
+                .Select(id => new Welbetor.IA.Rcct4.UI.Concentration.ConcentrationResultModel { ID = id, CoefficientA = -0.0005f, ReferenceDensity = 1000f + 100 * id }).ToList()) { Revision = "R4" };
             var request = new StandardRequestModel();
             request.ConcentrationSettings.TemperatureSettings.CommonSettings.Unit = UnitDetail.GetAllUnits().Find(u => u.UnitKey == EnumUnit.kUnitDegC);
             request.ConcentrationSettings.DensitySettings.Unit = UnitDetail.GetAllUnits().Find(u => u.UnitKey == EnumUnit.kUnitKgCum);
@@ -77,12 +89,12 @@ namespace Welbetor.Tests
             request.ConcentrationSettings.TemperatureSettings.ReferenceTemperature = 20;
             estimation.SetRequestModel(request);
             estimation.ConcSettings = request.ConcentrationSettings;
+            estimation.DistanceBetweenCurves = 100;
             typeof(Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel.StandardErrorEstimationViewModel)
                 .GetProperty("CanCalculateErrorEstimation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(estimation, true);
 
             estimation.CalculateErrorEstimation();
-
-            Assert.Empty(estimation.StandardAccuracyModel);
+            return estimation.StandardAccuracyModel;
         }
     }
 }

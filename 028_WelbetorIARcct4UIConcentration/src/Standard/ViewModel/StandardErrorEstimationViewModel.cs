@@ -354,7 +354,7 @@ namespace Welbetor.IA.Rcct4.UI.Concentration.Standard.ViewModel {
 
             // Report values are formatted with up to five decimals and no trailing zeros.
             this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Properties.Resources.MinimumDensityCarrier, densityUnit), MinimumDensityCarrier.ToString("0.#####")));
-            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Properties.Resources.MinimumDensityCarrier, densityUnit), MaximumDensityCarrier.ToString("0.#####")));
+            this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Properties.Resources.MaximumDensityCarrier, densityUnit), MaximumDensityCarrier.ToString("0.#####")));
             this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Properties.Resources.MinimumDensityProduct, densityUnit), MinimumDensityProduct.ToString("0.#####")));
             this.StandardAccuracyModel.Add(new StandardAccuracyReportModel(string.Format(Properties.Resources.MaximumDensityProduct, densityUnit), MaximumDensityProduct.ToString("0.#####")));
 
