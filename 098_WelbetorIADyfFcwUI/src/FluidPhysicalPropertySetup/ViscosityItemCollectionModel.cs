@@ -277,19 +277,14 @@ namespace Welbetor.IA.Dyf.Fcw.UI.FluidPhysicalPropertySetup
             }
         }
 
-        // <summary>
-        // Converts the snapshot's temperatures shown in Celsius or Fahrenheit back to Kelvin, the
-        // unit the temperature conversions read them in.
-        // </summary>
+        /// <summary>
+        /// Converts the snapshot's temperatures shown in Celsius or Fahrenheit back to Kelvin, the
+        /// unit the temperature conversions read them in.
+        /// </summary>
         private static void ToKelvin(IList<ViscosityItemModel> items)
         {
             foreach (ViscosityItemModel item in items)
             {
-                if (item?.Temperature == null)
-                {
-                    continue;
-                }
-
                 switch (item.Temperature.Unit)
                 {
                     case TemperatureUnits.Celsius:
