@@ -88,23 +88,32 @@ namespace Welbetor.IA.Dyf.Fcw.UI.Common.ValueConverters
             if (targetType == typeof(double))
             {
                 double result = 0;
-                // A failed parse leaves result at 0, so invalid input writes 0 back to the source
-                // instead of being rejected.
-                double.TryParse(value.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out result);
+                // Text that parses as no number gives no value, so the source keeps its value and
+                // the binding shows the conversion error.
+                if (!double.TryParse(value.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out result))
+                {
+                    return System.Windows.DependencyProperty.UnsetValue;
+                }
                 return result;
             }
             // String need to convert Decimal
             if (targetType == typeof(decimal))
             {
                 decimal result = 0;
-                decimal.TryParse(value.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out result);
+                if (!decimal.TryParse(value.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out result))
+                {
+                    return System.Windows.DependencyProperty.UnsetValue;
+                }
                 return result;
             }
             // String need to convert float
             if (targetType == typeof(float))
             {
                 float result = 0;
-                float.TryParse(value.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out result);
+                if (!float.TryParse(value.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out result))
+                {
+                    return System.Windows.DependencyProperty.UnsetValue;
+                }
                 return result;
             }
             // Any target type other than double, decimal or float gets a boxed int 0.
