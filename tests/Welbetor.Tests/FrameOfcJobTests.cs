@@ -56,6 +56,16 @@ namespace Welbetor.Tests
                     "external_temperature_unit=32"));
         }
 
+        [Fact]
+        public void AVersion3SimulatedOutputRequestTravelsAsTheBaseRequest()
+        {
+            var serializer = new System.Runtime.Serialization.DataContractSerializer(typeof(OfcRequestMessage));
+            var stream = new System.IO.MemoryStream();
+            serializer.WriteObject(stream, new GetSimulatedOutputRequestMessage3());
+            stream.Position = 0;
+            Assert.Equal("READ_SIMULATED_OUTPUTS_3", Assert.IsType<GetSimulatedOutputRequestMessage3>(serializer.ReadObject(stream)).RequestId);
+        }
+
         /// <summary>
         /// On FF the block is taken out of service around the simulation and put back to automatic (10); the current
         /// units are FF enum parameters read from the device.

@@ -17,6 +17,7 @@ namespace Welbetor.IA.Ofc.Datatypes.Messages
     [KnownType(typeof(GetSensorOutputRequestMessage))]
     [KnownType(typeof(GetUnitsRequestMessage))]
     [KnownType(typeof(GetSimulatedOutputRequestMessage))]
+    [KnownType(typeof(GetSimulatedOutputRequestMessage3))]
     [KnownType(typeof(GetStaticPressureRequestMessage))]
     public abstract class OfcRequestMessage
     {
