@@ -105,6 +105,19 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void TheVolumeCalculationRequestAndResponseTravelAsTheirDrsBaseMessages()
+        {
+            foreach (var message in new object[] { new Welbetor.IA.DRS.Datatypes.Messages.TankCalculateVolumeRequestMessage(), new Welbetor.IA.DRS.Datatypes.Messages.TankCalculateVolumeResponseMessage() })
+            {
+                var serializer = new System.Runtime.Serialization.DataContractSerializer(message.GetType().BaseType);
+                var stream = new MemoryStream();
+                serializer.WriteObject(stream, message);
+                stream.Position = 0;
+                Assert.IsType(message.GetType(), serializer.ReadObject(stream));
+            }
+        }
+
+        [Fact]
         public void RevisionSelectedInTheDialogBecomesTheRevisionOfTheDeviceModelAndTheDataset()
         {
             Assert.Equal("revisions: 01, 02 (default 01, now )\nselected 02: ok; device model revision 02, dataset revision 02\n",

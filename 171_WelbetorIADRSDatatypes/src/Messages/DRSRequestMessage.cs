@@ -16,6 +16,7 @@ namespace Welbetor.IA.DRS.Datatypes.Messages
     [KnownType(typeof(TankResultsReadRequestMessage))]
     [KnownType(typeof(TankResultsWriteRequestMessage))]
     [KnownType(typeof(UIParametersReadRequestMessage))]
+    [KnownType(typeof(TankCalculateVolumeRequestMessage))]
 
     /// <summary>
     /// This is the DRSRequestMessage class.

@@ -13,6 +13,7 @@ namespace Welbetor.IA.DRS.Datatypes.Messages
     [System.Runtime.Serialization.KnownType(typeof(UIParametersWriteResponseMessage))]
     [System.Runtime.Serialization.KnownType(typeof(TankCheckResponseMessage))]
     [System.Runtime.Serialization.KnownType(typeof(TankCalculationResponseMessage))]
+    [System.Runtime.Serialization.KnownType(typeof(TankCalculateVolumeResponseMessage))]
 
     public abstract class DRSResponseMessage : AdvanceFunctionResponseMessage
     {   
