@@ -152,6 +152,15 @@ namespace Welbetor.Tests
             }
         }
 
+        [Fact]
+        public void TheXmlReportListsTheLowAndTheHighMF()
+        {
+            var report = new Welbetor.IA.VerificationTool.UI.Report.ViewModel.ReportViewModel { LowHighMF1 = new Welbetor.IA.VerificationTool.UI.Report.Model.VerificationItem("Low MF", "1.25"), LowHighMF2 = new Welbetor.IA.VerificationTool.UI.Report.Model.VerificationItem("High MF", "2.5") };
+            var info = typeof(VerificationToolResultOutputXml).GetMethod("CreatDeviceConfigInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(new VerificationToolResultOutputXml(null, report), null);
+
+            Assert.Contains(((VerificationToolResultOutputXml.DeviceInformation)info).Items, item => item.Name == "High MF" && item.Value == "2.5");
+        }
+
         // ---- 010 ----
 
         private static string SimulateFile(string span, string mode)

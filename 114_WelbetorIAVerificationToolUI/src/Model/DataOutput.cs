@@ -394,7 +394,7 @@ namespace Welbetor.IA.VerificationTool.UI.Model
                 Informations.Add(this.CreatStringtemValue(Resources.Resources.Report_Label_IOType, reportViewModel.IOType));
                 Informations.Add(this.CreatSensorItemValue(reportViewModel.NominalSize));
                 Informations.Add( this.CreatVerificationItem(reportViewModel.LowHighMF1));
-                Informations.Add(this.CreatVerificationItem(reportViewModel.LowHighMF1));
+                Informations.Add(this.CreatVerificationItem(reportViewModel.LowHighMF2));
 
                 Informations.Add(this.CreatSensorItemValue(reportViewModel.Zero));
 
