@@ -891,10 +891,8 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                     return;
                 }
 
-                    // Starts a second write that sets the flag itself, but the flag is cleared
-                    // right after. While that write is pending, Download may be enabled again.
+                    // Starts a second write that sets the flag itself; its response clears it.
                     DownloadWithByPassCheck();
-                mDownloadInProgress = false;
 
             }
             catch (Exception e)
@@ -916,7 +914,6 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Advanced
                 }
 
                     DownloadWithByPassUnitConflictCheck();
-                mDownloadInProgress = false;
             }
             catch (Exception e)
             {

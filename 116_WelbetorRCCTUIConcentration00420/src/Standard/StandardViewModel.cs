@@ -770,14 +770,15 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 		{
 			try
 			{
-				// After Yes, the retry sets the flag again. Clearing it right after Download
-				// returns means the flag no longer tracks the pending retry callback.
+				// After Yes, the retry sets the flag again and its response clears it.
 				if (result == MessageBoxResult.Yes)
 				{
 					DownloadWithByPassCheck();
 				}
-
-				mDownloadInProgress = false;
+				else
+				{
+					mDownloadInProgress = false;
+				}
 			}
 			catch (Exception ex)
 			{
@@ -794,8 +795,10 @@ namespace Welbetor.RCCT.UI.Concentration_004204.Standard
 				{
 					DownloadWithByPassUnitConflictCheck();
 				}
-
-				mDownloadInProgress = false;
+				else
+				{
+					mDownloadInProgress = false;
+				}
 			}
 			catch (Exception ex)
 			{
