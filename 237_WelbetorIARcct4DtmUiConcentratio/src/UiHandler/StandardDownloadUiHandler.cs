@@ -319,42 +319,54 @@ namespace Welbetor.IA.Rcct4.Dtm.Ui.Concentration.UiHandler
         /// </summary>
         private void OnReadSIOnlyCompleted(IAsyncResult result)
         {
-            // This handler has no try/catch, unlike the support check, so an exception from
-            // EndSendMessages here is not turned into a callback.
-            var response = dtmComponent.DtmUiMessaging.EndSendMessages(result);
-            if (response != null && response.Count > 0 && response[0] != null)
+            try
             {
-                var readSIOnlyResponse = response[0] as ReadSIOnlyDtmResponseMessage;
-                // The violation text is computed even when the device is not SI-only. In that case
-                // it is simply ignored.
-                var errorMessage = CheckSIUnitViolation();
-                // The as-cast result is dereferenced without a null test, so a response of another
-                // type would throw here.
-                if (readSIOnlyResponse.IsSIOnly && !string.IsNullOrEmpty(errorMessage))
+                var response = dtmComponent.DtmUiMessaging.EndSendMessages(result);
+                if (response != null && response.Count > 0 && response[0] is ReadSIOnlyDtmResponseMessage)
+                {
+                    var readSIOnlyResponse = response[0] as ReadSIOnlyDtmResponseMessage;
+                    // The violation text is computed even when the device is not SI-only. In that case
+                    // it is simply ignored.
+                    var errorMessage = CheckSIUnitViolation();
+                    if (readSIOnlyResponse.IsSIOnly && !string.IsNullOrEmpty(errorMessage))
+                    {
+                        CloseProgress();
+
+                        if (result.AsyncState != null)
+                            ((Action<RcctBaseResponseMessage>)result.AsyncState)(
+                                new Rcct4StandardDownloadResponseMessage(string.Empty));
+
+                        dtmComponent.FrameUi.ShowMessageBox(errorMessage, RcctResources.Rotamass,
+                            MessageBoxButton.OK);
+                        return;
+                    }
+
+                    ReadUnits(result.AsyncState);
+                }
+                else
                 {
                     CloseProgress();
+
+                    dtmComponent.FrameUi.ShowMessageBox(RcctResources.Failed, RcctResources.Rotamass,
+                            MessageBoxButton.OK, MessageBoxImage.Error);
 
                     if (result.AsyncState != null)
                         ((Action<RcctBaseResponseMessage>)result.AsyncState)(
                             new Rcct4StandardDownloadResponseMessage(string.Empty));
-
-                    dtmComponent.FrameUi.ShowMessageBox(errorMessage, RcctResources.Rotamass,
-                        MessageBoxButton.OK);
-                    return;
                 }
-
-                ReadUnits(result.AsyncState);
             }
-            else
+            catch (Exception ex)
             {
-                CloseProgress();
+                LoggerUtility.Log(ex.Message, ex.StackTrace);
 
-                dtmComponent.FrameUi.ShowMessageBox(RcctResources.Failed, RcctResources.Rotamass,
-                        MessageBoxButton.OK, MessageBoxImage.Error);
+                CloseProgress();
 
                 if (result.AsyncState != null)
                     ((Action<RcctBaseResponseMessage>)result.AsyncState)(
-                        new Rcct4StandardDownloadResponseMessage(string.Empty));
+                        new Rcct4StandardDownloadResponseMessage(ex.Message));
+
+                dtmComponent.FrameUi.ShowMessageBox(RcctResources.Failed, RcctResources.Rotamass,
+                    MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
