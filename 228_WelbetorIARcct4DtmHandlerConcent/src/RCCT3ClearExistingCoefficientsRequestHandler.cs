@@ -84,7 +84,7 @@ namespace Welbetor.IA.Rcct4.Dtm.Handler.Concentration
             catch (Exception ex)
             {
                 LoggerUtility.Log(ex.Message, ex.StackTrace);
-                responseMessage = new ClearExistingCoefDtmResponseMessage(new ErrorInformation(ex.Message, ex.StackTrace), false);
+                responseMessage = new ClearExistingCoefDtmResponseMessage(new ErrorInformation(ex.Message, ex.StackTrace), true);
             }
 
             return responseMessage;
