@@ -59,7 +59,7 @@ namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
         }
 
         /// <summary>
-        /// A null func, or a thread type other than the three listed, runs nothing.
+        /// A null func, or a thread type other than those listed, runs nothing.
         /// </summary>
         private void ExecuteOperation(DtmOperation operation, DtmOperationThreadType threadType, MethodInfo func)
         {
@@ -87,7 +87,7 @@ namespace Welbetor.IA.Dtm.AdvFunc.Function.Adaptor
                         func.Invoke(operation, new object[] { });
                     }
                 }
-                else if (threadType == DtmOperationThreadType.Background)
+                else if (threadType == DtmOperationThreadType.Background || threadType == DtmOperationThreadType.Generator)
                 {
                     func.Invoke(operation, new object[] { });
                 }
