@@ -529,13 +529,13 @@ namespace Welbetor.Dtm.EddlViewControl.ViewModelTouch
             if (ret.Equals(inputDataStates.None))
             {
                 InputDataStatus = ret;
+                RefreshCurrentEnumItem();
             }
 
             else
             {
                 InputDataStatus = inputDataStates.Modified;
-                // Refreshes the shown item only for a change; an unchanged choice keeps its
-                // current item.
+                // Refreshes the shown item for a change as for a return to the original choice.
                 RefreshCurrentEnumItem();
             }
 
