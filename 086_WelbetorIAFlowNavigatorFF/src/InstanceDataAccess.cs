@@ -282,10 +282,16 @@ namespace Welbetor.IA.FlowNavigator.FF
                 {
                     if (!string.IsNullOrEmpty(dsItem.Value))
                     {
-                        // The text must be valid Base64, or Convert throws a FormatException.
-                        // Empty or null text leaves the value null.
-                        var data = Convert.FromBase64String(dsItem.Value);
-                        value = new BinaryByteArrayValue(data);
+                        // Text that is not Base64, such as the "-/-" no-value marker, and empty
+                        // or null text leave the value null.
+                        try
+                        {
+                            var data = Convert.FromBase64String(dsItem.Value);
+                            value = new BinaryByteArrayValue(data);
+                        }
+                        catch (FormatException)
+                        {
+                        }
                     }
                 }
                 break;

@@ -302,10 +302,16 @@ namespace Welbetor.IA.AdvFunc.FF
                     // Empty or null text gives no value rather than an empty array.
                     if (!string.IsNullOrEmpty(dsItem.Value))
                     {
-                        // FromBase64String throws FormatException on text that is not valid
-                        // Base64. Nothing here catches it, so it surfaces from EndRead.
-                        byte[] opaqueData = Convert.FromBase64String(dsItem.Value);
-                        value = new BinaryByteArrayValue(opaqueData);
+                        // Text that is not Base64, such as the placeholder of a null value,
+                        // gives no value, as text that does not parse does for the other types.
+                        try
+                        {
+                            byte[] opaqueData = Convert.FromBase64String(dsItem.Value);
+                            value = new BinaryByteArrayValue(opaqueData);
+                        }
+                        catch (FormatException)
+                        {
+                        }
                     }
 
                     break;

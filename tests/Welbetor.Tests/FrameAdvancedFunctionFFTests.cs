@@ -35,6 +35,13 @@ namespace Welbetor.Tests
         }
 
         [Fact]
+        public void FfDataSetLoadsAnOpaqueValueSavedWithoutValueAsNoValueAndStillLoadsTheOthers()
+        {
+            Assert.EndsWith("load Verifi_ResultData_1.0: (no value)\nload SENSOR_CONSTANT_sk20: 0.125\n",
+                FdtFrame.Program.Run("ffdataset", "QualeNor 375D", "Verifi_ResultData_1.0=", "SENSOR_CONSTANT_sk20=0.125"));
+        }
+
+        [Fact]
         public void FfDataSetStoresFfParametersUnderTheirBlockAndSymbolAndLoadsThemBack()
         {
             Assert.Equal("save SENSOR_CONSTANT_sk20: ok\nsave tag: ok\n" +

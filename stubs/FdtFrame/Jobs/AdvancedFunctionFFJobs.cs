@@ -77,7 +77,8 @@ namespace FdtFrame.Jobs
         /// Saves values of the Rcct4 verification table (function 7007: its result and trend data are the function's
         /// own data, the rest FF parameters) to the data set through the FF instance data access, which stores them in
         /// the frame's database (StoreDataSet), shows the rows the database holds and loads them back from the restored
-        /// data set (RestorDataSet, data set values). Input: id=value pairs (opaque values as hex bytes).
+        /// data set (RestorDataSet, data set values). Input: id=value pairs (opaque values as hex bytes; none: no
+        /// value).
         /// </summary>
         public static string FfDataSet(Frame frame, string[] input)
         {
@@ -274,7 +275,7 @@ namespace FdtFrame.Jobs
                     return new UIntValue(uint.Parse(text));
                 default:
                     return p.DataValueType == Welbetor.IA.Dtm.AdvanceFunction.DataTypes.Datatype.Float ? (DataValue)new FloatValue(float.Parse(text, CultureInfo.InvariantCulture))
-                        : new BinaryByteArrayValue(text.Split('-').Select(b => Convert.ToByte(b, 16)).ToArray());
+                        : text.Length == 0 ? null : new BinaryByteArrayValue(text.Split('-').Select(b => Convert.ToByte(b, 16)).ToArray());
             }
         }
 
