@@ -279,7 +279,10 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
         {
             // Restarting begins a fresh history, so old points from a different interval are not
             // mixed in.
-            PackedDataList.Clear();
+            lock (packedDataListLock)
+            {
+                PackedDataList.Clear();
+            }
             foreach (DataSeries ds in this.SoundLevelTrendViewModel.DataSeries)
             {
                 // The window is the interval times the number of screen points, so that many
@@ -372,14 +375,17 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
                 return;
             }
             // Readings are copied newest first, so the file runs in reverse time order.
-            for (int i = PackedDataList.Count - 1; i >= 0; i--)
+            lock (packedDataListLock)
             {
-                SoundLevelData d = new SoundLevelData();
-                d.TimeStamp = PackedDataList[i].TimeStamp;
-                d.LaeqTDisplayValue = PackedDataList[i].La;
-                d.LceqTDisplayValue = PackedDataList[i].Lc;
-                d.LcpeakDisplayValue = PackedDataList[i].Lcp;
-                dataFile.SoundLevelDataList.Add(d);
+                for (int i = PackedDataList.Count - 1; i >= 0; i--)
+                {
+                    SoundLevelData d = new SoundLevelData();
+                    d.TimeStamp = PackedDataList[i].TimeStamp;
+                    d.LaeqTDisplayValue = PackedDataList[i].La;
+                    d.LceqTDisplayValue = PackedDataList[i].Lc;
+                    d.LcpeakDisplayValue = PackedDataList[i].Lcp;
+                    dataFile.SoundLevelDataList.Add(d);
+                }
             }
 
         }
@@ -479,18 +485,24 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
             // as "yyyy/MM/dd HH:mm:ss".
             data.TimeStamp = measurementTime.Value.ToString("yyyy-MM-dd HH:mm:ss").Replace("-", "/");
 
-            // The history is capped at PointsSum by dropping the oldest reading before adding the
-            // newest.
-            if (PackedDataList.Count >= SettingsConst.PointsSum)
+            // Timer ticks run on thread-pool threads and may overlap one another, a manual
+            // refresh or the CSV export, so the history is changed and read under one lock.
+            lock (packedDataListLock)
             {
-                PackedDataList.RemoveAt(0);
-            }
-            PackedDataList.Add(data);
+                // The history is capped at PointsSum by dropping the oldest reading before adding
+                // the newest.
+                if (PackedDataList.Count >= SettingsConst.PointsSum)
+                {
+                    PackedDataList.RemoveAt(0);
+                }
+                PackedDataList.Add(data);
 
-            // The bars show only the newest reading; the chart and table get the whole history.
-            SoundLevelBarViewModel.SetPackedData(data);
-            SoundLevelTrendViewModel.SetPackedData(PackedDataList);
-            SoundLevelTableViewModel.SetPackedData(PackedDataList);
+                // The bars show only the newest reading; the chart and table get the whole
+                // history.
+                SoundLevelBarViewModel.SetPackedData(data);
+                SoundLevelTrendViewModel.SetPackedData(PackedDataList);
+                SoundLevelTableViewModel.SetPackedData(PackedDataList);
+            }
 
             RefreshView();
         }
@@ -516,6 +528,7 @@ namespace QualeNor.SoundLevel.WN100.ViewModel
         private SoundLevelTrendViewModel soundLevelTrendViewModel;
         private SoundLevelTableViewModel soundLevelTableViewModel;
         private IList<PackedData> packedDataList;
+        private readonly object packedDataListLock = new object();
         private string communicationMessage = string.Empty;
         private int autoRefreshInterval = SettingsConst.AutoRefreshInterval;
         private ushort? measurementPeriod = 0;
